@@ -51,18 +51,18 @@ namespace Horoscope
 
   ResetMeasure();
   
-  sectionStack = new StackPanel();
+  SectionStack = new StackPanel();
   
-  predictionBlock = new TextBlock();
+  PredictionBlock = new TextBlock();
   
-  predictionBlock.Height = BlockHeight2;
-  predictionBlock.Width = contentPanel.Width;
-  predictionBlock.TextWrapping = TextWrapping.Wrap;
-  predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-  predictionBlock.FontFamily = Fonts.TextFamily11;
-  predictionBlock.TextAlignment = TextAlignment.Justify;
-  predictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
-  predictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
+  PredictionBlock.Height = BlockHeight2;
+  PredictionBlock.Width = ContentPanel.Width;
+  PredictionBlock.TextWrapping = TextWrapping.Wrap;
+  PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+  PredictionBlock.FontFamily = Fonts.TextFamily11;
+  PredictionBlock.TextAlignment = TextAlignment.Justify;
+  PredictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
+  PredictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
   
   for (int k = 0; k < P.Length; k++)
   {
@@ -107,7 +107,7 @@ namespace Horoscope
                       outLine = "";
                   // The return value is the number of characters of arg2 that were placed.
                   // Whatever is left over goes through the loop again after a new page is started.
-                  ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                  ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                   arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
                   // The loop exits only once the line is fully placed and, in addition, either no
                   // overflow is pending (OverflowState is not 100) or this is the final line. If a
@@ -223,7 +223,7 @@ namespace Horoscope
                         outLine = outLine.Substring(0, outLine.Length - 2);
                     
                     TextBlock tbox1 = new TextBlock();
-                    tbox1.Width = contentPanel.Width;
+                    tbox1.Width = ContentPanel.Width;
                     tbox1.FontSize = (HeadingFontSize);
                     tbox1.FontFamily = Fonts.TextFamily12;
                     tbox1.FontWeight = ReturnFontWeight(Fonts.TextStyle12);
@@ -234,7 +234,7 @@ namespace Horoscope
                     tbox1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                     tbox1.Text = outLine;
                     tbox1.TextAlignment = TextAlignment.Left;
-                    predictionBlock.Inlines.Add(tbox1);
+                    PredictionBlock.Inlines.Add(tbox1);
                     
                     // Unlike prose, the amount consumed here is the length of the line that
                     // fitted, so arg2 is advanced by exactly the characters that were placed.
@@ -279,7 +279,7 @@ namespace Horoscope
                       AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                   else
                       outLine = "";
-                  ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                  ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                   arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
                   if ((arg2.Length <= 0) && (OverflowState != 100 || i >= (arr.Length - 1)))
                       break;
@@ -322,7 +322,7 @@ namespace Horoscope
                         AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
-                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
                     if ((arg2.Length <= 0) && (OverflowState != 100 || i >= (arr.Length - 1)))
                         break;
@@ -363,7 +363,7 @@ namespace Horoscope
                         AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
-                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
                     if ((arg2.Length <= 0) && (OverflowState != 100 || i >= (arr.Length - 1)))
                         break;
@@ -404,7 +404,7 @@ namespace Horoscope
                         AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
-                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
                     if ((arg2.Length <= 0) && (OverflowState != 100 || i >= (arr.Length - 1)))
                         break;
@@ -421,15 +421,15 @@ namespace Horoscope
       tb.FontSize = (6 * FontScale);
       tb.Text = outLine;
       tb.LineHeight = (LineSpacing * FontScale) / 2;
-      tb.Width = contentPanel.Width;
-      predictionBlock.Inlines.Add(tb);
+      tb.Width = ContentPanel.Width;
+      PredictionBlock.Inlines.Add(tb);
   }
    
   // Everything is added in one TextBlock, which is placed on the page only after every entry has
   // been processed. FinishPageAndStart is used for the earlier pages during the loop.
-  sectionStack.Children.Add(predictionBlock);
-  contentPanel.Children.Add(sectionStack);
-  Page.Children.Add(contentPanel);        
+  SectionStack.Children.Add(PredictionBlock);
+  ContentPanel.Children.Add(SectionStack);
+  Page.Children.Add(ContentPanel);        
  }
 
         private void BuildRudrakshHeader(double iXini, double iXinc, double iYini, double iYinc, double iMaxWidth, double iMaxHeight)
@@ -444,8 +444,8 @@ namespace Horoscope
   string arg2 = "";
   // The current key is recorded just once, before the check for an edited version, so that it is
   // marked as rendered even when the edited text is what gets printed.
-  if (!renderedKeys.Contains(currentKey))
-    renderedKeys.Add(currentKey);
+  if (!RenderedKeys.Contains(currentKey))
+    RenderedKeys.Add(currentKey);
   // If a user-edited prediction exists, it replaces the generated reading entirely, and nothing
   // below runs.
   if (TryPrintEditedPrediction(iXini, iXinc, iYini, iYinc, iMaxWidth, iMaxHeight))
@@ -455,18 +455,18 @@ namespace Horoscope
   DallaRa.Prediction aNumber = new DallaRa.Prediction();
   
   ResetMeasure();
-  sectionStack = new StackPanel();
+  SectionStack = new StackPanel();
 
-  predictionBlock = new TextBlock();
+  PredictionBlock = new TextBlock();
 
-  predictionBlock.Height = BlockHeight2;
-  predictionBlock.Width = contentPanel.Width;
-  predictionBlock.TextWrapping = TextWrapping.Wrap;
-  predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-  predictionBlock.FontFamily = Fonts.TextFamily11;
-  predictionBlock.TextAlignment = TextAlignment.Justify;
-  predictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
-  predictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
+  PredictionBlock.Height = BlockHeight2;
+  PredictionBlock.Width = ContentPanel.Width;
+  PredictionBlock.TextWrapping = TextWrapping.Wrap;
+  PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+  PredictionBlock.FontFamily = Fonts.TextFamily11;
+  PredictionBlock.TextAlignment = TextAlignment.Justify;
+  PredictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
+  PredictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
   string outLine = "";
 for (int x = 0; x < 4; x++)
 {
@@ -519,7 +519,7 @@ for (int x = 0; x < 4; x++)
                 AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
             else
                 outLine = "";
-            ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+            ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
           arg2 = arg2.Substring(ilineHeight);           //Prepare for the subsequent strings.
         if (arg2.Length <= 0 && ( OverflowState != 100 || i >= (arr.Length - 1)))
@@ -538,13 +538,13 @@ for (int x = 0; x < 4; x++)
         tb.FontSize = (6 * FontScale);
         tb.Text = outLine;
         tb.LineHeight = (LineSpacing * FontScale) / 2;
-        tb.Width = contentPanel.Width;
-        predictionBlock.Inlines.Add(tb);
+        tb.Width = ContentPanel.Width;
+        PredictionBlock.Inlines.Add(tb);
     }
 }
-  sectionStack.Children.Add(predictionBlock);
-  contentPanel.Children.Add(sectionStack);
-  Page.Children.Add(contentPanel);
+  SectionStack.Children.Add(PredictionBlock);
+  ContentPanel.Children.Add(SectionStack);
+  Page.Children.Add(ContentPanel);
         }
         private void BuildSadesatiHeader(double iXini, double iXinc, double iYini, double iYinc, double iMaxWidth, double iMaxHeight)
         {

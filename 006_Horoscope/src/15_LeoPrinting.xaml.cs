@@ -224,7 +224,7 @@ namespace Horoscope
             {
                 Border brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 1, 1, 1); brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdr.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brdr.CornerRadius = new CornerRadius(BorderRadius);
                 // Vertical rules span grid rows 2 to inx + 1. A row rule is placed after the
                 // title, then a rule between each data row from row 2 to inx.
                 int rnc = 1; AddVerticalRules(ref gri, 2, inx + 1, rnc); int[] hldrs = { 1 }; AddRowRules(ref gri, hldrs, rnc + 1, 1);
@@ -338,11 +338,11 @@ namespace Horoscope
             vs1[0] = "\r\n";
             string[] params2 = Fame.Split(vs1, StringSplitOptions.None);
             string Str = ""; string Str1 = "";
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2; predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap; predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap; PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             int charCount = 0; double hgt = 0;
             bool exitFlag = false;
 
@@ -374,7 +374,7 @@ namespace Horoscope
                         }
                         // AddFittedRun returns how many characters of Str it placed, so any
                         // remainder after the Substring means this paragraph did not fit.
-                        charCount = TextLayout.AddFittedRun((Str1), (Str), (PredictionFont.Source), SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        charCount = TextLayout.AddFittedRun((Str1), (Str), (PredictionFont.Source), SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         Str = Str.Substring(charCount);
                         if (Str.Length > 0)
                         {
@@ -415,11 +415,11 @@ namespace Horoscope
             // Final pass at the settled LineSpacing. A fresh TextBlock is built because the
             // measuring passes already added runs to the previous one.
             ResetMeasure();
-            sectionStack = new StackPanel(); predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2; predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap; predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel(); PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap; PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (int i = 0; (i < params2.Length); i++)
             {
@@ -438,13 +438,13 @@ namespace Horoscope
                     {
                         Str1 = "";
                     }
-                    charCount = TextLayout.AddFittedRun((Str1), (Str), (PredictionFont.Source), SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    charCount = TextLayout.AddFittedRun((Str1), (Str), (PredictionFont.Source), SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     Str = Str.Substring(charCount);
                 }
             }
             // LineSpacing is reset to 22 here because the fitting above changes the shared field,
             // and later sections would otherwise start from the adjusted value.
-            sectionStack.Children.Add(predictionBlock); contentPanel.Children.Add(sectionStack); Page.Children.Add(contentPanel); LineSpacing = 22;
+            SectionStack.Children.Add(PredictionBlock); ContentPanel.Children.Add(SectionStack); Page.Children.Add(ContentPanel); LineSpacing = 22;
         }
         #endregion
 

@@ -414,7 +414,7 @@ namespace Horoscope
 						tableGrid.Children.Add(thirdColumnGrid);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Top;
@@ -426,7 +426,7 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -436,7 +436,7 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -488,7 +488,7 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-							line.CornerRadius = new CornerRadius(CornerSize);
+							line.CornerRadius = new CornerRadius(BorderRadius);
 							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Stretch;
 							line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -504,7 +504,7 @@ namespace Horoscope
 						{
 							outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 							outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-							outerBorder.CornerRadius = new CornerRadius(CornerSize);
+							outerBorder.CornerRadius = new CornerRadius(BorderRadius);
 						}
 						int headerRows = 1;
 						AddRangeRowRules(ref tableGrid, 2, headerRows + 1, lastRow);
@@ -877,7 +877,7 @@ namespace Horoscope
 						tableGrid.Children.Add(thirdColumnGrid);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Top;
@@ -887,7 +887,7 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -897,7 +897,7 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(CornerSize);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -945,7 +945,7 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-							line.CornerRadius = new CornerRadius(CornerSize);
+							line.CornerRadius = new CornerRadius(BorderRadius);
 							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Stretch;
 							line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -959,7 +959,7 @@ namespace Horoscope
 						{
 							outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 							outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-							outerBorder.CornerRadius = new CornerRadius(CornerSize);
+							outerBorder.CornerRadius = new CornerRadius(BorderRadius);
 						}
 						int headerRows = 1;
 						AddRangeRowRules(ref tableGrid, 2, headerRows + 1, lastRow);

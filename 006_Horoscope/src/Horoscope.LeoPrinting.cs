@@ -144,7 +144,7 @@ namespace Horoscope
             // This is the line under the header row, drawn in both line modes. Span 12 covers
             // every column.
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bd.CornerRadius = new CornerRadius(cRad);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bd.HorizontalAlignment = HorizontalAlignment.Stretch;
             bd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -155,9 +155,9 @@ namespace Horoscope
 
             // Latitudes is reused to hold the three calendar titles. Each resource string must
             // split into enough parts for indices 0, 3 and 4.
-            Latitudes = new string[3]{ChartData.SplitResourceText(rgg.GetString("PrnAstroGraph"), ref rgg)[0]
-                                     ,ChartData.SplitResourceText(rgg.GetString("AstroCalendarTypeNm"), ref rgg)[3]
-                                     ,ChartData.SplitResourceText(rgg.GetString("AstroCalendarTypeNm"), ref rgg)[4]};
+            Latitudes = new string[3]{ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0]
+                                     ,ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[3]
+                                     ,ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[4]};
 
             String sw;
             TextBlock yt = new TextBlock();
@@ -171,7 +171,7 @@ namespace Horoscope
             Grid.SetRow(yt, ri); Grid.SetColumn(yt, 0);
             Grid.SetColumnSpan(yt, 2); yt.HorizontalAlignment = HorizontalAlignment.Center;
             yt.VerticalAlignment = VerticalAlignment.Center;
-            yt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+            yt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             yt.Text = sw;
             g1.Children.Add(yt);
             yt = new TextBlock();
@@ -182,7 +182,7 @@ namespace Horoscope
             Grid.SetRow(yt, ri); Grid.SetColumn(yt, 2);
             Grid.SetColumnSpan(yt, 2); yt.HorizontalAlignment = HorizontalAlignment.Center;
             yt.VerticalAlignment = VerticalAlignment.Center;
-            yt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+            yt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             yt.Text = Latitudes[1];
             g1.Children.Add(yt);
 
@@ -194,15 +194,15 @@ namespace Horoscope
             Grid.SetRow(yt, ri); Grid.SetColumn(yt, 4);
             Grid.SetColumnSpan(yt, 2); yt.HorizontalAlignment = HorizontalAlignment.Center;
             yt.VerticalAlignment = VerticalAlignment.Center;
-            yt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+            yt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             yt.Text = Latitudes[2];
             g1.Children.Add(yt);
 
             // Six headers for columns 6 through 11, in the same order as the values written in the
             // month loop.
-            String[] strHd = new string[6]{ChartData.SplitResourceText(rgg.GetString("PrnPunchEphPlanetRpt"),ref rgg)[2],ChartData.SplitResourceText(rgg.GetString("PrnPunchEphPlanetRpt"),ref rgg)[3]
-                                         ,ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[10],ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[11],ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[12]
-                                        ,ChartData.SplitResourceText(rgg.GetString("tPlanetDegree"),ref rgg)[9]};
+            String[] strHd = new string[6]{ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"),ref LanguageResources)[2],ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"),ref LanguageResources)[3]
+                                         ,ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[10],ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[11],ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[12]
+                                        ,ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"),ref LanguageResources)[9]};
 
             // pq runs from 1 to 6, so the header goes to column pq + 5 (6 to 11) and takes its
             // text from strHd[pq - 1].
@@ -217,7 +217,7 @@ namespace Horoscope
                 Grid.SetRow(yt, ri); Grid.SetColumn(yt, pq + 5);
                 yt.HorizontalAlignment = HorizontalAlignment.Center;
                 yt.VerticalAlignment = VerticalAlignment.Center;
-                yt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                yt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 yt.Text = sw;
                 g1.Children.Add(yt);
             }
@@ -229,8 +229,8 @@ namespace Horoscope
             // This call fills every ref output. The loop below reads twelve entries from each one.
             Pn.CallEphemeriesReportTamilKerala(dt, out htDay, out htDate, out htTitle, out htNkt, out htDeg, out sYr, out sMn, out sDt, out dtM, out nmTam, out nmMal);
 
-            string[] strTam = ChartData.SplitResourceText(rgg.GetString("PrnTamilMahNm3"), ref rgg);
-            string[] strMal = ChartData.SplitResourceText(rgg.GetString("PrnKeralaMahNm3"), ref rgg);
+            string[] strTam = ChartData.SplitResourceText(LanguageResources.GetString("PrnTamilMahNm3"), ref LanguageResources);
+            string[] strMal = ChartData.SplitResourceText(LanguageResources.GetString("PrnKeralaMahNm3"), ref LanguageResources);
             for (int i = 0; i < 12; i++)
             {
                 g1.RowDefinitions.Add(new RowDefinition()); ri++;
@@ -249,7 +249,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw1 + "  ";
                 g1.Children.Add(txt);
 
@@ -264,7 +264,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw + " ";
                 g1.Children.Add(txt);
 
@@ -278,7 +278,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 4);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw + " ";
                 g1.Children.Add(txt);
 
@@ -292,7 +292,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
                 txt = new TextBlock();
@@ -303,7 +303,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -315,7 +315,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 5);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -339,7 +339,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 6);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -352,7 +352,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 7);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -365,7 +365,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 8);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -379,7 +379,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 9);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -392,7 +392,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 10);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
 
@@ -408,7 +408,7 @@ namespace Horoscope
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 11);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(LMarLft, 0, LMarRt, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txt.Text = sw;
                 g1.Children.Add(txt);
             }
@@ -442,7 +442,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                bd.CornerRadius = new CornerRadius(cRad);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
                 bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = VerticalAlignment.Top;
@@ -453,7 +453,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                bd.CornerRadius = new CornerRadius(cRad);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
                 bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -472,7 +472,7 @@ namespace Horoscope
 
                 b1.BorderThickness = new Thickness(1, 1, 1, 1);
                 b1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                b1.CornerRadius = new CornerRadius(cRad);
+                b1.CornerRadius = new CornerRadius(BorderRadius);
             }
             int iend = 9;
 

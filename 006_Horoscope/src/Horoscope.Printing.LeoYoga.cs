@@ -45,7 +45,7 @@ namespace Horoscope
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.Orientation = Orientation.Vertical;
 
-            string textString = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAspectComment"), ref LanguageStrings2)[0];
+            string textString = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[0];
             double blockHeight = pageHeight * 0.1 * HeightScale;
 
             StackPanel sp = new StackPanel();
@@ -101,8 +101,8 @@ namespace Horoscope
             // kept.
             viewbox.Stretch = Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAspectTopHead"), ref LanguageStrings2);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAspectLeftHead"), ref LanguageStrings2);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectTopHead"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectLeftHead"), ref LanguageResources);
             // These three arrays run in parallel with HeaderTexts, one entry per table row. All of
             // them need at least 10 entries, and Latitudes needs at least 4.
             int[] angles = new int[] { 0, 120, 60, 40, 135, 180, 90, 45, 72, 150 };
@@ -171,7 +171,7 @@ namespace Horoscope
 
             // The two leading line breaks become two empty entries when split. While OverflowState
             // is 0 the loop below skips them.
-            string comment = "\r\n\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAspectComment"), ref LanguageStrings2)[1];
+            string comment = "\r\n\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[1];
             blockHeight = pageHeight * 0.5 * HeightScale;
             sp = new StackPanel();
             sp.Width = pageWidth * WidthScale;
@@ -241,7 +241,7 @@ namespace Horoscope
         {
             string[] content;
 
-            content = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnYogaKarakas"), ref LanguageStrings2);
+            content = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakas"), ref LanguageResources);
 
             AddStretchedTitle(content[0], left, top, right, bottom, pageWidth, pageHeight);
         }
@@ -257,7 +257,7 @@ namespace Horoscope
 
             SetupColumnLayout(left, top, right, bottom, pageWidth, pageHeight);
 
-            content = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnYogaKarakas"), ref LanguageStrings2)[1].Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            content = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakas"), ref LanguageResources)[1].Split(new string[] { "\r\n" }, StringSplitOptions.None);
             PredictionFont = Fonts.TextFamily02;
             // Measurement state left by earlier text would otherwise shift where the first line
             // lands.
@@ -265,7 +265,7 @@ namespace Horoscope
 
             // CreatePredictionBlock takes its width from contentPanel, so SetupColumnLayout must
             // run before it.
-            predictionBlock = CreatePredictionBlock();
+            PredictionBlock = CreatePredictionBlock();
 
             // Fitting search over LineSpacing. Each pass measures all lines into predictionBlock.
             // Overflow shrinks the spacing and spare room grows it, until the text about fills
@@ -293,7 +293,7 @@ namespace Horoscope
                     {
                         textString = "";
                     }
-                    jj = TextLayout.AppendRuns(textString, str, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    jj = TextLayout.AppendRuns(textString, str, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                     // AppendRuns returns how many characters it placed, so anything left in str
                     // did not fit in the block.
@@ -338,8 +338,8 @@ namespace Horoscope
             // reset and a new block is built so only one copy of the text, at the final spacing,
             // reaches the page.
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = CreatePredictionBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = CreatePredictionBlock();
 
             for (int i = 0; i < content.Length; i++)
             {
@@ -360,13 +360,13 @@ namespace Horoscope
                 {
                     textString = "";
                 }
-                jj = TextLayout.AppendRuns(textString, str, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                jj = TextLayout.AppendRuns(textString, str, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                 str = str.Substring(jj);
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is shared state that the search above changed, so it is put back to 22
             // for whatever prints next.
             LineSpacing = 22;
@@ -376,7 +376,7 @@ namespace Horoscope
         {
             TextBlock tb = new TextBlock();
             tb.Height = BlockHeight2;
-            tb.Width = contentPanel.Width;
+            tb.Width = ContentPanel.Width;
             tb.TextWrapping = TextWrapping.Wrap;
             tb.TextAlignment = TextAlignment.Justify;
             tb.FontWeight = ToFontWeight(Fonts.TextStyle02);

@@ -56,31 +56,31 @@ namespace Horoscope
             // HeaderTexts is reassigned on every call. This method reads segments 2 to 14, so the
             // template must expand to at least 15 segments or a later row throws
             // IndexOutOfRangeException.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(local_ci.GetString("PrnPanchang1Str"), ref local_ci);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchang1Str"), ref LanguageResources);
             // Indexed directly by OptCalanderMode, so the template needs one segment for every
             // mode value that can be set.
-            string sCalType = GlobalState.ExpandTemplateSegments(local_ci.GetString("AstroCalendarTypeNm"), ref local_ci)[DallaRa.GlobalFunction.OptCalanderMode];
+            string sCalType = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[DallaRa.GlobalFunction.OptCalanderMode];
 
             // Segment 2 is the row 3 label when OptCalanderMode is 5 or less.
-            string sSunrise = GlobalState.ExpandTemplateSegments(local_ci.GetString("PanchRpt3OptNm"), ref local_ci)[2];
+            string sSunrise = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2];
             string sVal = "";
             string sVal2 = "";
 
 
             // sVal2 is always the Samvat term. sVal defaults to Saka and is replaced for mode 2
             // and mode 4 only; every other mode keeps Saka.
-            sVal2 = GlobalState.ExpandTemplateSegments(local_ci.GetString("Samvat"), ref local_ci)[0];
-            sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("Saka"), ref local_ci)[0];
+            sVal2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
             if (GlobalFunction.OptCalanderMode == 2)
-                sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("San"), ref local_ci)[0];
+                sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("San"), ref LanguageResources)[0];
 
             else if (GlobalFunction.OptCalanderMode == 4)
-                sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("Kollam"), ref local_ci)[0];
+                sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Kollam"), ref LanguageResources)[0];
 
             // The table and BorderGrid get the same size. The Viewbox then stretches the table to
             // fill BorderGrid.
             Grid gPanchang = new Grid();
-            gPanchang.Width = iWidth * gPerWidth;
+            gPanchang.Width = iWidth * WidthScale;
             gPanchang.Height = iHeight * HeightScale;
             ColumnDefinition c1 = new ColumnDefinition();
             // Column 0 is 145 units wide times ScalingFactorH. Every underline below uses that
@@ -103,7 +103,7 @@ namespace Horoscope
             // The frame is placed on the page through its margin, so vLeft and vTop set the panel
             // position.
             BorderGrid.Margin = new System.Windows.Thickness(vLeft, vTop, tRight, tBottom);
-            BorderGrid.Width = iWidth * gPerWidth;
+            BorderGrid.Width = iWidth * WidthScale;
             BorderGrid.Height = iHeight * HeightScale;
             BorderGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -225,7 +225,7 @@ namespace Horoscope
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(local_ci.GetString("Mah"), ref local_ci)[0];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
             run.FontFamily = Fonts.LabelFontName;
             text.Inlines.Add(run);
             if (UseTableBorder != true)

@@ -107,14 +107,14 @@ namespace Horoscope
             // paragraph gaps.
             clr = GlobalFunction.gPredictionText.Split(fnt, StringSplitOptions.None);
             string get = "";
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string dnext;
             int fk = 0;
             double xAAk = 0;
@@ -145,7 +145,7 @@ namespace Horoscope
 
                         // fk is the number of characters of get that fit. Anything left over means
                         // this line overflowed the block.
-                        fk = TextLayout.FitText(dnext, get, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        fk = TextLayout.FitText(dnext, get, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         get = get.Substring(fk);
                         if (get.Length > 0)
@@ -192,14 +192,14 @@ namespace Horoscope
             // above stays in the output; the same calls are made at the final LineSpacing.
             ResetMeasure();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int counter = 0; counter < clr.Length; counter++)
             {
                 get = clr[counter];
@@ -212,15 +212,15 @@ namespace Horoscope
                             xAAk = AppendFittedLine(width * ScaleX, BlockHeight2, get + "\r\n", LineSpacing2, out dnext, ref OverflowState, clr.Length);
                         else
                             dnext = "";
-                        fk = TextLayout.FitText(dnext, get, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        fk = TextLayout.FitText(dnext, get, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     }
                     get = get.Substring(fk);
                 }
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
 
             // Restores the default spacing so the next page does not start from this page's
             // reduced value.

@@ -194,7 +194,7 @@ namespace Horoscope
                 t3.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The Retro value is cast and used as an index. It must be a valid index into
                 // statusnames or the lookup throws.
-                t3.Text = statusnames[(int)GlobalFunction.ActiveSet.Retro[iPlanet]];
+                t3.Text = RetroNames[(int)GlobalFunction.ActiveSet.Retro[iPlanet]];
                 g.Children.Add(t3);
 
                 TextBlock tplanetDeg = new TextBlock();
@@ -209,7 +209,7 @@ namespace Horoscope
                 tplanetDeg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tplanetDeg.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The ActiveSet.Combust value must be a valid index into combust120.
-                tplanetDeg.Text = combust120[(int)GlobalFunction.ActiveSet.Combust[iPlanet]];
+                tplanetDeg.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[iPlanet]];
                 g.Children.Add(tplanetDeg);
 
                 TextBlock t7sin = new TextBlock();
@@ -576,7 +576,7 @@ namespace Horoscope
                 Border br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                br.CornerRadius = new CornerRadius(_borderCornerRadius);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 g.Margin = new Thickness(0, 0, 0, 0);
 
                 // rm is the last column index (12), so rm + 1 below is the column count (13).

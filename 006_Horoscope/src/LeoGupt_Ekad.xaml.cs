@@ -54,7 +54,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }

@@ -44,7 +44,7 @@ namespace Horoscope
 			// The int cast truncates. For example, BaseSize 12, Padding 0 and scale 1.25 give (12
 			// - 2) * 1.25 = 12.5, which becomes 12.
 			SmallFontSize2 = (int)((double)(BaseSize - 2 + (double)Padding) * scale); //font size
-			TitleFontSize = (int)((double)(dashaOffset - 2 + (double)Padding) * scale); //font size
+			TitleFontSize = (int)((double)(TitleFontBase - 2 + (double)Padding) * scale); //font size
 			HeaderFontSize = (int)((double)(HeaderFontBase + (double)Padding) * scale); //font size
 			TitleFontSize2 = (int)((double)(TitleBaseSize - 3 + (double)Padding) * scale); //font size
 			CellFontSize = (int)((double)(ValueBaseSize - 3 + (double)Padding) * scale); //font size

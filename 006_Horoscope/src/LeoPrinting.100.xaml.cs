@@ -178,7 +178,7 @@ namespace Horoscope
             // Rule under the header row. It spans all collen columns.
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.CornerRadius = new CornerRadius(BorderRadius);
             brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -279,7 +279,7 @@ namespace Horoscope
                 {
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                    brd.CornerRadius = new CornerRadius(CornerSize);
+                    brd.CornerRadius = new CornerRadius(BorderRadius);
                     brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.DividerColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Top;
@@ -318,7 +318,7 @@ namespace Horoscope
                     grd.Children.Add(txt);
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 1);
-                    brd.CornerRadius = new CornerRadius(CornerSize);
+                    brd.CornerRadius = new CornerRadius(BorderRadius);
                     brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -487,7 +487,7 @@ namespace Horoscope
 
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 1);
-                    brd.CornerRadius = new CornerRadius(CornerSize);
+                    brd.CornerRadius = new CornerRadius(BorderRadius);
                     brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1050,7 +1050,7 @@ namespace Horoscope
             grd.Children.Add(txt);
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.CornerRadius = new CornerRadius(BorderRadius);
             brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1094,7 +1094,7 @@ namespace Horoscope
             grd.Children.Add(brd);
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.CornerRadius = new CornerRadius(BorderRadius);
             brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;

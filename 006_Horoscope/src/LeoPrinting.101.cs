@@ -38,7 +38,7 @@ namespace Horoscope
 				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scale);
-			TitleFontSize = (int)((dashaOffset - 2 + Padding) * scale);
+			TitleFontSize = (int)((TitleFontBase - 2 + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
 			TitleFontSize2 = (int)((SubtitleFontBase - 3 + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize - 3 + Padding) * scale);
@@ -121,7 +121,7 @@ namespace Horoscope
 			// thicknesses may be stretched unevenly.
 			viewbox.Stretch = Stretch.Fill;
 			// Element 1 becomes the weekday column heading. Element 0 is not read in this method.
-			Latitudes = new string[] { ChartData.SplitResourceText(languageResources.GetString("PrnAstroGraph"), ref languageResources)[0], ChartData.SplitResourceText(languageResources.GetString("Day1"), ref languageResources)[0] };
+			Latitudes = new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0], ChartData.SplitResourceText(LanguageResources.GetString("Day1"), ref LanguageResources)[0] };
 			Panchang pc = new Panchang();
 			DtType dob = new DtType();
 			table.RowDefinitions.Add(new RowDefinition());
@@ -138,7 +138,7 @@ namespace Horoscope
 			text.VerticalAlignment = VerticalAlignment.Center;
 			Run r = new Run();
 			r.FontFamily = Fonts.TextFont;
-			r.Text = ChartData.SplitResourceText(languageResources.GetString("TevaAvakhadaOptNm"), ref languageResources)[6].Trim();
+			r.Text = ChartData.SplitResourceText(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[6].Trim();
 			r.FontSize = TitleFontSize;
 			r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			text.Inlines.Add(r);
@@ -217,7 +217,7 @@ namespace Horoscope
 				Grid.SetColumn(text, p + 2);
 				text.HorizontalAlignment = HorizontalAlignment.Center;
 				text.VerticalAlignment = VerticalAlignment.Center;
-				text.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3];
+				text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
 				table.Children.Add(text);
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
@@ -228,7 +228,7 @@ namespace Horoscope
 				Grid.SetColumn(text, p + 3);
 				text.HorizontalAlignment = HorizontalAlignment.Center;
 				text.VerticalAlignment = VerticalAlignment.Center;
-				text.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchRahuRpt"), ref languageResources)[1];
+				text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[1];
 				table.Children.Add(text);
 			}
 			int[] lineRows = new int[1];
@@ -237,7 +237,7 @@ namespace Horoscope
 			{
 				Border rowLine = new Border();
 				rowLine.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-				rowLine.CornerRadius = new CornerRadius(CornerSize);
+				rowLine.CornerRadius = new CornerRadius(BorderRadius);
 				rowLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				rowLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				rowLine.VerticalAlignment = VerticalAlignment.Bottom;
@@ -248,7 +248,7 @@ namespace Horoscope
 			}
 			Border headerLine = new Border();
 			headerLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			headerLine.CornerRadius = new CornerRadius(CornerSize);
+			headerLine.CornerRadius = new CornerRadius(BorderRadius);
 			headerLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			headerLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 			headerLine.VerticalAlignment = VerticalAlignment.Bottom;
@@ -258,7 +258,7 @@ namespace Horoscope
 			table.Children.Add(headerLine);
 			Border subHeaderLine = new Border();
 			subHeaderLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			subHeaderLine.CornerRadius = new CornerRadius(CornerSize);
+			subHeaderLine.CornerRadius = new CornerRadius(BorderRadius);
 			subHeaderLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			subHeaderLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 			subHeaderLine.VerticalAlignment = VerticalAlignment.Bottom;
@@ -357,14 +357,14 @@ namespace Horoscope
 				r = new Run();
 				r.FontFamily = Fonts.TextFont;
 				// DBMonthNm is indexed from 0, so the 1-based month is reduced by one.
-				r.Text = ChartData.SplitResourceText(languageResources.GetString("DBMonthNm"), ref languageResources)[dob.Month - 1] + separatorText + " " + (int)dob.Year + " ";
+				r.Text = ChartData.SplitResourceText(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dob.Month - 1] + separatorText + " " + (int)dob.Year + " ";
 				r.FontSize = TitleFontSize2;
 				r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				text.Inlines.Add(r);
 				table.Children.Add(text);
 				Border monthLine = new Border();
 				monthLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-				monthLine.CornerRadius = new CornerRadius(CornerSize);
+				monthLine.CornerRadius = new CornerRadius(BorderRadius);
 				monthLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				monthLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				monthLine.VerticalAlignment = VerticalAlignment.Bottom;
@@ -553,7 +553,7 @@ namespace Horoscope
 						{
 							Border groupLine = new Border();
 							groupLine.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-							groupLine.CornerRadius = new CornerRadius(CornerSize);
+							groupLine.CornerRadius = new CornerRadius(BorderRadius);
 							groupLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							groupLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 							groupLine.VerticalAlignment = VerticalAlignment.Top;
@@ -566,7 +566,7 @@ namespace Horoscope
 				}
 				Border monthEndLine = new Border();
 				monthEndLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-				monthEndLine.CornerRadius = new CornerRadius(CornerSize);
+				monthEndLine.CornerRadius = new CornerRadius(BorderRadius);
 				monthEndLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				monthEndLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				monthEndLine.VerticalAlignment = VerticalAlignment.Bottom;
@@ -593,7 +593,7 @@ namespace Horoscope
 			Border outerBorder = new Border();
 			outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 			outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-			outerBorder.CornerRadius = new CornerRadius(CornerSize);
+			outerBorder.CornerRadius = new CornerRadius(BorderRadius);
 			// The outer border sits inside the Viewbox, so its thickness is scaled along with the
 			// table.
 			outerBorder.Child = table;

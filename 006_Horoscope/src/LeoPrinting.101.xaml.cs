@@ -62,7 +62,7 @@ namespace Horoscope
             // Both pages use the same two columns, 285 and 355 units scaled by ratio, so their
             // layouts line up.
             Grid grd = new Grid();
-            grd.Width = width * unt;
+            grd.Width = width * WidthScale;
             grd.Height = height * HeightScale;
             ColumnDefinition cl = new ColumnDefinition();
             cl.Width = new GridLength(285 * ScaleX);
@@ -72,7 +72,7 @@ namespace Horoscope
             grd.ColumnDefinitions.Add(cl);
 
             Grid grd1 = new Grid();
-            grd1.Width = width * unt;
+            grd1.Width = width * WidthScale;
             grd1.Height = height * HeightScale;
             cl = new ColumnDefinition();
             cl.Width = new GridLength(285 * ScaleX);
@@ -117,7 +117,7 @@ namespace Horoscope
             imgPG.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox img = new Viewbox();
             imgPG.Margin = new System.Windows.Thickness(lMargin, tMargin, marginRight, marginBottom);
-            imgPG.Width = width * unt;
+            imgPG.Width = width * WidthScale;
             imgPG.Height = height * HeightScale;
             imgPG.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(img, 0);
@@ -384,7 +384,7 @@ namespace Horoscope
             #region First Language Name
             // The template must expand to at least two segments, one heading per column. The loop
             // uses sp directly as the column index.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaNative"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaNative"), ref LanguageStrings2)[1] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaNative"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaNative"), ref LanguageResources)[1] };
             byte sp, sp1;
             sp = 0;
             for (sp = 0; sp < Latitudes.Length; sp++)
@@ -444,14 +444,14 @@ namespace Horoscope
                 RasiMin1 = -1; RasiMin2 = -1; RasiMax1 = -1; RasiMax2 = -1; TimeMax = ""; TimeMin = "";
 
                 bestTimeIndex = 0;
-                CurLine = i;
-                timeTable = muhurtaProcess.CallFillTime(CurLine, out timeBuffer, out timeIndexes);
+                SelectedDateIndex = i;
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
                 for (int j = 0; j < timeIndexes.Length; j++)
                 {
                     // Only time slots whose buffer entry is 0 count toward the day.
                     if (timeBuffer[j] == 0)
                     {
-                        recordResult = muhurtaProcess.SetRecForMuArr((byte)7, CurLine, j);
+                        recordResult = muhurtaProcess.SetRecForMuArr((byte)7, SelectedDateIndex, j);
                         
                         // Despite the names, the "Min" variables hold the day's first sign value
                         // and the "Max" variables its latest one. They are not numeric minimum and
@@ -1330,7 +1330,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1343,7 +1343,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1357,7 +1357,7 @@ namespace Horoscope
             {
                 brdHoz = new Border();
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.lgr1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1411,7 +1411,7 @@ namespace Horoscope
                 brdHoz = new Border();
 
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1429,7 +1429,7 @@ namespace Horoscope
             brdHoz = new Border();
 
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1440,7 +1440,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1453,7 +1453,7 @@ namespace Horoscope
             {
                 brdHoz = new Border();
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.lgr1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1505,7 +1505,7 @@ namespace Horoscope
                 brdHoz = new Border();
 
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1550,7 +1550,7 @@ namespace Horoscope
             imgPG.ColumnDefinitions.Add(new ColumnDefinition());
             img = new Viewbox();
             imgPG.Margin = new System.Windows.Thickness(lMargin, tMargin, marginRight, marginBottom);
-            imgPG.Width = width * unt;
+            imgPG.Width = width * WidthScale;
             imgPG.Height = height * HeightScale;
             imgPG.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(img, 0);

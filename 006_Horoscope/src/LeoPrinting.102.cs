@@ -304,14 +304,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * lwdh);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * lwdh);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * lwdh);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * lwdh);
                 CellFontSize = (int)((BaseSize - 4 + Padding) * lwdh);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * lwdh);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * lwdh);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * lwdh);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * lwdh);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * lwdh);
             }
@@ -364,8 +364,8 @@ namespace Horoscope
             // text give the two column headings.
             Latitudes = new string[2]
             {
-                ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3],
-                ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[4]
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4]
             };
 
             SbGrd = new Grid();
@@ -465,8 +465,8 @@ namespace Horoscope
             // 12 of the split resource text.
             Latitudes = new string[2]
             {
-                ChartData.SplitResourceText(languageResources.GetString("ReportsOptNm"), ref languageResources)[10],
-                ChartData.SplitResourceText(languageResources.GetString("ReportsOptNm"), ref languageResources)[12]
+                ChartData.SplitResourceText(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[10],
+                ChartData.SplitResourceText(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[12]
             };
 
             for (int t = 1; t <= 2; t++)

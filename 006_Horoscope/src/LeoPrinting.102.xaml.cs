@@ -120,20 +120,20 @@ namespace Horoscope
             // Heading text for each kind, indexed by MuhurtaType - 1. The segment order here fixes
             // which heading each kind gets, so it must follow the SubIndex order chosen in the
             // loop below.
-            string[] arrTemp = new string[14] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[1],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[8],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[2],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[3],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[4],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[5],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[6],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[7],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[0],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[1],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[2],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[3],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[4],
-                                                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[5]
+            string[] arrTemp = new string[14] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[2],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[0],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[1],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[2],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[3],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[4],
+                                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[5]
                                                     };
             Panchang p2 = new Panchang();
             DtType dt2 = new DtType(); dt2.Day = StartDate.Day; dt2.Month = StartDate.Month; dt2.Year = StartDate.Year;
@@ -386,14 +386,14 @@ namespace Horoscope
             {
                 // The font sizes depend on ChartType. Types 0 and 11 use the second set.
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize - 5 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * scale);
             }
@@ -424,7 +424,7 @@ namespace Horoscope
             // Rows 0 and 1 hold the title, which spans both rows and every column.
             x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY); grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
-            s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             if (ChartType != 0 && ChartType != 11)
             {
                 tb = new TextBlock();
@@ -476,7 +476,7 @@ namespace Horoscope
             // Row 2 holds the column headings. It is only set on columns that carry data on this
             // page.
             grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             for (int w = ctr2; w < rs; w++)
             {
                 stkRiseSet = new StackPanel(); stkRiseSet.Orientation = System.Windows.Controls.Orientation.Horizontal;
@@ -660,7 +660,7 @@ namespace Horoscope
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                     run = new Run(); run.FontFamily = Fonts.HindiFont; run.FontSize = SmallFontSize2;
-                                    s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                    s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                     run.Text = s1;
                                     tb.Inlines.Add(run);
                                     grid.Children.Add(tb);
@@ -721,7 +721,7 @@ namespace Horoscope
                                     x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
                                     grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
-                                    s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                    s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         tb = new TextBlock(); tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1029,7 +1029,7 @@ namespace Horoscope
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                 run = new Run(); run.FontFamily = Fonts.HindiFont; run.FontSize = SmallFontSize2;
-                                s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                 run.Text = s1;
                                 tb.Inlines.Add(run);
                                 grid.Children.Add(tb);
@@ -1083,7 +1083,7 @@ namespace Horoscope
                                 x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
                                 grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
-                                s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     tb = new TextBlock(); tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);

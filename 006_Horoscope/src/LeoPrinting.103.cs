@@ -788,14 +788,14 @@ namespace Horoscope
                 // cells sized from BaseSize. 0 and 11 use the other set, with cells sized from
                 // ValueBaseSize.
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale); TitleFontSize = (int)(
-                   (dashaOffset + 2 + Padding) * fontScale);
+                   (TitleFontBase + 2 + Padding) * fontScale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale); CellFontSize = (int)(
                    (BaseSize - 5 + Padding) * fontScale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale); TitleFontSize = (int)(
-                   (dashaOffset - 1 + Padding) * fontScale);
+                   (TitleFontBase - 1 + Padding) * fontScale);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale); CellFontSize = (int)(
                    (ValueBaseSize - 1 + Padding) * fontScale);
             }
@@ -912,9 +912,9 @@ namespace Horoscope
             // There are three labels, one over each cell of an entry from left to right. Latitudes
             // is a member, so this replaces its previous contents.
             Latitudes = new string[] {
-               ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+               ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+               ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2],
+               ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             for (int col = 0; col < columnCount; col++)
             {
                 headerPanel = new StackPanel();
@@ -1050,14 +1050,14 @@ namespace Horoscope
             // order: 0, 1, 2, 5, 4, 3 from the first list, then 1, 0 from the second. Reordering
             // this array therefore changes which heading stands over which yoga.
             string[] typeNames = new string[] {
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[0],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[1],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[2],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[5],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[4],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[3],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1],
-               ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] };
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0],
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[1],
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2],
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5],
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4],
+               ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3],
+               ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1],
+               ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0] };
 
             // Types are laid out from 1 to 8. Within a type, sorting by "SNo ASC" replays the
             // insertion order, so each month's header row comes before its periods.
@@ -1165,7 +1165,7 @@ namespace Horoscope
                                 // 2.
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Top;
@@ -1175,7 +1175,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1185,7 +1185,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1240,7 +1240,7 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    line.CornerRadius = new CornerRadius(CornerSize);
+                                    line.CornerRadius = new CornerRadius(BorderRadius);
                                     line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1257,7 +1257,7 @@ namespace Horoscope
                                 {
                                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
                                     frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    frame.CornerRadius = new CornerRadius(CornerSize);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 // pageGrid is passed by ref, so these calls come before
@@ -1396,7 +1396,7 @@ namespace Horoscope
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         TitleFontSize = (int)(
-                                           (dashaOffset + 2 + Padding) * fontScale);
+                                           (TitleFontBase + 2 + Padding) * fontScale);
                                         TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                                         CellFontSize = (int)(
                                            (BaseSize - 5 + Padding) * fontScale);
@@ -1405,7 +1405,7 @@ namespace Horoscope
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         TitleFontSize = (int)(
-                                           (dashaOffset - 1 + Padding) * fontScale);
+                                           (TitleFontBase - 1 + Padding) * fontScale);
                                         TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         CellFontSize = (int)(
                                            (ValueBaseSize - 1 + Padding) * fontScale);
@@ -1498,9 +1498,9 @@ namespace Horoscope
                                     pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                     Latitudes = new string[] {
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                       ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+                                       ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2],
+                                       ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int col = 0; col < columnCount; col++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1836,7 +1836,7 @@ namespace Horoscope
                                 // heading.
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Top;
@@ -1847,7 +1847,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1858,7 +1858,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1905,7 +1905,7 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    line.CornerRadius = new CornerRadius(CornerSize);
+                                    line.CornerRadius = new CornerRadius(BorderRadius);
                                     line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1920,7 +1920,7 @@ namespace Horoscope
                                 {
                                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
                                     frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    frame.CornerRadius = new CornerRadius(CornerSize);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 AddRangeRowRules(ref pageGrid, 2, 2, rowIndex);
@@ -2027,7 +2027,7 @@ namespace Horoscope
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         TitleFontSize = (int)(
-                                           (dashaOffset + 2 + Padding) * fontScale);
+                                           (TitleFontBase + 2 + Padding) * fontScale);
                                         TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                                         CellFontSize = (int)(
                                            (BaseSize - 5 + Padding) * fontScale);
@@ -2036,7 +2036,7 @@ namespace Horoscope
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         TitleFontSize = (int)(
-                                           (dashaOffset - 1 + Padding) * fontScale);
+                                           (TitleFontBase - 1 + Padding) * fontScale);
                                         TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                         CellFontSize = (int)(
                                            (ValueBaseSize - 1 + Padding) * fontScale);
@@ -2126,9 +2126,9 @@ namespace Horoscope
                                     pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                     Latitudes = new string[] {
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                       ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+                                       ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2],
+                                       ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int col = 0; col < columnCount; col++)
                                     {
                                         headerPanel = new StackPanel();
@@ -2310,7 +2310,7 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.CornerRadius = new CornerRadius(BorderRadius);
                             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Top;
@@ -2321,7 +2321,7 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.CornerRadius = new CornerRadius(BorderRadius);
                             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -2332,7 +2332,7 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.CornerRadius = new CornerRadius(BorderRadius);
                             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -2379,7 +2379,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.CornerRadius = new CornerRadius(BorderRadius);
                                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -2394,7 +2394,7 @@ namespace Horoscope
                             {
                                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                frame.CornerRadius = new CornerRadius(CornerSize);
+                                frame.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             AddRangeRowRules(ref pageGrid, 2, 2, rowIndex);
@@ -2502,7 +2502,7 @@ namespace Horoscope
                                 {
                                     SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                     TitleFontSize = (int)(
-                                       (dashaOffset + 2 + Padding) * fontScale);
+                                       (TitleFontBase + 2 + Padding) * fontScale);
                                     TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                                     CellFontSize = (int)(
                                        (BaseSize - 5 + Padding) * fontScale);
@@ -2511,7 +2511,7 @@ namespace Horoscope
                                 {
                                     SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                     TitleFontSize = (int)(
-                                       (dashaOffset - 1 + Padding) * fontScale);
+                                       (TitleFontBase - 1 + Padding) * fontScale);
                                     TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                                     CellFontSize = (int)(
                                        (ValueBaseSize - 1 + Padding) * fontScale);
@@ -2601,9 +2601,9 @@ namespace Horoscope
                                 pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                 Latitudes = new string[] {
-                                   ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                   ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                   ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                   ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+                                   ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2],
+                                   ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                 for (int col = 0; col < columnCount; col++)
                                 {
                                     headerPanel = new StackPanel();

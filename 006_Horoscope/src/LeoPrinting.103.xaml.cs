@@ -249,10 +249,10 @@ namespace Horoscope
                     // fills timeBuffer by ref. timeBuffer[i] is then read as the state of
                     // timeTable row i.
                     bestTimeIndex = 0;
-                    selectedDateIndex = hrc;
+                    SelectedDateIndex = hrc;
 
-                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex, 0);
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                     es = false;
                     bu = false;
@@ -463,14 +463,14 @@ namespace Horoscope
             if ((ChartType) != 0 && (ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * esdZ);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * esdZ);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * esdZ);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * esdZ);
                 CellFontSize = (int)((BaseSize - 4 + Padding) * esdZ);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * esdZ);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * esdZ);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * esdZ);
             }
@@ -532,7 +532,7 @@ namespace Horoscope
             GrdRow += 1;
             Grd1.RowDefinitions[1].Height = new GridLength((18 * RowScale));
 
-            string Fest = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
+            string Fest = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
 
             if ((ChartType) != 0 && (ChartType != 11))
             {
@@ -620,8 +620,8 @@ namespace Horoscope
             // the four columns.
             Latitudes = new string[]
             {
-                ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0],
-                ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0]
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+                ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
             for (int hrc = 0; hrc < labCol; hrc++)
@@ -749,20 +749,20 @@ namespace Horoscope
             // headings of the muhurta types
             string[] ba = new string[]
             {
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[1],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[8],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[2],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[3],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[4],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[5],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[6],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[7],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[0],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[1],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[2],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[3],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[4],
-                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[5]
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[2],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[0],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[1],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[2],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[4],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[5]
             };
 
             var cal = new Panchang();
@@ -888,7 +888,7 @@ namespace Horoscope
                                 Border bd1 = new Border();
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.CornerRadius = new CornerRadius(BorderRadius);
                                 bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Top;
@@ -899,7 +899,7 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.CornerRadius = new CornerRadius(BorderRadius);
                                 bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -910,7 +910,7 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.CornerRadius = new CornerRadius(BorderRadius);
                                 bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -957,7 +957,7 @@ namespace Horoscope
 
                                     bd1 = new Border();
                                     bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    bd1.CornerRadius = new CornerRadius(CornerSize);
+                                    bd1.CornerRadius = new CornerRadius(BorderRadius);
                                     bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -972,7 +972,7 @@ namespace Horoscope
                                 {
                                     bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                                     bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    bdOuter.CornerRadius = new CornerRadius(CornerSize);
+                                    bdOuter.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 int PtRow1 = 1;
@@ -1243,7 +1243,7 @@ namespace Horoscope
                             Border bd1 = new Border();
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.CornerRadius = new CornerRadius(BorderRadius);
                             bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Top;
@@ -1254,7 +1254,7 @@ namespace Horoscope
 
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.CornerRadius = new CornerRadius(BorderRadius);
                             bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1265,7 +1265,7 @@ namespace Horoscope
 
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.CornerRadius = new CornerRadius(BorderRadius);
                             bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1314,7 +1314,7 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.CornerRadius = new CornerRadius(BorderRadius);
                                 bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1329,7 +1329,7 @@ namespace Horoscope
                             {
                                 bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                                 bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                bdOuter.CornerRadius = new CornerRadius(CornerSize);
+                                bdOuter.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             int PtRow1 = 1;

@@ -93,7 +93,7 @@ namespace Horoscope {
 			}
 			
 			// Only item 0 of retroNames is used, as the bracketed marker.
-			string[] retroNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("RetroDirNm"), ref LanguageStrings2);
+			string[] retroNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
 			
 			entryType = 1;
 
@@ -384,10 +384,10 @@ namespace Horoscope {
 				}
 			}
 
-			string[] retroDirectNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("RetroDirectStr"), ref LanguageStrings2);
+			string[] retroDirectNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirectStr"), ref LanguageResources);
 			// Items 1 and 2 of the template become indexes 0 and 1. combustStates values therefore
 			// select between them and must be 0 or 1.
-			string[] riseSetNames = {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchangRiseSet"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchangRiseSet"), ref LanguageStrings2)[2]};
+			string[] riseSetNames = {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[2]};
 
 			entryType = 2;
 			int startSerial = serialNo;
@@ -1058,9 +1058,9 @@ namespace Horoscope {
 					if (planetNo == 8) {
 						// Planets 8 and 9 take their names from items 0 and 1 of
 						// AstroPlanetPanchang rather than from PlanetNames.
-						text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPlanetPanchang"), ref LanguageStrings2)[0];
+						text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetPanchang"), ref LanguageResources)[0];
 					} else if (planetNo == 9) {
-						text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPlanetPanchang"), ref LanguageStrings2)[1];
+						text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetPanchang"), ref LanguageResources)[1];
 					}
 
 					cellRun = new Run();
@@ -1111,7 +1111,7 @@ namespace Horoscope {
 					// The year label is item 3 of the template followed by the year. The brackets
 					// around it are always round and set in the Latin font, whatever the
 					// ChartType.
-					text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + System.Convert.ToInt32(selected[rasiIndex]["Year"]);
+					text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + System.Convert.ToInt32(selected[rasiIndex]["Year"]);
 
 					cellText = new TextBlock();
 					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1336,7 +1336,7 @@ namespace Horoscope {
 				if (selected[riseSetIndex]["Rasi"].ToString() == "") {
 					cell = new Border();
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
-					text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + System.Convert.ToInt32(selected[riseSetIndex]["Year"]);
+					text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + System.Convert.ToInt32(selected[riseSetIndex]["Year"]);
 
 					cellText = new TextBlock();
 					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1565,7 +1565,7 @@ namespace Horoscope {
 					cell = new Border();
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
-					text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + System.Convert.ToInt32(selected[retroEntryIndex]["Year"]);
+					text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + System.Convert.ToInt32(selected[retroEntryIndex]["Year"]);
 
 					cellText = new TextBlock();
 					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1799,7 +1799,7 @@ namespace Horoscope {
 					cell = new Border();
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
-					text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + System.Convert.ToInt32(selected[sankrantiEntryIndex]["Year"]);
+					text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + System.Convert.ToInt32(selected[sankrantiEntryIndex]["Year"]);
 
 					cellText = new TextBlock();
 					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1935,7 +1935,7 @@ namespace Horoscope {
 			var edge = new Border();
 			edge = new Border();
 			edge.BorderThickness = new Thickness(0, 1, 0, 0);
-			edge.CornerRadius = new CornerRadius(CornerSize);
+			edge.CornerRadius = new CornerRadius(BorderRadius);
 			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 			edge.VerticalAlignment = VerticalAlignment.Top;
@@ -1949,7 +1949,7 @@ namespace Horoscope {
 
 			edge = new Border();
 			edge.BorderThickness = new Thickness(0, 0, 0, 1);
-			edge.CornerRadius = new CornerRadius(CornerSize);
+			edge.CornerRadius = new CornerRadius(BorderRadius);
 			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 			edge.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1991,7 +1991,7 @@ namespace Horoscope {
 
 			tableGrid.Children.Add(edge);
 			/* border for multiple chart */
-			if (!SingleChart) {
+			if (!BordersEnabled) {
 				edge = new Border();
 				edge.BorderThickness = new Thickness(1, 0, 0, 0);
 				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
@@ -2020,7 +2020,7 @@ namespace Horoscope {
 
 				edge = new Border();
 				edge.BorderThickness = new Thickness(0, 0, 0, 1);
-				edge.CornerRadius = new CornerRadius(CornerSize);
+				edge.CornerRadius = new CornerRadius(BorderRadius);
 				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 				edge.VerticalAlignment = VerticalAlignment.Bottom;
@@ -2038,10 +2038,10 @@ namespace Horoscope {
 			var frame = new Border();
 			// A single chart gets a full rounded frame. Multiple charts rely on the edge borders
 			// drawn above instead.
-			if (SingleChart) {
+			if (BordersEnabled) {
 				frame.BorderThickness = new Thickness(1, 1, 1, 1);
 				frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-				frame.CornerRadius = new CornerRadius(CornerSize);
+				frame.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			frame.Child = tableGrid;
 

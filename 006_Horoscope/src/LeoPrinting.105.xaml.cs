@@ -24,8 +24,8 @@ namespace Horoscope
         /// </summary>
         void ParseInputs()
         {
-            string[] mon = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuToTime"), ref LanguageStrings2);
-            string[] mm = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuFromTime"), ref LanguageStrings2);
+            string[] mon = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuToTime"), ref LanguageResources);
+            string[] mm = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuFromTime"), ref LanguageResources);
             string timeformat = GlobalState.GetMuhurtaString();
             // The text before the first comma is a leading integer. Everything after it is a
             // comma-separated field list read by position below.

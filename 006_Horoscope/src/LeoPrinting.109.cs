@@ -59,7 +59,7 @@ namespace Horoscope
             // There are seven columns: a 40-wide label column for the 00 to 50 row marks, then six
             // 100-wide data columns, all times ScaleX. At ScaleX 1 the grid is 640 wide.
             Grid rt = new Grid();
-            rt.Width = PgWd * cWcm;
+            rt.Width = PgWd * WidthScale;
             rt.Height = PgHt * HeightScale;
             ColumnDefinition hj = new ColumnDefinition();
             hj.Width = new GridLength(40 * ScaleX);
@@ -94,7 +94,7 @@ namespace Horoscope
             // Only the left and top margins go through ToPageX and ToPageY. The right margin is
             // RatioHt and the bottom is Ht, both as passed in.
             Rw1.Margin = new Thickness(_OId, _HId, _NId, _PId);
-            Rw1.Width = PgWd * cWcm;
+            Rw1.Width = PgWd * WidthScale;
             Rw1.Height = PgHt * HeightScale;
             Rw1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(LJH, 0);
@@ -190,7 +190,7 @@ namespace Horoscope
                         rt.Children.Add(gh);
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -222,7 +222,7 @@ namespace Horoscope
                         gh.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         // Element 1 of the split resource text goes in the corner cell at row 4,
                         // column 0.
-                        gh.Text = ChartData.SplitResourceText(rm.GetString("PanchHMS"), ref rm)[1];
+                        gh.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                         rt.Children.Add(gh);
 
                         // The table always uses one fixed set: 01/01/2001 at 00:00:00, latitude
@@ -317,7 +317,7 @@ namespace Horoscope
                                         // columns at the same rows.
                                         brd = new Border();
                                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                                        brd.CornerRadius = new CornerRadius(BorderRadius);
                                         brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                         brd.VerticalAlignment = VerticalAlignment.Top;
@@ -328,7 +328,7 @@ namespace Horoscope
 
                                         brd = new Border();
                                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                                        brd.CornerRadius = new CornerRadius(BorderRadius);
                                         brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                         brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -503,7 +503,7 @@ namespace Horoscope
                         // frame the body.
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Top;
@@ -514,7 +514,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -559,7 +559,7 @@ namespace Horoscope
                     {
                         bt.BorderThickness = new Thickness(1, 1, 1, 1);
                         bt.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                        bt.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        bt.CornerRadius = new CornerRadius(BorderRadius);
                     }
                     JCnt = 9;
                     AddVerticalRules(ref rt, 4, RowCnt + 1, JCnt);

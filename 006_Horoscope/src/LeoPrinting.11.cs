@@ -57,45 +57,45 @@ namespace Horoscope
             {
                 // 1. Header + Minus Splits:
                 HeaderTexts = ChartData.SplitResourceText(
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
-                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10] + ChartData.Separator +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11],
-                    ref LanguageStrings2);
+                    ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[2] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[3] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[4]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[4]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"),
+                                  ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[9] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[10] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[11],
+                    ref LanguageResources);
                 // The table and the container below get the same size, so the Viewbox fills the
                 // container with the table's own proportions as the starting point.
                 table.Width = width * WidthScale;

@@ -42,14 +42,14 @@ namespace Horoscope
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }

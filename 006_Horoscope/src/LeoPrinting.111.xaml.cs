@@ -174,7 +174,7 @@ namespace Horoscope
             Grid.SetColumnSpan(txttmp, 4);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[0];
+            txttmp.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[0];
             MainGrid.Children.Add(txttmp);
 
             bool found = false;
@@ -184,7 +184,7 @@ namespace Horoscope
             // Half-unit top and bottom edges aligned to the bottom of the header row draw the rule
             // under the title.
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -200,7 +200,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -212,7 +212,7 @@ namespace Horoscope
             // Header captions in order: 0 and 1 head the moon block, 2 to 5 head the merged planet
             // block, and 6 to 8 head the transit block. Each index picks a part of a split
             // resource string, so it must match that string's part order.
-            Latitudes = new string[] { ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[1], ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[2], ChartData.SplitResourceText(Prn.GetString("tPlanetDegree"), ref Prn)[3], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[1], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[4], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[6], ChartData.SplitResourceText(Prn.GetString("tLatDistSpeed"), ref Prn)[0], ChartData.SplitResourceText(Prn.GetString("tPlanetDegree"), ref Prn)[3], ChartData.SplitResourceText(Prn.GetString("PrnAstroGraph"), ref Prn)[0] + " " + ChartData.SplitResourceText(Prn.GetString("Time"), ref Prn)[0] };
+            Latitudes = new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[1], ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[2], ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[1], ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[4], ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[6], ChartData.SplitResourceText(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0], ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0] + " " + ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
 
 
 
@@ -326,7 +326,7 @@ namespace Horoscope
             lastColumn = 3;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -403,7 +403,7 @@ namespace Horoscope
             bool retro = false;
             byte mode = 0;
             byte planet = 1;
-            string[] retroNames = ChartData.SplitResourceText(Prn.GetString("RetroDirNm"), ref Prn);
+            string[] retroNames = ChartData.SplitResourceText(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
             DallaRa.DtType entryDate; entryDate = new DallaRa.DtType();
             DallaRa.TmType entryTime; entryTime = new DallaRa.TmType();
 
@@ -796,7 +796,7 @@ namespace Horoscope
             lastColumn = 2;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1251,7 +1251,7 @@ namespace Horoscope
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Label for the OptRahu true pass of planet 8.
-            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[6];
+            txttmp.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[6];
             Grid3.Children.Add(txttmp);
 
             found = false;
@@ -1380,7 +1380,7 @@ namespace Horoscope
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Label for the OptRahu false pass of planet 8.
-            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[7];
+            txttmp.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[7];
             Grid3.Children.Add(txttmp);
 
             found = false;
@@ -1974,7 +1974,7 @@ namespace Horoscope
 
                 divider = new Border();
                 divider.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                divider.CornerRadius = new CornerRadius(CornerSize);
+                divider.CornerRadius = new CornerRadius(BorderRadius);
                 divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 divider.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1992,7 +1992,7 @@ namespace Horoscope
             {
                 MainBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 MainBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
-                MainBorder.CornerRadius = new CornerRadius(CornerSize);
+                MainBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             MainBorder.Child = MainGrid;
             viewBox.Child = MainBorder;

@@ -38,14 +38,14 @@ namespace Horoscope
                 // The (int) cast truncates, not rounds, so sizes only ever drop to the whole point
                 // below.
                 SmallFontSize2 = (int)((double)(BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((double)(dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((double)(TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((double)(HeaderSize + 1 + Padding) * scale);
                 CellFontSize = (int)((double)(BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((double)(BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((double)(dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((double)(TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((double)(BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((double)(BaseSize + 3 + Padding) * scale);
             }
@@ -218,7 +218,7 @@ namespace Horoscope
                 // A thin rule under the latitude heading row separates it from the table body that
                 // starts in the next row.
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                border.CornerRadius = new CornerRadius(Corner);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -309,7 +309,7 @@ namespace Horoscope
                         tableGrid.Children.Add((UIElement)cellBlock);
                         border = new Border();
                         border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        border.CornerRadius = new CornerRadius(Corner);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // Each hour row gets a rule at both its top and bottom edge, across all 7
@@ -321,7 +321,7 @@ namespace Horoscope
                         tableGrid.Children.Add((UIElement)border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        border.CornerRadius = new CornerRadius(Corner);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -478,7 +478,7 @@ namespace Horoscope
             // rows above stay unruled.
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            border.CornerRadius = new CornerRadius(Corner);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -488,7 +488,7 @@ namespace Horoscope
             tableGrid.Children.Add((UIElement)border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(Corner);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -527,7 +527,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(Corner);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // ruleRow is set here just before the rule helpers use it. The 7 given at its

@@ -108,7 +108,7 @@ namespace Horoscope {
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             // Each header takes one piece of a split resource entry. An entry with fewer pieces
             // than the index fails with an out-of-range exception.
-            txt.Text = ChartData.SplitResourceText(_res.GetString("tHouseSignificators"), ref _res)[1];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[1];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -123,7 +123,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("RasiNakRetroNm"), ref _res)[5];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("RasiNakRetroNm"), ref LanguageResources)[5];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -136,7 +136,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("AstronomyOptNm"), ref _res)[8];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstronomyOptNm"), ref LanguageResources)[8];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -149,7 +149,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPunchPlanetEntryRpt"), ref _res)[3];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[3];
             grid.Children.Add(txt);
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             headerRow++;
@@ -168,7 +168,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[3];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -181,7 +181,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[4];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -194,7 +194,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[3];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
@@ -207,7 +207,7 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[4];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
             grid.Children.Add(txt);
             DallaRa.Panchang panchang = new DallaRa.Panchang();
             DallaRa.DtType dt;
@@ -227,7 +227,7 @@ namespace Horoscope {
             // retro and pr keep these values for all five entry calls.
             retro = true;
             pr = 3;
-            ChartData.SplitResourceText(_res.GetString("RetroDirNm"), ref _res);
+            ChartData.SplitResourceText(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
             System.Collections.Hashtable retroListRise = null;
             System.Collections.Hashtable retroListSet = null;
             System.Collections.Hashtable retroListType = null;
@@ -511,7 +511,7 @@ namespace Horoscope {
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
+                        txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -795,7 +795,7 @@ namespace Horoscope {
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
+                        txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -1063,7 +1063,7 @@ namespace Horoscope {
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
+                        txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -1335,9 +1335,9 @@ namespace Horoscope {
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         if (System.Convert.ToBoolean(retroListType[s])) {
-                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
+                            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
                         } else {
-                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[2];
+                            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[2];
                         }
                         grid.Children.Add(txt);
                     }
@@ -1610,9 +1610,9 @@ namespace Horoscope {
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         if (System.Convert.ToBoolean(retroListType[w])) {
-                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
+                            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
                         } else {
-                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[2];
+                            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[2];
                         }
                         grid.Children.Add(txt);
                     }

@@ -313,7 +313,7 @@ namespace Horoscope
 		    {
 			    var border = new Border();
 			    border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-			    border.CornerRadius = new CornerRadius(CornerRadiusSize);
+			    border.CornerRadius = new CornerRadius(BorderRadius);
 			    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			    border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			    border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -328,7 +328,7 @@ namespace Horoscope
 		    if (ShowBorder) {
 			parent.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 			parent.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-			parent.CornerRadius = new CornerRadius(CornerRadiusSize);
+			parent.CornerRadius = new CornerRadius(BorderRadius);
 		    }
 		    var num = 18;
 		    // Rules cover rows 4 to cnt only, so they follow the number of days printed.

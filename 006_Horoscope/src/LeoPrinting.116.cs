@@ -14,8 +14,7 @@ namespace Horoscope
 	{
 		private string separatorText;
 		
-		ref ResourceManager LanguageStrings2 => ref LanguageResources;
-ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBase;		/// <summary>
+ref int headerSize => ref TitleBaseSize; /// <summary>
 		/// These are static, so one setting is shared by every LeoPrinting instance.
 		/// </summary>
 		static ref bool framed => ref BordersEnabled; static ref double cornerRadius => ref BorderRadius;
@@ -37,8 +36,8 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
 
             // Sizes truncate toward zero. For example, with BaseSize 10, Padding 0 and scale 0.9,
             // a ChartType 0 or 11 page gets CellFontSize (10+3)*0.9 = 11.7, which becomes 11.
-            if (ChartType != 0 && ChartType != 11) { SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale); TitleFontSize = (int)((dashaOffset + 2+Padding) * scale); TitleFontSize2 = (int)((headerSize + 1 + Padding) * scale); CellFontSize = (int)((BaseSize + 1 + Padding) * scale); }
-            else { SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale); TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale); TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale); CellFontSize = (int)((BaseSize + 3+ Padding) * scale); }
+            if (ChartType != 0 && ChartType != 11) { SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale); TitleFontSize = (int)((TitleFontBase + 2+Padding) * scale); TitleFontSize2 = (int)((headerSize + 1 + Padding) * scale); CellFontSize = (int)((BaseSize + 1 + Padding) * scale); }
+            else { SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale); TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale); TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale); CellFontSize = (int)((BaseSize + 3+ Padding) * scale); }
 
              CalculationHelpers helpers = new CalculationHelpers();
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
@@ -97,7 +96,7 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             System.Windows.Controls.Grid.SetRow(text, row - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2); System.Windows.Controls.Grid.SetColumn(text, 0);
             System.Windows.Controls.Grid.SetColumnSpan(text, 9); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-            run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7]; run.FontFamily = Fonts.TextFamily11;
+            run.Text = ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7]; run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
            // The label has no hemisphere letter because the direction word is added as its own
@@ -107,7 +106,7 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             // them.
             if (ChartType == 0||ChartType==11) { run.FontSize = TitleFontSize2; }else{ run.FontSize = TitleFontSize2-4; }  run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
             settings.Latitude.StrToLatLongType(Latitudes[0]);
-            run = new System.Windows.Documents.Run(); run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
+            run = new System.Windows.Documents.Run(); run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
             // noteParts and subtitleParts are set to "" in both caption branches, so these runs
             // are skipped unless those arrays are filled in.
@@ -127,7 +126,7 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, 0); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             // Written once, in column 0 of the first block's heading row, because it is added
             // before the block loop.
-            text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1]; table.Children.Add(text);
+            text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]; table.Children.Add(text);
            
             // These are fixed reference settings, not the user's chart. The latitude given here is
             // overwritten on the next line by Latitudes[0].

@@ -175,7 +175,7 @@ namespace Horoscope
                 tbTable.HorizontalAlignment = HorizontalAlignment.Center;
                 tbTable.VerticalAlignment = VerticalAlignment.Center;
 
-                Run runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("lBirthDetails"), ref _rmAsm)[7]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
+                Run runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
                 // Hindi pages shrink the latitude digits by 4 so they sit in line with the wider
@@ -188,7 +188,7 @@ namespace Horoscope
 
                 // The direction label comes from the latitude this table is computed for.
                 stmpt.Latitude.StrToLatLongType(Latitudes[i]);
-                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("DirectionLabelsFullNm"), ref _rmAsm)[(byte)GlobalFunction.DirectionLbl(stmpt.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
+                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(byte)GlobalFunction.DirectionLbl(stmpt.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
                 // The empty-string checks let a language skip a segment without leaving stray
@@ -213,7 +213,7 @@ namespace Horoscope
 
                 Border applyBorder;
                 applyBorder = new Border();
-                applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(notRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(BorderRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 applyBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 applyBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(applyBorder, rowtracker); Grid.SetColumn(applyBorder, 0); Grid.SetColumnSpan(applyBorder, lintyp);
@@ -238,7 +238,7 @@ namespace Horoscope
                 Grid.SetRow(tbTable, rowtracker); Grid.SetColumn(tbTable, 0);
                 tbTable.HorizontalAlignment = HorizontalAlignment.Center;
                 tbTable.VerticalAlignment = VerticalAlignment.Center;
-                tbTable.Text = string.Format("{0}", GlobalState.ExpandTemplateSegments(_rmAsm.GetString("PanchHMS"), ref _rmAsm)[1]);
+                tbTable.Text = string.Format("{0}", GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]);
                 vbTable.Children.Add(tbTable);
 
 
@@ -301,13 +301,13 @@ namespace Horoscope
                         vbTable.Children.Add(tbTable);
 
                         applyBorder = new Border();
-                        applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(notRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                        applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(BorderRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         applyBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         applyBorder.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(applyBorder, rowtracker); Grid.SetColumn(applyBorder, 0); Grid.SetColumnSpan(applyBorder, lintyp);
                         vbTable.Children.Add(applyBorder);
                         applyBorder = new Border();
-                        applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(notRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                        applyBorder.BorderThickness = new Thickness(0, .25, 0, 0); applyBorder.CornerRadius = new CornerRadius(BorderRadius); applyBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         applyBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         applyBorder.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(applyBorder, rowtracker); Grid.SetColumn(applyBorder, 0); Grid.SetColumnSpan(applyBorder, lintyp);
@@ -430,7 +430,7 @@ namespace Horoscope
             #endregion
 
             Border grdBorder = new Border();
-            grdBorder.BorderThickness = new Thickness(0, .5, 0, 0); grdBorder.CornerRadius = new CornerRadius(notRadius); grdBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+            grdBorder.BorderThickness = new Thickness(0, .5, 0, 0); grdBorder.CornerRadius = new CornerRadius(BorderRadius); grdBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             grdBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             grdBorder.VerticalAlignment = VerticalAlignment.Top;
             // Row 2 is the note row, just below the two heading rows, so this top rule separates
@@ -439,7 +439,7 @@ namespace Horoscope
             vbTable.Children.Add(grdBorder);
 
             grdBorder = new Border();
-            grdBorder.BorderThickness = new Thickness(0, .5, 0, .5); grdBorder.CornerRadius = new CornerRadius(notRadius); grdBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+            grdBorder.BorderThickness = new Thickness(0, .5, 0, .5); grdBorder.CornerRadius = new CornerRadius(BorderRadius); grdBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             grdBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             grdBorder.VerticalAlignment = VerticalAlignment.Bottom;
             // rowtracker + 1 points one row past the last band, so the closing rule is drawn at
@@ -447,7 +447,7 @@ namespace Horoscope
             Grid.SetRow(grdBorder, rowtracker + 1); Grid.SetColumn(grdBorder, 0); Grid.SetColumnSpan(grdBorder, lintyp);
             vbTable.Children.Add(grdBorder);
 
-            if (!noteboder)
+            if (!BordersEnabled)
             {
                 grdBorder = new Border();
                 grdBorder.BorderThickness = new Thickness(.5, 0, .5, 0); grdBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -468,10 +468,10 @@ namespace Horoscope
             Border bdPlan = new Border();
             // With noteboder set, one rounded outer border replaces the separate left and right
             // rules drawn above.
-            if (noteboder)
+            if (BordersEnabled)
             {
                 bdPlan.BorderThickness = new Thickness(1, 1, 1, 1); bdPlan.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdPlan.CornerRadius = new CornerRadius(notRadius);
+                bdPlan.CornerRadius = new CornerRadius(BorderRadius);
             }
             lintyp = 9;
             // The rule helpers run after all cells are added, so they draw over the finished grid

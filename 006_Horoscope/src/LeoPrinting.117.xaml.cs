@@ -190,7 +190,7 @@ namespace Horoscope
                 for (h = 0; h < count; h++)
                 {
                     tithiDate.StrToDtType(dates[h].ToString());
-                    monthName = PrnMasa[tithiDate.Month - 1];
+                    monthName = MonthNames[tithiDate.Month - 1];
                     
                     panchang.GetMah(tithiDate, out mah, out mahType, out mahDay, out mahExtra);
                     // A nonzero mahType marks a leap-month date. That date is shown with the
@@ -250,15 +250,15 @@ namespace Horoscope
 
             }
             // The top rule of the table is drawn over row 0 across all columns.
-            Border uie = new Border(); uie.BorderThickness = new Thickness(0, 1, 0, 0); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
+            Border uie = new Border(); uie.BorderThickness = new Thickness(0, 1, 0, 0); uie.CornerRadius = new CornerRadius(BorderRadius);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(uie, 0); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
-            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
+            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
             // The rule under row 1 starts at column 1, so it does not cut through the year header
             // that spans rows 0 to 2.
             Grid.SetRow(uie, 1); Grid.SetColumn(uie, 1); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
-            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
+            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(uie, 2); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
             // After the fill loop, w is the last year row, 52, so w / 5 = 10 and k runs from 1 to
@@ -266,7 +266,7 @@ namespace Horoscope
             // since the year rows begin at row 3.
             for (k = 1; k < (w) / 5; k++)
             {
-                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 0.5); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
+                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 0.5); uie.CornerRadius = new CornerRadius(BorderRadius);
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(uie, (k * 5) + 3); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
             }
@@ -298,7 +298,7 @@ namespace Horoscope
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Left; uie.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(uie, 0); Grid.SetColumn(uie, 0); Grid.SetRowSpan(uie, w + 1);
                 img.Children.Add(uie);
-                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
+                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
                 // This is the bottom rule under the last year row.
                 Grid.SetRow(uie, w ); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
@@ -308,7 +308,7 @@ namespace Horoscope
             // separate rules.
             if (UseOuterBorder)
             {
-                gt.BorderThickness = new Thickness(1, 1, 1, 1); gt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); gt.CornerRadius = new CornerRadius(CornerRadiusSize);
+                gt.BorderThickness = new Thickness(1, 1, 1, 1); gt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); gt.CornerRadius = new CornerRadius(BorderRadius);
             }
             // This must match the 14 column definitions added above.
             int columnCount = 14;

@@ -28,14 +28,14 @@ namespace Horoscope {
 				if (ChartType != 0 && ChartType != 11)
 				{
 						SmallFontSize2 = (int)((BaseSize + 5 + Padding) * dblMargin);
-						TitleFontSize = (int)((dashaOffset + 2 + Padding) * dblMargin);
+						TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dblMargin);
 						TitleFontSize2 = (int)((HeadingBaseSize + 1 + Padding) * dblMargin);
 						CellFontSize = (int)((BaseSize + 1 + Padding) * dblMargin);
 				}
 				else
 				{
 						SmallFontSize2 = (int)((BaseSize + 3 + Padding) * dblMargin);
-						TitleFontSize = (int)((dashaOffset + 2 + Padding) * dblMargin);
+						TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dblMargin);
 						TitleFontSize2 = (int)((BaseSize + 1 + Padding) * dblMargin);
 						CellFontSize = (int)((BaseSize + 3 + Padding) * dblMargin);
 				}
@@ -167,7 +167,7 @@ namespace Horoscope {
 
 						Run rn = new Run();
 
-						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+						rn.Text = ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 						rn.FontFamily = Fonts.TextFamily11;
 						rn.FontSize = TitleFontSize2;
 						rn.FontWeight = FontWeights.Bold;
@@ -187,7 +187,7 @@ namespace Horoscope {
 
 						// This reads the direction from the latitude this table is computed for.
 						ssc.Latitude.StrToLatLongType(Latitudes[j]);
-						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)DallaRa.GlobalFunction.DirectionLbl(ssc.Latitude.Direction)];
+						rn.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(ssc.Latitude.Direction)];
 						rn.FontFamily = Fonts.TextFamily11;
 						rn.FontSize = TitleFontSize2;
 						rn.FontWeight = FontWeights.Bold;
@@ -247,7 +247,7 @@ namespace Horoscope {
 						Grid.SetColumn(cntrl, 0);
 						cntrl.HorizontalAlignment = HorizontalAlignment.Center;
 						cntrl.VerticalAlignment = VerticalAlignment.Center;
-						cntrl.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1];
+						cntrl.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 						grd.Children.Add(cntrl);
 
 

@@ -1258,7 +1258,7 @@ namespace Horoscope
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-				_border.CornerRadius = new CornerRadius(CornerSize);
+				_border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int brdr_sz = 1;
 			// row + 1 is the row count, 17, because row holds the last index. The next call

@@ -33,14 +33,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((SecondarySize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
@@ -172,7 +172,7 @@ namespace Horoscope
                 text.VerticalAlignment = VerticalAlignment.Center;
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -197,7 +197,7 @@ namespace Horoscope
                 run = new Run();
                 DallaRa.SetClass headingSet = new DallaRa.SetClass();
                 headingSet.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
-                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(headingSet.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(headingSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchHMS"), ref languageResources)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 table.Children.Add(text);
 
                 DallaRa.SetClass settings = new DallaRa.SetClass();

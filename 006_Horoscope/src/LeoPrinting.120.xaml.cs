@@ -38,7 +38,7 @@ namespace Horoscope
 				// Font sizes are truncated to whole units. For example, (8 + 1) * 1.3 = 11.7
 				// becomes 11.
 				SmallFontSize2=(int)((BaseSize + Padding)*scale);
-				TitleFontSize=(int)((dashaOffset + Padding)*scale);
+				TitleFontSize=(int)((TitleFontBase + Padding)*scale);
 				TitleFontSize2=(int)((SubtitleBaseSize + Padding)*scale);
 				CellFontSize=(int)((ValueBaseSize + Padding)*scale);
 				DallaRa.Panchang panchang = new DallaRa.Panchang();
@@ -79,16 +79,16 @@ namespace Horoscope
 				vbx.HorizontalAlignment = HorizontalAlignment.Left;
 				vbx.Stretch = Stretch.Fill;
 				string[] dayNames;
-				dayNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DayNm2"), ref LanguageStrings2);
+				dayNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DayNm2"), ref LanguageResources);
 				string[] yogaNames;
-				yogaNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("YogaNm2"), ref LanguageStrings2);
+				yogaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("YogaNm2"), ref LanguageResources);
 				string[] karanaNames;
-				karanaNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("KaranNm2"), ref LanguageStrings2);
+				karanaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("KaranNm2"), ref LanguageResources);
 				string[] nakshatraNames;
-				nakshatraNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("NakshatraNm2"), ref LanguageStrings2);
+				nakshatraNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NakshatraNm2"), ref LanguageResources);
 				string[] mhn;
-				mhn = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MahNm2"), ref LanguageStrings2);
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesPakshaNm"), ref LanguageStrings2);
+				mhn = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MahNm2"), ref LanguageResources);
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
 				int row = 0;
 				int col = 0;
 				int crw = 0;
@@ -99,7 +99,7 @@ namespace Horoscope
 
 				// These are the headers for the four value columns after each month name, in
 				// column order: tithi, nakshatra, yoga, karana.
-				Latitudes = new String[4] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[5], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[10]};
+				Latitudes = new String[4] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10]};
                                 // Index of the page's first month, counted from January of
                                 // StartYear. For example, MonthOffset2 = 1 gives i = 4, so the
                                 // page covers May to August.
@@ -125,7 +125,7 @@ namespace Horoscope
 				rn.FontFamily = Fonts.TextFont;
 				// The title names the first and fourth month of the page. AddMonths(3) wraps
 				// across the year, so a September start shows December.
-				rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBPackageTypeNm"), ref LanguageStrings2)[7].Trim() + " " + Separator + " " + ShortMonthNames[dtpr.Month-1] + Separator + ShortMonthNames[(dtpr.AddMonths(3)).Month-1] + separatorText + "   ";
+				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + " " + Separator + " " + ShortMonthNames[dtpr.Month-1] + Separator + ShortMonthNames[(dtpr.AddMonths(3)).Month-1] + separatorText + "   ";
 				rn.FontSize = TitleFontSize;
 				rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				tb.Inlines.Add(rn);
@@ -631,7 +631,7 @@ namespace Horoscope
 					}
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0);
-					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+					brd.CornerRadius = new CornerRadius(BorderRadius);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Top;
@@ -643,7 +643,7 @@ namespace Horoscope
 					lyoutgr.Children.Add(brd);
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0);
-					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+					brd.CornerRadius = new CornerRadius(BorderRadius);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -653,7 +653,7 @@ namespace Horoscope
 					lyoutgr.Children.Add(brd);
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0.5);
-					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+					brd.CornerRadius = new CornerRadius(BorderRadius);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -717,7 +717,7 @@ namespace Horoscope
 				{
 					brdr.BorderThickness = new Thickness(1,1,1,1);
 					brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
-					brdr.CornerRadius = new CornerRadius(CornerRadiusSize);
+					brdr.CornerRadius = new CornerRadius(BorderRadius);
 
 				}
 				npan = 9;

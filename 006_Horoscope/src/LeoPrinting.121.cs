@@ -33,14 +33,14 @@ namespace Horoscope
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + 5 + Padding) * tSz);
-				TitleFontSize = (int)((dashaOffset + 2 + Padding) * tSz);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * tSz);
 				TitleFontSize2 = (int)((SubtitleSize + 1 + Padding) * tSz);
 				CellFontSize = (int)((BaseSize + 1 + Padding) * tSz);
 			}
 			else
 			{
 				SmallFontSize2 = (int)((BaseSize + 3 + Padding) * tSz);
-				TitleFontSize = (int)((dashaOffset + 2 + Padding) * tSz);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * tSz);
 				TitleFontSize2 = (int)((BaseSize + 1 + Padding) * tSz);
 				CellFontSize = (int)((BaseSize + 3 + Padding) * tSz);
 			}
@@ -187,7 +187,7 @@ namespace Horoscope
 				hd1.HorizontalAlignment = HorizontalAlignment.Center;
 				hd1.VerticalAlignment = VerticalAlignment.Center;
                 ro = new System.Windows.Documents.Run();
-                ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("lBirthDetails"), ref rsm)[7];
+                ro.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 ro.FontFamily = Fonts.TextFamily11; ro.FontSize = TitleFontSize2; ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
 				ro = new System.Windows.Documents.Run(" " + dirs[o] + " ");
@@ -201,7 +201,7 @@ namespace Horoscope
                 ro = new System.Windows.Documents.Run();
 				// The direction word comes from the latitude this table is computed for.
 				lp.Latitude.StrToLatLongType(Latitudes[o]);
-				ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("DirectionLabelsFullNm"), ref rsm)[(int)GlobalFunction.DirectionLbl(lp.Latitude.Direction)];
+				ro.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(lp.Latitude.Direction)];
 				ro.FontFamily = Fonts.TextFamily11; ro.FontSize = TitleFontSize2; ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
                 // An empty entry in timg or tstrar means no extra text is added to the heading.
@@ -224,7 +224,7 @@ namespace Horoscope
                     hd1.Inlines.Add(ro);
                 }
 				f1.Children.Add(hd1);
-				brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
+				brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
 				brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -250,7 +250,7 @@ namespace Horoscope
 				Grid.SetRow(hd1, r1); Grid.SetColumn(hd1, 0);
 				hd1.HorizontalAlignment = HorizontalAlignment.Center;
 				hd1.VerticalAlignment = VerticalAlignment.Center;
-				hd1.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("PanchHMS"), ref rsm)[1];
+				hd1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 				f1.Children.Add(hd1);
 
 				lp = new SetClass();
@@ -308,13 +308,13 @@ namespace Horoscope
 						hd1.Inlines.Add(ro);
 						f1.Children.Add(hd1);
 
-						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
+						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
 						brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brdr.VerticalAlignment = VerticalAlignment.Top;
 						Grid.SetRow(brdr, r1); Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 9);
 						f1.Children.Add(brdr);
-						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
+						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
 						brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -452,7 +452,7 @@ namespace Horoscope
 			}
 
 			//Horizontal border
-			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
+			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Top;
@@ -460,7 +460,7 @@ namespace Horoscope
 			// latitude heading.
 			Grid.SetRow(brdr, 2); Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 9);
 			f1.Children.Add(brdr);
-			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, .5); brdr.CornerRadius = new CornerRadius(thk);
+			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, .5); brdr.CornerRadius = new CornerRadius(BorderRadius);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -468,7 +468,7 @@ namespace Horoscope
 			f1.Children.Add(brdr);
 
 			//Vertical border
-			if (!noGraph)
+			if (!BordersEnabled)
 			{
 				brdr = new Border(); brdr.BorderThickness = new Thickness(.5, 0, .5, 0);
 				brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -487,11 +487,11 @@ namespace Horoscope
 			}
 
 			Border bf1 = new Border();
-			if (noGraph)
+			if (BordersEnabled)
 			{
 				bf1.BorderThickness = new Thickness(1, 1, 1, 1);
 				bf1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				bf1.CornerRadius = new CornerRadius(thk);
+				bf1.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			// mx1 is the column count, and the rule helpers below depend on it.

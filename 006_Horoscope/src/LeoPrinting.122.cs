@@ -43,14 +43,14 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11)
                 {
                     SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontScale);
-                    TitleFontSize = (int)((wmstart + 2 + Padding) * fontScale);
-                    TitleFontSize2 = (int)((wstart + 1 + Padding) * fontScale);
+                    TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+                    TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * fontScale);
                     CellFontSize = (int)((BaseSize + 1 + Padding) * fontScale);
                 }
                 else
                 {
                     SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontScale);
-                    TitleFontSize = (int)((wmstart + 2 + Padding) * fontScale);
+                    TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
                     TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                     CellFontSize = (int)((BaseSize + 3 + Padding) * fontScale);
                 }
@@ -193,7 +193,7 @@ namespace Horoscope
                     Run run = new Run();
                     // Element 7 of the expanded lBirthDetails template is used as the latitude
                     // caption.
-                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("lBirthDetails"), ref HinRes_v5)[7];
+                    run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
@@ -210,7 +210,7 @@ namespace Horoscope
                     run = new Run();
                     // The direction word comes from the latitude this table is computed for.
                     vm.Latitude.StrToLatLongType(Latitudes[cnt]);
-                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("DirectionLabelsFullNm"), ref HinRes_v5)[(int)GlobalFunction.DirectionLbl(vm.Latitude.Direction)];
+                    run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(vm.Latitude.Direction)];
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
@@ -279,7 +279,7 @@ namespace Horoscope
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
                     // The corner cell of the band shows element 1 of the PanchHMS template.
-                    textBlock.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("PanchHMS"), ref HinRes_v5)[1];
+                    textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                     MainGrid.Children.Add(textBlock);
                     // A fixed reference date, time, place and zone feeds the sidereal calculation.
                     // Only the latitude differs between passes.
@@ -545,7 +545,7 @@ namespace Horoscope
 
                 // Without the rounded outer box, separate left and right edge rules frame the
                 // table instead.
-                if (!cornerLine)
+                if (!BordersEnabled)
                 {
                     border2 = new Border();
                     border2.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -570,7 +570,7 @@ namespace Horoscope
                 Border box1 = new Border();
                 // With cornerLine set, a single rounded box around MainGrid replaces the separate
                 // edge rules.
-                if (cornerLine)
+                if (BordersEnabled)
                 {
                     box1.BorderThickness = new Thickness(1, 1, 1, 1);
                     box1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

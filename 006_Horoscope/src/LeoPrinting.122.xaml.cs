@@ -114,22 +114,22 @@ namespace Horoscope
             tempvb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tempvb.Stretch = Stretch.Fill;
 
-            string[] DayLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("DayNm2"), ref ResourceObj);
-            string[] YogaLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("YogaNm2"), ref ResourceObj);
-            string[] KaranLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("KaranNm2"), ref ResourceObj);
-            string[] NakshatraLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("NakshatraNm2"), ref ResourceObj);
+            string[] DayLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("DayNm2"), ref LanguageResources);
+            string[] YogaLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("YogaNm2"), ref LanguageResources);
+            string[] KaranLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("KaranNm2"), ref LanguageResources);
+            string[] NakshatraLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("NakshatraNm2"), ref LanguageResources);
 
-            string[] PakshaLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TablesPakshaNm"), ref ResourceObj);
-            string[] MonthLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("PrnPanchMonthNm"), ref ResourceObj);
+            string[] PakshaLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+            string[] MonthLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("PrnPanchMonthNm"), ref LanguageResources);
 
             string[] SymbolHeadings = new string[6];
             // The index after each expansion picks one segment of the resource text. Reordering a
             // resource string's segments changes the heading.
-            SymbolHeadings[0] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("Mah"), ref ResourceObj)[0]; // Month
-            SymbolHeadings[1] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("lGhatak"), ref ResourceObj)[1]; // Dt Day
-            SymbolHeadings[2] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("tPlanetDegree"), ref ResourceObj)[5]; // Suraj
-            SymbolHeadings[3] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TevaCommonStr"), ref ResourceObj)[0]; // Tithi
-            SymbolHeadings[4] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TevaCommonStr"), ref ResourceObj)[10]; // Nakshatra
+            SymbolHeadings[0] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("Mah"), ref LanguageResources)[0]; // Month
+            SymbolHeadings[1] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("lGhatak"), ref LanguageResources)[1]; // Dt Day
+            SymbolHeadings[2] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5]; // Suraj
+            SymbolHeadings[3] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0]; // Tithi
+            SymbolHeadings[4] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10]; // Nakshatra
             SymbolHeadings[5] = PlanetNames[2]; // Chandrama
             // Latitudes[k] becomes the heading of column k + 2. The month name spans columns 0 and
             // 1.
@@ -480,7 +480,7 @@ namespace Horoscope
                     {
                         BorderCell = new Border();
                         BorderCell.BorderThickness = new Thickness(0, 0, 0, .25);
-                        BorderCell.CornerRadius = new CornerRadius(CornerSize);
+                        BorderCell.CornerRadius = new CornerRadius(BorderRadius);
                         BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RowSeparatorColor);
                         BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         BorderCell.VerticalAlignment = VerticalAlignment.Top;
@@ -1223,7 +1223,7 @@ namespace Horoscope
             // Two rules frame the header row: 1 unit at its top and 0.5 at its bottom.
             BorderCell = new Border();
             BorderCell.BorderThickness = new Thickness(0, 1, 0, 0);
-            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
             BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Top;
@@ -1235,7 +1235,7 @@ namespace Horoscope
 
             BorderCell = new Border();
             BorderCell.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
             BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1250,7 +1250,7 @@ namespace Horoscope
             BorderCell = new Border();
             // Closing rule under the last data row.
             BorderCell.BorderThickness = new Thickness(0, 0, 0, 1);
-            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
             BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1284,7 +1284,7 @@ namespace Horoscope
             // Without FECutter the frame is built from separate rules: left edge, the rule after
             // column 1, and the right edge (10 clamps to the last column). With FECutter the outer
             // Border draws a full rounded rectangle instead.
-            if (!FECutter)
+            if (!BordersEnabled)
             {
              
                 // outer rect
@@ -1325,11 +1325,11 @@ namespace Horoscope
 
             Border border = new Border();
 
-            if (FECutter)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                border.CornerRadius = new CornerRadius(CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 

@@ -528,21 +528,21 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fk);
-                TitleFontSize = (int)((hy + 2 + Padding) * fk);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fk);
                 TitleFontSize2 = (int)((BaseSize + Padding) * fk);
                 CellFontSize = (int)((BaseSize - 6 + Padding) * fk);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fk);
-                TitleFontSize = (int)((hy - 1 + Padding) * fk);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * fk);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fk);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fk);
             }
 
             Grid G1 = new Grid();
             // G1 and tGrid get the same width and height; the Viewbox then fits G1 inside tGrid.
-            G1.Width = pageWidth * qa;
+            G1.Width = pageWidth * WidthScale;
             G1.Height = pageHeight * HeightScale;
             ColumnDefinition cDef1 = new ColumnDefinition();
             // The outer columns are 213, 213 and 214 units wide. Each inner grid's columns add up
@@ -579,7 +579,7 @@ namespace Horoscope
             Viewbox vb2 = new Viewbox();
 
             tGrid.Margin = new Thickness(pl, pt, after, extra_space);
-            tGrid.Width = pageWidth * qa;
+            tGrid.Width = pageWidth * WidthScale;
             tGrid.Height = pageHeight * HeightScale;
             tGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -770,7 +770,7 @@ namespace Horoscope
 
                         // The label is segment 3 of the expanded PrnPanchEkadashiRpt text,
                         // followed by a space and the year, and is shown in brackets.
-                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
+                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
@@ -925,7 +925,7 @@ namespace Horoscope
                         bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
-                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
+                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
@@ -1070,7 +1070,7 @@ namespace Horoscope
                         bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
-                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
+                        string _etval_ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
@@ -1174,7 +1174,7 @@ namespace Horoscope
             Border ss2 = new Border();
             ss2.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            ss2.CornerRadius = new CornerRadius(lf);
+            ss2.CornerRadius = new CornerRadius(BorderRadius);
 
             ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -1189,7 +1189,7 @@ namespace Horoscope
 
             ss2.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            ss2.CornerRadius = new CornerRadius(lf);
+            ss2.CornerRadius = new CornerRadius(BorderRadius);
 
             ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -1201,7 +1201,7 @@ namespace Horoscope
 
             ss2 = new Border();
             ss2.BorderThickness = new Thickness(0, 0, 0, 1);
-            ss2.CornerRadius = new CornerRadius(lf);
+            ss2.CornerRadius = new CornerRadius(BorderRadius);
             ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1229,7 +1229,7 @@ namespace Horoscope
 
             // Without the frame (qh false), the outer left edge, right edge and bottom line are
             // drawn as separate borders.
-            if (qh == false)
+            if (BordersEnabled == false)
             {
                 ss2 = new Border();
 
@@ -1259,7 +1259,7 @@ namespace Horoscope
 
                 ss2.BorderThickness = new Thickness(0, 0, 0, 1);
 
-                ss2.CornerRadius = new CornerRadius(lf);
+                ss2.CornerRadius = new CornerRadius(BorderRadius);
 
                 ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -1276,11 +1276,11 @@ namespace Horoscope
 
             // b3 gets a visible rounded frame around the whole grid only when qh is true;
             // otherwise it is a plain container.
-            if (qh)
+            if (BordersEnabled)
             {
                 b3.BorderThickness = new Thickness(1, 1, 1, 1);
                 b3.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                b3.CornerRadius = new CornerRadius(lf);
+                b3.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             fw = 1;

@@ -62,7 +62,7 @@ namespace Horoscope
             // the loop, so both calls must return the festivals in the same order and number.
             int tot = PC.PanchangYearlyFestivalReport(dt, lstr, (byte)2, out theFinalVal, out pan1, out pan2, out pan4, out TheIndex, ChartType);
             Grid gr = new Grid();
-            gr.Width = page_W * ldpi;
+            gr.Width = page_W * WidthScale;
             gr.Height = page_H * HeightScale;
             // There are three pairs of columns, a wide name column followed by a 50-unit date
             // column. The name widths add up to 490 units before the DPI rate is applied.
@@ -92,7 +92,7 @@ namespace Horoscope
             mgr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbx = new Viewbox();
             mgr.Margin = new Thickness(leftMargin, topMargin, printedPageBottom, printedBottomMargin);
-            mgr.Width = page_W * ldpi;
+            mgr.Width = page_W * WidthScale;
             mgr.Height = page_H * HeightScale;
             mgr.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
@@ -117,7 +117,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { ttCity = "mTtSu"; }
                 cityOne = " : 23:11 ";
                 cityTwo = " : 82:30 ";
-                cityDiff = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchCompareRpt"), ref rm)[1];
+                cityDiff = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = ttCity + stNm + " " + (GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7]);
+            rn.Text = ttCity + separatorText + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7]);
             tb.Inlines.Add(rn);
             rn = new Run();
             rn.FontSize = CellFontSize;
@@ -153,7 +153,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabels"), ref rm))[0] + " " + (GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm))[8];
+            rn.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources))[0] + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources))[8];
             tb.Inlines.Add(rn);
             rn = new Run();
             rn.FontSize = CellFontSize;
@@ -167,7 +167,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabels"), ref rm))[2];
+            rn.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources))[2];
             tb.Inlines.Add(rn);
             gr.Children.Add(tb);
             rwNo = 1;
@@ -184,7 +184,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tb, rwNo); Grid.SetColumn(tb, (k * 2));
-                tb.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("TablesRemark"), ref rm))[1];
+                tb.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesRemark"), ref LanguageResources))[1];
                 tb.Margin = new Thickness(3, 0, 0, 0);
                 gr.Children.Add(tb);
                 tb = new TextBlock();
@@ -195,7 +195,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tb, rwNo); Grid.SetColumn(tb, (k * 2) + 1);
-                tb.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("PrnAstroGraph"), ref rm))[0];
+                tb.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources))[0];
                 tb.Margin = new Thickness(0, 0, 3, 0);
                 gr.Children.Add(tb);
             }
@@ -289,7 +289,7 @@ namespace Horoscope
                 {
                     // For the first entry of a new month, the date cell shows the marker, then the
                     // month name, then the day.
-                    ttCity = mnths[ujjDate.Month - 1];
+                    ttCity = MonthNames[ujjDate.Month - 1];
                     stat = ujjDate.Month.ToString();
                     tb = new TextBlock();
                     tb.FontSize = SmallFontSize2;
@@ -403,7 +403,7 @@ namespace Horoscope
             }
             // Without the outer frame, the outside edges and the bottom rule are drawn one by one.
             // rwNo is the last row that was filled.
-            if (!Fnt2Chk)
+            if (!BordersEnabled)
             {
               border22 = new Border();
               border22.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -434,9 +434,9 @@ namespace Horoscope
                 gr.Children.Add(border22);
             }
             Border border = new Border();
-            // The border only gets a visible frame when Fnt2Chk is set. In every case it still
+            // The border only gets a visible frame when BordersEnabled is set. In every case it still
             // wraps the grid.
-            if (Fnt2Chk)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

@@ -658,7 +658,7 @@ namespace Horoscope
       // Horizontal rules close off the title row, the location row and the month header row.
       Border border1 = new Border();
       border1.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border1.CornerRadius = new CornerRadius(this.CornerSize);
+      border1.CornerRadius = new CornerRadius(BorderRadius);
       border1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border1.HorizontalAlignment = HorizontalAlignment.Stretch;
       border1.VerticalAlignment = VerticalAlignment.Top;
@@ -668,7 +668,7 @@ namespace Horoscope
       tableGrid.Children.Add((UIElement) border1);
       Border border2 = new Border();
       border2.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border2.CornerRadius = new CornerRadius(this.CornerSize);
+      border2.CornerRadius = new CornerRadius(BorderRadius);
       border2.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border2.HorizontalAlignment = HorizontalAlignment.Stretch;
       border2.VerticalAlignment = VerticalAlignment.Bottom;
@@ -678,7 +678,7 @@ namespace Horoscope
       tableGrid.Children.Add((UIElement) border2);
       Border border3 = new Border();
       border3.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border3.CornerRadius = new CornerRadius(this.CornerSize);
+      border3.CornerRadius = new CornerRadius(BorderRadius);
       border3.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border3.HorizontalAlignment = HorizontalAlignment.Stretch;
       border3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -693,7 +693,7 @@ namespace Horoscope
       {
         Border border4 = new Border();
         border4.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-        border4.CornerRadius = new CornerRadius(this.CornerSize);
+        border4.CornerRadius = new CornerRadius(BorderRadius);
         border4.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
         border4.HorizontalAlignment = HorizontalAlignment.Stretch;
         border4.VerticalAlignment = VerticalAlignment.Top;
@@ -767,7 +767,7 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) border5);
         Border border6 = new Border();
         border6.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-        border6.CornerRadius = new CornerRadius(this.CornerSize);
+        border6.CornerRadius = new CornerRadius(BorderRadius);
         border6.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border6.HorizontalAlignment = HorizontalAlignment.Stretch;
         border6.VerticalAlignment = VerticalAlignment.Bottom;
@@ -782,7 +782,7 @@ namespace Horoscope
       {
         border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
         border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-        border.CornerRadius = new CornerRadius(this.CornerSize);
+        border.CornerRadius = new CornerRadius(BorderRadius);
       }
       // num14 + 1 passes 15 as an argument, one more than the 14 grid columns.
       int num14 = 14;

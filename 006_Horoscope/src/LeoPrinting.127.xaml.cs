@@ -51,13 +51,13 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * FntFactor);
-                TitleFontSize = (int)((BkVarSz + 2 + Padding) * FntFactor);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * FntFactor);
                 TitleFontSize2 = (int)((BaseSize + 2 + Padding) * FntFactor);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * FntFactor);
-                TitleFontSize = (int)((BkVarSz - 1 + Padding) * FntFactor);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * FntFactor);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * FntFactor);
             }
             if (ChartType != 0 && ChartType != 11)
@@ -67,7 +67,7 @@ namespace Horoscope
 
             // Five columns of 128 * mx each, for example 640 wide at mx = 1.
             Grid grid = new Grid();
-            grid.Width = PgWd * LineFactor;
+            grid.Width = PgWd * WidthScale;
             grid.Height = PgHt * HeightScale;
 
             ColumnDefinition cdf = new ColumnDefinition();
@@ -102,7 +102,7 @@ namespace Horoscope
 
             Viewbox viewPrint = new Viewbox();
             inGrid.Margin = new Thickness(X, Y, Margin2, YCor);
-            inGrid.Width = PgWd * LineFactor;
+            inGrid.Width = PgWd * WidthScale;
             inGrid.Height = PgHt * HeightScale;
             inGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -492,7 +492,7 @@ namespace Horoscope
             ColRow = 0;
 
             // The resource text is split into an array of short labels, indexed by group value.
-            string[] aMarkMaintMonthShort = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2);
+            string[] aMarkMaintMonthShort = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources);
 
             new DallaRa.Panchang();
             DallaRa.DtType SielX = new DallaRa.DtType();
@@ -594,7 +594,7 @@ namespace Horoscope
                         }
                     }
 
-                    // A month change writes a heading across both cells of the row. PgLngStrs is
+                    // A month change writes a heading across both cells of the row. MonthNames is
                     // indexed by MonthNo - 1, so MonthNo must lie in 1 to 12. The heading is
                     // placed by the shared code after the else branch.
                     if (MonthPrev != Convert.ToInt32(QueryRows[j1]["MonthNo"]))
@@ -616,7 +616,7 @@ namespace Horoscope
                         Fld.FontWeight = System.Windows.FontWeights.Bold;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Fld.Text = PgLngStrs[MonthPrev - 1];
+                        Fld.Text = MonthNames[MonthPrev - 1];
 
                         kolXur.Child = Fld;
                         System.Windows.Controls.Grid.SetColumn(kolXur, 0);
@@ -841,7 +841,7 @@ namespace Horoscope
             // column.
             kolXur = new System.Windows.Controls.Border();
             kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
-            kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
+            kolXur.CornerRadius = new CornerRadius(BorderRadius);
             kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
             kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -850,7 +850,7 @@ namespace Horoscope
 
             kolXur = new System.Windows.Controls.Border();
             kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
-            kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
+            kolXur.CornerRadius = new CornerRadius(BorderRadius);
             kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
             kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -874,9 +874,9 @@ namespace Horoscope
 
             // Without a full-page frame, the outer box is made of separate rules. These are a
             // right edge on column 5, which WPF clamps to column 4, a left edge on column 0, and a
-            // bottom edge on the last row. With PgPageFull, the border bd draws the whole frame
+            // bottom edge on the last row. With BordersEnabled, the border bd draws the whole frame
             // instead.
-            if (!PgPageFull)
+            if (!BordersEnabled)
             {
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -896,7 +896,7 @@ namespace Horoscope
 
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
-                kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
+                kolXur.CornerRadius = new CornerRadius(BorderRadius);
                 kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                 kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -905,11 +905,11 @@ namespace Horoscope
             }
             System.Windows.Controls.Border bd = new System.Windows.Controls.Border();
 
-            if (PgPageFull)
+            if (BordersEnabled)
             {
                 bd.BorderThickness = new Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                bd.CornerRadius = new CornerRadius(PgBrderRadius);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int VarType = 1;

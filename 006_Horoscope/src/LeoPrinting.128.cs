@@ -57,7 +57,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }
@@ -128,7 +128,7 @@ namespace Horoscope
             {
                 run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[11] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[11] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -136,7 +136,7 @@ namespace Horoscope
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -146,7 +146,7 @@ namespace Horoscope
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 cell.Inlines.Add(run);
                 dataGrid.Children.Add(cell);
             }
@@ -154,7 +154,7 @@ namespace Horoscope
             {
                 run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[11] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (startDate.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[11] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString();
                 cell.Inlines.Add(run);
                 dataGrid.Children.Add(cell);
             }
@@ -176,7 +176,7 @@ namespace Horoscope
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // The second page uses segment 12 where the first page uses segment 11. Apart from
                 // that, its title is built the same way.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[12] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[12] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -184,7 +184,7 @@ namespace Horoscope
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -192,7 +192,7 @@ namespace Horoscope
                 cell.Inlines.Add(run);
                 run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 cell.Inlines.Add(run);
                 overflowGrid.Children.Add(cell);
             }
@@ -200,7 +200,7 @@ namespace Horoscope
             {
                 run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[12] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (startDate.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[12] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString();
                 cell.Inlines.Add(run);
                 overflowGrid.Children.Add(cell);
             }
@@ -217,7 +217,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { cityName = "mTtSu"; }
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                noteText = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                noteText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -239,7 +239,7 @@ namespace Horoscope
             Grid.SetColumnSpan(cell, 7);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -247,7 +247,7 @@ namespace Horoscope
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -255,7 +255,7 @@ namespace Horoscope
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             cell.Inlines.Add(run);
             dataGrid.Children.Add(cell);
             cell = new TextBlock();
@@ -287,7 +287,7 @@ namespace Horoscope
             Grid.SetColumnSpan(cell, 7);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -295,7 +295,7 @@ namespace Horoscope
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -303,7 +303,7 @@ namespace Horoscope
             cell.Inlines.Add(run);
             run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             cell.Inlines.Add(run);
             overflowGrid.Children.Add(cell);
             cell = new TextBlock();
@@ -332,7 +332,7 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             dataGrid.Children.Add(cell);
             overflowGrid.RowDefinitions.Add(new RowDefinition());
             row2++;
@@ -342,7 +342,7 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row2);
             Grid.SetColumn(cell, 0);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             overflowGrid.Children.Add(cell);
             // The first page shows seven months starting at cursor 9. The indices run 9, 10, 11,
             // 0, 1, 2, 3. The seventh heading starts at column 13, so only its first half fits on
@@ -398,7 +398,7 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             dataGrid.Children.Add(cell);
             for (int i = 0; i < 7; i++)
             {
@@ -408,7 +408,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, (i * 2) + 1);
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                 dataGrid.Children.Add(cell);
                 if (i < 6)
                 {
@@ -418,7 +418,7 @@ namespace Horoscope
                     cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, (i * 2) + 2);
-                    cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+                    cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                     dataGrid.Children.Add(cell);
                 }
             }
@@ -430,7 +430,7 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row2);
             Grid.SetColumn(cell, 0);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             overflowGrid.Children.Add(cell);
             // The second page starts with segment 0, the half that the first page's last column
             // left out. The labels then alternate in the opposite order from the first page.
@@ -442,7 +442,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row2);
                 Grid.SetColumn(cell, (i * 2) + 1);
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                 overflowGrid.Children.Add(cell);
                 if (i < 6)
                 {
@@ -452,7 +452,7 @@ namespace Horoscope
                     cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(cell, row2);
                     Grid.SetColumn(cell, (i * 2) + 2);
-                    cell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+                    cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                     overflowGrid.Children.Add(cell);
                 }
             }

@@ -147,7 +147,7 @@ namespace Horoscope
                     Grid.SetRow(tb, r30 - 1); Grid.SetRowSpan(tb, 2); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, 7);
                     tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                     r1 = new Run();
-                    r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7];
+                    r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                     r1.FontFamily = Fonts.TextFamily11;
                     r1.FontSize = TitleFontSize2;
                     r1.FontWeight = System.Windows.FontWeights.Bold;
@@ -161,7 +161,7 @@ namespace Horoscope
                     r1 = new Run();
                     // ActiveSet here is still the set assigned during the first pass, so the
                     // direction follows Latitudes[0]. The " 00:00 " before it is fixed text.
-                    r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                    r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                     r1.FontFamily = Fonts.TextFamily11;
                     r1.FontSize = TitleFontSize2;
                     r1.FontWeight = System.Windows.FontWeights.Bold;
@@ -172,7 +172,7 @@ namespace Horoscope
                 bdr = new Border();
                 // An empty Border aligned to the bottom is only as tall as its 0.25 top edge. It
                 // therefore draws a rule along the bottom of the subtitle rows.
-                bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(CRadius);
+                bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(BorderRadius);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(bdr, r30); Grid.SetColumn(bdr, 0); Grid.SetColumnSpan(bdr, 7);
                 tbl.Children.Add(bdr);
@@ -280,7 +280,7 @@ namespace Horoscope
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 // Sits in column 0 on the same row as each column's first hour label.
-                tb.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1]; tbl.Children.Add(tb);
+                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]; tbl.Children.Add(tb);
 
                 // A fixed set. Its date is what T is built from, and its latitude ends as
                 // Latitudes[0].
@@ -342,13 +342,13 @@ namespace Horoscope
 
                         // Rules above and below each hour row, across all seven columns.
                         bdr = new Border();
-                        bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(CRadius);
+                        bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(BorderRadius);
                         bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(bdr, r30); Grid.SetColumn(bdr, 0); Grid.SetColumnSpan(bdr, 7);
                         tbl.Children.Add(bdr);
 
                         bdr = new Border();
-                        bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(CRadius);
+                        bdr.BorderThickness = new Thickness(0, 0.25, 0, 0); bdr.CornerRadius = new CornerRadius(BorderRadius);
                         bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(bdr, r30); Grid.SetColumn(bdr, 0); Grid.SetColumnSpan(bdr, 7);
                         tbl.Children.Add(bdr);
@@ -409,7 +409,7 @@ namespace Horoscope
                 if (ti == 0)
                 {
                     bdr = new Border();
-                    bdr.BorderThickness = new Thickness(0, 0.5, 0, 0); bdr.CornerRadius = new CornerRadius(CRadius);
+                    bdr.BorderThickness = new Thickness(0, 0.5, 0, 0); bdr.CornerRadius = new CornerRadius(BorderRadius);
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Top;
                     Grid.SetRow(bdr, r30); Grid.SetColumn(bdr, 0); Grid.SetColumnSpan(bdr, 7);
                     tbl.Children.Add(bdr);
@@ -418,13 +418,13 @@ namespace Horoscope
 
             // Heavier rule along the top of row 2, under the first title.
             bdr = new Border();
-            bdr.BorderThickness = new Thickness(0, 0.5, 0, 0); bdr.CornerRadius = new CornerRadius(CRadius);
+            bdr.BorderThickness = new Thickness(0, 0.5, 0, 0); bdr.CornerRadius = new CornerRadius(BorderRadius);
             bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(bdr, 2); Grid.SetColumn(bdr, 0); Grid.SetColumnSpan(bdr, 7);
             tbl.Children.Add(bdr);
 
             bdr = new Border();
-            bdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5); bdr.CornerRadius = new CornerRadius(CRadius);
+            bdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5); bdr.CornerRadius = new CornerRadius(BorderRadius);
             bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.HorizontalAlignment = HorizontalAlignment.Stretch; bdr.VerticalAlignment = VerticalAlignment.Bottom;
             // r30 is one past the last row here. Grid places an out-of-range row in the last row,
             // so this rule runs along the bottom of the second table.
@@ -432,7 +432,7 @@ namespace Horoscope
             tbl.Children.Add(bdr);
 
 
-            if (!Simple)
+            if (!BordersEnabled)
             {
                 bdr = new Border();
                 bdr.BorderThickness = new Thickness(0.5, 0, 0.5, 0); bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -455,9 +455,9 @@ namespace Horoscope
             // Without Simple this border has no thickness and only wraps the table. The sides then
             // come from the two rules above.
             bdr = new Border();
-            if (Simple)
+            if (BordersEnabled)
             {
-                bdr.BorderThickness = new Thickness(1, 1, 1, 1); bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.CornerRadius = new CornerRadius(CRadius);
+                bdr.BorderThickness = new Thickness(1, 1, 1, 1); bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); bdr.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 

@@ -112,7 +112,7 @@ namespace Horoscope
             if (ChartType !=0 && ChartType!=11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * Psize);
-                TitleFontSize = (int)((dashaOffset + Padding) * Psize);
+                TitleFontSize = (int)((TitleFontBase + Padding) * Psize);
                 TitleFontSize2 = (int)((BaseSize - 1) * Psize);
                 CellFontSize = (int)((BaseSize-3 + Padding) * Psize);
             }

@@ -52,33 +52,33 @@ namespace Horoscope
             // Indices 2 through 14 of HeaderTexts are read below, so the PrnPanchang1Str resource
             // must expand to at least 15 segments. HeaderTexts is a field, so this assignment
             // replaces whatever it held before.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(Description.GetString("PrnPanchang1Str")
-                , ref Description);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchang1Str")
+                , ref LanguageResources);
             // The calendar type name is picked by OptCalanderMode. The AstroCalendarTypeNm list
             // therefore needs an entry for every mode value, including the modes above 5 that are
             // handled further down.
-            String calt = GlobalState.ExpandTemplateSegments(Description
-                .GetString("AstroCalendarTypeNm"), ref Description)[
+            String calt = GlobalState.ExpandTemplateSegments(LanguageResources
+                .GetString("AstroCalendarTypeNm"), ref LanguageResources)[
                 GlobalFunction.OptCalanderMode];
-            String ayan = GlobalState.ExpandTemplateSegments(Description.GetString("PanchRpt3OptNm"),
-                ref Description)[2];
+            String ayan = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"),
+                ref LanguageResources)[2];
             String yr = "";
             String ok = "";
-            ok = GlobalState.ExpandTemplateSegments(Description.GetString("Samvat")
-                , ref Description)[0];
+            ok = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat")
+                , ref LanguageResources)[0];
             // yr defaults to the Saka name. Mode 2 replaces it with San and mode 4 with Kollam;
             // every other mode keeps Saka.
-            yr = GlobalState.ExpandTemplateSegments(Description.GetString("Saka")
-                , ref Description)[0];
+            yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka")
+                , ref LanguageResources)[0];
             if (GlobalFunction.OptCalanderMode == 2)
             {
-                yr = GlobalState.ExpandTemplateSegments(Description.GetString("San")
-                    , ref Description)[0];
+                yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("San")
+                    , ref LanguageResources)[0];
             }
             else if (GlobalFunction.OptCalanderMode == 4)
             {
-                yr = GlobalState.ExpandTemplateSegments(Description.GetString("Kollam")
-                    , ref Description)[0];
+                yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Kollam")
+                    , ref LanguageResources)[0];
             }
 
             Grid g = new Grid();
@@ -242,7 +242,7 @@ namespace Horoscope
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("Mah"), ref Description)[0];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1265,8 +1265,8 @@ namespace Horoscope
 
             // Segments 8 and 9 of PrnBirthDetailStr label this row and the next one. The resource
             // is expanded again for each.
-            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBirthDetailStr")
-                , ref Description)[8];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr")
+                , ref LanguageResources)[8];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1335,8 +1335,8 @@ namespace Horoscope
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBirthDetailStr")
-                , ref Description)[9];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr")
+                , ref LanguageResources)[9];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1405,8 +1405,8 @@ namespace Horoscope
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBalanceDashaStr")
-                , ref Description)[0];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr")
+                , ref LanguageResources)[0];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1453,14 +1453,14 @@ namespace Horoscope
             g.Children.Add(t);
 
 
-            // In chartpdf mode g is wrapped in a border with CornerSize corners, and the grid
+            // In chartpdf mode g is wrapped in a border with BorderRadius corners, and the grid
             // rules are drawn. Otherwise g goes into the Viewbox bare.
             if (chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
                 bd.BorderThickness = new W.Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-                bd.CornerRadius = new CornerRadius(CornerSize);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
                 int colCount = 1;
                 // Eighteen rows are added above, so rowi is 17 here and rowi + 1 passes 18. Adding
                 // or removing a row changes both rule calls through rowi alone, with no other

@@ -51,7 +51,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
 			{
 				 SmallFontSize2=(int)((BaseSize+Padding)*ratio);
-				 TitleFontSize=(int)((nrm_head_fontsize+Padding)*ratio);
+				 TitleFontSize=(int)((TitleFontBase+Padding)*ratio);
 				 TitleFontSize2=(int)((BaseSize-1)*ratio);
 				 CellFontSize=(int)((BaseSize-3+Padding)*ratio);
 			}
@@ -59,7 +59,7 @@ namespace Horoscope
 			{
 				 SmallFontSize2=(int)((BaseSize-2+Padding)*ratio);
 				 TitleFontSize=(int)((HeaderFontBase-1)*ratio);
-				 TitleFontSize2=(int)((cover_smfontsize-1)*ratio);
+				 TitleFontSize2=(int)((TitleBaseSize-1)*ratio);
 				 CellFontSize=(int)((ValueBaseSize-2+Padding)*ratio);
 			}
 			Panchang rs9 = new Panchang();
@@ -73,7 +73,7 @@ namespace Horoscope
 			
 			
 			Grid InGrid2_actenekadashiRpt = new Grid();
-			InGrid2_actenekadashiRpt.Width=as1 * ulPageWidth;
+			InGrid2_actenekadashiRpt.Width=as1 * WidthScale;
 			InGrid2_actenekadashiRpt.Height=by * HeightScale ;
 			// Both grids get the same 14 columns: column 0 for the year at 42 units and columns 1
 			// to 13 at 46 units, all times ratio_addval. The cell loop and every border index
@@ -94,7 +94,7 @@ namespace Horoscope
 			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
 			
 			Grid InGrid1_actenekadashiRpt = new Grid();
-			InGrid1_actenekadashiRpt.Width=as1 * ulPageWidth;
+			InGrid1_actenekadashiRpt.Width=as1 * WidthScale;
 			InGrid1_actenekadashiRpt.Height=by * HeightScale;
 			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
 			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
@@ -123,7 +123,7 @@ namespace Horoscope
 			// Thickness runs left, top, right, bottom. pLt (from b through SetLeft) is the left
 			// margin, pBl (from p through SetBottom) the top, e the right and s the bottom.
 			cover_parentGrid.Margin = new Thickness (pLt, pBl, addBottom, addRight);
-			cover_parentGrid.Width=as1 * ulPageWidth;
+			cover_parentGrid.Width=as1 * WidthScale;
 			cover_parentGrid.Height=by * HeightScale ;
 			cover_parentGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(Viewbox1,0);
@@ -161,7 +161,7 @@ namespace Horoscope
 				run13_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run13_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run13_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[2]+ " "+ Separator + " "+ GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]+ " ";
+				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[2]+ " "+ Separator + " "+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]+ " ";
 				t12.Inlines.Add(run13_EkadashiRpt);
 				run13_EkadashiRpt = new Run();
 				run13_EkadashiRpt.FontSize = TitleFontSize-3;
@@ -175,7 +175,7 @@ namespace Horoscope
 				run13_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run13_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run13_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5]+" ";
+				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5]+" ";
 				t12.Inlines.Add(run13_EkadashiRpt);
 				run13_EkadashiRpt = new Run();
 				run13_EkadashiRpt.FontSize = TitleFontSize-3;
@@ -189,7 +189,7 @@ namespace Horoscope
 				run13_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run13_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run13_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4]+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				t12.Inlines.Add(run13_EkadashiRpt);
 				InGrid2_actenekadashiRpt.Children.Add(t12);
 			}
@@ -200,10 +200,10 @@ namespace Horoscope
 				run13_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run13_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run13_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[2]+" - "
-				+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8]+ " "
-				+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]+ " "
-				+dt.Year+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9]+" "
+				run13_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[2]+" - "
+				+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8]+ " "
+				+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]+ " "
+				+dt.Year+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]+" "
 				+(dt.Year+49);
 				t12.Inlines.Add(run13_EkadashiRpt);
 				InGrid2_actenekadashiRpt.Children.Add(t12);
@@ -231,7 +231,7 @@ namespace Horoscope
 				run14_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run14_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run14_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[3]+ " "+Separator+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]+" ";
+				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[3]+ " "+Separator+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]+" ";
 				t2.Inlines.Add(run14_EkadashiRpt);
 				run14_EkadashiRpt = new Run();
 				run14_EkadashiRpt.FontSize = TitleFontSize-3;
@@ -245,7 +245,7 @@ namespace Horoscope
 				run14_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run14_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run14_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5]+" ";
+				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5]+" ";
 				t2.Inlines.Add(run14_EkadashiRpt);
 				run14_EkadashiRpt = new Run();
 				run14_EkadashiRpt.FontSize = TitleFontSize-3;
@@ -259,7 +259,7 @@ namespace Horoscope
 				run14_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run14_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run14_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4]+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				t2.Inlines.Add(run14_EkadashiRpt);
 				InGrid1_actenekadashiRpt.Children.Add(t2);
 			}
@@ -270,7 +270,7 @@ namespace Horoscope
 				run14_EkadashiRpt.FontWeight = FontWeights.Bold;
 				run14_EkadashiRpt.FontFamily = Fonts.FnSwamiB;
 				run14_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[3]+" - "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8]+ " "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]+ " "+dt.Year+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9]+" "+(dt.Year+49);
+				run14_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[3]+" - "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8]+ " "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]+ " "+dt.Year+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]+" "+(dt.Year+49);
 				t2.Inlines.Add(run14_EkadashiRpt);
 				InGrid1_actenekadashiRpt.Children.Add(t2);
 			}
@@ -295,7 +295,7 @@ namespace Horoscope
 			run15_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run15_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run15_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run15_EkadashiRpt.Text=LocInfo+ DgLbl + " "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			run15_EkadashiRpt.Text=LocInfo+ separatorText + " "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			t13.Inlines.Add(run15_EkadashiRpt);
 									
 			Run run16_EkadashiRpt = new Run();
@@ -314,7 +314,7 @@ namespace Horoscope
 			run17_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run17_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run17_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run17_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			run17_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			t13.Inlines.Add(run17_EkadashiRpt );
 			
 			Run run18_EkadashiRpt = new Run();
@@ -330,7 +330,7 @@ namespace Horoscope
 			run19_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run19_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run19_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run19_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] ;
+			run19_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] ;
 			t13.Inlines.Add(run19_EkadashiRpt );
 			InGrid2_actenekadashiRpt.Children.Add(t13);
 			
@@ -347,7 +347,7 @@ namespace Horoscope
 			run29_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run29_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run29_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run29_EkadashiRpt.Text=LocInfo+ DgLbl +" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			run29_EkadashiRpt.Text=LocInfo+ separatorText +" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			t17.Inlines.Add(run29_EkadashiRpt);
 			
 			Run run30_EkadashiRpt = new Run();
@@ -363,7 +363,7 @@ namespace Horoscope
 			run31_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run31_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run31_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run31_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			run31_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			t17.Inlines.Add(run31_EkadashiRpt );
 			
 			Run run32_EkadashiRpt = new Run();
@@ -379,7 +379,7 @@ namespace Horoscope
 			run33_EkadashiRpt.FontWeight = FontWeights.Bold;
 			run33_EkadashiRpt.FontFamily = Fonts.NAKSH;
 			run33_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			run33_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] ;
+			run33_EkadashiRpt.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] ;
 			t17.Inlines.Add(run33_EkadashiRpt );
 			InGrid1_actenekadashiRpt.Children.Add(t17);
 			
@@ -395,7 +395,7 @@ namespace Horoscope
 			t99.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			Grid.SetRow(t99,col);
 			Grid.SetColumn(t99,0);
-			t99.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+			t99.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			InGrid2_actenekadashiRpt.Children.Add(t99);
 			
 			InGrid1_actenekadashiRpt.RowDefinitions.Add(new RowDefinition());
@@ -409,7 +409,7 @@ namespace Horoscope
 			t199.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			Grid.SetRow(t199,col2);
 			Grid.SetColumn(t199,0);
-			t199.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+			t199.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			InGrid1_actenekadashiRpt.Children.Add(t199);
 			// Page 1 headers start at month index 9 and are taken modulo 12 by
 			// FloorRemainderFloat, giving 9, 10, 11, 0, 1, 2, 3. Each spans two fortnight columns,
@@ -477,7 +477,7 @@ namespace Horoscope
 			t29.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			Grid.SetRow(t29,col);
 			Grid.SetColumn(t29,0);
-			t29.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			t29.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			InGrid2_actenekadashiRpt.Children.Add(t29);
 			// Row 4 labels the fortnights: odd columns get AstroPakshaNm[1] and even columns [0].
 			// Column 13 has no even partner, hence i<6.
@@ -492,7 +492,7 @@ namespace Horoscope
 				t9.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				Grid.SetRow(t9,col);
 				Grid.SetColumn(t9,i*2+1);
-				t9.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+				t9.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
 				InGrid2_actenekadashiRpt.Children.Add(t9);
 				
 				if(i<6)
@@ -506,7 +506,7 @@ namespace Horoscope
 					t93.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					Grid.SetRow(t93,col);
 					Grid.SetColumn(t93,i*2+2);
-					t93.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+					t93.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 					InGrid2_actenekadashiRpt.Children.Add(t93);
 				}
 			}
@@ -523,7 +523,7 @@ namespace Horoscope
 			t199cover.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			Grid.SetRow(t199cover,col2);
 			Grid.SetColumn(t199cover,0);
-			t199cover.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			t199cover.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			InGrid1_actenekadashiRpt.Children.Add(t199cover);
 			
 			// Page 2 flips the pattern, odd columns [0] and even [1], because its column 1 is the
@@ -539,7 +539,7 @@ namespace Horoscope
 				t9.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				Grid.SetRow(t9,col2);
 				Grid.SetColumn(t9,i*2+1);
-				t9.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+				t9.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 				InGrid1_actenekadashiRpt.Children.Add(t9);
 				if(i<6)
 				{
@@ -552,7 +552,7 @@ namespace Horoscope
 					t93.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					Grid.SetRow(t93,col2);
 					Grid.SetColumn(t93,i*2+2);
-					t93.Text=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+					t93.Text=GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
 					InGrid1_actenekadashiRpt.Children.Add(t93);
 				}
 			}
@@ -894,7 +894,7 @@ namespace Horoscope
 			
 			Border brder0 = new Border();
 			brder0.BorderThickness=new Thickness(0,0,0,1);
-			brder0.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder0.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder0.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder0.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder0.VerticalAlignment = VerticalAlignment.Bottom;
@@ -907,7 +907,7 @@ namespace Horoscope
 			
 			Border brder = new Border();
 			brder.BorderThickness=new Thickness(0,0,0,1);
-			brder.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -918,7 +918,7 @@ namespace Horoscope
 			
 			Border brder2 = new Border();
 			brder2.BorderThickness=new Thickness(0,0,0,1);
-			brder2.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder2.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder2.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder2.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder2.VerticalAlignment = VerticalAlignment.Bottom;
@@ -933,7 +933,7 @@ namespace Horoscope
 			{
 				Border brder1 = new Border();
 				brder1.BorderThickness=new Thickness(0,0,0,0.5);
-				brder1.CornerRadius=new System.Windows.CornerRadius(border_radius);
+				brder1.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 				brder1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				brder1.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -989,7 +989,7 @@ namespace Horoscope
 			// Without the page border, the outer edges are drawn as separate borders: right of
 			// column 13, left of column 0 and bottom of the last row. With it, bbd draws the whole
 			// outline.
-			if(!pagebottom_border)
+			if(!BordersEnabled)
 			{
 				Border brder5=new Border();
 				brder5.BorderThickness=new Thickness(1,0,0,0);
@@ -1013,7 +1013,7 @@ namespace Horoscope
 
 				Border brder6 = new Border();
 				brder6.BorderThickness=new Thickness(0,0,0,1);
-				brder6.CornerRadius=new System.Windows.CornerRadius(border_radius);
+				brder6.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 				brder6.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder6.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder6.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1025,7 +1025,7 @@ namespace Horoscope
 			}
 			Border brder4 = new Border();
 			brder4.BorderThickness=new Thickness(0,0,0,1);
-			brder4.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder4.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder4.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder4.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder4.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1036,7 +1036,7 @@ namespace Horoscope
 			
 			Border brder14 = new Border();
 			brder14.BorderThickness=new Thickness(0,0,0,1);
-			brder14.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder14.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder14.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder14.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder14.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1047,7 +1047,7 @@ namespace Horoscope
 			
 			Border brder1edh = new Border();
 			brder1edh.BorderThickness=new Thickness(0,0,0,1);
-			brder1edh.CornerRadius=new System.Windows.CornerRadius(border_radius);
+			brder1edh.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			brder1edh.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder1edh.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder1edh.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1060,7 +1060,7 @@ namespace Horoscope
 			{
 				Border brder1edh1 = new Border();
 				brder1edh1.BorderThickness=new Thickness(0,0,0,.5);
-				brder1edh1.CornerRadius=new System.Windows.CornerRadius(border_radius);
+				brder1edh1.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 				brder1edh1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				brder1edh1.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder1edh1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1113,7 +1113,7 @@ namespace Horoscope
 				InGrid1_actenekadashiRpt.Children.Add(brder133);
 			}
 			
-			if(!pagebottom_border)
+			if(!BordersEnabled)
 			{
 				Border brderEdh2=new Border();
 				brderEdh2.BorderThickness=new Thickness(1,0,0,0);
@@ -1137,7 +1137,7 @@ namespace Horoscope
 				
 				Border brder5123 = new Border();
 				brder5123.BorderThickness=new Thickness(0,0,0,1);
-				brder5123.CornerRadius=new System.Windows.CornerRadius(border_radius);
+				brder5123.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 				brder5123.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder5123.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder5123.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1149,11 +1149,11 @@ namespace Horoscope
 			}
 			
 			Border bbd=new Border();
-			if(pagebottom_border)
+			if(BordersEnabled)
 			{
 				bbd.BorderThickness=new Thickness(1,1,1,1);
 				bbd.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-				bbd.CornerRadius=new System.Windows.CornerRadius(border_radius);
+				bbd.CornerRadius=new System.Windows.CornerRadius(BorderRadius);
 			}
 			int tthickness=5;
 			AddRangeRowRules(ref InGrid2_actenekadashiRpt,2,tthickness+1,col);
@@ -1195,7 +1195,7 @@ namespace Horoscope
 
             Viewbox keyViewbox = new Viewbox();
             keyGrid.Margin = new Thickness(pLt, pBl, addBottom, addRight);
-            keyGrid.Width = as1 * ulPageWidth;
+            keyGrid.Width = as1 * WidthScale;
             keyGrid.Height = by * HeightScale;
             keyGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(keyViewbox, 0);
@@ -1204,11 +1204,11 @@ namespace Horoscope
             keyViewbox.Stretch = Stretch.Fill;
 
             Border bbd1 = new Border();
-            if (pagebottom_border)
+            if (BordersEnabled)
             {
                 bbd1.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbd1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-                bbd1.CornerRadius = new System.Windows.CornerRadius(border_radius);
+                bbd1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int tthickness1 = 5;
             // This passes col, not col2; both end at 54, so page 2 gets the same rule range as

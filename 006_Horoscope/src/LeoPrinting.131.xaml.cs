@@ -40,8 +40,8 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
-                TitleFontSize2 = (int)((int_b1 - 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             }
             else
@@ -53,7 +53,7 @@ namespace Horoscope
             }
             CalculationHelpers calc = new CalculationHelpers();
             Grid grd = new Grid(); 
-            grd.Width = pageWidth * dbl_wscale;
+            grd.Width = pageWidth * WidthScale;
             grd.Height = pageHeight * HeightScale;
             ColumnDefinition cdfn = new ColumnDefinition(); // 40
             cdfn.Width = new GridLength(40 * ScaleX);
@@ -85,7 +85,7 @@ namespace Horoscope
             grdMy.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             grdMy.Margin = new Thickness(l, t, right, bottom);
-            grdMy.Width = pageWidth * dbl_wscale;
+            grdMy.Width = pageWidth * WidthScale;
             grdMy.Height = pageHeight * HeightScale;
             grdMy.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -175,7 +175,7 @@ namespace Horoscope
                 txtBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txtBl.VerticalAlignment = VerticalAlignment.Center;
                 Run r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[nIndex];
+                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[nIndex];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = (double)TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -189,7 +189,7 @@ namespace Horoscope
                 r1 = new Run();
                 // The direction word comes from the latitude this table is computed for.
                 set1.Latitude.StrToLatLongType(Latitudes[pp]);
-                r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(
+                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(
                     set1.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = (double)TitleFontSize2;
@@ -217,7 +217,7 @@ namespace Horoscope
                 grd.Children.Add(txtBl);
                 bdr = new Border();
                 bdr.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                bdr.CornerRadius = new CornerRadius(dblBRadius );
+                bdr.CornerRadius = new CornerRadius(BorderRadius );
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -329,7 +329,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBl, 0);
                 txtBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txtBl.VerticalAlignment = VerticalAlignment.Center;
-                txtBl.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
+                txtBl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grd.Children.Add(txtBl);
                 // A fixed chart is built for each latitude, using date 01/01/2001, midnight, and
                 // longitude and zone 82:30E. Only the latitude changes between blocks; the 00:00N
@@ -398,7 +398,7 @@ namespace Horoscope
                         // which sets it apart from its minute rows.
                         bdr = new Border();
                         bdr.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        bdr.CornerRadius = new CornerRadius(dblBRadius );
+                        bdr.CornerRadius = new CornerRadius(BorderRadius );
                         bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -408,7 +408,7 @@ namespace Horoscope
                         grd.Children.Add(bdr);
                         bdr = new Border();
                         bdr.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        bdr.CornerRadius = new CornerRadius(dblBRadius );
+                        bdr.CornerRadius = new CornerRadius(BorderRadius );
                         bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -484,7 +484,7 @@ namespace Horoscope
                 {
                     bdr = new Border();
                     bdr.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-                    bdr.CornerRadius = new CornerRadius(dblBRadius );
+                    bdr.CornerRadius = new CornerRadius(BorderRadius );
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -496,7 +496,7 @@ namespace Horoscope
             }
             bdr = new Border();
             bdr.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            bdr.CornerRadius = new CornerRadius(dblBRadius );
+            bdr.CornerRadius = new CornerRadius(BorderRadius );
             bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -508,7 +508,7 @@ namespace Horoscope
 
             bdr = new Border();
             bdr.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            bdr.CornerRadius = new CornerRadius(dblBRadius );
+            bdr.CornerRadius = new CornerRadius(BorderRadius );
             bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -517,7 +517,7 @@ namespace Horoscope
             Grid.SetColumnSpan(bdr, 7);
             grd.Children.Add(bdr);
             // When blnChk is set, the frame comes from bdrX below instead of these side rules.
-            if (!blnChk)
+            if (!BordersEnabled)
             {
                 bdr = new Border();
                 bdr.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -542,11 +542,11 @@ namespace Horoscope
                 grd.Children.Add(bdr);
             }
             Border bdrX = new Border();
-            if (blnChk)
+            if (BordersEnabled)
             {
                 bdrX.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 bdrX.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdrX.CornerRadius = new CornerRadius(dblBRadius );
+                bdrX.CornerRadius = new CornerRadius(BorderRadius );
             }
             // The rule helpers receive row and column positions that assume the fixed layout built
             // above, so changing the row counts per block means revisiting these numbers.

@@ -125,23 +125,23 @@ namespace Horoscope
                         muIndex = d1.Month;
                         muYear = d1.Year;
 
-                        Sb.Append(mEnjoyMon[muIndex - 1] + separatorText + muYear + "\r\n");
+                        Sb.Append(MonthNames[muIndex - 1] + separatorText + muYear + "\r\n");
                     }
 
                     // Per-date state is reset here: the selected slot, the flags and the row
                     // counter clr. Segments never span two dates.
                     bestTimeIndex = 0;
 
-                    muLineNo = kk1;
+                    SelectedDateIndex = kk1;
                     // CallFillTime fills timeBuffer with one status per time row. A value of 0
                     // marks a slot to list, and 1 marks a slot to leave out. It must run before
                     // ShowTimesKundli and SetRecForMuArr for this line, since those read the same
                     // muLineNo.
-                    timeTable = muhurtaProcess.CallFillTime(muLineNo, out timeBuffer, out timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 
                     // Mode 2 with slot 0 prepares the record for the whole date before single
                     // slots are selected with mode 7 at 125.
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, muLineNo, 0);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                     m1 = false; m2 = false;
 
@@ -159,11 +159,11 @@ namespace Horoscope
                             // ShowTimesKundli sets CurrentIndex to the Alf entry where this time
                             // row begins. All reads of Alf below are relative to it and advance
                             // it.
-                            muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+                            muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
                             // Mode 7 loads the record for the chosen slot. It is called after
                             // ShowTimesKundli so both refer to the same bestTimeIndex.
-                            recordResult = muhurtaProcess.SetRecForMuArr(7, muLineNo, bestTimeIndex);
+                            recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 
                             // The slot's start time is the end time of the preceding Alf entry,
                             // which is why CurrentIndex is read minus one here. ShowTimesKundli
@@ -304,9 +304,9 @@ namespace Horoscope
                                         else
                                             Sb.Append("\t\t\t");
                                         // Times are stored with ':' and printed with
-                                        // TopPrintsDelim in its place.
-                                        Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                        Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                        // Colon in its place.
+                                        Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                        Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                         Sb.Append(maxScore + "%\t");
                                         // This empty check covers a segment whose lunar-day text
                                         // was never set. In that case the latest computed text is
@@ -360,8 +360,8 @@ namespace Horoscope
                                         }
                                         else
                                             Sb.Append("\t\t\t");
-                                        Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                        Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                        Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                        Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                         Sb.Append(maxScore + "%\t");
                                         Sb.Append(muLan + "\t");
                                         Sb.Append(SignNames[muKind2] + "\t");
@@ -465,8 +465,8 @@ namespace Horoscope
                                         }
                                         else
                                             Sb.Append("\t\t\t");
-                                        Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                        Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                        Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                        Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                         Sb.Append(maxScore + "%\t");
                                         Sb.Append(muLan + "\t");
                                         Sb.Append(SignNames[muKind2] + "\t");
@@ -504,8 +504,8 @@ namespace Horoscope
                                         }
                                         else
                                             Sb.Append("\t\t\t");
-                                        Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                        Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                        Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                        Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                         Sb.Append(maxScore + "%\t");
                                         // This flush prints the most recently read values, str2,
                                         // lgn and nak, rather than the running muLan, muKind2 and
@@ -578,8 +578,8 @@ namespace Horoscope
                                                 else
                                                     Sb.Append("\t\t\t");
 
-                                                Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                                Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                                Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                                Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                                 Sb.Append(maxScore + "%\t");
                                                 Sb.Append(str2 + "\t");
                                                 Sb.Append(SignNames[lgn] + "\t");
@@ -602,8 +602,8 @@ namespace Horoscope
                                                 }
                                                 else
                                                     Sb.Append("\t\t\t");
-                                                Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                                Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                                Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                                Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                                 Sb.Append(maxScore + "%\t");
                                                 Sb.Append(muLan + "\t");
                                                 Sb.Append(SignNames[muKind2] + "\t");
@@ -628,8 +628,8 @@ namespace Horoscope
                             }
                             else
                                 Sb.Append("\t\t\t");
-                            Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                            Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                            Sb.Append(muTime.Replace(":", Colon) + "\t");
+                            Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                             Sb.Append(maxScore + "%\t");
                             Sb.Append(str2 + "\t");
                             Sb.Append(SignNames[lgn] + "\t");
@@ -698,15 +698,15 @@ namespace Horoscope
                         muIndex = d1.Month;
                         muYear = d1.Year;
 
-                        Sb.Append(mEnjoyMon[muIndex - 1] + separatorText + muYear + "\r\n");
+                        Sb.Append(MonthNames[muIndex - 1] + separatorText + muYear + "\r\n");
                     }
 
                     bestTimeIndex = 0;
 
-                    muLineNo = jj;
-                    timeTable = muhurtaProcess.CallFillTime(muLineNo, out timeBuffer, out timeIndexes);
+                    SelectedDateIndex = jj;
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, muLineNo, 0);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                     m1 = false; m2 = false;
 
@@ -716,9 +716,9 @@ namespace Horoscope
                     for (ii = 0; ii < timeTable.Rows.Count; ii++)
                     {
                         bestTimeIndex = ii;
-                        muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
-                        recordResult = muhurtaProcess.SetRecForMuArr(7, muLineNo, bestTimeIndex);
+                        recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 
                         t1.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
                         str = t1.TimeToStr();
@@ -823,8 +823,8 @@ namespace Horoscope
                                     }
                                     else
                                         Sb.Append("\t\t\t");
-                                    Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                    Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                    Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                    Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                     Sb.Append(maxScore + "%\t");
                                     if (muLan == "")
                                         Sb.Append(str2 + "\t");
@@ -870,8 +870,8 @@ namespace Horoscope
                                     }
                                     else
                                         Sb.Append("\t\t\t");
-                                    Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                    Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                    Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                    Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                     Sb.Append(maxScore + "%\t");
                                     Sb.Append(muLan + "\t");
                                     Sb.Append(SignNames[muKind2] + "\t");
@@ -977,8 +977,8 @@ namespace Horoscope
                                     }
                                     else
                                         Sb.Append("\t\t\t");
-                                    Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                    Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                    Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                    Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                     Sb.Append(maxScore + "%\t");
                                     Sb.Append(muLan + "\t");
                                     Sb.Append(SignNames[muKind2] + "\t");
@@ -1018,8 +1018,8 @@ namespace Horoscope
                                     }
                                     else
                                         Sb.Append("\t\t\t");
-                                    Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                    Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                    Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                    Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                     Sb.Append(maxScore + "%\t");
                                     // As at 408, the closing print uses the latest computed
                                     // values, not the running ones.
@@ -1052,8 +1052,8 @@ namespace Horoscope
                                     }
                                     else
                                         Sb.Append("\t\t\t");
-                                    Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                    Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                    Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                    Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                     Sb.Append(maxScore + "%\t");
                                     Sb.Append(str2 + "\t");
                                     Sb.Append(SignNames[lgn] + "\t");
@@ -1121,8 +1121,8 @@ namespace Horoscope
                                             }
                                             else
                                                 Sb.Append("\t\t\t");
-                                            Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                            Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                            Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                            Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                             Sb.Append(maxScore + "%\t");
                                             Sb.Append(str2 + "\t");
                                             Sb.Append(SignNames[lgn] + "\t");
@@ -1147,8 +1147,8 @@ namespace Horoscope
                                             }
                                             else
                                                 Sb.Append("\t\t\t");
-                                            Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
-                                            Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                                            Sb.Append(muTime.Replace(":", Colon) + "\t");
+                                            Sb.Append(muEndTime.Replace(":", Colon) + "\t");
                                             Sb.Append(maxScore + "%\t");
                                             Sb.Append(muLan + "\t");
                                             Sb.Append(SignNames[muKind2] + "\t");

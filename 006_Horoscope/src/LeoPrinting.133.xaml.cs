@@ -27,7 +27,7 @@ namespace Horoscope
             double m_Right = NP_Width;
             double m_Top = NewYPixel(NP_VM); 
             double m_Bottom = NP_HM;
-            double m_usefulwidth = (AssignedPgW * pfuMultX);
+            double m_usefulwidth = (AssignedPgW * WidthScale);
             double m_usefulheight = (AssignedPgH * HeightScale);
             double tfs = ScaleX;
 
@@ -72,7 +72,7 @@ namespace Horoscope
             viewbox1 = new Viewbox();
 
             grid70.Margin = new Thickness(m_Left, m_Top, m_Right, m_Bottom);
-            grid70.Width = AssignedPgW * pfuMultX; grid70.Height = AssignedPgH * HeightScale;
+            grid70.Width = AssignedPgW * WidthScale; grid70.Height = AssignedPgH * HeightScale;
             grid70.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox1, 0); Grid.SetColumn(viewbox1, 0); 
             viewbox1.HorizontalAlignment = HorizontalAlignment.Left;
@@ -159,7 +159,7 @@ namespace Horoscope
                 Run inline = new Run();
                 // Index hhh (7) picks one segment of the expanded lBirthDetails resource. That
                 // resource must have at least eight segments.
-                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("lBirthDetails"), ref Rman)[hhh];
+                inline.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[hhh];
                 inline.FontFamily = Fonts.TextFamily11; inline.FontSize = TitleFontSize2; inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 inline = new Run();
@@ -171,7 +171,7 @@ namespace Horoscope
                 // The direction word comes from the latitude this table is computed for.
                 SetClass hdrSet = new SetClass();
                 hdrSet.Latitude.StrToLatLongType(Latitudes[l]);
-                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("DirectionLabelsFullNm"), ref Rman)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
+                inline.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 inline.FontFamily = Fonts.TextFamily11; inline.FontSize = TitleFontSize2; inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 // An empty place name or place list drops its run from the heading, so either may
@@ -192,7 +192,7 @@ namespace Horoscope
                 }
                 mainGrid.Children.Add(src);
                 hdr = new Border();
-                hdr.BorderThickness = new Thickness(0 , 0.25 , 0, 0); hdr.CornerRadius = new CornerRadius(MCornerRadius);
+                hdr.BorderThickness = new Thickness(0 , 0.25 , 0, 0); hdr.CornerRadius = new CornerRadius(BorderRadius);
                 hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 hdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(hdr, mrow); Grid.SetColumn(hdr, 0); Grid.SetColumnSpan(hdr, 7); mainGrid.Children.Add(hdr);
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetRow(src, mrow); Grid.SetColumn(src, 0);
                 src.HorizontalAlignment = HorizontalAlignment.Center;
                 src.VerticalAlignment = VerticalAlignment.Center;
-                src.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("PanchHMS"), ref Rman)[1];
+                src.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 mainGrid.Children.Add(src);
                 
                 
@@ -338,7 +338,7 @@ namespace Horoscope
                         
                         hdr = new Border();
 
-                        hdr.BorderThickness = new Thickness(0, 0.25, 0, 0); hdr.CornerRadius = new CornerRadius(MCornerRadius);
+                        hdr.BorderThickness = new Thickness(0, 0.25, 0, 0); hdr.CornerRadius = new CornerRadius(BorderRadius);
                         hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -346,7 +346,7 @@ namespace Horoscope
                         mainGrid.Children.Add(hdr);
                        
                         hdr = new Border();
-                        hdr.BorderThickness = new Thickness(0, 0.25, 0, 0); hdr.CornerRadius = new CornerRadius(MCornerRadius);
+                        hdr.BorderThickness = new Thickness(0, 0.25, 0, 0); hdr.CornerRadius = new CornerRadius(BorderRadius);
                         hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -417,7 +417,7 @@ namespace Horoscope
                 if (l == 0)
                 {
                     hdr = new Border();
-                    hdr.BorderThickness = new Thickness(0, 0.5, 0, 0); hdr.CornerRadius = new CornerRadius(MCornerRadius);
+                    hdr.BorderThickness = new Thickness(0, 0.5, 0, 0); hdr.CornerRadius = new CornerRadius(BorderRadius);
                     hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     hdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -429,7 +429,7 @@ namespace Horoscope
             // Row 2 is the first row of the first table's heading, so this line sits under the
             // page title.
             hdr = new Border();
-            hdr.BorderThickness = new Thickness(0, 0.5, 0, 0); hdr.CornerRadius = new CornerRadius(MCornerRadius);
+            hdr.BorderThickness = new Thickness(0, 0.5, 0, 0); hdr.CornerRadius = new CornerRadius(BorderRadius);
             hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -438,13 +438,13 @@ namespace Horoscope
             
             hdr = new Border();
             hdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            hdr.CornerRadius = new CornerRadius(MCornerRadius);
+            hdr.CornerRadius = new CornerRadius(BorderRadius);
             hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(hdr, mrow); Grid.SetColumn(hdr, 0); 
             Grid.SetColumnSpan(hdr, 7); mainGrid.Children.Add(hdr);
-            if (!OptForReducedFormat)
+            if (!BordersEnabled)
             {
                 hdr = new Border(); hdr.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
                 hdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); hdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -460,11 +460,11 @@ namespace Horoscope
                 mainGrid.Children.Add(hdr);
             }
             Border brdr = new Border(); 
-            if (OptForReducedFormat)
+            if (BordersEnabled)
             {
                 brdr.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdr.CornerRadius = new CornerRadius(MCornerRadius);
+                brdr.CornerRadius = new CornerRadius(BorderRadius);
             }
             // mm is shared by the rule helpers below as a row index or a count, so changing it
             // moves several rules together.

@@ -41,7 +41,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * orig);
-                TitleFontSize = (int)((dashaOffset + Padding) * orig);
+                TitleFontSize = (int)((TitleFontBase + Padding) * orig);
                 TitleFontSize2 = (int)((SubTitleBase - 2 + Padding) * orig);
                 CellFontSize = (int)((ValueBaseSize + Padding) * orig);
             }

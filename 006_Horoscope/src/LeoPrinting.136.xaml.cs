@@ -45,7 +45,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((SubTitleBase - 2 + Padding) * scale);
                 CellFontSize = (int)((BaseSize - 5 + Padding) * scale);
             }
@@ -481,7 +481,7 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -492,7 +492,7 @@ namespace Horoscope
             firstGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -507,7 +507,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -555,7 +555,7 @@ namespace Horoscope
                 firstGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -566,7 +566,7 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -576,7 +576,7 @@ namespace Horoscope
             secondGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -589,7 +589,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -633,7 +633,7 @@ namespace Horoscope
                 secondGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -649,7 +649,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             columnCount = 13;
             // This uses the same row and column bounds for both grids, since both end with 60 data
@@ -703,7 +703,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             columnCount = 13;
             // firstRow and secondRow both end at 62, so passing firstRow gives the second grid the

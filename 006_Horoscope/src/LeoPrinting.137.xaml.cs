@@ -234,7 +234,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * f_locValue);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * f_locValue);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * f_locValue);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * f_locValue);
                 CellFontSize = (int)((BaseSize - 4 + Padding) * f_locValue);
 
@@ -242,7 +242,7 @@ namespace Horoscope
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * f_locValue);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * f_locValue);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * f_locValue);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * f_locValue);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * f_locValue);
 
@@ -250,7 +250,7 @@ namespace Horoscope
            
 
             Grid outerGrid = new Grid();
-            outerGrid.Width = width * global_PageWidth;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             ColumnDefinition orgsRow = new ColumnDefinition();
             // Each of the three outer columns is 128 × ScaleX wide. This matches the two 64 ×
@@ -278,7 +278,7 @@ namespace Horoscope
 
 
             gridMain.Margin = new Thickness(apl1Left, apl1Top, mRight, mBottom);
-            gridMain.Width = width * global_PageWidth;
+            gridMain.Width = width * WidthScale;
             gridMain.Height = height * HeightScale;
             gridMain.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -292,7 +292,7 @@ namespace Horoscope
 
             // Segments 3 and 4 of the expanded template become the two captions repeated over each
             // column. The template must therefore expand to at least five segments.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3], GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[4] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
 
             Grid tmpGrid = new Grid();
 
@@ -444,7 +444,7 @@ namespace Horoscope
                     pdfField1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     // Month is 1-based, so month 1 reads mntensNm[0] and a Month of 0 would fall
                     // outside the array.
-                    pdfField1.Text = mntensNm[yearCntr - 1] + separatorText + " " + tbl_Bhadras.Rows[cntr2]["Year"].ToString();
+                    pdfField1.Text = MonthNames[yearCntr - 1] + separatorText + " " + tbl_Bhadras.Rows[cntr2]["Year"].ToString();
                     pdfBorder1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
                     pdfBorder1.BorderBrush = Brushes.Black;
                     pdfBorder1.Child = pdfField1;
@@ -594,7 +594,7 @@ namespace Horoscope
                         // body row, each spanning all three columns.
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                        tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
+                        tmpBrdr.CornerRadius = new CornerRadius(BorderRadius);
                         tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Top;
@@ -605,7 +605,7 @@ namespace Horoscope
 
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                        tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
+                        tmpBrdr.CornerRadius = new CornerRadius(BorderRadius);
                         tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -616,7 +616,7 @@ namespace Horoscope
 
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                        tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
+                        tmpBrdr.CornerRadius = new CornerRadius(BorderRadius);
                         tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -645,7 +645,7 @@ namespace Horoscope
                         // Without the cover border, the outer left edge and bottom are drawn as
                         // separate rules. With it, the full box set on pdfBorder draws them
                         // instead.
-                        if (!global_verticalLineCover)
+                        if (!BordersEnabled)
                         {
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -669,7 +669,7 @@ namespace Horoscope
 
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                            tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
+                            tmpBrdr.CornerRadius = new CornerRadius(BorderRadius);
                             tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                             tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -681,11 +681,11 @@ namespace Horoscope
                         }
 
                         Border pdfBorder = new Border();
-                        if (global_verticalLineCover)
+                        if (BordersEnabled)
                         {
                             pdfBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                             pdfBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-                            pdfBorder.CornerRadius = new CornerRadius(global_CornerRadius);
+                            pdfBorder.CornerRadius = new CornerRadius(BorderRadius);
                         }
 
                         int row = 1;

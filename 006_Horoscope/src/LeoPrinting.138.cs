@@ -26,14 +26,14 @@ namespace Horoscope
             {
                 // A new stack and prediction block are created for every call. Text from an
                 // earlier call is not carried over.
-                sectionStack = new StackPanel();
-                predictionBlock = new TextBlock();
-                predictionBlock.Height = BlockHeight2;
-                predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel();
+                PredictionBlock = new TextBlock();
+                PredictionBlock.Height = BlockHeight2;
+                PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
                 String S;
                 ThemePalette typ = default(ThemePalette);
@@ -76,7 +76,7 @@ namespace Horoscope
                         PredictionFont = typ.TextFamily25;
                         AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, 1);
                         tb = new TextBlock();
-                        tb.Width = contentPanel.Width;
+                        tb.Width = ContentPanel.Width;
                         tb.FontSize = SmallFontSize2;
                         tb.FontFamily = PredictionFont;
                         tb.FontWeight = FontWeights.Bold;
@@ -85,7 +85,7 @@ namespace Horoscope
                         tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         tb.Text = line;
                         tb.TextAlignment = TextAlignment.Center;
-                        predictionBlock.Inlines.Add(tb);
+                        PredictionBlock.Inlines.Add(tb);
                         continue;
                     }
 
@@ -119,9 +119,9 @@ namespace Horoscope
                         // Charts of type 0 and 11 use dashaOffset unchanged. Every other type uses
                         // a size 4 smaller before scaling by FontScale.
                         if (ChartType != 0 && ChartType != 11)
-                            CellFontSize = (int)((dashaOffset - 4) * FontScale);
+                            CellFontSize = (int)((TitleFontBase - 4) * FontScale);
                         else
-                            CellFontSize = (int)(dashaOffset * FontScale);
+                            CellFontSize = (int)(TitleFontBase * FontScale);
                         line = item.Replace("<SubHeading2EngStart>", "").Replace("<SubHeading2EngEnd>", "").Trim();
                         AddPlainBlock(line, patternSpacing * ScaleX, typ.TextFamily25, CellFontSize, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
@@ -190,7 +190,7 @@ namespace Horoscope
                                         line1 = line1.Substring(0, line1.Length - 2);
 
                                     tb = new TextBlock();
-                                    tb.Width = contentPanel.Width;
+                                    tb.Width = ContentPanel.Width;
                                     tb.FontSize = HeadingFontSize;
                                     tb.FontFamily = Fonts.TextFamily12;
                                     tb.FontWeight = GetFontWeight(Fonts.TextStyle12);
@@ -200,7 +200,7 @@ namespace Horoscope
                                     tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                                     tb.Text = line1;
                                     tb.TextAlignment = TextAlignment.Left;
-                                    predictionBlock.Inlines.Add(tb);
+                                    PredictionBlock.Inlines.Add(tb);
                                     // The length of the part that fitted is cut from the front of
                                     // the line. The rest is fitted again on the next page.
                                     pNoFlag = line1.Length;
@@ -230,7 +230,7 @@ namespace Horoscope
                                 AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                             else
                                 line1 = "";
-                            pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, predictionBlock);
+                            pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, PredictionBlock);
                             line = line.Substring(pNoFlag);
                             // Same page-continuation rule as the shloka body. The remainder left
                             // after AppendText's consumed count goes onto a new page.
@@ -246,8 +246,8 @@ namespace Horoscope
                         tb.FontSize = 6;
                         tb.Text = line1;
                         tb.LineHeight = LineSpacing * FontScale / 2;
-                        tb.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(tb);
+                        tb.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(tb);
                         continue;
                     }
 
@@ -264,7 +264,7 @@ namespace Horoscope
                                 AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                             else
                                 line1 = "";
-                            pNoFlag = TextLayout.AppendNamedText(line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, new string[] { DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name }, Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, predictionBlock);
+                            pNoFlag = TextLayout.AppendNamedText(line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, new string[] { DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name }, Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                             line = line.Substring(pNoFlag);
                             // Same page-continuation rule. The count returned by AppendNamedText
@@ -286,7 +286,7 @@ namespace Horoscope
                             AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                         else
                             line1 = "";
-                        pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(pNoFlag);
 
                         // Same page-continuation rule for plain text. An empty remainder only
@@ -299,9 +299,9 @@ namespace Horoscope
 
                 // The block is placed in the stack, the stack in contentPanel, and the panel on
                 // Page, so everything added above ends up on the current page.
-                sectionStack.Children.Add(predictionBlock);
-                contentPanel.Children.Add(sectionStack);
-                Page.Children.Add(contentPanel);
+                SectionStack.Children.Add(PredictionBlock);
+                ContentPanel.Children.Add(SectionStack);
+                Page.Children.Add(ContentPanel);
             }
         }
 
@@ -330,7 +330,7 @@ namespace Horoscope
                 // When no set is active, fallbackSet becomes the active set before the number is
                 // applied to it.
                 if (DallaRa.GlobalFunction.ActiveSet == null)
-                    DallaRa.GlobalFunction.ActiveSet = fallbackSet;
+                    DallaRa.GlobalFunction.ActiveSet = WorkingSet;
                 DallaRa.GlobalFunction.ActiveSet.KPNo = kpNo;
                 // The number is narrowed to short for CuspCal. A byte always fits.
                 hou.CuspCal((short)DallaRa.GlobalFunction.ActiveSet.KPNo);

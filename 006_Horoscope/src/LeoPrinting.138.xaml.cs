@@ -22,7 +22,7 @@ namespace Horoscope
             // halves its distance from 1 so the title grows or shrinks only half as much as the
             // page; a smaller scale of 0.6 gives 0.8.
             double scale = HorizontalScale; if (HorizontalScale > VerticalScale) { scale = VerticalScale; } scale = (scale + 1d) / 2d;
-            TitleFontSize = (int)((FontSizeOffset + 1 + Padding) * scale); double pageLeft = ToPageX(leftValue); double pageTop = ToPageY(top);
+            TitleFontSize = (int)((TitleFontBase + 1 + Padding) * scale); double pageLeft = ToPageX(leftValue); double pageTop = ToPageY(top);
             Grid contentGrid = new Grid(); contentGrid.Width = width * WidthScale; contentGrid.Height = height * HeightScale;
             contentGrid.RowDefinitions.Add(new RowDefinition());
             // Both rows are 18 units tall scaled by the vertical scale, and the title sits in the

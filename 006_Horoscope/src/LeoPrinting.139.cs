@@ -23,7 +23,7 @@ namespace Horoscope
             // The border setting is captured before the style string can change it, and it is
             // restored at the very end. A per-element border flag therefore never carries over to
             // the next element on the page.
-            int n = 0; bool IsSameStyle = bordersEnabled; string[] val = null;
+            int n = 0; bool IsSameStyle = BordersEnabled; string[] val = null;
             // Padding and LabelHeight are reset for every element, so an element without a style
             // string never inherits the values of the previous one.
             Padding = 0;

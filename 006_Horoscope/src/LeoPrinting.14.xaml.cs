@@ -60,12 +60,12 @@ namespace Horoscope
             Grid grd = new Grid();
             string tSS = "";
 
-            string[] avakhada = ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2);
-            string minus = ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0];
+            string[] avakhada = ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources);
+            string minus = ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0];
             List<string> headerParts = new List<string>();
             // Part 8 of PrnAstroHeader becomes HeaderTexts[0], the table title, so that resource
             // must split into at least 9 parts.
-            headerParts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8]);
+            headerParts.Add(ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8]);
             // Entries 0 to 3 and 9 to 11 pass through whole, so lAvakhada must split into at least
             // 12 parts.
             for (int i = 0; i <= 3; i++)
@@ -86,9 +86,9 @@ namespace Horoscope
             // 1 + 4 + 5 * 2 + 3 = 18 entries, indexed 0 to 17 by the rows below. A Separator
             // inside any resource part would split it further and push every later label onto the
             // wrong row.
-            HeaderTexts = ChartData.SplitResourceText(string.Join(ChartData.Separator, headerParts), ref LanguageStrings2);
+            HeaderTexts = ChartData.SplitResourceText(string.Join(ChartData.Separator, headerParts), ref LanguageResources);
 
-            grd.Width = astroWidth * mmToPxl;
+            grd.Width = astroWidth * WidthScale;
             grd.Height = astroHeight * HeightScale;
             // Column 0 holds labels at 5 * 25 = 125 times mfFactor, and column 1 holds values at
             // 5.4 * 25 = 135 times mfFactor. At mfFactor 1.0 the table is 260 wide. Both widths
@@ -104,7 +104,7 @@ namespace Horoscope
             grd2.ColumnDefinitions.Add(new ColumnDefinition() { });
             Viewbox vb = new Viewbox();
             grd2.Margin = new Thickness(edLeft2, edTop2, edRt, edBt);
-            grd2.Width = astroWidth * mmToPxl;
+            grd2.Width = astroWidth * WidthScale;
             grd2.Height = astroHeight * HeightScale;
             grd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

@@ -33,10 +33,10 @@ namespace Horoscope {
             // three points smaller. The int casts truncate: with BaseSize 10, Padding 0 and scale
             // 1.5, the cell font is (int)10.5 = 10 here and 15 in the other branch.
             if (ChartType != 0 && ChartType != 11) {
-            SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale); TitleFontSize = (int)((dashaOffset + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale); TitleFontSize = (int)((TitleFontBase + Padding) * scale);
             TitleFontSize2 = (int)((SubtitleBaseSize + Padding) * scale); CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             } else {
-            SmallFontSize2 = (int)((BaseSize + Padding) * scale); TitleFontSize = (int)((dashaOffset + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale); TitleFontSize = (int)((TitleFontBase + Padding) * scale);
             TitleFontSize2 = (int)((SubtitleBaseSize + Padding) * scale); CellFontSize = (int)((BaseSize + Padding) * scale);}
             // One formatter serves every conversion in the three sign loops.
             DegreeFormatter formatter = new DegreeFormatter();
@@ -396,13 +396,13 @@ namespace Horoscope {
             // A bottom border aligned to the top of row 2 draws the line above the header. The
             // next one, on row 3, draws the line between the header and the first city.
             System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
-            rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule);
@@ -412,7 +412,7 @@ namespace Horoscope {
             // under the last city comes from the outer rule or the frame instead.
             for (int group = 1; group < (firstRow/5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5); 
-                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); 
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); 
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
                 System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule); }
@@ -443,18 +443,18 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetRowSpan(rule, firstRow + 1); firstGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, firstRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule); }
 
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule);
@@ -463,7 +463,7 @@ namespace Horoscope {
             // the first page.
             for (int group = 1; group < (secondRow / 5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); 
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); 
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
@@ -488,18 +488,18 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0);
             System.Windows.Controls.Grid.SetRowSpan(rule, secondRow + 1); secondGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, secondRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule); }
 
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule);
@@ -507,7 +507,7 @@ namespace Horoscope {
             // Same grouping as the first page: rules under every fifth city up to the 35th.
             for (int group = 1; group < (thirdRow / 5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); 
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); 
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
@@ -532,7 +532,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetRowSpan(rule, thirdRow + 1); thirdGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, thirdRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule); }
@@ -545,7 +545,7 @@ namespace Horoscope {
             // and the rules added earlier form the edges.
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
             // columnCount drops to 13 here, after every span above has used 15. The helpers
             // receive 14 from columnCount + 1.
             columnCount = 13; AddRangeRowRules(ref firstGrid, 2, columnCount + 1, firstRow); int firstRuleStart = 1; AddVerticalRulesAt(ref firstGrid, firstRuleStart, new int[] { 0, 2, 4 }, firstRow);
@@ -574,7 +574,7 @@ namespace Horoscope {
             frame = new System.Windows.Controls.Border();
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
             columnCount = 13; AddRangeRowRules(ref secondGrid, 2, columnCount + 1, firstRow); int secondRuleStart = 1; AddVerticalRulesAt(ref secondGrid, secondRuleStart, new int[] { 0, 2, 4 }, firstRow);
             frame.Child = secondGrid; viewbox.Child = frame;
             pageGrid.Children.Add(viewbox); Page.Children.Add(pageGrid);
@@ -596,7 +596,7 @@ namespace Horoscope {
             frame = new System.Windows.Controls.Border();
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
             columnCount = 13; AddRangeRowRules(ref thirdGrid, 2, columnCount + 1, firstRow); int thirdRuleStart = 1; AddVerticalRulesAt(ref thirdGrid, thirdRuleStart, new int[] { 0, 2, 4 }, firstRow);
             frame.Child = thirdGrid; viewbox.Child = frame;
             // The third page is added to Page without this method advancing PageNumber or

@@ -34,14 +34,14 @@ namespace Horoscope
                 // The sizes are truncated to int. Small units can therefore give zero or a very
                 // small font size.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * headerHtRatio);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * headerHtRatio);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * headerHtRatio);
                 TitleFontSize2 = (int)((HeaderSize + 1 + Padding) * headerHtRatio);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * headerHtRatio);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * headerHtRatio);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * headerHtRatio);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * headerHtRatio);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * headerHtRatio);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * headerHtRatio);
             }
@@ -67,7 +67,7 @@ namespace Horoscope
             // One narrow column of 40 units for the minute labels, followed by six columns of 100
             // units each for the table.
             Grid controlPanel = new Grid();
-            controlPanel.Width = width * widthScale;
+            controlPanel.Width = width * WidthScale;
             controlPanel.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(40 * ScaleX);
@@ -84,7 +84,7 @@ namespace Horoscope
             clearField.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewBox = new Viewbox();
             clearField.Margin = new Thickness(A, O, right, bottom);
-            clearField.Width = width * widthScale;
+            clearField.Width = width * WidthScale;
             clearField.Height = height * HeightScale;
             clearField.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
 
             // Segment 7 of the expanded "lBirthDetails" template supplies the lead text of the
             // location line.
-            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("lBirthDetails"), ref res)[7];
+            runSMessage.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             runSMessage.FontFamily = Fonts.TextFamily11;
             runSMessage.FontSize = TitleFontSize2;
             runSMessage.FontWeight = FontWeights.Bold;
@@ -198,7 +198,7 @@ namespace Horoscope
             runSMessage = new Run();
             // The direction is read from the table's own latitude.
             aSW.Latitude.StrToLatLongType(Latitudes[0]);
-            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("DirectionLabelsFullNm"), ref res)[(int)DallaRa.GlobalFunction.DirectionLbl(aSW.Latitude.Direction)];
+            runSMessage.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(aSW.Latitude.Direction)];
             runSMessage.FontFamily = Fonts.TextFamily11;
             runSMessage.FontSize = TitleFontSize2;
             runSMessage.FontWeight = FontWeights.Bold;
@@ -238,7 +238,7 @@ namespace Horoscope
 
             b = new Border();
             b.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            b.CornerRadius = new CornerRadius(halfPtRadius);
+            b.CornerRadius = new CornerRadius(BorderRadius);
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             b.VerticalAlignment = VerticalAlignment.Bottom;
@@ -271,7 +271,7 @@ namespace Horoscope
             txtBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txtBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Segment 1 of "PanchHMS" is the heading of the minute column.
-            txtBlock.Text = GlobalState.ExpandTemplateSegments(res.GetString("PanchHMS"), ref res)[1];
+            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
             controlPanel.Children.Add(txtBlock);
 
             aSW = new DallaRa.SetClass();
@@ -351,7 +351,7 @@ namespace Horoscope
 
                     b = new Border();
                     b.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    b.CornerRadius = new CornerRadius(halfPtRadius);
+                    b.CornerRadius = new CornerRadius(BorderRadius);
                     b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     b.HorizontalAlignment = HorizontalAlignment.Stretch;
                     b.VerticalAlignment = VerticalAlignment.Top;
@@ -364,7 +364,7 @@ namespace Horoscope
 
                     b = new Border();
                     b.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    b.CornerRadius = new CornerRadius(halfPtRadius);
+                    b.CornerRadius = new CornerRadius(BorderRadius);
                     b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     b.HorizontalAlignment = HorizontalAlignment.Stretch;
                     b.VerticalAlignment = VerticalAlignment.Bottom;
@@ -527,7 +527,7 @@ namespace Horoscope
             }
             b = new Border();
             b.BorderThickness = new Thickness(0, .5, 0, 0);
-            b.CornerRadius = new CornerRadius(halfPtRadius);
+            b.CornerRadius = new CornerRadius(BorderRadius);
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             b.VerticalAlignment = VerticalAlignment.Top;
@@ -540,7 +540,7 @@ namespace Horoscope
 
             b = new Border();
             b.BorderThickness = new Thickness(0, .5, 0, .5);
-            b.CornerRadius = new CornerRadius(halfPtRadius);
+            b.CornerRadius = new CornerRadius(BorderRadius);
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             b.VerticalAlignment = VerticalAlignment.Bottom;
@@ -553,7 +553,7 @@ namespace Horoscope
 
             // Side lines are drawn as separate borders only when noSideLine is false. Otherwise
             // mainBorder draws a full frame instead.
-            if (!noSideLine)
+            if (!BordersEnabled)
             {
 
                 b = new Border();
@@ -582,11 +582,11 @@ namespace Horoscope
 
 
             Border mainBorder = new Border();
-            if (noSideLine)
+            if (BordersEnabled)
             {
                 mainBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 mainBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                mainBorder.CornerRadius = new CornerRadius(halfPtRadius);
+                mainBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             // The rule helpers below take this row as their reference point.
             int ruleRow = 9;

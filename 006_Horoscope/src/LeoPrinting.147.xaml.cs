@@ -41,14 +41,14 @@ namespace Horoscope
                 // Sizes are cast to int, so fractions drop. With (BaseSize + 5 + Padding) = 13 and
                 // scale 1.5, the value 19.5 becomes 19.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((HeaderSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
@@ -272,7 +272,7 @@ namespace Horoscope
 
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                br.CornerRadius = new CornerRadius(CornerSize);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -381,7 +381,7 @@ namespace Horoscope
                         // Adjoining blocks therefore draw on the same edges.
                         br = new Border();
                         br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        br.CornerRadius = new CornerRadius(CornerSize);
+                        br.CornerRadius = new CornerRadius(BorderRadius);
                         br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         br.HorizontalAlignment = HorizontalAlignment.Stretch;
                         br.VerticalAlignment = VerticalAlignment.Top;
@@ -394,7 +394,7 @@ namespace Horoscope
 
                         br = new Border();
                         br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        br.CornerRadius = new CornerRadius(CornerSize);
+                        br.CornerRadius = new CornerRadius(BorderRadius);
                         br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         br.HorizontalAlignment = HorizontalAlignment.Stretch;
                         br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -567,7 +567,7 @@ namespace Horoscope
             // A heavier rule at row 2 separates the title from the latitude heading.
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            br.CornerRadius = new CornerRadius(CornerSize);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Top;
@@ -580,7 +580,7 @@ namespace Horoscope
 
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br.CornerRadius = new CornerRadius(CornerSize);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -628,7 +628,7 @@ namespace Horoscope
             {
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(CornerSize);
+                br.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 

@@ -32,14 +32,14 @@ namespace Horoscope
                 // The cast truncates. For example, BaseSize 10 and Padding 0 with po 0.9 gives
                 // (10+5)×0.9 = 13.5, which becomes 13.
                 SmallFontSize2 = ((int)((BaseSize + 5 + Padding) * po));
-                TitleFontSize = ((int)((dashaOffset + 2 + Padding) * po));
+                TitleFontSize = ((int)((TitleFontBase + 2 + Padding) * po));
                 TitleFontSize2 = ((int)((TitleBaseSize + 1 + Padding) * po));
                 CellFontSize = ((int)((BaseSize + 1 + Padding) * po));
             }
             else
             {
                 SmallFontSize2 = ((int)((BaseSize + 3 + Padding) * po));
-                TitleFontSize = ((int)((dashaOffset + 2 + Padding) * po));
+                TitleFontSize = ((int)((TitleFontBase + 2 + Padding) * po));
                 TitleFontSize2 = ((int)((BaseSize + 1 + Padding) * po));
                 CellFontSize = ((int)((BaseSize + 3 + Padding) * po));
             }
@@ -167,7 +167,7 @@ namespace Horoscope
                 ns.HorizontalAlignment = HorizontalAlignment.Center;
                 ns.VerticalAlignment = VerticalAlignment.Center;
                 Run nj = new Run();
-                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("lBirthDetails"), ref rm1)[7];
+                nj.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 nj.FontFamily = Fonts.TextFamily11;
                 nj.FontSize = TitleFontSize2;
                 nj.FontWeight = FontWeights.Bold;
@@ -190,7 +190,7 @@ namespace Horoscope
                 ns.Inlines.Add(nj);
                 nj = new Run();
                 ct.Latitude.StrToLatLongType(Latitudes[kx]);
-                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("DirectionLabelsFullNm"), ref rm1)[(int)DallaRa.GlobalFunction.DirectionLbl(ct.Latitude.Direction)];
+                nj.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(ct.Latitude.Direction)];
                 nj.FontFamily = Fonts.TextFamily11;
                 nj.FontSize = TitleFontSize2;
                 nj.FontWeight = FontWeights.Bold;
@@ -227,7 +227,7 @@ namespace Horoscope
                 hu = new Border();
                 // This rule along the bottom of row 3 underlines the place line.
                 hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                hu.CornerRadius = new CornerRadius(CornerSize);
+                hu.CornerRadius = new CornerRadius(BorderRadius);
                 hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                 hu.VerticalAlignment = VerticalAlignment.Bottom;
@@ -255,7 +255,7 @@ namespace Horoscope
                 ns.VerticalAlignment = VerticalAlignment.Center;
                 // This header sits in column 0 on the first data row, the same row as the first
                 // hour header.
-                ns.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("PanchHMS"), ref rm1)[1];
+                ns.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 arh.Children.Add(ns);
 
 
@@ -321,7 +321,7 @@ namespace Horoscope
                         // Each hour header row gets a rule both above and below it.
                         hu = new Border();
                         hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hu.CornerRadius = new CornerRadius(CornerSize);
+                        hu.CornerRadius = new CornerRadius(BorderRadius);
                         hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                         hu.VerticalAlignment = VerticalAlignment.Top;
@@ -329,7 +329,7 @@ namespace Horoscope
                         arh.Children.Add(hu);
                         hu = new Border();
                         hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hu.CornerRadius = new CornerRadius(CornerSize);
+                        hu.CornerRadius = new CornerRadius(BorderRadius);
                         hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                         hu.VerticalAlignment = VerticalAlignment.Bottom;
@@ -486,7 +486,7 @@ namespace Horoscope
     // A heavier rule at the top of row 2 separates the title from the place line.
     hu = new Border();
     hu.BorderThickness = new Thickness(0, 0.5, 0, 0);
-    hu.CornerRadius = new CornerRadius(CornerSize);
+    hu.CornerRadius = new CornerRadius(BorderRadius);
     hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
     hu.HorizontalAlignment = HorizontalAlignment.Stretch;
     hu.VerticalAlignment = VerticalAlignment.Top;
@@ -494,7 +494,7 @@ namespace Horoscope
     arh.Children.Add(hu);
     hu = new Border();
     hu.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-    hu.CornerRadius = new CornerRadius(CornerSize);
+    hu.CornerRadius = new CornerRadius(BorderRadius);
     hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
     hu.HorizontalAlignment = HorizontalAlignment.Stretch;
     hu.VerticalAlignment = VerticalAlignment.Bottom;
@@ -527,7 +527,7 @@ if (!PrintBorder)
                     {
                         fj.BorderThickness = new Thickness(1, 1, 1, 1);
                         fj.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                        fj.CornerRadius = new CornerRadius(CornerSize);
+                        fj.CornerRadius = new CornerRadius(BorderRadius);
                     }
 AyNmLoc = 9;
 AddVerticalRules(ref arh, 4, NH + 1, AyNmLoc);

@@ -1153,7 +1153,7 @@ namespace Horoscope
 		{
 			LNx1.BorderThickness = new Thickness(1, 1, 1, 1);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-			LNx1.CornerRadius = new CornerRadius(CornerSize);
+			LNx1.CornerRadius = new CornerRadius(BorderRadius);
 		}
 		// Rules are added only after all 17 rows exist. With min_prn_row at 16, AddVerticalRules
 		// receives 17 and AddRangeRowRules receives 16.

@@ -27,14 +27,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale_size);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale_size);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale_size);
                 TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale_size);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale_size);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale_size);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale_size);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale_size);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale_size);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale_size);
             }

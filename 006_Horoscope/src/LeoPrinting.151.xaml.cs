@@ -49,15 +49,15 @@ namespace Horoscope
 			if(ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + 5 + Padding)*scale);
-				TitleFontSize = (int)((cwInx + 2 + Padding)*scale);
-				TitleFontSize2 = (int)((cwDay + 1 + Padding)*scale);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding)*scale);
+				TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding)*scale);
 				CellFontSize = (int)((BaseSize + 1 + Padding)*scale);
 				
 			}
 			else
 			{
 				SmallFontSize2 = (int)((BaseSize + 3 + Padding)*scale);
-				TitleFontSize = (int)((cwInx + 2 + Padding)*scale);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding)*scale);
 				TitleFontSize2 = (int)((BaseSize + 1 + Padding)*scale);
 				CellFontSize = (int)((BaseSize + 3 + Padding)*scale);
 			}
@@ -66,7 +66,7 @@ namespace Horoscope
 			CalculationHelpers calc = new CalculationHelpers();
 			
 			Grid grdinfo = new Grid();
-			grdinfo.Width = widthRatio * boxWidthPrt;
+			grdinfo.Width = widthRatio * WidthScale;
 			grdinfo.Height = heightRatio * HeightScale;	
 			
 			// One label column of 40 plus six data columns of 100, all scaled by sclFactor: 640
@@ -109,7 +109,7 @@ namespace Horoscope
 			Viewbox vb = new Viewbox();
 			outerGrid.Margin = new System.Windows.Thickness(leftPos , topPos, rightMargin , bottomMargin);
 			
-			outerGrid.Width = widthRatio * boxWidthPrt;
+			outerGrid.Width = widthRatio * WidthScale;
 			outerGrid.Height = heightRatio * HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 			
@@ -203,7 +203,7 @@ namespace Horoscope
 
 				
 				Run infolbl = new Run();
-				infolbl.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7];
+				infolbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 				infolbl.FontFamily = Fonts.TextFamily11;
 				infolbl.FontSize = TitleFontSize2;
 				infolbl.FontWeight = FontWeights.Bold;
@@ -228,7 +228,7 @@ namespace Horoscope
 				// The direction is read from the table's own latitude.
 				SetClass hdrSet = new SetClass();
 				hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
-				infomsg2.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)DallaRa.GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
+				infomsg2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
 				infomsg2.FontFamily = Fonts.TextFamily11;
 				infomsg2.FontSize = TitleFontSize2;
 				infomsg2.FontWeight = FontWeights.Bold;
@@ -263,7 +263,7 @@ namespace Horoscope
 				grdinfo.Children.Add(blkinfo);
 				Border brder20003 = new Border();
 				brder20003.BorderThickness = new System.Windows.Thickness(0d,0.25d,0d,0d);
-				brder20003.CornerRadius = new CornerRadius(borderRadius);
+				brder20003.CornerRadius = new CornerRadius(BorderRadius);
 				brder20003.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				brder20003.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder20003.VerticalAlignment = VerticalAlignment.Bottom;
@@ -302,7 +302,7 @@ namespace Horoscope
 				Grid.SetColumn(blkinfo,0);
 				blkinfo.HorizontalAlignment = HorizontalAlignment.Center;
 				blkinfo.VerticalAlignment = VerticalAlignment.Center;
-				blkinfo.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
+				blkinfo.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 				grdinfo.Children.Add(blkinfo);
 				
 				SetClass obj1= new SetClass();
@@ -372,7 +372,7 @@ namespace Horoscope
 						// other.
 						Border brder2 = new Border();
 						brder2.BorderThickness = new System.Windows.Thickness(0d,0.25d,0d,0d);
-						brder2.CornerRadius = new CornerRadius(borderRadius);
+						brder2.CornerRadius = new CornerRadius(BorderRadius);
 						brder2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brder2.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brder2.VerticalAlignment = VerticalAlignment.Top;
@@ -383,7 +383,7 @@ namespace Horoscope
 						grdinfo.Children.Add(brder2);
 						Border brder20001 = new Border();
 						brder20001.BorderThickness = new System.Windows.Thickness(0d,0.25d,0d,0d);
-						brder20001.CornerRadius = new CornerRadius(borderRadius);
+						brder20001.CornerRadius = new CornerRadius(BorderRadius);
 						brder20001.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brder20001.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brder20001.VerticalAlignment = VerticalAlignment.Bottom;
@@ -560,7 +560,7 @@ namespace Horoscope
 			
 			Border brder200 = new Border();
 			brder200.BorderThickness = new System.Windows.Thickness(0d,0.5d,0d,0d);
-			brder200.CornerRadius = new CornerRadius(borderRadius);
+			brder200.CornerRadius = new CornerRadius(BorderRadius);
 			brder200.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brder200.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder200.VerticalAlignment = VerticalAlignment.Top;
@@ -573,7 +573,7 @@ namespace Horoscope
 
 			Border brder201 = new Border();
 			brder201.BorderThickness = new System.Windows.Thickness(0d,0.5d,0d,0.5);
-			brder201.CornerRadius = new CornerRadius(borderRadius);
+			brder201.CornerRadius = new CornerRadius(BorderRadius);
 			brder201.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brder201.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder201.VerticalAlignment = VerticalAlignment.Bottom;
@@ -584,7 +584,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(brder201, 7);
 			grdinfo.Children.Add(brder201);
 			
-			if(!noBorder)
+			if(!BordersEnabled)
 			{
 				Border brder22 = new Border();
 				brder22.BorderThickness = new System.Windows.Thickness(0.5d,0,0.5d,0);
@@ -613,11 +613,11 @@ namespace Horoscope
 			Border brder3 = new Border();
 			// The outer border gets a visible outline only when noBorder is set; otherwise the
 			// side rules above frame the table.
-			if(noBorder)
+			if(BordersEnabled)
 				{
 					brder3.BorderThickness = new System.Windows.Thickness(1d,1d,1d,1d);
 					brder3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-					brder3.CornerRadius = new CornerRadius(borderRadius);
+					brder3.CornerRadius = new CornerRadius(BorderRadius);
 				}
 
 			int ipscnt = (int)9;

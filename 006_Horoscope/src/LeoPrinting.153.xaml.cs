@@ -31,14 +31,14 @@ namespace Horoscope
 			if (this.ChartType != 0 && this.ChartType != 11)
 			{
 				this.SmallFontSize2 = (int)((this.BaseSize + 5 + this.Padding) * scale);
-				this.TitleFontSize = (int)((this.dashaOffset + 2 + this.Padding) * scale);
+				this.TitleFontSize = (int)((this.TitleFontBase + 2 + this.Padding) * scale);
 				this.TitleFontSize2 = (int)((this.HeaderSize + 1 + this.Padding) * scale);
 				this.CellFontSize = (int)((this.BaseSize + 1 + this.Padding) * scale);
 			}
 			else
 			{
 				this.SmallFontSize2 = (int)((this.BaseSize + 3 + this.Padding) * scale);
-				this.TitleFontSize = (int)((this.dashaOffset + 2 + this.Padding) * scale);
+				this.TitleFontSize = (int)((this.TitleFontBase + 2 + this.Padding) * scale);
 				this.TitleFontSize2 = (int)((this.BaseSize + 1 + this.Padding) * scale);
 				this.CellFontSize = (int)((this.BaseSize + 3 + this.Padding) * scale);
 			}
@@ -243,7 +243,7 @@ namespace Horoscope
 				table.Children.Add(textBlock);
 				border = new Border();
 				border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-				border.CornerRadius = new CornerRadius(CornerSize);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -336,7 +336,7 @@ namespace Horoscope
 						table.Children.Add(textBlock);
 						border = new Border();
 						border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new CornerRadius(CornerSize);
+						border.CornerRadius = new CornerRadius(BorderRadius);
 						border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = HorizontalAlignment.Stretch;
 						border.VerticalAlignment = VerticalAlignment.Top;
@@ -346,7 +346,7 @@ namespace Horoscope
 						table.Children.Add(border);
 						border = new Border();
 						border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new CornerRadius(CornerSize);
+						border.CornerRadius = new CornerRadius(BorderRadius);
 						border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = HorizontalAlignment.Stretch;
 						border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -501,7 +501,7 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius(CornerSize);
+			border.CornerRadius = new CornerRadius(BorderRadius);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Top;
@@ -513,7 +513,7 @@ namespace Horoscope
 			table.Children.Add(border);
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-			border.CornerRadius = new CornerRadius(CornerSize);
+			border.CornerRadius = new CornerRadius(BorderRadius);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -549,7 +549,7 @@ namespace Horoscope
 			{
 				child.BorderThickness = new Thickness(1.0);
 				child.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				child.CornerRadius = new CornerRadius(CornerSize);
+				child.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			ruleRow = 9;
 			this.AddVerticalRules(ref table, 4, rowIndex + 1, ruleRow);

@@ -35,21 +35,21 @@ namespace Horoscope
             {
                 // The (int) cast truncates. For example, (10 + 5 + 0) × 0.9 = 13.5 becomes 13.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * minMKSK);
-                TitleFontSize = (int)((iSzHght + 2 + Padding) * minMKSK);
-                TitleFontSize2 = (int)((iLblHght + 1 + Padding) * minMKSK);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * minMKSK);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * minMKSK);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * minMKSK);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * minMKSK);
-                TitleFontSize = (int)((iSzHght + 2 + Padding) * minMKSK);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * minMKSK);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * minMKSK);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * minMKSK);
             }
 
             var calc = new CalculationHelpers();
             var root = new Grid();
-            root.Width = fWidth * mkXV;
+            root.Width = fWidth * WidthScale;
             root.Height = fHeight * HeightScale;
 
             // There are seven columns: a narrow 40-unit column for minute labels and six 100-unit
@@ -86,7 +86,7 @@ namespace Horoscope
 
             // Thickness takes its arguments in the order left, top, right, bottom.
             spRes.Margin = new Thickness(ctTop, ctLeft, iRight, iBottom);
-            spRes.Width = fWidth * mkXV;
+            spRes.Width = fWidth * WidthScale;
             spRes.Height = fHeight * HeightScale;
             spRes.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -183,7 +183,7 @@ namespace Horoscope
                 Run run2 = new Run();
                 // Element 7 of the expanded lBirthDetails template is used as the latitude label.
                 // The template must have at least 8 segments.
-                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("lBirthDetails"), ref objResManager)[7];
+                run2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run2.FontFamily = Fonts.TextFamily11;
                 run2.FontSize = TitleFontSize2;
                 run2.FontWeight = FontWeights.Bold;
@@ -205,7 +205,7 @@ namespace Horoscope
 
                 run2 = new Run();
                 objSetClass.Latitude.StrToLatLongType(Latitudes[i]);
-                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("DirectionLabelsFullNm"), ref objResManager)[(int)GlobalFunction.DirectionLbl(objSetClass.Latitude.Direction)];
+                run2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(objSetClass.Latitude.Direction)];
                 run2.FontFamily = Fonts.TextFamily11;
                 run2.FontSize = TitleFontSize2;
                 run2.FontWeight = FontWeights.Bold;
@@ -243,7 +243,7 @@ namespace Horoscope
                 // A 0.25 top border on a bottom-aligned border draws a thin rule under the
                 // latitude title.
                 border.BorderThickness = new Thickness(0, .25, 0, 0);
-                border.CornerRadius = new CornerRadius(BorderCorner);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -272,7 +272,7 @@ namespace Horoscope
                 txtblock.HorizontalAlignment = HorizontalAlignment.Center;
                 txtblock.VerticalAlignment = VerticalAlignment.Center;
                 // Segment 1 of the PanchHMS template labels the minute column header.
-                txtblock.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("PanchHMS"), ref objResManager)[1];
+                txtblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 root.Children.Add(txtblock);
 
                 objSetClass = new SetClass();
@@ -345,7 +345,7 @@ namespace Horoscope
                         // spanning all seven columns.
                         Border border1 = new Border();
                         border1.BorderThickness = new Thickness(0, .25, 0, 0);
-                        border1.CornerRadius = new CornerRadius(BorderCorner);
+                        border1.CornerRadius = new CornerRadius(BorderRadius);
                         border1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border1.VerticalAlignment = VerticalAlignment.Top;
@@ -356,7 +356,7 @@ namespace Horoscope
 
                         border = new Border();
                         border.BorderThickness = new Thickness(0, .25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderCorner);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -528,7 +528,7 @@ namespace Horoscope
             // A heavier 0.5 rule marks the top of the latitude title area at row 2.
             border = new Border();
             border.BorderThickness = new Thickness(0, .50, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderCorner);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -539,7 +539,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, .50, 0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderCorner);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -578,7 +578,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderCorner);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // row1 sets where the additional rule helpers start. Rules from row1 + 1 down to row

@@ -46,14 +46,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * min);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * min);
-                TitleFontSize2 = (int)((AttributeSize + 1 + Padding) * min);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * min);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * min);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * min);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * min);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * min);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * min);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * min);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * min);
             }
@@ -188,7 +188,7 @@ namespace Horoscope
                 RepTtl.VerticalAlignment = VerticalAlignment.Center;
 
                 Run TtlRn = new Run();
-                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("lBirthDetails"), ref RS)[7];
+                TtlRn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 TtlRn.FontFamily = Fonts.TextFamily11;
                 TtlRn.FontSize = TitleFontSize2;
                 TtlRn.FontWeight = FontWeights.Bold;
@@ -207,7 +207,7 @@ namespace Horoscope
                 TtlRn = new Run();
                 // The direction is read from the table's own latitude.
                 StCFromBtn.Latitude.StrToLatLongType(Latitudes[CIndex]);
-                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("DirectionLabelsFullNm"), ref RS)[(int)GlobalFunction.DirectionLbl(StCFromBtn.Latitude.Direction)];
+                TtlRn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(StCFromBtn.Latitude.Direction)];
 
                 TtlRn.FontFamily = Fonts.TextFamily11;
                 TtlRn.FontSize = TitleFontSize2;
@@ -241,7 +241,7 @@ namespace Horoscope
                 // A Border with no child and bottom alignment shrinks to its own thickness. Its
                 // top edge therefore draws as a hairline along the bottom of the row.
                 ItmGrd.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                ItmGrd.CornerRadius = new CornerRadius(inheritCR);
+                ItmGrd.CornerRadius = new CornerRadius(BorderRadius);
                 ItmGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 ItmGrd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 ItmGrd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -274,7 +274,7 @@ namespace Horoscope
                 ItmTxt.HorizontalAlignment = HorizontalAlignment.Center;
                 ItmTxt.VerticalAlignment = VerticalAlignment.Center;
 
-                ItmTxt.Text = GlobalState.ExpandTemplateSegments(RS.GetString("PanchHMS"), ref RS)[1];
+                ItmTxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 CntGrd.Children.Add(ItmTxt);
 
                 // The sample set uses a fixed date, midnight, and longitude and zone of 82:30E.
@@ -347,7 +347,7 @@ namespace Horoscope
                         // block's heading row across all seven columns.
                         ItmGrd = new Border();
                         ItmGrd.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        ItmGrd.CornerRadius = new CornerRadius(inheritCR);
+                        ItmGrd.CornerRadius = new CornerRadius(BorderRadius);
                         ItmGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         ItmGrd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         ItmGrd.VerticalAlignment = VerticalAlignment.Top;
@@ -358,7 +358,7 @@ namespace Horoscope
 
                         ItmGrd = new Border();
                         ItmGrd.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        ItmGrd.CornerRadius = new CornerRadius(inheritCR);
+                        ItmGrd.CornerRadius = new CornerRadius(BorderRadius);
                         ItmGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         ItmGrd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         ItmGrd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -516,7 +516,7 @@ namespace Horoscope
             }
             ItmGrd = new Border();
             ItmGrd.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            ItmGrd.CornerRadius = new CornerRadius(inheritCR);
+            ItmGrd.CornerRadius = new CornerRadius(BorderRadius);
             ItmGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             ItmGrd.HorizontalAlignment = HorizontalAlignment.Stretch;
             ItmGrd.VerticalAlignment = VerticalAlignment.Top;
@@ -527,7 +527,7 @@ namespace Horoscope
 
             ItmGrd = new Border();
             ItmGrd.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            ItmGrd.CornerRadius = new CornerRadius(inheritCR);
+            ItmGrd.CornerRadius = new CornerRadius(BorderRadius);
             ItmGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             ItmGrd.HorizontalAlignment = HorizontalAlignment.Stretch;
             ItmGrd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -536,7 +536,7 @@ namespace Horoscope
             Grid.SetColumnSpan(ItmGrd, 7);
             CntGrd.Children.Add(ItmGrd);
 
-            if (!inheritBTW)
+            if (!BordersEnabled)
             {
                 ItmGrd = new Border();
                 ItmGrd.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -562,11 +562,11 @@ namespace Horoscope
             Border BrdGrd = new Border();
             // With inheritBTW the whole table gets one rounded outer border, and the separate side
             // rules above are skipped.
-            if (inheritBTW)
+            if (BordersEnabled)
             {
                 BrdGrd.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 BrdGrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BrdGrd.CornerRadius = new CornerRadius(inheritCR);
+                BrdGrd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             Lvl = 9;

@@ -50,7 +50,7 @@ namespace Horoscope
             {
                 SmallFontSize2 = ((int)(((BaseSize + 5 + Padding) 
                                 * scale)));
-                TitleFontSize = ((int)(((dashaOffset + 2 + Padding) 
+                TitleFontSize = ((int)(((TitleFontBase + 2 + Padding) 
                                 * scale)));
                 TitleFontSize2 = ((int)(((HeaderSizeBase + Padding) 
                                 * scale)));
@@ -61,7 +61,7 @@ namespace Horoscope
             {
                 SmallFontSize2 = ((int)(((BaseSize + 3 + Padding) 
                                 * scale)));
-                TitleFontSize = ((int)(((dashaOffset + 2 + Padding) 
+                TitleFontSize = ((int)(((TitleFontBase + 2 + Padding) 
                                 * scale)));
                 TitleFontSize2 = ((int)(((BaseSize + 1 + Padding) 
                                 * scale)));

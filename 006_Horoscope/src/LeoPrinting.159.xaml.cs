@@ -52,7 +52,7 @@ namespace Horoscope
                 // Each size is truncated by the int cast. For example, BaseSize 8, Padding 0 and
                 // scale 1.5 give (8 + 5) * 1.5 = 19.5, so SmallFontSize2 becomes 19.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((HeadingSize + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
@@ -61,7 +61,7 @@ namespace Horoscope
                 // ChartType 0 and 11 share these sizes. Every other ChartType uses the branch
                 // above.
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }

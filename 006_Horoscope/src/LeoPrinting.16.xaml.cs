@@ -75,43 +75,43 @@ namespace Horoscope
 			// contain that Minus text, because the second half is read without a check; text after
 			// a second occurrence is dropped. lGhatak needs at least 11 parts and PrnAstroHeader
 			// at least 8.
-			target.HeaderTexts = ChartData.SplitResourceText(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
+			target.HeaderTexts = ChartData.SplitResourceText(ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[7] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[1]
 			{
-				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10], ref LanguageStrings2);
+				ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[10], ref LanguageResources);
 			// The table and the container get the same scaled page size.
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;

@@ -35,14 +35,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * SCLX);
-                TitleFontSize = (int)((IniFontSz + 2 + Padding) * SCLX);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * SCLX);
                 TitleFontSize2 = (int)((LabelBaseSize + 1 + Padding) * SCLX);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * SCLX);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * SCLX);
-                TitleFontSize = (int)((IniFontSz + 2 + Padding) * SCLX);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * SCLX);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * SCLX);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * SCLX);
             }
@@ -157,7 +157,7 @@ namespace Horoscope
                     _tb.VerticalAlignment = VerticalAlignment.Center;
 
                     _run = new Run();
-                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("lBirthDetails"), ref _rm)[7];
+                    _run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                     _run.FontFamily = Fonts.TextFamily11;
                     _run.FontSize = TitleFontSize2;
                     _run.FontWeight = FontWeights.Bold;
@@ -176,7 +176,7 @@ namespace Horoscope
                     _run = new Run();
                     // The direction is read from the table's own latitude.
                     _sc.Latitude.StrToLatLongType(Latitudes[I]);
-                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("DirectionLabelsFullNm"), ref _rm)[(int)GlobalFunction.DirectionLbl(_sc.Latitude.Direction)];
+                    _run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(_sc.Latitude.Direction)];
                     _run.FontFamily = Fonts.TextFamily11;
                     _run.FontSize = TitleFontSize2;
                     _run.FontWeight = FontWeights.Bold;
@@ -220,7 +220,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, 0);
                     _tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("PanchHMS"), ref _rm)[1];
+                    _tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                     pan.Children.Add(_tb);
 
                     _sc = new SetClass();
@@ -509,7 +509,7 @@ namespace Horoscope
 
                 // On screen the outer edges come from these side lines; for PDF the surrounding
                 // border box draws them instead.
-                if (!PDFPrint)
+                if (!BordersEnabled)
                 {
                     // Vertical line for under headings
                     {
@@ -544,7 +544,7 @@ namespace Horoscope
                 }
 
                 Border _winBorder = new Border();
-                if (PDFPrint)
+                if (BordersEnabled)
                 {
                     _winBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                     _winBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

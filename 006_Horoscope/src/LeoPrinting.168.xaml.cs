@@ -41,20 +41,20 @@ namespace Horoscope
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + 5 + Padding) * msp);
-				TitleFontSize = (int)((dashaOffset + 2 + Padding) * msp);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * msp);
 				TitleFontSize2 = (int)((headerBaseSize + 1 + Padding) * msp);
 				CellFontSize = (int)((BaseSize + 1 + Padding) * msp);
 			}
 			else
 			{
 				SmallFontSize2 = (int)((BaseSize + 3 + Padding) * msp);
-				TitleFontSize = (int)((dashaOffset + 2 + Padding) * msp);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * msp);
 				TitleFontSize2 = (int)((BaseSize + 1 + Padding) * msp);
 				CellFontSize = (int)((BaseSize + 3 + Padding) * msp);
 			}
 			CalculationHelpers fmt = new CalculationHelpers();
 			Grid gApsc = new Grid();
-			gApsc.Width = w * widthScale;
+			gApsc.Width = w * WidthScale;
 			gApsc.Height = h * HeightScale;
 			ColumnDefinition cl = new ColumnDefinition();
 			cl.Width = new GridLength((double)(40) * ScaleX);
@@ -73,7 +73,7 @@ namespace Horoscope
 			gd.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox vb = new Viewbox();
 			gd.Margin = new Thickness(ml, mt, t, b);
-			gd.Width = w * widthScale;
+			gd.Width = w * WidthScale;
 			gd.Height = h * HeightScale;
 			gd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(vb, 0); Grid.SetColumn(vb, 0);
@@ -147,7 +147,7 @@ namespace Horoscope
 				lb.HorizontalAlignment = HorizontalAlignment.Center;
 				lb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				Run rn = new Run();
-				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7];
+				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -165,7 +165,7 @@ namespace Horoscope
 				lb.Inlines.Add(rn);
 				rn = new Run();
 				oa.Latitude.StrToLatLongType(Latitudes[ctr]);
-				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(oa.Latitude.Direction)];
+				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(oa.Latitude.Direction)];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -194,7 +194,7 @@ namespace Horoscope
 				gApsc.Children.Add(lb);
 				bd = new Border();
 				bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				bd.CornerRadius = new CornerRadius(cr);
+				bd.CornerRadius = new CornerRadius(BorderRadius);
 				bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 				bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -222,7 +222,7 @@ namespace Horoscope
 				Grid.SetRow(lb, nr); Grid.SetColumn(lb, 0);
 				lb.HorizontalAlignment = HorizontalAlignment.Center;
 				lb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				lb.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
+				lb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 				gApsc.Children.Add(lb);
 
 				// A fixed chart is built (2001-01-01, 00:00, 82:30E) and replaced by the reference
@@ -279,7 +279,7 @@ namespace Horoscope
 						gApsc.Children.Add(lb);
 						bd = new Border();
 						bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						bd.CornerRadius = new CornerRadius(cr);
+						bd.CornerRadius = new CornerRadius(BorderRadius);
 						bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -290,7 +290,7 @@ namespace Horoscope
 
 						bd = new Border();
 						bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						bd.CornerRadius = new CornerRadius(cr);
+						bd.CornerRadius = new CornerRadius(BorderRadius);
 						bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -441,7 +441,7 @@ namespace Horoscope
 			}
 			bd = new Border();
 			bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			bd.CornerRadius = new CornerRadius(cr);
+			bd.CornerRadius = new CornerRadius(BorderRadius);
 			bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -452,7 +452,7 @@ namespace Horoscope
 
 			bd = new Border();
 			bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			bd.CornerRadius = new CornerRadius(cr);
+			bd.CornerRadius = new CornerRadius(BorderRadius);
 			bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -489,7 +489,7 @@ namespace Horoscope
 			{
 				bdr.BorderThickness = new Thickness(1, 1, 1, 1);
 				bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				bdr.CornerRadius = new CornerRadius(cr);
+				bdr.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			// cn is reused here as the column count (9) for the helper rule routines. Inside the
 			// loops it held the data column instead.

@@ -38,14 +38,14 @@ namespace Horoscope
             {
                 // The cast to int truncates, so fractional scaled sizes always round down.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * sc);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * sc);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * sc);
                 TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * sc);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * sc);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * sc);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * sc);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * sc);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * sc);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * sc);
             }
@@ -142,7 +142,7 @@ namespace Horoscope
                 bl = new Run();
                 // The heading is built from separate runs so the latitude number can use its own
                 // font and a smaller size for chart types other than 0 and 11.
-                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
+                bl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 bl.FontFamily = Fonts.TextFamily11;
                 bl.FontSize = TitleFontSize2;
                 bl.FontWeight = FontWeights.Bold;
@@ -158,7 +158,7 @@ namespace Horoscope
                 fnt.Inlines.Add(bl);
                 bl = new Run();
                 mn1.Latitude.StrToLatLongType(Latitudes[lkk]);
-                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(mn1.Latitude.Direction)];
+                bl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(mn1.Latitude.Direction)];
                 bl.FontFamily = Fonts.TextFamily11;
                 bl.FontSize = TitleFontSize2;
                 bl.FontWeight = FontWeights.Bold;
@@ -188,7 +188,7 @@ namespace Horoscope
 
                 bd = new System.Windows.Controls.Border();
                 bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -220,7 +220,7 @@ namespace Horoscope
                 Grid.SetColumn(fnt, 0);
                 fnt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 fnt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                fnt.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchHMS"), ref languageResources)[1];
+                fnt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 mn.Children.Add(fnt);
 
                 mn1 = new DallaRa.SetClass();
@@ -283,7 +283,7 @@ namespace Horoscope
                         mn.Children.Add(fnt);
                         bd = new System.Windows.Controls.Border();
                         bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                        bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -294,7 +294,7 @@ namespace Horoscope
 
                         bd = new System.Windows.Controls.Border();
                         bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                        bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -458,7 +458,7 @@ namespace Horoscope
             // A heavier top rule sits above the first body row (row 2), under the heading.
             bd = new System.Windows.Controls.Border();
             bd.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+            bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -468,7 +468,7 @@ namespace Horoscope
             mn.Children.Add(bd);
             bd = new System.Windows.Controls.Border();
             bd.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+            bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -510,7 +510,7 @@ namespace Horoscope
             {
                 but4.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 but4.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                but4.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                but4.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             AddVerticalRules(ref mn, 4, (i3 + 1), 9);

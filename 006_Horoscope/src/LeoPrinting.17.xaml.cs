@@ -76,25 +76,25 @@ namespace Horoscope
                     case 6:
                         // Entry 7 of the split PrnAstroHeader text becomes HeaderTexts[0]. The
                         // table rows start reading at HeaderTexts[1].
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[7];
                         break;
 
                     case 7:
                         // lGhatak parts 0 to 3 become HeaderTexts[1] to [4]. These label the rows
                         // filled from FestivalNames, the f[1] to f[3] date, DayNames and
                         // NakshatraNames3.
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[0];
                         break;
 
                     case 8:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
                         break;
                     case 9:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2];
                         break;
 
                     case 10:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3];
                         break;
 
                     case 11:
@@ -103,59 +103,59 @@ namespace Horoscope
                         // next case takes the text after it. Every one of those parts must contain
                         // the Minus text, otherwise index [1] in the following case throws. Any
                         // text after a second occurrence is dropped.
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 12:
                         // The text after the Minus piece of part 4 becomes HeaderTexts[6], the
                         // label of the row showing f[5].
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 13:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 14:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 15:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 16:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 17:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 18:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 19:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 20:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 21:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 22:
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 23:
                         // Part 10 is taken whole and becomes HeaderTexts[17], the label of the
                         // last row. So lGhatak must split into at least 11 parts.
-                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[10];
                         break;
                 }
             }
@@ -164,12 +164,12 @@ namespace Horoscope
                 // The loop joined 18 pieces with ChartData.Separator. The rows below assume the
                 // split gives back one entry per loop pass, so HeaderTexts[k] comes from jj = k +
                 // 6. Entry 1 is lGhatak part 0 and entry 17 is lGhatak part 10.
-                HeaderTexts = ChartData.SplitResourceText(linetext, ref LanguageStrings2);
+                HeaderTexts = ChartData.SplitResourceText(linetext, ref LanguageResources);
 
             // The table is sized from the print area times the shared scale fields. The Viewbox
             // later stretches it into the AFGrid cell, so these sizes set the aspect ratio before
             // stretching rather than the final printed size.
-            aAstroGrid.Width = printarea_width * horz_scale;
+            aAstroGrid.Width = printarea_width * WidthScale;
             aAstroGrid.Height = printarea_height * HeightScale;
             // Column 0 holds labels and column 1 holds values. At xGridSize 1, the 145-wide inline
             // rule plus its 3 and 1 margins takes 149 of column 0's 150 units.
@@ -190,7 +190,7 @@ namespace Horoscope
             // margin and the footer height, so the section's bottom edge stays a footer height
             // above the print area's bottom.
             AFGrid.Margin = new Thickness(avm_x, avm_y, rm, fh);
-            AFGrid.Width = printarea_width * horz_scale;
+            AFGrid.Width = printarea_width * WidthScale;
             AFGrid.Height = printarea_height * HeightScale;
             AFGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -232,7 +232,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Labels, colons and rules all use DegreeColor. Only the value text uses TextColor.
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -285,7 +285,7 @@ namespace Horoscope
             // own size.
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -321,7 +321,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -368,7 +368,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -403,7 +403,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -444,7 +444,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -477,7 +477,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -517,7 +517,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -550,7 +550,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -588,7 +588,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -621,7 +621,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -659,7 +659,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -692,7 +692,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -731,7 +731,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -764,7 +764,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -802,7 +802,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -835,7 +835,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -875,7 +875,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -908,7 +908,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -946,7 +946,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -979,7 +979,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1016,7 +1016,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1049,7 +1049,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1086,7 +1086,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1119,7 +1119,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1156,7 +1156,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1189,7 +1189,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1226,7 +1226,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1259,7 +1259,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1296,7 +1296,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1329,7 +1329,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1366,7 +1366,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1399,7 +1399,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.HeaderBoldType);
             textBlock.FontStyle = GetFontStyle(Fonts.HeaderBoldType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
@@ -1436,7 +1436,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.NormalType);
             textBlock.FontStyle = GetFontStyle(Fonts.NormalType);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(textBlock, rowctr);
@@ -1461,14 +1461,14 @@ namespace Horoscope
             aAstroGrid.Children.Add(textBlock);
 
             // In simple-fonts mode the table gets a one-unit rounded frame in BorderColor with
-            // radius TabRadius. Otherwise the Border has no thickness and only wraps the grid for
+            // radius BorderRadius. Otherwise the Border has no thickness and only wraps the grid for
             // the Viewbox.
             Border tabrd = new Border();
             if (isSimpleFonts==true)
             {
                 tabrd.BorderThickness = new Thickness(1, 1, 1, 1);
                 tabrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                tabrd.CornerRadius = new CornerRadius(TabRadius);
+                tabrd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // _lastRow is passed as a fixed 1 to both rule helpers.

@@ -197,7 +197,7 @@ namespace Horoscope
 
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -297,7 +297,7 @@ namespace Horoscope
 
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+						brd.CornerRadius = new CornerRadius(BorderRadius);
 						brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = VerticalAlignment.Top;
@@ -309,7 +309,7 @@ namespace Horoscope
 
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+						brd.CornerRadius = new CornerRadius(BorderRadius);
 						brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -485,7 +485,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+			brd.CornerRadius = new CornerRadius(BorderRadius);
 			brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = VerticalAlignment.Top;
@@ -497,7 +497,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+			brd.CornerRadius = new CornerRadius(BorderRadius);
 			brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -507,7 +507,7 @@ namespace Horoscope
 			gr1.Children.Add(brd);
 
 
-			if (!IsPrintLayout)
+			if (!BordersEnabled)
 			{
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -537,11 +537,11 @@ namespace Horoscope
 			brd = new Border();
                         // On screen the border keeps its default zero thickness and only wraps
                         // gr1, which keeps the Viewbox child structure the same in both layouts.
-                        if (IsPrintLayout)
+                        if (BordersEnabled)
                         {
                                 brd.BorderThickness = new Thickness(1,1,1,1);
                                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                                brd.CornerRadius = new CornerRadius(BorderRadius);
                         }
 
 			rrw = 9;

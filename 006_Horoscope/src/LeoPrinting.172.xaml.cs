@@ -57,7 +57,7 @@ namespace Horoscope
             }
 
             Grid grd12 = new Grid();
-            grd12.Width = ptwidth * _Factor_Width;
+            grd12.Width = ptwidth * WidthScale;
             grd12.Height = ptheigtht * HeightScale;
 
             ColumnDefinition clmdef = new ColumnDefinition();
@@ -112,7 +112,7 @@ namespace Horoscope
             // Left and top margins pass through LSetlftmgn and LSettopmgn, while right and bottom
             // are used as given.
             grid1.Margin = new Thickness(LeftMargin, TopMargin, rightmngn, bmngn);
-            grid1.Width = ptwidth * _Factor_Width;
+            grid1.Width = ptwidth * WidthScale;
             grid1.Height = ptheigtht * HeightScale;
 
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -212,7 +212,7 @@ namespace Horoscope
                 run = new Run();
                 // Segment 7 of the expanded template is used, so the resource must expand to at
                 // least eight segments.
-                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("lBirthDetails"), ref RM)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -234,7 +234,7 @@ namespace Horoscope
                 // matches the printed latitude.
                 SetClass hdrSet = new SetClass();
                 hdrSet.Latitude.StrToLatLongType(Latitudes[u]);
-                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("DirectionLabelsFullNm"), ref RM)[(int)(GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction))];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)(GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction))];
                 
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -247,7 +247,7 @@ namespace Horoscope
                 
                 Border borderForTable1 = new Border();
                 borderForTable1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                borderForTable1.CornerRadius = new CornerRadius(thikness);
+                borderForTable1.CornerRadius = new CornerRadius(BorderRadius);
                 borderForTable1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 borderForTable1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 borderForTable1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -288,7 +288,7 @@ namespace Horoscope
                 BelroTraText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This label shares row 4 with the first band's hour row and appears only in that
                 // band.
-                BelroTraText.Text = GlobalState.ExpandTemplateSegments(RM.GetString("PanchHMS"), ref RM)[1];
+                BelroTraText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grd12.Children.Add(BelroTraText);
 
                 //Date of Birth
@@ -359,7 +359,7 @@ namespace Horoscope
                         // hour row.
                         borderForTable1 = new Border();
                         borderForTable1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        borderForTable1.CornerRadius = new CornerRadius(thikness);
+                        borderForTable1.CornerRadius = new CornerRadius(BorderRadius);
                         borderForTable1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         borderForTable1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         borderForTable1.VerticalAlignment = VerticalAlignment.Top;
@@ -372,7 +372,7 @@ namespace Horoscope
 
                         borderForTable1 = new Border();
                         borderForTable1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        borderForTable1.CornerRadius = new CornerRadius(thikness);
+                        borderForTable1.CornerRadius = new CornerRadius(BorderRadius);
                         borderForTable1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         borderForTable1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         borderForTable1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -562,7 +562,7 @@ namespace Horoscope
             Border borderForTable = new Border();
             //Top
             borderForTable.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            borderForTable.CornerRadius = new CornerRadius(thikness);
+            borderForTable.CornerRadius = new CornerRadius(BorderRadius);
             borderForTable.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             borderForTable.HorizontalAlignment = HorizontalAlignment.Stretch;
             borderForTable.VerticalAlignment = VerticalAlignment.Top;
@@ -575,7 +575,7 @@ namespace Horoscope
             //Bottom
             borderForTable = new Border();
             borderForTable.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            borderForTable.CornerRadius = new CornerRadius(thikness);
+            borderForTable.CornerRadius = new CornerRadius(BorderRadius);
             borderForTable.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             borderForTable.HorizontalAlignment = HorizontalAlignment.Stretch;
             borderForTable.VerticalAlignment = VerticalAlignment.Bottom;
@@ -586,7 +586,7 @@ namespace Horoscope
             grd12.Children.Add(borderForTable);
 
             //Left
-            if (!MTest4)
+            if (!BordersEnabled)
             {
                 borderForTable = new Border();
                 borderForTable.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -613,15 +613,15 @@ namespace Horoscope
             }
 
             Border brder = new Border();
-            // With MTest4 set, the whole table gets one rounded border of thickness 1 here instead
+            // With BordersEnabled set, the whole table gets one rounded border of thickness 1 here instead
             // of the separate left and right rules. Otherwise brder has no thickness and only
             // wraps the grid.
-            if (MTest4)
+            if (BordersEnabled)
             {
 
                 brder.BorderThickness = new Thickness(1, 1, 1, 1);
                 brder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brder.CornerRadius = new CornerRadius(thikness);
+                brder.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             DtSkp = 9;

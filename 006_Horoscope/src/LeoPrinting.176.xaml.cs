@@ -316,14 +316,14 @@ namespace Horoscope
                 // Sizes are truncated to whole numbers. With BaseSize 12, Padding 0 and a factor
                 // of 1.25, (12 - 2) * 1.25 = 12.5 becomes 12.
                 SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fontFactor);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * fontFactor);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontFactor);
                 TitleFontSize2 = (int)((BaseSize + Padding) * fontFactor);
                 CellFontSize = (int)((BaseSize - 6 + Padding) * fontFactor);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontFactor);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * fontFactor);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * fontFactor);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontFactor);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fontFactor);
             }

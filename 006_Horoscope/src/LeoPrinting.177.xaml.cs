@@ -28,7 +28,7 @@ namespace Horoscope
 			string result = "Jan";
 			// aktr is rebuilt from the language strings on every call, so it follows the current
 			// language.
-			aktr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchMonthNm2"), ref LanguageStrings2);
+			aktr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchMonthNm2"), ref LanguageResources);
 			for (int index = 0;; index++)
 			{
 				if (index >= MonthNamesShort.Length)

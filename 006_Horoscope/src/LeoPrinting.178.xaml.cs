@@ -65,7 +65,7 @@ namespace Horoscope
             // becomes 10.
             if(ChartType != 0 && ChartType != 11) {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
                 NameRowFontSize = (int)((NameRowBaseSize + Padding) * scale);
@@ -196,7 +196,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[0];
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[0];
                 lblText.Inlines.Add(r);
 
                 r = new System.Windows.Documents.Run();
@@ -204,7 +204,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " ";
+                r.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
@@ -218,7 +218,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[5] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
@@ -232,7 +232,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[6];
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 lblText.Inlines.Add(r);
                 xgtable.Children.Add(lblText);
             } else {
@@ -241,7 +241,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[0] + " - " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[8] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[9] + " " + (dt.Year + 49).ToString();
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[0] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dt.Year + 49).ToString();
                 lblText.Inlines.Add(r);
                 xgtable.Children.Add(lblText);
             }
@@ -268,7 +268,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
@@ -282,7 +282,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[5] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
@@ -296,7 +296,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[6];
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 lblText.Inlines.Add(r);
                 xgtable1.Children.Add(lblText);
             } else {
@@ -305,7 +305,7 @@ namespace Horoscope
                 r.FontWeight = System.Windows.FontWeights.Bold;
                 r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[1] + " - " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[8] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[9] + " " + (dt.Year + 49).ToString();
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[1] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dt.Year + 49).ToString();
                 lblText.Inlines.Add(r);
                 xgtable1.Children.Add(lblText);
             }
@@ -328,7 +328,7 @@ namespace Horoscope
 
                 d1 = " : 23:11 ";
                 d2 = " : 82:30 ";
-                m = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchCompareRpt"), ref StringTable)[1];
+                m = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             } else {
                 category = "Delhi";
                 if(ChartType != 0 && ChartType != 11) {
@@ -357,7 +357,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[7];
+            r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
@@ -374,7 +374,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[0] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[8];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
             r.FontSize = CellFontSize;
@@ -389,7 +389,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[2];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             lblText.Inlines.Add(r);
             xgtable.Children.Add(lblText);
 
@@ -434,7 +434,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[7];
+            r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
@@ -451,7 +451,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[0] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[8];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
             r.FontSize = CellFontSize;
@@ -466,7 +466,7 @@ namespace Horoscope
             r.FontWeight = System.Windows.FontWeights.Bold;
             r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[2];
+            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             lblText.Inlines.Add(r);
             xgtable1.Children.Add(lblText);
 
@@ -507,7 +507,7 @@ namespace Horoscope
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
-            lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4];
+            lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 
             xgtable.Children.Add(lblText);
             xgtable1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -521,7 +521,7 @@ namespace Horoscope
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
-            lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4];
+            lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 
             xgtable1.Children.Add(lblText);
 
@@ -589,7 +589,7 @@ namespace Horoscope
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
-            lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3];
+            lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             xgtable.Children.Add(lblText);
             // The fortnight labels alternate per column. The first page starts each pair with
             // AstroPakshaNm[1] and stops after 13 columns (l < 6 guard). The second page starts
@@ -604,7 +604,7 @@ namespace Horoscope
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 System.Windows.Controls.Grid.SetRow(lblText, lblCol);
                 System.Windows.Controls.Grid.SetColumn(lblText, l * 2 + 1);
-                lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("AstroPakshaNm"), ref StringTable)[1];
+                lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                 xgtable.Children.Add(lblText);
 
                 if(l < 6) {
@@ -617,7 +617,7 @@ namespace Horoscope
                     lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     System.Windows.Controls.Grid.SetRow(lblText, lblCol);
                     System.Windows.Controls.Grid.SetColumn(lblText, l * 2 + 2);
-                    lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("AstroPakshaNm"), ref StringTable)[0];
+                    lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                     xgtable.Children.Add(lblText);
                 }
             }
@@ -632,7 +632,7 @@ namespace Horoscope
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
-            lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3];
+            lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             xgtable1.Children.Add(lblText);
             for(int l = 0; l < 7; l++) {
                 lblText = new System.Windows.Controls.TextBlock();
@@ -644,7 +644,7 @@ namespace Horoscope
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
                 System.Windows.Controls.Grid.SetColumn(lblText, l * 2 + 1);
-                lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("AstroPakshaNm"), ref StringTable)[0];
+                lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                 xgtable1.Children.Add(lblText);
 
                 if(l < 6) {
@@ -657,7 +657,7 @@ namespace Horoscope
                     lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
                     System.Windows.Controls.Grid.SetColumn(lblText, l * 2 + 2);
-                    lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("AstroPakshaNm"), ref StringTable)[1];
+                    lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                     xgtable1.Children.Add(lblText);
                 }
             }
@@ -675,7 +675,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(lblText, l + 1);
                 // The first page takes ekadashi names 0–12 from PrnPanchEkadashi. The second page
                 // takes 13–25, so that string needs at least 26 segments.
-                lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashi"), ref StringTable)[l];
+                lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashi"), ref LanguageResources)[l];
                 xgtable.Children.Add(lblText);
             }
             xgtable1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -689,7 +689,7 @@ namespace Horoscope
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
                 System.Windows.Controls.Grid.SetColumn(lblText, l + 1);
-                lblText.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashi"), ref StringTable)[l + 13];
+                lblText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashi"), ref LanguageResources)[l + 13];
                 xgtable1.Children.Add(lblText);
             }
 
@@ -1090,7 +1090,7 @@ namespace Horoscope
             //upper, 1st row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1102,7 +1102,7 @@ namespace Horoscope
             //months header 2nd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1114,7 +1114,7 @@ namespace Horoscope
             //months header 3rd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1126,7 +1126,7 @@ namespace Horoscope
             //list and ekadashi values row line 
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1139,7 +1139,7 @@ namespace Horoscope
             for(int k = 1; k < (lblCol / 5); k++) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.GridLineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1187,7 +1187,7 @@ namespace Horoscope
             //Lines around the table...
 
             //vertical line at left hand and right hand side of table ... 
-            if(!sep2TableNeeded) {
+            if(!BordersEnabled) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
@@ -1211,7 +1211,7 @@ namespace Horoscope
                 //bottom line 
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1224,7 +1224,7 @@ namespace Horoscope
             //upper, 1st row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1236,7 +1236,7 @@ namespace Horoscope
             //months header 2nd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1248,7 +1248,7 @@ namespace Horoscope
             //months header 3rd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1260,7 +1260,7 @@ namespace Horoscope
             //list and ekadashi values row line 
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1273,7 +1273,7 @@ namespace Horoscope
             for(int k = 1; k < (lblCol1 / 5); k++) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.GridLineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1317,7 +1317,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetRowSpan(b, lblCol1);
                 xgtable1.Children.Add(b);
             }
-            if(!sep2TableNeeded) {
+            if(!BordersEnabled) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
@@ -1341,7 +1341,7 @@ namespace Horoscope
                 //bottom horizontal line
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1352,10 +1352,10 @@ namespace Horoscope
             }
 
             System.Windows.Controls.Border xborder = new System.Windows.Controls.Border();
-            if(sep2TableNeeded == true) {
+            if(BordersEnabled == true) {
                 xborder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 xborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
-                xborder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                xborder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             // Row 5 is the last header row. Rules begin after it.
@@ -1410,10 +1410,10 @@ namespace Horoscope
             vw.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vw.Stretch = System.Windows.Media.Stretch.Fill;
             xborder = new System.Windows.Controls.Border();
-            if(sep2TableNeeded == true) {
+            if(BordersEnabled == true) {
                 xborder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 xborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
-                xborder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                xborder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             // Both grids have the same number of rows, so lblCol also bounds the second page's

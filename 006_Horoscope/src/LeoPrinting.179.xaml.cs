@@ -54,7 +54,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }
@@ -149,9 +149,9 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[4] + " " + Separator +
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[4] + " " + Separator +
                            " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
@@ -165,7 +165,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
@@ -181,8 +181,8 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 textBlock1.Inlines.Add(run);
                 grid.Children.Add(textBlock1);
             }
@@ -193,10 +193,10 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[4] + " - " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + rc.Year + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (rc.Year + 49);
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[4] + " - " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + rc.Year + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (rc.Year + 49);
                 textBlock1.Inlines.Add(run);
                 grid.Children.Add(textBlock1);
             }
@@ -221,9 +221,9 @@ namespace Horoscope
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 // Page two's title differs from page one's only in using segment [5] instead of
                 // [4] of PrnPanchSankrantiRpt.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[5] + " " + Separator +
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[5] + " " + Separator +
                            " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
@@ -237,7 +237,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
@@ -251,8 +251,8 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 textBlock1.Inlines.Add(run);
                 grid2.Children.Add(textBlock1);
             }
@@ -263,10 +263,10 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[5] + " - " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + rc.Year + " " +
-                           GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (rc.Year + 49);
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[5] + " - " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + rc.Year + " " +
+                           GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (rc.Year + 49);
                 textBlock1.Inlines.Add(run);
                 grid2.Children.Add(textBlock1);
             }
@@ -282,7 +282,7 @@ namespace Horoscope
                 }
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                noteText = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                noteText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -311,7 +311,7 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
@@ -325,8 +325,8 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " +
-                        GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run3.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " +
+                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
@@ -340,7 +340,7 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run3.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             textBlock1.Inlines.Add(run3);
             grid.Children.Add(textBlock1);
             textBlock1 = new TextBlock();
@@ -380,7 +380,7 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
@@ -394,8 +394,8 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " +
-                        GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run3.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " +
+                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
@@ -409,7 +409,7 @@ namespace Horoscope
             run3.FontWeight = FontWeights.Bold;
             run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run3.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             textBlock1.Inlines.Add(run3);
             grid2.Children.Add(textBlock1);
             textBlock1 = new TextBlock();
@@ -445,7 +445,7 @@ namespace Horoscope
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock1, row1);
             Grid.SetColumn(textBlock1, 0);
-            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             grid.Children.Add(textBlock1);
             grid2.RowDefinitions.Add(new RowDefinition());
             row2++;
@@ -458,7 +458,7 @@ namespace Horoscope
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock1, row2);
             Grid.SetColumn(textBlock1, 0);
-            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4];
+            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             grid2.Children.Add(textBlock1);
             // Page one's month headers start at month index 9 and wrap modulo 12. Each one spans a
             // pair of columns: 9,10,11,0,1,2,3 go to columns 1–2, 3–4 … 13–14.
@@ -522,7 +522,7 @@ namespace Horoscope
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock1, row1);
             Grid.SetColumn(textBlock1, 0);
-            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grid.Children.Add(textBlock1);
             // Page one alternates the paksha names with [1] in odd columns and [0] in even ones.
             // Column 14 does not exist, so k = 6 adds only the odd column.
@@ -537,7 +537,7 @@ namespace Horoscope
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(textBlock1, row1);
                 Grid.SetColumn(textBlock1, (k * 2) + 1);
-                textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+                textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                 grid.Children.Add(textBlock1);
                 if (k < 6)
                 {
@@ -550,7 +550,7 @@ namespace Horoscope
                     textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     Grid.SetRow(textBlock1, row1);
                     Grid.SetColumn(textBlock1, (k * 2) + 2);
-                    textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+                    textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                     grid.Children.Add(textBlock1);
                 }
             }
@@ -565,7 +565,7 @@ namespace Horoscope
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock1, row2);
             Grid.SetColumn(textBlock1, 0);
-            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grid2.Children.Add(textBlock1);
             // Page two reverses the order ([0] odd, [1] even) because its columns are shifted by
             // one paksha against page one.
@@ -580,7 +580,7 @@ namespace Horoscope
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(textBlock1, row2);
                 Grid.SetColumn(textBlock1, (l * 2) + 1);
-                textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[0];
+                textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                 grid2.Children.Add(textBlock1);
                 if (l < 6)
                 {
@@ -593,7 +593,7 @@ namespace Horoscope
                     textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     Grid.SetRow(textBlock1, row2);
                     Grid.SetColumn(textBlock1, (l * 2) + 2);
-                    textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroPakshaNm"), ref LanguageStrings2)[1];
+                    textBlock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                     grid2.Children.Add(textBlock1);
                 }
             }

@@ -15,10 +15,10 @@ namespace Horoscope
         private void PrintAstroHeader2(double x, double y, double width, double height, double fontSize, double margin)
         {
             LeoPrinting lp = this;
-            string header = lp.LanguageStrings2.GetString("PrnAstroHeader");
-            // LanguageStrings2 is passed by ref, so ExpandTemplateSegments may replace it before
+            string header = lp.LanguageResources.GetString("PrnAstroHeader");
+            // LanguageResources is passed by ref, so ExpandTemplateSegments may replace it before
             // AddStretchedTitle runs.
-            lp.AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref this.LanguageStrings2)[1], x, y, width, height, fontSize, margin);
+            lp.AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref this.LanguageResources)[1], x, y, width, height, fontSize, margin);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Horoscope
             if (((this.ChartType != 0) 
                         && (this.ChartType != 11))) {
                 this.SmallFontSize2 = ((int)(((this.BaseSize + 1 + this.Padding) * scale)));
-                this.TitleFontSize = ((int)(((this.dashaOffset + this.Padding) * scale)));
+                this.TitleFontSize = ((int)(((this.TitleFontBase + this.Padding) * scale)));
                 this.TitleFontSize2 = ((int)(((this.BaseSize - 1) * scale)));
                 this.CellFontSize = ((int)(((this.BaseSize - 2 + this.Padding) * scale)));
             }

@@ -64,7 +64,7 @@ namespace Horoscope
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-				TitleFontSize = (int)((dashaOffset + Padding) * scale);
+				TitleFontSize = (int)((TitleFontBase + Padding) * scale);
 				TitleFontSize2 = (int)((BaseSize - 1) * scale);
 				CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
 			}
@@ -510,7 +510,7 @@ namespace Horoscope
 		/// </summary>
 		private string ReportText(string key, int index)
 		{
-			return GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString(key), ref LanguageStrings2)[index];
+			return GlobalState.ExpandTemplateSegments(LanguageResources.GetString(key), ref LanguageResources)[index];
 		}
 
 		private static System.Windows.Documents.Run CreateFestivalRun(string text, System.Windows.Media.FontFamily font, double size, System.Windows.Media.Color color, bool bold)

@@ -53,7 +53,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * myMinCurr);
-                TitleFontSize = (int)((dashaOffset + Padding) * myMinCurr);
+                TitleFontSize = (int)((TitleFontBase + Padding) * myMinCurr);
                 TitleFontSize2 = (int)((BaseSize - 1) * myMinCurr);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * myMinCurr);
             }
@@ -131,7 +131,7 @@ namespace Horoscope
                 run_block.FontWeight = FontWeights.Bold;
                 run_block.FontFamily = Fonts.HeadingFont;
                 run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run_block.Text = Convert.ToString(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9]);
+                run_block.Text = Convert.ToString(ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[9]);
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
@@ -139,7 +139,7 @@ namespace Horoscope
                 run_block.FontWeight = FontWeights.Bold;
                 run_block.FontFamily = Fonts.HeadingFont;
                 run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run_block.Text = " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run_block.Text = " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
@@ -155,7 +155,7 @@ namespace Horoscope
                 run_block.FontWeight = FontWeights.Bold;
                 run_block.FontFamily = Fonts.HeadingFont;
                 run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
@@ -173,8 +173,8 @@ namespace Horoscope
                 run_block.FontWeight = FontWeights.Bold;
                 run_block.FontFamily = Fonts.HeadingFont;
                 run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 text_block.Inlines.Add(run_block);
                 gridTB.Children.Add(text_block);
             }
@@ -185,9 +185,9 @@ namespace Horoscope
                 run_block.FontWeight = FontWeights.Bold;
                 run_block.FontFamily = Fonts.HeadingFont;
                 run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9] + " - " +
-                    ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]
-                    + " " + Convert.ToString(BirthDate.Year) + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9]
+                run_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[9] + " - " +
+                    ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]
+                    + " " + Convert.ToString(BirthDate.Year) + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
                     + " " + Convert.ToString(BirthDate.Year + 49);
                 text_block.Inlines.Add(run_block);
                 gridTB.Children.Add(text_block);
@@ -204,7 +204,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) stateName = "mTtSu";
                 sunriseTime = " : 23:11 ";
                 sunsetTime = " : 82:30 ";
-                chai_label = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                chai_label = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -231,7 +231,7 @@ namespace Horoscope
             run_block.FontWeight = FontWeights.Bold;
             run_block.FontFamily = Fonts.LabelFont;
             run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run_block.Text = stateName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run_block.Text = stateName + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
@@ -247,7 +247,7 @@ namespace Horoscope
             run_block.FontWeight = FontWeights.Bold;
             run_block.FontFamily = Fonts.LabelFont;
             run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
@@ -263,7 +263,7 @@ namespace Horoscope
             run_block.FontWeight = FontWeights.Bold;
             run_block.FontFamily = Fonts.LabelFont;
             run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             text_block.Inlines.Add(run_block);
             gridTB.Children.Add(text_block);
 
@@ -306,7 +306,7 @@ namespace Horoscope
             // loop below fills columns 1–13 with month names.
             Grid.SetRow(text_block, 3);
             Grid.SetColumn(text_block, 0);
-            text_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            text_block.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             gridTB.Children.Add(text_block);
             for (int pageRow = 0; pageRow < 13; pageRow++)
             {

@@ -78,7 +78,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }
@@ -1084,7 +1084,7 @@ namespace Horoscope
 
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
 
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
@@ -1101,7 +1101,7 @@ namespace Horoscope
 
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
 
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
@@ -1123,7 +1123,7 @@ namespace Horoscope
 
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
 
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
 
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.LightLineColor);
 
@@ -1211,7 +1211,7 @@ namespace Horoscope
 
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
 
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
@@ -1232,7 +1232,7 @@ namespace Horoscope
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int columnTotal = 14;

@@ -73,7 +73,7 @@ namespace Horoscope
                 }
             }
 
-            System.Func<string, int, string> label = (key, index) => ChartData.SplitResourceText(LanguageStrings2.GetString(key), ref LanguageStrings2)[index];
+            System.Func<string, int, string> label = (key, index) => ChartData.SplitResourceText(LanguageResources.GetString(key), ref LanguageResources)[index];
 
             System.Func<double, System.Windows.Media.FontFamily, bool, string, System.Windows.Documents.Run> headerRun = (size, family, bold, text) =>
             {
@@ -113,7 +113,7 @@ namespace Horoscope
                 rule.BorderThickness = thickness;
                 if (rounded)
                 {
-                    rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                    rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 }
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(color);
                 rule.HorizontalAlignment = horizontal;
@@ -395,7 +395,7 @@ namespace Horoscope
                 {
                     frame.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
                     frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
-                    frame.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                    frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 }
                 var rowRuleCount = 5;
                 AddRangeRowRules(ref grids[g], 2, rowRuleCount + 1, rows[g]);

@@ -45,7 +45,7 @@ namespace Horoscope
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + Padding) * _Ratio);
-				TitleFontSize = (int)((dashaOffset + Padding) * _Ratio);
+				TitleFontSize = (int)((TitleFontBase + Padding) * _Ratio);
 				TitleFontSize2 = (int)((BaseSize - 1) * _Ratio);
 				CellFontSize = (int)((BaseSize - 3 + Padding) * _Ratio);
 			}
@@ -79,7 +79,7 @@ namespace Horoscope
 			// _DayType and _Dal. Their entries 0 to 44 are spread over the three pages.
 			int _NumberOfSh = _panchang.PanchangYearlyFestivalReport(_date, _EphType, 2, out _FestivalLabels, out _fth_val, out _Dal, out _DayType, out _v_SkMahindraList, ChartType);
 			Grid _subgrid_2 = new Grid();
-			_subgrid_2.Width = Cols * _Def_PageHorz_P1;
+			_subgrid_2.Width = Cols * WidthScale;
 			_subgrid_2.Height = Rows * HeightScale;
 			// Builds sixteen columns of 40 * ScaleX each: column 0 for the year and columns 1
 			// to 15 for one festival each. All three pages get the same layout, and the column
@@ -117,7 +117,7 @@ namespace Horoscope
 			_gridCol = new ColumnDefinition();
 			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			Grid _subgrid_1 = new Grid();
-			_subgrid_1.Width = Cols * _Def_PageHorz_P1;
+			_subgrid_1.Width = Cols * WidthScale;
 			_subgrid_1.Height = Rows * HeightScale;
 			_gridCol = new ColumnDefinition();
 			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
@@ -151,7 +151,7 @@ namespace Horoscope
 			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
 			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
-			Grid _subgrid_0 = new Grid(); _subgrid_0.Width = Cols * _Def_PageHorz_P1;
+			Grid _subgrid_0 = new Grid(); _subgrid_0.Width = Cols * WidthScale;
 			_subgrid_0.Height = Rows * HeightScale;
 			_gridCol = new ColumnDefinition();
 			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
@@ -200,7 +200,7 @@ namespace Horoscope
 			// The right and bottom margins take the raw URight and UBottom; only the left and top
 			// go through the GetUpperLeft conversions.
 			_picgrid_3.Margin = new Thickness(_X, _Y, _TempR, _TempB);
-			_picgrid_3.Width = Cols * _Def_PageHorz_P1;
+			_picgrid_3.Width = Cols * WidthScale;
 			_picgrid_3.Height = Rows * HeightScale;
 			_picgrid_3.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewBox3, 0);
@@ -215,7 +215,7 @@ namespace Horoscope
 			_tb.FontWeight = FontWeights.Bold;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Margin = new Thickness(_StudyChart_Spl_Stud_Vert_Gap, 0, _StudyChart_Spl_Stud_Bottom_Gap, 0);
+			_tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			// _row_2 is 1 at this point, so the title spans rows 0 and 1.
 			Grid.SetRow(_tb, _row_2 - 1);
 			Grid.SetRowSpan(_tb, 2);
@@ -229,7 +229,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[0] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -241,7 +241,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -254,7 +254,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_2.Children.Add(_tb);
 			}
@@ -264,7 +264,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize2;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[0] + " - " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_2.Children.Add(_tb);
 			}
@@ -274,7 +274,7 @@ namespace Horoscope
 			_tb.FontWeight = FontWeights.Bold;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Margin = new Thickness(_StudyChart_Spl_Stud_Vert_Gap, 0, _StudyChart_Spl_Stud_Bottom_Gap, 0);
+			_tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			Grid.SetRow(_tb, _row_1 - 1);
 			Grid.SetRowSpan(_tb, 2);
 			Grid.SetColumn(_tb, 0);
@@ -286,7 +286,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[1] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -298,7 +298,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -310,7 +310,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_1.Children.Add(_tb);
 			}
@@ -320,7 +320,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize2;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[1] + " - " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_1.Children.Add(_tb);
 			}
@@ -330,7 +330,7 @@ namespace Horoscope
 			_tb.FontWeight = FontWeights.Bold;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Margin = new Thickness(_StudyChart_Spl_Stud_Vert_Gap, 0, _StudyChart_Spl_Stud_Bottom_Gap, 0);
+			_tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			Grid.SetRow(_tb, _row_0 - 1);
 			Grid.SetRowSpan(_tb, 2);
 			Grid.SetColumn(_tb, 0);
@@ -342,7 +342,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[2] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -354,7 +354,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
@@ -366,7 +366,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_0.Children.Add(_tb);
 			}
@@ -376,7 +376,7 @@ namespace Horoscope
 				_r_Festival.FontSize = TitleFontSize2;
 				_r_Festival.FontFamily = Fonts.TitleFont;
 				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnFestivalList"), ref LanguageResources)[2] + " - " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_0.Children.Add(_tb);
 			}
@@ -398,7 +398,7 @@ namespace Horoscope
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The figures between the labels are fixed text. Only the direction labels follow
 			// GlobalFunction.ActiveSet.
-			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -412,7 +412,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -426,7 +426,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_2.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -452,7 +452,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_2.Children.Add(_tb);
 			_subgrid_1.RowDefinitions.Add(new RowDefinition()); _row_1++;
@@ -469,7 +469,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -483,7 +483,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -497,7 +497,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_1.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -519,7 +519,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_1.Children.Add(_tb);
 			_subgrid_0.RowDefinitions.Add(new RowDefinition()); _row_0++;
@@ -535,7 +535,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -549,7 +549,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
@@ -563,7 +563,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_0.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -585,7 +585,7 @@ namespace Horoscope
 			_r_Festival.FontWeight = FontWeights.Bold;
 			_r_Festival.FontFamily = Fonts.LabelFont;
 			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_0.Children.Add(_tb);
 			// Six rows here and one more below complete the heading band in rows 3 to 9. Each row
@@ -623,7 +623,7 @@ namespace Horoscope
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			_subgrid_2.Children.Add(_tb);
 			_subgrid_1.RowDefinitions.Add(new RowDefinition()); _row_1++;
 			_tb = new TextBlock();
@@ -637,7 +637,7 @@ namespace Horoscope
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			_subgrid_1.Children.Add(_tb);
 			_subgrid_0.RowDefinitions.Add(new RowDefinition()); _row_0++;
 			_tb = new TextBlock();
@@ -651,7 +651,7 @@ namespace Horoscope
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			_subgrid_0.Children.Add(_tb);
 			string _MuhuratDescription = "";
 			int _pNum, _pDeg;
@@ -684,13 +684,13 @@ namespace Horoscope
 							// Wraps pNum 12 back to index 0, so that a pDeg above 15 in the last
 							// entry starts again at the first name.
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
 						}
 						else
 						{
 							// When pDeg is 15 or less, pNum - 1 is the index, so pNum must be at
 							// least 1 here.
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
 						}
 					}
 					else
@@ -738,11 +738,11 @@ namespace Horoscope
 						if (_pDeg > 15)
 						{
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
 						}
 						else
 						{
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
 						}
 					}
 					else
@@ -787,11 +787,11 @@ namespace Horoscope
 						if (_pDeg > 15)
 						{
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
 						}
 						else
 						{
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
 						}
 					}
 					else
@@ -1047,7 +1047,7 @@ namespace Horoscope
 			// The outer left, right and bottom edges are drawn only outside printer-friendly mode.
 			// In printer-friendly mode the frame border around the whole grid gives the outline
 			// instead.
-			if (!IsPrinterFriendlyPrint)
+			if (!BordersEnabled)
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1124,7 +1124,7 @@ namespace Horoscope
 				Grid.SetRowSpan(_border, _row_1 + 1);
 				_subgrid_1.Children.Add(_border);
 			}
-			if (!IsPrinterFriendlyPrint)
+			if (!BordersEnabled)
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1200,7 +1200,7 @@ namespace Horoscope
 				Grid.SetRowSpan(_border, _row_0 + 1);
 				_subgrid_0.Children.Add(_border);
 			}
-			if (!IsPrinterFriendlyPrint)
+			if (!BordersEnabled)
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1234,7 +1234,7 @@ namespace Horoscope
 			// In printer-friendly mode this border frames the whole table. Otherwise it has no
 			// thickness and only holds the grid inside the Viewbox.
 			Border _borderFrame = new Border();
-			if (IsPrinterFriendlyPrint)
+			if (BordersEnabled)
 			{
 				_borderFrame.BorderThickness = new Thickness(1, 1, 1, 1);
 				_borderFrame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
@@ -1281,7 +1281,7 @@ namespace Horoscope
 			_picgrid_3.ColumnDefinitions.Add(new ColumnDefinition());
 			viewBox3 = new Viewbox();
 			_picgrid_3.Margin = new Thickness(_X, _Y, _TempR, _TempB);
-			_picgrid_3.Width = Cols * _Def_PageHorz_P1;
+			_picgrid_3.Width = Cols * WidthScale;
 			_picgrid_3.Height = Rows * HeightScale;
 			_picgrid_3.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewBox3, 0);
@@ -1289,7 +1289,7 @@ namespace Horoscope
 			viewBox3.HorizontalAlignment = HorizontalAlignment.Left;
 			viewBox3.Stretch = Stretch.Fill;
 			_border = new Border();
-			if (IsPrinterFriendlyPrint)
+			if (BordersEnabled)
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
@@ -1331,7 +1331,7 @@ namespace Horoscope
 			_picgrid_3.ColumnDefinitions.Add(new ColumnDefinition());
 			viewBox3 = new Viewbox();
 			_picgrid_3.Margin = new Thickness(_X, _Y, _TempR, _TempB);
-			_picgrid_3.Width = Cols * _Def_PageHorz_P1;
+			_picgrid_3.Width = Cols * WidthScale;
 			_picgrid_3.Height = Rows * HeightScale;
 			_picgrid_3.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewBox3, 0);
@@ -1339,7 +1339,7 @@ namespace Horoscope
 			viewBox3.HorizontalAlignment = HorizontalAlignment.Left;
 			viewBox3.Stretch = Stretch.Fill;
 			_border = new Border();
-			if (IsPrinterFriendlyPrint)
+			if (BordersEnabled)
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);

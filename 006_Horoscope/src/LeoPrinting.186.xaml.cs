@@ -47,7 +47,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scl);
-                TitleFontSize = (int)((dashaOffset + Padding) * scl);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scl);
                 TitleFontSize2 = (int)((BaseSize - 1) * scl);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scl);
             }
@@ -80,7 +80,7 @@ namespace Horoscope
             panch.PanchangYearlyFestivalReport(dtX, FestName, 2, out xD1, out xD3, out xD4, out xD6, out xD5, ChartType);
 
             Grid aijGrid = new Grid();
-            aijGrid.Width = width * widthScale;
+            aijGrid.Width = width * WidthScale;
             aijGrid.Height = height * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
             // Column widths are in ScaleX steps. Here the total is 40 for the year column,
@@ -127,7 +127,7 @@ namespace Horoscope
             aijGrid.ColumnDefinitions.Add(col);
 
             Grid bijGrid = new Grid();
-            bijGrid.Width = width * widthScale;
+            bijGrid.Width = width * WidthScale;
             bijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
             col.Width = new GridLength(40 * ScaleX);
@@ -170,7 +170,7 @@ namespace Horoscope
             bijGrid.ColumnDefinitions.Add(col);
 
             Grid cijGrid = new Grid();
-            cijGrid.Width = width * widthScale;
+            cijGrid.Width = width * WidthScale;
             cijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
             col.Width = new GridLength(40 * ScaleX);
@@ -228,7 +228,7 @@ namespace Horoscope
             Viewbox BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * widthScale;
+            HT.Width = width * WidthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1223,7 +1223,7 @@ namespace Horoscope
             Border border = new Border();
             // The top rule on row 3 and the bottom rule on row 9 frame the heading block.
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -1235,7 +1235,7 @@ namespace Horoscope
             // border second line
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1249,7 +1249,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1306,7 +1306,7 @@ namespace Horoscope
                 // border last line
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1319,7 +1319,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -1331,7 +1331,7 @@ namespace Horoscope
             // border second line
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1345,7 +1345,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1393,7 +1393,7 @@ namespace Horoscope
                 // border last line
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1405,7 +1405,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -1417,7 +1417,7 @@ namespace Horoscope
             // border second line
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(cornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1431,7 +1431,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1479,7 +1479,7 @@ namespace Horoscope
                 // border last line
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1497,7 +1497,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int offset = 5;
@@ -1548,7 +1548,7 @@ namespace Horoscope
             BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * widthScale;
+            HT.Width = width * WidthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1562,7 +1562,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             offset = 5;
@@ -1607,7 +1607,7 @@ namespace Horoscope
             BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * widthScale;
+            HT.Width = width * WidthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1621,7 +1621,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                border.CornerRadius = new CornerRadius(cornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             offset = 5;

@@ -50,7 +50,7 @@ namespace Horoscope
                 // The int cast truncates. For example, BaseSize 10, Padding 1 and scale 0.8 give
                 // (11 + 1) * 0.8 = 9.6, which becomes 9.
                 this.SmallFontSize2 = (int)(((double)(this.BaseSize + 1) + this.Padding) * scale);
-                this.TitleFontSize = (int)(((double)this.dashaOffset + this.Padding) * scale);
+                this.TitleFontSize = (int)(((double)this.TitleFontBase + this.Padding) * scale);
                 this.TitleFontSize2 = (int)(((double)(this.BaseSize + 1)) * scale);
                 this.CellFontSize = (int)(((double)(this.BaseSize - 2) + this.Padding) * scale);
             }

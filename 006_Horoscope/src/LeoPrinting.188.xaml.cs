@@ -700,14 +700,14 @@ namespace Horoscope
             // A line at the top of row 3 and one at the bottom of row 9 box in the heading band.
             Border hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.CornerRadius = new CornerRadius(BorderRadius);
             hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner1.Children.Add(hbr);
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.CornerRadius = new CornerRadius(BorderRadius);
             hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(hbr, 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -719,7 +719,7 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.CornerRadius = new CornerRadius(BorderRadius);
                 hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DividerColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, rr * 5 + 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -757,7 +757,7 @@ namespace Horoscope
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.CornerRadius = new CornerRadius(BorderRadius);
                 hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, crr); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -765,14 +765,14 @@ namespace Horoscope
             }
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.CornerRadius = new CornerRadius(BorderRadius);
             hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner3.Children.Add(hbr);
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.CornerRadius = new CornerRadius(BorderRadius);
             hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(hbr, 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -781,7 +781,7 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.CornerRadius = new CornerRadius(BorderRadius);
                 hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DividerColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, rr * 5 + 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -815,7 +815,7 @@ namespace Horoscope
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.CornerRadius = new CornerRadius(BorderRadius);
                 hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, crr3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
@@ -827,7 +827,7 @@ namespace Horoscope
             {
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
                 br1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                br1.CornerRadius = new CornerRadius(CornerSize);
+                br1.CornerRadius = new CornerRadius(BorderRadius);
             }
             int colEnd = 13;
 
@@ -885,7 +885,7 @@ namespace Horoscope
             {
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
                 br1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                br1.CornerRadius = new CornerRadius(CornerSize);
+                br1.CornerRadius = new CornerRadius(BorderRadius);
             }
             colEnd = 13;
 

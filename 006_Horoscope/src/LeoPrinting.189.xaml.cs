@@ -44,7 +44,7 @@ namespace Horoscope
             {
                 // The int casts truncate. With BaseSize + Padding at 11 and fc at 0.95,
                 // SmallFontSize2 becomes 10, not 10.45.
-                SmallFontSize2 = (int)((BaseSize + Padding) * fc); TitleFontSize = (int)((dashaOffset + Padding) * fc);
+                SmallFontSize2 = (int)((BaseSize + Padding) * fc); TitleFontSize = (int)((TitleFontBase + Padding) * fc);
                 TitleFontSize2 = (int)((BaseSize - 1) * fc); CellFontSize = (int)((BaseSize - 3 + Padding) * fc);
             }
             else

@@ -613,13 +613,13 @@ namespace Horoscope
 
             string strTempvalue = "";
 
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
 
             int i = 0;
             double yValue = 0;
@@ -656,7 +656,7 @@ namespace Horoscope
                         // The return value is the number of characters of the line that qdx
                         // placed, and the rest is cut off below. Any text left over means the line
                         // did not fit.
-                        i = TextLayout.qdx(strTempvalue, strValues111, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        i = TextLayout.qdx(strTempvalue, strValues111, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         strValues111 = strValues111.Substring(i);
 
@@ -710,16 +710,16 @@ namespace Horoscope
             // the spacing chosen above.
             ResetMeasure();
 
-            sectionStack = new StackPanel();
+            SectionStack = new StackPanel();
             // A fresh TextBlock is needed because the one from the search loop already holds text
             // from the measuring runs.
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
             int outJTxt;
             // This pass does not check for leftover text. It relies on the LineSpacing chosen by
             // the search loop.
@@ -744,14 +744,14 @@ namespace Horoscope
                         strTempvalue = "";
                     }
 
-                    outJTxt = TextLayout.qdx(strTempvalue, strValuesJ, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    outJTxt = TextLayout.qdx(strTempvalue, strValuesJ, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                     strValuesJ = strValuesJ.Substring(outJTxt);
                 }
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is a shared field that the search changed, so it goes back to 22 here
             // and later sections start from that value.
             LineSpacing = 22;

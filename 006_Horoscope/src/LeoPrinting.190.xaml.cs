@@ -46,7 +46,7 @@ namespace Horoscope
 			{
 				SmallFontSize2 = (int)((BaseSize-2+Padding)*ResCF);
 				TitleFontSize = (int)((HeaderFontBase-1)*ResCF);
-				TitleFontSize2 = (int)((Dec14Size-1)*ResCF);
+				TitleFontSize2 = (int)((TitleBaseSize-1)*ResCF);
 				CellFontSize = (int)((ValueBaseSize-2+Padding)*ResCF);
 			}
 			Panchang pan = new Panchang();
@@ -145,7 +145,7 @@ namespace Horoscope
 			PdPt1Dt = new TextBlock();
 			PdPt1Dt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			PdPt1Dt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			PdPt1Dt.Margin = new Thickness(InnerMX, 0, InnerPX, 0);
+			PdPt1Dt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			// countY is 1 here, so the title spans rows 0 and 1 across all 14 columns.
 			Grid.SetRow(PdPt1Dt, countY - 1); Grid.SetRowSpan(PdPt1Dt, 2); Grid.SetColumn(PdPt1Dt, 0);Grid.SetColumnSpan(PdPt1Dt,14);
 			
@@ -158,12 +158,12 @@ namespace Horoscope
 
 				Run run = new Run();
 				run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.Serif;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[4];
+				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[4];
 				PdPt1Dt.Inlines.Add(run);
 				
 				run = new Run();
 				run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.Serif;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " ;
+				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " ;
 				PdPt1Dt.Inlines.Add(run);
 				
 				run = new Run();
@@ -173,7 +173,7 @@ namespace Horoscope
 				
 				run = new Run();
 				run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.Serif;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				PdPt1Dt.Inlines.Add(run);
 				
 				run = new Run();
@@ -183,7 +183,7 @@ namespace Horoscope
 				
 				run = new Run();
 				run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.Serif;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				PdPt1Dt.Inlines.Add(run);
 
 				#endregion
@@ -197,7 +197,7 @@ namespace Horoscope
 				Run run = new Run();
 				run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.Serif;
 				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); 
-				run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnJainRpt"), ref LanguageStrings2)[4] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + akt.Year + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (akt.Year + 49);
+				run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[4] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + akt.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (akt.Year + 49);
 				PdPt1Dt.Inlines.Add(run);
 
 				Frame.Children.Add(PdPt1Dt);
@@ -222,7 +222,7 @@ namespace Horoscope
 			Run run1 = new Run();
 			run1.FontSize = SmallFontSize2; run1.FontWeight = FontWeights.Bold; run1.FontFamily = Fonts.Medieval;
 			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); 
-			run1.Text = img + PlaceSuffix + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			run1.Text = img + PlaceSuffix + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			PdPt1Dt.Inlines.Add(run1);
 
 			run1 = new Run();
@@ -235,7 +235,7 @@ namespace Horoscope
 			run1 = new Run();
 			run1.FontSize = SmallFontSize2; run1.FontWeight = FontWeights.Bold; run1.FontFamily = Fonts.Medieval;
 			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); 
-			run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 			PdPt1Dt.Inlines.Add(run1);
 
 			run1 = new Run();
@@ -245,7 +245,7 @@ namespace Horoscope
 			
 			run1 = new Run();
 			run1.FontSize = SmallFontSize2; run1.FontWeight = FontWeights.Bold; run1.FontFamily = Fonts.Medieval;
-			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor); run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			PdPt1Dt.Inlines.Add(run1);
 			
 			Frame.Children.Add(PdPt1Dt);
@@ -260,7 +260,7 @@ namespace Horoscope
 			// Row 3 is written literally here. It equals countY at this point, and the header
 			// rules and column lines below also assume the header row is 3.
 			Grid.SetRow(PdPt1Dt, 3); Grid.SetColumn(PdPt1Dt, 0);
-			PdPt1Dt.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			PdPt1Dt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			Frame.Children.Add(PdPt1Dt);
 
 			// Thirteen month headers in columns 1–13. They start at SignNames3 index 9 and wrap
@@ -564,7 +564,7 @@ namespace Horoscope
 			border = new Border();
 			// Rule under the coordinate row (2); the next one goes under the header row (3).
 			border.BorderThickness = new Thickness(0, 0, 0, 1);
-			border.CornerRadius = new CornerRadius(oRdus);
+			border.CornerRadius = new CornerRadius(BorderRadius);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -573,7 +573,7 @@ namespace Horoscope
 			
 			border = new Border();
 			border.BorderThickness = new Thickness(0, 0, 0, 1);
-			border.CornerRadius = new CornerRadius(oRdus);
+			border.CornerRadius = new CornerRadius(BorderRadius);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -586,7 +586,7 @@ namespace Horoscope
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(0, 0, 0, .5);
-				border.CornerRadius = new CornerRadius(oRdus);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -609,9 +609,9 @@ namespace Horoscope
 				Frame.Children.Add(border);
 			}
 			
-			// Without BlnGridLine, the outer left, right and bottom edges are drawn as separate
+			// Without BordersEnabled, the outer left, right and bottom edges are drawn as separate
 			// borders here. With it, rBorder below outlines the whole table instead.
-			if (!BlnGridLine)
+			if (!BordersEnabled)
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -632,7 +632,7 @@ namespace Horoscope
 				
 				border = new Border();
 				border.BorderThickness = new Thickness(0, 0, 0, 1);
-				border.CornerRadius = new CornerRadius(oRdus);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -641,11 +641,11 @@ namespace Horoscope
 			}
 
 			Border rBorder = new Border();
-			if (BlnGridLine)
+			if (BordersEnabled)
 			{
 				rBorder.BorderThickness = new Thickness(1, 1, 1, 1);
 				rBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-				rBorder.CornerRadius = new CornerRadius(oRdus);
+				rBorder.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			int rColumnCount = 14;

@@ -79,7 +79,7 @@ namespace Horoscope
             b.Append(PakshaNames[lPaksh - 1] + " ");
             r = lPanchDailyTable.Select("Category='Tithi'", "SNO ASC");
 
-            string[] lTithis = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
+            string[] lTithis = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm"), ref LanguageResources);
             int lTithi = Convert.ToInt32(r[0]["Value"]);
             // A lunar-day value of 30 is printed with the 16th name (index 15), so the name list
             // holds 15 fortnight names followed by one more.
@@ -87,7 +87,7 @@ namespace Horoscope
                 lTithi = 16;
             b.Append(lTithis[lTithi - 1] + "   ");
 
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("SamvatsarNm"), ref LanguageStrings2)[13] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SamvatsarNm"), ref LanguageResources)[13] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0] };
             // Both era years come from rows named '6': the second row is printed with the
             // Latitudes[2] label and the first with the Latitudes[0] label, so the SNO order of
             // these rows decides which year lands under which label.
@@ -98,13 +98,13 @@ namespace Horoscope
             r = lPanchDailyTable.Select("Category='Calendar' and Name='7'", "SNO ASC");
 
 
-            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[7] + " " + Latitudes[1] + " " + r[0]["Value"].ToString());
+            b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7] + " " + Latitudes[1] + " " + r[0]["Value"].ToString());
 
 
 
             // Latitudes is reused as a label buffer and rebuilt for each section. Indices below
             // refer to the most recent assignment only.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[10], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[7], PlanetNames[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[7], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuOptionStr"), ref LanguageStrings2)[6], PlanetNames[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[2] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], PlanetNames[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr"), ref LanguageResources)[6], PlanetNames[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2] };
 
             // The English report (ChartType 0) prints no suffix and uses the word "then". Every
             // other chart type uses the two strings set here.
@@ -219,8 +219,8 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
                 lLable = "xaMewy] Hknzk ,oa iapd";
             b.Append("\r\n\r\n" + "\t\t\t\t" + lLable);
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[10], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[11], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[12] };
-            string[] lPanchLable = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchLableNm"), ref LanguageStrings2);
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[10], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[11], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[12] };
+            string[] lPanchLable = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchLableNm"), ref LanguageResources);
             // Three separators stand in when the table has no row for this category.
             string lGandmool = Separator + Separator + Separator;
             r = lPanchDailyTable.Select("Category='Gandmool'", "SNO ASC");
@@ -290,7 +290,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
                 lLable = "lw;Z] pUnz & mn;kLr";
             b.Append("\r\n\r\n" + "\t\t\t\t" + lLable);
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3] };
             r = lPanchDailyTable.Select("Category='SunRise'", "SNO ASC");
             lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[0] + "\t\t" + lVarjyam);
@@ -311,7 +311,7 @@ namespace Horoscope
                 lLable = "v'kqHk le;";
 
             b.Append("\r\n\r\n" + "\t\t\t\t" + lLable);
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[9], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[10], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[11] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[10], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[11] };
             r = lPanchDailyTable.Select("Category='RahuKaal'", "SNO ASC");
             // These three periods always need a start row and an end row; they are not guarded
             // like the yoga entries below.
@@ -330,37 +330,37 @@ namespace Horoscope
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[0] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[0] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='KaalYoga'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[1] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[1] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Dagdha'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[2] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[2] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Vish'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Hutashan'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[4] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[4] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Yamghant'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[5] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesBadYoga"), ref LanguageResources)[5] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
 
 
@@ -375,7 +375,7 @@ namespace Horoscope
 
             // Latitudes now holds the whole good-yoga name list. Its indices 0 to 6 name the
             // entries below.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources);
             r = lPanchDailyTable.Select("Category='SarvSiddhi'", "SNO ASC");
             if (r.Length == 2)
             {
@@ -422,21 +422,21 @@ namespace Horoscope
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='GuruPushya'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='RajPrad'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[2] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Prashast'", "SNO ASC");
@@ -450,18 +450,18 @@ namespace Horoscope
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9] + "\t\t" + lVarjyam.Replace(":", Colon));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[9] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Abhijit' and Name='Day'", "SNO ASC");
             // For Abhijit the Value column holds the start time and the Time column holds the end
             // time of a single row.
             lVarjyam = r[0]["Value"].ToString() + Separator + r[0]["Time"].ToString();
-            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12] + "\t\t" + lVarjyam.Replace(":", Colon));
+            b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[12] + "\t\t" + lVarjyam.Replace(":", Colon));
             b.Append("\r\n");
             r = lPanchDailyTable.Select("Category='Abhijit' and Name='Night'", "SNO ASC");
             lVarjyam = r[0]["Value"].ToString() + Separator + r[0]["Time"].ToString();
-            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13] + "\t\t" + lVarjyam.Replace(":", Colon));
+            b.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[13] + "\t\t" + lVarjyam.Replace(":", Colon));
 
             Hashtable lKaranSet = new Hashtable();
             Hashtable lNakshatraSet = new Hashtable();

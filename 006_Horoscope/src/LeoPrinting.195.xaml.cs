@@ -581,7 +581,7 @@ namespace Horoscope {
 					{
 						// Segment 3 of the expanded "PrnPanchEkadashiRpt" template is used as the
 						// label in front of the year.
-						FN = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + System.Convert.ToInt32(drLst[j]["Year"]);
+						FN = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + System.Convert.ToInt32(drLst[j]["Year"]);
 						b.Append(strmessage + FN + strmessage1 + "\r\n");
 					}
 					else

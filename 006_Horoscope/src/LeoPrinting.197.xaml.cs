@@ -47,13 +47,13 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 			this.ResetMeasure();
 			string[] lines = null;
 			string text = "";
-			this.sectionStack = new StackPanel();
-			this.predictionBlock = new TextBlock();
-			this.predictionBlock.Width = this.contentPanel.Width;
-			this.predictionBlock.TextWrapping = TextWrapping.Wrap;
-			this.predictionBlock.TextAlignment = TextAlignment.Justify;
-			this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
-			this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
+			this.SectionStack = new StackPanel();
+			this.PredictionBlock = new TextBlock();
+			this.PredictionBlock.Width = this.ContentPanel.Width;
+			this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+			this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+			this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+			this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
 			string buffer;
 			TextBlock block = new TextBlock();
 			ThemePalette scheme = default(ThemePalette);
@@ -279,8 +279,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 									// scale, truncated to int. Example: base 9, increment 2, scale
 									// 1.3 gives (11 × 1.3) = 14.3, so 14.
 									this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-									this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-									this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+									this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+									this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 									parts = fields[fields.Length - 1].Split(new char[]
 									{
 										'$'
@@ -313,8 +313,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											// fresh page.
 											this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 											this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-											this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-											this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+											this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+											this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 										}
 										else
 										{
@@ -340,8 +340,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 												block.FontSize = 6.0 * this.FontScale;
 												block.Text = buffer;
 												block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-												block.Width = this.contentPanel.Width;
-												this.predictionBlock.Inlines.Add(block);
+												block.Width = this.ContentPanel.Width;
+												this.PredictionBlock.Inlines.Add(block);
 											}
 										}
 									}
@@ -420,8 +420,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														{
 															this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 															this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-															this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-															this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+															this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+															this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 														}
 														else
@@ -431,13 +431,13 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 															{
 																this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 																this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-																this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-																this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+																this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+																this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 																this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 															}
 														}
 														block = new TextBlock();
-														block.Width = this.contentPanel.Width;
+														block.Width = this.ContentPanel.Width;
 														block.FontSize = (double)this.TitleFontSize2;
 														block.FontFamily = this.PredictionFont;
 														block.FontStyle = style;
@@ -447,7 +447,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 														block.Text = text;
 														block.TextAlignment = alignment;
-														this.predictionBlock.Inlines.Add(block);
+														this.PredictionBlock.Inlines.Add(block);
 														// Centred text is followed by a half-height empty
 														// block, which acts as a paragraph gap.
 														this.EmptyLineCount++;
@@ -456,8 +456,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														block.FontSize = 6.0 * this.FontScale;
 														block.Text = buffer;
 														block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-														block.Width = this.contentPanel.Width;
-														this.predictionBlock.Inlines.Add(block);
+														block.Width = this.ContentPanel.Width;
+														this.PredictionBlock.Inlines.Add(block);
 													}
 													else
 													{
@@ -498,7 +498,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																	// Returns how many characters of text went onto the
 																	// page. The remainder is carried to a new page and
 																	// the loop repeats until nothing is left.
-																	consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+																	consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
 																	text = text.Substring(consumed);
 																	// The loop stops once the line is used up. The
 																	// exception is a page that has just filled before
@@ -510,8 +510,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																	}
 																	this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 																	this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-																	this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-																	this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+																	this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+																	this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 																}
 																while (text.Length > 0);
 															}
@@ -539,8 +539,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																	block.FontSize = 6.0 * this.FontScale;
 																	block.Text = buffer;
 																	block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-																	block.Width = this.contentPanel.Width;
-																	this.predictionBlock.Inlines.Add(block);
+																	block.Width = this.ContentPanel.Width;
+																	this.PredictionBlock.Inlines.Add(block);
 																}
 															}
 														}
@@ -573,7 +573,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											// SelectResourceByLanguage then switches back before
 											// layout continues.
 											DallaRa.GlobalFunction.TableLangName = GlobalState.IntToLanguageName((int)language);
-											this.languageResources = GlobalState.GetCurrentResourceManager();
+											this.LanguageResources = GlobalState.GetCurrentResourceManager();
 											this.LoadResourceStrings();
 											if (text.Contains("<Planet"))
 											{
@@ -605,8 +605,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-												this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-												this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+												this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+												this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
@@ -616,15 +616,15 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 												{
 													this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-													this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-													this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+													this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+													this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
 											array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
 											buffer = array2[0][columnName].ToString();
 											block = new TextBlock();
-											block.Width = this.contentPanel.Width;
+											block.Width = this.ContentPanel.Width;
 											block.FontSize = (double)this.TitleFontSize2;
 											block.FontFamily = new FontFamily(buffer);
 											block.FontStyle = style;
@@ -634,7 +634,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 											block.Text = text;
 											block.TextAlignment = alignment;
-											this.predictionBlock.Inlines.Add(block);
+											this.PredictionBlock.Inlines.Add(block);
 										}
 									}
 								}
@@ -646,8 +646,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 					{
 						this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 						this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-						this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-						this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+						this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+						this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 					}
 				}
 			}
@@ -823,8 +823,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 							}
 						}
 						this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-						this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-						this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+						this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+						this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 						parts = fields[fields.Length - 1].Split(new char[]
 						{
 							'$'
@@ -851,8 +851,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 							{
 								this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 								this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-								this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-								this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+								this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+								this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 							}
 							else
 							{
@@ -864,8 +864,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 									block.FontSize = 6.0 * this.FontScale;
 									block.Text = buffer;
 									block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-									block.Width = this.contentPanel.Width;
-									this.predictionBlock.Inlines.Add(block);
+									block.Width = this.ContentPanel.Width;
+									this.PredictionBlock.Inlines.Add(block);
 								}
 							}
 						}
@@ -914,8 +914,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-												this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-												this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+												this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+												this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
@@ -925,13 +925,13 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 												{
 													this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-													this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-													this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+													this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+													this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
 											block = new TextBlock();
-											block.Width = this.contentPanel.Width;
+											block.Width = this.ContentPanel.Width;
 											block.FontSize = (double)this.TitleFontSize2;
 											block.FontFamily = this.PredictionFont;
 											block.FontStyle = style;
@@ -941,15 +941,15 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 											block.Text = text;
 											block.TextAlignment = alignment;
-											this.predictionBlock.Inlines.Add(block);
+											this.PredictionBlock.Inlines.Add(block);
 											this.EmptyLineCount++;
 											buffer = "";
 											block = new TextBlock();
 											block.FontSize = 6.0 * this.FontScale;
 											block.Text = buffer;
 											block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-											block.Width = this.contentPanel.Width;
-											this.predictionBlock.Inlines.Add(block);
+											block.Width = this.ContentPanel.Width;
+											this.PredictionBlock.Inlines.Add(block);
 										}
 										else
 										{
@@ -980,7 +980,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														{
 															buffer = "";
 														}
-														consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+														consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
 														text = text.Substring(consumed);
 														if (text.Length <= 0 && (this.OverflowState != 100 || lineIndex >= lines.Length - 1))
 														{
@@ -988,8 +988,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														}
 														this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 														this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-														this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-														this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+														this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+														this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													}
 													while (text.Length > 0);
 												}
@@ -1004,8 +1004,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 												block.FontSize = 6.0 * this.FontScale;
 												block.Text = buffer;
 												block.LineHeight = this.LineSpacing * this.FontScale / 2.0;
-												block.Width = this.contentPanel.Width;
-												this.predictionBlock.Inlines.Add(block);
+												block.Width = this.ContentPanel.Width;
+												this.PredictionBlock.Inlines.Add(block);
 											}
 										}
 									}
@@ -1032,8 +1032,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 								{
 									this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 									this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-									this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-									this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+									this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+									this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 									this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 								}
 								else
@@ -1043,15 +1043,15 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 									{
 										this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 										this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
-										this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
-										this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
+										this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
+										this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 										this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 									}
 								}
 								array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
 								buffer = array2[0][columnName].ToString();
 								block = new TextBlock();
-								block.Width = this.contentPanel.Width;
+								block.Width = this.ContentPanel.Width;
 								block.FontSize = (double)this.TitleFontSize2;
 								block.FontFamily = new FontFamily(buffer);
 								block.FontStyle = style;
@@ -1061,7 +1061,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 								block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 								block.Text = text;
 								block.TextAlignment = alignment;
-								this.predictionBlock.Inlines.Add(block);
+								this.PredictionBlock.Inlines.Add(block);
 							}
 						}
 					}
@@ -1070,9 +1070,9 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 			// The text block goes into the section stack, the stack into the content panel, and
 			// the panel onto the page. The block therefore appears only after every row has been
 			// added.
-			this.sectionStack.Children.Add(this.predictionBlock);
-			this.contentPanel.Children.Add(this.sectionStack);
-			this.Page.Children.Add(this.contentPanel);
+			this.SectionStack.Children.Add(this.PredictionBlock);
+			this.ContentPanel.Children.Add(this.SectionStack);
+			this.Page.Children.Add(this.ContentPanel);
 		}
     }
 }

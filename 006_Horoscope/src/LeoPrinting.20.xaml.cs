@@ -40,7 +40,7 @@ namespace Horoscope
 			// This joins segment 3 of PrnAstroHeader with the tBhavaChalitDegree text and expands
 			// the result again. The header loop reads only entries 1 to 3, so the result needs at
 			// least four entries, and entry 0 is not placed in this table.
-			this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnAstroHeader"), ref this.LanguageStrings2)[3] + GlobalState.SegmentSeparator + this.LanguageStrings2.GetString("tBhavaChalitDegree"), ref this.LanguageStrings2);
+			this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[3] + GlobalState.SegmentSeparator + this.LanguageResources.GetString("tBhavaChalitDegree"), ref this.LanguageResources);
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
@@ -252,11 +252,11 @@ namespace Horoscope
 			CalculationHelpers formatter = new CalculationHelpers();
 			Grid table = new Grid();
 			string title = "";
-			title = GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnAstroHeader"), ref this.LanguageStrings2)[3];
+			title = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[3];
 			// These are the nine header texts in display order: segments 0 and 1 of
 			// tBhavaChalitDegree, segments 3–5 of tPlanetCusp&Sub, segment 2 of
 			// tBhavaChalitDegree, then segments 3–5 again for the second position.
-			this.Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tBhavaChalitDegree"), ref this.LanguageStrings2)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tBhavaChalitDegree"), ref this.LanguageStrings2)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[5] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tBhavaChalitDegree"), ref this.LanguageStrings2)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetCusp&Sub"), ref this.LanguageStrings2)[5], ref this.LanguageStrings2);
+			this.Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tBhavaChalitDegree"), ref this.LanguageResources)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tBhavaChalitDegree"), ref this.LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[5] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tBhavaChalitDegree"), ref this.LanguageResources)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetCusp&Sub"), ref this.LanguageResources)[5], ref this.LanguageResources);
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
@@ -587,7 +587,7 @@ namespace Horoscope
 		{
 			// The heading uses segment 3 of PrnAstroHeader. The same segment titles the cusp table
 			// and starts the house table's header text.
-			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnAstroHeader"), ref this.LanguageStrings2)[3], left, right, top, bottom, width, height);
+			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[3], left, right, top, bottom, width, height);
 		}
 	}
 }

@@ -198,22 +198,22 @@ namespace Horoscope
 
             // A fresh stack and block are created for every call, so text from an earlier run is
             // never carried over.
-            sectionStack = new StackPanel();
+            SectionStack = new StackPanel();
 
 
-            predictionBlock = new TextBlock();
+            PredictionBlock = new TextBlock();
             // The fixed height is the space the fit calculation works against. Text beyond it is
             // moved to the next page by the loop below.
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
             // Justified alignment affects where lines break only inside WPF. The character count
             // still comes from WieVielPasstRein.
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = DeinFontBoldsellen(Fonts.TextStyle11);
-            predictionBlock.FontStyle = DeinFontItalic(Fonts.TextStyle11);
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = DeinFontBoldsellen(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = DeinFontItalic(Fonts.TextStyle11);
 
             // The reading kinds are walked in a fixed order: kinds 1 to 5 give one reading each,
             // kinds 6 to 10 give up to twelve readings each, and kinds 11 to 15 give one reading
@@ -302,7 +302,7 @@ namespace Horoscope
                                     // measured with the same font, size and line spacing as the
                                     // block, so the cut matches what is really shown. For an empty
                                     // s, str is empty too, so 0 characters are consumed.
-                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                     // Only the part that did not fit is kept. For example, a
                                     // 300-character line of which 180 fit leaves 120 characters
@@ -333,8 +333,8 @@ namespace Horoscope
                         emptyLine.FontSize = 6 * FontScale;
                         emptyLine.Text = s;
                         emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                        emptyLine.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(emptyLine);
+                        emptyLine.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(emptyLine);
                     }
                 }
                 else if (iRC < 11)
@@ -392,7 +392,7 @@ namespace Horoscope
                                         }
                                         else s = "";
 
-                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                         str = str.Substring(lastWrittenLen);
 
@@ -413,8 +413,8 @@ namespace Horoscope
                             emptyLine.FontSize = 6 * FontScale;
                             emptyLine.Text = s;
                             emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                            emptyLine.Width = contentPanel.Width;
-                            predictionBlock.Inlines.Add(emptyLine);
+                            emptyLine.Width = ContentPanel.Width;
+                            PredictionBlock.Inlines.Add(emptyLine);
                         }
 
                     }
@@ -476,7 +476,7 @@ namespace Horoscope
                                             }
                                             else s = "";
 
-                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                             str = str.Substring(lastWrittenLen);
 
@@ -497,8 +497,8 @@ namespace Horoscope
                                 emptyLine.FontSize = 6 * FontScale;
                                 emptyLine.Text = s;
                                 emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                                emptyLine.Width = contentPanel.Width;
-                                predictionBlock.Inlines.Add(emptyLine);
+                                emptyLine.Width = ContentPanel.Width;
+                                PredictionBlock.Inlines.Add(emptyLine);
                             }
                         }
 
@@ -561,7 +561,7 @@ namespace Horoscope
                                                 }
                                                 else s = "";
 
-                                                lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                                lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                                 str = str.Substring(lastWrittenLen);
 
@@ -581,8 +581,8 @@ namespace Horoscope
                                     emptyLine.FontSize = 6 * FontScale;
                                     emptyLine.Text = s;
                                     emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                                    emptyLine.Width = contentPanel.Width;
-                                    predictionBlock.Inlines.Add(emptyLine);
+                                    emptyLine.Width = ContentPanel.Width;
+                                    PredictionBlock.Inlines.Add(emptyLine);
                                 }
                             }
                 }
@@ -643,7 +643,7 @@ namespace Horoscope
                                                     }
                                                     else s = "";
 
-                                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                                     str = str.Substring(lastWrittenLen);
 
@@ -663,8 +663,8 @@ namespace Horoscope
                                         emptyLine.FontSize = 6 * FontScale;
                                         emptyLine.Text = s;
                                         emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                                        emptyLine.Width = contentPanel.Width;
-                                        predictionBlock.Inlines.Add(emptyLine);
+                                        emptyLine.Width = ContentPanel.Width;
+                                        PredictionBlock.Inlines.Add(emptyLine);
                                     }
                                 }
                 }
@@ -726,7 +726,7 @@ namespace Horoscope
                                                         }
                                                         else s = "";
 
-                                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                                         str = str.Substring(lastWrittenLen);
 
@@ -746,8 +746,8 @@ namespace Horoscope
                                             emptyLine.FontSize = 6 * FontScale;
                                             emptyLine.Text = s;
                                             emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                                            emptyLine.Width = contentPanel.Width;
-                                            predictionBlock.Inlines.Add(emptyLine);
+                                            emptyLine.Width = ContentPanel.Width;
+                                            PredictionBlock.Inlines.Add(emptyLine);
                                         }
                                     }
                 }
@@ -810,7 +810,7 @@ namespace Horoscope
                                                             }
                                                             else s = "";
 
-                                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                                             str = str.Substring(lastWrittenLen);
 
@@ -830,8 +830,8 @@ namespace Horoscope
                                                 emptyLine.FontSize = 6 * FontScale;
                                                 emptyLine.Text = s;
                                                 emptyLine.LineHeight = LineSpacing * FontScale / 2;
-                                                emptyLine.Width = contentPanel.Width;
-                                                predictionBlock.Inlines.Add(emptyLine);
+                                                emptyLine.Width = ContentPanel.Width;
+                                                PredictionBlock.Inlines.Add(emptyLine);
                                             }
                                         }
 
@@ -840,10 +840,10 @@ namespace Horoscope
 
             // Only the block still open at the end is attached here. The order matters: block into
             // stack, stack into panel, panel onto the page, so the last page's text shows.
-            sectionStack.Children.Add(predictionBlock);
+            SectionStack.Children.Add(PredictionBlock);
 
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

@@ -121,34 +121,34 @@ namespace Horoscope
 			// blank placeholder header. Segment 3 of tPlanetDegree and segment 5 of
 			// PrnPlanetDegStr are skipped on purpose.
 			string[] HFileBox = new string[24];
-			HFileBox[0] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[0];
+			HFileBox[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
 			HFileBox[1] = GlobalState.SegmentSeparator;
-			HFileBox[2] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[1];
+			HFileBox[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1];
 			HFileBox[3] = GlobalState.SegmentSeparator;
-			HFileBox[4] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[2];
+			HFileBox[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2];
 			HFileBox[5] = GlobalState.SegmentSeparator;
 			HFileBox[6] = "  ";
-			HFileBox[7] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[4];
+			HFileBox[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4];
 			HFileBox[8] = GlobalState.SegmentSeparator;
-			HFileBox[9] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[0];
+			HFileBox[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0];
 			HFileBox[10] = GlobalState.SegmentSeparator;
-			HFileBox[11] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[5];
+			HFileBox[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];
 			HFileBox[12] = GlobalState.SegmentSeparator;
-			HFileBox[13] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[1];
+			HFileBox[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1];
 			HFileBox[14] = GlobalState.SegmentSeparator;
-			HFileBox[15] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[2];
+			HFileBox[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2];
 			HFileBox[16] = GlobalState.SegmentSeparator;
-			HFileBox[17] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[3];
+			HFileBox[17] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3];
 			HFileBox[18] = GlobalState.SegmentSeparator;
-			HFileBox[19] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[4];
+			HFileBox[19] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4];
 			HFileBox[20] = GlobalState.SegmentSeparator;
-			HFileBox[21] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPlanetDegStr"), ref LanguageStrings2)[6];
+			HFileBox[21] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6];
 			HFileBox[22] = GlobalState.SegmentSeparator;
-			HFileBox[23] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKarak"), ref LanguageStrings2)[2];
+			HFileBox[23] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2];
 			Latitudes = GlobalState.ExpandTemplateSegments(HFileBox[0] + HFileBox[1] + HFileBox[2] + HFileBox[3] + HFileBox[4] + HFileBox[5] +
 					   HFileBox[6] + HFileBox[7] + HFileBox[8] + HFileBox[9] + HFileBox[10] + HFileBox[11] +
 					   HFileBox[12] + HFileBox[13] + HFileBox[14] + HFileBox[15] + HFileBox[16] + HFileBox[17] +
-					   HFileBox[18] + HFileBox[19] + HFileBox[20] + HFileBox[21] + HFileBox[22] + HFileBox[23], ref LanguageStrings2);
+					   HFileBox[18] + HFileBox[19] + HFileBox[20] + HFileBox[21] + HFileBox[22] + HFileBox[23], ref LanguageResources);
 
 			StackPanel spn = new StackPanel();
 			spn.Orientation = Orientation.Vertical;

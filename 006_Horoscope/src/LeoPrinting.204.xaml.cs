@@ -75,21 +75,21 @@ namespace Horoscope
                 // The new SetClass is thrown away at once, because objSource ends up pointing at
                 // GlobalState.CurrentSet itself and not a copy. Changes made through objSource
                 // therefore reach the stored chart.
-                objSource = null;
-                objSource = new SetClass();
-                objSource = GlobalState.CurrentSet;
+                WorkingSet = null;
+                WorkingSet = new SetClass();
+                WorkingSet = GlobalState.CurrentSet;
                 
-                DallaRa.GlobalFunction.ActiveSet = objSource;
+                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
                 // Astro data is worked out only when the selected set has no planet degrees yet.
                 // The Astronomy instance is made on first use and kept for later calls.
-                if (!objSource.PlanetDegreeCalcFlag)
+                if (!WorkingSet.PlanetDegreeCalcFlag)
                 {
                     if (Astronomy == null)
                     {
                         Astronomy = new DallaRa.Astronomy();
                     }
                     Astronomy.SetAstroData();
-                    objSource.InitReq = false;
+                    WorkingSet.InitReq = false;
                 }
 
             }
@@ -121,17 +121,17 @@ namespace Horoscope
             // tPlanetDegree is replaced by two spaces. When Latitudes has five entries, they fill
             // the five columns.
             obn.Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[10] {
-                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[0],
+                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[1],
+                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[2],
+                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2],
                                GlobalState.SegmentSeparator,
                                "  ",
-                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[4],
+                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(sm.GetString("PrnPlanetDegStr"), ref sm)[0]
-                              }), ref sm);
+                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0]
+                              }), ref LanguageResources);
 
             StackPanel sp = new StackPanel();
             sp.Orientation = Orientation.Vertical;
@@ -243,7 +243,7 @@ namespace Horoscope
                 // Retro[i] is used as an index into pnRetro, so each value must be a valid index
                 // of that array. The same holds for Combust with pnCombust and getsnidx with
                 // SignNames.
-                tbLabel.Text = pnRetro[DallaRa.GlobalFunction.ActiveSet.Retro[i]];
+                tbLabel.Text = RetroNames[DallaRa.GlobalFunction.ActiveSet.Retro[i]];
                 midGrid.Children.Add(tbLabel);
 
 
@@ -260,7 +260,7 @@ namespace Horoscope
                 tbLabel.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tbLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
-                tbLabel.Text = pnCombust[DallaRa.GlobalFunction.ActiveSet.Combust[i]];
+                tbLabel.Text = CombustNames[DallaRa.GlobalFunction.ActiveSet.Combust[i]];
                 midGrid.Children.Add(tbLabel);
 
                 // The degree is written in hour-minute-second style with rounding. Its text gets
@@ -306,11 +306,11 @@ namespace Horoscope
             // The active set is cleared and objSource is rebuilt from the df copy, but ActiveSet
             // itself is not set back here. Whatever runs next has to restore it.
             DallaRa.GlobalFunction.ActiveSet = null;
-            objSource = null;
-            objSource = new SetClass();
-            objSource.CopyInputVars(ref df);
-            objSource.CopyCalculations(ref df);
-            objSource.CopyAstroOptions(ref df);
+            WorkingSet = null;
+            WorkingSet = new SetClass();
+            WorkingSet.CopyInputVars(ref df);
+            WorkingSet.CopyCalculations(ref df);
+            WorkingSet.CopyAstroOptions(ref df);
         }
 
         /// <summary>
@@ -953,7 +953,7 @@ namespace Horoscope
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(1);
-            b.CornerRadius = new CornerRadius(radngs);
+            b.CornerRadius = new CornerRadius(BorderRadius);
 
             Grid.SetRow(b, 0);
             Grid.SetColumn(b, 0);

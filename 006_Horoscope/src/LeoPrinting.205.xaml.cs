@@ -145,14 +145,14 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 BorderPadLeft = 3;
-                BorderPadTop = 3;
+                BorderPadRight = 3;
                 CellGap = 0;
                 BorderRadius = 3;
             }
             else
             {
                 BorderPadLeft = 0;
-                BorderPadTop = 0;
+                BorderPadRight = 0;
                 CellGap = 2;
                 BorderRadius = 0;
             }

@@ -77,9 +77,9 @@ namespace Horoscope
             // does not carry into this one.
             ResetMeasure();
 
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor05),
                 FontSize = TitleFontSize,
@@ -103,9 +103,9 @@ namespace Horoscope
             });
 
             GlobalFunction.GetUserPrediction(query, tableName, ChartType);
-            predictionBlock.Text = GlobalFunction.gPredictionText;
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            PredictionBlock.Text = GlobalFunction.gPredictionText;
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -152,9 +152,9 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor05),
                 FontSize = TitleFontSize,
@@ -165,8 +165,8 @@ namespace Horoscope
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor05),
                 FontSize = TitleFontSize,
@@ -225,8 +225,8 @@ namespace Horoscope
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace Horoscope
 
             ResetMeasure();
 
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor05),
                 FontSize = TitleFontSize,
@@ -284,8 +284,8 @@ namespace Horoscope
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -329,9 +329,9 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor05),
                 FontSize = TitleFontSize,
@@ -342,8 +342,8 @@ namespace Horoscope
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -388,9 +388,9 @@ namespace Horoscope
 
             ResetMeasure();
 
-            predictionBlock = new TextBlock
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor03),
                 FontSize = TitleFontSize,
@@ -413,9 +413,9 @@ namespace Horoscope
             });
 
             GlobalFunction.GetUserPrediction(query, tableName, ChartType);
-            predictionBlock.Text = GlobalFunction.gPredictionText;
-            contentPanel.Children.Add(predictionBlock);
-            Page.Children.Add(contentPanel);
+            PredictionBlock.Text = GlobalFunction.gPredictionText;
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -482,10 +482,10 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor10),
                 FontSize = SmallFontSize2,
@@ -497,9 +497,9 @@ namespace Horoscope
                 Text = GlobalFunction.gPredictionText
             };
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -565,10 +565,10 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock
             {
-                Width = contentPanel.Width,
+                Width = ContentPanel.Width,
                 TextWrapping = TextWrapping.Wrap,
                 Foreground = new SolidColorBrush(colors.ThemeColor10),
                 FontSize = SmallFontSize2,
@@ -611,7 +611,7 @@ namespace Horoscope
                     // TextLayout.qdx returns how many characters of the source line it placed. The
                     // rest of the line is carried into the next pass of this loop, so a long line
                     // can be split across pages.
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, 26.0 * FontScale, colors.ThemeColor10, predictionBlock);
+                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, 26.0 * FontScale, colors.ThemeColor10, PredictionBlock);
                     line = line.Substring(consumed);
                     // Stop working on this line once it is fully placed, unless the fitter set
                     // OverflowState to 100 and more lines follow. In that case the page is
@@ -627,9 +627,9 @@ namespace Horoscope
                 } while (line.Length > 0);
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>

@@ -31,12 +31,7 @@ namespace Horoscope
 {
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
-        ref ResourceManager Rm1 => ref LanguageResources;
-        ref double DGIX => ref WidthScale;
         ref int LabelBaseSize => ref BaseSize;
-        static ref Boolean PrnBrdr => ref BordersEnabled;
-        static ref double PrnRds => ref BorderRadius;
-        static ref double PrnMrgn => ref BorderPadLeft;
 
       
         /// <summary>
@@ -75,17 +70,17 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
             
             Grid g1 = new Grid();
-            g1.Width = Width * DGIX;
+            g1.Width = Width * WidthScale;
             g1.Height = Height * HeightScale;
             string tmp = "";
             // The first expansion is only a source for segment 4, which becomes the title. The
             // rebuilt HeaderTexts needs at least seven segments: index 0 is the title and 1 to 6
             // are the column headers read below.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(Rm1.GetString("PrnAstroHeader"), ref Rm1);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
             // Each piece is joined with SegmentSeparator so that the second expansion splits them
             // back into separate entries. A piece that itself contains the separator would shift
             // every later header by one column.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(HeaderTexts[4] + GlobalState.SegmentSeparator + Rm1.GetString("tKPSignDetail") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(Rm1.GetString("tAstakvargaShodya"), ref Rm1)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(Rm1.GetString("tPlanetDegree"), ref Rm1)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(Rm1.GetString("tPlanetCusp&Sub"), ref Rm1)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(Rm1.GetString("tPlanetCusp&Sub"), ref Rm1)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(Rm1.GetString("tPlanetCusp&Sub"), ref Rm1)[5], ref Rm1);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(HeaderTexts[4] + GlobalState.SegmentSeparator + LanguageResources.GetString("tKPSignDetail") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources)[5], ref LanguageResources);
             // RowCount starts at -1 and is incremented once per added RowDefinition, so it always
             // holds the index of the last row.
             int RowCount = -1;
@@ -125,7 +120,7 @@ namespace Horoscope
             // Fill stretches the table to the whole g2 box without keeping its aspect ratio.
             vbo.Stretch = System.Windows.Media.Stretch.Fill;
             g2.Margin = new Thickness(ix, iy, Right, Bottom);
-            g2.Width = Width * DGIX;
+            g2.Width = Width * WidthScale;
             g2.Height = Height * HeightScale;
             g2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbo, 0);
@@ -184,7 +179,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, j);
                 // Column 0 is centred to line up with the centred house numbers below it. The
-                // other columns are left-aligned with a PrnMrgn inset.
+                // other columns are left-aligned with a BorderPadLeft inset.
                 if (j == 0)
                 {
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -192,7 +187,7 @@ namespace Horoscope
                 else
                 {
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                    txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                    txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 }
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -228,7 +223,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = SignNames[Planet_Index[k]];
@@ -246,7 +241,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = tmp;
@@ -261,7 +256,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = SignNames[Left_Sub[k]];
@@ -278,7 +273,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, 4);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = SignNames[Left_Subsub[k]];
@@ -295,20 +290,20 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, 5);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = SignNames[Right_Sub[k]];
                 g1.Children.Add(txt);
             }
-            // Border and rules are drawn only when PrnBrdr is set. PrnBrdr is static, so the
+            // Border and rules are drawn only when BordersEnabled is set. BordersEnabled is static, so the
             // setting is shared by every LeoPrinting instance.
-            if (PrnBrdr)
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(PrnRds);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 // DI is the last column index; DI + 1 is the column count. For six columns, DI is
                 // 5.
                 int DI = 5;
@@ -369,12 +364,12 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * rat);
 
             Grid g1 = new Grid();
-            g1.Width = Width * DGIX;
+            g1.Width = Width * WidthScale;
             g1.Height = Height * HeightScale;
-            HeaderTexts = GlobalState.ExpandTemplateSegments(Rm1.GetString("PrnAstroHeader"), ref Rm1);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
             // Segment 5 of the header resource becomes the title at index 0. Only index 0 is read
             // from the result; the column headers come from StarNames.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(HeaderTexts[5] + GlobalState.SegmentSeparator + Rm1.GetString("AstroTaraNm1"), ref Rm1);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(HeaderTexts[5] + GlobalState.SegmentSeparator + LanguageResources.GetString("AstroTaraNm1"), ref LanguageResources);
             int RowCount = -1;
 
             ColumnDefinition clmd;
@@ -419,7 +414,7 @@ namespace Horoscope
 
             System.Windows.Controls.Viewbox vbo = new System.Windows.Controls.Viewbox();
             g2.Margin = new Thickness(ix, iy, Right, Bottom);
-            g2.Width = Width * DGIX;
+            g2.Width = Width * WidthScale;
             g2.Height = Height * HeightScale;
             g2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbo, 0);
@@ -466,7 +461,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, j);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // StarNames must hold at least nine entries, one per column.
@@ -489,7 +484,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, k);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = NakshatraNames3[Janma_Tara[k]];
@@ -513,7 +508,7 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, l);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = NakshatraNames3[Upa_Tara[l]];
@@ -536,18 +531,18 @@ namespace Horoscope
                 Grid.SetRow(txt, RowCount);
                 Grid.SetColumn(txt, m);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(PrnMrgn, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.Text = NakshatraNames3[Right_Sub[m]];
                 g1.Children.Add(txt);
             }
-            if (PrnBrdr)
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(PrnRds);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 // Nine columns give DI = 8. The row rules use the same pattern as the house table,
                 // with RowCount + 1 = 6 rows.
                 int DI = 8;

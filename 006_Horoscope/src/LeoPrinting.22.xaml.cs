@@ -34,7 +34,7 @@ namespace Horoscope
       // AstroTaraNm1 text with the segment separator. That string is then expanded again, so
       // HeaderTexts[0] becomes the table title. PrnAstroHeader must yield at least six segments or
       // the indexer throws.
-      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.languageResources.GetString("PrnAstroHeader"), ref this.languageResources)[5] + GlobalState.SegmentSeparator + this.languageResources.GetString("AstroTaraNm1"), ref this.languageResources);
+      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[5] + GlobalState.SegmentSeparator + this.LanguageResources.GetString("AstroTaraNm1"), ref this.LanguageResources);
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
@@ -204,7 +204,7 @@ namespace Horoscope
       Grid grid1 = new Grid();
       // This is the same header composition as the wide chart, and it has the same six-segment
       // requirement on PrnAstroHeader.
-      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.languageResources.GetString("PrnAstroHeader"), ref this.languageResources)[5] + GlobalState.SegmentSeparator + this.languageResources.GetString("AstroTaraNm1"), ref this.languageResources);
+      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[5] + GlobalState.SegmentSeparator + this.LanguageResources.GetString("AstroTaraNm1"), ref this.LanguageResources);
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
@@ -325,12 +325,12 @@ namespace Horoscope
       // so each part is localized in turn.
       this.HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(new string[5]
       {
-        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[0],
+        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[0],
         GlobalState.SegmentSeparator,
-        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[1],
+        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[1],
         GlobalState.SegmentSeparator,
-        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[2]
-      }), ref this.languageResources);
+        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[2]
+      }), ref this.LanguageResources);
       // The display title joins the three parts with separatorText rather than SegmentSeparator,
       // because the joined string is printed rather than expanded. HeaderTexts must hold at least
       // three entries.

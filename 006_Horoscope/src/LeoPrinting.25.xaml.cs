@@ -56,11 +56,11 @@ namespace Horoscope
             Latitudes = new string[10];
             Grid stackPanel = new Grid();
 
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(rm.GetString("GemsOptNm"), ref rm)[0];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lFavourableGems"), ref rm);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
 
-            StoneNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstFavStoneNm"), ref rm);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
             stackPanel.Width = FormWidth * WidthScale;
             stackPanel.Height = FormHeight * HeightScale;
 
@@ -127,11 +127,11 @@ namespace Horoscope
             DallaRa.Remedies remedies = new DallaRa.Remedies();
             byte[][] DTib = null;
             remedies.DashaGems(ref DTib);
-            string[] PrintDashaRemedies = GlobalState.ExpandTemplateSegments(rm.GetString("tPrintDashaRemedies"), ref rm);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lRemDashaPlanets"), ref rm);
-            CerealNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstCerealsNm"), ref rm);
-            LiquidNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstLiquidsNm"), ref rm);
-            ItemNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstItemNm"), ref rm);
+            string[] PrintDashaRemedies = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
+            CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
+            LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
+            ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
             string[] RemedyDays;
             // RowLabels is PrintDashaRemedies followed by lRemDashaPlanets. ddw indexes it from 0
             // to 6, so the two lists together must have at least seven entries. Their order
@@ -532,8 +532,8 @@ namespace Horoscope
         /// </summary>
         private void PrintSadeSatiOptions(double left, double right, double top, double bottom, double FormWidth, double FormHeight)
         {
-            string s = rm.GetString("SadeSatiOptNm");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(s, ref rm)[5], left, right, top, bottom, FormWidth, FormHeight);
+            string s = LanguageResources.GetString("SadeSatiOptNm");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(s, ref LanguageResources)[5], left, right, top, bottom, FormWidth, FormHeight);
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, FormWidth, FormHeight);
             string fittedText;
             int consumed = 0;
-            string remedyText = GlobalState.ExpandTemplateSegments(rm.GetString("RemSadeSati"), ref rm)[0];
+            string remedyText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             // Trailing line breaks are removed first. Otherwise the split would produce empty last
             // lines, and these could force a page break after the text has ended.
@@ -560,16 +560,16 @@ namespace Horoscope
             string line = "";
             int shlokaNumber = 0;
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
             // The block has a fixed height, BlockHeight2. How much text fits is set by
             // AppendFittedLine, not by WPF layout.
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int rn7 = 0; rn7 < lines.Length; rn7++)
             {
                 line = lines[rn7];
@@ -588,7 +588,7 @@ namespace Horoscope
                         // numbers run from 1 to 9. The number is 1-based, and a non-digit there
                         // throws. Note that the check uses the raw line, not the variable line.
                         shlokaNumber = Convert.ToInt32(lines[rn7].Substring(lines[rn7].IndexOf("<Shloka(") + 8, 1));
-                        line = GlobalState.ExpandTemplateSegments(rm.GetString("RemSadeSatiShloka"), ref rm)[shlokaNumber - 1];
+                        line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaNumber - 1];
                         AddHeading(line, FormWidth * ScaleX, left, top, FormWidth, FormHeight);
                     }
                     else
@@ -608,7 +608,7 @@ namespace Horoscope
                             // RenderFittedText returns how many characters of line it placed.
                             // Those characters are cut off, and the rest is carried to the next
                             // page.
-                            consumed = TextLayout.RenderFittedText(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            consumed = TextLayout.RenderFittedText(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             // The loop stays on the current page only when the line is finished
                             // and there is no overflow, or when this is the last line. In every
@@ -629,9 +629,9 @@ namespace Horoscope
 
             // Only the block left after the last page break is added here. FinishPageAndStart is
             // expected to have added the earlier ones.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is reset to 22 for the sections that follow.
             LineSpacing = 22;
         }

@@ -43,8 +43,8 @@ namespace Horoscope
             // The int cast truncates. For example, (8 + 1) * 1.2 = 10.8 becomes size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * zFactorSub);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zFactorSub);
-            LabelFontSize = (int)((fN8SArial + Padding) * zFactorSub);
-            TitleFontSize2 = (int)((fN9PArial + Padding) * zFactorSub);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * zFactorSub);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * zFactorSub);
             CellFontSize = (int)((ValueBaseSize + Padding) * zFactorSub);
             string[] sFingers = null;
             byte[] rSi = null, gSi = null, yOy = null, biPc = null;
@@ -56,7 +56,7 @@ namespace Horoscope
             calcObj.CallHowToWearStone1Calc(ref nSi);
 
             Grid prLeoGrid = new Grid();
-            prLeoGrid.Width = (penWidth) * rPrintHZoom;
+            prLeoGrid.Width = (penWidth) * WidthScale;
             prLeoGrid.Height = (penHeight) * HeightScale;
             ColumnDefinition cDefn = new ColumnDefinition();
             // Column widths scale with ScaleX, not with the clamped font zoom. The seven
@@ -90,7 +90,7 @@ namespace Horoscope
             printRemDtls.ColumnDefinitions.Add(pcDefn);
             Viewbox printRemDtlsView = new Viewbox();
             printRemDtls.Margin = new Thickness(leftMargin, topMargin, pr, bottomPoint);
-            printRemDtls.Width = penWidth * rPrintHZoom;
+            printRemDtls.Width = penWidth * WidthScale;
             printRemDtls.Height = penHeight * HeightScale;
             printRemDtls.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(printRemDtlsView, 0);
@@ -101,8 +101,8 @@ namespace Horoscope
             printRemDtlsView.Stretch = System.Windows.Media.Stretch.Fill;
             // Latitudes is reused as a scratch list of header captions. Each reload replaces the
             // previous captions, so each caption must be read before the next reload.
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tRemStoneFinger"), ref rm);
-            StoneNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstFavStoneNm"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneFinger"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
             // The first six headers come in order from one resource list, one per column 0..5.
             for (byte bi = 0; bi < 6; bi++)
@@ -112,19 +112,19 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, bi); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tmpLCt.Text = Latitudes[bi]; prLeoGrid.Children.Add(tmpLCt);
             }
             // The last column's header is taken from the nakshatra caption list, entry 1, not from
             // the finger list.
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tRemStoneNakshatra"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneNakshatra"), ref LanguageResources);
             tmpLCt = new TextBlock();
             tmpLCt.FontSize = HeaderFontSize; tmpLCt.FontFamily = Fonts.TextFamily08;
             tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle08);
             tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 6); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tmpLCt.Text = Latitudes[1]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -139,7 +139,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle03);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 0); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tmpLCt.Text = StoneNames[bi]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -148,7 +148,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 1); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = sFingers[bi]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -157,7 +157,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 2); tmpLCt.HorizontalAlignment = HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // rSi, gSi, yOy and biPc hold indexes into the lookup tables, not text. Each value
                 // must lie within sGold, Ranks, DayNames and sPoPt respectively.
@@ -168,7 +168,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 3); tmpLCt.HorizontalAlignment = HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = Ranks[gSi[bi]]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -177,7 +177,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 4); tmpLCt.HorizontalAlignment = HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = DayNames[yOy[bi]]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -186,7 +186,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 5); tmpLCt.HorizontalAlignment = HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = sPoPt[biPc[bi]]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -195,7 +195,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 6); tmpLCt.HorizontalAlignment = HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Offset by one: stone 0 pairs with PlanetNames[1]. PlanetNames needs at least ten
                 // entries, and entry 0 is not shown in this table.
@@ -208,7 +208,7 @@ namespace Horoscope
             {
                 bDrop.BorderThickness = new Thickness(1, 1, 1, 1);
                 bDrop.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bDrop.CornerRadius = new CornerRadius(dCrn);
+                bDrop.CornerRadius = new CornerRadius(BorderRadius);
             }
             int iSpan = 6;
             // gRow + 1 is the total row count: one header plus nine stones makes 10.
@@ -239,7 +239,7 @@ namespace Horoscope
             if (ScaleX > ScaleY) { zFactorSub = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * zFactorSub);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zFactorSub);
-            LabelFontSize = (int)((fN8SArial + Padding) * zFactorSub);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * zFactorSub);
 
             // After this call, nSi holds mansion indexes with three per stone. The array is
             // overwritten later with item indexes, so the mansion loop must run first.
@@ -250,7 +250,7 @@ namespace Horoscope
             string printText = "";
 
             Grid prLeoGrid = new Grid();
-            prLeoGrid.Width = (penWidth) * rPrintHZoom;
+            prLeoGrid.Width = (penWidth) * WidthScale;
             prLeoGrid.Height = (penHeight) * HeightScale;
             ColumnDefinition cDefn = new ColumnDefinition();
             cDefn.Width = new GridLength(80 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
@@ -270,7 +270,7 @@ namespace Horoscope
             remArialtarList.ColumnDefinitions.Add(rcDefn);
             Viewbox remArialtarListView = new Viewbox();
             remArialtarList.Margin = new Thickness(leftMargin, topMargin, pr, bottomPoint);
-            remArialtarList.Width = penWidth * rPrintHZoom;
+            remArialtarList.Width = penWidth * WidthScale;
             remArialtarList.Height = penHeight * HeightScale;
             remArialtarList.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(remArialtarListView, 0);
@@ -279,14 +279,14 @@ namespace Horoscope
             remArialtarListView.Stretch = System.Windows.Media.Stretch.Fill;
             // StoneNames is reloaded here, so this table does not depend on the primary table
             // having run first.
-            StoneNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstFavStoneNm"), ref rm);
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tRemStoneNakshatra"), ref rm);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneNakshatra"), ref LanguageResources);
             tmpLCt = new TextBlock();
             tmpLCt.FontSize = HeaderFontSize; tmpLCt.FontFamily = Fonts.TextFamily08;
             tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle08);
             tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 0); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Headers come from two resource lists. Column 0 uses nakshatra caption 0, column 1
             // uses caption 2, and column 2 uses item caption 1.
@@ -296,16 +296,16 @@ namespace Horoscope
             tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle08);
             tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 1); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tmpLCt.Text = Latitudes[2]; prLeoGrid.Children.Add(tmpLCt);
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tRemItems"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemItems"), ref LanguageResources);
             tmpLCt = new TextBlock();
             tmpLCt.FontSize = HeaderFontSize; tmpLCt.FontFamily = Fonts.TextFamily08;
             tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle08);
             tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 2); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+            tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tmpLCt.Text = Latitudes[1]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -318,7 +318,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle03);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 0); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tmpLCt.Text = StoneNames[b]; prLeoGrid.Children.Add(tmpLCt);
 
@@ -335,7 +335,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, gRow); Grid.SetColumn(tmpLCt, 1); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = printText; prLeoGrid.Children.Add(tmpLCt);
             }
@@ -365,7 +365,7 @@ namespace Horoscope
                 tmpLCt.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 tmpLCt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tmpLCt, rGrid); Grid.SetColumn(tmpLCt, 2); tmpLCt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(fMV11PByR, 0, 0, 0);
+                tmpLCt.VerticalAlignment = System.Windows.VerticalAlignment.Center; tmpLCt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tmpLCt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tmpLCt.Text = printText; prLeoGrid.Children.Add(tmpLCt);
             }
@@ -374,7 +374,7 @@ namespace Horoscope
             {
                 bDrop.BorderThickness = new Thickness(1, 1, 1, 1);
                 bDrop.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bDrop.CornerRadius = new CornerRadius(dCrn);
+                bDrop.CornerRadius = new CornerRadius(BorderRadius);
             }
             // iSpan 2 gives three columns here, where the first table used six for seven columns.
             int iSpan = 2;

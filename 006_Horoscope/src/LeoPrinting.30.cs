@@ -435,7 +435,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(CornerRadiusSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int  columnCount = 12;
             // columnCount is the number of value columns. The rule helpers receive columnCount + 1

@@ -24,30 +24,30 @@ namespace Horoscope
             // Fonts scale by the smaller of the two page factors so the text fits in both
             // directions. For example, temp_newwidth 1.2 and temp_newheight 0.8 give 0.8, and
             // (BaseSize + Padding) * 0.8 is truncated to an int.
-            if (temp_newheight > temp_newwidth)
-            { scale_factor = temp_newwidth; }
+            if (HeightScale > WidthScale)
+            { scale_factor = WidthScale; }
             else
-            { scale_factor = temp_newheight; }
+            { scale_factor = HeightScale; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale_factor);
             LabelFontSize = (int)((LabelFontBase + Padding) * scale_factor);
             TitleFontSize2 = (int)((TitleFontBase + Padding) * scale_factor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
-            myGrid.Width = width * newwidth;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(70 * temp_newwidth);
+            cd.Width = new GridLength(70 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * temp_newwidth);
+            cd.Width = new GridLength(40 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * temp_newwidth);
+            cd.Width = new GridLength(40 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(300 * temp_newwidth);
+            cd.Width = new GridLength(300 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             TextBlock txt;
             // i always holds the index of the last row added. It starts at -1, so the first
@@ -64,7 +64,7 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * newwidth;
+            temp.Width = width * WidthScale;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(figure, 0);
@@ -72,11 +72,11 @@ namespace Horoscope
             figure.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill stretches the grid to the panel's exact size, so its aspect ratio can change.
             figure.Stretch = System.Windows.Media.Stretch.Fill;
-            string[] area; area = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstRatnaBadAreaNm"), ref res_manager);
-            StoneNames = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstFavStoneNm"), ref res_manager);
+            string[] area; area = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstRatnaBadAreaNm"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
             // The four header captions come from different resource lists, each picked by
             // position.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[1], GlobalState.ExpandTemplateSegments(res_manager.GetString("tLatDistSpeed"), ref res_manager)[0], GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[3], GlobalState.ExpandTemplateSegments(res_manager.GetString("tSadesati"), ref res_manager)[5] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources)[5] };
             DallaRa.Remedies myRemedies = new Remedies();
             byte[][] good = null; int[] edge = null;
             myRemedies.GemStrength(ref good, ref edge);
@@ -99,7 +99,7 @@ namespace Horoscope
                 if (col < 2)
                 {
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                    txt.Margin = new Thickness(marginlength1, 0, 0, 0);
+                    txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 }
                 else
                 {
@@ -120,7 +120,7 @@ namespace Horoscope
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // The extra 20 units indent the usage header past the usage text, which has a margin
             // of only 2.
-            txt.Margin = new Thickness(marginlength1 + 20, 0, 0, 0);
+            txt.Margin = new Thickness(BorderPadLeft + 20, 0, 0, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Text = Latitudes[3];
             myGrid.Children.Add(txt);
@@ -191,7 +191,7 @@ namespace Horoscope
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(marginlength1, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // hs holds 1-based stone numbers, so StoneNames needs the minus one.
                 txt.Text = StoneNames[Convert.ToInt32(hs[row]) - 1];
@@ -206,7 +206,7 @@ namespace Horoscope
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(marginlength1, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // PlanetNames2 is indexed with the 1-based stone number directly, not minus one,
                 // so its slot 0 is never read here.
@@ -307,51 +307,51 @@ namespace Horoscope
             double left = cw(lft);
             double top = ch(z);
             double scale_factor = 0;
-            if (temp_newheight > temp_newwidth)
-            { scale_factor = temp_newwidth; }
+            if (HeightScale > WidthScale)
+            { scale_factor = WidthScale; }
             else
-            { scale_factor = temp_newheight; }
+            { scale_factor = HeightScale; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale_factor);
             LabelFontSize = (int)((LabelFontBase + Padding) * scale_factor);
             TitleFontSize2 = (int)((TitleFontBase + Padding) * scale_factor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
-            myGrid.Width = width * newwidth;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(43 * temp_newwidth);
+            cd.Width = new GridLength(43 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(66 * temp_newwidth);
+            cd.Width = new GridLength(66 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * temp_newwidth);
+            cd.Width = new GridLength(59 * WidthScale);
             myGrid.ColumnDefinitions.Add(cd);
             TextBlock txt;
             int i = -1;
@@ -363,14 +363,14 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * newwidth;
+            temp.Width = width * WidthScale;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(figure, 0);
             Grid.SetColumn(figure, 0);
             figure.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             figure.Stretch = System.Windows.Media.Stretch.Fill;
-            StoneNames = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstFavStoneNm"), ref res_manager);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
             byte[] quiz_number_planet = null;
             int[][] hours = null; int[] sum = null;
             string[] Remedies = null;
@@ -382,8 +382,8 @@ namespace Horoscope
             i++;
             // The two title rows get a fixed height of 18 scaled units each. The title spans both
             // rows and all eleven columns.
-            myGrid.RowDefinitions[i - 1].Height = new GridLength(18 * temp_newheight);
-            myGrid.RowDefinitions[i].Height = new GridLength(18 * temp_newheight);
+            myGrid.RowDefinitions[i - 1].Height = new GridLength(18 * HeightScale);
+            myGrid.RowDefinitions[i].Height = new GridLength(18 * HeightScale);
             txt = new TextBlock();
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = TitleFontSize2;
@@ -398,7 +398,7 @@ namespace Horoscope
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Rows 0 and 1 hold the title, row 2 holds the headers, and the nine data rows follow
             // from row 3.
-            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[0];
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[0];
             myGrid.Children.Add(txt);
             myGrid.RowDefinitions.Add(new RowDefinition());
             i++;
@@ -411,9 +411,9 @@ namespace Horoscope
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 0);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            txt.Margin = new Thickness(marginlength1, 0, 0, 0);
+            txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("TevaOptNm"), ref res_manager)[1];
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaOptNm"), ref LanguageResources)[1];
             myGrid.Children.Add(txt);
             txt = new TextBlock();
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -425,7 +425,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 1);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[4];
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[4];
             myGrid.Children.Add(txt);
             // Stone headers start at column 2, after the planet and remedy columns.
             for (var col = 0; col < 9; col++)
@@ -456,7 +456,7 @@ namespace Horoscope
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                txt.Margin = new Thickness(marginlength1, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // quiz_number_planet sets which planet appears on each row, so the rows follow its
                 // order rather than a fixed planet order.
@@ -494,7 +494,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, col + 1);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    txt.Margin = new Thickness(marginlength1, 0, marginlength2 + 10, 0);
+                    txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight + 10, 0);
                     txt.Text = son.ToString() + "%";
                     myGrid.Children.Add(txt);
                 }
@@ -536,23 +536,23 @@ namespace Horoscope
             double scale_factor = 0;
             // This panel scales fonts by the smaller of newwidth and HeightScale. The tables use
             // the temp_ factors instead, while this panel's own size still uses the temp_ factors.
-            if (newwidth > HeightScale)
+            if (WidthScale > HeightScale)
             { scale_factor = HeightScale; }
             else
-            { scale_factor = newwidth; }
+            { scale_factor = WidthScale; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            myGrid.Width = width * temp_newwidth;
-            myGrid.Height = height * temp_newheight;
+            myGrid.Width = width * WidthScale;
+            myGrid.Height = height * HeightScale;
             Grid tempGrid = new Grid();
             tempGrid.RowDefinitions.Add(new RowDefinition());
             tempGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             tempGrid.Margin = new Thickness(left, top, r_Margin, b_Margin);
-            tempGrid.Width = width * temp_newwidth;
-            tempGrid.Height = height * temp_newheight;
+            tempGrid.Width = width * WidthScale;
+            tempGrid.Height = height * HeightScale;
             // Left alignment keeps the panel at the left margin instead of stretching it like the
             // tables.
             tempGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -569,11 +569,11 @@ namespace Horoscope
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);
-            pr.Width = width * temp_newwidth;
-            pr.Height = height * temp_newheight;
+            pr.Width = width * WidthScale;
+            pr.Height = height * HeightScale;
             // The graph receives the already-scaled size, font and both scale factors, so it can
             // lay out its own content to match.
-            pr.ShowRatnaVichar(0, width * temp_newwidth, height * temp_newheight, SmallFontSize2, temp_newwidth, temp_newheight);
+            pr.ShowRatnaVichar(0, width * WidthScale, height * HeightScale, SmallFontSize2, WidthScale, HeightScale);
             text.Child = pr;
             myGrid.Children.Add(text);
             tempGrid.Children.Add(myGrid);
@@ -585,8 +585,8 @@ namespace Horoscope
         /// </summary>
         private void PrintTitledGraph(double x, double y, double z, double newMargin, double width, double height)
         {
-            string optionText = res_manager.GetString("TevaOptNm");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref res_manager)[1] + " " + GlobalState.ExpandTemplateSegments(res_manager.GetString("MuhuratTabContrlText"), ref res_manager)[3], x, y, z, newMargin, width, height);
+            string optionText = LanguageResources.GetString("TevaOptNm");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTabContrlText"), ref LanguageResources)[3], x, y, z, newMargin, width, height);
         }
 
         /// <summary>
@@ -605,17 +605,17 @@ namespace Horoscope
             double left = cw(lft);
             double top = ch(z);
             double scale_factor = 0;
-            if (newwidth > HeightScale)
+            if (WidthScale > HeightScale)
             { scale_factor = HeightScale; }
             else
-            { scale_factor = newwidth; }
+            { scale_factor = WidthScale; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             // Unlike the bar graph, this panel is sized with newwidth and HeightScale. It passes
             // the temp_ factors on to the graph.
-            myGrid.Width = width * newwidth;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             StackPanel mystk = new StackPanel();
             Grid temp = new Grid();
@@ -623,7 +623,7 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * newwidth;
+            temp.Width = width * WidthScale;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(myGrid, 0);
@@ -640,7 +640,7 @@ namespace Horoscope
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);
-            pr.ShowGemRemedy(round, width * newwidth, height * HeightScale, SmallFontSize2, temp_newwidth, temp_newheight);
+            pr.ShowGemRemedy(round, width * WidthScale, height * HeightScale, SmallFontSize2, WidthScale, HeightScale);
             // The graph sits in a StackPanel inside the Viewbox, so the Viewbox stretches the
             // panel's measured size rather than the graph directly.
             mystk.Children.Add(pr);

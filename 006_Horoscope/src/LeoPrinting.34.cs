@@ -105,7 +105,7 @@ namespace Horoscope
 			Grid.SetColumn(cNamaFont, 0);
 			cNamaFont.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cNamaFont.Stretch = System.Windows.Media.Stretch.Fill;
-			Latitudes = GlobalState.ExpandTemplateSegments(LMan.GetString("PrnBhavaBalaStr"), ref LMan);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
 			// The first CallBhavaBalaCalc runs on the chart currently in ActiveSet. Its row 3
 			// values are captured into dgr and per before ActiveSet is replaced below. Reordering
 			// these steps would make both halves of the later sum come from the same chart.
@@ -130,7 +130,7 @@ namespace Horoscope
 			double tLatitude;
 			// Splits an absolute longitude of 0 to 360 into a sign index, degrees, minutes and
 			// seconds, each floored. For example, 75.51 gives sign 2, 15°, 30', 36".
-			tLatitude = mSet.PlanetDegree[0];
+			tLatitude = WorkingSet.PlanetDegree[0];
 			tSignNum = (int) (Math.Floor(tLatitude / 30.0));
 			Degree = tLatitude - tSignNum * 30;
 			tDegree = (int) (Math.Floor(Degree));
@@ -150,7 +150,7 @@ namespace Horoscope
 			// PlanetDegreeCalcFlag comes before SetAstroData so the positions are recalculated
 			// instead of reused.
 			SetClass TempSet = new SetClass();
-			TempSet.CopyInputVars(ref mSet);
+			TempSet.CopyInputVars(ref WorkingSet);
 			TempSet.DOB = tDoB;
 			GlobalFunction.ActiveSet = new SetClass();
 			GlobalFunction.ActiveSet = TempSet;
@@ -196,7 +196,7 @@ namespace Horoscope
 			Grid.SetRowSpan(tx, 2);
 			Grid.SetColumn(tx, 0);
 			Grid.SetColumnSpan(tx, 13);
-			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("ShadbalOptNm"), ref LMan)[2];
+			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[2];
 			gridCP.Children.Add(tx);
 			gridCP.RowDefinitions.Add(new RowDefinition());
 			i += 1;
@@ -213,7 +213,7 @@ namespace Horoscope
 				Grid.SetColumn(tx, a + 1);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tx.Margin = new Thickness(0, 0, gBorder_RM, 0);
+				tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				tx.Text = SignAbbreviations[a];
 				gridCP.Children.Add(tx);
 			}
@@ -229,7 +229,7 @@ namespace Horoscope
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("tPlanetDegree"), ref LMan)[3];
+			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
 			gridCP.Children.Add(tx);
 			// House numbers start at Rasi[0] and wrap after 12 back to 1. For example, a start of
 			// 11 gives 11, 12, 1, 2 and so on, because FloorRemainderFloat(12, 12) + 1 is 1.
@@ -264,7 +264,7 @@ namespace Horoscope
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				tx.Margin = new Thickness(gBorder_LM, 0, 0, 0);
+				tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				// Latitudes holds the localized labels for the six value rows, so it must have at
 				// least 6 entries.
@@ -295,7 +295,7 @@ namespace Horoscope
 					Grid.SetColumn(tx, a + 1);
 					tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					tx.Margin = new Thickness(0, 0, gBorder_RM, 0);
+					tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 					// Row 4 is shown with one decimal place, and the other rows are rounded to
 					// whole numbers.
 					if (j == 4)
@@ -337,7 +337,7 @@ namespace Horoscope
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("tRashmi"), ref LMan)[4];
+			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[4];
 			gridCP.Children.Add(tx);
 			for (a = 0; a <= 11; a++)
 			{
@@ -407,7 +407,7 @@ namespace Horoscope
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("MuhuratTableHeader"), ref LMan)[6];
+			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[6];
 			gridCP.Children.Add(tx);
 			for (a = 0; a <= 11; a++)
 			{
@@ -494,10 +494,10 @@ namespace Horoscope
 			ResetMeasure();
 			string[] SplitArray = null;
 			string tText = "";
-			InnerPage = new StackPanel();
+			SectionStack = new StackPanel();
 			PredictionBlock = new TextBlock();
 			PredictionBlock.Height = BlockHeight2;
-			PredictionBlock.Width = OuterPage.Width;
+			PredictionBlock.Width = ContentPanel.Width;
 			PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
 			PredictionBlock.TextAlignment = TextAlignment.Justify;
 			PredictionBlock.FontWeight = SetBoldStatus(Fonts.TextStyle11);
@@ -616,7 +616,7 @@ namespace Horoscope
 										if (TextPos == 1)
 										{
 											Tmp_LB = new TextBlock();
-											Tmp_LB.Width = OuterPage.Width;
+											Tmp_LB.Width = ContentPanel.Width;
 											Tmp_LB.FontSize = HeadingFontSize;
 											Tmp_LB.FontFamily = Fonts.TextFamily12;
 											Tmp_LB.LineHeight = LineSpacing * FontScale;
@@ -652,7 +652,7 @@ namespace Horoscope
 							Tmp_LB.FontSize = 6 * FontScale;
 							Tmp_LB.Text = tTemp;
 							Tmp_LB.LineHeight = LineSpacing * FontScale / 2;
-							Tmp_LB.Width = OuterPage.Width;
+							Tmp_LB.Width = ContentPanel.Width;
 							PredictionBlock.Inlines.Add(Tmp_LB);
 						}
 						else
@@ -688,7 +688,7 @@ namespace Horoscope
 										if (TextPos == 1)
 										{
 											Tmp_LB = new TextBlock();
-											Tmp_LB.Width = OuterPage.Width;
+											Tmp_LB.Width = ContentPanel.Width;
 											Tmp_LB.FontSize = HeadingFontSize;
 											Tmp_LB.FontFamily = Fonts.TextFamily12;
 											Tmp_LB.LineHeight = LineSpacing * FontScale;
@@ -718,19 +718,19 @@ namespace Horoscope
 							Tmp_LB.FontSize = 6 * FontScale;
 							Tmp_LB.Text = tTemp;
 							Tmp_LB.LineHeight = LineSpacing * FontScale / 2;
-							Tmp_LB.Width = OuterPage.Width;
+							Tmp_LB.Width = ContentPanel.Width;
 							PredictionBlock.Inlines.Add(Tmp_LB);
 						}
 					}
 					TextPos++;
 				} while (TextPos < 4);
 			}
-			// After every prediction is laid out, the single act block goes into InnerPage,
-			// InnerPage into OuterPage, and OuterPage onto the page, in that order.
+			// After every prediction is laid out, the single act block goes into SectionStack,
+			// SectionStack into ContentPanel, and ContentPanel onto the page, in that order.
 			PredictionFont = tFonts;
-			InnerPage.Children.Add(PredictionBlock);
-			OuterPage.Children.Add(InnerPage);
-			Page.Children.Add(OuterPage);
+			SectionStack.Children.Add(PredictionBlock);
+			ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 		}
 	}
 }

@@ -359,9 +359,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-prediction check, so it is counted even when
             // an edited version is printed instead.
-            if (!this.renderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.currentKey))
             {
-                this.renderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.currentKey);
             }
             // If an edited prediction is printed, the generated layout is skipped completely.
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
@@ -372,16 +372,16 @@ namespace Horoscope
             int consumed = 0;
             DallaRa.Prediction prediction = new DallaRa.Prediction();
             this.ResetMeasure();
-            this.sectionStack = new StackPanel();
-            this.predictionBlock = new System.Windows.Controls.TextBlock();
-            this.predictionBlock.Height = this.BlockHeight2;
-            this.predictionBlock.Width = this.contentPanel.Width;
-            this.predictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            this.predictionBlock.FontFamily = this.Fonts.TextFamily11;
-            this.predictionBlock.TextAlignment = TextAlignment.Justify;
-            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
+            this.PredictionBlock.Height = this.BlockHeight2;
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            this.PredictionBlock.FontFamily = this.Fonts.TextFamily11;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             string remaining;
             string fitted;
             string[] lines;
@@ -452,7 +452,7 @@ namespace Horoscope
                             }
                             // qdx returns how many characters of the paragraph were placed. That
                             // count decides what is carried over.
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             // The loop stops once the paragraph is fully placed, unless an
                             // overflow (100) is pending and more lines follow. In that case a new
@@ -474,8 +474,8 @@ namespace Horoscope
                 spacer.FontSize = 6.0 * (double)this.FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-                spacer.Width = this.contentPanel.Width;
-                this.predictionBlock.Inlines.Add(spacer);
+                spacer.Width = this.ContentPanel.Width;
+                this.PredictionBlock.Inlines.Add(spacer);
                 // For ChartType 4 no house reading is fetched, so gPredictionText is cleared and
                 // the block below lays out nothing.
                 if (this.ChartType != 4)
@@ -549,7 +549,7 @@ namespace Horoscope
                             {
                                 fitted = "";
                             }
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                             {
@@ -566,14 +566,14 @@ namespace Horoscope
                 spacer.FontSize = 6.0 * (double)this.FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-                spacer.Width = this.contentPanel.Width;
-                this.predictionBlock.Inlines.Add(spacer);
+                spacer.Width = this.ContentPanel.Width;
+                this.PredictionBlock.Inlines.Add(spacer);
             }
             // The block is attached to the page only after every section has been appended. Pages
             // started in between receive their own blocks through FinishPageAndStart.
-            this.sectionStack.Children.Add(this.predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
 
         private void RenderPlanetInHouseNotes(double left, double top, double right, double bottom, double scale, double gap)
@@ -590,9 +590,9 @@ namespace Horoscope
         /// </summary>
         private void RenderReadingSections(double left, double top, double right, double bottom, double scale, double gap)
         {
-            if (!this.renderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.currentKey))
             {
-                this.renderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.currentKey);
             }
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
             {
@@ -621,16 +621,16 @@ namespace Horoscope
             separators[0] = "\r\n";
             string[] lines = predictionText.Split(separators, StringSplitOptions.None);
             string remaining = "";
-            this.sectionStack = new StackPanel();
-            this.predictionBlock = new System.Windows.Controls.TextBlock();
-            this.predictionBlock.Height = this.BlockHeight2;
-            this.predictionBlock.Width = this.contentPanel.Width;
-            this.predictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.predictionBlock.TextAlignment = TextAlignment.Justify;
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
+            this.PredictionBlock.Height = this.BlockHeight2;
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Unlike the planet block, no foreground or font family is set here. The text colour
             // comes from the ThemeColor27 passed to qdx.
-            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
+            this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             string fitted;
             for (int i = 0; i < lines.Length; i++)
             {
@@ -651,7 +651,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                         {
@@ -662,9 +662,9 @@ namespace Horoscope
                     while (remaining.Length > 0);
                 }
             }
-            this.sectionStack.Children.Add(this.predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
 
         private void RenderManglikVichar(double left, double top, double right, double bottom, double scale, double gap)
@@ -681,9 +681,9 @@ namespace Horoscope
         /// </summary>
         private void RenderMainPrediction(double left, double top, double right, double bottom, double scale, double gap)
         {
-            if (!this.renderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.currentKey))
             {
-                this.renderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.currentKey);
             }
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
             {
@@ -694,14 +694,14 @@ namespace Horoscope
             DallaRa.Prediction prediction = new DallaRa.Prediction();
             this.ResetMeasure();
             System.Windows.Controls.TextBlock spacer;
-            this.sectionStack = new StackPanel();
-            this.predictionBlock = new System.Windows.Controls.TextBlock();
-            this.predictionBlock.Height = this.BlockHeight2;
-            this.predictionBlock.Width = this.contentPanel.Width;
-            this.predictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.predictionBlock.TextAlignment = TextAlignment.Justify;
-            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
+            this.PredictionBlock.Height = this.BlockHeight2;
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             prediction.GetReading((short)10, 0, this.ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
             {
@@ -747,7 +747,7 @@ namespace Horoscope
                             {
                                 fitted = "";
                             }
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
                             {
@@ -763,8 +763,8 @@ namespace Horoscope
                 spacer.FontSize = 6.0 * (double)this.FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-                spacer.Width = this.contentPanel.Width;
-                this.predictionBlock.Inlines.Add(spacer);
+                spacer.Width = this.ContentPanel.Width;
+                this.PredictionBlock.Inlines.Add(spacer);
                 prediction.GetReading((short)11, 0, this.ChartType);
                 while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 {
@@ -778,8 +778,8 @@ namespace Horoscope
                 spacer.FontSize = 6.0 * (double)this.FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-                spacer.Width = this.contentPanel.Width;
-                this.predictionBlock.Inlines.Add(spacer);
+                spacer.Width = this.ContentPanel.Width;
+                this.PredictionBlock.Inlines.Add(spacer);
             }
             prediction.GetReading((short)4, 0, this.ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -809,7 +809,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
                         {
@@ -828,11 +828,11 @@ namespace Horoscope
             spacer.FontSize = 6.0 * (double)this.FontScale;
             spacer.Text = fitted;
             spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-            spacer.Width = this.contentPanel.Width;
-            this.predictionBlock.Inlines.Add(spacer);
+            spacer.Width = this.ContentPanel.Width;
+            this.PredictionBlock.Inlines.Add(spacer);
             this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
             spacer = new System.Windows.Controls.TextBlock();
-            spacer.Width = this.contentPanel.Width;
+            spacer.Width = this.ContentPanel.Width;
             spacer.FontSize = (double)this.SmallFontSize2;
             spacer.FontFamily = this.Fonts.TextFamily25;
             spacer.FontWeight = FontWeights.Bold;
@@ -841,7 +841,7 @@ namespace Horoscope
             spacer.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             spacer.Text = remaining;
             spacer.TextAlignment = TextAlignment.Center;
-            this.predictionBlock.Inlines.Add(spacer);
+            this.PredictionBlock.Inlines.Add(spacer);
             this.EmptyLineCount++;
             fitted = "";
             spacer = new System.Windows.Controls.TextBlock();
@@ -849,8 +849,8 @@ namespace Horoscope
             spacer.FontSize = 6.0;
             spacer.Text = fitted;
             spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
-            spacer.Width = this.contentPanel.Width;
-            this.predictionBlock.Inlines.Add(spacer);
+            spacer.Width = this.ContentPanel.Width;
+            this.PredictionBlock.Inlines.Add(spacer);
             // Reading 5 is requested with argument 1, while the main and intro readings use 0.
             prediction.GetReading((short)5, 1, this.ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -890,7 +890,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                         {
@@ -901,9 +901,9 @@ namespace Horoscope
                     while (remaining.Length > 0);
                 }
             }
-            this.sectionStack.Children.Add(this.predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
 
         /// <summary>

@@ -12,12 +12,12 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so this section counts as rendered
             // even when saved text is used instead.
-            if (!renderedKeys.Contains(currentKey)) renderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
             // When saved edited text exists for this section, it is printed in place of the
             // generated prediction.
             if (TryPrintEditedPrediction(PgLength, PgHeight, pgGap, xCur, yCur, ColFactor)) return;
 
-            objClsDashas = new Dashas();
+            DashaData = new Dashas();
 
             // Ten dates bound nine periods. Entry j is the start of period j and entry j + 1 is
             // its end.
@@ -26,7 +26,7 @@ namespace Horoscope
             double[] dl = null; int di = 0;
             string strText; string strTableHdr;
             Prediction prediction = new Prediction();
-            objClsDashas.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex, 1);
+            DashaData.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex, 1);
             int TextIndentLeftRight = 0;
             int StartDasa = 0, EndDasa = 0;
             int model_year = GlobalFunction.LKVarshYear;
@@ -65,9 +65,9 @@ namespace Horoscope
             string[] pqr = null;
             string text = "";
 
-            sectionStack = new StackPanel(); sectionStack.HorizontalAlignment = HorizontalAlignment.Center;
-            contentPanel = new StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new StackPanel(); SectionStack.HorizontalAlignment = HorizontalAlignment.Center;
+            ContentPanel = new StackPanel();
+            PredictionBlock = new TextBlock();
 
             // Each pass lays out one main period on its own column and page setup.
             for (Byte j = (Byte)StartDasa; j < (Byte)EndDasa; j++)
@@ -80,24 +80,24 @@ namespace Horoscope
                 ThemePalette palette = GlobalState.LoadFontSchemeWithCount();
                 if (GlobalFunction.PredictionFontFamily == 1) PredictionFont = palette.TextFamily11;
                 else if (GlobalFunction.PredictionFontFamily == 2) PredictionFont = palette.TextFamily16;
-                LanguageStrings2 = GlobalState.GetCurrentResourceManager();
+                LanguageResources = GlobalState.GetCurrentResourceManager();
                 LoadResourceStrings();
                 ResetMeasure();
 
-                sectionStack = new StackPanel(); predictionBlock = new TextBlock();
-                predictionBlock.Height = BlockHeight2; predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel(); PredictionBlock = new TextBlock();
+                PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
                 // Print Heading 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 1);
                 strTableHdr = strTableHdr.Replace("<Planet1>", PlanetNames[sIndex[j]]);
                 AddHeadingBlock(strTableHdr, yCur * ScaleX, palette.TextFamily04, PgLength, pgGap, yCur, ColFactor);
                 // Print Dasa Dates
-                if (ChartType != 0 && ChartType != 11) CellFontSize = (int)((dashaOffset - 4) * FontScale);
-                else CellFontSize = (int)(dashaOffset * FontScale);
+                if (ChartType != 0 && ChartType != 11) CellFontSize = (int)((TitleFontBase - 4) * FontScale);
+                else CellFontSize = (int)(TitleFontBase * FontScale);
 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 2);
                 strTableHdr = strTableHdr.Replace("<Date1>", strdate[j]).Replace("<Date2>", strdate[j + 1]);
@@ -108,8 +108,8 @@ namespace Horoscope
                 // An empty, half-height line separates the date line from the body text.
                 TextBlock newline = new TextBlock(); newline.FontSize = 6 * FontScale;
                 newline.Text = strText; newline.LineHeight = LineSpacing * FontScale / 2;
-                newline.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(newline);
+                newline.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(newline);
 
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -135,7 +135,7 @@ namespace Horoscope
                         else strText = "";
                         // FitText returns how many characters fitted. The remainder is carried to
                         // the next page.
-                        TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         text = text.Substring(TextIndentLeftRight);
                         // The loop stops when the line is used up. The exception is an overflow of
                         // 100 with more lines to come; then a page break is forced before the next
@@ -149,9 +149,9 @@ namespace Horoscope
                 if (j < EndDasa - 1) FinishPageAndStart(PgLength, 0, pgGap, 0, yCur, ColFactor);
             }
             SelectResourceByLanguage();
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void SetMahaDasaString2(string[] arrDate, Byte dasaIndex)
@@ -284,10 +284,10 @@ namespace Horoscope
 
         void DrawAntarDasas(double PgLength, double PgHeight, double pgGap, double xCur, double yCur, double ColFactor, int dashatype)
         {
-            if (!renderedKeys.Contains(currentKey)) renderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
             if (TryPrintEditedPrediction(PgLength, PgHeight, pgGap, xCur, yCur, ColFactor)) return;
 
-            objClsDashas = new Dashas();
+            DashaData = new Dashas();
 
             string[] strdate = new string[10];
             short[] sIndex = new short[9];
@@ -297,7 +297,7 @@ namespace Horoscope
             double[] dblAntarDasaDuration = null; int c = 0;
             bool blnSpecial = false;
             string strText; string strTableHdr;
-            objClsDashas.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex);
+            DashaData.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex);
             Prediction prediction = new Prediction();
             int StartDasa = 0, EndDasa = 0;
             int model_year = GlobalFunction.LKVarshYear;
@@ -336,9 +336,9 @@ namespace Horoscope
             string text = "";
             int TextIndentLeftRight = 0;
 
-            sectionStack = new StackPanel(); sectionStack.HorizontalAlignment = HorizontalAlignment.Center;
-            contentPanel = new StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new StackPanel(); SectionStack.HorizontalAlignment = HorizontalAlignment.Center;
+            ContentPanel = new StackPanel();
+            PredictionBlock = new TextBlock();
             string[] strheading = new string[2];
             FontFamily[] objFamily = new FontFamily[2];
             int[] Text_Size = new int[2];
@@ -352,17 +352,17 @@ namespace Horoscope
                 ThemePalette palette = GlobalState.LoadFontSchemeWithCount();
                 if (GlobalFunction.PredictionFontFamily == 1) PredictionFont = palette.TextFamily11;
                 else if (GlobalFunction.PredictionFontFamily == 2) PredictionFont = palette.TextFamily16;
-                LanguageStrings2 = GlobalState.GetCurrentResourceManager();
+                LanguageResources = GlobalState.GetCurrentResourceManager();
                 LoadResourceStrings();
 
-                sectionStack = new StackPanel(); sectionStack.HorizontalAlignment = HorizontalAlignment.Center;
-                predictionBlock = new TextBlock();
-                predictionBlock.Height = BlockHeight2;
-                predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel(); SectionStack.HorizontalAlignment = HorizontalAlignment.Center;
+                PredictionBlock = new TextBlock();
+                PredictionBlock.Height = BlockHeight2;
+                PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
                 // Print Heading 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 1);
@@ -370,21 +370,21 @@ namespace Horoscope
                 strheading[1] = PlanetNames[sIndex[j]];
                 objFamily[0] = palette.TextFamily04;
                 objFamily[1] = palette.TextFamily04;
-                Text_Size[0] = dashaOffset;
-                Text_Size[1] = dashaOffset;
+                Text_Size[0] = TitleFontBase;
+                Text_Size[1] = TitleFontBase;
                 AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * ScaleX, PgLength, pgGap, yCur, ColFactor);
                 // Print Dasa Dates
                 if (ChartType != 0 && ChartType != 11)
-                    CellFontSize = (int)((dashaOffset - 4) * FontScale);
-                else CellFontSize = (int)(dashaOffset * FontScale);
+                    CellFontSize = (int)((TitleFontBase - 4) * FontScale);
+                else CellFontSize = (int)(TitleFontBase * FontScale);
 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 2);
                 strTableHdr = strTableHdr.Replace("<Date1>", strdate[j]).Replace("<Date2>", strdate[j + 1]);
                 AddPlainBlock(strTableHdr, yCur * ScaleX, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
                 EmptyLineCount++;
                 strText = "";
-                TextBlock txtblkDasa = new TextBlock(); txtblkDasa.FontSize = 6 * FontScale; txtblkDasa.Text = strText; txtblkDasa.LineHeight = LineSpacing * FontScale / 2; txtblkDasa.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(txtblkDasa);
+                TextBlock txtblkDasa = new TextBlock(); txtblkDasa.FontSize = 6 * FontScale; txtblkDasa.Text = strText; txtblkDasa.LineHeight = LineSpacing * FontScale / 2; txtblkDasa.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(txtblkDasa);
 
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -405,7 +405,7 @@ namespace Horoscope
                             }
                             else strText = "";
 
-                            TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             text = text.Substring(TextIndentLeftRight);
                             if (text.Length <= 0 && (OverflowState != 100 || kl >= (strPrint.Length - 1))) break;
                             FinishPageAndStart(PgLength, 0, pgGap, 0, yCur, ColFactor);
@@ -415,9 +415,9 @@ namespace Horoscope
                 }
                 // The main-period arrays are filled again with the same arguments before the
                 // sub-period calculation for this period.
-                objClsDashas.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex);
+                DashaData.CallDashaPredictionCalc(1, 0, ref dl, ref di, ref strdate, ref sIndex);
                 // The main-period number passed is 1-based, so it is j + 1.
-                objClsDashas.CallDashaCalc(2, 0, (byte)(j + 1), ref dblAntarDasaDuration, ref c, ref strValueRh, ref subIndex);
+                DashaData.CallDashaCalc(2, 0, (byte)(j + 1), ref dblAntarDasaDuration, ref c, ref strValueRh, ref subIndex);
                 int StartAntDasa, EndAntDasa;
                 StartAntDasa = 0; EndAntDasa = 0;
                 if (dashatype == 0)
@@ -460,7 +460,7 @@ namespace Horoscope
                     palette = GlobalState.LoadFontSchemeWithCount();
                     if (GlobalFunction.PredictionFontFamily == 1) PredictionFont = palette.TextFamily11;
                     else if (GlobalFunction.PredictionFontFamily == 2) PredictionFont = palette.TextFamily16;
-                    LanguageStrings2 = GlobalState.GetCurrentResourceManager();
+                    LanguageResources = GlobalState.GetCurrentResourceManager();
                     LoadResourceStrings();
                     // A sub-period with an all-zero bound in either date format gets no heading or
                     // text. It also marks the main period as special.
@@ -475,12 +475,12 @@ namespace Horoscope
                         strheading[1] = strTableHdr.Replace("<Planet1>", PlanetNames[(int)dblAntarDasaDuration[15]]).Replace("<Planet2>", PlanetNames[subIndex[jk]]).Replace("-", Separator);
                         objFamily[0] = palette.TextFamily04;
                         objFamily[1] = palette.TextFamily04;
-                        Text_Size[0] = dashaOffset;
-                        Text_Size[1] = dashaOffset;
+                        Text_Size[0] = TitleFontBase;
+                        Text_Size[1] = TitleFontBase;
                         AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * ScaleX, PgLength, pgGap, yCur, ColFactor);
                         if (ChartType != 0 && ChartType != 11)
-                            CellFontSize = (int)((dashaOffset - 4) * FontScale);
-                        else CellFontSize = (int)(dashaOffset * FontScale);
+                            CellFontSize = (int)((TitleFontBase - 4) * FontScale);
+                        else CellFontSize = (int)(TitleFontBase * FontScale);
 
                         strTableHdr = GlobalFunction.GetTable_Header("AntarDasaSmall", ChartType, 2);
                         // The sub-period end date is the next bound, jk + 1, which is always
@@ -493,8 +493,8 @@ namespace Horoscope
                         txtblkDasa.FontSize = 6 * FontScale;
                         txtblkDasa.Text = strText;
                         txtblkDasa.LineHeight = LineSpacing * FontScale / 2;
-                        txtblkDasa.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(txtblkDasa);
+                        txtblkDasa.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(txtblkDasa);
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                         string[] strPrint1 = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                         strPrint = strPrint1;
@@ -511,7 +511,7 @@ namespace Horoscope
                                         AppendFittedLine(yCur * ScaleX, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, strPrint1.Length);
                                     }
                                     else strText = "";
-                                    TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                     text = text.Substring(TextIndentLeftRight);
                                     if (text.Length <= 0 && (OverflowState != 100 || ai >= (strPrint1.Length - 1))) break;
                                     FinishPageAndStart(PgLength, 0, pgGap, 0, yCur, ColFactor);
@@ -526,8 +526,8 @@ namespace Horoscope
                         txtblkDasa.FontSize = 6 * FontScale;
                         txtblkDasa.Text = strText;
                         txtblkDasa.LineHeight = LineSpacing * FontScale / 2;
-                        txtblkDasa.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(txtblkDasa);
+                        txtblkDasa.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(txtblkDasa);
                     }
                 }
                 // No page break is added when the last sub-period printed had zero dates, or after
@@ -535,9 +535,9 @@ namespace Horoscope
                 if (j <= EndDasa - 1 && !blnSpecial) FinishPageAndStart(PgLength, 0, pgGap, 0, yCur, ColFactor);
             }
             SelectResourceByLanguage();
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private string ReplaceDasaTokens(string predictionText, string[] arrMahaDate, Byte CurrentMahaDasa, string[] arrAntarDate, Byte CurrentAntarDasa, Byte BearingMahaDasa, Byte BearingAntarDasa)
@@ -592,7 +592,7 @@ namespace Horoscope
                 predictionText = predictionText.Replace(findSubDasaTo, r1.Replace("/", rep1));
             }
 
-            string[] mantras = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBPlanetMantraSmallNm"), ref LanguageStrings2);
+            string[] mantras = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPlanetMantraSmallNm"), ref LanguageResources);
             if (predictionText.Contains("<AstroStrings."))
             {
                 // only the first planet mantra found is replaced

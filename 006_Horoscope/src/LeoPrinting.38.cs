@@ -265,9 +265,9 @@ namespace Horoscope
         private void RenderPredictions(double left, double right, double top, double bottom, double width, double height)
         {
             // currentKey is recorded only once, even when this runs again for the same key.
-            if (!this.renderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.currentKey))
             {
-                this.renderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.currentKey);
             }
             if (!this.TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
@@ -299,14 +299,14 @@ namespace Horoscope
                     }
                 }
                 string remaining = "";
-                this.sectionStack = new StackPanel();
-                this.predictionBlock = new TextBlock();
-                this.predictionBlock.Height = this.BlockHeight2;
-                this.predictionBlock.Width = this.contentPanel.Width;
-                this.predictionBlock.TextWrapping = TextWrapping.Wrap;
-                this.predictionBlock.TextAlignment = TextAlignment.Justify;
-                this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
-                this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
+                this.SectionStack = new StackPanel();
+                this.PredictionBlock = new TextBlock();
+                this.PredictionBlock.Height = this.BlockHeight2;
+                this.PredictionBlock.Width = this.ContentPanel.Width;
+                this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+                this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+                this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
                 string strPdkaTitle;
                 string bolTitle = "";
                 byte penSum = 1;
@@ -404,7 +404,7 @@ namespace Horoscope
                                 // qdw lays out the fitted text, highlighting both partner names,
                                 // and returns how many characters it used. Those characters are
                                 // cut from remaining.
-                                consumed = TextLayout.qdw(strPdkaTitle, fontsource, fontsize, valHeight, replaceText, this.Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, this.ChartType, this.predictionBlock);
+                                consumed = TextLayout.qdw(strPdkaTitle, fontsource, fontsize, valHeight, replaceText, this.Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, this.ChartType, this.PredictionBlock);
                                 remaining = remaining.Substring(consumed);
                                 // The loop stops once the line is used up, unless OverflowState is
                                 // 100 and this is not the last line. Otherwise a new page is
@@ -426,13 +426,13 @@ namespace Horoscope
                         FontSize = 6.0 * this.FontScale,
                         Text = strPdkaTitle,
                         LineHeight = (this.LineSpacing * this.FontScale) / 2.0,
-                        Width = this.contentPanel.Width
+                        Width = this.ContentPanel.Width
                     };
-                    this.predictionBlock.Inlines.Add(block);
+                    this.PredictionBlock.Inlines.Add(block);
                 }
-                this.sectionStack.Children.Add(this.predictionBlock);
-                this.contentPanel.Children.Add(this.sectionStack);
-                this.Page.Children.Add(this.contentPanel);
+                this.SectionStack.Children.Add(this.PredictionBlock);
+                this.ContentPanel.Children.Add(this.SectionStack);
+                this.Page.Children.Add(this.ContentPanel);
             }
         }
 

@@ -101,14 +101,14 @@ namespace Horoscope {
           
           PredictionFont=Fonts.zch;
           
-          sectionStack=new StackPanel();
-          predictionBlock=new TextBlock();
-          predictionBlock.Height=BlockHeight2;
-          predictionBlock.Width=contentPanel.Width;
-          predictionBlock.TextWrapping=TextWrapping.Wrap;
-          predictionBlock.TextAlignment=TextAlignment.Justify;
-          predictionBlock.FontWeight = GetFontWeight (Fonts.zcj);
-          predictionBlock.FontStyle = GetFontStyle (Fonts.zcj);
+          SectionStack=new StackPanel();
+          PredictionBlock=new TextBlock();
+          PredictionBlock.Height=BlockHeight2;
+          PredictionBlock.Width=ContentPanel.Width;
+          PredictionBlock.TextWrapping=TextWrapping.Wrap;
+          PredictionBlock.TextAlignment=TextAlignment.Justify;
+          PredictionBlock.FontWeight = GetFontWeight (Fonts.zcj);
+          PredictionBlock.FontStyle = GetFontStyle (Fonts.zcj);
           
           TextBlock spacer=new TextBlock();
           
@@ -236,7 +236,7 @@ namespace Horoscope {
                          // qdw lays out fittedLine into predictionBlock, with both partners' names
                          // as the strings it treats specially, and returns how many characters of
                          // it were used. That count is what moves "remaining" forward.
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          
@@ -1132,7 +1132,7 @@ namespace Horoscope {
                                      
                                      if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                                      
-                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                                      
                                      remaining=remaining.Substring (consumed);
                                      
@@ -1220,7 +1220,7 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          
@@ -1244,16 +1244,16 @@ namespace Horoscope {
              spacer.FontSize=6*FontScale;
              spacer.Text=fittedLine;
              spacer.LineHeight=LineSpacing*FontScale/2;
-             spacer.Width=contentPanel.Width;
-             predictionBlock.Inlines.Add (spacer);
+             spacer.Width=ContentPanel.Width;
+             PredictionBlock.Inlines.Add (spacer);
              section++;
           }
           
           // The block and panels are attached only once, after all sections have run. This is why
           // the early return for "MixMode" leaves the page without this content.
-          sectionStack.Children.Add (predictionBlock);
-          contentPanel.Children.Add (sectionStack);
-          Page.Children.Add (contentPanel);
+          SectionStack.Children.Add (PredictionBlock);
+          ContentPanel.Children.Add (SectionStack);
+          Page.Children.Add (ContentPanel);
           
        }
     }

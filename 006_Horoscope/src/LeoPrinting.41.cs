@@ -278,8 +278,8 @@ namespace Horoscope
     {
       // The key is recorded before the edited-text check, so it counts as rendered even when the
       // edited text is printed.
-      if (!renderedKeys.Contains(currentKey))
-        renderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(currentKey))
+        RenderedKeys.Add(currentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);
@@ -289,13 +289,13 @@ namespace Horoscope
       string fontTag;
       TextBlock spacer = new TextBlock();
       string[] lines = null;
-      sectionStack = new StackPanel();
-      predictionBlock = new TextBlock();
-      predictionBlock.Width = contentPanel.Width;
-      predictionBlock.TextWrapping = TextWrapping.Wrap;
-      predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+      SectionStack = new StackPanel();
+      PredictionBlock = new TextBlock();
+      PredictionBlock.Width = ContentPanel.Width;
+      PredictionBlock.TextWrapping = TextWrapping.Wrap;
+      PredictionBlock.TextAlignment = TextAlignment.Justify;
+      PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       // The first call produces the heading text. All trailing CRLF pairs are removed so the
       // heading has no blank lines under it.
       prediction.GetReadingKaalSarp(ChartType, false, 3);
@@ -317,8 +317,8 @@ namespace Horoscope
         spacer.FontSize = 6 * FontScale;
         spacer.Text = fitted;
         spacer.LineHeight = LineSpacing * FontScale / 2;
-        spacer.Width = contentPanel.Width;
-        predictionBlock.Inlines.Add(spacer);
+        spacer.Width = ContentPanel.Width;
+        PredictionBlock.Inlines.Add(spacer);
       }
       prediction.GetReadingKaalSarp(ChartType, true, 0);
       // Only one trailing CRLF is removed here, unlike the loop used for the heading. Any further
@@ -356,7 +356,7 @@ namespace Horoscope
                 AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
-              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
               line = line.Substring(consumed);
               // The loop stops once the line is used up, unless OverflowState is 100 and more
               // source lines follow. In that case a new page is started even though the line has
@@ -375,8 +375,8 @@ namespace Horoscope
       spacer.FontSize = 6 * FontScale;
       spacer.Text = fitted;
       spacer.LineHeight = LineSpacing * FontScale / 2;
-      spacer.Width = contentPanel.Width;
-      predictionBlock.Inlines.Add(spacer);
+      spacer.Width = ContentPanel.Width;
+      PredictionBlock.Inlines.Add(spacer);
       for (int set = 0; set < 2; set++)
       {
         if (set == 0)
@@ -422,7 +422,7 @@ namespace Horoscope
                   AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                 else
                   fitted = "";
-                consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 line = line.Substring(consumed);
                 if (line.Length <= 0 && (OverflowState != 100 || m >= lines.Length - 1))
                   break;
@@ -438,12 +438,12 @@ namespace Horoscope
         spacer.FontSize = 6 * FontScale;
         spacer.Text = fitted;
         spacer.LineHeight = LineSpacing * FontScale / 2;
-        spacer.Width = contentPanel.Width;
-        predictionBlock.Inlines.Add(spacer);
+        spacer.Width = ContentPanel.Width;
+        PredictionBlock.Inlines.Add(spacer);
       }
-      sectionStack.Children.Add(predictionBlock);
-      contentPanel.Children.Add(sectionStack);
-      Page.Children.Add(contentPanel);
+      SectionStack.Children.Add(PredictionBlock);
+      ContentPanel.Children.Add(SectionStack);
+      Page.Children.Add(ContentPanel);
     }
 
     /// <summary>
@@ -452,8 +452,8 @@ namespace Horoscope
     /// </summary>
     private void BuildNumerologyReport(double px, double py, double ph, double ps, double pZ, double pX)
     {
-      if (!renderedKeys.Contains(currentKey))
-        renderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(currentKey))
+        RenderedKeys.Add(currentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);
@@ -461,16 +461,16 @@ namespace Horoscope
       DallaRa.Numerology numerology = new DallaRa.Numerology();
       ResetMeasure();
       string[] lines = null;
-      sectionStack = new StackPanel();
-      predictionBlock = new TextBlock();
+      SectionStack = new StackPanel();
+      PredictionBlock = new TextBlock();
       // The block height is fixed to one page's text area, so overflow has to be handled through
       // AppendFittedLine and new pages, not by the block growing.
-      predictionBlock.Height = BlockHeight2;
-      predictionBlock.Width = contentPanel.Width;
-      predictionBlock.TextWrapping = TextWrapping.Wrap;
-      predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+      PredictionBlock.Height = BlockHeight2;
+      PredictionBlock.Width = ContentPanel.Width;
+      PredictionBlock.TextWrapping = TextWrapping.Wrap;
+      PredictionBlock.TextAlignment = TextAlignment.Justify;
+      PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       string line, fitted;
       string[] separators = new string[] { "\r\n" };
       for (byte kind = 0; kind < 3; kind++)
@@ -516,7 +516,7 @@ namespace Horoscope
                     AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                   else
                     fitted = "";
-                  consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                  consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                   line = line.Substring(consumed);
                   if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                     break;
@@ -528,9 +528,9 @@ namespace Horoscope
           }
         }
       }
-      sectionStack.Children.Add(predictionBlock);
-      contentPanel.Children.Add(sectionStack);
-      Page.Children.Add(contentPanel);
+      SectionStack.Children.Add(PredictionBlock);
+      ContentPanel.Children.Add(SectionStack);
+      Page.Children.Add(ContentPanel);
     }
 
     /// <summary>
@@ -539,22 +539,22 @@ namespace Horoscope
     /// </summary>
     private void BuildReadingReport(double px, double py, double ph, double ps, double pZ, double pX)
     {
-      if (!renderedKeys.Contains(currentKey))
-        renderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(currentKey))
+        RenderedKeys.Add(currentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);
       DallaRa.Prediction prediction = new DallaRa.Prediction();
       string line, fitted;
       string[] lines = null;
-      sectionStack = new StackPanel();
-      predictionBlock = new TextBlock();
-      predictionBlock.Height = BlockHeight2;
-      predictionBlock.Width = contentPanel.Width;
-      predictionBlock.TextWrapping = TextWrapping.Wrap;
-      predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+      SectionStack = new StackPanel();
+      PredictionBlock = new TextBlock();
+      PredictionBlock.Height = BlockHeight2;
+      PredictionBlock.Width = ContentPanel.Width;
+      PredictionBlock.TextWrapping = TextWrapping.Wrap;
+      PredictionBlock.TextAlignment = TextAlignment.Justify;
+      PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       TextBlock spacer = new TextBlock();
       int consumed = 0;
       ResetMeasure();
@@ -600,7 +600,7 @@ namespace Horoscope
                 AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
-              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
               line = line.Substring(consumed);
               if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                 break;
@@ -615,12 +615,12 @@ namespace Horoscope
         spacer.FontSize = 6 * FontScale;
         spacer.Text = fitted;
         spacer.LineHeight = LineSpacing * FontScale / 2;
-        spacer.Width = contentPanel.Width;
-        predictionBlock.Inlines.Add(spacer);
+        spacer.Width = ContentPanel.Width;
+        PredictionBlock.Inlines.Add(spacer);
       }
-      sectionStack.Children.Add(predictionBlock);
-      contentPanel.Children.Add(sectionStack);
-      Page.Children.Add(contentPanel);
+      SectionStack.Children.Add(PredictionBlock);
+      ContentPanel.Children.Add(SectionStack);
+      Page.Children.Add(ContentPanel);
     }
 
     /// <summary>

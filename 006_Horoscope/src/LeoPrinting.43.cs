@@ -46,24 +46,24 @@ namespace Horoscope
             CalculationHelpers mgg = new CalculationHelpers();
             // Row labels come from HeaderTexts indexes 2 through 14, so this split resource must
             // yield at least 15 entries.
-            HeaderTexts = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchang1Str"), ref LanguageStrings2);
+            HeaderTexts = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchang1Str"), ref LanguageResources);
 
             // OptCalanderMode indexes the split calendar-type names directly, so every mode value
             // needs a matching entry.
-            String Calltype = ChartData.SplitResourceText(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[(int)GlobalFunction.OptCalanderMode];
-            String PanchangType = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[2];
+            String Calltype = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[(int)GlobalFunction.OptCalanderMode];
+            String PanchangType = ChartData.SplitResourceText(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2];
             String smstr = string.Empty;
             String sakstr = string.Empty;
 
-            smstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
+            smstr = ChartData.SplitResourceText(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            sakstr = ChartData.SplitResourceText(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
 
             // Modes 2 and 4 replace the second era label, and every other mode keeps the Saka
             // text.
             if (GlobalFunction.OptCalanderMode == 2)
-                sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("San"), ref LanguageStrings2)[0];
+                sakstr = ChartData.SplitResourceText(LanguageResources.GetString("San"), ref LanguageResources)[0];
             else if (GlobalFunction.OptCalanderMode == 4)
-                sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Kollam"), ref LanguageStrings2)[0];
+                sakstr = ChartData.SplitResourceText(LanguageResources.GetString("Kollam"), ref LanguageResources)[0];
 
             Grid gdmpch = new Grid();
             gdmpch.Width = Width * WidthScale;
@@ -162,7 +162,7 @@ namespace Horoscope
             Grid.SetRowSpan(txt, 2);
             // The title spans all three columns and rows 0 and 1, and no other cell is placed in
             // those rows.
-            txt.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[1];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnMatchingHeader"), ref LanguageResources)[1];
             gdmpch.Children.Add(txt);
             gdmpch.RowDefinitions.Add(new RowDefinition());
 
@@ -226,7 +226,7 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
-            txt.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("Mah"), ref LanguageStrings2)[0];
+            txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
             gdmpch.Children.Add(txt);
 
             // MIN is treated as 1-based, so MIN 1 reads FestivalNames[0]. A MIN of 0, or one above
@@ -904,7 +904,7 @@ namespace Horoscope
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                brd.CornerRadius = new CornerRadius(CornerSize);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
 
                 int rowsSpan = 2;
                 // rit + 1 is the row count, 17 with the rows built above. rowsSpan is 2, matching

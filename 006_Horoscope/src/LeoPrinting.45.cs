@@ -43,16 +43,16 @@ namespace Horoscope
                 if (notEvaluated) { return; }
             }
 
-            this.parent = new StackPanel();
-            this.txttext = new TextBlock();
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new TextBlock();
             // Only this first text block gets a fixed height; the continuation blocks built in
             // FinishPageAndStart leave it unset.
-            this.txttext.Height = BlockHeight2;
-            this.txttext.Width = this.parentforheading.Width;
-            this.txttext.TextWrapping = TextWrapping.Wrap;
-            this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.PredictionBlock.Height = BlockHeight2;
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = PrintFontStyle(Fonts.TextStyle11);
 
             // All four arrays and the font name are filled by this call; the loop below indexes
             // points, addpoints and clrs from 0 to 7, so each must hold at least eight entries.
@@ -201,7 +201,7 @@ namespace Horoscope
                             string fmlstring = PredictionFont.Source;
                             // QueText_Put returns how many characters it consumed; both names are
                             // passed so they can be styled separately from the body font.
-                            set = TextLayout.QueText_Put(rtfstring, fmlstring, SmallFontSize2, ss212, new string[] { DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name }, Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, txttext);
+                            set = TextLayout.QueText_Put(rtfstring, fmlstring, SmallFontSize2, ss212, new string[] { DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name }, Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                             // The consumed characters are dropped; whatever is left is carried
                             // onto the next page. If set were larger than the remaining length,
@@ -229,13 +229,13 @@ namespace Horoscope
                 Blockset.FontSize = (6 * FontScale);
                 Blockset.Text = qstrHeaderTextTable;
                 Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-                Blockset.Width = this.parentforheading.Width;
-                txttext.Inlines.Add(Blockset);
+                Blockset.Width = this.ContentPanel.Width;
+                PredictionBlock.Inlines.Add(Blockset);
             }
             // The last page is attached here. Pages before it were attached in FinishPageAndStart.
-            this.parent.Children.Add(txttext);
-            this.parentforheading.Children.Add(this.parent);
-            this.Page.Children.Add(this.parentforheading);
+            this.SectionStack.Children.Add(PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
 
 
@@ -255,9 +255,9 @@ namespace Horoscope
             double mrgin_lft = get_Global_Scaled_width_Alt(mrgn_lft);
             double mrgin_tp = get_Global_Scaled_height_Alt(mgTp);
 
-            this.parentforheading = new System.Windows.Controls.StackPanel();
+            this.ContentPanel = new System.Windows.Controls.StackPanel();
 
-            this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
+            this.ContentPanel.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // The writable height is the paper height times the writable fraction; the fitter uses
             // it as the page capacity.
             BlockHeight2 = PaperRep_Height * ScaleY;
@@ -267,7 +267,7 @@ namespace Horoscope
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
+            ContentPanel.Width = PaperRep_Width * WidthScale;
 
             // The sizes are truncated to int after scaling.
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
@@ -302,8 +302,8 @@ namespace Horoscope
             {
                 LineSpacing2 = 0.8;
             }
-            parent = new System.Windows.Controls.StackPanel();
-            parent.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            SectionStack = new System.Windows.Controls.StackPanel();
+            SectionStack.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             return BlockHeight2;
         }
@@ -324,15 +324,15 @@ namespace Horoscope
             double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
             double mrgin_tp = get_Global_Scaled_height(mgTp);
 
-            this.parentforheading = new System.Windows.Controls.StackPanel();
+            this.ContentPanel = new System.Windows.Controls.StackPanel();
 
-            this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
+            this.ContentPanel.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             BlockHeight2 = PaperRep_Height * ScaleY;
             Longitude = ScaleX;
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
+            ContentPanel.Width = PaperRep_Width * WidthScale;
 
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
             TitleFontSize = (int)((baseTitleFontSize + Padding) * Longitude);
@@ -362,8 +362,8 @@ namespace Horoscope
             {
                 LineSpacing2 = 0.8;
             }
-            parent = new System.Windows.Controls.StackPanel();
-            parent.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            SectionStack = new System.Windows.Controls.StackPanel();
+            SectionStack.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             return BlockHeight2;
         }
@@ -385,9 +385,9 @@ namespace Horoscope
             double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
             double mrgin_tp = get_Global_Scaled_height(0);
 
-            this.parentforheading = new System.Windows.Controls.StackPanel();
+            this.ContentPanel = new System.Windows.Controls.StackPanel();
 
-            this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
+            this.ContentPanel.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // For example, a height of 1000 with mgTp 50 and a fraction of 0.9 gives (1000+50)*0.9
             // = 945.
             BlockHeight2 = (PaperRep_Height + mgTp) * ScaleY;
@@ -395,7 +395,7 @@ namespace Horoscope
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
+            ContentPanel.Width = PaperRep_Width * WidthScale;
 
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
             TitleFontSize = (int)(baseTitleFontSize * Longitude);
@@ -425,8 +425,8 @@ namespace Horoscope
             {
                 LineSpacing2 = 0.8;
             }
-            parent = new System.Windows.Controls.StackPanel();
-            parent.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            SectionStack = new System.Windows.Controls.StackPanel();
+            SectionStack.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             return BlockHeight2;
         }
@@ -447,8 +447,8 @@ namespace Horoscope
             titleBlock.Margin = new Thickness(0, 0, 0, 10);
             titleBlock.Text = titleText;
             titleBlock.TextAlignment = System.Windows.TextAlignment.Center;
-            parent.Children.Add(titleBlock);
-            parentforheading.Children.Add(parent);
+            SectionStack.Children.Add(titleBlock);
+            ContentPanel.Children.Add(SectionStack);
         }
 
         /// <summary>
@@ -466,8 +466,8 @@ namespace Horoscope
             Blockset.FontSize = (6 * FontScale);
             Blockset.Text = fittedText;
             Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-            Blockset.Width = parentforheading.Width;
-            txttext.Inlines.Add(Blockset);
+            Blockset.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(Blockset);
 
             // The fitter is run only to advance the page measure; fittedText is not used
             // afterwards.
@@ -479,7 +479,7 @@ namespace Horoscope
             }
 
             Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -489,7 +489,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = headingText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Center;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
 
             EmptyLineCount = EmptyLineCount + 1;
             fittedText = "";
@@ -497,8 +497,8 @@ namespace Horoscope
             Blockset.FontSize = (6 * FontScale);
             Blockset.Text = fittedText;
             Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-            Blockset.Width = parentforheading.Width;
-            txttext.Inlines.Add(Blockset);
+            Blockset.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(Blockset);
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace Horoscope
             }
 
             TextBlock Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -541,7 +541,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = sectionText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Center;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
 
             EmptyLineCount = EmptyLineCount + 1;
             fittedText = "";
@@ -549,8 +549,8 @@ namespace Horoscope
             Blockset.FontSize = (6 * FontScale);
             Blockset.Text = fittedText;
             Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-            Blockset.Width = parentforheading.Width;
-            txttext.Inlines.Add(Blockset);
+            Blockset.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(Blockset);
             return dReturned;
         }
 
@@ -580,7 +580,7 @@ namespace Horoscope
             }
 
             TextBlock Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = sectionFontSize;
             Blockset.FontFamily = sectionFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -590,7 +590,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = sectionText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Center;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
 
             EmptyLineCount = EmptyLineCount + 1;
             fittedText = "";
@@ -598,8 +598,8 @@ namespace Horoscope
             Blockset.FontSize = (6 * FontScale);
             Blockset.Text = fittedText;
             Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-            Blockset.Width = parentforheading.Width;
-            txttext.Inlines.Add(Blockset);
+            Blockset.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(Blockset);
             return dReturned;
         }
 
@@ -629,7 +629,7 @@ namespace Horoscope
             }
 
             TextBlock Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -639,7 +639,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = sectionText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Left;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
 
             EmptyLineCount = EmptyLineCount + 1;
             fittedText = "";
@@ -647,8 +647,8 @@ namespace Horoscope
             Blockset.FontSize = (6 * FontScale);
             Blockset.Text = fittedText;
             Blockset.LineHeight = ((LineSpacing * FontScale) / 2);
-            Blockset.Width = parentforheading.Width;
-            txttext.Inlines.Add(Blockset);
+            Blockset.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(Blockset);
             return dReturned;
         }
 
@@ -663,7 +663,7 @@ namespace Horoscope
             TextBlock paragraphBlock = new TextBlock();
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
-            paragraphBlock.Width = parentforheading.Width;
+            paragraphBlock.Width = ContentPanel.Width;
             paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
             paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             int lineLimit = 0;
@@ -697,7 +697,7 @@ namespace Horoscope
                 textRun.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 paragraphBlock.Inlines.Add(textRun);
             }
-            txttext.Inlines.Add(paragraphBlock);
+            PredictionBlock.Inlines.Add(paragraphBlock);
 
             EmptyLineCount = EmptyLineCount + 1;
             fittedText = "";
@@ -705,8 +705,8 @@ namespace Horoscope
             paragraphBlock.FontSize = (6 * FontScale);
             paragraphBlock.Text = fittedText;
             paragraphBlock.LineHeight = ((LineSpacing * FontScale) / 2);
-            paragraphBlock.Width = parentforheading.Width;
-            txttext.Inlines.Add(paragraphBlock);
+            paragraphBlock.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(paragraphBlock);
         }
 
         /// <summary>
@@ -735,7 +735,7 @@ namespace Horoscope
             }
 
             TextBlock Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -745,7 +745,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = headingText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Center;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
         }
 
         /// <summary>
@@ -764,7 +764,7 @@ namespace Horoscope
             }
 
             TextBlock Blockset = new TextBlock();
-            Blockset.Width = parentforheading.Width;
+            Blockset.Width = ContentPanel.Width;
             Blockset.FontSize = blockFontSize;
             Blockset.FontFamily = blockFontFamily;
             Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
@@ -774,7 +774,7 @@ namespace Horoscope
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Blockset.Text = blockText;
             Blockset.TextAlignment = System.Windows.TextAlignment.Center;
-            txttext.Inlines.Add(Blockset);
+            PredictionBlock.Inlines.Add(Blockset);
         }
 
         /// <summary>
@@ -805,7 +805,7 @@ namespace Horoscope
             TextBlock paragraphBlock = new TextBlock();
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
-            paragraphBlock.Width = parentforheading.Width;
+            paragraphBlock.Width = ContentPanel.Width;
             paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
             paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Run textRun;
@@ -820,7 +820,7 @@ namespace Horoscope
                 textRun.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 paragraphBlock.Inlines.Add(textRun);
             }
-            txttext.Inlines.Add(paragraphBlock);
+            PredictionBlock.Inlines.Add(paragraphBlock);
         }
 
         /// <summary>
@@ -829,9 +829,9 @@ namespace Horoscope
         /// </summary>
         private void FinishPageAndStart(double mgLt, double mgRt, double mgTp, double mgBtm, double PaperRep_Width, double PaperRep_Height)
         {
-            this.parent.Children.Add(txttext);
-            this.parentforheading.Children.Add(this.parent);
-            this.Page.Children.Add(this.parentforheading);
+            this.SectionStack.Children.Add(PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
             // When printing everything, pages are counted without being added or labelled. Once
             // MaxPages is reached it returns before a new page is set up, so later text keeps
             // going into the already-attached panels.
@@ -854,14 +854,14 @@ namespace Horoscope
             StartPage();
             SetupColumnLayoutWithOffset(mgLt, mgRt, mgTp, mgBtm, PaperRep_Width, PaperRep_Height);
             ResetMeasure();
-            this.parent = new StackPanel();
-            this.txttext = new TextBlock();
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new TextBlock();
             // No height is set here, unlike the first block in RenderKootPrediction.
-            this.txttext.Width = this.parentforheading.Width;
-            this.txttext.TextWrapping = TextWrapping.Wrap;
-            this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = PrintFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -870,9 +870,9 @@ namespace Horoscope
         /// </summary>
         private void FinishPageAndStartAlt(double mgLt, double mgRt, double mgTp, double mgBtm, double PaperRep_Width, double PaperRep_Height)
         {
-            this.parent.Children.Add(txttext);
-            this.parentforheading.Children.Add(this.parent);
-            this.Page.Children.Add(this.parentforheading);
+            this.SectionStack.Children.Add(PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
             if (this.print_all)
             {
                 if (MaxPages == PageNumber2)
@@ -891,13 +891,13 @@ namespace Horoscope
             StartPage();
             SetupColumnLayout(mgLt, mgRt, mgTp, mgBtm, PaperRep_Width, PaperRep_Height);
             ResetMeasure();
-            this.parent = new StackPanel();
-            this.txttext = new TextBlock();
-            this.txttext.Width = this.parentforheading.Width;
-            this.txttext.TextWrapping = TextWrapping.Wrap;
-            this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.SectionStack = new StackPanel();
+            this.PredictionBlock = new TextBlock();
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.PredictionBlock.FontStyle = PrintFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -927,7 +927,7 @@ namespace Horoscope
             double mrgin_tp = get_Global_Scaled_height(mgTp + moveHeadingY);
 
             StackPanel titlePanel = new StackPanel();
-            titlePanel.Width = PaperRep_Width * lngPaper_Write_Width;
+            titlePanel.Width = PaperRep_Width * WidthScale;
             titlePanel.Height = PaperRep_Height * HeightScale;
             titlePanel.Margin = new Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
 
@@ -936,7 +936,7 @@ namespace Horoscope
             titleViewbox.Stretch = Stretch.Uniform;
 
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = PaperRep_Width * lngPaper_Write_Width;
+            innerPanel.Width = PaperRep_Width * WidthScale;
             innerPanel.Height = PaperRep_Height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 

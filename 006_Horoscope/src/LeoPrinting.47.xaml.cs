@@ -21,22 +21,22 @@ namespace Horoscope
             double gap)
         {
             SetupColumnLayout(x, y, width, height, columnFactor, gap);
-            var text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnGemSelectionStr"),
-                ref LanguageStrings2)[0];
+            var text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnGemSelectionStr"),
+                ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily02;
             ResetMeasure();
             var lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
             string line;
             string fitted;
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
             int consumed;
             double usedHeight = 0;
             var retried = false;
@@ -68,7 +68,7 @@ namespace Horoscope
                         }
 
                         consumed = TextLayout.FillParagraph(fitted, line, PredictionFont.Source, BodyFontSize,
-                            LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         // FillParagraph returns how many characters it placed; anything left means
                         // the line did not fit in the block.
                         line = line.Substring(consumed);
@@ -119,14 +119,14 @@ namespace Horoscope
             // The search only chose LineSpacing, so the panel and block are rebuilt and filled
             // once more with that final value.
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
 
             for (var index = 0; index < lines.Length; index++)
             {
@@ -149,13 +149,13 @@ namespace Horoscope
                     }
 
                     TextLayout.FillParagraph(fitted, line, PredictionFont.Source, BodyFontSize,
-                        LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 }
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // Restores the default spacing so the next section does not inherit the value chosen
             // here.
             LineSpacing = 22;

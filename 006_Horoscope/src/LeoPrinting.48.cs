@@ -604,7 +604,7 @@ namespace Horoscope
                 var frame = new Border();
                 frame.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 int ruleRow = 1;
                 AddVerticalRules(ref grid, 5, row + 1, ruleRow);
                 AddRowRules(ref grid, new[] { 0, 1 }, ruleRow + 1, 2);

@@ -27,7 +27,7 @@ namespace Horoscope
             string[] Dates = null;
             // The key is recorded only once, so rendering the same section again does not add a
             // duplicate entry.
-            if (!renderedKeys.Contains(currentKey)) { renderedKeys.Add(currentKey); }
+            if (!RenderedKeys.Contains(currentKey)) { RenderedKeys.Add(currentKey); }
             // When edited text exists, it is printed instead and none of the generated section
             // below is built.
             if (!TryPrintEditedPrediction(width, height, size, lineWidth, fontsize, widthSymbol))
@@ -103,14 +103,14 @@ namespace Horoscope
                 TextBlock tempTextBlock;
                 int j1;
                 int k1;
-                sectionStack = new StackPanel();
-                predictionBlock = new TextBlock();
-                predictionBlock.Height = BlockHeight2;
-                predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = this.GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = this.GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel();
+                PredictionBlock = new TextBlock();
+                PredictionBlock.Height = BlockHeight2;
+                PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = this.GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = this.GetFontStyle(Fonts.TextStyle11);
                 tempTextBlock = new TextBlock();
                 string allText = GlobalFunction.gPredictionText;
                 // Each CRLF-separated line of the first reading is written as its own heading.
@@ -127,8 +127,8 @@ namespace Horoscope
                 tempTextBlock.FontSize = (double)6 * FontScale;
                 tempTextBlock.Text = tempStr;
                 tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                tempTextBlock.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(tempTextBlock);
+                tempTextBlock.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(tempTextBlock);
                 // Ends
                 #region Ratna 2
                 prediction.GetRatnaVicharPrediction(ChartType, 0, 0, 0, 1);
@@ -172,7 +172,7 @@ namespace Horoscope
                             // LayoutLine returns the number of characters it consumed, and those
                             // characters are removed from restSentence below. If the whole line
                             // fitted, the remainder is empty.
-                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor30, predictionBlock);
+                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor30, PredictionBlock);
                             restSentence = restSentence.Substring(charLength);
 
                             // Stop when the line is fully placed, unless the block reported
@@ -203,8 +203,8 @@ namespace Horoscope
                 tempTextBlock.FontSize = (double)6 * FontScale;
                 tempTextBlock.Text = tempStr;
                 tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                tempTextBlock.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(tempTextBlock);
+                tempTextBlock.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(tempTextBlock);
                 // ends
                 #region Ratna 3
                 prediction.GetRatnaVicharPrediction(ChartType, 0, 0, 0, 2);
@@ -240,7 +240,7 @@ namespace Horoscope
                                 AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, tmpSplit.Length);
                             }
                             else { tempStr = ""; }
-                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             restSentence = restSentence.Substring(charLength);
 
                             if (restSentence.Length <= 0 && (OverflowState != 100 || k1 >= tmpSplit.Length - 1))
@@ -267,8 +267,8 @@ namespace Horoscope
                 tempTextBlock.FontSize = (double)6 * FontScale;
                 tempTextBlock.Text = tempStr;
                 tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                tempTextBlock.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(tempTextBlock);
+                tempTextBlock.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(tempTextBlock);
                 // Ends
 
                 // Ratna 4
@@ -593,7 +593,7 @@ namespace Horoscope
                                         AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                     }
                                     else { tempStr = ""; }
-                                    charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                     restSentence = restSentence.Substring(charLength);
                                     if (restSentence.Length <= 0 && (OverflowState != 100 || j3 >= splitWord.Length - 1)) { break; }
                                     else
@@ -611,8 +611,8 @@ namespace Horoscope
                     tempTextBlock.FontSize = (double)6 * FontScale;
                     tempTextBlock.Text = tempStr;
                     tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                    tempTextBlock.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(tempTextBlock);// Ends
+                    tempTextBlock.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(tempTextBlock);// Ends
                     // Moves the start index past this band for the next pass.
                     max += tempMax;
                 }
@@ -624,8 +624,8 @@ namespace Horoscope
                 tempTextBlock.FontSize = (double)6 * FontScale;
                 tempTextBlock.Text = tempStr;
                 tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                tempTextBlock.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(tempTextBlock);
+                tempTextBlock.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(tempTextBlock);
                 // Ends
 
                 // Ratna 5
@@ -661,7 +661,7 @@ namespace Horoscope
                                 AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                             }
                             else { tempStr = ""; }
-                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, predictionBlock);
+                            charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, PredictionBlock);
                             restSentence = restSentence.Substring(charLength);
                             if (restSentence.Length <= 0 && (OverflowState != 100 || j3 >= splitWord.Length - 1))
                             {
@@ -786,7 +786,7 @@ namespace Horoscope
                                     AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                 }
                                 else { tempStr = ""; }
-                                charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 restSentence = restSentence.Substring(charLength);
                                 if (restSentence.Length <= 0 && (OverflowState != 100 || lineIndex >= splitWord.Length - 1)) { break; }
                                 else
@@ -845,11 +845,11 @@ namespace Horoscope
                     // points smaller before scaling.
                     if (ChartType != 0 && ChartType != 11)
                     {
-                        CellFontSize = (int)((dashaOffset - 5) * FontScale);
+                        CellFontSize = (int)((TitleFontBase - 5) * FontScale);
                     }
                     else
                     {
-                        CellFontSize = (int)(dashaOffset * FontScale);
+                        CellFontSize = (int)(TitleFontBase * FontScale);
                     }
 
                     tempStr = "(" + Dates[dashaIndex] + " - " + Dates[dashaIndex + 1] + ")";
@@ -861,8 +861,8 @@ namespace Horoscope
                     tempTextBlock.FontSize = (double)6 * FontScale;
                     tempTextBlock.Text = tempStr;
                     tempTextBlock.LineHeight = (double)(LineSpacing * FontScale) / 2;
-                    tempTextBlock.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(tempTextBlock);
+                    tempTextBlock.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(tempTextBlock);
                     // Ends
                     // Gems Mapping
                     j = 0;
@@ -1150,7 +1150,7 @@ namespace Horoscope
                                     AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                 }
                                 else { tempStr = ""; }
-                                charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 restSentence = restSentence.Substring(charLength);
                                 if (restSentence.Length <= 0 && (OverflowState != 100 || j3 >= splitWord.Length - 1)) { break; }
                                 else
@@ -1165,9 +1165,9 @@ namespace Horoscope
                 // The text block, the stack and the panel are added in this order only after all
                 // pages have been laid out, so FinishPageAndStart calls during layout work on the
                 // panels that are current at that time.
-                sectionStack.Children.Add(predictionBlock);
-                contentPanel.Children.Add(sectionStack);
-                Page.Children.Add(contentPanel);
+                SectionStack.Children.Add(PredictionBlock);
+                ContentPanel.Children.Add(SectionStack);
+                Page.Children.Add(ContentPanel);
             }
         }
     }

@@ -19,8 +19,8 @@ namespace Horoscope
             // The heading joins segment 0 of the expanded range text and segment 3 of the
             // option-name text with one space; each expansion must yield enough segments for those
             // indexes.
-            string title = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroRange"), ref LanguageStrings2)[0]
-                         + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstrologyOptNm"), ref LanguageStrings2)[3];
+            string title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroRange"), ref LanguageResources)[0]
+                         + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstrologyOptNm"), ref LanguageResources)[3];
 
             // The layout sizes pass through unchanged.
             AddStretchedTitle(title, dTableHdr, dTable, dTableFtr, d6128, d6337, dVerticalSpace);

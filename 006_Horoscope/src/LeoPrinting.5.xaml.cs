@@ -53,19 +53,19 @@ namespace Horoscope
                 // HeaderTexts index order is the row order: [0] is the panel title, [1] to [4]
                 // label the four sun rows, and [5] to [12] label the lunar rows. Reordering any
                 // part of this join shifts every label below it.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchangStr"), ref languageResources)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lSeasons"), ref languageResources)[1] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchangStr"), ref languageResources)[3] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lSeasons"), ref languageResources)[2] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lSeasons"), ref languageResources)[3] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchangStr"), ref languageResources)[1] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchangStr"), ref languageResources)[2] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lGhatak"), ref languageResources)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchRpt3OptNm"), ref languageResources)[3] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lGhatak"), ref languageResources)[1] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lGhatak"), ref languageResources)[3] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lGhatak"), ref languageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(languageResources.GetString("Minus"), ref languageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(languageResources.GetString("lGhatak"), ref languageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(languageResources.GetString("Minus"), ref languageResources)[0] }, StringSplitOptions.None)[1], ref languageResources);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[3] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[2] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1], ref LanguageResources);
                 StackPanel H0p = new StackPanel(); H0p.Orientation = Orientation.Vertical;
                 Grid g2 = new Grid(); g2.RowDefinitions.Add(new RowDefinition()); g2.ColumnDefinitions.Add(new ColumnDefinition());
                 // g2 carries the adjusted left and top margins but the raw right and bottom values

@@ -51,14 +51,14 @@ namespace Horoscope
             // The block runs exactly once.
             do
             {
-                sectionStack = new StackPanel();
-                predictionBlock = new TextBlock();
-                predictionBlock.Height = BlockHeight2;
-                predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel();
+                PredictionBlock = new TextBlock();
+                PredictionBlock.Height = BlockHeight2;
+                PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
                 TextBlock _textBlock2Add = new TextBlock();
                 for (int i = 0; i < LifeEvensArr.Length; i++)
                 {
@@ -150,7 +150,7 @@ namespace Horoscope
                                             if (Case == 1)
                                             { 
                                                 _textBlock2Add = new TextBlock();
-                                                _textBlock2Add.Width = contentPanel.Width;
+                                                _textBlock2Add.Width = ContentPanel.Width;
                                                 _textBlock2Add.FontSize = HeadingFontSize;
                                                 _textBlock2Add.FontFamily = Fonts.TextFamily12;
                                                 _textBlock2Add.TextWrapping = TextWrapping.Wrap; ;
@@ -159,12 +159,12 @@ namespace Horoscope
                                                 _textBlock2Add.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                                                 _textBlock2Add.Text = InsertText;
                                                 _textBlock2Add.TextAlignment = TextAlignment.Left;
-                                                predictionBlock.Inlines.Add(_textBlock2Add);
+                                                PredictionBlock.Inlines.Add(_textBlock2Add);
                                                 TableNo=InsertText.Length;
                                             }
                                             else
                                             {
-                                                TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                                TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                             }
 
                                             // TableNo is the number of characters actually placed.
@@ -192,8 +192,8 @@ namespace Horoscope
                                 _textBlock2Add.FontSize = 6 * FontScale;
                                 _textBlock2Add.Text = InsertText;
                                 _textBlock2Add.LineHeight = (LineSpacing * FontScale) / 2;
-                                _textBlock2Add.Width = contentPanel.Width;
-                                predictionBlock.Inlines.Add(_textBlock2Add);
+                                _textBlock2Add.Width = ContentPanel.Width;
+                                PredictionBlock.Inlines.Add(_textBlock2Add);
                             }
                             else
                             {
@@ -222,7 +222,7 @@ namespace Horoscope
                                                 InsertText = InsertText.Substring(0, InsertText.Length - 2);
                                             }
                                             
-                                            TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                            TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                             sTemp = sTemp.Substring(TableNo);
 
@@ -239,8 +239,8 @@ namespace Horoscope
                                 _textBlock2Add.FontSize = 6 * FontScale;
                                 _textBlock2Add.Text = InsertText;
                                 _textBlock2Add.LineHeight = (LineSpacing * FontScale) / 2;
-                                _textBlock2Add.Width = contentPanel.Width;
-                                predictionBlock.Inlines.Add(_textBlock2Add);
+                                _textBlock2Add.Width = ContentPanel.Width;
+                                PredictionBlock.Inlines.Add(_textBlock2Add);
                             }
                         }
                         Case = Case + 1;
@@ -249,9 +249,9 @@ namespace Horoscope
 
                 PredictionFont = fontFamilyCopy;
 
-                sectionStack.Children.Add(predictionBlock);
-                contentPanel.Children.Add(sectionStack);
-                Page.Children.Add(contentPanel);
+                SectionStack.Children.Add(PredictionBlock);
+                ContentPanel.Children.Add(SectionStack);
+                Page.Children.Add(ContentPanel);
 
             }
             while (false);
@@ -423,7 +423,7 @@ namespace Horoscope
             // The resource strings are switched here for the labels below and restored by
             // SelectResourceByLanguage at the end. A return added between the two would leave the
             // other language active.
-            Forecasts = GlobalState.GetCurrentResourceManager();
+            LanguageResources = GlobalState.GetCurrentResourceManager();
             LoadResourceStrings();
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
             {
@@ -453,7 +453,7 @@ namespace Horoscope
                             InsertText = "";
                         }
                         
-                        TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         sTemp = sTemp.Substring(TableNo);
 
                         if (sTemp.Length > 0 || (OverflowState == 100 && JJ < lines.Length - 1))
@@ -473,8 +473,8 @@ namespace Horoscope
             _textBlock2Add.FontSize = 6 * FontScale;
             _textBlock2Add.Text = InsertText;
             _textBlock2Add.LineHeight = (LineSpacing * FontScale) / 2;
-            _textBlock2Add.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(_textBlock2Add);
+            _textBlock2Add.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(_textBlock2Add);
 
             EmptyLineCount++;
             string P_Temp;
@@ -488,7 +488,7 @@ namespace Horoscope
             _textBlock2Add = new TextBlock();
             // The planet block is a little under half the width and the result block half the
             // width. Together they fit on one line inside predictionBlock.
-            _textBlock2Add.Width = contentPanel.Width / 2.1;
+            _textBlock2Add.Width = ContentPanel.Width / 2.1;
             _textBlock2Add.FontSize = SmallFontSize2;
             _textBlock2Add.FontFamily = fontFamilyCopy;
             _textBlock2Add.LineHeight = LineSpacing * FontScale;
@@ -513,10 +513,10 @@ namespace Horoscope
                 sTemp1 = sTemp1.Substring(0, sTemp1.Length - 1);
             }
             _textBlock2Add.Text = sTemp1;
-            predictionBlock.Inlines.Add(_textBlock2Add);
+            PredictionBlock.Inlines.Add(_textBlock2Add);
 
             _textBlock2Add = new TextBlock();
-            _textBlock2Add.Width = contentPanel.Width / 2.0;
+            _textBlock2Add.Width = ContentPanel.Width / 2.0;
             _textBlock2Add.FontSize = SmallFontSize2;
             _textBlock2Add.FontFamily = fontFamilyCopy;
             _textBlock2Add.LineHeight = LineSpacing * FontScale;
@@ -535,15 +535,15 @@ namespace Horoscope
                 sTemp1 = sTemp1 + " " + eValue;
             }
             _textBlock2Add.Text = sTemp1;
-            predictionBlock.Inlines.Add(_textBlock2Add);
+            PredictionBlock.Inlines.Add(_textBlock2Add);
             EmptyLineCount++;
             InsertText = "";
             _textBlock2Add = new TextBlock();
             _textBlock2Add.FontSize = 6 * FontScale;
             _textBlock2Add.Text = InsertText;
             _textBlock2Add.LineHeight = (LineSpacing * FontScale) / 2;
-            _textBlock2Add.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(_textBlock2Add);
+            _textBlock2Add.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(_textBlock2Add);
 
             SelectResourceByLanguage();
         }
@@ -551,9 +551,9 @@ namespace Horoscope
         private void RenderReadingPage(double pHeaHeight, double pHeaWidth, double sHeaHeight, double sHeaWidth, double height_Ratio, double width_Ratio)
         {
             // currentKey is recorded once as rendered.
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             // An edited prediction, when one is printed, replaces the computed reading.
             if (TryPrintEditedPrediction(pHeaHeight, pHeaWidth, sHeaHeight, sHeaWidth, height_Ratio, width_Ratio))
@@ -585,14 +585,14 @@ namespace Horoscope
             ResetMeasure();
             string[] lines = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string sTemp = "";
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int JJ = 0; JJ < lines.Length; JJ++)
             {
                 sTemp = lines[JJ];
@@ -614,7 +614,7 @@ namespace Horoscope
                         {
                             InsertText = "";
                         }
-                        TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        TableNo = TextLayout.AddTextCell(InsertText, sTemp, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         sTemp = sTemp.Substring(TableNo);
                         // A page break when text is left over, or when the column is full and more
                         // lines follow.
@@ -625,9 +625,9 @@ namespace Horoscope
                     } while (sTemp.Length > 0);
                 }
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void RenderNavamsaReading(double pHeaHeight, double pHeaWidth, double sHeaHeight, double sHeaWidth, double height_Ratio, double width_Ratio)
@@ -668,7 +668,7 @@ namespace Horoscope
             // The measure boxes build up page text between calls, so this must run before a new
             // column starts, or old text shortens the room left.
             MeasureBox.Clear();
-            textCalc.Text = "";
+            PredictionBlock.Text = "";
             OverflowState = 0;
             EmptyLineCount = 0;
         }
@@ -690,7 +690,7 @@ namespace Horoscope
             MeasureBox.AppendText(P_Temp);
             // Layout must be updated before line indexes and lengths are read, or the box reports
             // the state before the text was added.
-            grid0.UpdateLayout();
+            LayoutRoot.UpdateLayout();
             int P_Width = 0;
             int LastVLNo = MeasureBox.GetLastVisibleLineIndex();
 
@@ -698,7 +698,7 @@ namespace Horoscope
             {
                 P_Width = P_Width + MeasureBox.GetLineLength(i);
             }
-            Grid01.Visibility = Visibility.Collapsed;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
 
             return P_Width;
         }
@@ -719,7 +719,7 @@ namespace Horoscope
             MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             MeasureBox.TextAlignment = TextAlignment.Justify;
             MeasureBox.AppendText(P_Temp);
-            grid0.UpdateLayout();
+            LayoutRoot.UpdateLayout();
 
             int P_Width = 0;
             double tCurrent = 0;
@@ -747,7 +747,7 @@ namespace Horoscope
             }
 
             P_Temp2 = P_Temp.Substring(0, P_Width);
-            Grid01.Visibility = Visibility.Collapsed;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
 
             return tCurrent;
         }
@@ -767,7 +767,7 @@ namespace Horoscope
             MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             MeasureBox.TextAlignment = TextAlignment.Justify;
             MeasureBox.AppendText(P_Temp);
-            grid0.UpdateLayout();
+            LayoutRoot.UpdateLayout();
 
             int P_Width = 0;
             double tCurrent = 0;
@@ -789,7 +789,7 @@ namespace Horoscope
             }
 
             P_Temp2 = P_Temp.Substring(0, P_Width);
-            Grid01.Visibility = Visibility.Collapsed;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
 
             return tCurrent;
         }
@@ -805,29 +805,29 @@ namespace Horoscope
             MeasureBox.TextAlignment = TextAlignment.Justify;
             MeasureBox.AppendText(P_Temp);
 
-            textCalc.Height = Height_parameter;
-            textCalc.Width = Width_parameter;
-            textCalc.LineHeight = (LineSpacing * FontScale);
-            textCalc.FontFamily = PredictionFont;
-            textCalc.FontSize = SmallFontSize2;
-            textCalc.TextWrapping = TextWrapping.Wrap;
-            textCalc.TextAlignment = TextAlignment.Justify;
-            textCalc.Text += P_Temp;
+            PredictionBlock.Height = Height_parameter;
+            PredictionBlock.Width = Width_parameter;
+            PredictionBlock.LineHeight = (LineSpacing * FontScale);
+            PredictionBlock.FontFamily = PredictionFont;
+            PredictionBlock.FontSize = SmallFontSize2;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.Text += P_Temp;
 
-            grid0.UpdateLayout();
+            LayoutRoot.UpdateLayout();
 
-            double P_Height = textCalc.LineHeight / 2;
+            double P_Height = PredictionBlock.LineHeight / 2;
 
             // Lines that fit on the page: the text height divided by the line height, less half a
             // line for every blank line or spacer counted so far. For example, a height of 600, a
             // line height of 20 and 4 blank lines give floor(30 - 2) = 28.
-            int P_LastVLNo = (int)Math.Floor(textCalc.Height / textCalc.LineHeight - EmptyLineCount * 0.5);
+            int P_LastVLNo = (int)Math.Floor(PredictionBlock.Height / PredictionBlock.LineHeight - EmptyLineCount * 0.5);
 
             if (this.ChartType != 0 && this.ChartType != 11)
             {
                 // Chart types other than 0 and 11 keep one more line free at the foot of the
                 // column, so the same numbers give 27.
-                P_LastVLNo = (int)Math.Floor(textCalc.Height / textCalc.LineHeight - EmptyLineCount * 0.5 - 1);
+                P_LastVLNo = (int)Math.Floor(PredictionBlock.Height / PredictionBlock.LineHeight - EmptyLineCount * 0.5 - 1);
             }
 
             int P_CurrentVLNo = MeasureBox.GetLastVisibleLineIndex();
@@ -871,8 +871,8 @@ namespace Horoscope
             }
             // The returned height covers the visible lines plus 10 units of margin. For example, 5
             // lines at a line height of 20 give 110.
-            P_Height = (P_CurrentVLNo + 1) * textCalc.LineHeight + 10;
-            Grid01.Visibility = Visibility.Collapsed;
+            P_Height = (P_CurrentVLNo + 1) * PredictionBlock.LineHeight + 10;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
 
             return P_Height;
         }
@@ -883,7 +883,7 @@ namespace Horoscope
         /// </summary>
         private void GetVisibleLineLimit(ref int PCS)
         {
-            int P_LastVLNo = (int)Math.Floor(textCalc.Height / textCalc.LineHeight - (EmptyLineCount + 1) * 0.5) - 1;
+            int P_LastVLNo = (int)Math.Floor(PredictionBlock.Height / PredictionBlock.LineHeight - (EmptyLineCount + 1) * 0.5) - 1;
 
             int P_CurrentVLNo = MeasureBox.GetLastVisibleLineIndex();
             HasMoreText = true;
@@ -896,7 +896,7 @@ namespace Horoscope
                 PCS = P_CurrentVLNo;
             }
 
-            Grid01.Visibility = Visibility.Collapsed;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
         }
         /// <summary>
         /// Same test as GetVisibleLineLimit, but with a two-line margin and no extra half line
@@ -904,7 +904,7 @@ namespace Horoscope
         /// </summary>
         private void GetVisibleLineLimitShort(ref int PCS)
         {
-            int P_LastVLNo = (int)Math.Floor(textCalc.Height / textCalc.LineHeight - (EmptyLineCount) * 0.5) - 1;
+            int P_LastVLNo = (int)Math.Floor(PredictionBlock.Height / PredictionBlock.LineHeight - (EmptyLineCount) * 0.5) - 1;
 
             int P_CurrentVLNo = MeasureBox.GetLastVisibleLineIndex();
             HasMoreText = true;
@@ -917,7 +917,7 @@ namespace Horoscope
                 PCS = P_CurrentVLNo;
             }
 
-            Grid01.Visibility = Visibility.Collapsed;
+            ExtraOptionsPanel.Visibility = Visibility.Collapsed;
         }
         #endregion Section 1. Basic Prediction functions
     }

@@ -48,15 +48,15 @@ namespace Horoscope
 
             string fText;
             string g;
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
 
-            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
             ThemePalette reSet;
             reSet = GlobalState.LoadFontSchemeWithCount();
@@ -113,7 +113,7 @@ namespace Horoscope
                         // FillTextBlock returns n, the number of characters it placed.
                         // Substring(n) keeps the unplaced tail, and n equal to the length leaves
                         // an empty string.
-                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         fText = fText.Substring(n);
                         // The loop stops once the line is fully placed, unless OverflowState is
                         // 100 and more lines follow. In that case the page is finished before the
@@ -158,7 +158,7 @@ namespace Horoscope
                     {
                         AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
                     }
-                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     fText = fText.Substring(n);
                     if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
                     {
@@ -170,9 +170,9 @@ namespace Horoscope
             }
             // The finished block is nested predictionBlock → sectionStack → contentPanel → Page.
             // This is done once, after all text, so everything added above reaches the page.
-            this.sectionStack.Children.Add(predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
         
         /// <summary>
@@ -183,9 +183,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so it counts as rendered even when
             // edited text replaces the generated reading.
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             // When edited prediction text exists, it is printed instead and no generated reading
             // is fetched.
@@ -210,13 +210,13 @@ namespace Horoscope
             TextBlock blockText = new TextBlock();
             string str = "";
             string fText = "";
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
             ThemePalette reSet;
             reSet = GlobalState.LoadFontSchemeWithCount();
@@ -242,8 +242,8 @@ namespace Horoscope
                 blockText.Text = str;
                 blockText.LineHeight = LineSpacing * FontScale / 2;
 
-                blockText.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(blockText);
+                blockText.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(blockText);
             }
 
             p.GetReadingKaalSarp(ChartType, false, 0);
@@ -284,7 +284,7 @@ namespace Horoscope
                         {
                             AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out str, ref OverflowState, LineSep2.Length);
                         }
-                        n = TextLayout.FillTextBlock(str, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        n = TextLayout.FillTextBlock(str, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         fText = fText.Substring(n);
                         if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
                         {
@@ -310,9 +310,9 @@ namespace Horoscope
                 }
             }
 
-            this.sectionStack.Children.Add(this.predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
         
         /// <summary>
@@ -483,9 +483,9 @@ namespace Horoscope
         /// </summary>
         private void PrintGocharReadings(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
         {
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             // Edited text replaces the whole seven-part transit output.
             if (TryPrintEditedPrediction(cm_w, cm_h, i_w, i_h, w, h))
@@ -520,15 +520,15 @@ namespace Horoscope
 
             TextBlock blockText = new TextBlock();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
 
-            predictionBlock.Width = contentPanel.Width;
+            PredictionBlock.Width = ContentPanel.Width;
 
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
 
             string clr = GlobalFunction.gPredictionText;
@@ -558,7 +558,7 @@ namespace Horoscope
                     {
                         AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep13.Length);
                     }
-                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     fText = fText.Substring(n);
                     if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep13.Length - 1))))
                     {
@@ -588,8 +588,8 @@ namespace Horoscope
             blockText.Text = g;
             blockText.LineHeight = LineSpacing * FontScale / 2;
 
-            blockText.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(blockText);
+            blockText.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(blockText);
 
             p.GetGocharReading(StartYear, (byte)1, ChartType);
             // The font scheme is reloaded and PredictionFont picked again before each new reading.
@@ -629,7 +629,7 @@ namespace Horoscope
                     {
                         AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
                     }
-                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     fText = fText.Substring(n);
                     if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep.Length - 1))))
                     {
@@ -656,8 +656,8 @@ namespace Horoscope
             blockText.Text = g;
             blockText.LineHeight = LineSpacing * FontScale / 2;
 
-            blockText.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(blockText);
+            blockText.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(blockText);
 
             p.GetGocharReading(StartYear, (byte)2, ChartType);
             reSet = GlobalState.LoadFontSchemeWithCount();
@@ -694,7 +694,7 @@ namespace Horoscope
                     {
                         AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
                     }
-                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     fText = fText.Substring(n);
                     if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
                     {
@@ -723,8 +723,8 @@ namespace Horoscope
             blockText.Text = g;
             blockText.LineHeight = LineSpacing * FontScale / 2;
 
-            blockText.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(blockText);
+            blockText.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(blockText);
             p.GetGocharReading(StartYear, (byte)(3), ChartType);
             reSet = GlobalState.LoadFontSchemeWithCount();
             if (GlobalFunction.PredictionFontFamily == 1)
@@ -767,7 +767,7 @@ namespace Horoscope
                     {
                         AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep3.Length);
                     }
-                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     fText = fText.Substring(n);
                     if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep3.Length - 1))))
                     {
@@ -794,8 +794,8 @@ namespace Horoscope
             blockText.Text = g;
             blockText.LineHeight = LineSpacing * FontScale / 2;
 
-            blockText.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(blockText);
+            blockText.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(blockText);
 
             // Readings 4, 5 and 6 share this loop. m runs from 0 to 2, giving variant 4 + m.
             for (byte m = 0; m < 3; m++)
@@ -837,7 +837,7 @@ namespace Horoscope
                         {
                             AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep4.Length);
                         }
-                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         fText = fText.Substring(n);
                         if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep4.Length - 1))))
                         {
@@ -868,15 +868,15 @@ namespace Horoscope
                     blockText.Text = g;
                     blockText.LineHeight = LineSpacing * FontScale / 2;
 
-                    blockText.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(blockText);
+                    blockText.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(blockText);
                 }
 
             }
 
-            this.sectionStack.Children.Add(this.predictionBlock);
-            this.contentPanel.Children.Add(this.sectionStack);
-            this.Page.Children.Add(this.contentPanel);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            this.Page.Children.Add(this.ContentPanel);
         }
 
         #endregion

@@ -29,16 +29,16 @@ namespace Horoscope
             Prediction prediction = new Prediction();
             ResetMeasure();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string outputText = "";
             string lineText = "";
             string[] lines;
@@ -117,7 +117,7 @@ namespace Horoscope
                             // AppendWrappedText returns how many characters of lineText it placed;
                             // Substring(i) needs 0 <= i <= lineText.Length, and an empty lineText
                             // with i = 0 leaves it empty.
-                            i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             lineText = lineText.Substring(i);
 
                             // Leaves without a page break when the line is used up, unless
@@ -142,15 +142,15 @@ namespace Horoscope
                 spacer.FontSize = 6d * FontScale;
                 spacer.Text = outputText;
                 spacer.LineHeight = LineSpacing * FontScale / 2d;
-                spacer.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(spacer);
+                spacer.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(spacer);
             }
 
             // The shared block is attached to the page tree only once, after all twelve months,
             // and holds whatever remained after the last page break.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace Horoscope
             // Uses the smaller of ScaleX and verticalScale so fonts shrink with the tighter
             // dimension.
             if (ScaleX > ScaleY) scale = ScaleY;
-            pagePanel.Width = olHeight * widthScale;
+            pagePanel.Width = olHeight * WidthScale;
             pagePanel.Height = olWidth * HeightScale;
 
 
@@ -355,7 +355,7 @@ namespace Horoscope
 
                 scale = ScaleX;
                 if (ScaleX > ScaleY) scale = ScaleY;
-                pagePanel.Width = olHeight * widthScale;
+                pagePanel.Width = olHeight * WidthScale;
                 pagePanel.Height = olWidth * HeightScale;
 
                 SmallFontSize2 = (int)((textFontSize + Padding) * scale);
@@ -420,16 +420,16 @@ namespace Horoscope
             int i = 0;
             Prediction prediction = new Prediction();
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string lineText = "";
             string outputText = "";
             string[] lines;
@@ -493,7 +493,7 @@ namespace Horoscope
                             {
                                 outputText = "";
                             }
-                            i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             lineText = lineText.Substring(i);
                             if (lineText.Length <= 0 && (OverflowState != 100 || line >= lines.Length - 1)) break;
                             else FinishPageAndStart(olHeight, 0, MarginTop, 0, MarginLeft, MarginRight);
@@ -501,7 +501,7 @@ namespace Horoscope
                     }
                 }
 
-                EmptyLineCount++; outputText = ""; TextBlock monthSpacer = new TextBlock(); monthSpacer.FontSize = 6d * FontScale; monthSpacer.Text = outputText; monthSpacer.LineHeight = LineSpacing * FontScale / 2d; monthSpacer.Width = contentPanel.Width; predictionBlock.Inlines.Add(monthSpacer);
+                EmptyLineCount++; outputText = ""; TextBlock monthSpacer = new TextBlock(); monthSpacer.FontSize = 6d * FontScale; monthSpacer.Text = outputText; monthSpacer.LineHeight = LineSpacing * FontScale / 2d; monthSpacer.Width = ContentPanel.Width; PredictionBlock.Inlines.Add(monthSpacer);
 
                 // Fills one prediction code and one area code per day; both arrays are indexed by
                 // the same day index, so they must have equal length.
@@ -558,7 +558,7 @@ namespace Horoscope
                                 {
                                     outputText = "";
                                 }
-                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 lineText = lineText.Substring(i);
                                 if (lineText.Length <= 0 && (OverflowState != 100 || line >= lines.Length - 1)) break;
                                 else FinishPageAndStart(olHeight, 0, MarginTop, 0, MarginLeft, MarginRight);
@@ -566,7 +566,7 @@ namespace Horoscope
                         }
                     }
 
-                    EmptyLineCount++; outputText = ""; TextBlock daySpacer = new TextBlock(); daySpacer.FontSize = 6d * FontScale; daySpacer.Text = outputText; daySpacer.LineHeight = LineSpacing * FontScale / 2d; daySpacer.Width = contentPanel.Width; predictionBlock.Inlines.Add(daySpacer);
+                    EmptyLineCount++; outputText = ""; TextBlock daySpacer = new TextBlock(); daySpacer.FontSize = 6d * FontScale; daySpacer.Text = outputText; daySpacer.LineHeight = LineSpacing * FontScale / 2d; daySpacer.Width = ContentPanel.Width; PredictionBlock.Inlines.Add(daySpacer);
                 }
 
                 // No page break after December, so the final page is closed by the caller.
@@ -576,9 +576,9 @@ namespace Horoscope
                 }
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -613,9 +613,9 @@ namespace Horoscope
             byte subPeriodIndex = 0;
             // currentKey is recorded before any output, so it is counted as rendered even when the
             // edited text is printed instead.
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             // When TryPrintEditedPrediction returns true, the generated text is skipped entirely.
@@ -628,16 +628,16 @@ namespace Horoscope
             Prediction prediction = new Prediction();
 
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string lineText = "";
             string outputText = "";
             string[] lines;
@@ -696,7 +696,7 @@ namespace Horoscope
                                 {
                                     outputText = "";
                                 }
-                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 lineText = lineText.Substring(i);
                                 if (lineText.Length <= 0 && (OverflowState != 100 || line >= lines.Length - 1)) break;
                                 else FinishPageAndStart(olHeight, 0, MarginTop, 0, MarginLeft, MarginRight);
@@ -704,7 +704,7 @@ namespace Horoscope
                         }
                     }
 
-                    EmptyLineCount++; outputText = ""; TextBlock partSpacer = new TextBlock(); partSpacer.FontSize = 6d * FontScale; partSpacer.Text = outputText; partSpacer.LineHeight = LineSpacing * FontScale / 2d; partSpacer.Width = contentPanel.Width; predictionBlock.Inlines.Add(partSpacer);
+                    EmptyLineCount++; outputText = ""; TextBlock partSpacer = new TextBlock(); partSpacer.FontSize = 6d * FontScale; partSpacer.Text = outputText; partSpacer.LineHeight = LineSpacing * FontScale / 2d; partSpacer.Width = ContentPanel.Width; PredictionBlock.Inlines.Add(partSpacer);
                 }
                 part++;
             } while (part <= 8);
@@ -766,7 +766,7 @@ namespace Horoscope
                                 {
                                     outputText = "";
                                 }
-                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                i = TextLayout.AppendWrappedText(outputText, lineText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 lineText = lineText.Substring(i);
                                 if (lineText.Length <= 0 && (OverflowState != 100 || line >= lines.Length - 1)) break;
                                 else FinishPageAndStart(olHeight, 0, MarginTop, 0, MarginLeft, MarginRight);
@@ -774,13 +774,13 @@ namespace Horoscope
                         }
                     }
 
-                    EmptyLineCount++; outputText = ""; TextBlock sectionSpacer = new TextBlock(); sectionSpacer.FontSize = 6d * FontScale; sectionSpacer.Text = outputText; sectionSpacer.LineHeight = LineSpacing * FontScale / 2d; sectionSpacer.Width = contentPanel.Width; predictionBlock.Inlines.Add(sectionSpacer);
+                    EmptyLineCount++; outputText = ""; TextBlock sectionSpacer = new TextBlock(); sectionSpacer.FontSize = 6d * FontScale; sectionSpacer.Text = outputText; sectionSpacer.LineHeight = LineSpacing * FontScale / 2d; sectionSpacer.Width = ContentPanel.Width; PredictionBlock.Inlines.Add(sectionSpacer);
                 }
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

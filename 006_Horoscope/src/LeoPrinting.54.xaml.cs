@@ -33,18 +33,18 @@ namespace Horoscope
 
             ResetMeasure();
 
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new TextBlock();
 
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
 
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
             int i1, i2, i4;
             string dispStr = "", val = "";
             string[] line, line2, line3, line4;
@@ -89,7 +89,7 @@ namespace Horoscope
 
                     // Returns how many characters of val were actually placed. Only that prefix is
                     // removed, and the rest is retried on a fresh page.
-                    i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                     val = val.Substring(i);
 
@@ -118,8 +118,8 @@ namespace Horoscope
             _t2.Text = dispStr;
             _t2.LineHeight = LineSpacing * FontScale / 2;
 
-            _t2.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(_t2);
+            _t2.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(_t2);
 
             string cycleName = "";
 
@@ -197,7 +197,7 @@ namespace Horoscope
                             else dispStr = "";
 
                             i1 = i1;
-                            int used = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            int used = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             val = val.Substring(used);
 
                             if (val.Length <= 0 && (OverflowState != 100 || i1 >= line2.Length - 1)) break;
@@ -215,8 +215,8 @@ namespace Horoscope
                     _t2.Text = dispStr;
                     _t2.LineHeight = LineSpacing * FontScale / 2;
 
-                    _t2.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(_t2);
+                    _t2.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(_t2);
 
                     // The earlier cycleNo is replaced here based on the position from the Moon
                     // sign. Positions 1 and 4 give 2, and position 2 gives 3. Positions 8 and 12
@@ -258,7 +258,7 @@ namespace Horoscope
                             if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line3.Length);
                             else dispStr = "";
 
-                            int used = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            int used = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             val = val.Substring(used);
 
                             if (val.Length <= 0 && (OverflowState != 100 || i2 >= line3.Length - 1)) break;
@@ -276,8 +276,8 @@ namespace Horoscope
                     _t2.Text = dispStr;
                     _t2.LineHeight = LineSpacing * FontScale / 2;
 
-                    _t2.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(_t2);
+                    _t2.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(_t2);
 
                 }//For Number of Sadesati Starts
 
@@ -291,8 +291,8 @@ namespace Horoscope
                 _t2.Text = dispStr;
                 _t2.LineHeight = LineSpacing * FontScale / 2;
 
-                _t2.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(_t2);
+                _t2.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(_t2);
 
             }//Next Sadesati Cycle Loop End
 
@@ -324,7 +324,7 @@ namespace Horoscope
                     if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line4.Length);
                     else dispStr = "";
 
-                    i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     val = val.Substring(i);
 
                     if (val.Length <= 0 && (OverflowState != 100 || i4 >= line4.Length - 1)) break;
@@ -337,10 +337,10 @@ namespace Horoscope
             // predictionBlock and the stacks are attached only once, after all text has been
             // appended. Pages already finished by FinishPageAndStart were completed before this
             // point.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
 
-            this.Page.Children.Add(contentPanel);
+            this.Page.Children.Add(ContentPanel);
 
             return;
         }
@@ -361,7 +361,7 @@ namespace Horoscope
         {
             // The key is recorded before the early return, so a page printed from edited text is
             // still marked as rendered.
-            if (!renderedKeys.Contains(currentKey)) renderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
             if (TryPrintEditedPrediction(l, t, b, h, fontSzPct, maxY) == true) return;
 
             SetupColumnLayout(l, t, b, h, fontSzPct, maxY);
@@ -371,18 +371,18 @@ namespace Horoscope
 
             ResetMeasure();
 
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new TextBlock();
 
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
 
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
             string s = "";
             string[] line;
             int j, k;
@@ -414,7 +414,7 @@ namespace Horoscope
 
             string planetMazag = GlobalFunction.GetTable_Notes("Pitridosh", indx, 8);
             string connectWord = GlobalFunction.GetTable_Notes("Pitridosh", indx, 9);
-            string[] strArr = GlobalState.ExpandTemplateSegments(resMngr.GetString("AstroPlanetNm"), ref LanguageStrings2);
+            string[] strArr = GlobalState.ExpandTemplateSegments(resMngr.GetString("AstroPlanetNm"), ref LanguageResources);
             // Index 0 is empty, 1 and 2 are planet names 7 and 8, and 3 joins both with the
             // connecting word. strArr must hold at least nine entries.
             string[] pitridoshtot = new string[] { "", strArr[7], strArr[8], strArr[7] + " " + connectWord + " " + strArr[8] };
@@ -488,7 +488,7 @@ namespace Horoscope
                             while (dispStr.EndsWith("\r\n")) dispStr = dispStr.Substring(0, dispStr.Length - 2);
                             TextBlock txtBlock = new TextBlock();
 
-                            txtBlock.Width = contentPanel.Width;
+                            txtBlock.Width = ContentPanel.Width;
                             txtBlock.FontSize = HeadingFontSize;
                             txtBlock.FontFamily = Fonts.TextFamily12;
                             txtBlock.FontWeight = Get_fntWeight(Fonts.TextStyle12);
@@ -500,7 +500,7 @@ namespace Horoscope
                             txtBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                             txtBlock.Text = dispStr;
                             txtBlock.TextAlignment = TextAlignment.Left;
-                            predictionBlock.Inlines.Add(txtBlock);
+                            PredictionBlock.Inlines.Add(txtBlock);
 
                             // Trailing CRLF was removed from dispStr above, so its length is the
                             // number of verse characters placed. The rest continues on the next
@@ -520,7 +520,7 @@ namespace Horoscope
                             if (s.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, s + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length);
                             else dispStr = "";
 
-                            i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, s, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, s, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             s = s.Substring(i);
 
                             if (s.Length <= 0 && (OverflowState != 100 || k >= line.Length - 1)) break;
@@ -544,14 +544,14 @@ namespace Horoscope
                     _t2.Text = dispStr;
                     _t2.LineHeight = LineSpacing * FontScale / 2;
 
-                    _t2.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(_t2);
+                    _t2.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(_t2);
                 }
             }//for j
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            this.Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            this.Page.Children.Add(ContentPanel);
         }
     }
 }

@@ -79,14 +79,14 @@ namespace Horoscope
                 // The full lAvakhada string is expanded again on every pass, and entry i is taken
                 // from it. The string must expand to at least 12 segments, or indexing throws on
                 // the last passes.
-                string entry = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[i];
+                string entry = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[i];
                 if (i >= 4 && i <= 8)
                 {
                     // Entries 4 to 8 must contain the Minus text. Without it, Split returns a
                     // single piece and halves[1] throws IndexOutOfRangeException. If an entry
                     // holds a second Minus, the text after it is dropped, because only halves[0]
                     // and halves[1] are appended.
-                    string[] halves = entry.Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None);
+                    string[] halves = entry.Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None);
                     template.Append(halves[0]);
                     template.Append(GlobalState.SegmentSeparator);
                     template.Append(halves[1]);
@@ -104,7 +104,7 @@ namespace Horoscope
             }
             // labels holds the 17 segments described above. The rows below pick them by fixed
             // index and not in order.
-            labels = GlobalState.ExpandTemplateSegments(template.ToString(), ref LanguageStrings2);
+            labels = GlobalState.ExpandTemplateSegments(template.ToString(), ref LanguageResources);
             Grid table = new Grid();
             // The table, frame and box all get the same size, width × WidthScale by height ×
             // HeightScale. The Viewbox is what maps the table onto the page at that size.
@@ -210,7 +210,7 @@ namespace Horoscope
             TextBlock caption = new TextBlock();
             // Shows the text of labels[0] before the first Minus text. If labels[0] has no Minus,
             // Split returns it whole, so this row does not throw on a missing Minus.
-            caption.Text = labels[0].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+            caption.Text = labels[0].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
             caption.FontFamily = Fonts.LabelFamily;
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
@@ -372,7 +372,7 @@ namespace Horoscope
             caption = new TextBlock();
             // Shows the text of labels[1] before the first Minus text. If there is no Minus, the
             // whole label is shown.
-            caption.Text = labels[1].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+            caption.Text = labels[1].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0];
             caption.FontFamily = Fonts.LabelFamily;
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
@@ -698,7 +698,7 @@ namespace Horoscope
             // entry 2, which the loop above does not split, so that entry must still contain the
             // Minus text. Without it, Split returns one piece and [1] throws
             // IndexOutOfRangeException.
-            caption.Text = labels[2].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+            caption.Text = labels[2].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1];
             caption.FontFamily = Fonts.LabelFamily;
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
@@ -1586,7 +1586,7 @@ namespace Horoscope
             caption = new TextBlock();
             // This caption comes from PrnBirthDetailStr, not lAvakhada. That string must expand to
             // at least 12 segments. Segment 11 has its surrounding whitespace trimmed.
-            caption.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[11].Trim();
+            caption.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[11].Trim();
             caption.FontFamily = Fonts.LabelFamily;
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);

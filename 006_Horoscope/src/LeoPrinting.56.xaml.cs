@@ -106,52 +106,52 @@ namespace Horoscope
 
 			List<string> parts = new List<string>();
 
-			// LanguageStrings2 is passed by ref on every call, so any call may replace it for the
+			// LanguageResources is passed by ref on every call, so any call may replace it for the
 			// calls that follow. The resource is fetched and split again for each piece.
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[1]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[2]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[3]);
 			parts.Add(ChartData.Separator);
 			// Pieces 4 to 8 are each split at the first entry of the "Minus" resource, and both
 			// halves are added separately. If a piece lacks that text, String.Split returns one
 			// element and the [1] on the next line throws IndexOutOfRangeException.
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[4].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[4].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new string[] {ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1]);
 			parts.Add(ChartData.Separator);
 			// Pieces 9 to 11 are added whole. The code reads up to index 11, so the resource must
 			// split into at least 12 pieces.
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[9]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[10]);
 			parts.Add(ChartData.Separator);
-			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11]);
+			parts.Add(ChartData.SplitResourceText(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[11]);
 
 			// If each piece contributes one label, the order is: 0 to 3 for pieces 0 to 3, 4 and 5
 			// for the halves of piece 4, 6 and 7 for piece 5, 8 and 9 for piece 6, 10 and 11 for
 			// piece 7, 12 and 13 for piece 8, then 14 to 16 for pieces 9 to 11. The rows below use
 			// indices up to 16.
-			string[] labels = ChartData.SplitResourceText(String.Concat(parts.ToArray()), ref LanguageStrings2);
+			string[] labels = ChartData.SplitResourceText(String.Concat(parts.ToArray()), ref LanguageResources);
 
 			
 			// The table gets the same outer size as the host and the Viewbox, so Stretch.Fill only
@@ -221,7 +221,7 @@ namespace Horoscope
 			cell.FontStyle = GetFontStyle(Fonts.ValueFontSpec);
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -282,7 +282,7 @@ namespace Horoscope
 
 			// Keeps the text before the first "Minus" entry. If that text is absent, the whole
 			// label is kept.
-			TextBlock label = new TextBlock { Text = labels[0].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] };
+			TextBlock label = new TextBlock { Text = labels[0].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] };
 			
 			label.FontFamily = Fonts.LabelFamily;
 			
@@ -310,7 +310,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -340,7 +340,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -420,7 +420,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -451,7 +451,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -502,7 +502,7 @@ namespace Horoscope
 			cell.Inlines.Add(rule);
 
 
-			label = new TextBlock { Text = labels[1].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0]};
+			label = new TextBlock { Text = labels[1].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0]};
 			
 			label.FontFamily = Fonts.LabelFamily;
 			
@@ -528,7 +528,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -559,7 +559,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -638,7 +638,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -668,7 +668,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -747,7 +747,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -777,7 +777,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -857,7 +857,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -887,7 +887,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -942,7 +942,7 @@ namespace Horoscope
 
 			// Takes the text after the first "Minus" entry. If labels[2] lacks that text, Split
 			// returns one element and [1] throws IndexOutOfRangeException.
-			label = new TextBlock { Text = labels[2].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1]};
+			label = new TextBlock { Text = labels[2].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1]};
 			
 			label.FontFamily = Fonts.LabelFamily;
 			
@@ -968,7 +968,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -999,7 +999,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1079,7 +1079,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1109,7 +1109,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1188,7 +1188,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1219,7 +1219,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1300,7 +1300,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1332,7 +1332,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1411,7 +1411,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1441,7 +1441,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1520,7 +1520,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1550,7 +1550,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1629,7 +1629,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1659,7 +1659,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1738,7 +1738,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1768,7 +1768,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1847,7 +1847,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1877,7 +1877,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -1956,7 +1956,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 
@@ -1987,7 +1987,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  0, 0, ColumnGapRight, 0 );
+			cell.Margin = new Thickness(  0, 0, BorderPadRight, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 
@@ -2066,7 +2066,7 @@ namespace Horoscope
 
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			cell.Margin = new Thickness(  ColumnGapLeft, 0, 0, 0 );
+			cell.Margin = new Thickness(  BorderPadLeft, 0, 0, 0 );
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 

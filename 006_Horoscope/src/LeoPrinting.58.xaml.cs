@@ -122,17 +122,17 @@ namespace Horoscope
 			String[] lines = null;
 			string remaining = "";
 			PredictionFont = Fonts.BodyFont;
-			sectionStack = new StackPanel();
-			predictionBlock = new TextBlock();
+			SectionStack = new StackPanel();
+			PredictionBlock = new TextBlock();
 			// The block starts with the height left on the current page. After each page break it
 			// is reset to PrintableHeight, so only the first page uses the smaller leftover
 			// height.
-			predictionBlock.Height = BlockHeight2;
-			predictionBlock.Width = contentPanel.Width;
-			predictionBlock.TextWrapping = TextWrapping.Wrap;
-			predictionBlock.TextAlignment = TextAlignment.Justify;
-			predictionBlock.FontWeight = GetFontWeight(Fonts.BodyStyle);
-			predictionBlock.FontStyle = GetFontStyle(Fonts.BodyStyle);
+			PredictionBlock.Height = BlockHeight2;
+			PredictionBlock.Width = ContentPanel.Width;
+			PredictionBlock.TextWrapping = TextWrapping.Wrap;
+			PredictionBlock.TextAlignment = TextAlignment.Justify;
+			PredictionBlock.FontWeight = GetFontWeight(Fonts.BodyStyle);
+			PredictionBlock.FontStyle = GetFontStyle(Fonts.BodyStyle);
 			string fitted;
 			TextBlock spacer = new TextBlock();
 			// Runs once per section, with section going 1, 2, 3. The exit test sits at the bottom,
@@ -321,7 +321,7 @@ namespace Horoscope
 								// both partners' names in the name font and colours. It returns
 								// how many characters it used, which are cut from "remaining" so
 								// any leftover goes on the next page.
-								consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, predictionBlock);
+								consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, PredictionBlock);
 								remaining = remaining.Substring(consumed);
 								// Leaves the loop when the line is finished, unless overflow is at
 								// 100 and more lines follow. In that case a page break is forced
@@ -348,8 +348,8 @@ namespace Horoscope
 					spacer.FontSize = 6.0 * FontScale;
 					spacer.Text = fitted;
 					spacer.LineHeight = LineSpacing * FontScale / 2.0;
-					spacer.Width = contentPanel.Width;
-					predictionBlock.Inlines.Add(spacer);
+					spacer.Width = ContentPanel.Width;
+					PredictionBlock.Inlines.Add(spacer);
 				}
 				else if (section == 2)
 				{
@@ -1576,7 +1576,7 @@ namespace Horoscope
 												parts = new string[2];
 												parts[0] = DallaRa.GlobalFunction.MaleSet.Name;
 												parts[1] = DallaRa.GlobalFunction.FemaleSet.Name;
-												consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, predictionBlock);
+												consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, PredictionBlock);
 												remaining = remaining.Substring(consumed);
 												if (remaining.Length <= 0 && (OverflowState != 100 || segmentLineIndex >= lines.Length - 1))
 												{
@@ -1598,8 +1598,8 @@ namespace Horoscope
 					spacer.FontSize = 6.0 * FontScale;
 					spacer.Text = fitted;
 					spacer.LineHeight = LineSpacing * FontScale / 2.0;
-					spacer.Width = contentPanel.Width;
-					predictionBlock.Inlines.Add(spacer);
+					spacer.Width = ContentPanel.Width;
+					PredictionBlock.Inlines.Add(spacer);
 				}
 				else if (section == 3)
 				{
@@ -1708,7 +1708,7 @@ namespace Horoscope
 								parts = new string[2];
 								parts[0] = DallaRa.GlobalFunction.MaleSet.Name;
 								parts[1] = DallaRa.GlobalFunction.FemaleSet.Name;
-								consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, predictionBlock);
+								consumed = TextLayout.AddFormattedText(lineText, fontSource, sizeIndex, lineHeight, parts, Fonts.NameFont.Source, GlobalState.DefaultScheme.PrimaryBrushColor, GlobalState.DefaultScheme.SecondaryBrushColor, ChartType, PredictionBlock);
 								remaining = remaining.Substring(consumed);
 								if (remaining.Length <= 0 && (OverflowState != 100 || conclusionLineIndex >= lines.Length - 1))
 								{
@@ -1727,9 +1727,9 @@ namespace Horoscope
 				section++;
 			}
             
-			sectionStack.Children.Add(predictionBlock);
-			contentPanel.Children.Add(sectionStack);
-			Page.Children.Add(contentPanel);
+			SectionStack.Children.Add(PredictionBlock);
+			ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 		}
     }
 }

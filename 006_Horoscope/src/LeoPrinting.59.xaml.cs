@@ -128,7 +128,7 @@ namespace Horoscope
 			run1.FontFamily = Fonts.TextFamily06;
 			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			// Entry 5 of the expanded template is used as the title.
-			run1.Text = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("PrnAshtakTableStr"), ref FormStringRM)[5];
+			run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[5];
 
 			tBlock.Inlines.Add(run1);
 
@@ -144,7 +144,7 @@ namespace Horoscope
 			ucCanvas.RowDefinitions.Add(new RowDefinition());
 			RowCnt += 1;
 
-			Latitudes = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("tAstakvargaShodya"), ref FormStringRM);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources);
 
 			// This start index must match the column count chosen above. From 1 the loop yields 7
 			// columns, and from 0 it yields 8.
@@ -374,18 +374,18 @@ namespace Horoscope
 
 			DallaRa.GlobalFunction.ActiveSet = null;
 
-			HeaderTexts = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + FormStringRM.GetString("lFavourabllepoints2"), ref FormStringRM);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + LanguageResources.GetString("lFavourabllepoints2"), ref LanguageResources);
 
-			StoneNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavStoneNm"), ref FormStringRM);
-			GodNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstGodNm"), ref FormStringRM);
-			OtherStoneNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstOtherStoneNm"), ref FormStringRM);
-			MetalNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavMetalNm"), ref FormStringRM);
-			FavColorNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavColorNm"), ref FormStringRM);
-			DirectionNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavDirectionNm"), ref FormStringRM);
-			TimeNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavTimeNm"), ref FormStringRM);
-			CerealNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstCerealsNm"), ref FormStringRM);
-			LiquidNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstLiquidsNm"), ref FormStringRM);
-			ItemNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstItemNm"), ref FormStringRM);
+			StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+			GodNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstGodNm"), ref LanguageResources);
+			OtherStoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstOtherStoneNm"), ref LanguageResources);
+			MetalNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavMetalNm"), ref LanguageResources);
+			FavColorNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavColorNm"), ref LanguageResources);
+			DirectionNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavDirectionNm"), ref LanguageResources);
+			TimeNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavTimeNm"), ref LanguageResources);
+			CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
+			LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
+			ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
 
 			int fPoints = 0;
 			int RowsRequired = 20;

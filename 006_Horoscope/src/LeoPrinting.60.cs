@@ -102,14 +102,14 @@ namespace Horoscope {
             byte varshphalVarsheshFlag = 0;
             varshPhal.CallVarshphalVarsheshwar(out varshphalVarsheshMunthaRasi, out varshphalVarshesh, out varshphalVarsheshMunthaPada, out varshphalVarsheshFlag);
             CalculationHelpers vphalDeg = new CalculationHelpers();
-            MonthTitle = GlobalState.ExpandTemplateSegments(rm.GetString("AstroMunthaNm"), ref rm)[1];
+            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[1];
             // The header labels are picked out of the expanded template segments in the order 6,
             // 5, 4, 1, 3, one for each of the five columns.
-            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[6],
-                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[5],
-                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[4],
-                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[1],
-                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[3]};
+            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[6],
+                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[5],
+                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[4],
+                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[1],
+                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[3]};
 
             mainGrid.RowDefinitions.Add(new RowDefinition());
             RowCount++;
@@ -121,7 +121,7 @@ namespace Horoscope {
                 textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, RowCount);
                 Grid.SetColumn(textBlock, Loop);
@@ -141,7 +141,7 @@ namespace Horoscope {
                 textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, RowCount);
                 Grid.SetColumn(textBlock, 0);
@@ -170,7 +170,7 @@ namespace Horoscope {
                 textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, RowCount);
                 Grid.SetColumn(textBlock, 2);
@@ -186,7 +186,7 @@ namespace Horoscope {
                 textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, RowCount);
                 Grid.SetColumn(textBlock, 3);
@@ -200,7 +200,7 @@ namespace Horoscope {
                 textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, RowCount);
                 Grid.SetColumn(textBlock, 4);
@@ -219,7 +219,7 @@ namespace Horoscope {
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.Text = MonthTitle;
             mainGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -246,7 +246,7 @@ namespace Horoscope {
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             // The set's Rasi and Nakshatra values are 1-based, so 1 is subtracted to index the
             // name arrays.
             textBlock.Text = rasiName[GlobalFunction.VarshPhalSet.Rasi[10] - 1];
@@ -262,7 +262,7 @@ namespace Horoscope {
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.Text = NakshatraNames3[GlobalFunction.VarshPhalSet.Nakshatra[10] - 1];
             mainGrid.Children.Add(textBlock);
             // Only the position within the sign is shown: floor remainder by 30. Example: 95.5
@@ -278,7 +278,7 @@ namespace Horoscope {
             Grid.SetColumn(textBlock, 4);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.Text = planetDegree;
             mainGrid.Children.Add(textBlock);
 
@@ -299,11 +299,11 @@ namespace Horoscope {
             Grid.SetColumnSpan(textBlock, 4);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
             Run run = new Run();
             run.FontFamily = Fonts.TextFamily01;
-            run.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnVarshPhalHeader"), ref rm)[5];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[5];
             run.FontSize = FooterFontSize;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -397,14 +397,14 @@ namespace Horoscope {
             string[] splitTexts = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string prevStr = "";
             String intStr;
-            contPanel = new StackPanel();
-            textFn = new TextBlock();
-            textFn.Height = BlockHeight2;
-            textFn.Width = pgContPanel.Width;
-            textFn.TextWrapping = TextWrapping.Wrap;
-            textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
             double totalLines = 0.0;
             bool counterFlag = true;
             bool readdFlag = false;
@@ -424,7 +424,7 @@ namespace Horoscope {
                         }
                         // GetLinesFilled returns how many characters of intStr were placed; any
                         // remainder left after Substring means the line did not fit in the block.
-                        int outCnt = TextLayout.GetLinesFilled(prevStr, intStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, textFn);
+                        int outCnt = TextLayout.GetLinesFilled(prevStr, intStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         intStr = intStr.Substring(outCnt);
 
                         if (intStr.Length > 0) {
@@ -464,14 +464,14 @@ namespace Horoscope {
             // Second pass: rebuild the panel and text block from scratch so nothing from the trial
             // measurements is carried into the page.
             ResetMeasure();
-            contPanel = new StackPanel();
-            textFn = new TextBlock();
-            textFn.Height = BlockHeight2;
-            textFn.Width = pgContPanel.Width;
-            textFn.TextWrapping = TextWrapping.Wrap;
-            textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
 
             for (int i = 0; i < splitTexts.Length; i++) {
                 intStr = splitTexts[i];
@@ -484,13 +484,13 @@ namespace Horoscope {
                     } else {
                         prevStr = "";
                     }
-                    int outCnt = TextLayout.GetLinesFilled(prevStr, intStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, textFn);
+                    int outCnt = TextLayout.GetLinesFilled(prevStr, intStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     intStr = intStr.Substring(outCnt);
                 }
             }
-            contPanel.Children.Add(textFn);
-            pgContPanel.Children.Add(contPanel);
-            Page.Children.Add(pgContPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // Put the shared spacing back to 22, because the fitting loop above changed it and
             // later pages rely on the field.
             LineSpacing = 22;
@@ -524,14 +524,14 @@ namespace Horoscope {
 
             string strTemp3 = "";
 
-            contPanel = new StackPanel();
-            textFn = new TextBlock();
-            textFn.Height = BlockHeight2;
-            textFn.Width = pgContPanel.Width;
-            textFn.TextWrapping = TextWrapping.Wrap;
-            textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
             TextBlock spacer;
 
             for (int makeCount1 = 0; makeCount1 < 12; makeCount1++) {
@@ -612,8 +612,8 @@ namespace Horoscope {
                 spacer.Text = strTemp;
                 // The spacer is half a line high, to separate the month blocks.
                 spacer.LineHeight = (LineSpacing * FontScale) / 2;
-                spacer.Width = pgContPanel.Width;
-                textFn.Inlines.Add(spacer);
+                spacer.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(spacer);
 
                 DallaRa.LeoChart varABC = new DallaRa.LeoChart();
                 varABC.ShowChart(0, out rasi, out nakshatra, out pada);
@@ -657,7 +657,7 @@ namespace Horoscope {
                             } else {
                                 strTemp = "";
                             }
-                            int outCnt = TextLayout.GetLinesFilled(strTemp, strTemp3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, textFn);
+                            int outCnt = TextLayout.GetLinesFilled(strTemp, strTemp3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             strTemp3 = strTemp3.Substring(outCnt);
                             // Leave the loop once the line has been placed completely, unless a
                             // hard overflow (100) happened and more lines are still to come;
@@ -679,13 +679,13 @@ namespace Horoscope {
                 spacer.FontSize = 6 * FontScale;
                 spacer.Text = strTemp;
                 spacer.LineHeight = (LineSpacing * FontScale) / 2;
-                spacer.Width = pgContPanel.Width;
-                textFn.Inlines.Add(spacer);
+                spacer.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(spacer);
             }
 
-            contPanel.Children.Add(textFn);
-            pgContPanel.Children.Add(contPanel);
-            Page.Children.Add(pgContPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
         #endregion
     }

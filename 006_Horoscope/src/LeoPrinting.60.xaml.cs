@@ -19,9 +19,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             // When an edited prediction exists for this key, that text is printed in place of the
             // generated readings and nothing below runs.
@@ -36,16 +36,16 @@ namespace Horoscope
 
             // A fresh stack and text block for this section; every reading line for both charts is
             // added as inlines to this one block.
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             TextBlock spacer = new TextBlock();
             string line = "";
 
@@ -200,7 +200,7 @@ namespace Horoscope
                             // Adds the fitted part to predictionBlock and returns how many
                             // characters of line it used. When nothing fits, fitted is empty and
                             // the count can be 0.
-                            consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                             // Drops the placed characters, so the next pass starts with the rest
                             // of the line.
@@ -229,16 +229,16 @@ namespace Horoscope
                 spacer.FontSize = 6d * FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = LineSpacing * FontScale / 2d;
-                spacer.Width = contentPanel.Width;
+                spacer.Width = ContentPanel.Width;
 
-                predictionBlock.Inlines.Add(spacer);
+                PredictionBlock.Inlines.Add(spacer);
             }
 
             // The block is placed on the page that is current once both readings are done. Earlier
             // pages were closed by FinishPageAndStart.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         //=============================================================================================================
@@ -249,9 +249,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             // Printing an edited prediction, when one exists, replaces the generated sign
@@ -270,16 +270,16 @@ namespace Horoscope
             string[] lines = null;
             string line = "";
 
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
             // This block takes no foreground or font family. Colour and font come from each inline
             // added by AddWrappedText.
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             string fitted;
             TextBlock spacer = new TextBlock();
 
@@ -350,7 +350,7 @@ namespace Horoscope
                             else
                                 fitted = "";
 
-                            consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                             line = line.Substring(consumed);
 
@@ -372,16 +372,16 @@ namespace Horoscope
                 spacer.FontSize = 6d * FontScale;
                 spacer.Text = fitted;
                 spacer.LineHeight = LineSpacing * FontScale / 2d;
-                spacer.Width = contentPanel.Width;
+                spacer.Width = ContentPanel.Width;
 
-                predictionBlock.Inlines.Add(spacer);
+                PredictionBlock.Inlines.Add(spacer);
             }
 
             // Everything for both people goes into a single block on the page that is current at
             // the end.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         //=============================================================================================================
@@ -409,9 +409,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             // An edited prediction, when one exists, is printed in place of the lunar-mansion
@@ -456,16 +456,16 @@ namespace Horoscope
             ResetMeasure();
             string[] lines;
 
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             for (int person = 0; person < 2; person++)
             {
                 if (person == 0)
@@ -542,7 +542,7 @@ namespace Horoscope
                                     else
                                         fitted = "";
 
-                                    consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                     line = line.Substring(consumed);
 
@@ -578,9 +578,9 @@ namespace Horoscope
                         row.FontSize = 6d * FontScale;
                         row.Text = fitted;
                         row.LineHeight = LineSpacing * FontScale / 2d;
-                        row.Width = contentPanel.Width;
+                        row.Width = ContentPanel.Width;
 
-                        predictionBlock.Inlines.Add(row);
+                        PredictionBlock.Inlines.Add(row);
                     }
 
                     // Verse number n for this person's value at index 4 plus one, where n matches
@@ -653,7 +653,7 @@ namespace Horoscope
                                     // and a separate theme colour, and are left-aligned so the tab
                                     // indents show.
                                     row = new System.Windows.Controls.TextBlock();
-                                    row.Width = contentPanel.Width;
+                                    row.Width = ContentPanel.Width;
                                     row.FontSize = HeadingFontSize;
                                     row.FontFamily = Fonts.TextFamily12;
                                     row.FontWeight = ToFontWeight(Fonts.TextStyle12);
@@ -664,7 +664,7 @@ namespace Horoscope
                                     row.Text = fitted;
                                     row.TextAlignment = System.Windows.TextAlignment.Left;
 
-                                    predictionBlock.Inlines.Add(row);
+                                    PredictionBlock.Inlines.Add(row);
                                     // The characters used are counted from fitted itself, because
                                     // verse rows do not go through AddWrappedText.
                                     consumed = fitted.Length;
@@ -699,18 +699,18 @@ namespace Horoscope
                         row.FontSize = 6d * FontScale;
                         row.Text = fitted;
                         row.LineHeight = LineSpacing * FontScale / 2d;
-                        row.Width = contentPanel.Width;
+                        row.Width = ContentPanel.Width;
 
-                        predictionBlock.Inlines.Add(row);
+                        PredictionBlock.Inlines.Add(row);
                     }
                 }
             }
 
             // The block holding both people's readings and verses goes onto the page that is
             // current at the end.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         //=============================================================================================================
@@ -721,9 +721,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             // An edited prediction, when one exists, replaces the generated readings and verses.
@@ -766,16 +766,16 @@ namespace Horoscope
             ResetMeasure();
             string[] lines;
 
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             for (int person = 0; person < 2; person++)
             {
                 if (person == 0)
@@ -848,7 +848,7 @@ namespace Horoscope
                                     else
                                         fitted = "";
 
-                                    consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                     line = line.Substring(consumed);
 
@@ -879,9 +879,9 @@ namespace Horoscope
                         row.FontSize = 6d * FontScale;
                         row.Text = fitted;
                         row.LineHeight = LineSpacing * FontScale / 2d;
-                        row.Width = contentPanel.Width;
+                        row.Width = ContentPanel.Width;
 
-                        predictionBlock.Inlines.Add(row);
+                        PredictionBlock.Inlines.Add(row);
                     }
 
                     // With eight reading types, types 1 to 7 take sign verses 1 to 7 and the
@@ -994,7 +994,7 @@ namespace Horoscope
                                     }
 
                                     row = new System.Windows.Controls.TextBlock();
-                                    row.Width = contentPanel.Width;
+                                    row.Width = ContentPanel.Width;
                                     row.FontSize = HeadingFontSize;
                                     row.FontFamily = Fonts.TextFamily12;
                                     row.FontWeight = ToFontWeight(Fonts.TextStyle12);
@@ -1005,7 +1005,7 @@ namespace Horoscope
                                     row.Text = fitted;
                                     row.TextAlignment = System.Windows.TextAlignment.Left;
 
-                                    predictionBlock.Inlines.Add(row);
+                                    PredictionBlock.Inlines.Add(row);
                                     // The characters used are taken from the fitted text, since
                                     // verse rows do not go through AddWrappedText.
                                     consumed = fitted.Length;
@@ -1039,18 +1039,18 @@ namespace Horoscope
                         row.FontSize = 6d * FontScale;
                         row.Text = fitted;
                         row.LineHeight = LineSpacing * FontScale / 2d;
-                        row.Width = contentPanel.Width;
+                        row.Width = ContentPanel.Width;
 
-                        predictionBlock.Inlines.Add(row);
+                        PredictionBlock.Inlines.Add(row);
                     }
                 }
             }
 
             // The block holding both people's output goes onto the page that is current at the
             // end.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

@@ -217,7 +217,7 @@ namespace Horoscope {
             PredictionBlock = new TextBlock();
 
             PredictionBlock.Height = BlockHeight2;
-            PredictionBlock.Width = ColumnPanel.Width;
+            PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
             PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
@@ -309,7 +309,7 @@ namespace Horoscope {
 
                     spacer.Text = fitted;
                     spacer.LineHeight = LineSpacing * FontScale / 2;
-                    spacer.Width = ColumnPanel.Width;
+                    spacer.Width = ContentPanel.Width;
 
                     PredictionBlock.Inlines.Add(spacer);
                 }
@@ -317,10 +317,10 @@ namespace Horoscope {
 
             // Print Final Prediction
             SectionPanel.Children.Add(PredictionBlock);
-            ColumnPanel.Children.Add(SectionPanel);
+            ContentPanel.Children.Add(SectionPanel);
 
             // Print
-            Page.Children.Add(ColumnPanel);
+            Page.Children.Add(ContentPanel);
         }
 
         void PrintPredictionPair(double left, double right, double top, double bottom, double width, double height)
@@ -341,7 +341,7 @@ namespace Horoscope {
             PredictionBlock = new TextBlock();
 
             PredictionBlock.Height = BlockHeight2;
-            PredictionBlock.Width = ColumnPanel.Width;
+            PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
             PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
@@ -411,16 +411,16 @@ namespace Horoscope {
 
                 spacer.Text = fitted;
                 spacer.LineHeight = LineSpacing * FontScale / 2;
-                spacer.Width = ColumnPanel.Width;
+                spacer.Width = ContentPanel.Width;
 
                 PredictionBlock.Inlines.Add(spacer);
             }
 
             SectionPanel.Children.Add(PredictionBlock);
-            ColumnPanel.Children.Add(SectionPanel);
+            ContentPanel.Children.Add(SectionPanel);
 
             // Print
-            Page.Children.Add(ColumnPanel);
+            Page.Children.Add(ContentPanel);
         }
 
         void PrintNameSection(double left, double right, double top, double bottom, double width, double height)
@@ -466,7 +466,7 @@ namespace Horoscope {
             PredictionBlock = new TextBlock();
 
             PredictionBlock.Height = BlockHeight2;
-            PredictionBlock.Width = ColumnPanel.Width;
+            PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
             PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
@@ -515,7 +515,7 @@ namespace Horoscope {
 
             spacer.Text = fitted;
             spacer.LineHeight = LineSpacing * FontScale / 2;
-            spacer.Width = ColumnPanel.Width;
+            spacer.Width = ContentPanel.Width;
 
             PredictionBlock.Inlines.Add(spacer);
 
@@ -668,7 +668,7 @@ namespace Horoscope {
 
                     spacer.Text = fitted;
                     spacer.LineHeight = LineSpacing * FontScale / 2;
-                    spacer.Width = ColumnPanel.Width;
+                    spacer.Width = ContentPanel.Width;
 
                     PredictionBlock.Inlines.Add(spacer);
                 }
@@ -722,7 +722,7 @@ namespace Horoscope {
 
             spacer.Text = fitted;
             spacer.LineHeight = LineSpacing * FontScale / 2;
-            spacer.Width = ColumnPanel.Width;
+            spacer.Width = ContentPanel.Width;
 
             PredictionBlock.Inlines.Add(spacer);
 
@@ -774,7 +774,7 @@ namespace Horoscope {
             else
             {
                 SectionPanel.Children.Add(PredictionBlock);
-                ColumnPanel.Children.Add(SectionPanel);
+                ContentPanel.Children.Add(SectionPanel);
             }
 
             // Size of the example grid
@@ -793,10 +793,10 @@ namespace Horoscope {
             Grid exampleGrid = BuildNumberGrid(0, 0, 0, 0, width, PageHeight2);
             SectionPanel = new StackPanel();
             SectionPanel.Children.Add(exampleGrid);
-            ColumnPanel.Children.Add(SectionPanel);
+            ContentPanel.Children.Add(SectionPanel);
             
             // Print as final page
-            Page.Children.Add(ColumnPanel);
+            Page.Children.Add(ContentPanel);
         }
         #endregion
         #endregion

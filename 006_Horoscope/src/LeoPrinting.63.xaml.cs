@@ -117,9 +117,9 @@ namespace Horoscope
                             rownum++;
 
                             qTextBlock = new System.Windows.Controls.TextBlock();
-                            qTextBlock.FontSize = HeadingFont.Size;
-                            qTextBlock.FontFamily = HeadingFont.Family;
-                            qTextBlock.FontWeight = HeadingFont.Spec.Weight;
+                            qTextBlock.FontSize = ChoicePanelC.Size;
+                            qTextBlock.FontFamily = ChoicePanelC.Family;
+                            qTextBlock.FontWeight = ChoicePanelC.Spec.Weight;
                             qTextBlock.Foreground = new SolidColorBrush(AccentColor);
                             qTextBlock.Text = qString[j];
                             // aligns must hold at least as many entries as the highest segment
@@ -192,9 +192,9 @@ namespace Horoscope
                             approachGrid_q.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                             rownum++;
                             qTextBlock = new System.Windows.Controls.TextBlock();
-                            qTextBlock.FontSize = LineFont.Size;
-                            qTextBlock.FontFamily = LineFont.Family;
-                            qTextBlock.FontWeight = LineFont.Spec.Weight;
+                            qTextBlock.FontSize = ChoicePanelD.Size;
+                            qTextBlock.FontFamily = ChoicePanelD.Family;
+                            qTextBlock.FontWeight = ChoicePanelD.Spec.Weight;
                             qTextBlock.Foreground = new SolidColorBrush(BackColor);
                             qTextBlock.Text = qString[j];
                             qTextBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(aligns[3]));
@@ -301,9 +301,9 @@ namespace Horoscope
                             rownum++;
 
                             qTextBlock = new System.Windows.Controls.TextBlock();
-                            qTextBlock.FontSize = HeadingFont.Size;
-                            qTextBlock.FontFamily = HeadingFont.Family;
-                            qTextBlock.FontWeight = HeadingFont.Spec.Weight;
+                            qTextBlock.FontSize = ChoicePanelC.Size;
+                            qTextBlock.FontFamily = ChoicePanelC.Family;
+                            qTextBlock.FontWeight = ChoicePanelC.Spec.Weight;
                             qTextBlock.Foreground = new SolidColorBrush(AccentColor);
                             qTextBlock.Text = qString[j];
                             qTextBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(aligns[0]));
@@ -371,9 +371,9 @@ namespace Horoscope
                             approachGrid_q.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                             rownum++;
                             qTextBlock = new System.Windows.Controls.TextBlock();
-                            qTextBlock.FontSize = LineFont.Size;
-                            qTextBlock.FontFamily = LineFont.Family;
-                            qTextBlock.FontWeight = LineFont.Spec.Weight;
+                            qTextBlock.FontSize = ChoicePanelD.Size;
+                            qTextBlock.FontFamily = ChoicePanelD.Family;
+                            qTextBlock.FontWeight = ChoicePanelD.Spec.Weight;
                             qTextBlock.Foreground = new SolidColorBrush(BackColor);
                             qTextBlock.Text = qString[j];
                             qTextBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(aligns[3]));

@@ -61,7 +61,7 @@ namespace Horoscope
             // by all rows, and each house or planet block that is added makes every row shorter,
             // the title rows included.
             Grid Grid1 = new Grid();
-            Grid1.Width = In_Width * lp;
+            Grid1.Width = In_Width * WidthScale;
             Grid1.Height = In_Height * HeightScale;
 
             // The three columns are absolute widths of 170, 250 and 40 times ScaleX, 460 *
@@ -98,7 +98,7 @@ namespace Horoscope
             // The left and top margins go through Convert_Unit and Convert_Unit_Y. The right and
             // bottom margins are used as received.
             HoraryPrintGrid.Margin = new Thickness(wLeft, wTop, Right, Bottom);
-            HoraryPrintGrid.Width = In_Width * lp;
+            HoraryPrintGrid.Width = In_Width * WidthScale;
             HoraryPrintGrid.Height = In_Height * HeightScale;
             HoraryPrintGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(BarImage, 0);
@@ -112,7 +112,7 @@ namespace Horoscope
             i++;
             // Latitudes supplies the three column-header texts at indices 0 to 2, so this resource
             // must split into at least three parts.
-            Latitudes = ChartData.SplitResourceText(RM1.GetString("PrnHoraryStr"), ref RM1);
+            Latitudes = ChartData.SplitResourceText(LanguageResources.GetString("PrnHoraryStr"), ref LanguageResources);
             // The title text depends on ChartType as well as on the table name.
             string Bottom_Text = GlobalFunction.GetTable_Header("Horary", ChartType, 0);
             // Kept before the first TextBlock, which is where Fonts.* is first read.
@@ -145,8 +145,8 @@ namespace Horoscope
             GlobalFunction.ActiveSet.HoraryPlanet = null;
             GlobalFunction.ActiveSet.HoraryPlanet = Global_HoroPlanet;
 
-            SpareNameListO = ChartData.SplitResourceText(RM1.GetString("DBHorary2"), ref RM1);
-            HoraryTerms = ChartData.SplitResourceText(RM1.GetString("DBHorary1"), ref RM1);
+            SpareNameListO = ChartData.SplitResourceText(LanguageResources.GetString("DBHorary2"), ref LanguageResources);
+            HoraryTerms = ChartData.SplitResourceText(LanguageResources.GetString("DBHorary1"), ref LanguageResources);
             // CallHoraryDetailed fills every 9-slot array through ref. The list arrays hold
             // indices into PlanetNames2 and end at the first 0; a 0 in slot 0 means the list is
             // empty. The meaning of each info slot is noted where that info array is printed.
@@ -184,7 +184,7 @@ namespace Horoscope
             // HeaderTexts must split into at least 15 entries, since indices 0 to 14 are read
             // below. HeaderTexts[8] labels three consecutive finding rows. Entries 7, 9, 10 and 11
             // are appended to other labels rather than standing alone.
-            HeaderTexts = ChartData.SplitResourceText(RM1.GetString("lHoraryResult"), ref RM1);
+            HeaderTexts = ChartData.SplitResourceText(LanguageResources.GetString("lHoraryResult"), ref LanguageResources);
             Grid1.RowDefinitions.Add(new RowDefinition());
             i++;
             tb = new TextBlock();

@@ -43,25 +43,25 @@ namespace Horoscope
             // The (int) cast truncates, so for example (10 + 2) * 1.25 = 15 and (10 + 2) * 1.3 =
             // 15.6 both give 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * f);
-            LabelFontSize = (int)((lTextSz1 + Padding) * f);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * f);
             CellFontSize = (int)((ValueBaseSize + Padding) * f);
             string[] s;
             // The label template is expanded once, and segments 5 to 11 are joined with the
             // separator and split again, so s[0]..s[6] are the seven row labels in display order.
             // The resource must yield at least twelve segments, or the indexing throws.
-            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[5] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[6] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[7] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[8] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[9] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[10] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[11], ref resmgrLng);
+            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11], ref LanguageResources);
 
 
             // Only columns 0 and 1 are defined, yet values are placed in column 2. WPF clamps an
             // out-of-range column index to the last column, so the values render in column 1.
             Grid panel = new Grid();
-            panel.Width = w * fSizeW;
+            panel.Width = w * WidthScale;
             panel.Height = h * HeightScale;
             ColumnDefinition cc = new ColumnDefinition();
             cc.Width = new GridLength(130 * ScaleX);
@@ -84,7 +84,7 @@ namespace Horoscope
             // The outer grid carries the page position. The Viewbox inside it stretches the
             // bordered table to fill that box, so the table's proportions can distort to fit.
             b.Margin = new System.Windows.Thickness(x, y, rx, z);
-            b.Width = w * fSizeW;
+            b.Width = w * WidthScale;
             b.Height = h * HeightScale;
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(v, 0);
@@ -198,7 +198,7 @@ namespace Horoscope
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The direction enum, mapped through DirectionLbl, is used as an index into the
             // localised DirectionLabelsFullNm list, so the list order must match those values.
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
 
@@ -240,7 +240,7 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily05;
             run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -281,7 +281,7 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily05;
             run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -430,13 +430,13 @@ namespace Horoscope
                 fFactor = ScaleY;
             // The heading size uses the capped factor and is truncated. For example, (14 + 2) *
             // 1.2 = 19.2 gives 19.
-            TitleFontSize2 = (int)((pTextSz1 + Padding) * fFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fFactor);
             // Writes Muhurta Header onto the StackPanel
             double x = XAdjust(a);
             double y = YAdjust(ry);
 
             StackPanel panel = new StackPanel();
-            panel.Width = w * fSizeW;
+            panel.Width = w * WidthScale;
             panel.Height = h * HeightScale;
             panel.Margin = new System.Windows.Thickness(x, y, rx, z);
 
@@ -449,7 +449,7 @@ namespace Horoscope
             // scales a box the size of the page block rather than the bare text. The text is then
             // centred within that box.
             StackPanel stPanel = new StackPanel();
-            stPanel.Width = w * fSizeW;
+            stPanel.Width = w * WidthScale;
             stPanel.Height = h * HeightScale;
             stPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -462,7 +462,7 @@ namespace Horoscope
             hdrtxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 1 of the PrnMuhurtaHeader template is used as the heading, so the resource
             // needs at least two segments.
-            hdrtxt.Text = GlobalState.ExpandTemplateSegments(resmgrLng.GetString("PrnMuhurtaHeader"), ref resmgrLng)[1];
+            hdrtxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[1];
             stPanel.Children.Add(hdrtxt);
             l1Viewbox.Child = stPanel;
             panel.Children.Add(l1Viewbox);

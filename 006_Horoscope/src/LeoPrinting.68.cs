@@ -74,7 +74,7 @@ namespace Horoscope
 				this.bestTimeIndex = 0;
 				// CallFillTime fills timeBuffer alongside the table; a buffer entry of 1 marks a
 				// slot that is skipped in the loop below.
-				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, out this.timeBuffer, out this.timeIndexes);
+				this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
 				// Fourteen headings: indices 0 to 9 make the first header row, 10 to 13 the
 				// second.
 				string[] headings = new string[14];
@@ -94,7 +94,7 @@ namespace Horoscope
 				headings[13] = this.GetHeadingPart("tHouseSignificators", 1);
 				this.Latitudes = headings;
 				string pakshaName = "";
-				string[] karanTithiNames = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
+				string[] karanTithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm"), ref LanguageResources);
 				// Row 0 stays empty for the title, which is placed there only when a best slot is
 				// rendered; the headings start on row 1.
 				table.RowDefinitions.Add(new RowDefinition());
@@ -134,8 +134,8 @@ namespace Horoscope
 						this.bestTimeIndex = i;
 						// ShowTimesKundli sets CurrentIndex, which every Alf lookup for this row
 						// uses.
-						this.muhurtaProcess.ShowTimesKundli(this.selectedDate, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
-						this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selectedDate, this.bestTimeIndex);
+						this.muhurtaProcess.ShowTimesKundli(this.SelectedDateIndex, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
+						this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.SelectedDateIndex, this.bestTimeIndex);
 						bool isBest = bestRow == i;
 						// The title is built only for the top-scoring slot. If that slot is
 						// skipped by timeBuffer, row 0 is left without a title.
@@ -295,7 +295,7 @@ namespace Horoscope
 				// This branch fills times after the headers, unlike the detailed branch; the row
 				// loop depends only on timeTable and timeBuffer being filled.
 				this.bestTimeIndex = 0;
-				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, out this.timeBuffer, out this.timeIndexes);
+				this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
 				byte bestRow = this.FindBestRow();
 				for (int i = 0; i < this.timeTable.Rows.Count; i++)
 				{
@@ -305,7 +305,7 @@ namespace Horoscope
 						row++;
 						// Here SetRecForMuArr's result, not CurrentIndex, selects the Alf entry
 						// for the sign and nakshatra columns.
-						this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selectedDate, i);
+						this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.SelectedDateIndex, i);
 						bool isBest = bestRow == i;
 						table.Children.Add(this.CreateValueBlock(row, 0, this.timeTable.Rows[i][0].ToString(), (double)this.CellFontSize, this.Fonts.ValueFontFamily, isBest));
 						table.Children.Add(this.CreateValueBlock(row, 1, this.timeTable.Rows[i][1].ToString(), (double)this.CellFontSize, this.Fonts.ValueFontFamily, isBest));
@@ -353,7 +353,7 @@ namespace Horoscope
 
 		private string GetHeadingPart(string key, int index)
 		{
-			return GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString(key), ref LanguageStrings2)[index];
+			return GlobalState.ExpandTemplateSegments(LanguageResources.GetString(key), ref LanguageResources)[index];
 		}
 
 		/// <summary>

@@ -429,14 +429,14 @@ namespace Horoscope
             table.Children.Add(text);
 
             // Framed mode puts the table inside a rounded Border using ThemeColor31 and
-            // CornerSize.
+            // BorderRadius.
             if (ShowFrame)  
             {
                 
                 Border frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
                 // row + 1 is the row count, 5 here. table is passed by ref, so either helper may
                 // replace it. It is handed to the frame only after both calls.
                 AddVerticalRules(ref table, 0, row + 1, 1);

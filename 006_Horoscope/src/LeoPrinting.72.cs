@@ -34,7 +34,7 @@ namespace Horoscope
             if (ScaleX > ScaleY)
                 scaleFactor = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scaleFactor);
-            TitleFontSize2 = (int)((PdTp + Padding) * scaleFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scaleFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scaleFactor);
 
             Grid grid = new Grid();
@@ -100,9 +100,9 @@ namespace Horoscope
             grid.RowDefinitions.Add(new RowDefinition());
             crowcv++;
             string[] tit1 = new string[3];
-            tit1[0] = GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[7];
-            tit1[1] = GlobalState.ExpandTemplateSegments(resources.GetString("AstroSexNm"), ref resources)[0];
-            tit1[2] = GlobalState.ExpandTemplateSegments(resources.GetString("AstroSexNm"), ref resources)[1];
+            tit1[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7];
+            tit1[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0];
+            tit1[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1];
             Latitudes = tit1;
             for (byte te = 0; te < Latitudes.Length; te++)
             {
@@ -148,12 +148,12 @@ namespace Horoscope
                     firfg = false;
                     sectfg = false;
                     bestTimeIndex = 0;
-                    rown = rws;
+                    SelectedDateIndex = rws;
                     // The time table is filled for this row before the record index is taken from
                     // the same row. bestTimeIndex is always 0 here, so the record for each row's
                     // first time slot is used.
-                    timeTable = muhurtaProcess.CallFillTime(rown, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr((byte)7, rown, bestTimeIndex);
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr((byte)7, SelectedDateIndex, bestTimeIndex);
 
                     // A date goes into the first column only when the sign's distance from both
                     // Rasi[1] and Rasi[2] avoids the listed values. The second column checks

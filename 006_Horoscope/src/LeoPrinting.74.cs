@@ -364,8 +364,8 @@ namespace Horoscope
             // one heading per column. The template must expand to at least two segments.
             Latitudes = new string[2]
             {
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaNative"), ref LanguageStrings2)[0],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaNative"), ref LanguageStrings2)[1]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaNative"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaNative"), ref LanguageResources)[1]
             };
 
             string stext = "";

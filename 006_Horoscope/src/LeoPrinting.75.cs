@@ -63,14 +63,14 @@ namespace Horoscope
             if (this.ChartType != 0 && this.ChartType != 11)
             {
                 this.SmallFontSize2 = (int)((this.BaseSize + 1 + this.Padding) * fsz_cng);
-                this.TitleFontSize = (int)((this.dashaOffset + 2 + this.Padding) * fsz_cng);
+                this.TitleFontSize = (int)((this.TitleFontBase + 2 + this.Padding) * fsz_cng);
                 this.TitleFontSize2 = (int)((this.BaseSize + 2 + this.Padding) * fsz_cng);
                 this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * fsz_cng);
             }
             else
             {
                 this.SmallFontSize2 = (int)((this.BaseSize - 1 + this.Padding) * fsz_cng);
-                this.TitleFontSize = (int)((this.dashaOffset - 1 + this.Padding) * fsz_cng);
+                this.TitleFontSize = (int)((this.TitleFontBase - 1 + this.Padding) * fsz_cng);
                 this.TitleFontSize2 = (int)((this.BaseSize - 1 + this.Padding) * fsz_cng);
                 this.CellFontSize = (int)((this.ValueBaseSize - 1 + this.Padding) * fsz_cng);
             }
@@ -375,7 +375,7 @@ namespace Horoscope
 
             // The first part of the PrnMuhurtaRpt resource is the page title; the remaining parts
             // are the category names read into mut1 below.
-            str = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            str = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
@@ -446,10 +446,10 @@ namespace Horoscope
             tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.ScaleY);
             // Latitudes is reused to hold the two column labels, Date and Time, which repeat in
             // each of the six columns.
-            this.Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Date"), ref 
-                                LanguageStrings2)[0],
-                                ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref 
-                                LanguageStrings2)[0] };
+            this.Latitudes = new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Date"), ref 
+                                LanguageResources)[0],
+                                ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref 
+                                LanguageResources)[0] };
             for (Byte k = 0; k < 6; k++)
             {
                 StackPanel sp1 = new StackPanel();
@@ -589,7 +589,7 @@ namespace Horoscope
             // Category names are indexed by mut - 1, so the resource must hold a title and at
             // least five names.
             string[] mut1 = 
-                                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2).Skip(1).ToArray();
+                                ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources).Skip(1).ToArray();
 
             DallaRa.Panchang pnc = new DallaRa.Panchang();
             DallaRa.DtType dtX = new DallaRa.DtType();
@@ -1014,7 +1014,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-            tx.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+            tx.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
             tbl.Children.Add(tx);
             #endregion
 

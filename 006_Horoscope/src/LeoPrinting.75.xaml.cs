@@ -36,12 +36,12 @@ namespace Horoscope
 			// + 2) * 0.95 = 11.4 gives size 11. The later table methods overwrite the same fields.
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
-			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
-			TitleFontSize2 = (int)((_fnt3sz + Padding) * limf);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * limf);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * limf);
 			CellFontSize = (int)((ValueBaseSize + Padding) * limf);
 		
 			Grid gr1 = new Grid();
-			gr1.Width = meW * tproW;
+			gr1.Width = meW * WidthScale;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
@@ -91,7 +91,7 @@ namespace Horoscope
 			// the left offset and GleftH(p) the top offset.
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * tproW;
+			gr00.Width = meW * WidthScale;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -156,7 +156,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(offlt, 0, 0, 0);
+			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			txt.Text = HeaderLabels[0];
 			gr1.Children.Add(txt);
 
@@ -174,7 +174,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, i1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = PlanetNames2[i1];
 				gr1.Children.Add(txt);
 
@@ -196,7 +196,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw + 1];
 				gr1.Children.Add(txt);
 
@@ -215,7 +215,7 @@ namespace Horoscope
 					Grid.SetRow(txt, Irow);
 					Grid.SetColumn(txt, Icl + 1);
 					txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(offlt, 0, 0, 0);
+					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					txt.Text = nLKf;
 					gr1.Children.Add(txt);
 				 }
@@ -225,12 +225,12 @@ namespace Horoscope
 
 			// The border is drawn only when bbol is set. Without it, the Border still wraps the
 			// grid but stays invisible.
-			if (bbol)
+			if (BordersEnabled)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(offbs);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			// sth equals the number of data columns, 9. The Graha table passes 2 instead, to match
@@ -268,11 +268,11 @@ namespace Horoscope
 				limf = ScaleY;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
-			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
-			TitleFontSize2 = (int)((_fnt3sz + Padding) * limf);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * limf);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * limf);
 			 
 			Grid gr1 = new Grid();
-			gr1.Width = meW * tproW;
+			gr1.Width = meW * WidthScale;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
@@ -319,7 +319,7 @@ namespace Horoscope
 
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * tproW;
+			gr00.Width = meW * WidthScale;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -376,7 +376,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(offlt, 0, 0, 0);
+			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			txt.Text = HeaderLabels[0];
 			gr1.Children.Add(txt);
 
@@ -392,7 +392,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, i1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = PlanetNames2[i1];
 				gr1.Children.Add(txt);
 
@@ -412,7 +412,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw + 1];
 				gr1.Children.Add(txt);
 
@@ -430,19 +430,19 @@ namespace Horoscope
 					Grid.SetRow(txt, Irow);
 					Grid.SetColumn(txt, Icl + 1);
 					txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(offlt, 0, 0, 0);
+					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					txt.Text = nLKf;
 					gr1.Children.Add(txt);
 				}
 			}
 			Border brd = new Border();
 
-			if (bbol)
+			if (BordersEnabled)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(offbs);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			 
 			int sth = 9;
@@ -474,12 +474,12 @@ namespace Horoscope
 				limf = ScaleY;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
-			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
-			TitleFontSize2 = (int)((_fnt3sz + Padding) * limf);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * limf);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * limf);
 			CellFontSize = (int)((ValueBaseSize + Padding) * limf);
 		 
 			Grid gr1 = new Grid();
-			gr1.Width = meW * tproW;
+			gr1.Width = meW * WidthScale;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
@@ -505,7 +505,7 @@ namespace Horoscope
 
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * tproW;
+			gr00.Width = meW * WidthScale;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -565,7 +565,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(offlt, 0, 0, 0);
+			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			// The headers are not in array order: column 0 gets entry 0, column 1 (the result
 			// text) gets entry 2, and column 2 (the sign) gets entry 1.
 			txt.Text = Latitudes[0];
@@ -580,7 +580,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 1);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(offlt, 0, 0, 0);
+			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			txt.Text = Latitudes[2];
 			gr1.Children.Add(txt);
 			txt = new TextBlock();
@@ -593,7 +593,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 2);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(offlt, 0, 0, 0);
+			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			txt.Text = Latitudes[1];
 			gr1.Children.Add(txt);
 
@@ -615,7 +615,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw];
 				gr1.Children.Add(txt);
 				
@@ -629,7 +629,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 2);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				// The sign name is placed in column 2 even though it is added before the result
 				// text in column 1. The order children are added in does not affect their grid
 				// position.
@@ -652,18 +652,18 @@ namespace Horoscope
 				Grid.SetColumn(txt, 1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(offlt, 0, 0, 0);
+				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				txt.Text = nLKf;
 				gr1.Children.Add(txt);
 			}
 			Border brd = new Border();
 
-			if (bbol)
+			if (BordersEnabled)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(offbs);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			 
 			// sth = 2 here, compared with 9 in the friendship tables. The rule helpers take it as

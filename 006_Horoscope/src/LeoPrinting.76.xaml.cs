@@ -301,9 +301,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so the section counts as rendered
             // even when an edited prediction replaces it.
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
@@ -313,14 +313,14 @@ namespace Horoscope
             string heading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[0];
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Trailing line breaks are removed so the final Split does not produce empty lines
             // that would print as blank lines or force extra page breaks.
             while (heading.EndsWith("\r\n"))
@@ -387,9 +387,9 @@ namespace Horoscope
                     WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
                 }
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         internal string GetRinaDetails(int debtNumber, byte rina)
@@ -456,9 +456,9 @@ namespace Horoscope
 
         private void PrintLalKitabReadings(double left, double right, double top, double bottom, double width, double height)
         {
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
@@ -467,14 +467,14 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, width, height);
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Readings 0 to 8 are printed with section headers numbered from 1, because header
             // index 0 is the table title used by PrintLalKitabTable.
             for (byte reading = 0; reading <= 8; reading++)
@@ -497,9 +497,9 @@ namespace Horoscope
                 AddCenteredSection(header, width * ScaleX, fonts.TextFamily04, left, top, width, height);
                 WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void PrintLalKitabReading(double left, double right, double top, double bottom, double width, double height)
@@ -507,14 +507,14 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, width, height);
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Only the first two readings are printed, and unlike PrintLalKitabReadings this
             // method does not check renderedKeys or edited text.
             for (byte reading = 0; reading <= 1; reading++)
@@ -537,9 +537,9 @@ namespace Horoscope
                 AddCenteredSection(header, width * ScaleX, fonts.TextFamily04, left, top, width, height);
                 WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void PrintSection(byte chartKind, byte house, int index, double left, double right, double top, double bottom, double width, double height)
@@ -576,7 +576,7 @@ namespace Horoscope
                     }
                     // qdx returns how many characters of the remaining text it placed, and the
                     // rest carries over to the next page.
-                    int consumed = TextLayout.qdx(fitted, remaining, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    int consumed = TextLayout.qdx(fitted, remaining, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     remaining = remaining.Substring(consumed);
                     // The loop stops once the line is used up, unless an overflow (state 100) is
                     // pending on a line that is not the last. In that case the page is still
@@ -595,8 +595,8 @@ namespace Horoscope
             spacer.FontSize = 6d * FontScale;
             spacer.Text = "";
             spacer.LineHeight = LineSpacing * FontScale / 2d;
-            spacer.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(spacer);
+            spacer.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(spacer);
         }
     }
 }

@@ -177,8 +177,8 @@ namespace Horoscope
             LK.CallLKPlanetAndhaSoya(2, out SleepFlags, out HouseFlags, out NekFlags, out RashiFlags, StartYear);
             // AndhaSoyaText needs at least two segments, used for flag 1 and for any other value.
             // Latitudes needs five, one per header column.
-            AndhaSoyaText = GlobalState.ExpandTemplateSegments(rm.GetString("AstroNekMandaNm"), ref rm);
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKPlanetPosition"), ref rm);
+            AndhaSoyaText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNekMandaNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetPosition"), ref LanguageResources);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
 
@@ -338,7 +338,7 @@ namespace Horoscope
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
+                BRD.CornerRadius = new CornerRadius(BorderRadius);
             }
             // The value 4 passed to the rule helpers is the index of the last column in this
             // five-column table.
@@ -413,7 +413,7 @@ namespace Horoscope
             LK.CallLkVarshHouseStatus(ref RashiArr, StartYear);
             // Latitudes needs two segments here: the label for the number row and the label for
             // the status row.
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKVarshHouse"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKVarshHouse"), ref LanguageResources);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
             xmtx = new TextBlock();
@@ -425,9 +425,9 @@ namespace Horoscope
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
             xmtx.VerticalAlignment = VerticalAlignment.Center;
-            // The row labels are left-aligned and pushed in by CellFiller, while the cells beside
+            // The row labels are left-aligned and pushed in by BorderPadLeft, while the cells beside
             // them are centred.
-            xmtx.Margin = new Thickness(CellFiller, 0, 0, 0);
+            xmtx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             xmtx.Text = Latitudes[0];
             MainGrid.Children.Add(xmtx);
             int jj;
@@ -458,7 +458,7 @@ namespace Horoscope
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
             xmtx.VerticalAlignment = VerticalAlignment.Center;
-            xmtx.Margin = new Thickness(CellFiller, 0, 0, 0);
+            xmtx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             xmtx.Text = Latitudes[1];
             MainGrid.Children.Add(xmtx);
             for (jj = 1; jj <= 12; jj++)
@@ -485,7 +485,7 @@ namespace Horoscope
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
+                BRD.CornerRadius = new CornerRadius(BorderRadius);
             }
             // The value 12 passed to the rule helpers is the index of the last column, which holds
             // house 12.

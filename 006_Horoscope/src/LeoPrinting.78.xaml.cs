@@ -150,9 +150,9 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle) ;            
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            // LeftValueMargin is a right-hand margin that keeps the birth value off the caption
-            // column. RightValueMargin does the same on the left edge of each annual value.
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            // BorderPadRight is a right-hand margin that keeps the birth value off the caption
+            // column. BorderPadLeft does the same on the left edge of each annual value.
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
@@ -239,7 +239,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
             
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
@@ -272,7 +272,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);            
             
@@ -392,7 +392,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
 
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
@@ -495,7 +495,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0, 0, LeftValueMargin, 0);            
+            cell.Margin = new Thickness(0, 0, BorderPadRight, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -590,7 +590,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -615,7 +615,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -693,7 +693,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -741,7 +741,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -821,7 +821,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -859,7 +859,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -925,7 +925,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -952,7 +952,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1017,7 +1017,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1043,7 +1043,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1121,7 +1121,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1160,7 +1160,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1235,7 +1235,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1274,7 +1274,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1349,7 +1349,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1389,7 +1389,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1466,7 +1466,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1504,7 +1504,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             
@@ -1579,7 +1579,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);            
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1626,7 +1626,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
 
@@ -1698,7 +1698,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1728,7 +1728,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
 
@@ -1797,7 +1797,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             
@@ -1865,7 +1865,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
+            cell.Margin = new Thickness(0,0, BorderPadRight , 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
 
@@ -1963,7 +1963,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft , 0, 0, 0);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
 
@@ -1991,7 +1991,7 @@ namespace Horoscope
             {
                 rule.BorderThickness = new Thickness(1, 1, 1, 1);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                rule.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             // After the fifteen rows built above, row is 14, so row + 1 = 15 is the row count

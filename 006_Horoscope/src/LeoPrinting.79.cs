@@ -162,8 +162,8 @@ namespace Horoscope
                     Rc.StrToDtType(que);
                     // from is the position of this date in dateTable, and the time routines look
                     // the date up by that position.
-                    bestTimeIndex = 0; from = i; timeTable = muhurtaProcess.CallFillTime(from, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, from, 0); blnTime = false; blnDate = false;
+                    bestTimeIndex = 0; SelectedDateIndex = i; timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0); blnTime = false; blnDate = false;
                     SDT = ""; EDT = ""; TimeList.Clear();
 
                     // Consecutive rows with timeBuffer 0 merge into one window, from the first
@@ -364,7 +364,7 @@ namespace Horoscope
 
             // Index 0 of PrnMuhurtaRpt is the report title, and the same string supplies the type
             // names by index further down.
-            string spcstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            string spcstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             if (ChartType != 0 && ChartType != 11)
             {
                 TextBlock tb1 = new TextBlock();
@@ -422,7 +422,7 @@ namespace Horoscope
 
             // Latitudes is overwritten here with the two captions that head every column. The
             // trailing spaces keep the captions apart.
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             for (uint c = 0; c < colcount; c++)
             {
                 StackPanel spnl = new StackPanel();
@@ -511,7 +511,7 @@ namespace Horoscope
             // typeNames[i] labels MuhurtaType i + 1, so this list must follow the Acc-to-SubIndex
             // order of the first loop. Index 0 of PrnMuhurtaRpt is the report title and is not
             // part of this list.
-            string[] typeNames = new string[14] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[8], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[5], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[6], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[7], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[5] };
+            string[] typeNames = new string[14] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[5] };
             Panchang p = new Panchang(); DtType rcP = new DtType(); rcP.Day = StartDate.Day; rcP.Month = StartDate.Month; rcP.Year = StartDate.Year; string typeP = "For Important Muhurta";
 
 
@@ -627,7 +627,7 @@ namespace Horoscope
                                 Border bord3 = new Border();
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bord3.CornerRadius = new CornerRadius(pintRedius);
+                                bord3.CornerRadius = new CornerRadius(BorderRadius);
                                 bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Top;
@@ -639,7 +639,7 @@ namespace Horoscope
 
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bord3.CornerRadius = new CornerRadius(pintRedius);
+                                bord3.CornerRadius = new CornerRadius(BorderRadius);
                                 bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -649,7 +649,7 @@ namespace Horoscope
 
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bord3.CornerRadius = new CornerRadius(pintRedius);
+                                bord3.CornerRadius = new CornerRadius(BorderRadius);
                                 bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -695,7 +695,7 @@ namespace Horoscope
                                     GrdMain.Children.Add(bord3);
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    bord3.CornerRadius = new CornerRadius(pintRedius);
+                                    bord3.CornerRadius = new CornerRadius(BorderRadius);
                                     bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -721,12 +721,12 @@ namespace Horoscope
                                     Grid.SetColumnSpan(txdpl, colcount);
                                     txdpl.HorizontalAlignment = HorizontalAlignment.Left; txdpl.VerticalAlignment = VerticalAlignment.Center;
                                     Run txdpll = new Run(); txdpll.FontFamily = Fonts.LegFFamily; txdpll.FontSize = SmallFontSize2;
-                                    txdpll.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                    txdpll.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                     txdpl.Inlines.Add(txdpll);
                                     GrdMain.Children.Add(txdpl);
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    bord3.CornerRadius = new CornerRadius(pintRedius);
+                                    bord3.CornerRadius = new CornerRadius(BorderRadius);
                                     bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -740,7 +740,7 @@ namespace Horoscope
                                 // replaces the separate edge lines.
                                 if (HasBorder)
                                 {
-                                    bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(pintRedius);
+                                    bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 int kp = 1;
@@ -812,7 +812,7 @@ namespace Horoscope
                                         if (rptCount - ((rptCountCol1 * 5) + 4) > 0)
                                             maxRow5++;
                                     }
-                                    spcstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                    spcstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
 
                                     iTop = top; iBottom = bottom; iLeft = left;
                                     // Fonts are recomputed after the new page is started, so they
@@ -936,7 +936,7 @@ namespace Horoscope
                                     noOfRows++;
                                     GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * ScaleY));
 
-                                    Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                    Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (uint c = 0; c < colcount; c++)
                                     {
                                         StackPanel spnl = new StackPanel();
@@ -1212,7 +1212,7 @@ namespace Horoscope
                             Border bord3 = new Border();
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bord3.CornerRadius = new CornerRadius(pintRedius);
+                            bord3.CornerRadius = new CornerRadius(BorderRadius);
                             bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Top;
@@ -1222,7 +1222,7 @@ namespace Horoscope
 
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bord3.CornerRadius = new CornerRadius(pintRedius);
+                            bord3.CornerRadius = new CornerRadius(BorderRadius);
                             bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1232,7 +1232,7 @@ namespace Horoscope
 
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bord3.CornerRadius = new CornerRadius(pintRedius);
+                            bord3.CornerRadius = new CornerRadius(BorderRadius);
                             bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1273,7 +1273,7 @@ namespace Horoscope
                                 GrdMain.Children.Add(bord3);
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bord3.CornerRadius = new CornerRadius(pintRedius);
+                                bord3.CornerRadius = new CornerRadius(BorderRadius);
                                 bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1297,12 +1297,12 @@ namespace Horoscope
                                 Grid.SetColumnSpan(txdpl, colcount);
                                 txdpl.HorizontalAlignment = HorizontalAlignment.Left; txdpl.VerticalAlignment = VerticalAlignment.Center;
                                 Run txdpll = new Run(); txdpll.FontFamily = Fonts.LegFFamily; txdpll.FontSize = SmallFontSize2;
-                                txdpll.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                txdpll.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                 txdpl.Inlines.Add(txdpll);
                                 GrdMain.Children.Add(txdpl);
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bord3.CornerRadius = new CornerRadius(pintRedius);
+                                bord3.CornerRadius = new CornerRadius(BorderRadius);
                                 bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1314,7 +1314,7 @@ namespace Horoscope
                             Border bords = new Border();
                             if (HasBorder)
                             {
-                                bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(pintRedius);
+                                bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             int kp = 1;
@@ -1371,7 +1371,7 @@ namespace Horoscope
                                     if (rptCount - ((rptCountCol1 * 5) + 4) > 0)
                                         maxRow5++;
                                 }
-                                spcstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                spcstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
 
                                 iTop = top; iBottom = bottom; iLeft = left;
                                 StartPage();
@@ -1489,7 +1489,7 @@ namespace Horoscope
                                 noOfRows++;
                                 GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * ScaleY));
 
-                                Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                 for (uint c = 0; c < colcount; c++)
                                 {
                                     StackPanel spnl = new StackPanel();

@@ -34,8 +34,8 @@ namespace Horoscope
             // which prints as 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * mPageFontSize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * mPageFontSize);
-            LabelFontSize = (int)((aFRM + Padding) * mPageFontSize);
-            TitleFontSize2 = (int)((aFRT + Padding) * mPageFontSize);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * mPageFontSize);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * mPageFontSize);
             CellFontSize = (int)((ValueBaseSize + Padding) * mPageFontSize);
 
             string strDisp = "";
@@ -113,7 +113,7 @@ namespace Horoscope
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 0);
             Grid.SetColumnSpan(txt, 7);
-            txt.Text = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnPlanetDegStr"), ref aARM)[10]; 
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[10]; 
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
@@ -128,7 +128,7 @@ namespace Horoscope
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 6);
             Grid.SetColumnSpan(txt, 7);
-            txt.Text = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnPlanetDegStr"), ref aARM)[9]; 
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[9]; 
             supMp.Children.Add(txt);
 
 
@@ -136,11 +136,11 @@ namespace Horoscope
             //--------------------------------------
 
 
-            MonthTitle = GlobalState.ExpandTemplateSegments(aARM.GetString("AstroMunthaNm"), ref aARM)[0];
+            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
 
             // Overwrites the Latitudes field. After the reorder below, any later reader gets
             // column order, not template order.
-            Latitudes = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnVPlanetDegreeStr"), ref aARM);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources);
             supMp.RowDefinitions.Add(new RowDefinition());
             rDataCnt++;
             string[] strTemp;
@@ -166,12 +166,12 @@ namespace Horoscope
                 if (i == 0 || i == 2)
                 {
                     txt.HorizontalAlignment = HorizontalAlignment.Right;
-                    txt.Margin = new Thickness(0, 0, aLRMr, 0);
+                    txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 }
                 else if (i == 9 || i == 12)
                 {
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
-                    txt.Margin = new Thickness(aLRMl, 0, 0, 0);
+                    txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 }
                 else
                 {
@@ -214,7 +214,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, aLRMr, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 5);
@@ -231,7 +231,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, aLRMr, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 0);
@@ -276,7 +276,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, aLRMr, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 3);
@@ -303,7 +303,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, aLRMr, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 6);
@@ -330,7 +330,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(aLRMl, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 9);
@@ -372,7 +372,7 @@ namespace Horoscope
                 txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(aLRMl, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 12);
@@ -418,7 +418,7 @@ namespace Horoscope
             txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(0, 0, aLRMr, 0);
+            txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 0);
@@ -459,7 +459,7 @@ namespace Horoscope
             txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(0, 0, aLRMr, 0);
+            txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 3);
@@ -489,7 +489,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 6);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(0, 0, aLRMr, 0);
+            txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
             txt.Text = MonthTitle;
 
             supMp.Children.Add(txt);
@@ -518,7 +518,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 9);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(aLRMl, 0, 0, 0);
+            txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             txt.Text = SignNames[(int)SS[10]];
             supMp.Children.Add(txt);
 
@@ -559,7 +559,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 12);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(aLRMl, 0, 0, 0);
+            txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             txt.Text = NakshatraNames3[(int)RE[10]];
             supMp.Children.Add(txt);
 

@@ -50,7 +50,7 @@ namespace Horoscope
             // The casts truncate toward zero. For example, (10 + 2) * 0.9 = 10.8 gives a font size
             // of 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * s3);
-            LabelFontSize = (int)((Normal_NT_ + Padding) * s3);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * s3);
             CellFontSize = (int)((ValueBaseSize + Padding) * s3);
             CalculationHelpers LTOut = new CalculationHelpers();
 
@@ -100,23 +100,23 @@ namespace Horoscope
             // LArr[15] is PrnBalanceDashaStr segment 0. LArr[16] is PrnBirthDetailStr segment 10.
             // Reordering the joins relabels the rows.
             LArr = GlobalState.ExpandTemplateSegments(
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[6] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[8] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[9] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[6] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBalanceDashaStr"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[10], ref LanguageStrings2);
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[10], ref LanguageResources);
             // Inner table: column 0 holds the labels and column 1 holds the values. It is sized
             // the same as the outer grid.
             Grid IDGrid = new Grid();
@@ -167,8 +167,8 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            // SkipSpace is the left indent used for every label and value cell.
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            // BorderPadLeft is the left indent used for every label and value cell.
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -204,7 +204,7 @@ namespace Horoscope
             LCNm = LCGlb.ActiveSet.Latitude.LatLongToStrShort();
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -231,7 +231,7 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             // The direction label is picked by the integer from DirectionLbl. Its order must match
             // the segments of DirectionLabelsFullNm.
-            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Latitude.Direction)];
+            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Latitude.Direction)];
             Run11.FontSize = SmallFontSize2;
             Run11.FontWeight = converttoFontWeight(Fonts.zbr);
             Run11.FontStyle = converttoFontStyle(Fonts.zbr);
@@ -253,7 +253,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -282,7 +282,7 @@ namespace Horoscope
             LCNm = LCGlb.ActiveSet.Longitude.LatLongToStrShort();
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -305,7 +305,7 @@ namespace Horoscope
 
             Run11 = new Run();
             Run11.FontFamily = Fonts.zbp;
-            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Longitude.Direction)];
+            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Longitude.Direction)];
             Run11.FontSize = SmallFontSize2;
             Run11.FontWeight = converttoFontWeight(Fonts.zbr);
             Run11.FontStyle = converttoFontStyle(Fonts.zbr);
@@ -326,7 +326,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -357,7 +357,7 @@ namespace Horoscope
             LCNm = LCGlb.ActiveSet.Zone.LatLongToStrShort();
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -380,7 +380,7 @@ namespace Horoscope
 
             Run11 = new Run();
             Run11.FontFamily = Fonts.zbp;
-            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Zone.Direction)];
+            Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Zone.Direction)];
             Run11.FontSize = SmallFontSize2;
             Run11.FontWeight = converttoFontWeight(Fonts.zbr);
             Run11.FontStyle = converttoFontStyle(Fonts.zbr);
@@ -401,7 +401,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -436,7 +436,7 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -479,7 +479,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -509,7 +509,7 @@ namespace Horoscope
             LTOut.FormatSignedHms(LCGlb.ActiveSet.TCor, out LCNm);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -552,7 +552,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -588,7 +588,7 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -634,7 +634,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -664,7 +664,7 @@ namespace Horoscope
             LTOut.FormatSignedHms(fncr1, out LCNm);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -707,7 +707,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -737,7 +737,7 @@ namespace Horoscope
             LTOut.FormatSignedHms(LCGlb.ActiveSet.Rlst, out LCNm);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -779,7 +779,7 @@ namespace Horoscope
             T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -811,7 +811,7 @@ namespace Horoscope
             LCNm = RiseTTM.TimeStrFull(fncr2);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -854,7 +854,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -883,7 +883,7 @@ namespace Horoscope
             LCNm = RiseTTM.TimeStrFull(fncr3);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -926,7 +926,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -957,7 +957,7 @@ namespace Horoscope
             LTOut.FormatSignedHms(fncr4, out LCNm);
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -1000,7 +1000,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
 
@@ -1034,7 +1034,7 @@ namespace Horoscope
             T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1068,7 +1068,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1099,7 +1099,7 @@ namespace Horoscope
             T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1133,7 +1133,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1164,7 +1164,7 @@ namespace Horoscope
             T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1198,7 +1198,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1234,7 +1234,7 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);
@@ -1278,7 +1278,7 @@ namespace Horoscope
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             T1_TB.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
@@ -1311,7 +1311,7 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
+            T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             T1_TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Grid.SetRow(T1_TB, IDGrid_ChildInEachColumn);
             Grid.SetColumn(T1_TB, 1);

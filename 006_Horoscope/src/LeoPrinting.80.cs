@@ -424,14 +424,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * mgScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * mgScale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * mgScale);
                 CellFontSize = (int)((BaseSize - 4 + Padding) * mgScale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * mgScale);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * mgScale);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * mgScale);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * mgScale);
             }
@@ -497,7 +497,7 @@ namespace Horoscope
             gridRow2.Height = new GridLength(18 * ScaleY);
             // First part of the PrnMuhurtaRpt text; its parts 1 and 3 to 8 supply type headings
             // further down.
-            string miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            string miCity = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             TextBlock TB;
             Run RN2;
             if (ChartType != 0 && ChartType != 11)
@@ -590,8 +590,8 @@ namespace Horoscope
             gridRow3 = myGrid1.RowDefinitions[2];
             gridRow3.Height = new GridLength(16 * ScaleY);
             // Each column heading is the first part of its split resource text.
-            string[] strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-            string[] strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+            string[] strTemp = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources);
+            string[] strTemp1 = ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources);
             Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
             // Each of the five page columns gets the same two headings.
@@ -737,10 +737,10 @@ namespace Horoscope
             // Heading text per type, indexed by MuhurtaType - 1, with 13 entries for the 13 types.
             // Type 2 takes part 8 of PrnMuhurtaRpt rather than part 2, so the list follows rpti
             // order, not resource order.
-            string[] strHeaders = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[1], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[8], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[3], 
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[4], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[5], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[6], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[7], 
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[0], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[1], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[2],
-                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[3], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[4], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[5]
+            string[] strHeaders = new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3], 
+                                       ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7], 
+                                       ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[0], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[1], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[2],
+                                       ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[3], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[4], ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[5]
                                    };
 
             DallaRa.Panchang objPnach = new DallaRa.Panchang();
@@ -889,7 +889,7 @@ namespace Horoscope
                                 // Top and bottom rules around heading row 2, plus a bottom rule on
                                 // row i123 - 1.
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                 boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Top;
@@ -899,7 +899,7 @@ namespace Horoscope
                                 myGrid1.Children.Add(boundMargin1);
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                 boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -909,7 +909,7 @@ namespace Horoscope
                                 myGrid1.Children.Add(boundMargin1);
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                 boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -960,7 +960,7 @@ namespace Horoscope
                                     myGrid1.Children.Add(boundMargin1);
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                    boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                     boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -990,14 +990,14 @@ namespace Horoscope
                                     RN1 = new Run();
                                     RN1.FontFamily = Fonts.rfFontStd;
                                     RN1.FontSize = SmallFontSize2;
-                                    RN1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                    RN1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                     TB.Inlines.Add(RN1);
                                     myGrid1.Children.Add(TB);
 
 
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                    boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                     boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1014,7 +1014,7 @@ namespace Horoscope
                                 {
                                     boundMargin.BorderThickness = new Thickness(1, 1, 1, 1);
                                     boundMargin.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    boundMargin.CornerRadius = new CornerRadius(iRndRect);
+                                    boundMargin.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 // i is reused here; the row count survives in totalCnt.
@@ -1132,14 +1132,14 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                                        TitleFontSize = (int)((dashaOffset + 2 + Padding) * mgScale);
+                                        TitleFontSize = (int)((TitleFontBase + 2 + Padding) * mgScale);
                                         TitleFontSize2 = (int)((BaseSize + 1 + Padding) * mgScale);
                                         CellFontSize = (int)((BaseSize - 4 + Padding) * mgScale);
                                     }
                                     else
                                     {
                                         SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                                        TitleFontSize = (int)((dashaOffset - 1 + Padding) * mgScale);
+                                        TitleFontSize = (int)((TitleFontBase - 1 + Padding) * mgScale);
                                         TitleFontSize2 = (int)((BaseSize - 1 + Padding) * mgScale);
                                         CellFontSize = (int)((ValueBaseSize - 1 + Padding) * mgScale);
                                     }
@@ -1197,7 +1197,7 @@ namespace Horoscope
                                     i123 = i123 + 1;
                                     gridRow2 = myGrid1.RowDefinitions[1];
                                     gridRow2.Height = new GridLength(18 * ScaleY);
-                                    miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                    miCity = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         TB = new TextBlock();
@@ -1283,8 +1283,8 @@ namespace Horoscope
                                     i123 = i123 + 1;
                                     gridRow3 = myGrid1.RowDefinitions[2];
                                     gridRow3.Height = new GridLength(16 * ScaleY);
-                                    strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-                                    strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+                                    strTemp = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources);
+                                    strTemp1 = ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources);
                                     Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
                                     for (int rptniCounter = 0; rptniCounter < 5; rptniCounter++)
@@ -1455,7 +1455,7 @@ namespace Horoscope
                         // stMonth1 is indexed from 0 while MonthNo runs from 1. The year comes
                         // from the window row, so a range crossing a year labels each month with
                         // its own year.
-                        TB.Text = stMonth1[monthNo - 1] + separatorText + " " + dr[x1 + 1]["Year"].ToString();
+                        TB.Text = MonthNames[monthNo - 1] + separatorText + " " + dr[x1 + 1]["Year"].ToString();
                         boundMargin1.Child = TB;
                         Grid.SetColumn(boundMargin1, 0);
                         Grid.SetRow(boundMargin1, ((qq)));
@@ -1693,7 +1693,7 @@ namespace Horoscope
                             boundMargin1 = new Border();
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                            boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                             boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Top;
@@ -1703,7 +1703,7 @@ namespace Horoscope
                             myGrid1.Children.Add(boundMargin1);
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                            boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                             boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1713,7 +1713,7 @@ namespace Horoscope
                             myGrid1.Children.Add(boundMargin1);
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                            boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                             boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1758,7 +1758,7 @@ namespace Horoscope
                                 myGrid1.Children.Add(boundMargin1);
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                 boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1787,14 +1787,14 @@ namespace Horoscope
                                 RN1 = new Run();
                                 RN1.FontFamily = Fonts.rfFontStd;
                                 RN1.FontSize = SmallFontSize2;
-                                RN1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                RN1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
                                 TB.Inlines.Add(RN1);
                                 myGrid1.Children.Add(TB);
 
 
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                boundMargin1.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin1.CornerRadius = new CornerRadius(BorderRadius);
                                 boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1809,7 +1809,7 @@ namespace Horoscope
                             {
                                 boundMargin.BorderThickness = new Thickness(1, 1, 1, 1);
                                 boundMargin.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                boundMargin.CornerRadius = new CornerRadius(iRndRect);
+                                boundMargin.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             i = 1;
@@ -1911,14 +1911,14 @@ namespace Horoscope
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                                    TitleFontSize = (int)((dashaOffset + 2 + Padding) * mgScale);
+                                    TitleFontSize = (int)((TitleFontBase + 2 + Padding) * mgScale);
                                     TitleFontSize2 = (int)((BaseSize + 1 + Padding) * mgScale);
                                     CellFontSize = (int)((BaseSize - 4 + Padding) * mgScale);
                                 }
                                 else
                                 {
                                     SmallFontSize2 = (int)((BaseSize + Padding) * mgScale);
-                                    TitleFontSize = (int)((dashaOffset - 1 + Padding) * mgScale);
+                                    TitleFontSize = (int)((TitleFontBase - 1 + Padding) * mgScale);
                                     TitleFontSize2 = (int)((BaseSize - 1 + Padding) * mgScale);
                                     CellFontSize = (int)((ValueBaseSize - 1 + Padding) * mgScale);
                                 }
@@ -1975,7 +1975,7 @@ namespace Horoscope
                                 i123 = i123 + 1;
                                 gridRow2 = myGrid1.RowDefinitions[1];
                                 gridRow2.Height = new GridLength(18 * ScaleY);
-                                miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                miCity = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     TB = new TextBlock();
@@ -2061,8 +2061,8 @@ namespace Horoscope
                                 i123 = i123 + 1;
                                 gridRow3 = myGrid1.RowDefinitions[2];
                                 gridRow3.Height = new GridLength(16 * ScaleY);
-                                strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-                                strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+                                strTemp = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources);
+                                strTemp1 = ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources);
                                 Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
                                 for (int rptniCounter = 0; rptniCounter < 5; rptniCounter++)

@@ -16,15 +16,11 @@ namespace Horoscope
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
 
-        private ref System.Windows.Controls.StackPanel sectionStack => ref SectionStack;
 
-        private ref System.Windows.Controls.StackPanel contentPanel => ref ContentPanel;
 
-        private ref System.Windows.Controls.TextBlock predictionBlock => ref PredictionBlock;
 
         private ref string currentKey => ref CurrentKey;
 
-        private ref System.Collections.ArrayList renderedKeys => ref RenderedKeys;
 
         /// <summary>
         /// Prints one reading as three stacked sections: the reading notes, a centred separator
@@ -38,9 +34,9 @@ namespace Horoscope
             // The key is recorded before the edited-prediction check, so it is marked as rendered
             // even when an edited text is printed instead. The Contains check keeps the list free
             // of duplicates when the same key is printed again.
-            if (!renderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)currentKey))
             {
-                renderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)currentKey);
             }
 
             // When an edited prediction exists, it replaces the whole generated output. Nothing
@@ -57,14 +53,14 @@ namespace Horoscope
             ResetMeasure();
             string fittedText;
             string[] lines = null;
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // The section order is fixed: 0 is the notes, 1 is the separator, 2 is the reading.
             // Section 1 overwrites gPredictionText, so the reading in section 2 has to be fetched
@@ -131,7 +127,7 @@ namespace Horoscope
 
                                 // AppendText returns how many characters of line it placed.
                                 // Whatever is left over is carried onto the next page by the loop.
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 // Substring throws if consumed exceeds line.Length. The loop
                                 // relies on AppendText never reporting more characters than it was
                                 // given.
@@ -164,8 +160,8 @@ namespace Horoscope
                     // The gap is half a prediction line. For example, LineSpacing 14 with
                     // FontScale 1.5 gives 21 × 0.5 = 10.5.
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else if (section == 1)
                 {
@@ -186,16 +182,16 @@ namespace Horoscope
                     // The separator row uses a full line height, while the spacers around it use
                     // half a line height.
                     spacer.LineHeight = (double)LineSpacing * FontScale;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                     EmptyLineCount++;
                     fittedText = "";
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else
                 {
@@ -241,7 +237,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -258,9 +254,9 @@ namespace Horoscope
 
             // The filled block is attached to the tree only here, so it ends up on whichever page
             // Page refers to at this point.
-            sectionStack.Children.Add((System.Windows.UIElement)predictionBlock);
-            contentPanel.Children.Add((System.Windows.UIElement)sectionStack);
-            Page.Children.Add((System.Windows.UIElement)contentPanel);
+            SectionStack.Children.Add((System.Windows.UIElement)PredictionBlock);
+            ContentPanel.Children.Add((System.Windows.UIElement)SectionStack);
+            Page.Children.Add((System.Windows.UIElement)ContentPanel);
         }
 
         /// <summary>
@@ -281,9 +277,9 @@ namespace Horoscope
         private void PrintReadingNotesType0(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!renderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)currentKey))
             {
-                renderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)currentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -296,14 +292,14 @@ namespace Horoscope
             ResetMeasure();
             string fittedText;
             string[] lines = null;
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -349,7 +345,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -368,8 +364,8 @@ namespace Horoscope
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else if (section == 1)
                 {
@@ -387,16 +383,16 @@ namespace Horoscope
                     spacer.TextAlignment = System.Windows.TextAlignment.Center;
                     spacer.Text = DallaRa.GlobalFunction.gPredictionText;
                     spacer.LineHeight = (double)LineSpacing * FontScale;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                     EmptyLineCount++;
                     fittedText = "";
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else
                 {
@@ -440,7 +436,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -455,9 +451,9 @@ namespace Horoscope
                 }
             }
 
-            sectionStack.Children.Add((System.Windows.UIElement)predictionBlock);
-            contentPanel.Children.Add((System.Windows.UIElement)sectionStack);
-            Page.Children.Add((System.Windows.UIElement)contentPanel);
+            SectionStack.Children.Add((System.Windows.UIElement)PredictionBlock);
+            ContentPanel.Children.Add((System.Windows.UIElement)SectionStack);
+            Page.Children.Add((System.Windows.UIElement)ContentPanel);
         }
 
         /// <summary>
@@ -476,9 +472,9 @@ namespace Horoscope
         private void PrintReadingNotesType1(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!renderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)currentKey))
             {
-                renderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)currentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -491,14 +487,14 @@ namespace Horoscope
             ResetMeasure();
             string fittedText;
             string[] lines = null;
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -544,7 +540,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -563,8 +559,8 @@ namespace Horoscope
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else if (section == 1)
                 {
@@ -579,16 +575,16 @@ namespace Horoscope
                     spacer.TextAlignment = System.Windows.TextAlignment.Center;
                     spacer.Text = DallaRa.GlobalFunction.gPredictionText;
                     spacer.LineHeight = (double)LineSpacing * FontScale;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                     EmptyLineCount++;
                     fittedText = "";
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else
                 {
@@ -632,7 +628,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -647,9 +643,9 @@ namespace Horoscope
                 }
             }
 
-            sectionStack.Children.Add((System.Windows.UIElement)predictionBlock);
-            contentPanel.Children.Add((System.Windows.UIElement)sectionStack);
-            Page.Children.Add((System.Windows.UIElement)contentPanel);
+            SectionStack.Children.Add((System.Windows.UIElement)PredictionBlock);
+            ContentPanel.Children.Add((System.Windows.UIElement)SectionStack);
+            Page.Children.Add((System.Windows.UIElement)ContentPanel);
         }
 
         /// <summary>
@@ -668,9 +664,9 @@ namespace Horoscope
         private void PrintReadingNotesType3(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!renderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)currentKey))
             {
-                renderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)currentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -683,14 +679,14 @@ namespace Horoscope
             ResetMeasure();
             string fittedText;
             string[] lines = null;
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -736,7 +732,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -755,8 +751,8 @@ namespace Horoscope
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else if (section == 1)
                 {
@@ -771,16 +767,16 @@ namespace Horoscope
                     spacer.TextAlignment = System.Windows.TextAlignment.Center;
                     spacer.Text = DallaRa.GlobalFunction.gPredictionText;
                     spacer.LineHeight = (double)LineSpacing * FontScale;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                     EmptyLineCount++;
                     fittedText = "";
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = 6.0 * FontScale;
                     spacer.Text = fittedText;
                     spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                    spacer.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                    spacer.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
                 }
                 else
                 {
@@ -824,7 +820,7 @@ namespace Horoscope
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                                 {
@@ -839,9 +835,9 @@ namespace Horoscope
                 }
             }
 
-            sectionStack.Children.Add((System.Windows.UIElement)predictionBlock);
-            contentPanel.Children.Add((System.Windows.UIElement)sectionStack);
-            Page.Children.Add((System.Windows.UIElement)contentPanel);
+            SectionStack.Children.Add((System.Windows.UIElement)PredictionBlock);
+            ContentPanel.Children.Add((System.Windows.UIElement)SectionStack);
+            Page.Children.Add((System.Windows.UIElement)ContentPanel);
         }
 
         /// <summary>
@@ -861,9 +857,9 @@ namespace Horoscope
         /// </summary>
         private void PrintYogaSection(double left, double top, double width, double height, double scale, double margin)
         {
-            if (!renderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)currentKey))
             {
-                renderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)currentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -877,14 +873,14 @@ namespace Horoscope
             SetupColumnLayout(left, top, width, height, scale, margin);
             ResetMeasure();
             string[] lines = null;
-            sectionStack = new System.Windows.Controls.StackPanel();
-            predictionBlock = new System.Windows.Controls.TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
-            predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // Yoga indexes run from 1 to 16 inclusive. Index 0 belongs to the section header.
             for (byte yoga = 1; yoga < 17; yoga++)
@@ -937,7 +933,7 @@ namespace Horoscope
                                 fittedText = "";
                             }
 
-                            consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            consumed = TextLayout.AppendText(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             if (line.Length <= 0 && (OverflowState != 100 || i >= lines.Length - 1))
                             {
@@ -957,15 +953,15 @@ namespace Horoscope
                 spacer.FontSize = 6.0 * FontScale;
                 spacer.Text = fittedText;
                 spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                spacer.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
+                spacer.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add((System.Windows.UIElement)spacer);
             }
 
             // All sixteen yogas share one TextBlock, which is attached to the current Page only
             // after the loop finishes.
-            sectionStack.Children.Add((System.Windows.UIElement)predictionBlock);
-            contentPanel.Children.Add((System.Windows.UIElement)sectionStack);
-            Page.Children.Add((System.Windows.UIElement)contentPanel);
+            SectionStack.Children.Add((System.Windows.UIElement)PredictionBlock);
+            ContentPanel.Children.Add((System.Windows.UIElement)SectionStack);
+            Page.Children.Add((System.Windows.UIElement)ContentPanel);
         }
     }
 }

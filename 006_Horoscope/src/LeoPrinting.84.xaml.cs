@@ -141,8 +141,8 @@ namespace Horoscope
             rw.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out Francia_Radical, out Pythagor_Radical, out Booster, out DateTotal, out NameTotal, out LifePathNo, out mlce1, out WorkNo, out TotalNo, out mlce2, out RtnStr, out Day, out Month);
             Str = "";
             // Must yield at least 11 segments, one per label row of the first block.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyRadicalNo"), ref objLang);
-            SpareNameListI = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumPlanetNm"), ref objLang);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyRadicalNo"), ref LanguageResources);
+            SpareNameListI = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumPlanetNm"), ref LanguageResources);
             // Row definitions are created only in the label loops and the yantra step, so value
             // cells placed later rely on these rows already existing. New rows use the default
             // star height, so all rows share the grid height evenly.
@@ -392,13 +392,13 @@ namespace Horoscope
             // Each of these lists is indexed by radical - 1 below, except the other-stone list.
             // That list takes the codes from LeoFavClr1, which reach 14, so it needs at least 15
             // entries.
-            SpareNameListM = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavMetalNm"), ref objLang);
-            SpareNameListK = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumOtherFavStoneNm"), ref objLang);
-            FavStoneNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavStoneNm"), ref objLang);
-            GodNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumGodNm"), ref objLang);
-            FavColorNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavColorNm"), ref objLang);
+            SpareNameListM = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavMetalNm"), ref LanguageResources);
+            SpareNameListK = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumOtherFavStoneNm"), ref LanguageResources);
+            FavStoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavStoneNm"), ref LanguageResources);
+            GodNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumGodNm"), ref LanguageResources);
+            FavColorNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavColorNm"), ref LanguageResources);
             // Must yield at least 11 segments, one per row from 11 to 21.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyFavorites"), ref objLang);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyFavorites"), ref LanguageResources);
             // Continues the row numbering, adding rows 11 to 21; bOff_RowNo ends at 21.
             for (Int16 I = 0; I < 11; I++)
             {
@@ -677,9 +677,9 @@ namespace Horoscope
             bOffice.VerticalAlignment = VerticalAlignment.Center;
             bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             // The option-name list must hold at least three segments; the third is the row label.
-            bOffice.Text = GlobalState.ExpandTemplateSegments(objLang.GetString("NumerologyOptNm"), ref objLang)[2];
+            bOffice.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NumerologyOptNm"), ref LanguageResources)[2];
             IndMark.Children.Add(bOffice);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyYantra"), ref objLang);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyYantra"), ref LanguageResources);
             // PlanetNames is indexed by the radical itself, not radical - 1 as the other lists
             // are, so it needs an entry at index 9.
             Str = PlanetNames[Francia_Radical] + " " + HeaderTexts[0];

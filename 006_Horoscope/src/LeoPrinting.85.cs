@@ -673,7 +673,7 @@ namespace Horoscope
             {
                 outerBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
-                outerBorder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                outerBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             // This child-less Border sits at the bottom of row 4 with 0.5 top and bottom edges. It
@@ -683,7 +683,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;

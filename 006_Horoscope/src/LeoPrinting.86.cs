@@ -234,35 +234,35 @@ namespace Horoscope
             // expanded string must exist in it, or the lookup throws. PanchRpt3OptNm, for one,
             // needs at least ten segments because index 9 is read.
             string[] headers = new string[29];
-            headers[0] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0];
-            headers[1] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangSunRise"), ref LanguageStrings2)[1];
-            headers[2] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangSunRise"), ref LanguageStrings2)[2];
-            headers[3] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangSunRise"), ref LanguageStrings2)[3];
-            headers[4] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[8];
-            headers[5] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[3];
-            headers[6] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1];
-            headers[7] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Ending"), ref LanguageStrings2)[0];
-            headers[8] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangNakshatra"), ref LanguageStrings2)[3];
-            headers[9] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Ending"), ref LanguageStrings2)[0];
-            headers[10] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[5];
-            headers[11] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Ending"), ref LanguageStrings2)[0];
-            headers[12] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[6];
-            headers[13] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Ending"), ref LanguageStrings2)[0];
-            headers[14] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"), ref LanguageStrings2)[7];
-            headers[15] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[9];
-            headers[16] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2];
-            headers[17] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3];
-            headers[18] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            headers[19] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
-            headers[20] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Mah"), ref LanguageStrings2)[0];
-            headers[21] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            headers[22] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
-            headers[23] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Mah"), ref LanguageStrings2)[0];
-            headers[24] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[2];
-            headers[25] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[3];
-            headers[26] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"), ref LanguageStrings2)[4];
-            headers[27] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[7];
-            headers[28] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[6];
+            headers[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
+            headers[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1];
+            headers[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2];
+            headers[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3];
+            headers[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[8];
+            headers[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3];
+            headers[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
+            headers[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0];
+            headers[8] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangNakshatra"), ref LanguageResources)[3];
+            headers[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0];
+            headers[10] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[5];
+            headers[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0];
+            headers[12] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[6];
+            headers[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0];
+            headers[14] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7];
+            headers[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[9];
+            headers[16] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2];
+            headers[17] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3];
+            headers[18] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            headers[19] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
+            headers[20] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
+            headers[21] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            headers[22] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
+            headers[23] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
+            headers[24] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2];
+            headers[25] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3];
+            headers[26] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4];
+            headers[27] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7];
+            headers[28] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6];
             // Everything below reads the labels through Latitudes, which holds this same array. It
             // must be set before the calendar titles read entries 27 and 28.
             Latitudes = headers;
@@ -293,7 +293,7 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFont;
             // DBMonthNm is read with Month - 1, so month 1 takes entry 0 and the list needs twelve
             // entries.
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBPackageTypeNm"), ref LanguageStrings2)[7].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBMonthNm"), ref LanguageStrings2)[date.Month - 1] +
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[date.Month - 1] +
                 separatorText + "   ";
             run.FontSize = TitleFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -1150,7 +1150,7 @@ namespace Horoscope
             {
                 Border rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(CornerRadiusSize);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 // With no child and bottom alignment, the Border shrinks to its 0.5 + 0.5
@@ -1170,7 +1170,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                frame.CornerRadius = new CornerRadius(CornerRadiusSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // 26 is the last column index, so SPC + 1 is the column count, 27.

@@ -149,15 +149,15 @@ namespace Horoscope
             ResetMeasure();
             string[] GivenString = null;
             string ModString = "";
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
 
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string sText;
             TextBlock Tb = new TextBlock();
             // Performs 21 iterations, but remedy skips 2. The prediction indices passed are
@@ -210,7 +210,7 @@ namespace Horoscope
                             }
                             // qdx reports how many characters of ltr were placed on the current
                             // page. The rest stays in ltr for the next page.
-                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             ltr = ltr.Substring(limit);
                             if (ltr.Length <= 0)
                             {
@@ -246,13 +246,13 @@ namespace Horoscope
                 Tb.FontSize = 6 * FontScale;
                 Tb.Text = ModString;
                 Tb.LineHeight = LineSpacing * FontScale / 2;
-                Tb.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(Tb);
+                Tb.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(Tb);
             }
-            sectionStack.Children.Add(predictionBlock);         
-            contentPanel.Children.Add(sectionStack);
+            SectionStack.Children.Add(PredictionBlock);         
+            ContentPanel.Children.Add(SectionStack);
             
-            Page.Children.Add(contentPanel);
+            Page.Children.Add(ContentPanel);
             
         }
 
@@ -281,13 +281,13 @@ namespace Horoscope
             string ltr = "";
             string ModString = "";
 
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int limit = 0;
             double usedHeight = 0;
@@ -313,7 +313,7 @@ namespace Horoscope
                         {
                             ModString = "";
                         }
-                        limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         ltr = ltr.Substring(limit);
                         // The text did not fit, so the spacing is tightened and every line is
                         // measured again from the start.
@@ -354,14 +354,14 @@ namespace Horoscope
             // into a fresh block using the chosen LineSpacing.
             ResetMeasure();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             for (int c = 0; c < GivenString.Length; c++)
             {
                 ltr = GivenString[c];
@@ -379,15 +379,15 @@ namespace Horoscope
                     {
                         ModString = "";
                     }
-                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     ltr = ltr.Substring(limit);
                 }
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
             
-            Page.Children.Add(contentPanel);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is restored to its default so that the spacing tuned here does not leak
             // into later pages.
             LineSpacing = 22;
@@ -644,16 +644,16 @@ namespace Horoscope
             string[] GivenString = null;
             string ltr = "";
             string ModString;
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
 
-            predictionBlock.Height = BlockHeight2;
+            PredictionBlock.Height = BlockHeight2;
 
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string[] retLI = null;
             obj.LoshuCalc(ref retLI, GlobalFunction.ActiveSet.DOB);
             
@@ -719,7 +719,7 @@ namespace Horoscope
                                     {
                                         ModString = "";
                                     }
-                                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                     ltr = ltr.Substring(limit);
                                     if (ltr.Length <= 0)
                                     {
@@ -747,16 +747,16 @@ namespace Horoscope
                         Tb.FontSize = 6 * FontScale;
                         Tb.Text = ModString;
                         Tb.LineHeight = LineSpacing * FontScale / 2;
-                        Tb.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(Tb);
+                        Tb.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(Tb);
                     }
                 }
             }
             
-            sectionStack.Children.Add(predictionBlock);         
-            contentPanel.Children.Add(sectionStack);
+            SectionStack.Children.Add(PredictionBlock);         
+            ContentPanel.Children.Add(SectionStack);
             
-            Page.Children.Add(contentPanel);
+            Page.Children.Add(ContentPanel);
         }
         #endregion
 
@@ -792,14 +792,14 @@ namespace Horoscope
             ResetMeasure();
 
             string[] GivenString = null;
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string ltr, ModString;
             int temp = 0;
             
@@ -833,7 +833,7 @@ namespace Horoscope
                             {
                                 ModString = "";
                             }
-                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             ltr = ltr.Substring(limit);
                             if (ltr.Length <= 0)
                             {
@@ -861,9 +861,9 @@ namespace Horoscope
             }
             while (temp < 1);
            
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
          
         }
         #endregion

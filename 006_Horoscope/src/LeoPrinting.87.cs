@@ -155,8 +155,8 @@ namespace Horoscope
 			PTlR1_R1.FontFamily = Fonts.TextFamily09;
 			PTlR1_R1.FontWeight = System.Windows.FontWeights.Bold;
 			PTlR1_R1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-			PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchEphMoonRpt"), ref rm)[0] + " " +
-				Separator + " " + GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchEkadashiRpt"), ref rm)[3]
+			PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[0] + " " +
+				Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]
 				+ " " + DateOfPunchang.Year;
 			PTlR1.Inlines.Add(PTlR1_R1);
 
@@ -174,7 +174,7 @@ namespace Horoscope
 			PTlR1_R1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			// The following year is cut to its last two digits. For example, 2080 is shown as 2080
 			// followed by Separator and then 81.
-			PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("Samvat"), ref rm)[0] + " " + iSamvat + Separator + (iSamvat + 1).ToString().Substring(2);
+			PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + iSamvat + Separator + (iSamvat + 1).ToString().Substring(2);
 			PTlR1.Inlines.Add(PTlR1_R1);
 			PTlR1_R1 = new Run();
 			PTlR1_R1.FontSize = ayks;
@@ -199,12 +199,12 @@ namespace Horoscope
 			double ist = DallaRa.GlobalFunction.ActiveSet.TOB.Hour + DallaRa.GlobalFunction.ActiveSet.TOB.Minute / 60.0d + DallaRa.GlobalFunction.ActiveSet.TOB.Second / 3600.0d - DallaRa.GlobalFunction.ActiveSet.dZone / 15.0d + DallaRa.GlobalFunction.ActiveSet.TCor;
 			calc.FormatMinuteSecondOffset(ist, out tm);
 
-			tmptxt = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchEphMoonRpt"), ref rm)[1];
+			tmptxt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
 			// Times of 12:00 or later use the third segment of the resource rather than the
 			// second.
 			if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= 12)
 			{
-				tmptxt = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchEphMoonRpt"), ref rm)[2];
+				tmptxt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
 			}
 
 			ayks = HeaderFontSize;
@@ -261,7 +261,7 @@ namespace Horoscope
 			Border abr;
 
 			abr1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			abr1.CornerRadius = new CornerRadius(BrdRd);
+			abr1.CornerRadius = new CornerRadius(BorderRadius);
 			abr1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			abr1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			abr1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -273,8 +273,8 @@ namespace Horoscope
 			grdCalDetails.Children.Add(abr1);
 
 			Latitudes = new string[2];
-			Latitudes[0] = GlobalState.ExpandTemplateSegments(rm.GetString("PrnAstroGraph"), ref rm)[0];
-			Latitudes[1] = GlobalState.ExpandTemplateSegments(rm.GetString("AstroCalendarTypeNm"), ref rm)[6];
+			Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+			Latitudes[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6];
 
 			PTlR1 = new TextBlock();
 			PTlR1.FontSize = HeaderFontSize;
@@ -329,7 +329,7 @@ namespace Horoscope
 			Grid.SetColumn(PTlR1, 2);
 			Grid.SetColumnSpan(PTlR1, 2);
 			PTlR1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			PTlR1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lGhatak"), ref rm)[1];
+			PTlR1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
 			grdCalDetails.Children.Add(PTlR1);
 
 			for (int iic = 1; iic < 8; iic++)
@@ -339,13 +339,13 @@ namespace Horoscope
 				Grid.SetColumn(PTlR1, iic + 3);
 				PTlR1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				PTlR1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				PTlR1.Margin = new Thickness(mg_L, 0, mg_R, 0);
+				PTlR1.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 				PTlR1_R1 = new Run();
 				PTlR1_R1.FontSize = HeaderFontSize;
 				PTlR1_R1.FontFamily = Fonts.TextFamily08;
 				PTlR1_R1.FontWeight = System.Windows.FontWeights.Bold;
 				PTlR1_R1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPunchEphPlanetRpt"), ref rm)[5];
+				PTlR1_R1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
 				PTlR1.Inlines.Add(PTlR1_R1);
 				PTlR1_R1 = new Run();
 				PTlR1_R1.FontSize = HeaderFontSize;
@@ -540,7 +540,7 @@ namespace Horoscope
 
 					abr = new Border();
 					abr.BorderThickness = new Thickness(0, 0.25, 0, 0);
-					abr.CornerRadius = new CornerRadius(BrdRd);
+					abr.CornerRadius = new CornerRadius(BorderRadius);
 					abr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 					abr.HorizontalAlignment = HorizontalAlignment.Stretch;
 					abr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -557,7 +557,7 @@ namespace Horoscope
 			}
 			#endregion
 
-			if (noGrid == false)
+			if (BordersEnabled == false)
 			{
 				#region For Vertical Lines
 				// These lines mark the right edges of the day column, the paksha column and the
@@ -591,7 +591,7 @@ namespace Horoscope
 				// row.
 				abr1 = new Border();
 				abr1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-				abr1.CornerRadius = new CornerRadius(BrdRd);
+				abr1.CornerRadius = new CornerRadius(BorderRadius);
 				abr1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				abr1.HorizontalAlignment = HorizontalAlignment.Stretch;
 				abr1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -626,7 +626,7 @@ namespace Horoscope
 			PTlR1R.Inlines.Add(PTlR5_R1);
 
 			PTlR5_R1 = new Run();
-			PTlR5_R1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAdhikNm"), ref rm)[1] + " " + GlobalState.ExpandTemplateSegments(rm.GetString("Tithi"), ref rm)[0];
+			PTlR5_R1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAdhikNm"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0];
 			PTlR5_R1.FontSize = FooterFontSize;
 			PTlR5_R1.FontFamily = Fonts.TextFamily01;
 			PTlR1R.Inlines.Add(PTlR5_R1);
@@ -638,7 +638,7 @@ namespace Horoscope
 			PTlR1R.Inlines.Add(PTlR5_R1);
 
 			PTlR5_R1 = new Run();
-			PTlR5_R1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAdhikNm"), ref rm)[2] + " " + GlobalState.ExpandTemplateSegments(rm.GetString("Tithi"), ref rm)[0];
+			PTlR5_R1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAdhikNm"), ref LanguageResources)[2] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0];
 			PTlR5_R1.FontSize = FooterFontSize;
 			PTlR5_R1.FontFamily = Fonts.TextFamily01;
 			PTlR1R.Inlines.Add(PTlR5_R1);
@@ -648,11 +648,11 @@ namespace Horoscope
 			Border LMgBrd = new Border();
 			// The outline is drawn only when the inner grid lines are off. Otherwise the Border
 			// keeps its default zero thickness and only wraps the grid.
-			if (noGrid)
+			if (BordersEnabled)
 			{
 				LMgBrd.BorderThickness = new Thickness(1, 1, 1, 1);
 				LMgBrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				LMgBrd.CornerRadius = new CornerRadius(BrdRd);
+				LMgBrd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			int[] PS1 = new int[] { 1, 2 };

@@ -72,7 +72,7 @@ namespace Horoscope
             CalculationHelpers AstroCalc = new CalculationHelpers();
 
             Grid RptHdGridMain = new Grid();
-            RptHdGridMain.Width = (double)(aWidth) * OneWp;
+            RptHdGridMain.Width = (double)(aWidth) * WidthScale;
             RptHdGridMain.Height = (double)(aHeight) * HeightScale;
             // Eleven columns: month, date, lunar month, its value, six planet columns and one
             // final column. They total 639 units before the ScaleX scale.
@@ -98,7 +98,7 @@ namespace Horoscope
             // Left and top margins are scaled by GetMultiW and GetMultiH. Right and bottom come
             // straight from the AY and AY1 arguments.
             RptGrid.Margin = new Thickness(hMargin, vMargin, Y, Y1);
-            RptGrid.Width = (double)(aWidth) * OneWp;
+            RptGrid.Width = (double)(aWidth) * WidthScale;
             RptGrid.Height = (double)(aHeight) * HeightScale; ;
             RptGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -135,7 +135,7 @@ namespace Horoscope
             Rn.FontFamily = Fonts.TitleFont;
             Rn.FontWeight = System.Windows.FontWeights.Bold;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            Rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPunchEphPlanetRpt"), ref LanguageStrings2)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + lDate.Year;
+            Rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + lDate.Year;
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
@@ -154,7 +154,7 @@ namespace Horoscope
             // Shows the era year span as the full Samvat, then Separator, then the last two digits
             // of the next year. For example, 2080 becomes "2080" + Separator + "81". Substring(2)
             // needs at least three digits.
-            Rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0] + " " + Samvat + Separator + Convert.ToString(Samvat + 1).Substring(2);
+            Rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + Samvat + Separator + Convert.ToString(Samvat + 1).Substring(2);
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
@@ -179,12 +179,12 @@ namespace Horoscope
             double TTT = DallaRa.GlobalFunction.ActiveSet.TOB.Hour + (double)(DallaRa.GlobalFunction.ActiveSet.TOB.Minute) / (double)(60.0) +
                          (double)(DallaRa.GlobalFunction.ActiveSet.TOB.Second) / (double)(60.0 * 60.0) - (double)(DallaRa.GlobalFunction.ActiveSet.dZone / (15.0)) + DallaRa.GlobalFunction.ActiveSet.TCor;
             AstroCalc.FormatMinuteSecondOffset(TTT, out StrWork);
-            TTstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEphMoonRpt"), ref LanguageStrings2)[1];
+            TTstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
 
             // Segment 2 of the label is chosen from hour 12 onward, and segment 1 before that.
             if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= (int)(12))
             {
-                TTstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEphMoonRpt"), ref LanguageStrings2)[2];
+                TTstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
             }
 
 
@@ -248,7 +248,7 @@ namespace Horoscope
             {
                 Border borderCell = new Border();
                 borderCell.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-                borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                borderCell.CornerRadius = new CornerRadius(BorderRadius);
                 borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -262,8 +262,8 @@ namespace Horoscope
             }
 
             string[] hdrLabels = new string[2];
-            hdrLabels[0] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAstroGraph"), ref LanguageStrings2)[0];
-            hdrLabels[1] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[1];
+            hdrLabels[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+            hdrLabels[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[1];
             // The column titles are stored in Latitudes and read back from it in the two cells
             // below.
             this.Latitudes = hdrLabels;
@@ -330,7 +330,7 @@ namespace Horoscope
             tbCell.Margin = new Thickness((double)(CellMarginLeft), (double)(0), (double)(CellMarginRight), (double)(0));
             // Column 10 takes its title from segment 4. Its data comes from the odd-numbered entry
             // of each pair.
-            tbCell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPunchEphPlanetRpt"), ref LanguageStrings2)[4];
+            tbCell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[4];
             RptHdGridMain.Children.Add(tbCell);
 
             RptHdGridMain.RowDefinitions.Add(new RowDefinition());
@@ -348,7 +348,7 @@ namespace Horoscope
             tbCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCell.Margin = new Thickness((double)(CellMarginLeft), (double)(0), (double)(CellMarginRight), (double)(0));
-            tbCell.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1];
+            tbCell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
             RptHdGridMain.Children.Add(tbCell);
 
             // Runs for columns 4 to 10 (seven cells), so the final column gets the same unit
@@ -369,7 +369,7 @@ namespace Horoscope
                 tbCell.FontFamily = Fonts.HeaderFont;
                 tbCell.FontWeight = System.Windows.FontWeights.Bold;
                 Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                Rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPunchEphPlanetRpt"), ref LanguageStrings2)[5];
+                Rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
                 tbCell.Inlines.Add(Rn);
 
                 Rn = new Run();
@@ -384,7 +384,7 @@ namespace Horoscope
             }
             Border borderCell1 = new Border();
             borderCell1.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-            borderCell1.CornerRadius = new CornerRadius(CornerRadiusHeight);
+            borderCell1.CornerRadius = new CornerRadius(BorderRadius);
             borderCell1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             borderCell1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             borderCell1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -406,7 +406,7 @@ namespace Horoscope
                 lRow = lRow + 1;
 
                 // Months are 1-based, and typDay is indexed from 0.
-                Mstrn = typDay[AstEpoTimeDtDic[lIH].Month - 1].ToString();
+                Mstrn = MonthNames[AstEpoTimeDtDic[lIH].Month - 1].ToString();
                 // AstPAEngStr holds 1-based numbers as text. Convert.ToInt32 throws
                 // FormatException on non-numeric text, and "0" gives index -1.
                 prev2 = SignNames3[Convert.ToInt32(AstPAEngStr[lIH]) - 1].ToString();
@@ -594,7 +594,7 @@ namespace Horoscope
                     Mstr = Mstrn;
                     Border borderCell = new Border();
                     borderCell.BorderThickness = new Thickness((double)0, .25, (double)0, (double)0);
-                    borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                    borderCell.CornerRadius = new CornerRadius(BorderRadius);
                     borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -645,7 +645,7 @@ namespace Horoscope
 
                 Border borderCell = new Border();
                 borderCell.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-                borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                borderCell.CornerRadius = new CornerRadius(BorderRadius);
                 borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -665,7 +665,7 @@ namespace Horoscope
             {
                 BorderRow.BorderThickness = new Thickness((double)(1), (double)(1), (double)(1), (double)(1));
                 BorderRow.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                BorderRow.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                BorderRow.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // Rows 1 and 2 get horizontal rules across all 11 columns whichever frame style is

@@ -40,7 +40,7 @@ namespace Horoscope
             // Padding 2 give (10 + 2) * 1.2 = 14.4, so SmallFontSize2 is 14.
             double switchRemarkFont = (ScaleX > ScaleY) ? ScaleY : ScaleX;
             SmallFontSize2 = (int)((BaseSize + Padding) * switchRemarkFont);
-            LabelFontSize = (int)((boldFontSize + Padding) * switchRemarkFont);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * switchRemarkFont);
             CellFontSize = (int)((ValueBaseSize + Padding) * switchRemarkFont);
 
             // st is reused for latitude, longitude, zone and both corrections. Each row overwrites
@@ -66,30 +66,30 @@ namespace Horoscope
             // pieces are joined with SegmentSeparator and split again, so a label that itself
             // contains the separator would add a segment and shift every later index.
             tempArray = GlobalState.ExpandTemplateSegments(
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[1] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[2] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[3] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[4] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("tIshtaphal"), ref LanguageSupport)[0] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[5] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[6] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[7] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[8] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[9] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[10] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[11] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("AvakhadaTablesOptNm"), ref LanguageSupport)[2] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("AvakhadaTablesOptNm"), ref LanguageSupport)[3]
-                            , ref LanguageSupport);
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[3]
+                            , ref LanguageResources);
 
             grdOuter = new System.Windows.Controls.Grid();
 
             // grdOuter is given the same size as grdInner. The Viewbox rescales it anyway, so
             // these values mainly set the proportions that Fill maps onto grdInner.
-            grdOuter.Width = width * pageInDpi;
+            grdOuter.Width = width * WidthScale;
             grdOuter.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition clm;
@@ -115,7 +115,7 @@ namespace Horoscope
             // Left and top go through getMarginX and getMarginY, while right and bottom are used
             // as passed in.
             grdInner.Margin = new Thickness(marginX, marginY, rightMargin, bottomMargin);
-            grdInner.Width = width * pageInDpi;
+            grdInner.Width = width * WidthScale;
             grdInner.Height = height * HeightScale;
             grdInner.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -143,7 +143,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -156,7 +156,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             // Column index 2 is past the two columns defined on grdOuter. A WPF Grid puts a child
@@ -164,9 +164,9 @@ namespace Horoscope
             // column 1. Adding a third ColumnDefinition would move all values into that new
             // column.
             System.Windows.Controls.Grid.SetColumn(tb, 2);
-            // (int)StarData.Sex indexes SexNames directly, so the numeric values of Sex must match
+            // (int)WorkingSet.Sex indexes SexNames directly, so the numeric values of Sex must match
             // the order of SexNames.
-            tb.Text = SexNames[(int)StarData.Sex];
+            tb.Text = SexNames[(int)WorkingSet.Sex];
             grdOuter.Children.Add(tb);
 
             grdOuter.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); //dob
@@ -178,7 +178,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -191,11 +191,11 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
-            tb.Text = StarData.DOB.DateToStr();
+            tb.Text = WorkingSet.DOB.DateToStr();
             grdOuter.Children.Add(tb);
 
             grdOuter.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); // day 
@@ -207,7 +207,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -217,7 +217,7 @@ namespace Horoscope
             // count before the remainder by 7 is taken. The cast to short drops the fractional
             // part, so the result must come out in 0..6 to index DayNames. Example: DayNum 100 and
             // dZone 90 give 99.25, remainder 1.25, index 1.
-            actDayOfWeek = (short)CalculationHelpers.FloorRemainder(StarData.DayNum + (StarData.dZone / 360d) - 1d, 7d);
+            actDayOfWeek = (short)CalculationHelpers.FloorRemainder(WorkingSet.DayNum + (WorkingSet.dZone / 360d) - 1d, 7d);
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.ValueFont;
@@ -225,7 +225,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
@@ -241,7 +241,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -250,7 +250,7 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -258,7 +258,7 @@ namespace Horoscope
             // The number and its unit are separate Runs in one TextBlock so the unit can use the
             // smaller value font; the leading space keeps them apart. TimeUnitLabels[0] also
             // serves both correction rows, and TimeUnitLabels[1] serves the elapsed-time row.
-            tr.Text = StarData.TOB.TimeToStrFull();
+            tr.Text = WorkingSet.TOB.TimeToStrFull();
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
@@ -285,7 +285,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -296,13 +296,13 @@ namespace Horoscope
             // created last.
             Astronomy = new DallaRa.Astronomy();
             double h;
-            h = Astronomy.TimeToGhati(StarData.DOB, StarData.TOB);
+            h = Astronomy.TimeToGhati(WorkingSet.DOB, WorkingSet.TOB);
             helper.FormatHourMinuteSecondRound(h, out ghatipala);
 
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -333,7 +333,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -346,11 +346,11 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
-            tb.Text = StarData.Country;
+            tb.Text = WorkingSet.Country;
             grdOuter.Children.Add(tb);
 
             grdOuter.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); // city
@@ -362,7 +362,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -375,11 +375,11 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
-            tb.Text = StarData.City;
+            tb.Text = WorkingSet.City;
             grdOuter.Children.Add(tb);
 
             grdOuter.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); // latitude
@@ -391,17 +391,17 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[7];
             grdOuter.Children.Add(tb);
-            st = StarData.Latitude.LatLongToStrShort();
+            st = WorkingSet.Latitude.LatLongToStrShort();
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -420,7 +420,7 @@ namespace Horoscope
             // The direction suffix is the DirectionLabelsFullNm segment at the index DirectionLbl
             // returns for the coordinate's Direction. The longitude and zone rows use the same
             // lookup, and the zone is formatted with the same short coordinate formatter.
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Latitude.Direction)];
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
@@ -435,17 +435,17 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[8];
             grdOuter.Children.Add(tb);
-            st = StarData.Longitude.LatLongToStrShort();
+            st = WorkingSet.Longitude.LatLongToStrShort();
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -461,7 +461,7 @@ namespace Horoscope
             tr.FontFamily = Fonts.ValueFont;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Longitude.Direction)];
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
@@ -475,17 +475,17 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[9];
             grdOuter.Children.Add(tb);
-            st = StarData.Zone.LatLongToStrShort();
+            st = WorkingSet.Zone.LatLongToStrShort();
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -501,7 +501,7 @@ namespace Horoscope
             tr.FontFamily = Fonts.ValueFont;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Zone.Direction)];
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
@@ -516,7 +516,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -525,11 +525,11 @@ namespace Horoscope
             // This row shows TotCor minus TCor, and the next row shows TCor alone, so the two
             // printed values add up to TotCor. Example: TotCor 0.5 and TCor 0.2 print as 0.3 and
             // 0.2 before formatting.
-            helper.FormatSignedHms((StarData.TotCor - StarData.TCor), out st);
+            helper.FormatSignedHms((WorkingSet.TotCor - WorkingSet.TCor), out st);
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -559,17 +559,17 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[11];
             grdOuter.Children.Add(tb);
-            helper.FormatSignedHms((StarData.TCor), out st);
+            helper.FormatSignedHms((WorkingSet.TCor), out st);
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tr = new System.Windows.Documents.Run();
@@ -601,7 +601,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -614,7 +614,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
@@ -631,7 +631,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ListFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -644,7 +644,7 @@ namespace Horoscope
             tb.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(leftAlign, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);

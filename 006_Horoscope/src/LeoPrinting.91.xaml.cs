@@ -481,7 +481,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(CornerSize);
+                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
                     }
 
                     // Full-width horizontal rules go under header rows 1 and 2. After that,
@@ -1114,7 +1114,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(CornerSize);
+                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
                     }
 
                     // One full-width rule under header row 1 across nk + 1 = 13 columns. The extra

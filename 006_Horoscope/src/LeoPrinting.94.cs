@@ -73,15 +73,15 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale1);
-                TitleFontSize = (int)((xTextFontSize + 1 + Padding) * scale1);
-                TitleFontSize2 = (int)((xContinueFontSize + Padding) * scale1);
+                TitleFontSize = (int)((TitleFontBase + 1 + Padding) * scale1);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale1);
                 CellFontSize = (int)((ValueBaseSize - 2 + Padding) * scale1);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 3 + Padding) * scale1);
                 TitleFontSize = (int)((HeaderFontBase + Padding) * scale1);
-                TitleFontSize2 = (int)((xContinueFontSize + Padding) * scale1);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale1);
                 CellFontSize = (int)((ValueBaseSize - 3 + Padding) * scale1);
             }
             Panchang pnchg = new Panchang();
@@ -144,7 +144,7 @@ namespace Horoscope
             txt = new TextBlock();
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(cTxtBoxMargin, 0, cTxtBoxMarginRight, 0);
+            txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(txt, i - 1);
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 0);
@@ -166,7 +166,7 @@ namespace Horoscope
             txt = new TextBlock();
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(cTxtBoxMargin, 0, cTxtBoxMarginRight, 0);
+            txt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 0);
             Grid.SetColumnSpan(txt, 5);
@@ -603,7 +603,7 @@ namespace Horoscope
             // cell. This one spans all columns under row 2.
             Border br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br.CornerRadius = new CornerRadius(cCornerRadius);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -614,7 +614,7 @@ namespace Horoscope
             
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br.CornerRadius = new CornerRadius(cCornerRadius);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -627,7 +627,7 @@ namespace Horoscope
             
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br.CornerRadius = new CornerRadius(cCornerRadius);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -641,7 +641,7 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                br.CornerRadius = new CornerRadius(cCornerRadius);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -710,7 +710,7 @@ namespace Horoscope
                 myGrid.Children.Add(br);
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                br.CornerRadius = new CornerRadius(cCornerRadius);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -726,7 +726,7 @@ namespace Horoscope
             {
                 bor.BorderThickness = new Thickness(1, 1, 1, 1);
                 bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
-                bor.CornerRadius = new CornerRadius(cCornerRadius);
+                bor.CornerRadius = new CornerRadius(BorderRadius);
             }
             int colsToFill = 14;
 

@@ -598,7 +598,7 @@ namespace Horoscope
                     // This line sits at the bottom of the current last row and closes the block
                     // that is ending, or the header rows before the first month.
                     bdr.BorderThickness = new Thickness(0, .5, 0, 0);
-                    bdr.CornerRadius = new CornerRadius(CornerSize);
+                    bdr.CornerRadius = new CornerRadius(BorderRadius);
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
                     bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -643,7 +643,7 @@ namespace Horoscope
                     LStart = MCint + 1;
                     bdr = new Border();
                     bdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    bdr.CornerRadius = new CornerRadius(CornerSize);
+                    bdr.CornerRadius = new CornerRadius(BorderRadius);
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
                     bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -839,7 +839,7 @@ namespace Horoscope
             }
             Border MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, .5, 0, 0);
-            MCbdr.CornerRadius = new CornerRadius(CornerSize);
+            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Top;
@@ -849,7 +849,7 @@ namespace Horoscope
             MCGrd.Children.Add(MCbdr);
             MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            MCbdr.CornerRadius = new CornerRadius(CornerSize);
+            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -858,7 +858,7 @@ namespace Horoscope
             MCGrd.Children.Add(MCbdr);
             MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            MCbdr.CornerRadius = new CornerRadius(CornerSize);
+            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -868,7 +868,7 @@ namespace Horoscope
             MCGrd.Children.Add(MCbdr);
             // Side rules are drawn only when the table is not mirrored. The mirrored case uses the
             // full border below instead.
-            if (!bIsMirrored)
+            if (!BordersEnabled)
             {
                 MCbdr = new Border();
                 MCbdr.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -892,11 +892,11 @@ namespace Horoscope
             Border MCbdrArray = new Border();
             // When the table is mirrored, the wrapping border draws a full one-unit frame with
             // rounded corners. Otherwise the border has no thickness and only holds the grid.
-            if (bIsMirrored)
+            if (BordersEnabled)
             {
                 MCbdrArray.BorderThickness = new Thickness(1, 1, 1, 1);
                 MCbdrArray.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
-                MCbdrArray.CornerRadius = new CornerRadius(CornerSize);
+                MCbdrArray.CornerRadius = new CornerRadius(BorderRadius);
             }
             #endregion
             Cols = 9;

@@ -319,7 +319,7 @@ namespace Horoscope
 
             // Entry 0 of this resource is the report title. The remaining entries are the category
             // names taken at typeNames.
-            string title = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
+            string title = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             gr_Table.RowDefinitions.Add(new RowDefinition());
             rcount++;
             gr_Table.RowDefinitions[1].Height = new GridLength(18 * RowScale);
@@ -401,8 +401,8 @@ namespace Horoscope
             // Heading texts written over every one of the six columns.
             Latitudes = new string[]
             {
-                ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0],
-                ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0]
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
+                ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
             for (int c = 0; c < 6; c++)
@@ -461,7 +461,7 @@ namespace Horoscope
             lastMonth = 0;
 
             // Skip(1) drops the title, so typeNames[n - 1] names display category n.
-            string[] typeNames = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources).Skip(1).ToArray();
+            string[] typeNames = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources).Skip(1).ToArray();
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
             DallaRa.DtType reportDate = new DallaRa.DtType();
@@ -724,7 +724,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.HindiFont;
             run.FontSize = SmallFontSize2;
-            run.Text = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRptNote"), ref languageResources)[0];
+            run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
             txBlock.Inlines.Add(run);
 
             run = new Run();
@@ -775,7 +775,7 @@ namespace Horoscope
 
             Border line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -787,7 +787,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -798,7 +798,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -850,7 +850,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -865,7 +865,7 @@ namespace Horoscope
             {
                 outerBorder.BorderThickness = new Thickness(1);
                 outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                outerBorder.CornerRadius = new CornerRadius(CornerSize);
+                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             AddRangeRowRules(ref gr_Table, 2, 2, rcount);

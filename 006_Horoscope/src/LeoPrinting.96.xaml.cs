@@ -207,8 +207,8 @@ namespace Horoscope
                     DtType dt1 = new DtType();
                     string fone = dateTable.Rows[i1][0].ToString(); dt1.StrToDtType(fone);
                     bestTimeIndex = 0;
-                    currentRowIndex = i1; timeTable = muhurtaProcess.CallFillTime(currentRowIndex, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, currentRowIndex, 0);
+                    SelectedDateIndex = i1; timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
                     flag = false; fa = ""; fb = "";
                     // Only slots whose timeBuffer entry is 0 count toward the window. fa takes the
                     // start of the first such slot and fb the end of the last, so separate

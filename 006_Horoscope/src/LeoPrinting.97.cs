@@ -46,7 +46,7 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
             Grid g = new Grid();
 
-            g.Width = wid * MMpt96DotLinchInWPFscale;
+            g.Width = wid * WidthScale;
             g.Height = hgt * HeightScale;
 
             // Seven columns: a narrow label column of 40 units, then six value columns of 100
@@ -88,7 +88,7 @@ namespace Horoscope
             // l and t come from b and p through ItemLeft and ItemTop, while e and s are used as
             // the right and bottom margins unchanged.
             gd.Margin = new Thickness(l, t, e, s);
-            gd.Width = wid * MMpt96DotLinchInWPFscale;
+            gd.Width = wid * WidthScale;
             gd.Height = hgt * HeightScale;
             gd.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -199,7 +199,7 @@ namespace Horoscope
 
                 b1 = new Border();
                 b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                b1.CornerRadius = new CornerRadius(brdcdv);
+                b1.CornerRadius = new CornerRadius(BorderRadius);
                 b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -391,7 +391,7 @@ namespace Horoscope
 
                         b1 = new Border();
                         b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        b1.CornerRadius = new CornerRadius(brdcdv);
+                        b1.CornerRadius = new CornerRadius(BorderRadius);
                         b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         b1.VerticalAlignment = VerticalAlignment.Top;
@@ -402,7 +402,7 @@ namespace Horoscope
 
                         b1 = new Border();
                         b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        b1.CornerRadius = new CornerRadius(brdcdv);
+                        b1.CornerRadius = new CornerRadius(BorderRadius);
                         b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -487,7 +487,7 @@ namespace Horoscope
                 {
                     b1 = new Border();
                     b1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius = new CornerRadius(brdcdv);
+                    b1.CornerRadius = new CornerRadius(BorderRadius);
                     b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment = VerticalAlignment.Top;
@@ -502,7 +502,7 @@ namespace Horoscope
             // rows.
             b1 = new Border();
             b1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius = new CornerRadius(brdcdv);
+            b1.CornerRadius = new CornerRadius(BorderRadius);
             b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b1.HorizontalAlignment = HorizontalAlignment.Stretch;
             b1.VerticalAlignment = VerticalAlignment.Top;
@@ -513,7 +513,7 @@ namespace Horoscope
 
             b1 = new Border();
             b1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            b1.CornerRadius = new CornerRadius(brdcdv);
+            b1.CornerRadius = new CornerRadius(BorderRadius);
             b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b1.HorizontalAlignment = HorizontalAlignment.Stretch;
             b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -522,9 +522,9 @@ namespace Horoscope
             Grid.SetColumnSpan(b1, 7);
             g.Children.Add(b1);
 
-            // The side borders are drawn only when there is no outer frame. With ChkView the outer
+            // The side borders are drawn only when there is no outer frame. With BordersEnabled the outer
             // border b2 draws the frame instead.
-            if(!ChkView)
+            if(!BordersEnabled)
             {
                 b1 = new Border();
                 b1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -548,11 +548,11 @@ namespace Horoscope
             }
 
             Border b2 = new Border();
-            if(ChkView)
+            if(BordersEnabled)
             {
                 b2.BorderThickness = new Thickness(1, 1, 1, 1);
                 b2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                b2.CornerRadius = new CornerRadius(brdcdv);
+                b2.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // The split row and the row and column index lists are passed straight to the rule

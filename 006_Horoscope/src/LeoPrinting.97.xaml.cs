@@ -38,14 +38,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-                TitleFontSize = (int)((dashaOffset - 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * scale);
             }
@@ -204,9 +204,9 @@ namespace Horoscope
                     // The selection state is reset for each date before its time slots are filled,
                     // with selectedDateIndex pointing at this date.
                     bestTimeIndex = 0;
-                    selectedDateIndex = d;
-                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex, 0);
+                    SelectedDateIndex = d;
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
                     started = false;
                     fromTime = "";
                     toTime = "";
@@ -305,7 +305,7 @@ namespace Horoscope
                 if (total - (perColumn * 6 + 4) > 0) rows5++;
                 if (total - (perColumn * 6 + 5) > 0) rows6++;
             }
-            value = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
+            value = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             table.RowDefinitions[1].Height = new GridLength(18 * ScaleY);
@@ -385,7 +385,7 @@ namespace Horoscope
             table.RowDefinitions[2].Height = new GridLength(16 * ScaleY);
             // Every column gets the same two headings, taken from the PrnPanchRpt4 and Time
             // resources.
-            Latitudes = new string[] { ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0], ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0] };
+            Latitudes = new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             for (byte col = 0; col < 6; col++)
             {
                 StackPanel header = new StackPanel();
@@ -495,7 +495,7 @@ namespace Horoscope
             // From here, row counts within the current body grid, and columnIndex picks which of
             // grid1 to grid6 receives cells.
             row = 0;
-            string[] typeNames = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources);
+            string[] typeNames = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources);
             Panchang panchang = new Panchang();
             DtType firstDay = new DtType();
             System.DateTime firstDate = new System.DateTime((int)(StartYear), 1, 1);
@@ -880,7 +880,7 @@ namespace Horoscope
             Border line = new Border();
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -891,7 +891,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -941,7 +941,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -957,7 +957,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 1;
             AddRangeRowRules(ref table, 2, headerRows + 1, rowIndex);

@@ -83,10 +83,10 @@ namespace Horoscope
             // throws.
             string subCatgry = subRows[0]["SubCategory"].ToString();
 
-            string[] stPaksha = GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TablesPakshaNm"), ref this.LanguageStrings2);
-            string[] stTithi = GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PanchKaranTithiNm3"), ref this.LanguageStrings2);
-            string[] stYoga = GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroYogaNm3"), ref this.LanguageStrings2);
-            string[] stKaran = GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroKaranNm3"), ref this.LanguageStrings2);
+            string[] stPaksha = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TablesPakshaNm"), ref this.LanguageResources);
+            string[] stTithi = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchKaranTithiNm3"), ref this.LanguageResources);
+            string[] stYoga = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroYogaNm3"), ref this.LanguageResources);
+            string[] stKaran = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroKaranNm3"), ref this.LanguageResources);
 
             Grid grdrpt;
             ColumnDefinition cd;
@@ -145,21 +145,21 @@ namespace Horoscope
                 rowindex++;
 
                 MuLegend = new string[] {
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnPanchRpt4"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("Day1"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[8],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("Tithi"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[7],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetDegree"), ref this.LanguageStrings2)[5],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroPlanetNm3"), ref this.LanguageStrings2)[1],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroPlanetNm3"), ref this.LanguageStrings2)[2],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("MuhurtaLegend"), ref this.LanguageStrings2)[1],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[9],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetDegree"), ref this.LanguageStrings2)[3],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tHouseSignificators"), ref this.LanguageStrings2)[0]
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchRpt4"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MuhurtaLegend"), ref this.LanguageResources)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]
                 };
                 this.Latitudes = MuLegend;
 
@@ -383,12 +383,12 @@ namespace Horoscope
                         rowindex++;
                     }
                     this.bestTimeIndex = 0;
-                    this.selDataset = tdi;
+                    this.SelectedDateIndex = tdi;
                     // CallFillTime fills timeBuffer and timeIndexes for this date. timeBuffer[ktr]
                     // supplies the color code of every cell in time row ktr, so this call must
                     // come before the inner loop.
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, out this.timeBuffer, out this.timeIndexes);
-                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.selDataset, 0);
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
+                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.SelectedDateIndex, 0);
                     // lastindex counts the time rows of the current date, starting again at 0 for
                     // each date.
                     lastindex = 0;
@@ -464,8 +464,8 @@ namespace Horoscope
                         // ShowTimesKundli sets CurrentIndex through ref. Every Alf[CurrentIndex]
                         // read in this row depends on that call having run for the current ktr
                         // first.
-                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
-                        this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selDataset, this.bestTimeIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.SelectedDateIndex, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
+                        this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.SelectedDateIndex, this.bestTimeIndex);
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         lastindex++;
                         // The date and weekday are written only on the first time row of each
@@ -746,22 +746,22 @@ namespace Horoscope
                 // Same labels as the narrow layout, with one more at index 10. The four
                 // sub-headings therefore move to indexes 12 to 15.
                 MuLegend = new string[] {
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnPanchRpt4"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("Day1"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[8],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("Tithi"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[7],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetDegree"), ref this.LanguageStrings2)[5],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("TevaCommonStr"), ref this.LanguageStrings2)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroPlanetNm3"), ref this.LanguageStrings2)[1],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("AstroPlanetNm3"), ref this.LanguageStrings2)[2],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("MuOptionStr1"), ref this.LanguageStrings2)[30],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("MuhurtaLegend"), ref this.LanguageStrings2)[1],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[9],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("PrnMuTimesTopHead"), ref this.LanguageStrings2)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tPlanetDegree"), ref this.LanguageStrings2)[3],
-                    GlobalState.ExpandTemplateSegments(this.LanguageStrings2.GetString("tHouseSignificators"), ref this.LanguageStrings2)[0]
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchRpt4"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MuOptionStr1"), ref this.LanguageResources)[30],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MuhurtaLegend"), ref this.LanguageResources)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]
                 };
                 this.Latitudes = MuLegend;
 
@@ -959,9 +959,9 @@ namespace Horoscope
                         rowindex++;
                     }
                     this.bestTimeIndex = 0;
-                    this.selDataset = tdi;
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, out this.timeBuffer, out this.timeIndexes);
-                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.selDataset, 0);
+                    this.SelectedDateIndex = tdi;
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
+                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.SelectedDateIndex, 0);
                     lastindex = 0;
                     for (int ktr = 0; ktr < this.timeTable.Rows.Count; ktr++)
                     {
@@ -1030,8 +1030,8 @@ namespace Horoscope
                             vbx.Stretch = Stretch.Uniform;
                         }
                         this.bestTimeIndex = ktr;
-                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
-                        this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selDataset, this.bestTimeIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.SelectedDateIndex, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
+                        this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.SelectedDateIndex, this.bestTimeIndex);
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         lastindex++;
                         if (lastindex == 1)

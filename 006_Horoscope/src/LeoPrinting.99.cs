@@ -194,7 +194,7 @@ namespace Horoscope
             // that template must yield at least four segments or the indexing throws. The second
             // header is the correction-minute text chosen just above, in the language picked by
             // ChartType.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3], text};
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3], text};
             baseTimes = new double[12];
             compareTimes = new double[12];
             Panchang panchang = new Panchang();
@@ -484,7 +484,7 @@ namespace Horoscope
                 firstGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -517,7 +517,7 @@ namespace Horoscope
                 secondGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -550,7 +550,7 @@ namespace Horoscope
                 thirdGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -583,7 +583,7 @@ namespace Horoscope
                 fourthGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -804,7 +804,7 @@ namespace Horoscope
             table.Children.Add(fourthGrid);
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -852,7 +852,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -870,7 +870,7 @@ namespace Horoscope
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             lastColumn = 13;

@@ -15,45 +15,26 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
-		private static ref bool BlnGridLine => ref BordersEnabled;
-		private static ref double BorderCorner => ref BorderRadius;
 		private ref double BorderCornerRadius => ref BorderRadius;
-		private static ref double BorderPadTop => ref BorderPadRight;
-		private static ref double BorderThickness4Table => ref BorderRadius;
-		private static ref double BrdRd => ref BorderRadius;
-		private static ref double CRadius => ref BorderRadius;
 		private ref ResourceManager CaptionResources => ref LanguageResources;
 		private static ref double CellLeftMargin => ref BorderPadLeft;
 		private static ref double CellMargin => ref BorderPadLeft;
 		private static ref double CellMarginLeft => ref BorderPadLeft;
 		private static ref double CellMarginRight => ref BorderPadRight;
-		private static ref bool ChkView => ref BordersEnabled;
-		private static ref double ColumnGapLeft => ref BorderPadLeft;
-		private static ref double ColumnGapRight => ref BorderPadRight;
 		private ref double ColumnScale => ref ScaleX;
 		private ref string[] ComparisonMarks => ref ComparisonSymbols;
-		private static ref double Corner => ref BorderRadius;
-		private static ref double CornerRadiusHeight => ref BorderRadius;
-		private ref double CornerRadiusSize => ref BorderRadius;
 		private static ref double CornerRadiusValue => ref BorderRadius;
-		private ref double CornerSize => ref BorderRadius;
-		private ref Dashas DashCal => ref DashaData;
 		private ref Dashas DashaCalculator => ref DashaData;
-		private ref ResourceManager Description => ref LanguageResources;
 		private static ref bool DrawFrame => ref BordersEnabled;
 		private static ref bool DrawOuterBorder => ref BordersEnabled;
 		private static ref bool DrawOuterFrame => ref BordersEnabled;
 		private ref ThemePalette FontResources => ref Fonts;
 		private ref double FontScaleX => ref ScaleX;
 		private ref double FontScaleY => ref ScaleY;
-		private ref ResourceManager FormStringRM => ref LanguageResources;
 		private static ref double FrameCornerRadius => ref BorderRadius;
 		private ref double HeaderMarginLeft => ref BorderPadLeft;
 		private ref double HeaderMarginRight => ref BorderPadRight;
-		private ref ResourceManager HinRes_v5 => ref LanguageResources;
 		private static ref bool IsAddBorderforTable => ref BordersEnabled;
-		private static ref bool IsPrintLayout => ref BordersEnabled;
-		private ref ResourceManager LMan => ref LanguageResources;
 		private ref ResourceManager LabelStrings => ref LanguageResources;
 		private ref ResourceManager LangResource => ref LanguageResources;
 		private ref ResourceManager LangResources => ref LanguageResources;
@@ -61,29 +42,15 @@ namespace Horoscope
 		private ref ResourceManager LanguageManager => ref LanguageResources;
 		private ref ResourceManager LanguageResource => ref LanguageResources;
 		private ref ResourceManager LanguageStrings => ref LanguageResources;
-		private ref ResourceManager LanguageSupport => ref LanguageResources;
 		private static ref double LeftCellMargin => ref BorderPadLeft;
 		private ref double LeftIndent => ref BorderPadLeft;
 		private static ref double LeftTextMargin => ref BorderPadLeft;
-		private static ref double MCornerRadius => ref BorderRadius;
-		private ref double MMpt96DotLinchInWPFscale => ref WidthScale;
-		private static ref bool MTest4 => ref BordersEnabled;
-		private ref ResourceManager MyResourceManager => ref LanguageResources;
-		private ref double OneWp => ref WidthScale;
-		private static ref bool OptForReducedFormat => ref BordersEnabled;
-		private static ref bool PDFPrint => ref BordersEnabled;
 		private static ref bool PrintBorder => ref BordersEnabled;
 		private static ref bool PrintBorderBox => ref BordersEnabled;
 		private ref ResourceManager PrintLabels => ref LanguageResources;
-		private ref ResourceManager Prn => ref LanguageResources;
-		private ref ResourceManager RM => ref LanguageResources;
-		private ref ResourceManager RM1 => ref LanguageResources;
-		private ref ResourceManager RS => ref LanguageResources;
-		private ref ResourceManager ResourceObj => ref LanguageResources;
 		private ref ResourceManager ResourceStrings => ref LanguageResources;
 		private static ref double RightCellMargin => ref BorderPadRight;
 		private static ref double RightTextMargin => ref BorderPadRight;
-		private ref ResourceManager Rman => ref LanguageResources;
 		private ref bool RoundedFrame => ref BordersEnabled;
 		private ref double RowScale => ref ScaleY;
 		private ref double ScaleFactorX => ref ScaleX;
@@ -95,10 +62,7 @@ namespace Horoscope
 		private static ref bool ShowFrame => ref BordersEnabled;
 		private static ref bool ShowOuterBorder => ref BordersEnabled;
 		private static ref bool ShowTableBorder => ref BordersEnabled;
-		private static ref bool Simple => ref BordersEnabled;
 		private ref ResourceManager Strings => ref LanguageResources;
-		private static ref double TabRadius => ref BorderRadius;
-		private static ref double TableCornerArc => ref BorderRadius;
 		private static ref double TableCornerRadius => ref BorderRadius;
 		private ref double TableHeightScale => ref ScaleY;
 		private ref double TableWidthScale => ref ScaleX;
@@ -108,114 +72,29 @@ namespace Horoscope
 		private static ref double TitleMarginRight => ref BorderPadRight;
 		private static ref bool UseFrameBorder => ref BordersEnabled;
 		private static ref bool UseOuterBorder => ref BordersEnabled;
-		private ref double _Factor_Width => ref WidthScale;
-		private ref ResourceManager _res => ref LanguageResources;
-		private ref ResourceManager _rm => ref LanguageResources;
-		private ref ResourceManager _rmAsm => ref LanguageResources;
-		private ref ResourceManager aARM => ref LanguageResources;
-		private static ref bool bIsMirrored => ref BordersEnabled;
-		private static ref bool bbol => ref BordersEnabled;
-		private static ref bool blnChk => ref BordersEnabled;
 		private static ref bool blnShowBorders => ref BordersEnabled;
 		private ref double borderCornerRadius => ref BorderRadius;
-		private static ref double borderRadius => ref BorderRadius;
-		private ref double boxWidthPrt => ref WidthScale;
-		private static ref double brdcdv => ref BorderRadius;
 		private static ref double cellLeftMargin => ref BorderPadLeft;
 		private ref string[] comparisonMarks => ref ComparisonSymbols;
-		private static ref bool cornerLine => ref BordersEnabled;
-		private static ref double cr => ref BorderRadius;
-		private static ref double dCrn => ref BorderRadius;
 		private ref Dashas dashaCalculator => ref DashaData;
-		private static ref double dblBRadius => ref BorderRadius;
-		private ref double dbl_wscale => ref WidthScale;
-		private ref double dimWidth => ref WidthScale;
-		private static ref double fMV11PByR => ref BorderPadLeft;
-		private ref double fSizeW => ref WidthScale;
 		private static ref bool frameOnly => ref BordersEnabled;
 		private static ref bool framedBorder => ref BordersEnabled;
-		private ref double gPerWidth => ref WidthScale;
-		private static ref double global_CornerRadius => ref BorderRadius;
-		private ref double global_PageWidth => ref WidthScale;
-		private static ref double halfPtRadius => ref BorderRadius;
-		private ref double horz_scale => ref WidthScale;
-		private static ref bool inheritBTW => ref BordersEnabled;
-		private static ref double inheritCR => ref BorderRadius;
 		private static ref bool isTableBorderSet => ref BordersEnabled;
 		private ref ResourceManager langResources => ref LanguageResources;
-		private ref ResourceManager languageResources => ref LanguageResources;
 		private ref ResourceManager languageStrings => ref LanguageResources;
-		private ref double ldpi => ref WidthScale;
-		private static ref double leftAlign => ref BorderPadLeft;
-		private ref double lngPaper_Write_Width => ref WidthScale;
-		private ref ResourceManager local_ci => ref LanguageResources;
-		private ref double lp => ref WidthScale;
-		private static ref double marginFSMx => ref BorderPadLeft;
-		private static ref double mclAshtakCornerRadius => ref BorderRadius;
-		private static ref double mclEmpAshtakRightMargin => ref BorderPadRight;
-		private static ref double mclEmpAshtakleftMargin => ref BorderPadLeft;
-		private static ref double mg_L => ref BorderPadLeft;
-		private static ref double mg_R => ref BorderPadRight;
-		private ref double mkXV => ref WidthScale;
-		private ref double mmToPxl => ref WidthScale;
-		private ref double newwidth => ref WidthScale;
-		private static ref bool noBorder => ref BordersEnabled;
-		private static ref bool noGraph => ref BordersEnabled;
-		private static ref bool noGrid => ref BordersEnabled;
-		private static ref bool noSideLine => ref BordersEnabled;
-		private static ref double notRadius => ref BorderRadius;
-		private static ref bool noteboder => ref BordersEnabled;
-		private static ref double oRdus => ref BorderRadius;
-		private ref Dashas objClsDashas => ref DashaData;
-		private ref ResourceManager objLang => ref LanguageResources;
-		private ref ResourceManager objResManager => ref LanguageResources;
-		private static ref double offbs => ref BorderRadius;
-		private static ref double offlt => ref BorderPadLeft;
-		private ref double pageInDpi => ref WidthScale;
-		private ref StackPanel parentforheading => ref ContentPanel;
-		private ref double pfuMultX => ref WidthScale;
 		private ref double pgScaleX => ref ScaleX;
 		private ref double pgScaleY => ref ScaleY;
-		private static ref double prnCrnrBorder => ref BorderRadius;
-		private static ref double prnGrdPnlTblColMgnLeft => ref BorderPadLeft;
-		private static ref double prnGrdPnlTblColMgnRite => ref BorderPadRight;
-		private ref ResourceManager prnRsrcMngr => ref LanguageResources;
-		private static ref bool prnbTitle => ref BordersEnabled;
-		private ref double rPrintHZoom => ref WidthScale;
-		private static ref double radngs => ref BorderRadius;
-		private ref ResourceManager res => ref LanguageResources;
 		private ref ResourceManager resManager => ref LanguageResources;
 		private ref ResourceManager resMgr => ref LanguageResources;
-		private ref ResourceManager res_manager => ref LanguageResources;
-		private ref ResourceManager resmgrLng => ref LanguageResources;
 		private ref ResourceManager resourceManager => ref LanguageResources;
-		private ref ResourceManager resources => ref LanguageResources;
-		private ref ResourceManager rgg => ref LanguageResources;
-		private ref ResourceManager rm => ref LanguageResources;
-		private ref ResourceManager rm1 => ref LanguageResources;
 		private static ref bool roundedFrame => ref BordersEnabled;
-		private ref ResourceManager rsm => ref LanguageResources;
-		private ref int selDataset => ref SelectedDateIndex;
-		private ref int selectedDateIndex => ref SelectedDateIndex;
-		private static ref bool sep2TableNeeded => ref BordersEnabled;
 		private static ref bool showBorder => ref BordersEnabled;
-		private ref ResourceManager sm => ref LanguageResources;
 		private static ref bool surroundBorder => ref BordersEnabled;
-		private ref double temp_newheight => ref HeightScale;
-		private ref double temp_newwidth => ref WidthScale;
 		private static ref double textMarginLeft => ref BorderPadLeft;
 		private static ref double textMarginRight => ref BorderPadRight;
-		private static ref double thikness => ref BorderRadius;
-		private static ref double thk => ref BorderRadius;
 		private static ref double titleMarginLeft => ref BorderPadLeft;
 		private static ref double titleMarginRight => ref BorderPadRight;
-		private ref double tproW => ref WidthScale;
-		private static ref double translate_x => ref BorderPadLeft;
-		private ref TextBlock txttext => ref PredictionBlock;
-		private ref double ulPageWidth => ref WidthScale;
-		private ref double unt => ref WidthScale;
 		private static ref bool useOuterBorder => ref BordersEnabled;
-		private ref double widthScale => ref WidthScale;
 
 		private double AddCmToXPath(double x) { return ScaleHorizontal(x); }
 		private double AddCmToYPath(double y) { return ScaleVertical(y); }
@@ -440,7 +319,6 @@ namespace Horoscope
 		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
 		private ref string FontSchemePrefix => ref FontSchemeName;
 		private ref string secondaryText => ref PaperName;
-		private ref SetClass fallbackSet => ref WorkingSet;
 		public byte KpNumber { get => GetKpNo(); set => SetKpNo(value); }
 		private ref string[] SignAbbrevs => ref RasiNames;
 		private void UpdateScales(double width, double height) { ComputeScale(width, height); }
@@ -448,19 +326,6 @@ namespace Horoscope
 		private double ToScaledY(double y) { return ScaleVertical(y); }
 		private ref string TimeSeparator => ref Colon;
 		private ref string SeparatorText => ref Comma;
-		private ref SetClass user => ref WorkingSet;
-		private ref SetClass objSource => ref WorkingSet;
-		private ref TextBlock textFn => ref PredictionBlock;
-		private ref TextBlock textCalc => ref PredictionBlock;
-		private ref StackPanel parent => ref SectionStack;
-		private ref StackPanel contPanel => ref SectionStack;
-		private ref StackPanel InnerPage => ref SectionStack;
-		private ref StackPanel ColumnPanel => ref ContentPanel;
-		private ref StackPanel pgContPanel => ref ContentPanel;
-		private ref StackPanel OuterPage => ref ContentPanel;
-		private ref Grid grid0 => ref LayoutRoot;
-		private ref StackPanel Grid01 => ref ExtraOptionsPanel;
-		private ref ResourceManager Forecasts => ref LanguageResources;
 		private ref int LabelFontBase => ref LabelBaseSize;
 		private ref int baseSmallFontSize => ref BaseSize;
 		private ref int baseTitleFontSize => ref TitleFontBase;
@@ -475,7 +340,6 @@ namespace Horoscope
 		private ref int baseHeadingFontSize => ref HeaderFontBase;
 		private ref string[] monthKeys => ref MonthColumnKeys;
 		private ref string[] pakshaKeys => ref PakshaColumnKeys;
-		private ref int recordIndex => ref SelectedDateIndex;
 		private ref int muhurtaDayIndex => ref SelectedDateIndex;
 		private ref string dos => ref alac;
 		private ref string tos => ref alad;
@@ -487,14 +351,10 @@ namespace Horoscope
 		private ref SetClass lset => ref akut;
 		private ref int ie => ref alai;
 		private ref int result => ref alaj;
-		private ref FontDefinition HeadingFont => ref ChoicePanelC;
-		private ref FontDefinition LineFont => ref ChoicePanelD;
 		private ref string imagePrefix => ref alay;
 		private ref int imageIndex => ref alax;
 		private ref int bon => ref alaw;
 		private ref string imgtmp => ref ImagePath;
-		private ref string[] pnRetro => ref RetroNames;
-		private ref string[] pnCombust => ref CombustNames;
 		private ref int PredictionFontBase => ref BaseSize;
 		private ref int SubTitleFontBase => ref TitleBaseSize;
 		private ref string GraphSchemaName => ref ColorSchemeName;
@@ -535,7 +395,6 @@ namespace Horoscope
 		private double ChartCellHt(double y) { return ScaleVertical(y); }
 		private double ThreeInchToPixelVertical(double y) { return ScaleVertical(y); }
 		private ref double BorderCurveRadius => ref BorderRadius;
-		private ref double _borderCornerRadius => ref BorderRadius;
 		private ref double ImageBorderRadius => ref BorderRadius;
 		private ref bool ImageBorder => ref BordersEnabled;
 		private ref int LabelSize => ref LabelBaseSize;
@@ -543,16 +402,6 @@ namespace Horoscope
 		private ref int Global_HoroQue => ref QuestionNo;
 		private ref string Global_HoroQueStr => ref Question;
 		private ref byte[] Global_HoroPlanet => ref PlanetSet;
-		private ref int aFRM => ref LabelBaseSize;
-		private ref int boldFontSize => ref LabelBaseSize;
-		private ref int aFRT => ref TitleBaseSize;
-		private ref int xContinueFontSize => ref TitleBaseSize;
-		private ref int prnSSS => ref TitleBaseSize;
-		private ref int xTextFontSize => ref TitleFontBase;
-		private ref double cTxtBoxMargin => ref BorderPadLeft;
-		private ref double cTxtBoxMarginRight => ref BorderPadRight;
-		private ref string[] combust120 => ref CombustNames;
-		private ref string[] statusnames => ref RetroNames;
 		private void mSetPrintPageSize(double width, double height) { ComputeScale(width, height); }
 		private void setIniSize(double width, double height) { ComputeScale(width, height); }
 		private void set_Width_and_Height(double width, double height) { ComputeScale(width, height); }
@@ -571,31 +420,18 @@ namespace Horoscope
 		private ref double ScalingFactorH => ref ScaleX;
 		private ref double LabelMargin => ref BorderPadLeft;
 		private ref double TextMarginLeft => ref BorderPadLeft;
-		private ref double LMarLft => ref BorderPadLeft;
-		private ref double RightValueMargin => ref BorderPadLeft;
 		private ref double ChartCellLeftIndent => ref BorderPadLeft;
-		private ref double aLRMl => ref BorderPadLeft;
-		private ref double LMarRt => ref BorderPadRight;
-		private ref double LeftValueMargin => ref BorderPadRight;
 		private ref double ChartCellRightIndent => ref BorderPadRight;
-		private ref double aLRMr => ref BorderPadRight;
 		private ref bool UseBorder => ref BordersEnabled;
 		private ref bool DrawTableBorder => ref BordersEnabled;
 		private ref bool UseTableBorder => ref BordersEnabled;
 		private ref bool HasBorder => ref BordersEnabled;
-		private ref double pintRedius => ref BorderRadius;
-		private ref double iRndRect => ref BorderRadius;
-		private ref double cCornerRadius => ref BorderRadius;
-		private ref double RoundedCorners => ref BorderRadius;
-		private ref double cRad => ref BorderRadius;
 		private ref string ListSeparator => ref Comma;
 		private ref string[] HoraryTerms => ref HoraryTexts;
 		private ref string[] RetroMarks => ref RetroNames;
 		private ref string[] CombustMarks => ref CombustNames;
-		private ref SetClass StarData => ref WorkingSet;
 		private ref SetClass BirthInfo => ref WorkingSet;
 		private ref int rptFontSizeBase => ref TitleBaseSize;
-		private ref int from => ref SelectedDateIndex;
 		private void FinalizeFont(double width, double height) { ComputeScale(width, height); }
 		private void AmtPrintMuhuratRpt(double width, double height) { ComputeScale(width, height); }
 		private double GetScaledLeft(double x) { return ScaleHorizontal(x); }
@@ -606,7 +442,6 @@ namespace Horoscope
 		private ref int FooterFontBase => ref NoteFontSize;
 		private ref int CurrentDateIndex => ref SelectedDateIndex;
 		private ref int muhurtaIndex => ref SelectedDateIndex;
-		private ref int currentRowIndex => ref SelectedDateIndex;
 		private ref string[] GemNames => ref StoneNames;
 		private ref string[] SignLabels => ref RasiNames;
 		private ref bool PageLimitEnabled => ref pageLimitEnabled;
@@ -679,31 +514,19 @@ namespace Horoscope
 		private double ConvertWinMillimeter(double y) { return ScaleVertical(y); }
 		private FontWeight DeinFontBoldsellen(FontSpec spec) { return GetFontWeight(spec); }
 		private ref int dateIndex => ref SelectedDateIndex;
-		private ref int pTextSz1 => ref TitleBaseSize;
-		private ref int int_b1 => ref TitleBaseSize;
-		private ref int iLblHght => ref TitleBaseSize;
 		private ref int headerBaseSize => ref TitleBaseSize;
 		private ref int TitleBaseSize2 => ref TitleBaseSize;
 		private ref int SubtitleSize => ref TitleBaseSize;
 		private ref int SubTitleBase => ref TitleBaseSize;
 		private ref int SecondarySize => ref TitleBaseSize;
-		private ref int fN9PArial => ref TitleBaseSize;
-		private ref int PdTp => ref TitleBaseSize;
 		private ref int LandscapeBaseSize => ref TitleBaseSize;
 		private ref int LargeSize => ref TitleFontBase;
 		private ref int LandscapeHeaderFontBase => ref TitleFontBase;
-		private ref int bodyBaseSize => ref TitleFontBase;
-		private ref int lTextSz1 => ref LabelBaseSize;
-		private ref int labelBaseSize => ref LabelBaseSize;
-		private ref int Normal_NT_ => ref LabelBaseSize;
 		private ref int SmallBaseSize => ref BaseSize;
 		private ref int SubHeadFontSize => ref TitleBaseSize;
 		private ref Grid MeasureGrid => ref LayoutRoot;
 		private ref StackPanel MeasurePanel => ref ExtraOptionsPanel;
-		private ref TextBox UpDown => ref PageBox;
 		private ref Button btnPnt => ref PrintButton;
-		private static ref double marginlength2 => ref BorderPadRight;
-		private static ref double gBorder_LM => ref BorderPadLeft;
 		private void getLocalSize(double width, double height) { ComputeScale(width, height); }
 		private void calFontSize(double width, double height) { ComputeScale(width, height); }
 		private void UpdatePageScale(double width, double height) { ComputeScale(width, height); }
@@ -735,18 +558,13 @@ namespace Horoscope
 		private double NewYPixel(double y) { return ScaleVertical(y); }
 		private double TopMargin(double y) { return ScaleVertical(y); }
 		private string BuildRekhaString(_VivahArray vivah) { return BuildRekhaString2(vivah); }
-		private ref int selectedDate => ref SelectedDateIndex;
-		private ref int rown => ref SelectedDateIndex;
 		private ref int currentDateIndex => ref SelectedDateIndex;
-		private ref int CurLine => ref SelectedDateIndex;
 		private ref string[] ShortSignNames => ref RasiNames;
 		private ref string[] retroSign => ref RetroNames;
 		private ref string[] rasiName => ref RasiNames;
 		private ref string[] AndhaSoyaText => ref NekMandaNames;
 		private ref string[] AstroNekText => ref NekMandaNames;
-		private ref SetClass setData => ref WorkingSet;
 		private ref SetClass nativeSet => ref WorkingSet;
-		private ref SetClass mSet => ref WorkingSet;
 		private ref SetClass BirthData => ref WorkingSet;
 		private ref RichTextBox MeasureRichBox => ref Editor;
 		private ref int TextFontBase => ref BaseSize;
@@ -758,26 +576,12 @@ namespace Horoscope
 		private ref int SubtitleFontBase => ref TitleBaseSize;
 		private ref int SubtitleBaseSize => ref TitleBaseSize;
 		private ref int HeadingSize => ref TitleBaseSize;
-		private ref int _fnt3sz => ref TitleBaseSize;
-		private ref int wstart => ref TitleBaseSize;
-		private ref int titleSizeBase => ref TitleBaseSize;
 		private ref int LargeBaseSize => ref TitleBaseSize;
-		private ref int titleBaseSize => ref TitleBaseSize;
-		private ref int wmstart => ref TitleFontBase;
-		private ref int iSzHght => ref TitleFontBase;
-		private ref int DetailTableNameSizePanch => ref TitleFontBase;
-		private ref int _fnt4sz => ref LabelBaseSize;
-		private ref int fN8SArial => ref LabelBaseSize;
 		private ref int CellFontBase => ref ValueBaseSize;
 		private ref int FooterBaseSize => ref NoteFontSize;
-		private static ref double tbLeftMrg => ref BorderPadLeft;
-		private static ref double CellFiller => ref BorderPadLeft;
-		private static ref double tbRightMrg => ref BorderPadRight;
-		private static ref double gBorder_RM => ref BorderPadRight;
 		private static ref bool isBorder => ref BordersEnabled;
 		private static ref bool drawOuterFrame => ref BordersEnabled;
 		private static ref bool UseRoundedBorder => ref BordersEnabled;
-		private static ref bool OuterChkBoarderDisp => ref BordersEnabled;
 		private static ref bool FramedLayout => ref BordersEnabled;
 		private static ref bool FramedBorder => ref BordersEnabled;
 		private static ref bool BoxedBorder => ref BordersEnabled;
@@ -821,15 +625,11 @@ namespace Horoscope
 		private double GetTextY(double y) { return ScaleVertical(y); }
 		private double GetCenteredTextY(double y) { return ScaleVertical(y); }
 		private static ref double TextMargin => ref BorderPadLeft;
-		private static ref double SkipSpace => ref BorderPadLeft;
 		private static ref double indentTitle => ref BorderPadLeft;
-		private static ref double data_left_gap => ref BorderPadLeft;
-		private static ref double marginlength1 => ref BorderPadLeft;
 		private static ref double CellIndent => ref BorderPadLeft;
 		private static ref bool BoxedLayout => ref BordersEnabled;
 		private static ref bool useRoundedBorder => ref BordersEnabled;
 		private static ref bool hasOuterBorder => ref BordersEnabled;
-		private static ref double radious => ref BorderRadius;
 		private FontWeight ChangeFontBold(FontSpec spec) { return GetFontWeight(spec); }
 		private FontWeight SetBoldStatus(FontSpec spec) { return GetFontWeight(spec); }
 		private FontWeight GetFontWei(FontSpec spec) { return GetFontWeight(spec); }
@@ -859,8 +659,6 @@ namespace Horoscope
 		// 103.cs prints MonthShortNames); the weekday by Vaar (80.cs; Grahan.xaml.cs reads
 		// WeekdayNames[Vaar]); rows 7 and 8 of the favourable points (59.xaml; its twin 29.xaml reads
 		// SignNames2 there); the numerology page's other metals (84.xaml; MetalNames).
-		private ref string[] stMonth1 => ref MonthNames;
-		private ref string[] typDay => ref MonthNames;
 		private ref string[] stDay => ref WeekdayNames;
 		private ref string[] NAKSHATRASARRAY => ref SignNames2;
 		private ref string[] OtherMetalNames => ref MetalNames;

@@ -12,17 +12,7 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
-		/// <summary>LeoPrinting.178 reads the language resources (LanguageResources elsewhere) as StringTable.</summary>
-		private ref ResourceManager StringTable => ref LanguageResources;
-		private ref int AttributeSize => ref TitleBaseSize;
-		private ref int BkVarSz => ref TitleFontBase;
-		private ref int cwDay => ref TitleBaseSize;
-		private ref int cwInx => ref TitleFontBase;
-		private ref int FontSizeOffset => ref TitleFontBase;
 		private ref int HeadingBaseSize => ref TitleFontBase;
-		private ref int hy => ref TitleFontBase;
-		private ref int IniFontSz => ref TitleFontBase;
-		private ref int nrm_head_fontsize => ref TitleFontBase;
 		private ref int SubHeadingSize => ref TitleBaseSize;
 		private ref int TitleSize => ref TitleFontBase;
 		private double adj_PGTop(double y) { return ScaleVertical(y); }
@@ -59,10 +49,6 @@ namespace Horoscope
 		private void tmLeftRightDisplace(double width, double height) { ComputeScale(width, height); }
 		private double tmTopIncr(double y) { return ScaleVertical(y); }
 		private double UpMcLy(double y) { return ScaleVertical(y); }
-		private static ref double PgBrderRadius => ref BorderRadius;
-		private static ref double border_radius => ref BorderRadius;
-		private static ref double cornerSize => ref BorderRadius;
-		private static ref double lf => ref BorderRadius;
 		private ref string[] ShortMonthNames => ref MonthNamesShort;
 		private ref string[] MonthShortNames => ref MonthNamesShort;
 		private ref string[] monthShortNames => ref MonthNamesShort;
@@ -74,48 +60,23 @@ namespace Horoscope
 		private ref bool IsPageLimited => ref isPageLimited;
 		private static ref bool framedLayout => ref BordersEnabled;
 		private static ref bool OuterFrame => ref BordersEnabled;
-		private static ref bool pagebottom_border => ref BordersEnabled;
-		private static ref bool global_verticalLineCover => ref BordersEnabled;
-		private static ref bool PgPageFull => ref BordersEnabled;
-		private static ref bool Fnt2Chk => ref BordersEnabled;
-		private ref double cWcm => ref WidthScale;
-		private ref double LineFactor => ref WidthScale;
 		private ref int smallFontBase => ref BaseSize;
-		private ref int titleFontBase => ref TitleFontBase;
 		private ref System.Collections.Hashtable matchedKeys => ref alar;
 		private double SetLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double SetTopMargin(double y) { return ScaleVertical(y); }
 		private int startYear, endYear;
 		private string firstOptionFlag, secondOptionFlag;
-		private ref string TopPrintsDelim => ref Colon;
 		private ref string ValueSeparator => ref Colon;
-		private ref int muLineNo => ref SelectedDateIndex;
-		private ref string[] mEnjoyMon => ref MonthNames;
-		private ref string[] mntensNm => ref MonthNames;
-		private ref string[] PrnMasa => ref MonthNames;
-		private ref string[] mnths => ref MonthNames;
-		private ref string[] PgLngStrs => ref MonthNames;
-		private static ref bool SingleChart => ref BordersEnabled;
-		private static ref bool FECutter => ref BordersEnabled;
-		private static ref bool qh => ref BordersEnabled;
-		private static ref bool IsPrinterFriendlyPrint => ref BordersEnabled;
 		private static ref double leftMargin => ref BorderPadLeft;
 		private static ref double rightMargin => ref BorderPadRight;
 		private static ref double BannerLeftMargin => ref BorderPadLeft;
 		private static ref double BannerRightMargin => ref BorderPadRight;
 		private static ref double paddingValueLeft => ref BorderPadLeft;
 		private static ref double paddingValueRight => ref BorderPadRight;
-		private static ref double _StudyChart_Spl_Stud_Vert_Gap => ref BorderPadLeft;
-		private static ref double _StudyChart_Spl_Stud_Bottom_Gap => ref BorderPadRight;
 		private static ref double leftInset => ref BorderPadLeft;
 		private static ref double rightInset => ref BorderPadRight;
 		private static ref double HeaderRightMargin => ref BorderPadRight;
-		private ref double qa => ref WidthScale;
-		private ref double _Def_PageHorz_P1 => ref WidthScale;
-		private ref int cover_smfontsize => ref TitleBaseSize;
 		private void getCurrentPaperDimensions(double width, double height) { ComputeScale(width, height); }
-		private ref string DgLbl => ref separatorText;
-		private ref string stNm => ref separatorText;
 		private ref string LabelSuffix => ref separatorText;
 		private ref string[] mr => ref msStateForFast;
 		private ref string TitleSeparator => ref separatorText;
@@ -126,12 +87,8 @@ namespace Horoscope
 		private double GetFontLengthinPixels(double x) { return ScaleHorizontal(x); }
 		private double GetFontHeightinPixels(double y) { return ScaleVertical(y); }
 		private bool IsTable, IsPreviewRange;
-		private static ref bool bordersEnabled => ref BordersEnabled;
 		private string currentChartName;
 		private int chartStyle;
-		private static ref double InnerMX => ref BorderPadLeft;
-		private static ref double InnerPX => ref BorderPadRight;
 		private ref string PlaceSuffix => ref separatorText;
-		private ref int Dec14Size => ref TitleBaseSize;
 	}
 }

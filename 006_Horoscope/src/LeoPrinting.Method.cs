@@ -383,7 +383,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             #region axis1

@@ -183,7 +183,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // col counts the planet columns, and the rule helpers get col + 1 to include the label
@@ -357,7 +357,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int col = 7;
@@ -526,7 +526,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // There are eight planet columns here, nine with the label column. mm + 1 is 15 rows:

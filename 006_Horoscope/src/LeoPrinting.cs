@@ -54,7 +54,7 @@ namespace Horoscope
                 string calcFont="";
 
                 //if the year value specified is junk, substitute current year
-                if(Year<user.DOB.Year)
+                if(Year<WorkingSet.DOB.Year)
                 {
                     if(layoutMode!=8)
                         SetYear((short)(DateTime.Now.Year));
@@ -62,7 +62,7 @@ namespace Horoscope
 
                 // The session start gives the default month and year counters for every page key.
                 // It gets the same lower bound against the year of birth.
-                if(GlobalState.SessionStartTime.Year<user.DOB.Year)
+                if(GlobalState.SessionStartTime.Year<WorkingSet.DOB.Year)
                     GlobalState.SessionStartTime=DateTime.Now;
                 RenderPages();
 
@@ -375,7 +375,7 @@ namespace Horoscope
                                       StartPage();
                                     }
                                     DallaRa.GlobalFunction.ActiveSet=null;
-                                    DallaRa.GlobalFunction.ActiveSet=user;
+                                    DallaRa.GlobalFunction.ActiveSet=WorkingSet;
                                     // For mode 3 pages, the spare chart is built again only when
                                     // the date, time, place, zone or time correction of birth has
                                     // changed. This keeps the yearly chart from being recalculated
@@ -383,48 +383,48 @@ namespace Horoscope
                                     if (printMode==3)
                                     {
                                         SpareSetData.InitReq=false;
-                                        if (SpareSetData.DOB.Year!=user.DOB.Year ||
-                                            SpareSetData.DOB.Month!=user.DOB.Month || 
-                                            SpareSetData.DOB.Day!=user.DOB.Day)
+                                        if (SpareSetData.DOB.Year!=WorkingSet.DOB.Year ||
+                                            SpareSetData.DOB.Month!=WorkingSet.DOB.Month || 
+                                            SpareSetData.DOB.Day!=WorkingSet.DOB.Day)
                                         {
                                             SpareSetData.InitReq=true;
                                         }
-                                        else if (SpareSetData.TOB.Hour!=user.TOB.Hour ||
-                                                 SpareSetData.TOB.Minute!=user.TOB.Minute || 
-                                                 SpareSetData.TOB.Second!=user.TOB.Second)
+                                        else if (SpareSetData.TOB.Hour!=WorkingSet.TOB.Hour ||
+                                                 SpareSetData.TOB.Minute!=WorkingSet.TOB.Minute || 
+                                                 SpareSetData.TOB.Second!=WorkingSet.TOB.Second)
                                         {
                                             SpareSetData.InitReq=true;
                                         }
-                                        else if (SpareSetData.VarshLatitude.Deg!=user.VarshLatitude.Deg ||
-                                                 SpareSetData.VarshLatitude.Min!=user.VarshLatitude.Min || 
-                                                 SpareSetData.VarshLatitude.Sec!=user.VarshLatitude.Sec|| 
-                                                 SpareSetData.VarshLatitude.Direction!=user.VarshLatitude.Direction)
+                                        else if (SpareSetData.VarshLatitude.Deg!=WorkingSet.VarshLatitude.Deg ||
+                                                 SpareSetData.VarshLatitude.Min!=WorkingSet.VarshLatitude.Min || 
+                                                 SpareSetData.VarshLatitude.Sec!=WorkingSet.VarshLatitude.Sec|| 
+                                                 SpareSetData.VarshLatitude.Direction!=WorkingSet.VarshLatitude.Direction)
 
                                         {
                                             SpareSetData.InitReq=true;
                                         }
-                                        else if (SpareSetData.VarshLongitude.Deg!=user.VarshLongitude.Deg ||
-                                                 SpareSetData.VarshLongitude.Min!=user.VarshLongitude.Min || 
-                                        SpareSetData.VarshLongitude.Sec!=user.VarshLongitude.Sec|| SpareSetData.VarshLongitude.Direction!=user.VarshLongitude.Direction)
+                                        else if (SpareSetData.VarshLongitude.Deg!=WorkingSet.VarshLongitude.Deg ||
+                                                 SpareSetData.VarshLongitude.Min!=WorkingSet.VarshLongitude.Min || 
+                                        SpareSetData.VarshLongitude.Sec!=WorkingSet.VarshLongitude.Sec|| SpareSetData.VarshLongitude.Direction!=WorkingSet.VarshLongitude.Direction)
                                         {
                                             SpareSetData.InitReq=true;
                                         }
-                                        else if (SpareSetData.VarshZone.Deg!=user.VarshZone.Deg ||
-                                                 SpareSetData.VarshZone.Min!=user.VarshZone.Min || 
-                                                 SpareSetData.VarshZone.Sec!=user.VarshZone.Sec|| 
-                                                 SpareSetData.VarshZone.Direction!=user.VarshZone.Direction)
+                                        else if (SpareSetData.VarshZone.Deg!=WorkingSet.VarshZone.Deg ||
+                                                 SpareSetData.VarshZone.Min!=WorkingSet.VarshZone.Min || 
+                                                 SpareSetData.VarshZone.Sec!=WorkingSet.VarshZone.Sec|| 
+                                                 SpareSetData.VarshZone.Direction!=WorkingSet.VarshZone.Direction)
                                         {
                                             SpareSetData.InitReq=true;
                                         }
-                                        else if (SpareSetData.VarshTCor!=user.VarshTCor)
+                                        else if (SpareSetData.VarshTCor!=WorkingSet.VarshTCor)
                                         {
                                             SpareSetData.InitReq=true;
                                         }
                                         if (SpareSetData.InitReq)
                                         {
-                                            SpareSetData.CopyInputVars(ref user);
-                                            SpareSetData.CopyAstroOptions(ref user);
-                                            SpareSetData.CopyCalculations(ref user);
+                                            SpareSetData.CopyInputVars(ref WorkingSet);
+                                            SpareSetData.CopyAstroOptions(ref WorkingSet);
+                                            SpareSetData.CopyCalculations(ref WorkingSet);
                                             SpareSetData.CopyVarshCityToLocalCity();
                                             DallaRa.GlobalFunction.VarshPhalSet=null;
                                             DallaRa.GlobalFunction.VarshPhalSet=SpareSetData;
@@ -639,7 +639,7 @@ namespace Horoscope
                                                     AddCurrentPage();
                                                     StartPage();
                                                     DallaRa.GlobalFunction.ActiveSet=null;
-                                                    DallaRa.GlobalFunction.ActiveSet=user;
+                                                    DallaRa.GlobalFunction.ActiveSet=WorkingSet;
                                                 }
                                             }
                                         }
@@ -852,7 +852,7 @@ namespace Horoscope
                         string sscptVal=tmpDt.Rows[0]["Value"].ToString().Split(new char[] { ',' })[0];
                         calcFont=sscptVal;
                         DallaRa.GlobalFunction.ActiveSet=null;
-                        DallaRa.GlobalFunction.ActiveSet=user;
+                        DallaRa.GlobalFunction.ActiveSet=WorkingSet;
                         for(int i2=0;i2<strValue.Length;i2++)
                         {
                             if (strValue[i2].Split(new char[] { ',' })[0].StartsWith("Image")||
@@ -946,7 +946,7 @@ namespace Horoscope
                 // This can differ from PageNumber when some pages were drawn without a label.
                 cboPage.ToolTip="Max Page "+System.Convert.ToInt32(CurrentPageIndex+PageLabels.Count).ToString();
                 DateLabel.Content=System.Convert.ToInt32(CurrentPageIndex+PageLabels.Count).ToString();
-                UpDown.Text="1";
+                PageBox.Text="1";
                 // IsReady is true only while the selector is being filled, so handlers that check
                 // it can tell these changes apart from user input.
                 IsReady=false;

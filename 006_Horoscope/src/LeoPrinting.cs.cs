@@ -905,7 +905,7 @@ namespace Horoscope
             prowCount = prowCount + 1;
             // Latitudes is reused as a list of header texts. Here it holds the date and name
             // captions for the festival columns.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2] };
             borderSelected = new Border();
             borderSelected.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
@@ -1204,11 +1204,11 @@ namespace Horoscope
                 }
             }
             string[] headings;
-            headings = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2);
+            headings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources);
             // headings[0..9] label types 1..10 in order. Entries 11, 12 and 10 of ReportsOptNm
             // come first, then the segments of TablesGoodYoga and PanchOthersYogaNm. Reordering
             // either list changes which title goes above which category.
-            string[] headings6 = { headings[11], headings[12], headings[10], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[5], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1] };
+            string[] headings6 = { headings[11], headings[12], headings[10], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1] };
             headings = headings6;
             borderSelected = new Border();
             borderSelected.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -1250,7 +1250,7 @@ namespace Horoscope
                     grid.Children.Add(col2);
                 }
             }
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[4] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
             // Two captions, each spanning three columns, at columns 0 and 3: one over the start
             // fields, one over the end fields.
             for (byte c = 0; c < Latitudes.Length; c = (byte)(c + 1))
@@ -1298,7 +1298,7 @@ namespace Horoscope
                     grid.Children.Add(col2);
                 }
             }
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[2] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[2] };
             // Six column captions. c % 3 repeats the same three texts (date, day, time) for the
             // start half and the end half.
             for (byte c = 0; c < 6; c = (byte)(c + 1))
@@ -1385,7 +1385,7 @@ namespace Horoscope
                                 prowCount = 0;
                                 column = column + 1;
                                 grid.Children.Add(col1);
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[4] };
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
                                 for (byte c = 0; c < Latitudes.Length; c = (byte)(c + 1))
                                 {
                                     borderSelected = new Border();
@@ -1431,7 +1431,7 @@ namespace Horoscope
                                         grid.Children.Add(col2);
                                     }
                                 }
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[2] };
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[2] };
                                 for (byte c = 0; c < 6; c = (byte)(c + 1))
                                 {
                                     borderSelected = new Border();
@@ -1663,7 +1663,7 @@ namespace Horoscope
                                 prowCount = 0;
                                 column = column + 1;
                                 grid.Children.Add(col1);
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEclipseRpt"), ref LanguageStrings2)[4] };
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
                                 for (byte c = 0; c < Latitudes.Length; c = (byte)(c + 1))
                                 {
                                     borderSelected = new Border();
@@ -1709,7 +1709,7 @@ namespace Horoscope
                                         grid.Children.Add(col2);
                                     }
                                 }
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("GhatiStrings"), ref LanguageStrings2)[2] };
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[2] };
                                 for (byte c = 0; c < 6; c = (byte)(c + 1))
                                 {
                                     borderSelected = new Border();

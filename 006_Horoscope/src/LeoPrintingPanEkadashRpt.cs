@@ -575,14 +575,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * gap);
-                TitleFontSize = (int)((DetailTableNameSizePanch + 2 + Padding) * gap);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * gap);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * gap);
                 CellFontSize = (int)((BaseSize - 5 + Padding) * gap);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * gap);
-                TitleFontSize = (int)((DetailTableNameSizePanch - 1 + Padding) * gap);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * gap);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * gap);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * gap);
             }
@@ -828,7 +828,7 @@ namespace Horoscope
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // Element [3] of the expanded "PrnPanchEkadashiRpt" template is the label
                         // put before the year number.
-                        string testYr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
+                        string testYr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontWeight = FontWeights.Bold;
                         txtVartblSatSub__2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -958,7 +958,7 @@ namespace Horoscope
                         bBottTabe__1.BorderThickness = new Thickness(0, (0.25), 0, (0.25));
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
-                        string testYr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
+                        string testYr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontWeight = FontWeights.Bold;
                         txtVartblSatSub__2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1080,7 +1080,7 @@ namespace Horoscope
                         bBottTabe__1.BorderThickness = new Thickness(0, (0.25), 0, (0.25));
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
-                        string testYr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
+                        string testYr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontWeight = FontWeights.Bold;
                         txtVartblSatSub__2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1203,7 +1203,7 @@ namespace Horoscope
                         bBottTabe__1.BorderThickness = new Thickness(0, (0.25), 0, (0.25));
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
-                        string testYr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
+                        string testYr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + Convert.ToInt32(dr[k1]["Year"]);
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontWeight = FontWeights.Bold;
                         txtVartblSatSub__2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1300,7 +1300,7 @@ namespace Horoscope
             Border outeregapline__1 = new Border();
             outeregapline__1 = new Border();
             outeregapline__1.BorderThickness = new Thickness(0, 1, 0, 0);
-            outeregapline__1.CornerRadius = new CornerRadius(radious);
+            outeregapline__1.CornerRadius = new CornerRadius(BorderRadius);
             outeregapline__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
             outeregapline__1.HorizontalAlignment = HorizontalAlignment.Stretch;
             outeregapline__1.VerticalAlignment = VerticalAlignment.Top;
@@ -1312,7 +1312,7 @@ namespace Horoscope
 
             outeregapline__1 = new Border();
             outeregapline__1.BorderThickness = new Thickness(0, 0, 0, 1);
-            outeregapline__1.CornerRadius = new CornerRadius(radious);
+            outeregapline__1.CornerRadius = new CornerRadius(BorderRadius);
             outeregapline__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
             outeregapline__1.HorizontalAlignment = HorizontalAlignment.Stretch;
             outeregapline__1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1339,7 +1339,7 @@ namespace Horoscope
                 mainGridR.Children.Add(outeregapline__1);
             }
             // Without the outer border, separate left, right and bottom lines are drawn instead.
-            if (!OuterChkBoarderDisp)
+            if (!BordersEnabled)
             {
                 outeregapline__1 = new Border();
                 outeregapline__1.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1365,7 +1365,7 @@ namespace Horoscope
 
                 outeregapline__1 = new Border();
                 outeregapline__1.BorderThickness = new Thickness(0, 0, 0, 1);
-                outeregapline__1.CornerRadius = new CornerRadius(radious);
+                outeregapline__1.CornerRadius = new CornerRadius(BorderRadius);
                 outeregapline__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
                 outeregapline__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 outeregapline__1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1375,13 +1375,13 @@ namespace Horoscope
                 mainGridR.Children.Add(outeregapline__1);
             }
             Border outereddge = new Border();
-            // The outer border gets thickness only when OuterChkBoarderDisp is set. Otherwise it
+            // The outer border gets thickness only when BordersEnabled is set. Otherwise it
             // stays an empty wrapper, so the tree shape does not depend on the setting.
-            if (OuterChkBoarderDisp)
+            if (BordersEnabled)
             {
                 outereddge.BorderThickness = new Thickness(1, 1, 1, 1);
                 outereddge.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
-                outereddge.CornerRadius = new CornerRadius(radious);
+                outereddge.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int i3 = 1;

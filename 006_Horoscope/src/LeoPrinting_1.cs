@@ -124,7 +124,7 @@ namespace Horoscope
 				border.BorderThickness = thickness;
 				if (rounded)
 				{
-					border.CornerRadius = new CornerRadius(CornerSize);
+					border.CornerRadius = new CornerRadius(BorderRadius);
 				}
 				border.BorderBrush = new SolidColorBrush(color);
 				border.HorizontalAlignment = horizontal;

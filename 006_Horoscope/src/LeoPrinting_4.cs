@@ -39,7 +39,7 @@ namespace Horoscope
             // The int casts truncate: a base sum of 13 at xsp 1.2 gives 15.6 and stores 15.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * xsp);
             TitleFontSize = (int)((HeaderFontBase + Padding) * xsp);
-            TitleFontSize2 = (int)((prnSSS + Padding) * xsp);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * xsp);
             CellFontSize = (int)((ValueBaseSize + Padding) * xsp);
             DallaRa.Panchang objPanch = new DallaRa.Panchang();
             DallaRa.DtType stToDayDt = default(DallaRa.DtType);
@@ -186,13 +186,13 @@ namespace Horoscope
             tb.FontFamily = Fonts.MyStd8;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
             // Segment 0 of the report resource titles page one, and segment 1 titles page two.
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[0];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[0];
             pgFullMonthTbl.Children.Add(tb);
 
             pgFullMonthTbl1.RowDefinitions.Add(new RowDefinition());
@@ -203,12 +203,12 @@ namespace Horoscope
             tb.FontFamily = Fonts.MyStd8;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[1];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[1];
             pgFullMonthTbl1.Children.Add(tb);
 
             pgFullMonthTbl.RowDefinitions.Add(new RowDefinition());
@@ -216,7 +216,7 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
@@ -239,7 +239,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -255,7 +255,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[5] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -273,7 +273,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[6];
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -293,7 +293,7 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = "(" + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[8] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
+                r.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
                 tb.Inlines.Add(r);
                 pgFullMonthTbl.Children.Add(tb);
             }
@@ -302,7 +302,7 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
@@ -322,7 +322,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -338,7 +338,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[5] + " ";
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -354,7 +354,7 @@ namespace Horoscope
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[6];
+                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tb.Inlines.Add(r);
 
                 r = new Run();
@@ -374,7 +374,7 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontFamily = Fonts.MyStd8;
                 r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                r.Text = "(" + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[8] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
+                r.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
                 tb.Inlines.Add(r);
                 pgFullMonthTbl1.Children.Add(tb);
             }
@@ -391,7 +391,7 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             pgFullMonthTbl.Children.Add(tb);
 
             pgFullMonthTbl1.RowDefinitions.Add(new RowDefinition());
@@ -405,7 +405,7 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             pgFullMonthTbl1.Children.Add(tb);
 
 
@@ -476,7 +476,7 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 
             pgFullMonthTbl.Children.Add(tb);
             int iWd;
@@ -495,7 +495,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, iWd * 2 + 1);
-                tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[1];
+                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                 pgFullMonthTbl.Children.Add(tb);
                 if (iWd < 6)
                 {
@@ -508,7 +508,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(tb, irw);
                     Grid.SetColumn(tb, iWd * 2 + 2);
-                    tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[0];
+                    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                     pgFullMonthTbl.Children.Add(tb);
 
                 }
@@ -525,7 +525,7 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 
             pgFullMonthTbl1.Children.Add(tb);
 
@@ -540,7 +540,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw1);
                 Grid.SetColumn(tb, iWd * 2 + 1);
-                tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[0];
+                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                 pgFullMonthTbl1.Children.Add(tb);
                 if (iWd < 6)
                 {
@@ -553,7 +553,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(tb, irw1);
                     Grid.SetColumn(tb, iWd * 2 + 2);
-                    tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[1];
+                    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                     pgFullMonthTbl1.Children.Add(tb);
 
 
@@ -928,7 +928,7 @@ namespace Horoscope
             Border nBa = new Border();
 
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Top;
@@ -939,7 +939,7 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -952,7 +952,7 @@ namespace Horoscope
             // rows 2 and 3.
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -963,7 +963,7 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -978,7 +978,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.CornerRadius = new CornerRadius(BorderRadius);
                 nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RdBhw);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Top;
@@ -1036,7 +1036,7 @@ namespace Horoscope
 
             // Without prnbTitle, each table draws its own outer lines. With prnbTitle, the
             // wrapping Border draws a full rounded frame instead, so the table skips these.
-            if (!prnbTitle)
+            if (!BordersEnabled)
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1060,7 +1060,7 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.CornerRadius = new CornerRadius(BorderRadius);
                 nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1074,7 +1074,7 @@ namespace Horoscope
             #region Creating Horizontal / Vertical Borders for second table
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Top;
@@ -1085,7 +1085,7 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1096,7 +1096,7 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1107,7 +1107,7 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.CornerRadius = new CornerRadius(BorderRadius);
             nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1121,7 +1121,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.CornerRadius = new CornerRadius(BorderRadius);
                 nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RdBhw);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Top;
@@ -1176,7 +1176,7 @@ namespace Horoscope
                 pgFullMonthTbl1.Children.Add(nBa);
             }
 
-            if (!prnbTitle)
+            if (!BordersEnabled)
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1200,7 +1200,7 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.CornerRadius = new CornerRadius(BorderRadius);
                 nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1213,11 +1213,11 @@ namespace Horoscope
 
 
             Border bra = new Border();
-            if (prnbTitle)
+            if (BordersEnabled)
             {
                 bra.BorderThickness = new Thickness(1, 1, 1, 1);
                 bra.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                bra.CornerRadius = new CornerRadius(prnCrnrBorder);
+                bra.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int v = 5;
@@ -1272,11 +1272,11 @@ namespace Horoscope
             fs1ViewBox.Stretch = Stretch.Fill;
 
             bra = new Border();
-            if (prnbTitle)
+            if (BordersEnabled)
             {
                 bra.BorderThickness = new Thickness(1, 1, 1, 1);
                 bra.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                bra.CornerRadius = new CornerRadius(prnCrnrBorder);
+                bra.CornerRadius = new CornerRadius(BorderRadius);
             }
             v = 5;
             // irw is passed for the second table too. irw and irw1 advanced together for every

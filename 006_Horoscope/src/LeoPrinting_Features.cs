@@ -34,14 +34,14 @@ namespace Horoscope
                 // Sizes are truncated to int after scaling. For example, an unscaled 14 with
                 // fontScale 0.9 gives 12.6, which is stored as 12.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontScale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
                 TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * fontScale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * fontScale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontScale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * fontScale);
             }
@@ -236,7 +236,7 @@ namespace Horoscope
                 // Only the top edge has thickness and the border is bottom-aligned. It therefore
                 // shrinks to a thin rule along the bottom of the second title row.
                 _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                _Border.CornerRadius = new CornerRadius(RoundedCorners);
+                _Border.CornerRadius = new CornerRadius(BorderRadius);
                 _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 _Border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -342,7 +342,7 @@ namespace Horoscope
                         // This pair draws rules above and below the hour header row, spanning all
                         // nine columns.
                         _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _Border.CornerRadius = new CornerRadius(RoundedCorners);
+                        _Border.CornerRadius = new CornerRadius(BorderRadius);
                         _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         _Border.VerticalAlignment = VerticalAlignment.Top;
@@ -353,7 +353,7 @@ namespace Horoscope
 
                         _Border = new Border();
                         _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _Border.CornerRadius = new CornerRadius(RoundedCorners);
+                        _Border.CornerRadius = new CornerRadius(BorderRadius);
                         _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         _Border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -549,7 +549,7 @@ namespace Horoscope
             //Full Borders
             _Border = new Border();
             _Border.BorderThickness = new Thickness(0, 0.50, 0, 0);
-            _Border.CornerRadius = new CornerRadius(RoundedCorners);
+            _Border.CornerRadius = new CornerRadius(BorderRadius);
             _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
             _Border.VerticalAlignment = VerticalAlignment.Top;
@@ -561,7 +561,7 @@ namespace Horoscope
 
             _Border = new Border();
             _Border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            _Border.CornerRadius = new CornerRadius(RoundedCorners);
+            _Border.CornerRadius = new CornerRadius(BorderRadius);
             _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
             _Border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -605,7 +605,7 @@ namespace Horoscope
             {
                 bdr.BorderThickness = new Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                bdr.CornerRadius = new CornerRadius(RoundedCorners);
+                bdr.CornerRadius = new CornerRadius(BorderRadius);
             }
             #endregion Outer frame
 

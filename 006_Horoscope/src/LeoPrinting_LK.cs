@@ -39,14 +39,14 @@ namespace Horoscope
             ResetMeasure();
             // New containers are built for this section. They are attached to the page only at the
             // end, after every line has been placed.
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
             TextBlock LineSpaceTextblock;
             PredictionFont = Fonts.TextFamily11;
 
@@ -117,7 +117,7 @@ namespace Horoscope
                             else
                                 Teststr = "";
 
-                            index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                             // GenerateBlocks returns how many characters it placed. The rest is
                             // kept here, and the loop moves it to a fresh page until nothing is
@@ -143,17 +143,17 @@ namespace Horoscope
                     LineSpaceTextblock.FontSize = 6 * FontScale;
                     LineSpaceTextblock.Text = Teststr;
                     LineSpaceTextblock.LineHeight = LineSpacing * FontScale / 2;
-                    LineSpaceTextblock.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(LineSpaceTextblock);
+                    LineSpaceTextblock.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(LineSpaceTextblock);
                     #endregion for left and right
                 }
             }
 
             // Attaching is done once, after the loops, so the block holds whatever was laid out
             // since the last page break.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void RenderHeader(double left, double right, double top, double bottom, double width, double height)
@@ -176,14 +176,14 @@ namespace Horoscope
             // Segment 10 of PrnLKHeadStr is the heading printed above the note.
             string Tabledetails = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[10];
             string Teststr;
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
 
             AddCenteredSection(Tabledetails, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
 
@@ -205,7 +205,7 @@ namespace Horoscope
 
                     //section-2 : Text is splited at various height on various pages. 
 
-                    index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                     Tabledetails = Tabledetails.Substring(index);
                     //Page Continuity                    
@@ -215,9 +215,9 @@ namespace Horoscope
                 } while (Tabledetails.Length > 0);
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void RenderReadingHeader(double left, double right, double top, double bottom, double width, double height)
@@ -308,12 +308,12 @@ namespace Horoscope
 
             ResetMeasure();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
             TextBlock LineSpaceTextblock;
 
             // Trailing CRLF pairs are trimmed so the intro does not end with empty split entries
@@ -335,7 +335,7 @@ namespace Horoscope
                     if (DocStr.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
                     else
                         Teststr = "";
-                    index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     DocStr = DocStr.Substring(index);
                     if (DocStr.Length <= 0 && ((OverflowState != 100) || (i >= SourceString.Length - 1)))
                         break;
@@ -351,8 +351,8 @@ namespace Horoscope
             LineSpaceTextblock.FontSize = 6 * FontScale;
             LineSpaceTextblock.Text = Teststr;
             LineSpaceTextblock.LineHeight = LineSpacing * FontScale / 2;
-            LineSpaceTextblock.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(LineSpaceTextblock);
+            LineSpaceTextblock.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(LineSpaceTextblock);
 
             // This covers nine debts, RN 0 to 8. The calculation routines take a one-based debt
             // number, which is why RN + 1 is passed.
@@ -407,7 +407,7 @@ namespace Horoscope
                                 if (DocStr.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
                                 else
                                     Teststr = "";
-                                index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 DocStr = DocStr.Substring(index);
                                 if (DocStr.Length <= 0 && ((OverflowState != 100) || (i >= SourceString1.Length - 1)))
                                     break;
@@ -423,8 +423,8 @@ namespace Horoscope
                         LineSpaceTextblock.FontSize = 6 * FontScale;
                         LineSpaceTextblock.Text = Teststr;
                         LineSpaceTextblock.LineHeight = LineSpacing * FontScale / 2;
-                        LineSpaceTextblock.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(LineSpaceTextblock);
+                        LineSpaceTextblock.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(LineSpaceTextblock);
                     }
                     else
                     {
@@ -456,7 +456,7 @@ namespace Horoscope
 
                                 //section-2 : Text is splited at various height on various pages. 
 
-                                index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 DocStr = DocStr.Substring(index);
                                 //Page Continuity                                    
@@ -473,8 +473,8 @@ namespace Horoscope
                         LineSpaceTextblock.FontSize = 6 * FontScale;
                         LineSpaceTextblock.Text = Teststr;
                         LineSpaceTextblock.LineHeight = LineSpacing * FontScale / 2;
-                        LineSpaceTextblock.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(LineSpaceTextblock);
+                        LineSpaceTextblock.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(LineSpaceTextblock);
                     }
                     // Leaving after the second pass is the only exit from the do/while(true).
                     if (NOL != 0) break;
@@ -482,9 +482,9 @@ namespace Horoscope
                 } while (true);
             }
 
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void RenderLalKitabNotes(double left, double right, double top, double bottom, double width, double height)
@@ -509,12 +509,12 @@ namespace Horoscope
             DallaRa.LalKitab LK = new DallaRa.LalKitab();
             ResetMeasure();
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
             TextBlock LineSpaceTextblock;
 
             byte SrangeperMonth = 0;
@@ -559,7 +559,7 @@ namespace Horoscope
                         if (Tabledetails.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
                         else
                             Teststr = "";
-                        index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         Tabledetails = Tabledetails.Substring(index);
                         if (Tabledetails.Length <= 0 && ((OverflowState != 100) || (i >= SourceString1.Length - 1)))
                             break;
@@ -574,16 +574,16 @@ namespace Horoscope
                 LineSpaceTextblock.FontSize = 6 * FontScale;
                 LineSpaceTextblock.Text = Teststr;
                 LineSpaceTextblock.LineHeight = LineSpacing * FontScale / 2;
-                LineSpaceTextblock.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(LineSpaceTextblock);
+                LineSpaceTextblock.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(LineSpaceTextblock);
                 #endregion
 
                 SrangeperMonth++;
             }
             while (SrangeperMonth <= 8);
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace Horoscope {
             drArr = pDT.Select("Category='Tithi'","SNO ASC");
             // tNm is used both by this header and by the tithi row further down, so both read
             // names from the same split of PanchKaranTithiNm.
-            string[] tNm=ChartData.SplitResourceText(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
+            string[] tNm=ChartData.SplitResourceText(LanguageResources.GetString("PanchKaranTithiNm"), ref LanguageResources);
             // Tithi value 30 is shown with name index 16, that is tNm[15]. Values above 15 are
             // reduced by 15 to reuse the fifteen names, as for the following tithi below. Other
             // values index tNm 1-based, so 5 reads tNm[4].
@@ -309,7 +309,7 @@ namespace Horoscope {
             rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Entry 7 of AstroCalendarTypeNm names this calendar inside the brackets, so the split
             // must give at least eight entries.
-            rn1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[7];
+            rn1.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
@@ -917,14 +917,14 @@ namespace Horoscope {
             // Latitudes is reused for this section's three labels, ReportsOptNm entries 10 to 12.
             // The Gandmool, Bhadra and Panchak rows read them in that order.
             Latitudes = new string[] {
-                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[10],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[11],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[12]
+                ChartData.SplitResourceText(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[10],
+                ChartData.SplitResourceText(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[11],
+                ChartData.SplitResourceText(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[12]
             };
             // panchLabels[0] goes in front of a start time, and panchLabels[1] goes after an end
             // time. panchLabels[2] replaces the time when the first row is neither a start nor an
             // end.
-            string[] panchLabels=ChartData.SplitResourceText(LanguageStrings2.GetString("PanchLableNm"), ref LanguageStrings2);
+            string[] panchLabels=ChartData.SplitResourceText(LanguageResources.GetString("PanchLableNm"), ref LanguageResources);
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt now marks the first row of this section, so the column rules below can span
             // from it.
@@ -1091,10 +1091,10 @@ namespace Horoscope {
             // These four labels are lSeasons entries 2 and 3 and tPanchangMoonRise entries 2 and
             // 3. They are read in the order sunrise, sunset, moonrise, moonset.
             Latitudes = new string[] {
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3]
+                ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2],
+                ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2],
+                ChartData.SplitResourceText(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3]
             };
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt marks the first rise/set row, which is row 18 after the heading at 17.
@@ -1238,9 +1238,9 @@ namespace Horoscope {
             // lRahuKaal entries 9 to 11 label the three fixed periods in the order RahuKaal,
             // GulikKaal, YamKaal.
             Latitudes = new string[] {
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[9],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[10],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[11]
+                ChartData.SplitResourceText(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[9],
+                ChartData.SplitResourceText(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[10],
+                ChartData.SplitResourceText(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[11]
             };
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt marks the first period row, which is row 23 after the heading at 22.
@@ -1326,7 +1326,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[0];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[0];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1351,7 +1351,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[1];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[1];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1375,7 +1375,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[2];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[2];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1398,7 +1398,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1421,7 +1421,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[4];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[4];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1444,7 +1444,7 @@ namespace Horoscope {
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[5];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("TablesBadYoga"),ref LanguageResources)[5];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1509,7 +1509,7 @@ namespace Horoscope {
 
             // Latitudes now holds the TablesGoodYoga list. Entries 0 to 6 label the good periods,
             // and SidhiNakshtra reads entry 9 through its own split.
-            Latitudes = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2);
+            Latitudes = ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources);
             // Unlike the bad periods, this section adds its first row up front. For each period
             // shown, it fills the pending row and then adds the next one. The Abhijit day row
             // fills whichever row is pending and adds one for the night row, so the section never
@@ -1669,7 +1669,7 @@ namespace Horoscope {
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // RaviPushya, GuruPushya and RajPrad labels join PanchOthersYogaNm entry 0, 1 or 2
                 // with entry 3 as a common suffix.
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0]+" "+ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1692,7 +1692,7 @@ namespace Horoscope {
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1]+" "+ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1715,7 +1715,7 @@ namespace Horoscope {
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[2]+" "+ChartData.SplitResourceText(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1763,7 +1763,7 @@ namespace Horoscope {
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // SidhiNakshtra reads TablesGoodYoga entry 9 directly, so that list must have at
                 // least ten entries.
-                mTB.Text =ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9];
+                mTB.Text =ChartData.SplitResourceText(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[9];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1789,7 +1789,7 @@ namespace Horoscope {
             mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // lRahuKaal entries 12 and 13 label the day and night Abhijit rows.
-            mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12];
+            mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[12];
             mnGrd.Children.Add(mTB);
 
             lbl=drArr[0]["Value"].ToString()+"-"+drArr[0]["Time"].ToString();
@@ -1812,7 +1812,7 @@ namespace Horoscope {
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
             mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13];
+            mTB.Text = ChartData.SplitResourceText(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[13];
             mnGrd.Children.Add(mTB);
 
             lbl=drArr[0]["Value"].ToString()+"-"+drArr[0]["Time"].ToString();

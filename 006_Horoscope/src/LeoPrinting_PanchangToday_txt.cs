@@ -14,9 +14,9 @@ namespace Horoscope {
         /// </summary>
         private void SetSamvatLabels() {
             Latitudes = new string[3];
-            Latitudes [0] = ChartData.SplitResourceText(LanguageStrings2.GetString("SamvatsarNm"), ref LanguageStrings2)[13] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            Latitudes [1] = ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            Latitudes [2] = ChartData.SplitResourceText(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
+            Latitudes [0] = ChartData.SplitResourceText(LanguageResources.GetString("SamvatsarNm"), ref LanguageResources)[13] + " " + ChartData.SplitResourceText(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            Latitudes [1] = ChartData.SplitResourceText(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            Latitudes [2] = ChartData.SplitResourceText(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
         }
         /// <summary>
         /// Replaces Latitudes with eleven labels whose order must match the rows that read [0] to
@@ -25,17 +25,17 @@ namespace Horoscope {
         /// </summary>
         private void SetPanchangLabels() {
             Latitudes = new string[] {
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[1],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[0],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[10],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
-                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("MuOptionStr"),ref LanguageStrings2)[6],
-                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[3],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[4],
-                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[2]
+                ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"),ref LanguageResources)[1],
+                ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"),ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("TevaCommonStr"),ref LanguageResources)[0],
+                ChartData.SplitResourceText(LanguageResources.GetString("TevaCommonStr"),ref LanguageResources)[10],
+                ChartData.SplitResourceText(LanguageResources.GetString("TevaCommonStr"),ref LanguageResources)[7],
+                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageResources.GetString("TevaCommonStr"),ref LanguageResources)[7],
+                ChartData.SplitResourceText(LanguageResources.GetString("MuOptionStr"),ref LanguageResources)[6],
+                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"),ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRahuRpt"),ref LanguageResources)[3],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRahuRpt"),ref LanguageResources)[4],
+                ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchRahuRpt"),ref LanguageResources)[2]
             };
         }
     }

@@ -572,9 +572,9 @@ namespace Horoscope
                 row["Vaar"] = WeekdayNames[Convert.ToInt32(dateTable.Rows[rowIndex][1])];
                 row["DevShayan"] = isDevShayan;
                 bestTimeIndex = 0;
-                recordIndex = rowIndex;
-                timeTable = muhurtaProcess.CallFillTime(recordIndex, out timeBuffer, out timeIndexes);
-                recordResult = muhurtaProcess.SetRecForMuArr(2, recordIndex, bestTimeIndex);
+                SelectedDateIndex = rowIndex;
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, bestTimeIndex);
                 text = "";
                 // Tithi runs 1 to 30 across both pakshas. The remainder by 15 gives the day within
                 // the paksha. For example, Tithi 18 gives 3 in the second paksha, and Tithi 7
@@ -648,7 +648,7 @@ namespace Horoscope
                 for (timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
                 {
                     bestTimeIndex = timeIndex;
-                    muhurtaProcess.ShowTimesKundli(recordIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+                    muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     text = timeTable.Rows[timeIndex][0].ToString();
 
                     // Slot is usable. The first usable slot opens a window and captures the

@@ -37,14 +37,14 @@ namespace Horoscope
 
 			Grid mainGrid = new Grid();
 
-			String[] title = GlobalState.ExpandTemplateSegments(rm.GetString("tSadesati"), ref rm);
-			Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("SadeSatiOptNm"), ref rm);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lSadesati"), ref rm);
+			String[] title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
 
 			SmallFontSize2 = (int)((this.BaseSize + Padding) * pFactor);
 			HeaderFontSize = (int)((this.HeaderFontBase + Padding) * pFactor);
-			LabelFontSize = (int)((this.labelBaseSize + Padding) * pFactor);
-			TitleFontSize2 = (int)((this.titleBaseSize + Padding) * pFactor);
+			LabelFontSize = (int)((this.LabelBaseSize + Padding) * pFactor);
+			TitleFontSize2 = (int)((this.TitleBaseSize + Padding) * pFactor);
 			CellFontSize = (int)((this.ValueBaseSize + Padding) * pFactor);
 
 			// Only SmallFontSize2 is clamped to the range 10 to 26. The other sizes follow the
@@ -57,7 +57,7 @@ namespace Horoscope
 			{
 				SmallFontSize2 = 26;
 			}
-			mainGrid.Width = wd * widthScale;
+			mainGrid.Width = wd * WidthScale;
 			mainGrid.Height = ht * HeightScale;
 
 			// The three columns total 185 + 90 + 185 = 460 units times printFactor. The Viewbox
@@ -81,7 +81,7 @@ namespace Horoscope
 			vb.Stretch = Stretch.Uniform;
 
 			pnl.Margin = new Thickness(mgL, mgT, mr, mb);
-			pnl.Width = wd * widthScale;
+			pnl.Width = wd * WidthScale;
 			pnl.Height = ht * HeightScale;
 			pnl.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(vb, 0);
@@ -149,7 +149,7 @@ namespace Horoscope
 						Grid.SetColumn(tb, 0);
 						Grid.SetColumnSpan(tb, 2);
 						tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-						tb.Margin = new Thickness(tbLeftMrg, 0, 0, 0);
+						tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 						tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 						tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 						// planets[i] is used as an index into HeaderTexts, so each value must be
@@ -166,7 +166,7 @@ namespace Horoscope
 						Grid.SetColumn(tb, 1);
 						Grid.SetColumnSpan(tb, 2);
 						tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-						tb.Margin = new Thickness(0, 0, tbRightMrg, 0);
+						tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
 						tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 						tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						// In the first three passes the lord and the line text are shown joined by
@@ -187,7 +187,7 @@ namespace Horoscope
 					Grid.SetRow(tb, rCount);
 					Grid.SetColumn(tb, 0);
 					tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					tb.Margin = new Thickness(tbLeftMrg, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 					tb.Text = title[pNo];
@@ -213,7 +213,7 @@ namespace Horoscope
 					Grid.SetRow(tb, rCount);
 					Grid.SetColumn(tb, 2);
 					tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-					tb.Margin = new Thickness(0, 0, tbRightMrg, 0);
+					tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
 					tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 					tb.Text = title[5];
@@ -231,7 +231,7 @@ namespace Horoscope
 						Grid.SetRow(tb, rCount);
 						Grid.SetColumn(tb, 0);
 						tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-						tb.Margin = new Thickness(tbLeftMrg, 0, 0, 0);
+						tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 						tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 						tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 						tb.Text = HeaderTexts[planets[i]];
@@ -261,7 +261,7 @@ namespace Horoscope
 						Grid.SetRow(tb, rCount);
 						Grid.SetColumn(tb, 2);
 						tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-						tb.Margin = new Thickness(0, 0, tbRightMrg, 0);
+						tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
 						tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 						tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						tb.Text = shaniGocharPhalDesc[Convert.ToInt32(sadesatiLords[i])];
@@ -306,9 +306,9 @@ namespace Horoscope
 		private void ShowFavourableSummary(double mgLeft, double mgRight, double mgTop, double mgBottom,
 			double wd, double ht)
 		{
-			String str1 = this.rm.GetString("PrnFavourablePoints");
+			String str1 = this.LanguageResources.GetString("PrnFavourablePoints");
 
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(str1, ref rm)[0], mgLeft, mgRight, mgTop, mgBottom, wd, ht);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(str1, ref LanguageResources)[0], mgLeft, mgRight, mgTop, mgBottom, wd, ht);
 		}
 
 		/// <summary>
@@ -334,9 +334,9 @@ namespace Horoscope
 			if (ScaleX > ScaleY)
 				prnFac = ScaleY;
 
-			sp1.Width = wd * widthScale;
-			SmallFontSize2 = (int)((this.titleBaseSize + Padding) * prnFac);
-			TitleFontSize = (int)(this.bodyBaseSize * prnFac);
+			sp1.Width = wd * WidthScale;
+			SmallFontSize2 = (int)((this.TitleBaseSize + Padding) * prnFac);
+			TitleFontSize = (int)(this.TitleFontBase * prnFac);
 
 			// The two font sizes are clamped as a pair. A small body font below 10 forces the
 			// title to 14, and one above 26 forces it to 36.
@@ -367,14 +367,14 @@ namespace Horoscope
 			tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			tb.Margin = new Thickness(0, 0, 0, 5);
-			tb.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[0];
+			tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[0];
 			tb.TextAlignment = TextAlignment.Justify;
 			spDd.Children.Add(tb);
 			sp1.Children.Add(spDd);
 
 			pFactor -= TitleFontSize;
 
-			string upayasDesc = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[1];
+			string upayasDesc = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[1];
 
 			PredictionFont = Fonts.TextFamily11;
 			FitTextLines(wd * ScaleX, pFactor, upayasDesc, txFac, out str);
@@ -414,7 +414,7 @@ namespace Horoscope
 		private void LayoutBodyText(double mgLeft, double mgRight, double mgTop, double mgBottom, double wd, double ht)
 		{
 			SetupColumnLayout(mgLeft, mgRight, mgTop, mgBottom, wd, ht);
-			string upayasDesc = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[1];
+			string upayasDesc = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[1];
 			PredictionFont = Fonts.TextFamily02;
 			ResetMeasure();
 
@@ -426,13 +426,13 @@ namespace Horoscope
 			string line = "";
 			string remVal = "";
 
-			predictionBlock = new TextBlock();
-			predictionBlock.Height = BlockHeight2;
-			predictionBlock.Width = contentPanel.Width;
-			predictionBlock.TextWrapping = TextWrapping.Wrap;
-			predictionBlock.TextAlignment = TextAlignment.Justify;
-			predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-			predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+			PredictionBlock = new TextBlock();
+			PredictionBlock.Height = BlockHeight2;
+			PredictionBlock.Width = ContentPanel.Width;
+			PredictionBlock.TextWrapping = TextWrapping.Wrap;
+			PredictionBlock.TextAlignment = TextAlignment.Justify;
+			PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+			PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
 			int worklen = 0;
 			double printHeight = 0;
@@ -456,7 +456,7 @@ namespace Horoscope
 							printHeight = AppendFittedLine(wd * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 						else
 							remVal = "";
-						worklen = TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+						worklen = TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
 						// worklen is the number of characters GetLoc placed. Any remainder means
 						// the line did not fit at the current spacing.
@@ -494,15 +494,15 @@ namespace Horoscope
 			}
 			ResetMeasure();
 			#endregion
-			sectionStack = new StackPanel();
-			predictionBlock = new TextBlock();
-			predictionBlock.Height = BlockHeight2;
-			predictionBlock.Width = contentPanel.Width;
-			predictionBlock.TextWrapping = TextWrapping.Wrap;
-			predictionBlock.TextAlignment = TextAlignment.Justify;
+			SectionStack = new StackPanel();
+			PredictionBlock = new TextBlock();
+			PredictionBlock.Height = BlockHeight2;
+			PredictionBlock.Width = ContentPanel.Width;
+			PredictionBlock.TextWrapping = TextWrapping.Wrap;
+			PredictionBlock.TextAlignment = TextAlignment.Justify;
 
-			predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-			predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+			PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+			PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
 			// This final pass lays out the text into a fresh block with the spacing settled above.
 			// It repeats the same append calls but does not adjust anything.
@@ -517,12 +517,12 @@ namespace Horoscope
 						AppendFittedLine(wd * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 					else
 						remVal = "";
-					TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+					TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 				}
 			}
-			sectionStack.Children.Add(predictionBlock);
-			contentPanel.Children.Add(sectionStack);
-			Page.Children.Add(contentPanel);
+			SectionStack.Children.Add(PredictionBlock);
+			ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 			// LineSpacing is put back to 22, so the next page's fitting starts from the same value
 			// instead of the one tuned here.
 			LineSpacing = 22;

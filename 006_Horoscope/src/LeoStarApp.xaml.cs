@@ -61,7 +61,7 @@ namespace Horoscope
             HeaderTexts = GlobalState.ExpandTemplateSegments(resManager.GetString("lFavourableGems"), ref resManager);
             StoneNames = GlobalState.ExpandTemplateSegments(resManager.GetString("AstroAstFavStoneNm"), ref resManager);
 
-            gitdl.Width = MarginWidth * dimWidth;
+            gitdl.Width = MarginWidth * WidthScale;
             gitdl.Height = MarginHeight * HeightScale;
 
             string strLine;
@@ -95,7 +95,7 @@ namespace Horoscope
             // Left and top go through the print-position helpers, while right and bottom are used
             // as passed.
             gt.Margin = new Thickness(IDLeft, IDTop, dright, dbottom);
-            gt.Width = MarginWidth * dimWidth;
+            gt.Width = MarginWidth * WidthScale;
             gt.Height = MarginHeight * HeightScale;
             gt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -104,14 +104,14 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.Stretch = System.Windows.Media.Stretch.Uniform;
 
-            DashCal = new Dashas();
+            DashaData = new Dashas();
             double[] DshMhDts = null;
             int DshMhDtCnt = 0;
 
             // Because the test reads ttl + 1, the first value checked is index 22, and each step
             // moves on by two.
             int ttl = 21;
-            DashCal.CallDashaCalc(0, 0, 1, 0, ref DshMhDts, ref DshMhDtCnt);
+            DashaData.CallDashaCalc(0, 0, 1, 0, ref DshMhDts, ref DshMhDtCnt);
             DtType dtype = new DtType();
             dtype.Day = DateTime.Now.Day;
             dtype.Month = DateTime.Now.Month;
@@ -194,7 +194,7 @@ namespace Horoscope
                         Grid.SetRow(tbl, curRow);
                         Grid.SetColumn(tbl, 0);
                         tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                        tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                        tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         tbl.VerticalAlignment = VerticalAlignment.Center;
                         tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         tbl.Text = PRNames[i];
@@ -208,7 +208,7 @@ namespace Horoscope
                             Grid.SetColumn(tbl, 1);
                             Grid.SetColumnSpan(tbl, 3);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
 
                             run = new Run();
@@ -238,7 +238,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 1);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             // Three stones, DshGmDayFav[0] to [2], go one per value column.
@@ -254,7 +254,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 2);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             tbl.Text = StoneNames[DshGmDayFav[1]];
@@ -268,7 +268,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 3);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             tbl.Text = StoneNames[DshGmDayFav[2]];
@@ -284,7 +284,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 1);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             // DshGmTthiny[0] to [2] are shown as given, one per value column, so
@@ -300,7 +300,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 2);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             tbl.Text = DshGmTthiny[1];
@@ -314,7 +314,7 @@ namespace Horoscope
                             Grid.SetRow(tbl, curRow);
                             Grid.SetColumn(tbl, 3);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             tbl.Text = DshGmTthiny[2];
@@ -333,7 +333,7 @@ namespace Horoscope
                         Grid.SetRow(tbl, curRow);
                         Grid.SetColumn(tbl, 0);
                         tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                        tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                        tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         tbl.VerticalAlignment = VerticalAlignment.Center;
                         tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         tbl.Text = PRNames[i];
@@ -397,7 +397,7 @@ namespace Horoscope
                             Grid.SetColumn(tbl, 1);
                             Grid.SetColumnSpan(tbl, 3);
                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
-                            tbl.Margin = new Thickness(marginFSMx, 0, 0, 0);
+                            tbl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             tbl.VerticalAlignment = VerticalAlignment.Center;
                             tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             tbl.Text = NArray[DshGmResult];
@@ -484,7 +484,7 @@ namespace Horoscope
                 Border bdr = new Border();
                 bdr.BorderThickness = new Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                bdr.CornerRadius = new CornerRadius(BorderRadius);
 
                 int TopMostNoOfColumns = 3;
 

@@ -52,22 +52,22 @@ namespace Horoscope
             // ChartData.Separator, a resource item that itself contains the separator would shift
             // the later indices too.
             string[] str = ChartData.SplitResourceText(
-                ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[1] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[2] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[3] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[4] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[0] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[5] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[6] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[10] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3] +
-                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[10], ref LanguageStrings2);
+                ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("PrnMatchingHeader"), ref LanguageResources)[0] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[10] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[10], ref LanguageResources);
 
             Grid totGrd = new Grid();
             // totGrd and hldrGrid get the same size, Wd * WidthScale by Hg * HeightScale, before
@@ -910,7 +910,7 @@ namespace Horoscope
             // The direction word comes from splitting DirectionLabelsFullNm and indexing it with
             // DirectionLbl of the coordinate's Direction. The list is fetched and split again for
             // every coordinate cell, so its order must match what DirectionLbl returns.
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
@@ -984,7 +984,7 @@ namespace Horoscope
             run1.FontSize = SmallFontSize2;
             run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
             run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Latitude.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
@@ -1010,7 +1010,7 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
             run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
             run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -1084,7 +1084,7 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Longitude.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Longitude.Direction)];
             run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
             run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -1114,7 +1114,7 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Zone.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Zone.Direction)];
             run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
             run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -1189,7 +1189,7 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Zone.Direction)];
+            run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Zone.Direction)];
             run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
             run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);

@@ -30,9 +30,9 @@ namespace Horoscope
         {
             // The current key is recorded once, even when an edited prediction is printed instead,
             // so it is never listed twice.
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             // When an edited prediction is printed, nothing is laid out or fetched here.
@@ -69,14 +69,14 @@ namespace Horoscope
             // it.
             string[] write = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string line = "";
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int i = 0; i < write.Length; i++)
             {
                 line = write[i];
@@ -102,7 +102,7 @@ namespace Horoscope
 
                         // AddFittedText returns how many characters of the line it placed;
                         // Substring(@do) keeps the part still to be placed.
-                        @do = TextLayout.AddFittedText(write1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        @do = TextLayout.AddFittedText(write1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(@do);
                         // While OverflowState is 100 and this is not the last line, the loop goes
                         // on even with the line used up, so a new page is started before the next
@@ -124,8 +124,8 @@ namespace Horoscope
             text.FontSize = 6 * FontScale;
             text.Text = lin;
             text.LineHeight = LineSpacing * FontScale / 2;
-            text.Width = contentPanel.Width;
-            predictionBlock.Inlines.Add(text);
+            text.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(text);
             // Part 1 overwrites gPredictionText, so part 0 must be fully laid out before this
             // call.
             pred.GetGemsReading(1, GlobalFunction.ActiveSet.Rasi[0], ChartType);
@@ -147,7 +147,7 @@ namespace Horoscope
                             AppendFittedLine((@as * ScaleX), BlockHeight2, (l.ToString() + "\r\n"), LineSpacing2, out write1, ref OverflowState, lis.Length);
                         }
 
-                        @do = TextLayout.AddFittedText(write1, l, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        @do = TextLayout.AddFittedText(write1, l, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         l = l.Substring(@do);
                         if ((l.Length <= 0) && (OverflowState != 100 || h >= lis.Length - 1))
@@ -161,9 +161,9 @@ namespace Horoscope
 
             // The block is attached only after all text is added, so pages started in the loops
             // end up in the chain that reaches Page.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private double MeasureFittingText(double b, double e, string p, double s, out string @as)
@@ -213,7 +213,7 @@ namespace Horoscope
         private void RenderSplitPrediction(double b, double e, double p, double s, double @as, double by)
         {
             var lt = "*$*";
-            contentPanel = new StackPanel();
+            ContentPanel = new StackPanel();
             SetupColumnLayout(b, e, p, s, @as, by);
             int dp = 0;
             string[] @in = GlobalState.DataServerInfoValue.PredictionData.Split(new string[] { lt }, StringSplitOptions.None);
@@ -222,13 +222,13 @@ namespace Horoscope
             if (@in.Length > 1)
             {
                 ResetMeasure();
-                sectionStack = new StackPanel();
-                predictionBlock = new TextBlock();
-                predictionBlock.Width = contentPanel.Width;
-                predictionBlock.TextWrapping = TextWrapping.Wrap;
-                predictionBlock.TextAlignment = TextAlignment.Justify;
-                predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-                predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+                SectionStack = new StackPanel();
+                PredictionBlock = new TextBlock();
+                PredictionBlock.Width = ContentPanel.Width;
+                PredictionBlock.TextWrapping = TextWrapping.Wrap;
+                PredictionBlock.TextAlignment = TextAlignment.Justify;
+                PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+                PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
                 FontFamily img = new FontFamily(@in[0]);
                 // The heading is drawn in the sent font before PredictionFont is set to it.
                 AddCenteredSection(@in[2], @as * ScaleX, img, b, p, @as, by);
@@ -262,7 +262,7 @@ namespace Horoscope
                                 AppendFittedLine((@as * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write, ref OverflowState, @if1.Length);
                             }
 
-                            dp = TextLayout.AddFittedText(write, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                            dp = TextLayout.AddFittedText(write, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(dp);
                             if ((line.Length <= 0) && (OverflowState != 100 || h >= @if1.Length - 1))
                             {
@@ -275,12 +275,12 @@ namespace Horoscope
                     }
                 }
 
-                sectionStack.Children.Add(predictionBlock);
-                contentPanel.Children.Add(sectionStack);
+                SectionStack.Children.Add(PredictionBlock);
+                ContentPanel.Children.Add(SectionStack);
             }
             // contentPanel is attached to the page even when the data has no "*$*" split and no
             // text was added.
-            Page.Children.Add(contentPanel);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -301,9 +301,9 @@ namespace Horoscope
         /// </summary>
         private void RenderFullReading(double b, double e, double p, double s, double @as, double by)
         {
-            if (renderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(currentKey) == false)
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
 
             if (TryPrintEditedPrediction(b, e, p, s, @as, by))
@@ -330,16 +330,16 @@ namespace Horoscope
             ResetMeasure();
             ThemePalette pff = new ThemePalette();
             FontFamily ff = new FontFamily();
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int j = 0; j < sectn.Length; j++)
             {
                 if (sectn[j] > 0 && sectn[j] < 20)
@@ -390,7 +390,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, lines, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, lines, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 lines = lines.Substring(sdr);
                                 // This test uses h > line.Length - 1, which is never true in the
                                 // loop, so unlike the others a full page always starts a new one,
@@ -520,7 +520,7 @@ namespace Horoscope
                                 }
 
                                 TextBlock text = new TextBlock();
-                                text.Width = contentPanel.Width;
+                                text.Width = ContentPanel.Width;
                                 text.FontSize = HeadingFontSize;
                                 text.FontFamily = Fonts.TextFamily12;
                                 text.FontWeight = GetFontWeight(Fonts.TextStyle12);
@@ -530,7 +530,7 @@ namespace Horoscope
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                                 text.Text = write1;
                                 text.TextAlignment = TextAlignment.Left;
-                                predictionBlock.Inlines.Add(text);
+                                PredictionBlock.Inlines.Add(text);
 
                                 // All of write1 counts as placed, since the whole fitted part goes
                                 // into one TextBlock.
@@ -551,8 +551,8 @@ namespace Horoscope
                     tb.FontSize = 6 * FontScale;
                     tb.Text = lines;
                     tb.LineHeight = LineSpacing * FontScale / 2;
-                    tb.Width = contentPanel.Width;
-                    predictionBlock.Inlines.Add(tb);
+                    tb.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(tb);
 
                     // The meaning, when there is one, is printed after the verse in TextFamily12
                     // at heading size.
@@ -581,7 +581,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, lines, Fonts.TextFamily12.Source, HeadingFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, lines, Fonts.TextFamily12.Source, HeadingFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 lines = lines.Substring(sdr);
                                 if ((lines.Length <= 0) && (OverflowState != 100 || h >= line.Length - 1))
@@ -632,7 +632,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (l1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, arg.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, l1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, l1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 l1 = l1.Substring(sdr);
                                 if ((l1.Length <= 0) && (OverflowState != 100 || h >= arg.Length - 1))
@@ -686,7 +686,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (line1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, argm.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, line1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, line1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 line1 = line1.Substring(sdr);
                                 if ((line1.Length <= 0) && (OverflowState != 100 || h >= argm.Length - 1))
@@ -739,7 +739,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (argm1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, argm1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, argm1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 argm1 = argm1.Substring(sdr);
                                 if ((argm1.Length <= 0) && (OverflowState != 100 || h >= line.Length - 1))
@@ -792,7 +792,7 @@ namespace Horoscope
                                     AppendFittedLine((@as * ScaleX), BlockHeight2, (l3 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
-                                sdr = TextLayout.AddFittedText(write1, l3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                sdr = TextLayout.AddFittedText(write1, l3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 l3 = l3.Substring(sdr);
                                 if ((l3.Length <= 0) && (OverflowState != 100 || h >= line.Length - 1))
@@ -813,15 +813,15 @@ namespace Horoscope
                 text1.FontSize = 6 * FontScale;
                 text1.Text = li1;
                 text1.LineHeight = LineSpacing * FontScale / 2;
-                text1.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(text1);
+                text1.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(text1);
             }
 
             // Attached after the loop, as in the other renderers, so the last page holds what is
             // left after the final page break.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

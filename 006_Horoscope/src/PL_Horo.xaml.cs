@@ -34,12 +34,12 @@ namespace Horoscope {
             // type. Each size is truncated to an int after scaling.
             if (ChartType != 0 && ChartType != 11) {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontScale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * fontScale);
-                TitleFontSize2 = (int)((titleSizeBase + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * fontScale);
             } else {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontScale);
-                TitleFontSize = (int)((dashaOffset + 2 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * fontScale);
             }
@@ -182,7 +182,7 @@ namespace Horoscope {
                 Grid.SetColumnSpan(text, 9);
 
                 text.Inlines.Add(new Run {
-                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7],
+                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7],
                     FontFamily = Fonts.TextFamily11,
                     FontSize = TitleFontSize2,
                     FontWeight = FontWeights.Bold
@@ -196,7 +196,7 @@ namespace Horoscope {
                 // The direction word comes from the latitude this table is computed for.
                 set.Latitude.StrToLatLongType(Latitudes[i]);
                 text.Inlines.Add(new Run {
-                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabelsFullNm"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(set.Latitude.Direction)],
+                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(set.Latitude.Direction)],
                     FontFamily = Fonts.TextFamily11,
                     FontSize = TitleFontSize2,
                     FontWeight = FontWeights.Bold
@@ -251,7 +251,7 @@ namespace Horoscope {
                     Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     HorizontalAlignment = HorizontalAlignment.Center,
                     VerticalAlignment = VerticalAlignment.Center,
-                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchHMS"), ref resources)[1]
+                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]
                 };
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);

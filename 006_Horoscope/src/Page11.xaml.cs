@@ -34,7 +34,7 @@ namespace Horoscope
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (Int32)((BaseSize + 1 + Padding) * smal);
-                TitleFontSize = (Int32)((dashaOffset + Padding) * smal);
+                TitleFontSize = (Int32)((TitleFontBase + Padding) * smal);
                 TitleFontSize2 = (Int32)((TitleBaseSize - 2 + Padding) * smal);
                 CellFontSize = (Int32)((ValueBaseSize + Padding) * smal);
             }

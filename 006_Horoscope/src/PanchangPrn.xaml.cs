@@ -43,7 +43,7 @@ namespace Horoscope
 				// The cast truncates instead of rounding, so a base of 11 at ratio 1.2 gives 13.2,
 				// which becomes 13.
 				SmallFontSize2 = (int)((BaseSize + Padding) * piRatio);
-				TitleFontSize = (int)((dashaOffset + Padding) * piRatio);
+				TitleFontSize = (int)((TitleFontBase + Padding) * piRatio);
 				TitleFontSize2 = (int)((BaseSize - 1) * piRatio);
 				CellFontSize = (int)((BaseSize - 3 + Padding) * piRatio);
 			}
@@ -219,7 +219,7 @@ namespace Horoscope
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[0] + " " + Separator + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " ";
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[0] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 
 				tbk.Inlines.Add(objRun1);
 
@@ -236,7 +236,7 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[5] + " ";
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
@@ -254,7 +254,7 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[6];
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				tbk.Inlines.Add(objRun1);
 
 				Bx_1.Children.Add(tbk);
@@ -267,9 +267,9 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[0] + " - "
-					+ ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[8] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " "
-					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[9]
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[0] + " - "
+					+ ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "
+					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
 					+ " " + (dt.Year + 49).ToString();
 
 				tbk.Inlines.Add(objRun1);
@@ -304,7 +304,7 @@ namespace Horoscope
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				// Same title as the first page except that it uses entry 1 of PrnJainRpt instead
 				// of entry 0.
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[1] + " " + Separator + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " ";
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[1] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 
 				tbk.Inlines.Add(objRun1);
 
@@ -321,7 +321,7 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[5] + " ";
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
@@ -337,7 +337,7 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[6];
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				tbk.Inlines.Add(objRun1);
 
 				Bx_2.Children.Add(tbk);
@@ -350,9 +350,9 @@ namespace Horoscope
 				objRun1.FontWeight = FontWeights.Bold;
 				objRun1.FontFamily = Fonts.TitleFont;
 				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[1] + " - "
-					+ ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[8] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " "
-					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[9]
+				objRun1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[1] + " - "
+					+ ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "
+					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
 					+ " " + (dt.Year + 49).ToString();
 
 				tbk.Inlines.Add(objRun1);
@@ -391,7 +391,7 @@ namespace Horoscope
 			objRun.FontWeight = FontWeights.Bold;
 			objRun.FontFamily = Fonts.LabelFont;
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
+			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			tbk.Inlines.Add(objRun);
 
 
@@ -415,9 +415,9 @@ namespace Horoscope
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The DirectionLbl result, cast to int, indexes DirectionLabels, so that resource must
 			// hold an entry for every value it can return.
-			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
+			objRun.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
 					(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]
-				+ " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[8];
+				+ " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 
 			tbk.Inlines.Add(objRun);
 
@@ -434,7 +434,7 @@ namespace Horoscope
 			objRun.FontWeight = FontWeights.Bold;
 			objRun.FontFamily = Fonts.LabelFont;
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
+			objRun.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
 				(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			tbk.Inlines.Add(objRun);
 			Bx_1.Children.Add(tbk);
@@ -458,7 +458,7 @@ namespace Horoscope
 			objRun.FontWeight = FontWeights.Bold;
 			objRun.FontFamily = Fonts.LabelFont;
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
+			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			tbk.Inlines.Add(objRun);
 
 
@@ -478,9 +478,9 @@ namespace Horoscope
 			objRun.FontWeight = FontWeights.Bold;
 			objRun.FontFamily = Fonts.LabelFont;
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
+			objRun.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
 					(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]
-				+ " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[8];
+				+ " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
 
 			tbk.Inlines.Add(objRun);
 
@@ -497,7 +497,7 @@ namespace Horoscope
 			objRun.FontWeight = FontWeights.Bold;
 			objRun.FontFamily = Fonts.LabelFont;
 			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
+			objRun.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
 				(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			tbk.Inlines.Add(objRun);
 			Bx_2.Children.Add(tbk);
@@ -519,7 +519,7 @@ namespace Horoscope
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4];
+			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			Bx_1.Children.Add(tbk);
 
 			//End Report 1
@@ -536,7 +536,7 @@ namespace Horoscope
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw1);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4];
+			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			Bx_2.Children.Add(tbk);
 
 
@@ -611,7 +611,7 @@ namespace Horoscope
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3];
+			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			Bx_1.Children.Add(tbk);
 
 			for (int icc1 = 0; icc1 < 7; icc1++)
@@ -628,7 +628,7 @@ namespace Horoscope
 				// On the first page, odd columns get entry 1 of AstroPakshaNm and even columns get
 				// entry 0. The icc1 < 6 guard stops at column 12, so column 13 carries only entry
 				// 1.
-				tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[1];
+				tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
 				Bx_1.Children.Add(tbk);
 
 
@@ -643,7 +643,7 @@ namespace Horoscope
 					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					Grid.SetRow(tbk, irw);
 					Grid.SetColumn(tbk, (icc1 * 2) + 2);
-					tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[0];
+					tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 					Bx_1.Children.Add(tbk);
 				}
 			}
@@ -663,7 +663,7 @@ namespace Horoscope
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw1);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3];
+			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			Bx_2.Children.Add(tbk);
 
 			// The second page reverses the parity so its column 1 (entry 0) continues the
@@ -679,7 +679,7 @@ namespace Horoscope
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(tbk, irw1);
 				Grid.SetColumn(tbk, (iCC * 2) + 1);
-				tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[0];
+				tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 				Bx_2.Children.Add(tbk);
 
 
@@ -694,7 +694,7 @@ namespace Horoscope
 					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					Grid.SetRow(tbk, irw1);
 					Grid.SetColumn(tbk, (iCC * 2) + 2);
-					tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[1];
+					tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
 					Bx_2.Children.Add(tbk);
 				}
             }

@@ -545,7 +545,7 @@ namespace Horoscope
             Border line;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -558,7 +558,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -575,7 +575,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -626,7 +626,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -638,7 +638,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -649,7 +649,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(CornerSize);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -664,7 +664,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -711,7 +711,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(CornerSize);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -728,7 +728,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             span = 13;
             AddRangeRowRules(ref firstTable, 2, span + 1, firstRow);
@@ -792,7 +792,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(CornerSize);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             span = 13;
             AddRangeRowRules(ref secondTable, 2, span + 1, firstRow);

@@ -61,7 +61,7 @@ namespace Horoscope
             if ((this.ChartType != 0) && (this.ChartType != 11))
             {
                 this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
-                this.TitleFontSize = (int)((this.dashaOffset + this.Padding) * scale);
+                this.TitleFontSize = (int)((this.TitleFontBase + this.Padding) * scale);
                 this.TitleFontSize2 = (int)((this.BaseSize - 1) * scale);
                 this.CellFontSize = (int)((this.BaseSize - 3 + this.Padding) * scale);
             }
@@ -194,7 +194,7 @@ namespace Horoscope
                 run1.FontWeight = FontWeights.Bold;
                 run1.FontFamily = this.Fonts.TitleFont;
                 run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3];
+                run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[3];
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header for Ekadashi Panchang
@@ -203,7 +203,7 @@ namespace Horoscope
                 run1.FontWeight = FontWeights.Bold;
                 run1.FontFamily = this.Fonts.TitleFont;
                 run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run1.Text = " " + this.Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run1.Text = " " + this.Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header - Year
@@ -221,7 +221,7 @@ namespace Horoscope
                 run1.FontWeight = FontWeights.Bold;
                 run1.FontFamily = this.Fonts.TitleFont;
                 run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header - Year for Ekadashi panchang
@@ -239,7 +239,7 @@ namespace Horoscope
                 run1.FontWeight = FontWeights.Bold;
                 run1.FontFamily = this.Fonts.TitleFont;
                 run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbPanchHeader.Inlines.Add(run1);
 
                 //End Of Table header
@@ -255,7 +255,7 @@ namespace Horoscope
                 run1.FontWeight = FontWeights.Bold;
                 run1.FontFamily = this.Fonts.TitleFont;
                 run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + objEkad.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (objEkad.Year + 49).ToString();
+                run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[3] + " - " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + objEkad.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (objEkad.Year + 49).ToString();
                 tbPanchHeader.Inlines.Add(run1);
 
                 PanchGrid.Children.Add(tbPanchHeader);
@@ -278,7 +278,7 @@ namespace Horoscope
                 // Shown as text only; nothing in this method computes with these coordinates.
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                compareNote = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                compareNote = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else //Delhi
             {
@@ -308,7 +308,7 @@ namespace Horoscope
             run1.FontWeight = FontWeights.Bold;
             run1.FontFamily = this.Fonts.LabelFont;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run1.Text = cityName + this.separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run1.Text = cityName + this.separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
@@ -324,7 +324,7 @@ namespace Horoscope
             run1.FontWeight = FontWeights.Bold;
             run1.FontFamily = this.Fonts.LabelFont;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
@@ -340,7 +340,7 @@ namespace Horoscope
             run1.FontWeight = FontWeights.Bold;
             run1.FontFamily = this.Fonts.LabelFont;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run1.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             tbPanchTimeHd.Inlines.Add(run1);
 
             PanchGrid.Children.Add(tbPanchTimeHd);
@@ -389,7 +389,7 @@ namespace Horoscope
 
             Grid.SetRow(tbMonthHd, Rownum);
             Grid.SetColumn(tbMonthHd, 0);
-            tbMonthHd.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            tbMonthHd.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             PanchGrid.Children.Add(tbMonthHd);
 
             for (int i = 0; i < 13; i++)
@@ -819,7 +819,7 @@ namespace Horoscope
             // Rows 2 and 3 each get a line above and below, framing the city line and the month
             // names.
             objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+            objBorder.CornerRadius = new CornerRadius(BorderRadius);
             objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -831,7 +831,7 @@ namespace Horoscope
             //Top Line2
             objBorder = new Border();
             objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+            objBorder.CornerRadius = new CornerRadius(BorderRadius);
             objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -845,7 +845,7 @@ namespace Horoscope
             {
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                objBorder.CornerRadius = new CornerRadius(BorderRadius);
                 objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -901,7 +901,7 @@ namespace Horoscope
 
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                objBorder.CornerRadius = new CornerRadius(BorderRadius);
                 objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -919,7 +919,7 @@ namespace Horoscope
             {
                 objBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                objBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lastColumn = 14;
             this.AddRangeRowRules(ref PanchGrid, 2, lastColumn + 1, Rownum);

@@ -49,7 +49,7 @@ namespace Horoscope
             {
                 this.SmallFontSize2 = ((int)(((this.BaseSize + 1) + this.Padding) 
                                 * scale));
-                this.TitleFontSize = ((int)((this.dashaOffset + this.Padding) * scale));
+                this.TitleFontSize = ((int)((this.TitleFontBase + this.Padding) * scale));
                 this.TitleFontSize2 = ((int)((this.BaseSize - 2) * scale));
                 this.CellFontSize = ((int)(((this.BaseSize - 4) + this.Padding) 
                                 * scale));
@@ -1136,7 +1136,7 @@ namespace Horoscope
             // This border has no content and only a bottom edge, and it is aligned to the top. Its
             // line therefore sits along the top edge of row 3, above the festival names.
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -1146,7 +1146,7 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1159,7 +1159,7 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1169,7 +1169,7 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1185,7 +1185,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1274,7 +1274,7 @@ namespace Horoscope
                 firstTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1286,7 +1286,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -1296,7 +1296,7 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1306,7 +1306,7 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1316,7 +1316,7 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1328,7 +1328,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1412,7 +1412,7 @@ namespace Horoscope
                 secondTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1426,7 +1426,7 @@ namespace Horoscope
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 outerBorder.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                outerBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             int ruleCount = 5;
             this.AddRangeRowRules(ref firstTable, 2, (ruleCount + 1), firstRow);
@@ -1484,7 +1484,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             ruleCount = 5;
             this.AddRangeRowRules(ref secondTable, 2, (ruleCount + 1), secondRow);

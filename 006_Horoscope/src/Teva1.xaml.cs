@@ -22,9 +22,9 @@ namespace Horoscope
         {
             // The key is recorded even when an edited prediction replaces the generated text
             // below.
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             // A user-edited prediction, when one is present, is printed instead of the generated
             // text, and all the layout below is skipped.
@@ -55,16 +55,16 @@ namespace Horoscope
             ThemePalette fh;
             // A fresh panel and block are made for each call. Both must exist before
             // AddCenteredSection or AppendFittedLine add to them.
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (var k = 0; k < 2; k++)
             {
@@ -144,7 +144,7 @@ namespace Horoscope
                         {
                             text = "";
                         }
-                        index = TextLayout.CalculateSubstringIndex(text, typeHolder, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        index = TextLayout.CalculateSubstringIndex(text, typeHolder, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         typeHolder = typeHolder.Substring(index);
                         // Stop when the paragraph is used up, unless OverflowState is 100 and more
@@ -167,17 +167,17 @@ namespace Horoscope
                 textBlock1.FontSize = 6 * FontScale;
                 textBlock1.Text = text;
                 textBlock1.LineHeight = LineSpacing * FontScale / 2;
-                textBlock1.Width = contentPanel.Width;
-                predictionBlock.Inlines.Add(textBlock1);
+                textBlock1.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(textBlock1);
                 #endregion
 
             }
             
             // These are attached only after both partners have been laid out. FinishPageAndStart
             // handles any earlier pages.
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void RenderNakshatraHeader(double x, double y, double pw, double ph, double hrf, double vdf)
@@ -189,9 +189,9 @@ namespace Horoscope
 
         private void RenderNakshatraReading(double x, double y, double pw, double ph, double hrf, double vdf)
         {
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             if (TryPrintEditedPrediction(x, y, pw, ph, hrf, vdf))
             {
@@ -223,16 +223,16 @@ namespace Horoscope
             string typeHolder;
             ThemePalette pref;
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (var k = 0; k < 2; k++)
             {
@@ -313,7 +313,7 @@ namespace Horoscope
                                 {
                                     text = "";
                                 }
-                                index = TextLayout.CalculateSubstringIndex(text, typeHolder, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                index = TextLayout.CalculateSubstringIndex(text, typeHolder, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 typeHolder = typeHolder.Substring(index);
                                 if (typeHolder.Length <= 0 && (OverflowState != 100 || l >= paragraphs.Length - 1))
@@ -342,8 +342,8 @@ namespace Horoscope
                         textBlock1.FontSize = (double)(6 * FontScale);
                         textBlock1.Text = text;
                         textBlock1.LineHeight = LineSpacing * FontScale / 2;
-                        textBlock1.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(textBlock1);
+                        textBlock1.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(textBlock1);
                     }
 
 
@@ -416,7 +416,7 @@ namespace Horoscope
 
                                 var txt = new TextBlock
                                               {
-                                                  Width = contentPanel.Width,
+                                                  Width = ContentPanel.Width,
                                                   FontSize = HeadingFontSize,
                                                   FontFamily = Fonts.TextFamily12,
                                                   FontWeight = GetFontWeight(Fonts.TextStyle12),
@@ -428,7 +428,7 @@ namespace Horoscope
                                                   TextAlignment = TextAlignment.Left
                                               };
 
-                                predictionBlock.Inlines.Add(txt);
+                                PredictionBlock.Inlines.Add(txt);
 
                                 // Shloka lines are not measured through CalculateSubstringIndex.
                                 // They advance by the length of the fitted text after its trailing
@@ -459,8 +459,8 @@ namespace Horoscope
                         textBlock1.FontSize = (double)(6 * FontScale);
                         textBlock1.Text = text;
                         textBlock1.LineHeight = LineSpacing * FontScale / 2;
-                        textBlock1.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(textBlock1);
+                        textBlock1.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(textBlock1);
                     }
                     else
                     {
@@ -469,9 +469,9 @@ namespace Horoscope
                     #endregion
                 }
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
 
@@ -485,9 +485,9 @@ namespace Horoscope
         
         private void RenderNakshatraYoniReading(double x, double y, double pw, double ph, double hrf, double vdf)
         {
-            if (!renderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(currentKey))
             {
-                renderedKeys.Add(currentKey);
+                RenderedKeys.Add(currentKey);
             }
             if (TryPrintEditedPrediction(x, y, pw, ph, hrf, vdf))
             {
@@ -520,16 +520,16 @@ namespace Horoscope
             ThemePalette fh;
 
 
-            sectionStack = new StackPanel();
-            predictionBlock = new TextBlock();
-            predictionBlock.Height = BlockHeight2;
-            predictionBlock.Width = contentPanel.Width;
-            predictionBlock.TextWrapping = TextWrapping.Wrap;
-            predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            predictionBlock.FontFamily = Fonts.TextFamily11;
-            predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (var k = 0; k < 2; k++)
             {
@@ -598,7 +598,7 @@ namespace Horoscope
                                 {
                                     text = "";
                                 }
-                                index = TextLayout.CalculateSubstringIndex(text, s1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                                index = TextLayout.CalculateSubstringIndex(text, s1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                 s1 = s1.Substring(index);
                                 if (s1.Length <= 0 && (OverflowState != 100 || l >= paras.Length - 1))
@@ -614,8 +614,8 @@ namespace Horoscope
                         textBlock1.FontSize = (double)(6 * FontScale);
                         textBlock1.Text = text;
                         textBlock1.LineHeight = LineSpacing * FontScale / 2;
-                        textBlock1.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(textBlock1);
+                        textBlock1.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(textBlock1);
                     }
 
 
@@ -680,7 +680,7 @@ namespace Horoscope
                                 }
 
                                 var txt = new TextBlock();
-                                txt.Width = contentPanel.Width;
+                                txt.Width = ContentPanel.Width;
                                 txt.FontSize = HeadingFontSize;
                                 txt.FontFamily = Fonts.TextFamily12;
                                 txt.FontWeight = GetFontWeight(Fonts.TextStyle12);
@@ -690,7 +690,7 @@ namespace Horoscope
                                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
                                 txt.Text = text;
                                 txt.TextAlignment = TextAlignment.Left;
-                                predictionBlock.Inlines.Add(txt);
+                                PredictionBlock.Inlines.Add(txt);
 
                                 // The advance uses the stripped fitted length, as in the Gana
                                 // verses.
@@ -709,8 +709,8 @@ namespace Horoscope
                         textBlock1.FontSize = (double)(6 * FontScale);
                         textBlock1.Text = text;
                         textBlock1.LineHeight = LineSpacing * FontScale / 2;
-                        textBlock1.Width = contentPanel.Width;
-                        predictionBlock.Inlines.Add(textBlock1);
+                        textBlock1.Width = ContentPanel.Width;
+                        PredictionBlock.Inlines.Add(textBlock1);
                     }
                     else
                     {
@@ -719,9 +719,9 @@ namespace Horoscope
                     #endregion
                 }
             }
-            sectionStack.Children.Add(predictionBlock);
-            contentPanel.Children.Add(sectionStack);
-            Page.Children.Add(contentPanel);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

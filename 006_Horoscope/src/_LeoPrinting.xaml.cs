@@ -44,11 +44,11 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 // Chart types other than 0 and 11 use a smaller cell font and a larger note font.
-                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * NewLnden); TitleFontSize = (int)((dashaOffset + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 1 + Padding) * NewLnden);
+                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * NewLnden); TitleFontSize = (int)((TitleFontBase + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 1 + Padding) * NewLnden);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize + 3 + Padding) * NewLnden); TitleFontSize = (int)((dashaOffset + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((BaseSize + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 3 + Padding) * NewLnden);
+                SmallFontSize2 = (int)((BaseSize + 3 + Padding) * NewLnden); TitleFontSize = (int)((TitleFontBase + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((BaseSize + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 3 + Padding) * NewLnden);
             }
 
             CalculationHelpers Formatter = new CalculationHelpers();

@@ -128,7 +128,7 @@ namespace Horoscope
             orgViewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBhavaBalaStr"), ref LanguageStrings2);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
             DallaRa.Astronomy cRams = new DallaRa.Astronomy();
             // Runs the house strength calculation that fills ActiveSet.Bhava, which is read when
             // the value cells are built below.
@@ -150,7 +150,7 @@ namespace Horoscope
             Grid.SetRowSpan(txtBlock, 2);
             Grid.SetColumn(txtBlock, 0);
             Grid.SetColumnSpan(txtBlock, 13);
-            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ShadbalOptNm"), ref LanguageStrings2)[2];
+            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[2];
             rootCtrl.Children.Add(txtBlock);
             rootCtrl.RowDefinitions.Add(new RowDefinition());
             rCnt++;
@@ -186,10 +186,10 @@ namespace Horoscope
             txtBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txtBlock, rCnt);
             Grid.SetColumn(txtBlock, 0);
-            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPlanetDegree"), ref LanguageStrings2)[3];
+            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
             rootCtrl.Children.Add(txtBlock);
 
-            int TownPlc = setData.Rasi[0];
+            int TownPlc = WorkingSet.Rasi[0];
 
             for (int i = 0; i < 12; i++)
             {
@@ -278,7 +278,7 @@ namespace Horoscope
                 Border tbl_Border = new Border();
                 tbl_Border.BorderThickness = new Thickness(1, 1, 1, 1);
                 tbl_Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                tbl_Border.CornerRadius = new CornerRadius(TableCornerArc);
+                tbl_Border.CornerRadius = new CornerRadius(BorderRadius);
 
                 // Twelve is the number of sign columns, so RowSpan + 1 is the full column count
                 // including the label column. rCnt + 1 is the number of grid rows, 10.
@@ -399,7 +399,7 @@ namespace Horoscope
             int Min_num;
             int Sec_num;
 
-            double planetDegree = setData.PlanetDegree[0];
+            double planetDegree = WorkingSet.PlanetDegree[0];
             // Splits the planet's absolute longitude into a 30-degree sign index and degree,
             // minute and second within the sign, each floored. For 75.5125: House_num 2, TD
             // 15.5125, Deg_num 15, Tm 30.75, Min_num 30, Sec_num 45.
@@ -419,7 +419,7 @@ namespace Horoscope
             ffDate.Year = ptrFDateTime.Year;
 
             DallaRa.SetClass tSetClass = new DallaRa.SetClass();
-            tSetClass.CopyInputVars(ref setData);
+            tSetClass.CopyInputVars(ref WorkingSet);
             tSetClass.DOB = ffDate;
             DallaRa.GlobalFunction.ActiveSet = new DallaRa.SetClass();
             // Astronomy.SetAstroData works on the global ActiveSet, so the copy holding the
@@ -499,13 +499,13 @@ namespace Horoscope
             Grid.SetRowSpan(txtBlock, 2);
             Grid.SetColumn(txtBlock, 0);
             Grid.SetColumnSpan(txtBlock, 8);
-            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ShadbalOptNm"), ref LanguageStrings2)[0];
+            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
             rootCtrl.Children.Add(txtBlock);
 
             rootCtrl.RowDefinitions.Add(new RowDefinition());
             rCnt++;
 
-            string[] aStr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnShadBalaStr"), ref LanguageStrings2);
+            string[] aStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
             HeaderTexts = aStr;
 
             // PlanetNames2 is read from index 1 to 7, so entry 0 is never shown here.
@@ -675,7 +675,7 @@ namespace Horoscope
                 tbl_Border.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 tbl_Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                tbl_Border.CornerRadius = new CornerRadius(TableCornerArc);
+                tbl_Border.CornerRadius = new CornerRadius(BorderRadius);
 
                 // Seven is the number of planet columns, so RowSpan + 1 is the full column count
                 // including the label column. rCnt + 1 is the number of grid rows, 11.

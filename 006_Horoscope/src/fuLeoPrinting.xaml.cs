@@ -182,7 +182,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             Grid.SetColumnSpan(r_Textblock, 14);
             // Uses the fourth segment of the expanded resource string.
-            r_Textblock.Text = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("PrnAshtakTableStr"), ref MyResourceManager)[3];
+            r_Textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[3];
 
             l_AshGrid.Children.Add(r_Textblock);
             // This row is index 2, the header row that every column pass fills.
@@ -191,7 +191,7 @@ namespace Horoscope
 
             // Overwrites the shared Latitudes field. Element 2 labels the totals row and element 3
             // heads the grand-total column.
-            Latitudes = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("tAstakvarga"), ref MyResourceManager);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             byte L1 = 0;
             byte L2 = 7;
@@ -235,7 +235,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, 0);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
+                r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 r_Textblock.Text = PlanetNames2[(int)l_Index[sn1a]];
                 l_AshGrid.Children.Add(r_Textblock);
             }
@@ -253,7 +253,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
+            r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             r_Textblock.Text = Latitudes[2];
             l_AshGrid.Children.Add(r_Textblock);
 
@@ -275,7 +275,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, tb1);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 
                 if (tb1 < 13)
                 {
@@ -302,7 +302,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     // l_Index maps display position to the Trikona row, so planet order follows
                     // what CallAshtakVargaCalc returns. tb1 1–12 reads the sign columns and 13 the
                     // grand total.
@@ -326,7 +326,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[tb2, tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -340,7 +340,7 @@ namespace Horoscope
                 
                 l_border.BorderThickness = new Thickness(1, 1, 1, 1);
                 l_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                l_border.CornerRadius = new CornerRadius(mclAshtakCornerRadius);
+                l_border.CornerRadius = new CornerRadius(BorderRadius);
 
                 // l_TxtIndex is now the totals-row index, so l_TxtIndex + 1 is the row count: 12
                 // with eight planets (rows 0–11), 11 with seven. 13 is the number of columns after
@@ -520,14 +520,14 @@ namespace Horoscope
 
             Grid.SetColumn(r_Textblock, 0);
             Grid.SetColumnSpan(r_Textblock, 14);
-            r_Textblock.Text = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("PrnAshtakTableStr"), ref MyResourceManager)[3];
+            r_Textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[3];
 
             l_AshGrid.Children.Add(r_Textblock);
             l_AshGrid.RowDefinitions.Add(new RowDefinition());
             ++l_TxtIndex;
 
             // Overwrites the shared Latitudes field; elements 2 and 3 are used below.
-            Latitudes = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("tAstakvarga"), ref MyResourceManager);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             byte L1 = 0;
             byte L2 = 7;
@@ -566,7 +566,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, 0);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
+                r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 r_Textblock.Text = PlanetNames2[(int)l_Index[sn1a]];
                 l_AshGrid.Children.Add(r_Textblock);
             }
@@ -583,7 +583,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
+            r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             r_Textblock.Text = Latitudes[2];
             l_AshGrid.Children.Add(r_Textblock);
 
@@ -603,7 +603,7 @@ namespace Horoscope
                 Grid.SetRow(r_Textblock, l_TxtIndex);
                 Grid.SetColumn(r_Textblock, tb1);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 if (tb1 < 13)
@@ -630,7 +630,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[l_Index[tb2], tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -651,7 +651,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[tb2, tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -664,7 +664,7 @@ namespace Horoscope
             {
                 l_border.BorderThickness = new Thickness(1, 1, 1, 1);
                 l_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                l_border.CornerRadius = new CornerRadius(mclAshtakCornerRadius);
+                l_border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // Unlike BuildAshtakaVargaTable, these rules are added unconditionally. l_TxtIndex + 1
