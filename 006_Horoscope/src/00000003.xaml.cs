@@ -61,8 +61,8 @@ namespace Horoscope
   PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
   PredictionBlock.FontFamily = Fonts.TextFamily11;
   PredictionBlock.TextAlignment = TextAlignment.Justify;
-  PredictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
-  PredictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
+  PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+  PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
   
   for (int k = 0; k < P.Length; k++)
   {
@@ -226,8 +226,8 @@ namespace Horoscope
                     tbox1.Width = ContentPanel.Width;
                     tbox1.FontSize = (HeadingFontSize);
                     tbox1.FontFamily = Fonts.TextFamily12;
-                    tbox1.FontWeight = ReturnFontWeight(Fonts.TextStyle12);
-                    tbox1.FontStyle = ReturnFontIStyle(Fonts.TextStyle12);
+                    tbox1.FontWeight = GetFontWeight(Fonts.TextStyle12);
+                    tbox1.FontStyle = GetFontStyle(Fonts.TextStyle12);
                     tbox1.LineHeight = LineSpacing * FontScale;
                     tbox1.TextWrapping = TextWrapping.Wrap;
                     tbox1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -465,8 +465,8 @@ namespace Horoscope
   PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
   PredictionBlock.FontFamily = Fonts.TextFamily11;
   PredictionBlock.TextAlignment = TextAlignment.Justify;
-  PredictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
-  PredictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
+  PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+  PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
   string outLine = "";
 for (int x = 0; x < 4; x++)
 {

@@ -24,9 +24,9 @@ namespace Horoscope
         {
             double lefti = x1; double rigti = x2; double topi = y2;
             BaseOffset = 0;
-            PrnReportSetting(pw, ph);
-            double lef = PrnGetLeft(lefti);
-            double top = PrnGetTop(y1);
+            ComputeScale(pw, ph);
+            double lef = ScaleHorizontal(lefti);
+            double top = ScaleVertical(y1);
 
             // Font scale is ScaleX capped at ScaleY, so large pages do not grow the text
             // past that ratio. For example, BaseSize + Padding = 12 with rt = 1.5 gives 18.
@@ -261,9 +261,9 @@ namespace Horoscope
         private void PrintShodashvargaTextBox(double x1, double x2, double y1, double y2, double pw, double ph)
         {
             double lefti = x1; double rigti = x2; double topi = y2;
-            BaseOffset = 0; PrnReportSetting(pw, ph);
-            double lef = PrnGetLeft(lefti);
-            double top = PrnGetTop(y1);
+            BaseOffset = 0; ComputeScale(pw, ph);
+            double lef = ScaleHorizontal(lefti);
+            double top = ScaleVertical(y1);
             double tmp_val = WidthScale;
             // The larger of the two page scales drives the text size, so the text grows with
             // whichever dimension grew more.
@@ -454,15 +454,15 @@ namespace Horoscope
         {
             double lefti = x1; double rigti = x2; double topi = y2;
             BaseOffset = 0;
-            PrnReportSetting(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             double tmp_val = ScaleX;
             if (ScaleX > ScaleY)
             {
                 tmp_val = ScaleY;
             }
             SmallFontSize2 = (int)((CaptionBaseSize + Padding) * tmp_val);
-            double lef = PrnGetLeft(lefti);
-            double top = PrnGetTop(y1);
+            double lef = ScaleHorizontal(lefti);
+            double top = ScaleVertical(y1);
             StackPanel viewbox1 = new StackPanel();
             viewbox1.Width = pageWidth * WidthScale; viewbox1.Height = pageHeight * HeightScale;
             viewbox1.Margin = new Thickness(lef, top, rigti, topi);

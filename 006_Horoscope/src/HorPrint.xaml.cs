@@ -16,7 +16,7 @@ namespace Horoscope
       double bottomMargin = bottom;
       StartPage();
       BaseOffset = 0;
-      SetPageSize(width, height);
+      ComputeScale(width, height);
       double leftPx = ToHorizontalPixels(leftMargin);
       double topPx = ToVerticalPixels(top);
       // The smaller of the column and row scales is used, so text sized for one axis never

@@ -26,7 +26,7 @@ namespace Horoscope
             double bndx = b;
             double endx = e;
             double ptdx = s;
-            LMarReset(asz, bz);
+            ComputeScale(asz, bz);
             BaseOffset = 0;
             double BasX = XToCanvas(bndx);
             double BasY = YToCanvas(p);

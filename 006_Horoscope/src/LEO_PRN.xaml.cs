@@ -30,12 +30,12 @@ namespace Horoscope
             // Reset before the sizing helpers below run, so this panel does not inherit an offset
             // left by an earlier panel on the same page.
             BaseOffset = 0;
-            set_Width_and_Height(iWidth, iHeight);
+            ComputeScale(iWidth, iHeight);
 
             // Only left and top go through set_Left/set_Top; right and bottom are used unchanged
             // in the BorderGrid margin.
-            double vLeft = set_Left(tLeft);
-            double vTop = set_Top(iTop);
+            double vLeft = ScaleHorizontal(tLeft);
+            double vTop = ScaleVertical(iTop);
 
             // Fonts scale by the smaller of the two factors so text fits both ways. For example, H
             // = 1.2 and V = 0.8 gives 0.8.
@@ -137,8 +137,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -182,8 +182,8 @@ namespace Horoscope
              // The value cell sets no FontSize on the TextBlock. Each run carries its own size,
              // and the colon and value use different colours.
              text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -216,8 +216,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -248,8 +248,8 @@ namespace Horoscope
             sData = FestivalNames[ParamaTithi - 1];   
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -281,8 +281,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -324,8 +324,8 @@ namespace Horoscope
                 sData = PakshaNames[(int)aMuhurtham[3]];
 
                 text = new TextBlock();
-                text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-                text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+                text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+                text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -352,8 +352,8 @@ namespace Horoscope
                 // Sunrise is an int from CallAfterCalanderChange, printed without formatting.
                 sData = Sunrise.ToString();
                 text = new TextBlock();
-                text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-                text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+                text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+                text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -384,8 +384,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -415,8 +415,8 @@ namespace Horoscope
                   sData =  aMuhurtham[4].ToString();
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -443,8 +443,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -474,8 +474,8 @@ namespace Horoscope
             g1.FormatHourMinuteSecondRound(aMuhurtham[5], out sData);
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -504,8 +504,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -535,8 +535,8 @@ namespace Horoscope
                   sData = aMuhurtham[6].ToString();
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -563,8 +563,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -594,8 +594,8 @@ namespace Horoscope
             sData = NakshatraNames3[(int)aMuhurtham[9]];
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -622,8 +622,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -671,8 +671,8 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.FontSize = CellFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
@@ -683,8 +683,8 @@ namespace Horoscope
             // smaller title font size, not the cell size.
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
@@ -695,8 +695,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -726,8 +726,8 @@ namespace Horoscope
                   sData = NakshatraNames3[(int)aMuhurtham[11]];
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -754,8 +754,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -786,8 +786,8 @@ namespace Horoscope
             sData = YogaNames[(int)aMuhurtham[12]];
             
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -814,8 +814,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -860,8 +860,8 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
@@ -869,8 +869,8 @@ namespace Horoscope
             run.FontFamily = Fonts.TitleFontName;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
@@ -881,8 +881,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -910,8 +910,8 @@ namespace Horoscope
             sData = YogaNames[(int)aMuhurtham[14]];
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -938,8 +938,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -970,8 +970,8 @@ namespace Horoscope
             sData = KaranNames[(int)aMuhurtham[15]];
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -998,8 +998,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1043,8 +1043,8 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
@@ -1052,8 +1052,8 @@ namespace Horoscope
             run.FontFamily = Fonts.TitleFontName;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
@@ -1064,8 +1064,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1094,8 +1094,8 @@ namespace Horoscope
             sData = KaranNames[(int)aMuhurtham[17]];
 
             text = new TextBlock();
-            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -234,7 +234,7 @@ namespace Horoscope
         private void BuildFriendshipGrid(double marL, double marR, double marT, double marB, double width, double height)
         {
             BaseOffset = 0;
-            resetParaVariables(width, height);
+            ComputeScale(width, height);
             double left = ToPageX(marL);
             double top = ToPageY(marT);
 
@@ -455,7 +455,7 @@ namespace Horoscope
         private void BuildAshtakvargaGrid(double marL, double marR, double marT, double marB, double width, double height)
         {
             BaseOffset = 0;
-            resetParaVariables(width, height);
+            ComputeScale(width, height);
             double left = ToPageX(marL);
             double top = ToPageY(marT);
 

@@ -143,8 +143,8 @@ namespace Horoscope
                 TextBlock t0 = new TextBlock();
                 t0.FontSize = HeaderFontSize;
                 t0.FontFamily = Fonts.TextFamily08;
-                t0.FontWeight = MyStringWeightConverter(Fonts.TextStyle08);
-                t0.FontStyle = MyStringStyleConverter(Fonts.TextStyle08);
+                t0.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                t0.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(t0, kprow);
                 Grid.SetColumn(t0, k);
                 // Header columns 4 and 5 sit over the degree and speed values and are centred with
@@ -169,8 +169,8 @@ namespace Horoscope
                 TextBlock t4 = new TextBlock();
                 t4.FontSize = LabelFontSize;
                 t4.FontFamily = Fonts.TextFamily03;
-                t4.FontWeight = MyStringWeightConverter(Fonts.TextStyle03);
-                t4.FontStyle = MyStringStyleConverter(Fonts.TextStyle03);
+                t4.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                t4.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(t4, kprow);
                 Grid.SetColumn(t4, 0);
                 t4.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -184,8 +184,8 @@ namespace Horoscope
                 TextBlock t3 = new TextBlock();
                 t3.FontSize = SmallFontSize2;
                 t3.FontFamily = Fonts.TextFamily05;
-                t3.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t3.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t3.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t3.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t3, kprow);
                 Grid.SetColumn(t3, 1);
                 t3.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -200,8 +200,8 @@ namespace Horoscope
                 TextBlock tplanetDeg = new TextBlock();
                 tplanetDeg.FontSize = SmallFontSize2;
                 tplanetDeg.FontFamily = Fonts.TextFamily05;
-                tplanetDeg.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                tplanetDeg.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                tplanetDeg.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tplanetDeg.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tplanetDeg, kprow);
                 Grid.SetColumn(tplanetDeg, 2);
                 tplanetDeg.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -215,8 +215,8 @@ namespace Horoscope
                 TextBlock t7sin = new TextBlock();
                 t7sin.FontSize = SmallFontSize2;
                 t7sin.FontFamily = Fonts.TextFamily05;
-                t7sin.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t7sin.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t7sin.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t7sin.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t7sin, kprow);
                 Grid.SetColumn(t7sin, 3);
                 t7sin.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -235,8 +235,8 @@ namespace Horoscope
                 TextBlock t6 = new TextBlock();
                 t6.FontSize = CellFontSize;
                 t6.FontFamily = Fonts.TextFamily25;
-                t6.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t6.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t6.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t6.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t6, kprow);
                 Grid.SetColumn(t6, 4);
                 t6.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -249,8 +249,8 @@ namespace Horoscope
                 TextBlock t6s = new TextBlock();
                 t6s.FontSize = CellFontSize;
                 t6s.FontFamily = Fonts.TextFamily25;
-                t6s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t6s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t6s.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t6s.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t6s, kprow);
                 Grid.SetColumn(t6s, 5);
                 // The speed cell is right-aligned with a 15-unit right margin, unlike the
@@ -282,8 +282,8 @@ namespace Horoscope
                 TextBlock tNak = new TextBlock();
                 tNak.FontSize = SmallFontSize2;
                 tNak.FontFamily = Fonts.TextFamily05;
-                tNak.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                tNak.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                tNak.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tNak.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tNak, kprow);
                 Grid.SetColumn(tNak, 6);
                 tNak.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -298,8 +298,8 @@ namespace Horoscope
                 TextBlock tpad = new TextBlock();
                 tpad.FontSize = CellFontSize;
                 tpad.FontFamily = Fonts.TextFamily25;
-                tpad.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                tpad.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                tpad.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tpad.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tpad, kprow);
                 Grid.SetColumn(tpad, 7);
                 tpad.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -311,8 +311,8 @@ namespace Horoscope
                 TextBlock tPada = new TextBlock();
                 tPada.FontSize = CellFontSize;
                 tPada.FontFamily = Fonts.TextFamily25;
-                tPada.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                tPada.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                tPada.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tPada.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tPada, kprow);
                 Grid.SetColumn(tPada, 8);
                 tPada.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -328,8 +328,8 @@ namespace Horoscope
                 TextBlock t8 = new TextBlock();
                 t8.FontSize = SmallFontSize2;
                 t8.FontFamily = Fonts.TextFamily05;
-                t8.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t8.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t8.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t8.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t8, kprow);
                 Grid.SetColumn(t8, 9);
                 t8.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -344,8 +344,8 @@ namespace Horoscope
                 TextBlock t8s = new TextBlock();
                 t8s.FontSize = SmallFontSize2;
                 t8s.FontFamily = Fonts.TextFamily05;
-                t8s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                t8s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                t8s.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                t8s.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(t8s, kprow);
                 Grid.SetColumn(t8s, 10);
                 t8s.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -360,8 +360,8 @@ namespace Horoscope
                 TextBlock ta8s = new TextBlock();
                 ta8s.FontSize = SmallFontSize2;
                 ta8s.FontFamily = Fonts.TextFamily05;
-                ta8s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                ta8s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                ta8s.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                ta8s.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(ta8s, kprow);
                 Grid.SetColumn(ta8s, 11);
                 ta8s.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -374,8 +374,8 @@ namespace Horoscope
                 TextBlock tNl = new TextBlock();
                 tNl.FontSize = SmallFontSize2;
                 tNl.FontFamily = Fonts.TextFamily05;
-                tNl.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-                tNl.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+                tNl.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tNl.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tNl, kprow);
                 Grid.SetColumn(tNl, 12);
                 tNl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -407,8 +407,8 @@ namespace Horoscope
             TextBlock tasp = new TextBlock();
             tasp.FontSize = LabelFontSize;
             tasp.FontFamily = Fonts.TextFamily03;
-            tasp.FontWeight = MyStringWeightConverter(Fonts.TextStyle03);
-            tasp.FontStyle = MyStringStyleConverter(Fonts.TextStyle03);
+            tasp.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tasp.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tasp, kprow);
             Grid.SetColumn(tasp, 0);
             // The ascendant has no retrograde or combust cell, so its label spans the name, retro
@@ -426,8 +426,8 @@ namespace Horoscope
             TextBlock ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 3);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -442,8 +442,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 4);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -456,8 +456,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 5);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -469,8 +469,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 6);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -485,8 +485,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 7);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -497,8 +497,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 8);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -512,8 +512,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 9);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -528,8 +528,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 10);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -542,8 +542,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 11);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -556,8 +556,8 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
-            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
+            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 12);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

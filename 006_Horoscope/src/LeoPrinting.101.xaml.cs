@@ -32,9 +32,9 @@ namespace Horoscope
             int clr = -1, fnt = -1;
             StartPage();
             BaseOffset = 0;
-            RecalculateFonts(width, height);
-            lMargin = recX(ml);
-            tMargin = recY(marginTop);
+            ComputeScale(width, height);
+            lMargin = ScaleHorizontal(ml);
+            tMargin = ScaleVertical(marginTop);
 
             // Fonts scale by the smaller of the width and height ratios, so the text fits the
             // tighter page dimension.
@@ -1543,7 +1543,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            RecalculateFonts(width, height);
+            ComputeScale(width, height);
 
             imgPG = new Grid();
             imgPG.RowDefinitions.Add(new RowDefinition());

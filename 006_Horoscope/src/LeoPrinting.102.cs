@@ -286,7 +286,7 @@ namespace Horoscope
             }
 
             BaseOffset = 0;
-            SetPageSize(wdh, ht);
+            ComputeScale(wdh, ht);
 
             lft = ScaleLeft(lft);
             tp = ScaleTop(tp);

@@ -31,7 +31,7 @@ namespace Horoscope
                 return;
             }
             StartPage();
-            SetPageBounds(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             // BaseOffset is reset for each new page.
             BaseOffset = 0;
             double scaledLeft = ScaleHorizontal(paddingLeft);
@@ -1494,7 +1494,7 @@ namespace Horoscope
             // first.
             StartPage();
             BaseOffset = 0;
-            SetPageBounds(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             Grid rightPageGrid = new Grid();
             rightPageGrid.RowDefinitions.Add(new RowDefinition());
             rightPageGrid.ColumnDefinitions.Add(new ColumnDefinition());

@@ -17,9 +17,9 @@ namespace Horoscope
             double b = bottom;
 
             BaseOffset = 0;
-            SetRowHWidth(w, h);
-            double il = GetNewWidth(l);
-            double it = GetNewHeight(top);
+            ComputeScale(w, h);
+            double il = ScaleHorizontal(l);
+            double it = ScaleVertical(top);
 
             // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in both directions.
             double m = ScaleX;

@@ -21,7 +21,7 @@ namespace Horoscope
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Must run before the font sizes and positions below, because it sets the width and
             // height scales and units they read.
-            set_graph_page_wh(asw, by);
+            ComputeScale(asw, by);
             // Fonts scale by the smaller of the two unit sizes so text stays in proportion
             // whichever page axis is stretched more. For example, ScaleX 1.2 and ScaleY 0.9
             // give divby 0.9.
@@ -34,8 +34,8 @@ namespace Horoscope
             TitleFontSize = (int)((TitleFontBase + Padding) * divby);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
-            ff = setHorizPos(b1);
-            ff1 = setVertPos(p);
+            ff = ScaleHorizontal(b1);
+            ff1 = ScaleVertical(p);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = asw * WidthScale;
             stackOuterPanel.Height = by * HeightScale;
@@ -119,7 +119,7 @@ namespace Horoscope
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Uses the header page sizing and header position helpers, not the graph ones, so this
             // block is placed on a different grid from the full header.
-            set_header_page_wh(asw, by);
+            ComputeScale(asw, by);
             double divby = ScaleX;
             if (ScaleX > ScaleY)
                 divby = ScaleY;
@@ -127,8 +127,8 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * divby);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
-            ff = setHeaderHorizPos(b1);
-            ff1 = setHeaderVertPos(p);
+            ff = ScaleHorizontal(b1);
+            ff1 = ScaleVertical(p);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = asw * WidthScale;
             stackOuterPanel.Height = by * HeightScale;
@@ -213,9 +213,9 @@ namespace Horoscope
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            set_graph_page_wh(awss, aqsd);
-            double apd = setHorizPos(mastf);
-            double p1 = setVertPos(asw);
+            ComputeScale(awss, aqsd);
+            double apd = ScaleHorizontal(mastf);
+            double p1 = ScaleVertical(asw);
             // Unlike the header blocks, graph fonts scale by the larger of the two scales.
             double divby = WidthScale;
             if (HeightScale > WidthScale)
@@ -304,9 +304,9 @@ namespace Horoscope
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            set_graph_page_wh(awss, aqsd);
-            double er = setHorizPos(f);
-            double er1 = setVertPos(asw);
+            ComputeScale(awss, aqsd);
+            double er = ScaleHorizontal(f);
+            double er1 = ScaleVertical(asw);
             double divby = WidthScale;
             if (HeightScale > WidthScale)
                 divby = HeightScale;
@@ -386,9 +386,9 @@ namespace Horoscope
             double t1 = t, s1 = s;
             string fittedText;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            set_graph_page_wh(f2, f3);
-            double ep = setHorizPos(o);
-            double ep1 = setVertPos(p);
+            ComputeScale(f2, f3);
+            double ep = ScaleHorizontal(o);
+            double ep1 = ScaleVertical(p);
             // The whole note is stored in a shared global and is used up from the front as each
             // page is filled, so after this call it holds only the text that was not printed.
             DallaRa.GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnAstroGraphNote"), ref StringResources)[0];
@@ -517,7 +517,7 @@ namespace Horoscope
                 stackOuterPanel = new StackPanel();
                 stackOuterPanel.Margin = new Thickness(ep, ep1, t1, s1);
                 BaseOffset = 0;
-                set_graph_page_wh(f2, f3);
+                ComputeScale(f2, f3);
                 divby = ScaleX;
                 if (ScaleY < ScaleX)
                     divby = ScaleY;
@@ -610,8 +610,8 @@ namespace Horoscope
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = lstMyFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = lstMyFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             int ee1 = 0;
             double myy = 0;
             bool nextPage2 = false;

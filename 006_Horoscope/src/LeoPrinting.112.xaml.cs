@@ -12,7 +12,7 @@ namespace Horoscope {
             double marginLeft = left;
             double marginRight = right;
             double marginBottom = bottom;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             BaseOffset = 0;
             double offsetLeft = GetLeftMargin(marginLeft);
             double offsetTop = GetTopMargin(top);

@@ -42,11 +42,11 @@ namespace Horoscope
             double y = maxPt;
             double sm = sumPan;
             BaseOffset = 0;
-            PrepFonts(wd, hgt);
+            ComputeScale(wd, hgt);
 
-            double xscale = ExecuteGetX(x);
+            double xscale = ScaleHorizontal(x);
 
-            double yscale = ExecuteGetY(avePan);
+            double yscale = ScaleVertical(avePan);
             // Uses the smaller of ScaleX and ScaleY. For example, with ScaleX = 1.2, ScaleY = 0.9,
             // BaseSize = 10 and Padding = 0, CellFontSize for a chart type other than 0 or 11 is
             // (int)(11 * 0.9) = 9. The cast truncates.
@@ -116,7 +116,7 @@ namespace Horoscope
             g0.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox vb = new System.Windows.Controls.Viewbox();
             // Thickness takes left, top, right, bottom. Left and top are mapped through
-            // ExecuteGetX and ExecuteGetY; right and bottom are used as passed.
+            // ScaleHorizontal and ScaleVertical; right and bottom are used as passed.
             g0.Margin = new System.Windows.Thickness(xscale, yscale, y, sm);
             g0.Width = wd * WidthScale;
             g0.Height = hgt * HeightScale;

@@ -28,9 +28,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            setViewportContents(pageWidth, pageHeight);
-            double leftMARGIN = leftOfPage(pageLMargin);
-            double topMARGIN = topOfPage(topMargin);
+            ComputeScale(pageWidth, pageHeight);
+            double leftMARGIN = ScaleHorizontal(pageLMargin);
+            double topMARGIN = ScaleVertical(topMargin);
             double topMarginAdjustment = ScaleX;
             // The smaller of the two scale factors is used, so the fonts fit whichever page
             // dimension is tighter.

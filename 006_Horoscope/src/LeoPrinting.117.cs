@@ -28,12 +28,12 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetView(width, height);
+            ComputeScale(width, height);
 
             #region << Page Layout >>
 
-            double sLeft = sL(vLeft);
-            double sTop = sT(top);
+            double sLeft = ScaleHorizontal(vLeft);
+            double sTop = ScaleVertical(top);
 
             double prinfrmwidth = ScaleX;
             // Fonts scale by the smaller of the two factors so text keeps its proportions when the

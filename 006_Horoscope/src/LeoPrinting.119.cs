@@ -16,7 +16,7 @@ namespace Horoscope {
 
 				StartPage();
 				BaseOffset = 0;
-				SetPageSize(pageWidth, pageHeight);
+				ComputeScale(pageWidth, pageHeight);
 				double pageLeft = ToPageX(marginLeft), pageTop = ToPageY(top);
 				double dblMargin = ScaleX;
 				// The scale factor is the smaller of ScaleX and RowScale.

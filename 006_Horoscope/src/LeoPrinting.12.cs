@@ -22,7 +22,7 @@ namespace Horoscope
 
 			BaseOffset = 0;
 
-			KSIScale(Width, Height);
+			ComputeScale(Width, Height);
 
 			double scaledLeft = ScaleHorizontal(_MarginLeft);
 			double scaledTop = ScaleVertical(MarginTop);

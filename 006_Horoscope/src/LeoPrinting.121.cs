@@ -21,9 +21,9 @@ namespace Horoscope
 			StartPage();
 
 			BaseOffset = 0;
-			GraphCoordinate(w, h);
-			double gkl1 = GrCX(tgn);
-			double gkt1 = GrCY(r);
+			ComputeScale(w, h);
+			double gkl1 = ScaleHorizontal(tgn);
+			double gkt1 = ScaleVertical(r);
 			double tSz = ScaleX;
 			if (ScaleX > RowScale)
 				tSz = RowScale;

@@ -27,7 +27,7 @@ namespace Horoscope
                 // read, since they apply to this page.
                 StartPage();
                 BaseOffset = 0;
-                SetPageMetrics(logicalPageWidth, logicalPageHeight);
+                ComputeScale(logicalPageWidth, logicalPageHeight);
                 double scaledLeft = ScaleMarginX(margLeft);
                 double scaledTop = ScaleMarginY(top);
                 // Fonts use the smaller of the two scale factors, so text never grows past what

@@ -38,7 +38,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetupLines(W, H);
+            ComputeScale(W, H);
 
             l = ToPageX(l);
             t = ToPageY(t);

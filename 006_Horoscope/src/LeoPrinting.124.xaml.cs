@@ -26,10 +26,10 @@ namespace Horoscope
 			double right = rightMargin;
 			double bottom = bottomMargin;
             StartPage();
-            SetViewbox_12(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             BaseOffset = 0;
-            double xoffset = AdjustToScreen_14(left);
-            double yoffset = AdjustToScreen_15(topMargin);
+            double xoffset = ScaleHorizontal(left);
+            double yoffset = ScaleVertical(topMargin);
             // Uses the smaller of ScaleX and ScaleY so text fits whichever way the page is squeezed.
             double scaleBox=ScaleX;
             if (ScaleX > ScaleY)

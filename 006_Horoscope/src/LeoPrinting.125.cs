@@ -514,9 +514,9 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             int fw = 0;
-            SetSizes(pgwp_a, pghgt);
-            double pl = GetAdjLeft(before);
-            double pt = adj_PGTop(topMargin);
+            ComputeScale(pgwp_a, pghgt);
+            double pl = ScaleHorizontal(before);
+            double pt = ScaleVertical(topMargin);
 
             // fk is the smaller of the two scale factors, lz for widths and lh for heights, so
             // fonts shrink with whichever page direction is tighter.

@@ -31,9 +31,9 @@ namespace Horoscope
             double printedHeadBodyDiff = height3;
             double printedBottomMargin = height4;
             BaseOffset = 0;
-            calculateDPIRate(page_W, page_H);
-            double leftMargin = setLeftMargin(printedPageHeight);
-            double topMargin = setTopMargin(printedHeadBodyDiff);
+            ComputeScale(page_W, page_H);
+            double leftMargin = ScaleHorizontal(printedPageHeight);
+            double topMargin = ScaleVertical(printedHeadBodyDiff);
             // Taking the smaller factor keeps fonts from growing past either the DPI rate or the
             // user scale.
             double scalest = Math.Min(ScaleX, ScaleX);

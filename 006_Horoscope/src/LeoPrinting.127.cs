@@ -28,7 +28,7 @@ namespace Horoscope
       double num3 = bottom;
       this.StartPage();
       this.BaseOffset = 0;
-      this.SetPageArea(width, height);
+      this.ComputeScale(width, height);
       double num4 = this.ScaleLeftMargin(num1);
       double num5 = this.ScaleTopMargin(top);
       // Both the fonts and the table have to fit the page in both directions, so the smaller of

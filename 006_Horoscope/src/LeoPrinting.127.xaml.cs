@@ -17,7 +17,7 @@ namespace Horoscope
     {
         private void BuildKrantiSamyaGrid(double i, double j, double k, double l, double PgWd, double PgHt)
         {
-            // i and k pass through Edge2XCord and Edge2YCord to become the left and top margins. j
+            // i and k pass through ScaleHorizontal and ScaleVertical to become the left and top margins. j
             // and l are used as given for the right and bottom margins.
             double Margin1 = i;
             double Margin2 = j;
@@ -31,11 +31,11 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            generatePageLayout(PgWd, PgHt);
+            ComputeScale(PgWd, PgHt);
 
             // create grid according the LayoutTable
-            double X = Edge2XCord(Margin1);
-            double Y = Edge2YCord(k);
+            double X = ScaleHorizontal(Margin1);
+            double Y = ScaleVertical(k);
 
             double YCor = Margin3;
 

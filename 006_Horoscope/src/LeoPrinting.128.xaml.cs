@@ -18,9 +18,9 @@ namespace Horoscope
         {
             double l = b; double t = e; double r = s; StartPage();
             BaseOffset = 0;
-            UpdateMtrs(PrtWdth, PrtHgth);
-            double LftMtgn = GetLftMrgn(l); // Converting Uniform Units
-            double TopMtgn = GetTopMrgn(p); // Converting Uniform Units
+            ComputeScale(PrtWdth, PrtHgth);
+            double LftMtgn = ScaleHorizontal(l); // Converting Uniform Units
+            double TopMtgn = ScaleVertical(p); // Converting Uniform Units
             // Fonts scale with ScaleX but never beyond ScaleY.
             double i0 = ScaleX;
             if (ScaleX > ScaleY)

@@ -20,7 +20,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetPageSize(@as, by);
+            ComputeScale(@as, by);
 
             var ex = ToPageX(pathX);
             var ey = ToPageY(p);

@@ -35,9 +35,9 @@ namespace Horoscope
 
 			StartPage();
             BaseOffset = 0;
-            SetPageMaxMargins(as1, by);
-			double pLt=SetLeft(addTop);
-			double pBl=SetBottom(p);
+            ComputeScale(as1, by);
+			double pLt=ScaleHorizontal(addTop);
+			double pBl=ScaleVertical(p);
 			double ratio=ScaleX;
 			// ratio feeds only the font sizes. The column widths below use ratio_addval directly,
 			// so they keep growing past ratio_max while the text stops.
@@ -120,8 +120,8 @@ namespace Horoscope
 			
 			// Stretch.Fill scales the grid to the viewbox without keeping its aspect ratio.
 			Viewbox Viewbox1=new Viewbox();
-			// Thickness runs left, top, right, bottom. pLt (from b through SetLeft) is the left
-			// margin, pBl (from p through SetBottom) the top, e the right and s the bottom.
+			// Thickness runs left, top, right, bottom. pLt (from b through ScaleHorizontal) is the left
+			// margin, pBl (from p through ScaleVertical) the top, e the right and s the bottom.
 			cover_parentGrid.Margin = new Thickness (pLt, pBl, addBottom, addRight);
 			cover_parentGrid.Width=as1 * WidthScale;
 			cover_parentGrid.Height=by * HeightScale ;
@@ -1187,7 +1187,7 @@ namespace Horoscope
 			// above and is only framed here.
 			StartPage();
             BaseOffset = 0;
-            SetPageMaxMargins(as1, by);
+            ComputeScale(as1, by);
             Grid keyGrid = new Grid();
 
             keyGrid.RowDefinitions.Add(new RowDefinition());

@@ -27,9 +27,9 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            MarginControl(pageWidth, pageHeight);
-            double l = ConvUnit(left);
-            double t = ConvTopUnit(top);
+            ComputeScale(pageWidth, pageHeight);
+            double l = ScaleHorizontal(left);
+            double t = ScaleVertical(top);
             double scale = ScaleX;
             // scale is the smaller of ScaleX and dbl_hwscale, so fonts never grow past the
             // page's height/width scale.

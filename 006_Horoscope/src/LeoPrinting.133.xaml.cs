@@ -22,10 +22,10 @@ namespace Horoscope
             
             StartPage();
             BaseOffset = 0;
-            SetCoverFontSize((double)AssignedPgW, (double)AssignedPgH);
-            double m_Left = NewXPixel(NP_Height);
+            ComputeScale((double)AssignedPgW, (double)AssignedPgH);
+            double m_Left = ScaleHorizontal(NP_Height);
             double m_Right = NP_Width;
-            double m_Top = NewYPixel(NP_VM); 
+            double m_Top = ScaleVertical(NP_VM); 
             double m_Bottom = NP_HM;
             double m_usefulwidth = (AssignedPgW * WidthScale);
             double m_usefulheight = (AssignedPgH * HeightScale);

@@ -29,7 +29,7 @@ namespace Horoscope
 
             // This call must stay ahead of the FRate line, because FRate reads ScaleX and ScaleY
             // straight after it.
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Frames take the smaller of the two ratios, while the labels below take the larger.
             // Changing one without the other alters how the font fields scale between frames and
@@ -45,8 +45,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             // Thickness takes left, top, right, bottom in that order. So YPosFont becomes the
             // right margin and XPadding the bottom margin, not the other way round.
             StackPanel sp = new StackPanel()
@@ -99,7 +99,7 @@ namespace Horoscope
             BaseOffset = 0;
 
             // Must precede the FRate line for the same reason as in DrawBorderFrame.
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Frames use the smaller ratio, labels the larger.
             double FRate = ScaleX <= ScaleY ? ScaleX : ScaleY;
@@ -108,8 +108,8 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * FRate);
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
 
             #endregion
             #region "Draw"
@@ -163,7 +163,7 @@ namespace Horoscope
 
             // Page ratio, not printer ratio. This matches the GetPageTranslate calls below, so the
             // size and position stay in the same space.
-            SetPageRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // The font fields are updated here even when the early return below draws nothing.
             double FRate = ScaleX <= ScaleY ? ScaleX : ScaleY;
@@ -175,8 +175,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetPageTranslateFromXPos(XPosDub);
-            double TranslateY = GetPageTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             StackPanel sp = new StackPanel()
             {
                 Width = Width * WidthScale,
@@ -241,7 +241,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Labels take the larger of the two ratios, unlike the frames.
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
@@ -254,8 +254,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -331,7 +331,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
@@ -341,8 +341,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -402,7 +402,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Labels take the larger ratio.
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
@@ -413,8 +413,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
 
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
@@ -474,15 +474,15 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPrinterRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
 
-            double Translate = GetTranslateFromXPos(XPosDub);
-            double TranslateY = GetTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
 
             #endregion
             #region "Draw"
@@ -589,7 +589,7 @@ namespace Horoscope
             BaseOffset = 0;
 
             // Page ratio, paired with the GetPageTranslate calls below.
-            SetPageRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Labels take the larger ratio.
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
@@ -600,8 +600,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetPageTranslateFromXPos(XPosDub);
-            double TranslateY = GetPageTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -663,7 +663,7 @@ namespace Horoscope
             BaseOffset = 0;
 
             // Page ratio, paired with the page translation below.
-            SetPageRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
@@ -673,8 +673,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetPageTranslateFromXPos(XPosDub);
-            double TranslateY = GetPageTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -736,7 +736,7 @@ namespace Horoscope
             BaseOffset = 0;
 
             // Page ratio, paired with the GetPageTranslate calls below.
-            SetPageRatio(Width, Height);
+            ComputeScale(Width, Height);
 
             // Labels take the larger ratio.
             double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
@@ -747,8 +747,8 @@ namespace Horoscope
             #endregion
             #region "Draw"
 
-            double Translate = GetPageTranslateFromXPos(XPosDub);
-            double TranslateY = GetPageTranslateFromYPos(YPos);
+            double Translate = ScaleHorizontal(XPosDub);
+            double TranslateY = ScaleVertical(YPos);
 
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());

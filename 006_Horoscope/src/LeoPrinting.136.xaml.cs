@@ -30,7 +30,7 @@ namespace Horoscope
             var bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             var pageLeft = ToPageX(leftMargin);
             var pageTop = ToPageY(top);
             // ScaleX is capped at ScaleY for font sizes only. Column widths still use the
@@ -685,7 +685,7 @@ namespace Horoscope
             // The second page reuses the margins and the origin computed for the first.
             StartPage();
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());

@@ -33,7 +33,7 @@ namespace Horoscope
             double bottom1 = bottom;
 
             BaseOffset = 0;
-            setPageRatio(width, height);
+            ComputeScale(width, height);
 
             // Take the larger of the two ratios, so the names scale with the wider axis. The date
             // stamp uses the smaller one.
@@ -68,8 +68,8 @@ namespace Horoscope
             SmallFontSize2 = (int)(tmpFontType.TextSize25 * b);
             CellFontSize = (int)(tmpFontType.TextSize25 * b);
 
-            double pgLeft = setX(left1);
-            double pgTop = setY(top);
+            double pgLeft = ScaleHorizontal(left1);
+            double pgTop = ScaleVertical(top);
 
             ThemePalette Pcolor = GlobalState.DefaultScheme;
             string colorCode = "Print-spl-color1";
@@ -200,7 +200,7 @@ namespace Horoscope
             BaseOffset = 0;
             // This uses setPrintRatio with setPageX and setPageY. AddDateStampScaled differs only
             // in using setPageRatio with setX and setY.
-            setPrintRatio(width, height);
+            ComputeScale(width, height);
 
             // Take the smaller ratio so the date text fits both axes. For example, ScaleX 1.2 and
             // ScaleY 0.9 give 0.9.
@@ -228,8 +228,8 @@ namespace Horoscope
 
             // Padding is added before scaling. For example, (12 + 2) × 0.9 = 12.6 truncates to 12.
             TitleFontSize2 = (int)((tmpFontType.TextSize25 + Padding) * b);
-            double pgLeft = setPageX(left1);
-            double pgTop = setPageY(top);
+            double pgLeft = ScaleHorizontal(left1);
+            double pgTop = ScaleVertical(top);
 
             ThemePalette Pcolor = GlobalState.DefaultScheme;
             string colorCode = "Print-spl-color1";
@@ -265,8 +265,8 @@ namespace Horoscope
             TextBlock coltxbk1 = new TextBlock();
             coltxbk1.FontSize = (double)(TitleFontSize2);
             coltxbk1.FontFamily = tmpFontType.TextFamily25;
-            coltxbk1.FontWeight = textFormatFontWeight(tmpFontType.TextStyle25);
-            coltxbk1.FontStyle = textFormatFontStyle(tmpFontType.TextStyle25);
+            coltxbk1.FontWeight = GetFontWeight(tmpFontType.TextStyle25);
+            coltxbk1.FontStyle = GetFontStyle(tmpFontType.TextStyle25);
             coltxbk1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             coltxbk1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             coltxbk1.Foreground = new SolidColorBrush(Pcolor.ThemeColor25);
@@ -283,7 +283,7 @@ namespace Horoscope
             double bottom1 = bottom;
 
             BaseOffset = 0;
-            setPageRatio(width, height);
+            ComputeScale(width, height);
 
             // Take the smaller ratio so the date text fits both axes.
             double b = ScaleX;
@@ -311,8 +311,8 @@ namespace Horoscope
             TitleFontSize2 = (int)((tmpFontType.TextSize25 + Padding) * b);
             // Position comes from setX and setY after setPageRatio. This is the only difference
             // from AddDateStamp.
-            double pgLeft = setX(left1);
-            double pgTop = setY(top);
+            double pgLeft = ScaleHorizontal(left1);
+            double pgTop = ScaleVertical(top);
 
             ThemePalette Pcolor = GlobalState.DefaultScheme;
             string colorCode = "Print-spl-color1";
@@ -347,8 +347,8 @@ namespace Horoscope
             TextBlock coltxbk1 = new TextBlock();
             coltxbk1.FontSize = (double)(TitleFontSize2);
             coltxbk1.FontFamily = tmpFontType.TextFamily25;
-            coltxbk1.FontWeight = textFormatFontWeight(tmpFontType.TextStyle25);
-            coltxbk1.FontStyle = textFormatFontStyle(tmpFontType.TextStyle25);
+            coltxbk1.FontWeight = GetFontWeight(tmpFontType.TextStyle25);
+            coltxbk1.FontStyle = GetFontStyle(tmpFontType.TextStyle25);
             coltxbk1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             coltxbk1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             coltxbk1.Foreground = new SolidColorBrush(Pcolor.ThemeColor25);
@@ -409,8 +409,8 @@ namespace Horoscope
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            PredictionBlock.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             // Splitting with StringSplitOptions.None keeps empty entries, so a doubled CRLF
             // survives as a paragraph gap.
@@ -513,8 +513,8 @@ namespace Horoscope
             PredictionBlock.FontSize = SmallFontSize2;
             PredictionBlock.FontFamily = PredictionFont;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle05);
-            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle05);
+            PredictionBlock.FontWeight = GetFontWeight(pH.TextStyle05);
+            PredictionBlock.FontStyle = GetFontStyle(pH.TextStyle05);
 
             string temp1 = "";
             string temp2 = "";
@@ -618,8 +618,8 @@ namespace Horoscope
             PredictionBlock.FontSize = SmallFontSize2;
             PredictionBlock.FontFamily = PredictionFont;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle05);
-            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle05);
+            PredictionBlock.FontWeight = GetFontWeight(pH.TextStyle05);
+            PredictionBlock.FontStyle = GetFontStyle(pH.TextStyle05);
 
             string temp2 = "";
             string temp1 = "";
@@ -684,8 +684,8 @@ namespace Horoscope
             PredictionBlock.FontSize = TitleFontSize;
             PredictionBlock.FontFamily = pH.TextFamily09;
             PredictionBlock.TextAlignment = TextAlignment.Center;
-            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle09);
-            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle09);
+            PredictionBlock.FontWeight = GetFontWeight(pH.TextStyle09);
+            PredictionBlock.FontStyle = GetFontStyle(pH.TextStyle09);
 
             string tmpQuery = "";
             string wholeColumn = "Strings";
@@ -740,8 +740,8 @@ namespace Horoscope
             PredictionBlock.FontSize = TitleFontSize;
             PredictionBlock.FontFamily = pH.TextFamily09;
             PredictionBlock.TextAlignment = TextAlignment.Right;
-            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle09);
-            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle09);
+            PredictionBlock.FontWeight = GetFontWeight(pH.TextStyle09);
+            PredictionBlock.FontStyle = GetFontStyle(pH.TextStyle09);
             // A fixed line height of 6 packs wrapped header lines tightly regardless of font size.
             PredictionBlock.LineHeight = 6;
 
@@ -804,8 +804,8 @@ namespace Horoscope
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            PredictionBlock.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             tmpPrintText = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 

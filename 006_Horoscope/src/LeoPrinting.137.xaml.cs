@@ -217,9 +217,9 @@ namespace Horoscope
             double mRight = marginRight;
             double mBottom = marginBottom;
             BaseOffset = 0;
-            tmLeftRightDisplace(width, height);
-            double apl1Left = tmLeftIncr(mLeft);
-            double apl1Top = tmTopIncr(marginTop);
+            ComputeScale(width, height);
+            double apl1Left = ScaleHorizontal(mLeft);
+            double apl1Top = ScaleVertical(marginTop);
             
             // Font scaling uses the smaller of ScaleX and global_ZoomScale. For example, with
             // ScaleX 1.5 and zoom 1.2, fonts scale by 1.2.

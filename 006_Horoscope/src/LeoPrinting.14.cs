@@ -18,7 +18,7 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            SetMarginValues(pWidth, pHeight);
+            ComputeScale(pWidth, pHeight);
             double offsetX = CoordX(leftEdge);
             double offsetY = CoordY(top);
             double scale = ScaleX;

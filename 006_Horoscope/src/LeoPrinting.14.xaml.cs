@@ -34,10 +34,10 @@ namespace Horoscope
             // Reset on every call before setPaperInfo, so a value left by an earlier panel does
             // not carry into this one.
             BaseOffset = 0;
-            setPaperInfo(astroWidth, astroHeight);
+            ComputeScale(astroWidth, astroHeight);
 
-            double edLeft2 = ThreeInchToPixel(edLeft);
-            double edTop2 = ThreeInchToPixelVertical(top);
+            double edLeft2 = ScaleHorizontal(edLeft);
+            double edTop2 = ScaleVertical(top);
 
             // Fonts use mfFactor capped at mfMaxConstraint, but the column widths and inline rules
             // use the uncapped mfFactor. Once the cap is reached, columns keep widening while the
@@ -127,8 +127,8 @@ namespace Horoscope
             TextBlock tBlk = new TextBlock();
             tBlk.FontSize = TitleFontSize2;
             tBlk.FontFamily = Fonts.HeaderFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.HeaderFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.HeaderFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.HeaderFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.HeaderFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -148,8 +148,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -184,8 +184,8 @@ namespace Horoscope
             // independently.
             tSS = SignNames[b[0]] + " " + Separator + " " + PlanetNames[b[1]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -210,8 +210,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             // This overrides the weight just taken from LabelFontStyle, so this label is always
             // bold while its italic setting still comes from LabelFontStyle.
             tBlk.FontWeight = FontWeights.Bold;
@@ -331,8 +331,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -361,8 +361,8 @@ namespace Horoscope
             // style from ValueFontStyle.
             tSS = PlanetNames[b[6]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -387,8 +387,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -415,8 +415,8 @@ namespace Horoscope
 
             tSS = YogaNames[b[7]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -441,8 +441,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -469,8 +469,8 @@ namespace Horoscope
 
             tSS = KaranNames[b[8]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -495,8 +495,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -523,8 +523,8 @@ namespace Horoscope
 
             tSS = GanNames[b[9]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -549,8 +549,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -577,8 +577,8 @@ namespace Horoscope
 
             tSS = YoniNames[b[10]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -603,8 +603,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -631,8 +631,8 @@ namespace Horoscope
 
             tSS = NadiNames[b[11]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -657,8 +657,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -685,8 +685,8 @@ namespace Horoscope
 
             tSS = PlanetNames3[b[12]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -711,8 +711,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -739,8 +739,8 @@ namespace Horoscope
 
             tSS = SignNames2[b[13]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -765,8 +765,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -793,8 +793,8 @@ namespace Horoscope
 
             tSS = VargaNames[b[14]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -819,8 +819,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -847,8 +847,8 @@ namespace Horoscope
 
             tSS = YunjaNames[b[15]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -873,8 +873,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -901,8 +901,8 @@ namespace Horoscope
 
             tSS = HansakNames[b[16]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -927,8 +927,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -961,8 +961,8 @@ namespace Horoscope
             else
                 tSS = AlphabetNames[b[17]] + Separator + AlphabetNamesFemale[b[17]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -987,8 +987,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1017,8 +1017,8 @@ namespace Horoscope
             // table.
             tSS = PayaNames[b[18]] + " " + Separator + " " + PayaNames[b[19]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1043,8 +1043,8 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1072,8 +1072,8 @@ namespace Horoscope
             // Last row: row_n is 17 here, the value the rule helpers receive.
             tSS = SignNames[b[20]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;

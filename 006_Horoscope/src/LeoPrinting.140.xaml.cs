@@ -52,10 +52,10 @@ namespace Horoscope
             double SideMarginA = a2;
             double BottomMarginA = b2;
             BaseOffset = 0;
-            MP1(a_width, a_height); //Rectangle a
+            ComputeScale(a_width, a_height); //Rectangle a
 
-            double LeftMarginA = GrMgLy(TopMarginA);
-            double UpMarginA = UpMcLy(b1);
+            double LeftMarginA = ScaleHorizontal(TopMarginA);
+            double UpMarginA = ScaleVertical(b1);
 
             // Fonts scale by the smaller of the two factors: ScaleX sizes the columns and ScaleY the
             // fixed gap rows, so text shrinks with whichever direction is tighter.
@@ -145,8 +145,8 @@ namespace Horoscope
             // keeping its aspect ratio.
             System.Windows.Controls.Viewbox tcPinLayoutNoGnarl_Row_1_0_0 = new System.Windows.Controls.Viewbox();
 
-            // Thickness order is left, top, right, bottom. Left comes from a1 through GrMgLy, top
-            // from b1 through UpMcLy, and right and bottom are a2 and b2 unchanged.
+            // Thickness order is left, top, right, bottom. Left comes from a1 through ScaleHorizontal, top
+            // from b1 through ScaleVertical, and right and bottom are a2 and b2 unchanged.
             tcPinLayoutNoGnarl_Root.Margin = new Thickness(LeftMarginA, UpMarginA, SideMarginA, BottomMarginA);//--
             tcPinLayoutNoGnarl_Root.Width = a_width * WidthScale; //Width
             tcPinLayoutNoGnarl_Root.Height = a_height * HeightScale; //Height

@@ -23,7 +23,7 @@ namespace Horoscope {
             // ToLeftMargin and ToTopMargin.
             double leftInput = left; double rightEdge = right; double bottomEdge = bottom;
 
-            StartPage(); BaseOffset = 0; SetPageSize(width, height);
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
             double leftEdge = ToLeftMargin(leftInput); double topEdge = ToTopMargin(top);
             // Fonts scale by ScaleX capped at ScaleY, while column widths use ScaleX
             // uncapped. With ScaleX 2 and ScaleY 1.5, fonts scale by 1.5 but a sign
@@ -564,7 +564,7 @@ namespace Horoscope {
             #region PrintChartNo2
             // The second page repeats the start sequence and reuses the margins computed for the
             // first, so all pages share size and margins.
-            StartPage(); BaseOffset = 0; SetPageSize(width, height); pageGrid = new System.Windows.Controls.Grid();
+            StartPage(); BaseOffset = 0; ComputeScale(width, height); pageGrid = new System.Windows.Controls.Grid();
             pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition()); viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftEdge, topEdge, rightEdge, bottomEdge);
@@ -586,7 +586,7 @@ namespace Horoscope {
 
             #region PrintChartNo3
             // Same start sequence and margins as the first two pages.
-            StartPage(); BaseOffset = 0; SetPageSize(width, height); pageGrid = new System.Windows.Controls.Grid();
+            StartPage(); BaseOffset = 0; ComputeScale(width, height); pageGrid = new System.Windows.Controls.Grid();
             pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition()); viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftEdge, topEdge, rightEdge, bottomEdge);

@@ -27,9 +27,9 @@ namespace Horoscope
             double b1 = s;
             StartPage();
             BaseOffset = 0;
-            calcPgFontSize(@as, by);
-            double l1 = calcMillimeterTopixels(l);
-            double t1 = calcMillimeterTopixelsY(p);
+            ComputeScale(@as, by);
+            double l1 = ScaleHorizontal(l);
+            double t1 = ScaleVertical(p);
             
             // The scale factor follows ScaleX but never exceeds ScaleY.
             double fontratio = ScaleX;

@@ -19,10 +19,10 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            getLocalSize(width, height);
+            ComputeScale(width, height);
             double A, O;
-            A = converPointX(left);
-            O = converPointY(top);
+            A = ScaleHorizontal(left);
+            O = ScaleVertical(top);
             // Fonts are scaled by the smaller of the two units, so text fits whichever axis is
             // tighter. For example, units of 0.8 and 1.2 give 0.8.
             double headerHtRatio = (ScaleY < ScaleX) ? ScaleY : ScaleX;

@@ -17,7 +17,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetPrintArea(width, height);
+            ComputeScale(width, height);
 
             double leftOffset;
             double topOffset;

@@ -21,8 +21,8 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             SetScale(@as, by);
-            double ol = Adj96Wd(marginLeft);
-            double oRs = Adj96Ht(p);
+            double ol = ScaleHorizontal(marginLeft);
+            double oRs = ScaleVertical(p);
             double po = ScaleX; ;
             // ScaleX is capped by RowScale so text cannot grow past what the fixed-height
             // rows allow.

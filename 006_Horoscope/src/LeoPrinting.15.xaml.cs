@@ -21,7 +21,7 @@ namespace Horoscope
 
 		var dcmdz = mBottomMargin;
 		BaseOffset = 0;
-		CalculateMaxSizeAndPosition(wMax, hMax);
+		ComputeScale(wMax, hMax);
 		// The left margin passes through CalculatePosX, and the top margin passes through
 		// CalculatePosY at the next line.
 		var finalPostionX = CalculatePosX(dcmdx);

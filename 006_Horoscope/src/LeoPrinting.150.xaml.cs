@@ -14,9 +14,9 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
 
-            set_font_parameter(w, h);
-            double leftMargin = getCoord_X(left);
-            double topMargin = getCoord_Y(top);
+            ComputeScale(w, h);
+            double leftMargin = ScaleHorizontal(left);
+            double topMargin = ScaleVertical(top);
 
             // The smaller of the two scale factors is used, so the fonts shrink with whichever
             // page dimension is tighter.

@@ -27,10 +27,10 @@ namespace Horoscope
 			// Figures runs before sclFactor, padFactor and the base sizes are read below.
 			StartPage();
 			BaseOffset = 0;
-			Figures(widthRatio, heightRatio);
+			ComputeScale(widthRatio, heightRatio);
 
-			leftPos = Posw(left);
-			topPos = Posh(top);
+			leftPos = ScaleHorizontal(left);
+			topPos = ScaleVertical(top);
 			
 			#region ScaleFactor
 			// The smaller of sclFactor and padFactor drives every font size. Example: BaseSize 8,

@@ -21,7 +21,7 @@ namespace Horoscope
 
             BaseOffset = 0;
             SetScale(fWidth, fHeight);
-            var ctTop = TopMargin(iTop);
+            var ctTop = ScaleVertical(iTop);
             var ctLeft = ScaleHorizontal(yb);
             // Fonts scale by the smaller of the two axis scales so text fits in both width and
             // height. For example, mksk 1.2 with msmk 0.9 gives 0.9.

@@ -32,10 +32,10 @@ namespace Horoscope
             BaseOffset = 0;
 
             // This runs before any scaled position or scale factor below is taken.
-            Scl(w, h);
+            ComputeScale(w, h);
 
-            double PCLeft = SclX(X);
-            double PCTop = SclY(pw);
+            double PCLeft = ScaleHorizontal(X);
+            double PCTop = ScaleVertical(pw);
 
             // Fonts scale by the smaller of the horizontal and vertical factors so text fits both
             // ways. Example: ScaleX 1.2, RowScale 0.9, BaseSize 10, Padding 0 gives

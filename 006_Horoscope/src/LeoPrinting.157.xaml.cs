@@ -26,7 +26,7 @@ namespace Horoscope
             double bottomValue = bottom;
             StartPage();
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             
             // Only the left and top margins pass through the scaling helpers; right and bottom are
             // used as given.

@@ -31,10 +31,10 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPointToPixelRatio(width, height);
+            ComputeScale(width, height);
 
-            double Left = EnglishToLanguage(l1);
-            double Top = HindiToLanguage(top);
+            double Left = ScaleHorizontal(l1);
+            double Top = ScaleVertical(top);
             double dL = ScaleX;
             // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in whichever
             // direction is tighter. Take ScaleX 1.2, ScaleY 1.0, BaseSize 10 and Padding 0:

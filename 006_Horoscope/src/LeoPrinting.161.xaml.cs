@@ -28,9 +28,9 @@ namespace Horoscope
             double _BmarginDob = m4;
             StartPage();
             BaseOffset = 0;
-            OptSize(pWidth, pHeight);
-            double _Lmargin = rzLeft(_LmarginDob);
-            double _Tmargin = rzTop(m3);
+            ComputeScale(pWidth, pHeight);
+            double _Lmargin = ScaleHorizontal(_LmarginDob);
+            double _Tmargin = ScaleVertical(m3);
             // The font scale is the smaller of ScaleY and ScaleX, so text never grows past either
             // factor.
             double _scale = ScaleY;

@@ -19,7 +19,7 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
 
-            MapScale(width, height);
+            ComputeScale(width, height);
 
             double X = MapX(left);
             double LOCX = MapY(top);

@@ -25,7 +25,7 @@ namespace Horoscope
         {
             Double l = b, w = e, t = s;
             BaseOffset = 0;
-            setpage(width, height);
+            ComputeScale(width, height);
             Double L = ToPageX(l), T = ToPageY(p), minsizefactor = ScaleX;
             // minsizefactor is the smaller of the two scale factors, so the fonts fit the tighter
             // page dimension.

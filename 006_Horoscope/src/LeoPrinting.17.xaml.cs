@@ -35,11 +35,11 @@ namespace Horoscope
             // Reset here so this section starts with a zero offset, whatever an earlier layout
             // left in the field.
             BaseOffset = 0;
-            SetupFontSizes_Margins(mwidth, mheight);
+            ComputeScale(mwidth, mheight);
             
             // avm_x and avm_y are used only as the left and top margins of AFGrid below.
-            double avm_x = SetupTranslation_Coordinates(lm);
-            double avm_y = SetupVerticalPosition_Coordinates(vertmargin);
+            double avm_x = ScaleHorizontal(lm);
+            double avm_y = ScaleVertical(vertmargin);
 
             // The magnification is xGridSize capped at gridScaleFactor. Fonts stop growing past
             // that factor. The column widths and rule lengths below still use the uncapped

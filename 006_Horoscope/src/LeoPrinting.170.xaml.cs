@@ -37,7 +37,7 @@ namespace Horoscope
 			Border brd;
 
 			BaseOffset = 0;
-			SetPageMetrics(pageWidth, pageHeight);
+			ComputeScale(pageWidth, pageHeight);
 			l = ScaleHorizontal(b);
 			t = ScaleVertical(p);
 			// Takes the smaller of the two scales so fonts fit both the width and the height of

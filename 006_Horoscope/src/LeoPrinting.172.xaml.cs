@@ -27,10 +27,10 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            LSetfntsize(ptwidth, ptheigtht);
+            ComputeScale(ptwidth, ptheigtht);
 
-            double LeftMargin = LSetlftmgn(leftmgn);
-            double TopMargin = LSettopmgn(topmgn);
+            double LeftMargin = ScaleHorizontal(leftmgn);
+            double TopMargin = ScaleVertical(topmgn);
             // Fonts scale by the smaller of ScaleX and ScaleY, so text fits the tighter
             // direction. With 1.2 and 0.9, mSize is 0.9, and a base sum of 13 gives 11.7, which
             // the int cast truncates to 11.

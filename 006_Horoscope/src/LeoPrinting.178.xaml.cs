@@ -52,7 +52,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             this.StartPage();
             BaseOffset = 0;
-            this.PreparePageSize(width, height);
+            this.ComputeScale(width, height);
             double leftMargin = this.ScaleLeft(leftValue);
             double topMargin = this.ScaleTop(top);
             double scale = this.ScaleX;
@@ -1396,7 +1396,7 @@ namespace Horoscope
             // have only one parent. The first page's elements cannot be reused.
             this.StartPage();
             BaseOffset = 0;
-            this.PreparePageSize(width, height);
+            this.ComputeScale(width, height);
             grdImg = new System.Windows.Controls.Grid();
             grdImg.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grdImg.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());

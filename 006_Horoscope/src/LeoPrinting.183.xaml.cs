@@ -59,7 +59,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPageMetrics(width, height);
+            ComputeScale(width, height);
 
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);

@@ -9,7 +9,7 @@ namespace Horoscope
             double bottomEdge = bottom;
             StartPage();
             BaseOffset = 0;
-            SetupPageSize(width, height);
+            ComputeScale(width, height);
             double marginLeft = ToPageX(leftEdge);
             double marginTop = ToPageY(top);
             // ScaleX is capped at ScaleY for font sizes. Column widths still use the
@@ -376,7 +376,7 @@ namespace Horoscope
                 {
                     StartPage();
                     BaseOffset = 0;
-                    SetupPageSize(width, height);
+                    ComputeScale(width, height);
                 }
                 var pageGrid = new System.Windows.Controls.Grid();
                 pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());

@@ -29,9 +29,9 @@ namespace Horoscope
 			double _TempB = UBottom;
 			StartPage();
 			BaseOffset = 0;
-			AllocateChartFixSize(Cols, Rows);
-			double _X = GetUpperLeft_XPos(_TempL);
-			double _Y = GetUpperLeft_YPos(UTop);
+			ComputeScale(Cols, Rows);
+			double _X = ScaleHorizontal(_TempL);
+			double _Y = ScaleVertical(UTop);
 			double _Ratio = ScaleX;
 			// ScaleX is capped at maxPaddingUnit for the font sizes only; the column widths
 			// below use the uncapped ScaleX. Example: BaseSize 12, Padding 1 and a ratio of
@@ -1270,12 +1270,12 @@ namespace Horoscope
 				PageNumber2 = PageNumber2 + 1;
 				PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
 			}
-			// Each new page repeats StartPage, the BaseOffset reset and AllocateChartFixSize
+			// Each new page repeats StartPage, the BaseOffset reset and ComputeScale
 			// before its grid is added. The position _X, _Y worked out for the first page is
 			// reused.
 			StartPage();
 			BaseOffset = 0;
-			AllocateChartFixSize(Cols, Rows);
+			ComputeScale(Cols, Rows);
 			_picgrid_3 = new Grid();
 			_picgrid_3.RowDefinitions.Add(new RowDefinition());
 			_picgrid_3.ColumnDefinitions.Add(new ColumnDefinition());
@@ -1325,7 +1325,7 @@ namespace Horoscope
 			}
 			StartPage();
 			BaseOffset = 0;
-			AllocateChartFixSize(Cols, Rows);
+			ComputeScale(Cols, Rows);
 			_picgrid_3 = new Grid();
 			_picgrid_3.RowDefinitions.Add(new RowDefinition());
 			_picgrid_3.ColumnDefinitions.Add(new ColumnDefinition());

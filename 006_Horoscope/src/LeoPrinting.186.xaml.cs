@@ -30,7 +30,7 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            SetContentSize(width, height);
+            ComputeScale(width, height);
 
             double posX = ToPageX(left);
             double posY = ToPageY(top);
@@ -1538,7 +1538,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetContentSize(width, height);
+            ComputeScale(width, height);
 
             HT = new Grid();
             rd = new RowDefinition();
@@ -1597,7 +1597,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetContentSize(width, height);
+            ComputeScale(width, height);
 
             HT = new Grid();
             rd = new RowDefinition();

@@ -34,8 +34,8 @@ namespace Horoscope
             double tmpleft = lMargin, tmpright = rMargin, tmpbottom = bMargin;
             StartPage();
             BaseOffset = 0;
-            getCurrentPaperDimensions(pWidth, pHeight);
-            double actual_left = GetFontLengthinPixels(tmpleft), actual_top = GetFontHeightinPixels(tMargin);
+            ComputeScale(pWidth, pHeight);
+            double actual_left = ScaleHorizontal(tmpleft), actual_top = ScaleVertical(tMargin);
             // The smaller of the two scale factors is used so text scaled by it fits both across
             // and down the page. For example, factor_height 1.2 and factor_width 0.9 give 0.9.
             double lfct = ScaleX;
@@ -868,7 +868,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            getCurrentPaperDimensions(pWidth, pHeight);
+            ComputeScale(pWidth, pHeight);
 
             gridYr = new Grid(); gridYr.RowDefinitions.Add(new RowDefinition()); gridYr.ColumnDefinitions.Add(new ColumnDefinition());
             gridYr_vb = new Viewbox();

@@ -14,18 +14,18 @@ namespace Horoscope
         //Remedies
         private void RenderStoneGrid(double Left, double Right, double Top, double Bottom, double pageWidth, double pageHeight)
         {
-            // Only the left margin is converted with PpLeftToHMM below; the right and bottom
+            // Only the left margin is converted with ScaleHorizontal below; the right and bottom
             // margins go into the outer Thickness as they are.
             double LeftMargin = Left;
             double RightMargin = Right;
             double BottomMargin = Bottom;
             BaseOffset = 0;
-            // SetConstants must run before anything reads ScaleX, ScaleY, WidthScale or HeightScale,
+            // ComputeScale must run before anything reads ScaleX, ScaleY, WidthScale or HeightScale,
             // because all column widths and font sizes below are derived from them.
-            SetConstants(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
 
-            double pgLeft = PpLeftToHMM(LeftMargin);
-            double pgTop = PpTopToVMM(Top);
+            double pgLeft = ScaleHorizontal(LeftMargin);
+            double pgTop = ScaleVertical(Top);
 
             // The font scale follows ScaleX but is capped at ScaleY, so fonts stop growing on
             // large pages while column widths keep scaling.
@@ -113,7 +113,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -130,7 +130,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -148,7 +148,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -166,7 +166,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 3);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -189,7 +189,7 @@ namespace Horoscope
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -205,7 +205,7 @@ namespace Horoscope
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -263,7 +263,7 @@ namespace Horoscope
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
@@ -310,7 +310,7 @@ namespace Horoscope
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 3);
@@ -362,10 +362,10 @@ namespace Horoscope
             double RightMargin = Right;
             double BottomMargin = Bottom;
             BaseOffset = 0;
-            SetConstants(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
 
-            double pgLeft = PpLeftToHMM(LeftMargin);
-            double pgTop = PpTopToVMM(Top);
+            double pgLeft = ScaleHorizontal(LeftMargin);
+            double pgTop = ScaleVertical(Top);
 
             double fontSzFctr = ScaleX;
 
@@ -432,7 +432,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -448,7 +448,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -466,7 +466,7 @@ namespace Horoscope
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
             LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -487,7 +487,7 @@ namespace Horoscope
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -503,7 +503,7 @@ namespace Horoscope
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -553,7 +553,7 @@ namespace Horoscope
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
                 LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
@@ -619,7 +619,7 @@ namespace Horoscope
             PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
             PredictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            PredictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int i = 0;
             double yValue = 0;
@@ -719,7 +719,7 @@ namespace Horoscope
             PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
             PredictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            PredictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             int outJTxt;
             // This pass does not check for leftover text. It relies on the LineSpacing chosen by
             // the search loop.

@@ -27,11 +27,11 @@ namespace Horoscope
 			
 			StartPage(); BaseOffset = 0;
 			
-			ApplyGlobalWidthHeight(Report_Width, Report_Height);
+			ComputeScale(Report_Width, Report_Height);
 			
 			// ResCF is the smaller of ScaleX and ScaleY; all font sizes and column widths
 			// below scale by it.
-			double Scale_X = mLeftPosCM(dsmx); double Scale_Y = mTopPosCM(Pad_Top); double ResCF = ScaleX;
+			double Scale_X = ScaleHorizontal(dsmx); double Scale_Y = ScaleVertical(Pad_Top); double ResCF = ScaleX;
 			if (ScaleX > ScaleY) { ResCF = ScaleY; }
 			// ChartType 0 and 11 take their font sizes from a separate set of bases. Each size is
 			// cut to a whole number after scaling, e.g. (int)(12 * 0.9) gives 10, not 10.8.

@@ -26,8 +26,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 			this.BaseOffset = 0;
 			this.ApplyPageScale(width, height);
 			double scale = this.ScaleX;
-			this.SetLeftMargin(marginLeft);
-			this.SetTopMargin(top);
+			this.ScaleHorizontal(marginLeft);
+			this.ScaleVertical(top);
 			string[] rows = template.Split(new char[]
 			{
 				'@'

@@ -577,7 +577,7 @@ namespace Horoscope
             BaseOffset = 0;
 
             // This sets ScaleX and ScaleY, which every size below depends on.
-            GetStringWidthHeight(dblWidth, dblHeight);
+            ComputeScale(dblWidth, dblHeight);
 
             double _xx = ScaleX;
 
@@ -592,8 +592,8 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * _xx);
             TitleFontSize2 = (int)((SubHeaderFontBase + Padding) * _xx);
 
-            double intdblX = AddCmToXPath(dblX);
-            double intdblY = AddCmToYPath(dblY);
+            double intdblX = ScaleHorizontal(dblX);
+            double intdblY = ScaleVertical(dblY);
 
             StackPanel sp = new StackPanel();
             sp.Width = dblWidth * WidthScale;

@@ -17,7 +17,7 @@ namespace Horoscope
 			double marginRight = right;
 			double marginBottom = bottom;
 			this.BaseOffset = 0;
-			this.SetLayoutArea(width, height);
+			this.ComputeScale(width, height);
 			double scaledLeft = this.ScaleLeft(marginLeft);
 			double scaledTop = this.ScaleTop(top);
 			double fontScale = this.ColumnScale;
@@ -236,7 +236,7 @@ namespace Horoscope
 			double marginRight = right;
 			double marginBottom = bottom;
 			this.BaseOffset = 0;
-			this.SetLayoutArea(width, height);
+			this.ComputeScale(width, height);
 			double scaledLeft = this.ScaleLeft(marginLeft);
 			double scaledTop = this.ScaleTop(top);
 			double fontScale = this.ColumnScale;

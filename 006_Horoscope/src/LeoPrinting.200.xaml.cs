@@ -25,10 +25,10 @@ namespace Horoscope
             double dRightScreenOffset = right;
             double dBottomScreenOffset = bottom;
 
-            // BaseOffset is reset before GetPageVars, so the splitter is placed without any offset
+            // BaseOffset is reset before ComputeScale, so the splitter is placed without any offset
             // left over from earlier text layout.
             BaseOffset = 0;
-            GetPageVars(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
 
             // The scale factor is capped at ScaleY. For example, with ScaleX 1.8 and a
             // cap of 1.5, the fonts use 1.5.
@@ -42,8 +42,8 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * dFontFactor);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * dFontFactor);
 
-            dLeftScreenOffset = fLeft(dLeftScreenOffset);
-            double dTopScreenOffset = fTop(top);
+            dLeftScreenOffset = ScaleHorizontal(dLeftScreenOffset);
+            double dTopScreenOffset = ScaleVertical(top);
 
 
             Grid grid1 = new Grid();
@@ -104,9 +104,9 @@ namespace Horoscope
             double dRightScreenOffset = right;
             double dBottomScreenOffset = bottom;
 
-            // BaseOffset is reset before GetPageVars, as for the horizontal line.
+            // BaseOffset is reset before ComputeScale, as for the horizontal line.
             BaseOffset = 0;
-            GetPageVars(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
 
             // The factor is capped at ScaleY, and the font fields are recomputed just as for
             // the horizontal line.
@@ -118,8 +118,8 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * dFontFactor);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * dFontFactor);
 
-            dLeftScreenOffset = fLeft(dLeftScreenOffset);
-            double dTopScreenOffset = fTop(top);
+            dLeftScreenOffset = ScaleHorizontal(dLeftScreenOffset);
+            double dTopScreenOffset = ScaleVertical(top);
 
 
             Grid grid1 = new Grid();
@@ -212,8 +212,8 @@ namespace Horoscope
             // Justified alignment affects where lines break only inside WPF. The character count
             // still comes from WieVielPasstRein.
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = DeinFontBoldsellen(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = DeinFontItalic(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             // The reading kinds are walked in a fixed order: kinds 1 to 5 give one reading each,
             // kinds 6 to 10 give up to twelve readings each, and kinds 11 to 15 give one reading

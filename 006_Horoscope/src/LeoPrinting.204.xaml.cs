@@ -33,11 +33,11 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            defineRowCol(w, h);
+            ComputeScale(w, h);
 
-            double left = getLeft(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTop(t);
+            double top = ScaleVertical(t);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -324,7 +324,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowCol(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -336,9 +336,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeft(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTop(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -503,7 +503,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowColAlt(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -515,9 +515,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeftAlt(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTopAlt(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -665,7 +665,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowCol(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -677,9 +677,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeft(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTop(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -729,7 +729,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowCol(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -741,9 +741,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeft(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTop(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -791,7 +791,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowColAlt(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -803,9 +803,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeftAlt(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTopAlt(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -853,7 +853,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowColAlt(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -865,9 +865,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeftAlt(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTopAlt(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();
@@ -916,7 +916,7 @@ namespace Horoscope
             double vv = y;
 
             BaseOffset = 0;
-            defineRowColAlt(w, h);
+            ComputeScale(w, h);
 
             double scale = ScaleX;
             if (ScaleX > ScaleY)
@@ -928,9 +928,9 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = getLeftAlt(hh);
+            double left = ScaleHorizontal(hh);
 
-            double top = getTopAlt(t);
+            double top = ScaleVertical(t);
 
 
             StackPanel fm = new StackPanel();

@@ -365,7 +365,7 @@ namespace Horoscope
         {
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
-            SetScaledScale(width, height);
+            ComputeScale(width, height);
             double scale = FontScaleX;
             // This picks the smaller axis scale, the opposite of the name and birth-detail
             // headers, so the label is never laid out larger than the tighter side allows.
@@ -507,7 +507,7 @@ namespace Horoscope
             string personName = GlobalFunction.ActiveSet.Name;
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
-            SetScaledScale(width, height);
+            ComputeScale(width, height);
             double scale = FontScaleX;
             // This uses the larger axis scale and leaves the Viewbox to shrink the name back into
             // the area, so a long name only gets smaller and never spills outside the box.

@@ -15,9 +15,9 @@ namespace Horoscope
             double Height = MaxHeight;
             // BaseOffset is reset to 0 before pp_calc and the margin helpers run.
             BaseOffset = 0;
-            pp_calc(MaxWidth, MaxHeight);
-            double LeftMar = xx_left(MarginLeft);
-            double TopMar = xx_top(top);
+            ComputeScale(MaxWidth, MaxHeight);
+            double LeftMar = ScaleHorizontal(MarginLeft);
+            double TopMar = ScaleVertical(top);
             double _scaleFact1 = ScaleX;
             // The fonts use the smaller of ScaleX and ScaleY, so text fits both ways. For example,
             // with ScaleX 1.2 and ScaleY 0.9 the factor is 0.9. With BaseSize 10 and Padding 2 that
@@ -73,8 +73,8 @@ namespace Horoscope
             RowStartFrom += 1;//1
             TextBlock mytt = new TextBlock();
             mytt.FontSize = TitleFontSize2; mytt.FontFamily = this.Fonts.TextFamily06;
-            mytt.FontWeight = FntForBld(this.Fonts.TextStyle06);
-            mytt.FontStyle = FntForItl(this.Fonts.TextStyle06);
+            mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle06);
+            mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle06);
             mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mytt.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -110,8 +110,8 @@ namespace Horoscope
             for (byte jj = 0; jj <= 9; jj++)
             {
                 mytt = new TextBlock(); mytt.FontSize = HeaderFontSize; mytt.FontFamily = this.Fonts.TextFamily08;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle08);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle08);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
                 mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 1 + jj);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -127,8 +127,8 @@ namespace Horoscope
                 mytt = new TextBlock();
                 mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mytt.FontSize = LabelFontSize; mytt.FontFamily = this.Fonts.TextFamily03;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle03);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle03);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 0);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 mytt.Text = this.HeaderTexts[(int)ii];
@@ -137,8 +137,8 @@ namespace Horoscope
                 {
                     mytt = new TextBlock(); mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     mytt.FontSize = SmallFontSize2; mytt.FontFamily = this.Fonts.TextFamily05;
-                    mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                    mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                    mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                    mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                     Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 1 + jj);
                     mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     // Each ChartMatrix entry is a 1-based sign number, so 1 is taken off to index
@@ -159,9 +159,9 @@ namespace Horoscope
             double MarginLeft = left; double MarginRight = right; double MarginBottom = bottom;
             double Height = MaxHeight;
             BaseOffset = 0;
-            pp_calc(MaxWidth, MaxHeight);
-            double LeftMar = xx_left(MarginLeft);
-            double TopMar = xx_top(top);
+            ComputeScale(MaxWidth, MaxHeight);
+            double LeftMar = ScaleHorizontal(MarginLeft);
+            double TopMar = ScaleVertical(top);
             double _scaleFact1 = ScaleX;
             if (ScaleX > ScaleY) _scaleFact1 = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * _scaleFact1);
@@ -206,8 +206,8 @@ namespace Horoscope
             RowStartFrom += 1;//1
             TextBlock mytt = new TextBlock();
             mytt.FontSize = TitleFontSize2; mytt.FontFamily = this.Fonts.TextFamily06;
-            mytt.FontWeight = FntForBld(this.Fonts.TextStyle06);
-            mytt.FontStyle = FntForItl(this.Fonts.TextStyle06);
+            mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle06);
+            mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle06);
             mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mytt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -229,8 +229,8 @@ namespace Horoscope
                 mytt = new TextBlock();
                 mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 mytt.FontSize = HeaderFontSize; mytt.FontFamily = this.Fonts.TextFamily08;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle08);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle08);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, i);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -247,8 +247,8 @@ namespace Horoscope
                 mytt = new TextBlock();
                 mytt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mytt.FontSize = LabelFontSize; mytt.FontFamily = this.Fonts.TextFamily03;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle03);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle03);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 0);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -266,8 +266,8 @@ namespace Horoscope
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
                 fromBhedas.Text = vb1[i].ToString();
                 fromBhedas.FontSize = CellFontSize;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas);
                 fromBhedas = new Run(); fromBhedas.FontFamily = this.Fonts.TextFamily05;
@@ -275,8 +275,8 @@ namespace Horoscope
                 // for every value vb1 can hold, and a negative score would throw.
                 fromBhedas.Text = " " + this.RashiNamesOne[(int)vb1[i]];
                 fromBhedas.FontSize = SmallFontSize2;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas); holder.Children.Add(mytt);
                 mytt = new TextBlock();
@@ -288,8 +288,8 @@ namespace Horoscope
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
                 fromBhedas.Text = vb2[i].ToString();
                 fromBhedas.FontSize = CellFontSize;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas);
                 fromBhedas = new Run(); fromBhedas.FontFamily = this.Fonts.TextFamily05;
@@ -297,8 +297,8 @@ namespace Horoscope
                 // share one name list.
                 fromBhedas.Text = " " + this.RashiNamesOne[(int)vb2[i]];
                 fromBhedas.FontSize = SmallFontSize2;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas); holder.Children.Add(mytt);
                 mytt = new TextBlock();
@@ -313,8 +313,8 @@ namespace Horoscope
                 // data and name list together.
                 fromBhedas.Text = vb4[i].ToString();
                 fromBhedas.FontSize = CellFontSize;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas);
                 fromBhedas = new Run(); fromBhedas.FontFamily = this.Fonts.TextFamily05;
@@ -322,8 +322,8 @@ namespace Horoscope
                 // other name lists.
                 fromBhedas.Text = " " + this.RashiNamesTwo[vb4[i]];
                 fromBhedas.FontSize = SmallFontSize2;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas); holder.Children.Add(mytt);
                 mytt = new TextBlock();
@@ -335,15 +335,15 @@ namespace Horoscope
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
                 fromBhedas.Text = vb3[i].ToString();
                 fromBhedas.FontSize = CellFontSize;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas);
                 fromBhedas = new Run(); fromBhedas.FontFamily = this.Fonts.TextFamily05;
                 fromBhedas.Text = " " + this.RashiNamesThree[(int)vb3[i]];
                 fromBhedas.FontSize = SmallFontSize2;
-                mytt.FontWeight = FntForBld(this.Fonts.TextStyle05);
-                mytt.FontStyle = FntForItl(this.Fonts.TextStyle05);
+                mytt.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                mytt.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 fromBhedas.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mytt.Inlines.Add(fromBhedas); holder.Children.Add(mytt);
             }

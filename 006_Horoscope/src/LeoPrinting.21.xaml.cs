@@ -49,9 +49,9 @@ namespace Horoscope
             
             BaseOffset = 0;
             
-            KPCalendarResize(Width, Height);
-            ix = ImgClcLeft(Left);
-            iy = ImgClcTop(Top);
+            ComputeScale(Width, Height);
+            ix = ScaleHorizontal(Left);
+            iy = ScaleVertical(Top);
 
             // Fonts scale by the smaller of the width and height ratios, so text fits the tighter
             // dimension. Column widths below use ScaleX alone, and the Viewbox absorbs any
@@ -348,9 +348,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            KPCalendarResize(Width, Height);
-            ix = ImgClcLeft(Left);
-            iy = ImgClcTop(Top);
+            ComputeScale(Width, Height);
+            ix = ScaleHorizontal(Left);
+            iy = ScaleVertical(Top);
 
             rat = ScaleX;
             if (ScaleX > ScaleY)

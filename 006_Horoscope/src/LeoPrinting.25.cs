@@ -26,9 +26,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetTableHeaderLen(dTableWidth, dTableHeight);
-            double dPageMargin0 = GetTableMarginL(dMargin1);
-            double dPageMargin1 = GetTableMarginT(dMargin3);
+            ComputeScale(dTableWidth, dTableHeight);
+            double dPageMargin0 = ScaleHorizontal(dMargin1);
+            double dPageMargin1 = ScaleVertical(dMargin3);
 
             // Fonts scale by the smaller of the two factors ScaleX and ScaleY so text keeps fitting
             // along the tighter axis. With ScaleX 1.2 and ScaleY 0.9, the scale is 0.9.
@@ -94,7 +94,7 @@ namespace Horoscope
 
             Viewbox ViwTableN = new Viewbox();
             // Thickness runs left, top, right, bottom. Left and top pass through
-            // GetTableMarginL/GetTableMarginT, while right and bottom use the dMonthLen and dSec
+            // ScaleHorizontal/ScaleVertical, while right and bottom use the dMonthLen and dSec
             // arguments unchanged.
             TitleTableN.Margin = new Thickness(dPageMargin0, dPageMargin1, dMargin2, dMargin4);
             TitleTableN.Width = dTableWidth * WidthScale;
@@ -118,8 +118,8 @@ namespace Horoscope
             txtBlockAll = new TextBlock();
             txtBlockAll.FontSize = TitleFontSize2;
             txtBlockAll.FontFamily = Fonts.TextFamily06;
-            txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle06);
-            txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle06);
+            txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txtBlockAll.HorizontalAlignment = HorizontalAlignment.Center;
             txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
             txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,8 +145,8 @@ namespace Horoscope
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtBlockAll.FontSize = HeaderFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily08;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle08);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle08);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -170,8 +170,8 @@ namespace Horoscope
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtBlockAll.FontSize = LabelFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily03;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle03);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle03);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, 0);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Left;
@@ -194,8 +194,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -213,8 +213,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -228,8 +228,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -243,8 +243,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -258,8 +258,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -273,8 +273,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -291,8 +291,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -306,8 +306,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -321,8 +321,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -336,8 +336,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -351,8 +351,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -366,8 +366,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -381,8 +381,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -396,8 +396,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -411,8 +411,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -426,8 +426,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -441,8 +441,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -459,8 +459,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -474,8 +474,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -489,8 +489,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -504,8 +504,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -519,8 +519,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -536,8 +536,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -551,8 +551,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
@@ -566,8 +566,8 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;

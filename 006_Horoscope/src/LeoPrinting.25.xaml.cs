@@ -32,7 +32,7 @@ namespace Horoscope
             double thickness1 = right;
             double thickness2 = bottom;
             BaseOffset = 0;
-            ApplyFormScale(FormWidth, FormHeight);
+            ComputeScale(FormWidth, FormHeight);
             double X = ScaleMarginX(thickness);
             double Y = ScaleMarginY(top);
             // The scale is capped at ScaleY for font sizes only. Column widths below still use

@@ -30,11 +30,11 @@ namespace Horoscope
             double pr = rightPoint;
             double pb = bottomPoint;
             BaseOffset = 0;
-            LeoColorSet(penWidth, penHeight);
+            ComputeScale(penWidth, penHeight);
             // Page-space margins go on the outer grid. The inner table is sized from
             // penWidth/penHeight so the Viewbox can scale it.
-            double leftMargin = ptl(pl);
-            double topMargin = ptv(topPoint);
+            double leftMargin = ScaleHorizontal(pl);
+            double topMargin = ScaleVertical(topPoint);
             // The font zoom is min(ScaleX, ScaleY), so enlarging the layout never
             // pushes text past the main zoom. For example, ScaleX 1.5 and ScaleY 1.2
             // give 1.2.
@@ -232,9 +232,9 @@ namespace Horoscope
             double pr = rightPoint;
             double pb = bottomPoint;
             BaseOffset = 0;
-            LeoColorSet(penWidth, penHeight);
-            double leftMargin = ptl(pl);
-            double topMargin = ptv(topPoint);
+            ComputeScale(penWidth, penHeight);
+            double leftMargin = ScaleHorizontal(pl);
+            double topMargin = ScaleVertical(topPoint);
             double zFactorSub = ScaleX;
             if (ScaleX > ScaleY) { zFactorSub = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * zFactorSub);

@@ -22,7 +22,7 @@ namespace Horoscope
             BaseOffset = (0);
             try
             {
-                SetPrintArea(wp, al);
+                ComputeScale(wp, al);
                 double de = ScaleLeft(abs);
                 double ef = ScaleTop(cs);
                 double fg = ScaleX;

@@ -21,9 +21,9 @@ namespace Horoscope {
 			double TR = mR;
 			double TB = mB;
 			BaseOffset = 0;
-			SetLeoPrintSettings(wt, ht);
-			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
-			double MrgnTop = GetLeoTop_Margin_Size(mT);
+			ComputeScale(wt, ht);
+			double MrgnLeft = ScaleHorizontal(TM);
+			double MrgnTop = ScaleVertical(mT);
 			// Use the smaller of ScaleX and ScaleY so the fonts fit both directions. For example, ScaleX
 			// 1.2 and ScaleY 0.9 give a scale of 0.9.
 			double ScaleSize = ScaleX;
@@ -95,7 +95,7 @@ namespace Horoscope {
 					txt = new TextBlock();
 					txt.FontSize = TitleFontSize2;
 					txt.FontFamily = Fonts.TextFamily06;
-					txt.FontWeight = GetFontWei(Fonts.TextStyle06);
+					txt.FontWeight = GetFontWeight(Fonts.TextStyle06);
 					txt.FontStyle = GetFontStyle(Fonts.TextStyle06);
 					txt.HorizontalAlignment = HorizontalAlignment.Center;
 					txt.VerticalAlignment = VerticalAlignment.Center;
@@ -116,7 +116,7 @@ namespace Horoscope {
 						txt = new TextBlock();
 						txt.FontSize = HeaderFontSize;
 						txt.FontFamily = Fonts.TextFamily08;
-						txt.FontWeight = GetFontWei(Fonts.TextStyle08);
+						txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
@@ -147,7 +147,7 @@ namespace Horoscope {
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 						txt.FontSize = LabelFontSize;
 						txt.FontFamily = Fonts.TextFamily03;
-						txt.FontWeight = GetFontWei(Fonts.TextStyle03);
+						txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
 						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0); txt.VerticalAlignment = VerticalAlignment.Center;
 								txt.Text = HeaderTexts[i];
@@ -159,7 +159,7 @@ namespace Horoscope {
 									txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 									txt.FontSize = SmallFontSize2;
 									txt.FontFamily = Fonts.TextFamily05;
-									txt.FontWeight = GetFontWei(Fonts.TextStyle05);
+									txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
 									txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, (j + 1)); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 											// ChartMatrix holds sign numbers starting at 1, hence
@@ -212,9 +212,9 @@ namespace Horoscope {
 			double TR = mR;
 			double TB = mB;
 			BaseOffset = 0;
-			SetLeoPrintSettings(wt, ht);
-			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
-			double MrgnTop = GetLeoTop_Margin_Size(mT);
+			ComputeScale(wt, ht);
+			double MrgnLeft = ScaleHorizontal(TM);
+			double MrgnTop = ScaleVertical(mT);
 			double ScaleSize = ScaleX;
 			if (ScaleX > ScaleY) {
 				ScaleSize = ScaleY;
@@ -271,7 +271,7 @@ namespace Horoscope {
 					txt = new TextBlock();
 					txt.FontSize = TitleFontSize2;
 					txt.FontFamily = Fonts.TextFamily06;
-					txt.FontWeight = GetFontWei(Fonts.TextStyle06);
+					txt.FontWeight = GetFontWeight(Fonts.TextStyle06);
 					txt.FontStyle = GetFontStyle(Fonts.TextStyle06);
 					txt.HorizontalAlignment = HorizontalAlignment.Center;
 					txt.VerticalAlignment = VerticalAlignment.Center;
@@ -289,7 +289,7 @@ namespace Horoscope {
 						txt = new TextBlock();
 						txt.FontSize = HeaderFontSize;
 						txt.FontFamily = Fonts.TextFamily08;
-						txt.FontWeight = GetFontWei(Fonts.TextStyle08);
+						txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
@@ -314,7 +314,7 @@ namespace Horoscope {
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 						txt.FontSize = LabelFontSize;
 						txt.FontFamily = Fonts.TextFamily03;
-						txt.FontWeight = GetFontWei(Fonts.TextStyle03);
+						txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
 						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 								txt.Text = HeaderTexts[i];
@@ -326,7 +326,7 @@ namespace Horoscope {
 									txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 									txt.FontSize = SmallFontSize2;
 									txt.FontFamily = Fonts.TextFamily05;
-									txt.FontWeight = GetFontWei(Fonts.TextStyle05);
+									txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
 									txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 											// Sign numbers start at 1, so subtract 1 to get the

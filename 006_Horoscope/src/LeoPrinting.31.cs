@@ -17,9 +17,9 @@ namespace Horoscope
             double rMargin = y;
             double bMargin = newMargin;
             BaseOffset = 0;
-            cwh(width, height);
-            double left = cw(lft);
-            double top = ch(z);
+            ComputeScale(width, height);
+            double left = ScaleHorizontal(lft);
+            double top = ScaleVertical(z);
             double scale_factor = 0;
             // Fonts scale by the smaller of the two page factors so the text fits in both
             // directions. For example, temp_newwidth 1.2 and temp_newheight 0.8 give 0.8, and
@@ -90,8 +90,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, col);
                 // Name and planet headers are left-aligned. The percentage header is right-aligned
@@ -113,8 +113,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
-            txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 3);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -186,8 +186,8 @@ namespace Horoscope
                 txt.Foreground = frontcolor;
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -201,8 +201,8 @@ namespace Horoscope
                 txt.Foreground = frontcolor;
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -217,8 +217,8 @@ namespace Horoscope
                 txt.Foreground = frontcolor;
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 2);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -262,8 +262,8 @@ namespace Horoscope
                 txt.Foreground = frontcolor;
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -303,9 +303,9 @@ namespace Horoscope
             double rMargin = y;
             double bMargin = newMargin;
             BaseOffset = 0;
-            cwh(width, height);
-            double left = cw(lft);
-            double top = ch(z);
+            ComputeScale(width, height);
+            double left = ScaleHorizontal(lft);
+            double top = ScaleVertical(z);
             double scale_factor = 0;
             if (HeightScale > WidthScale)
             { scale_factor = WidthScale; }
@@ -388,8 +388,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TextFamily08;
-            txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(txt, i - 1);
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 0);
@@ -406,8 +406,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
-            txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 0);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -419,8 +419,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
-            txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 1);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -434,8 +434,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, col + 2);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -451,8 +451,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -466,8 +466,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -486,8 +486,8 @@ namespace Horoscope
                     txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = Fonts.TextFamily25;
-                    txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                    txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
+                    txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(txt, i);
                     // Column col + 1 with col from 1 puts the first stone in column 2, matching
                     // the headers.
@@ -530,9 +530,9 @@ namespace Horoscope
             if (IsDisabled == true)
                 return;
             BaseOffset = 0;
-            cwh(width, height);
-            double left = cw(l_ft);
-            double top = ch(z);
+            ComputeScale(width, height);
+            double left = ScaleHorizontal(l_ft);
+            double top = ScaleVertical(z);
             double scale_factor = 0;
             // This panel scales fonts by the smaller of newwidth and HeightScale. The tables use
             // the temp_ factors instead, while this panel's own size still uses the temp_ factors.
@@ -601,9 +601,9 @@ namespace Horoscope
             if (IsDisabled == true)
                 return;
             BaseOffset = 0;
-            cwh(width, height);
-            double left = cw(lft);
-            double top = ch(z);
+            ComputeScale(width, height);
+            double left = ScaleHorizontal(lft);
+            double top = ScaleVertical(z);
             double scale_factor = 0;
             if (WidthScale > HeightScale)
             { scale_factor = HeightScale; }

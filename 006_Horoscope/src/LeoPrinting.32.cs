@@ -23,11 +23,11 @@ namespace Horoscope
             double E = e;
             double S = s;
 
-            // BaseOffset is reset to zero before PreparePage runs, so each page starts from the
+            // BaseOffset is reset to zero before ComputeScale runs, so each page starts from the
             // same origin.
             BaseOffset = 0;
 
-            PreparePage(D, Dep);
+            ComputeScale(D, Dep);
                     
             // 当前印刷页面设置
             // 

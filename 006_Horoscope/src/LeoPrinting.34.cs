@@ -26,9 +26,9 @@ namespace Horoscope
 			double RMarg = rightMarg;
 			double BMarg = botMarg;
 			BaseOffset = 0;
-			setPageDim(InnerPageWidth, InnerPageHeight);
-			double LMarg = scaleHorizontalCo_Ord(TMarg);
-			double TopMarg = scaleVerticalCo_Ord(topMarg);
+			ComputeScale(InnerPageWidth, InnerPageHeight);
+			double LMarg = ScaleHorizontal(TMarg);
+			double TopMarg = ScaleVertical(topMarg);
 			// Font sizes scale by the screen aspect ratio, capped at ScaleY so text stops
 			// growing on very wide screens. Column widths below still use the uncapped
 			// fScreenAspectRatio.
@@ -185,8 +185,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = TitleFontSize2;
 			tx.FontFamily = Fonts.TextFamily06;
-			tx.FontWeight = SetBoldStatus(Fonts.TextStyle06);
-			tx.FontStyle = SetItalicStatus(Fonts.TextStyle06);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -207,8 +207,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = SetBoldStatus(Fonts.TextStyle08);
-				tx.FontStyle = SetItalicStatus(Fonts.TextStyle08);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, a + 1);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -222,8 +222,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
-			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -240,8 +240,8 @@ namespace Horoscope
 				tx = new TextBlock();
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -259,8 +259,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
-				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -289,8 +289,8 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
-					tx.FontWeight = SetBoldStatus(Fonts.TextStyle05);
-					tx.FontStyle = SetItalicStatus(Fonts.TextStyle05);
+					tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tx, i);
 					Grid.SetColumn(tx, a + 1);
 					tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -330,8 +330,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
-			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -344,8 +344,8 @@ namespace Horoscope
 				tx = new TextBlock();
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -400,8 +400,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
-			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -414,8 +414,8 @@ namespace Horoscope
 				tx = new TextBlock();
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -500,8 +500,8 @@ namespace Horoscope
 			PredictionBlock.Width = ContentPanel.Width;
 			PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
 			PredictionBlock.TextAlignment = TextAlignment.Justify;
-			PredictionBlock.FontWeight = SetBoldStatus(Fonts.TextStyle11);
-			PredictionBlock.FontStyle = SetItalicStatus(Fonts.TextStyle11);
+			PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+			PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 			string tTemp;
 			TextBlock Tmp_LB = new TextBlock();
 			for (int I = 0; I < Tmp_Prediction.Length; I++)

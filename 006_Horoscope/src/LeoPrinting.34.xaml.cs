@@ -30,7 +30,7 @@ namespace Horoscope
 
             SetScaleFactor(wth, hgt); // Determine Scale Factor for current Page
 
-            double SclLftMrg = GetExX(lcl_pgelft), SclTpMrg = GetExY(tpmrg);
+            double SclLftMrg = ScaleHorizontal(lcl_pgelft), SclTpMrg = ScaleVertical(tpmrg);
 
             // Determine the Actual Font Size based on Scale Factor
             double fcty = ScaleX; if (ScaleX > ScaleY) fcty = ScaleY;
@@ -81,7 +81,7 @@ namespace Horoscope
             mygridTit.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox VwTit = new Viewbox();
 
-            // Only the left and top margins pass through GetExX/GetExY; the right and bottom
+            // Only the left and top margins pass through ScaleHorizontal/ScaleVertical; the right and bottom
             // margins are used as given.
             mygridTit.Margin = new Thickness(SclLftMrg, SclTpMrg, lcl_pgertmrg, lcl_pgebtmrg);
             mygridTit.Width = wth * WidthScale;
@@ -113,8 +113,8 @@ namespace Horoscope
             txti = new TextBlock();
             txti.FontSize = TitleFontSize2;
             txti.FontFamily = Fonts.TextFamily06;
-            txti.FontWeight = GetFontWt(Fonts.TextStyle06);
-            txti.FontStyle = GetFontStly(Fonts.TextStyle06);
+            txti.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txti.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txti.HorizontalAlignment = HorizontalAlignment.Center;
             txti.VerticalAlignment = VerticalAlignment.Center;
 
@@ -152,8 +152,8 @@ namespace Horoscope
 
                 txti.FontSize = HeaderFontSize;
                 txti.FontFamily = Fonts.TextFamily08;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle08);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle08);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -178,8 +178,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txti.FontSize = LabelFontSize;
                 txti.FontFamily = Fonts.TextFamily03;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle03);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle03);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, 0);
                 txti.HorizontalAlignment = HorizontalAlignment.Left;
@@ -206,8 +206,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -227,8 +227,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -245,8 +245,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -262,8 +262,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -279,8 +279,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -296,8 +296,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -315,8 +315,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -332,8 +332,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -349,8 +349,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -366,8 +366,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -383,8 +383,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -400,8 +400,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -417,8 +417,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -434,8 +434,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -451,8 +451,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -468,8 +468,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -485,8 +485,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -502,8 +502,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -519,8 +519,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -536,8 +536,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -553,8 +553,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -570,8 +570,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -589,8 +589,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -606,8 +606,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
@@ -624,8 +624,8 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
-                txti.FontStyle = GetFontStly(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;

@@ -26,7 +26,7 @@ namespace Horoscope
             double sMargin = bottomMargin;
 
             BaseOffset = 0;
-            SetSpace(chartWidth, chartHeight);
+            ComputeScale(chartWidth, chartHeight);
             double lLeft = PageLeft(bMargin);
             double lTop = PageTop(topMargin);
             double vK;
@@ -172,7 +172,7 @@ namespace Horoscope
             imgRow++;
             for (int i = 0; i < Latitudes.Length; i++)
             {
-                ctrPeF = new TextBlock(); ctrPeF.FontSize = HeaderFontSize; ctrPeF.FontFamily = Fonts.TextFamily08; ctrPeF.FontWeight = sMFC(Fonts.TextStyle08); ctrPeF.FontStyle = sMFS(Fonts.TextStyle08);
+                ctrPeF = new TextBlock(); ctrPeF.FontSize = HeaderFontSize; ctrPeF.FontFamily = Fonts.TextFamily08; ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle08); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(ctrPeF, imgRow);
                 // The last header moves one column left, spans two columns and is right-aligned,
                 // so it ends at the right edge of the last column it covers. The degree header in
@@ -210,7 +210,7 @@ namespace Horoscope
                 imgMrNorth.RowDefinitions.Add(new RowDefinition());
                 imgRow++;
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = LabelFontSize; ctrPeF.FontFamily = Fonts.TextFamily03;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle03); ctrPeF.FontStyle = sMFS(Fonts.TextStyle03);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle03); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 0);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
@@ -221,7 +221,7 @@ namespace Horoscope
                 ctrPeF.Text = PlanetNames2[i];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 1);
@@ -234,7 +234,7 @@ namespace Horoscope
                 ctrPeF.Text = RetroNames[(int)GlobalFunction.ActiveSet.Retro[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 2);
@@ -245,7 +245,7 @@ namespace Horoscope
                 ctrPeF.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 4);
@@ -262,7 +262,7 @@ namespace Horoscope
                 // fills column 3.
                 calcHelper.FormatHourMinuteSecondRound(aktIs[i], out bN);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 3);
@@ -273,7 +273,7 @@ namespace Horoscope
                 ctrPeF.Text = bN;
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 5);
@@ -285,7 +285,7 @@ namespace Horoscope
                 ctrPeF.Text = NakshatraNames3[aktL[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 6);
@@ -297,7 +297,7 @@ namespace Horoscope
                 ctrPeF.Text = aktJ[i].ToString();
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 7);
@@ -311,7 +311,7 @@ namespace Horoscope
                 ctrPeF.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.NakshatraLord[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 8);
@@ -323,7 +323,7 @@ namespace Horoscope
                 ctrPeF.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.SubLord[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 9);
@@ -342,7 +342,7 @@ namespace Horoscope
                 if (i > 0 && i < 8)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 10);
@@ -359,7 +359,7 @@ namespace Horoscope
                 else if (i == 0)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 10);
@@ -377,7 +377,7 @@ namespace Horoscope
                 if (i > 0 && i < 10)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 12);
@@ -391,7 +391,7 @@ namespace Horoscope
                
                     imgMrNorth.Children.Add(ctrPeF);
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 11);
@@ -412,7 +412,7 @@ namespace Horoscope
                 if (i < 8)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = GetFontWeight(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 13);

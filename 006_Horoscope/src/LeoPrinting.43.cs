@@ -22,7 +22,7 @@ namespace Horoscope
             double mrgBottom = mrgTop;
 
             BaseOffset = 0;
-            CalcWidthConf(Width, Height);
+            ComputeScale(Width, Height);
             double xxpos = CalcXPos(Lpos);
             double yypos = CalcYPos(mrgLeft);
 

@@ -250,10 +250,10 @@ namespace Horoscope
             double mrgn_btm = mgBtm;
             BaseOffset = 0;
 
-            this.Calc_Scale_Factors_Alt(PaperRep_Width, PaperRep_Height);
+            this.ComputeScale(PaperRep_Width, PaperRep_Height);
 
-            double mrgin_lft = get_Global_Scaled_width_Alt(mrgn_lft);
-            double mrgin_tp = get_Global_Scaled_height_Alt(mgTp);
+            double mrgin_lft = ScaleHorizontal(mrgn_lft);
+            double mrgin_tp = ScaleVertical(mgTp);
 
             this.ContentPanel = new System.Windows.Controls.StackPanel();
 
@@ -319,10 +319,10 @@ namespace Horoscope
             double mrgn_btm = mgBtm;
             BaseOffset = 0;
 
-            this.Calc_Scale_Factors(PaperRep_Width, PaperRep_Height);
+            this.ComputeScale(PaperRep_Width, PaperRep_Height);
 
-            double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
-            double mrgin_tp = get_Global_Scaled_height(mgTp);
+            double mrgin_lft = ScaleHorizontal(mrgn_lft);
+            double mrgin_tp = ScaleVertical(mgTp);
 
             this.ContentPanel = new System.Windows.Controls.StackPanel();
 
@@ -380,10 +380,10 @@ namespace Horoscope
             double mrgn_btm = mgBtm;
             BaseOffset = 0;
 
-            this.Calc_Scale_Factors(PaperRep_Width, PaperRep_Height);
+            this.ComputeScale(PaperRep_Width, PaperRep_Height);
 
-            double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
-            double mrgin_tp = get_Global_Scaled_height(0);
+            double mrgin_lft = ScaleHorizontal(mrgn_lft);
+            double mrgin_tp = ScaleVertical(0);
 
             this.ContentPanel = new System.Windows.Controls.StackPanel();
 
@@ -911,7 +911,7 @@ namespace Horoscope
             double mrgn_btm = mgBtm;
             BaseOffset = 0;
 
-            this.Calc_Scale_Factors_Title(PaperRep_Width, PaperRep_Height);
+            this.ComputeScale(PaperRep_Width, PaperRep_Height);
 
             double titleScale = ScaleX;
             // The title scale is limited to the writable-height fraction and then moved halfway
@@ -923,8 +923,8 @@ namespace Horoscope
             titleScale = (titleScale + 1) / 2;
             TitleFontSize = (int)((baseTitleFontSize + Padding) * titleScale);
 
-            double mrgin_lft = get_Global_Scaled_width(mrgn_lft + moveHeadingX);
-            double mrgin_tp = get_Global_Scaled_height(mgTp + moveHeadingY);
+            double mrgin_lft = ScaleHorizontal(mrgn_lft + moveHeadingX);
+            double mrgin_tp = ScaleVertical(mgTp + moveHeadingY);
 
             StackPanel titlePanel = new StackPanel();
             titlePanel.Width = PaperRep_Width * WidthScale;

@@ -22,7 +22,7 @@ namespace Horoscope
         private void BuildYogaKarakasGrid(double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            AdjustPageSize(width, height);
+            ComputeScale(width, height);
 
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
@@ -423,7 +423,7 @@ namespace Horoscope
         {
             BaseOffset = 0;
 
-            AdjustPageSize(width, height);
+            ComputeScale(width, height);
 
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);

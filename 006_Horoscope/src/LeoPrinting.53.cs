@@ -17,8 +17,8 @@ namespace Horoscope
         {
             double l = left, rt = right, t = top, btm = bottom;
             BaseOffset = 0;
-            BoxDimension(r, b);
-            double x_x = BoxX(l), y_y = BoxY(t);
+            ComputeScale(r, b);
+            double x_x = ScaleHorizontal(l), y_y = ScaleVertical(t);
             double scale = ScaleX;
             // The scale is min(ScaleX, ScaleY), so fonts stop growing past ScaleY. For example,
             // with ScaleX 1.5 and ScaleY 1.2, a base of 10 plus a Padding of 2 gives (12 * 1.2)
@@ -58,7 +58,7 @@ namespace Horoscope
             u1Grd.RowDefinitions.Add(new RowDefinition());
             u1Grd.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewStr = new Viewbox();
-            // Only left and top go through BoxX/BoxY. Right and bottom are used raw as margins.
+            // Only left and top go through ScaleHorizontal/ScaleVertical. Right and bottom are used raw as margins.
             u1Grd.Margin = new Thickness(x_x, y_y, right, bottom);
             u1Grd.Width = r * WidthScale;
             u1Grd.Height = b * HeightScale;
@@ -285,8 +285,8 @@ namespace Horoscope
         {
             double l = left, rt = right, t = top, btm = bottom;
             BaseOffset = 0;
-            BoxDimension(r, b);
-            double x_x = BoxX(l), y_y = BoxY(t);
+            ComputeScale(r, b);
+            double x_x = ScaleHorizontal(l), y_y = ScaleVertical(t);
             // The scale is capped the same way as in BuildStandardChart: min(ScaleX, ScaleY),
             // truncated to int after multiplying.
             double scale = ScaleX;

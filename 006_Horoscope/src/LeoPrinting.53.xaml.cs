@@ -208,7 +208,7 @@ namespace Horoscope
             double MarginTop = 0, MarginBottom = 0, MarginLeft = 0, MarginRight = 0;
             Prediction prediction = new Prediction();
             BaseOffset = 0;
-            SetMinMarginSize(olHeight, olWidth);
+            ComputeScale(olHeight, olWidth);
             double left = GetLeftMargin(MarginLeft);
             double top = GetTopMargin(MarginTop);
 
@@ -350,7 +350,7 @@ namespace Horoscope
                 pagePanel.Margin = new Thickness(left, top, MarginBottom, MarginRight);
 
                 BaseOffset = 0;
-                SetMinMarginSize(olHeight, olWidth);
+                ComputeScale(olHeight, olWidth);
 
 
                 scale = ScaleX;

@@ -43,8 +43,8 @@ namespace Horoscope
             PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             PredictionBlock.FontFamily = Fonts.TextFamily11;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             int i1, i2, i4;
             string dispStr = "", val = "";
             string[] line, line2, line3, line4;
@@ -381,8 +381,8 @@ namespace Horoscope
             PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             PredictionBlock.FontFamily = Fonts.TextFamily11;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = Get_fntWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = Get_fntStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string s = "";
             string[] line;
             int j, k;
@@ -491,8 +491,8 @@ namespace Horoscope
                             txtBlock.Width = ContentPanel.Width;
                             txtBlock.FontSize = HeadingFontSize;
                             txtBlock.FontFamily = Fonts.TextFamily12;
-                            txtBlock.FontWeight = Get_fntWeight(Fonts.TextStyle12);
-                            txtBlock.FontStyle = Get_fntStyle(Fonts.TextStyle12);
+                            txtBlock.FontWeight = GetFontWeight(Fonts.TextStyle12);
+                            txtBlock.FontStyle = GetFontStyle(Fonts.TextStyle12);
 
                             txtBlock.LineHeight = LineSpacing * FontScale;
 

@@ -15,9 +15,9 @@ namespace Horoscope
             double d6 = right;
             double d7 = bottom;
             BaseOffset = 0;
-            PageSettings(width, height);
-            double d8 = ConvertWpfMillimeter(d5);
-            double d9 = ConvertWinMillimeter(top);
+            ComputeScale(width, height);
+            double d8 = ScaleHorizontal(d5);
+            double d9 = ScaleVertical(top);
             // Every font size is scaled by the smaller of ScaleX and ScaleY, so text never grows past
             // what the tighter direction allows.
             double smallValueAsIs = ScaleX;
@@ -372,9 +372,9 @@ namespace Horoscope
             double d6 = right;
             double d7 = bottom;
             BaseOffset = 0;
-            PageSettings(width, height);
-            double d8 = ConvertWpfMillimeter(d5);
-            double d9 = ConvertWinMillimeter(top);
+            ComputeScale(width, height);
+            double d8 = ScaleHorizontal(d5);
+            double d9 = ScaleVertical(top);
             double smallValueAsIs = ScaleX;
             if (ScaleX > ScaleY)
             {

@@ -12,7 +12,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         double rightEdge = right;
         double bottomEdge = bottom;
         BaseOffset = 0;
-        SetAspects(width, height);
+        ComputeScale(width, height);
         double leftMargin = ScaleHorizontal(leftEdge);
         double topMargin = ScaleVertical(top);
         double scale = ScaleX;
@@ -256,7 +256,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         double rightEdge = right;
         double bottomEdge = bottom;
         BaseOffset = 0;
-        SetAspects(width, height);
+        ComputeScale(width, height);
         double leftMargin = ScaleHorizontal(leftEdge);
         double topMargin = ScaleVertical(top);
         double scale = ScaleX;

@@ -114,8 +114,8 @@ namespace Horoscope
 			ucCanvas.RowDefinitions.Add(new RowDefinition());
 			RowCnt += 1;
 			tBlock = new TextBlock();
-			tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle06);
-			tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle06);
+			tBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			tBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			tBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			tBlock.VerticalAlignment = VerticalAlignment.Center;
 			Grid.SetRow(tBlock, RowCnt - 1);
@@ -172,8 +172,8 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tBlock.FontSize = LabelFontSize;
 				tBlock.FontFamily = Fonts.TextFamily03;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle03);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle03);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 0);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -198,8 +198,8 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tBlock.FontSize = HeaderFontSize;
 				tBlock.FontFamily = Fonts.TextFamily08;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle08);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle08);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
@@ -214,8 +214,8 @@ namespace Horoscope
 				tBlock.FontSize = CellFontSize;
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
@@ -229,8 +229,8 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontSize = CellFontSize;
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
@@ -244,8 +244,8 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontSize = CellFontSize;
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
@@ -402,8 +402,8 @@ namespace Horoscope
 				tBlock = new TextBlock();
 				tBlock.FontSize = LabelFontSize;
 				tBlock.FontFamily = Fonts.TextFamily03;
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle03);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle03);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 1);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -427,8 +427,8 @@ namespace Horoscope
 					tBlock.FontSize = SmallFontSize2;
 					tBlock.FontFamily = Fonts.TextFamily05;
 				}
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 0);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
@@ -566,8 +566,8 @@ namespace Horoscope
 					tBlock.FontSize = SmallFontSize2;
 					tBlock.FontFamily = Fonts.TextFamily05;
 				}
-				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 2);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Left;

@@ -22,9 +22,9 @@ namespace Horoscope {
             double pgHeight = marginTop;
             double Right = marginRight;
             BaseOffset = 0;
-            CreateBorders(contentWidth, contentHeight);
-            double pgLeft = getInX(pgWidth);
-            double pgTop = getInY(pgHeight);
+            ComputeScale(contentWidth, contentHeight);
+            double pgLeft = ScaleHorizontal(pgWidth);
+            double pgTop = ScaleVertical(pgHeight);
             // Take the smaller of the two page scales so text keeps its proportions and is not
             // stretched beyond the narrower direction.
             double scaleFact = (pgScaleY <= pgScaleX) ? pgScaleY : pgScaleX;
@@ -117,8 +117,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -137,8 +137,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -151,8 +151,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -166,8 +166,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -182,8 +182,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -196,8 +196,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -213,8 +213,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             textBlock.FontSize = LabelFontSize;
             textBlock.FontFamily = Fonts.TextFamily03;
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle03);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle03);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -226,8 +226,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,8 +240,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -256,8 +256,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -272,8 +272,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 4);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -290,8 +290,8 @@ namespace Horoscope {
             RowCount++;
 
             textBlock = new TextBlock();
-            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle01);
-            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle01);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 0);
             // The ruler line spans four columns so the label, separator and planet name stay on
@@ -403,8 +403,8 @@ namespace Horoscope {
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             double totalLines = 0.0;
             bool counterFlag = true;
             bool readdFlag = false;
@@ -470,8 +470,8 @@ namespace Horoscope {
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (int i = 0; i < splitTexts.Length; i++) {
                 intStr = splitTexts[i];
@@ -530,8 +530,8 @@ namespace Horoscope {
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = Get_FontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = Get_FontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             TextBlock spacer;
 
             for (int makeCount1 = 0; makeCount1 < 12; makeCount1++) {

@@ -25,9 +25,9 @@ namespace Horoscope
 			double LBP = BottomLeft;
 
 			BaseOffset = 0;
-			FontGraphTableHeader_Segoe(iWidth, iHeight);
-			double iLeft = GetAddPixiel_X(LTP);
-			double iTop = GetAddPixiel_Y(LBP);
+			ComputeScale(iWidth, iHeight);
+			double iLeft = ScaleHorizontal(LTP);
+			double iTop = ScaleVertical(LBP);
 			// The smaller of the two scale factors drives the font sizes. For example, with ScaleX
 			// 1.2 and ScaleY 0.9, OpSize is 0.9. If BaseSize + Padding were 11, SmallFontSize2 would
 			// be (int)9.9 = 9, since the cast truncates.
@@ -79,7 +79,7 @@ namespace Horoscope
 			Gride.RowDefinitions.Add(new RowDefinition());
 			Gride.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox VWB = new Viewbox();
-			// Only the left and top offsets go through GetAddPixiel_X/Y. TopRight and BottomRight
+			// Only the left and top offsets go through ScaleHorizontal/Y. TopRight and BottomRight
 			// are used as passed.
 			Gride.Margin = new Thickness(iLeft, iTop, RTP, BottomRight);
 			Gride.Width = iWidth * WidthScale;

@@ -20,10 +20,10 @@ namespace Horoscope {
             double marginTop;
             marginRight = right;
             marginBottom = bottom;
-            // SetPageArea runs after BaseOffset is reset and before ToPageLeft and ToPageTop, so
+            // ComputeScale runs after BaseOffset is reset and before ToPageLeft and ToPageTop, so
             // the margins are worked out against this section's area.
             BaseOffset = 0;
-            SetPageArea(width, height);
+            ComputeScale(width, height);
             marginLeft = ToPageLeft(left);
             marginTop = ToPageTop(top);
             double fontScale;

@@ -48,11 +48,11 @@ namespace Horoscope
             // BaseOffset is reset before the scale and position helpers run, so a value left by an
             // earlier page element does not move this one.
             BaseOffset = 0;
-            // Scales must be computed before GetTextX and GetTextY and before the font sizes,
+            // Scales must be computed before ScaleHorizontal and ScaleVertical and before the font sizes,
             // since those read HorizontalScale, VerticalScale, WidthScale and HeightScale.
             ComputeScales(width, height);
-            double textX = GetTextX(leftPos);
-            double textY = GetTextY(top);
+            double textX = ScaleHorizontal(leftPos);
+            double textY = ScaleVertical(top);
 
             // The smaller of the two scales is used so text fits both directions; for example,
             // horizontal 1.2 and vertical 0.8 give 0.8, and a base size of 10 becomes 8.
@@ -244,11 +244,9 @@ namespace Horoscope
             double bottomMargin = bottom;
 
             BaseOffset = 0;
-            // The centered helpers must be used together here; mixing them with GetTextX or
-            // GetTextY would place the block with the other layout's offsets.
-            ComputeCenteredScales(width, height);
-            double textX = GetCenteredTextX(leftPos);
-            double textY = GetCenteredTextY(top);
+            ComputeScale(width, height);
+            double textX = ScaleHorizontal(leftPos);
+            double textY = ScaleVertical(top);
 
             double fontScale = HorizontalScale;
             if (HorizontalScale > VerticalScale) fontScale = VerticalScale;
@@ -415,8 +413,8 @@ namespace Horoscope
 
             BaseOffset = 0;
             ComputeScales(width, height);
-            double textX = GetTextX(leftPos);
-            double textY = GetTextY(top);
+            double textX = ScaleHorizontal(leftPos);
+            double textY = ScaleVertical(top);
 
             double fontScale = HorizontalScale;
             if (HorizontalScale > VerticalScale) fontScale = VerticalScale;
@@ -496,9 +494,9 @@ namespace Horoscope
             double bottomMargin = bottom;
 
             BaseOffset = 0;
-            ComputeCenteredScales(width, height);
-            double textX = GetCenteredTextX(leftPos);
-            double textY = GetCenteredTextY(top);
+            ComputeScale(width, height);
+            double textX = ScaleHorizontal(leftPos);
+            double textY = ScaleVertical(top);
 
             double fontScale = HorizontalScale;
             if (HorizontalScale > VerticalScale) fontScale = VerticalScale;

@@ -14,7 +14,7 @@ namespace Horoscope
     {
         /// <summary>
         /// Builds the printed horary result sheet and appends it to Page. W and H are the page
-        /// size: they go to Set_Paper_Size_New and, scaled by lp and HeightScale, size the table.
+        /// size: they go to ComputeScale and, scaled by lp and HeightScale, size the table.
         /// The horary calculation runs inside this method through CallHoraryDetailed. As a side
         /// effect, the method stores the current question, houses and planets in
         /// GlobalFunction.ActiveSet. HouseSet and Global_HoroPlanet must be non-null and hold at
@@ -28,9 +28,9 @@ namespace Horoscope
             double In_Height = H;
             double In_Width = W;
             BaseOffset = 0;
-            Set_Paper_Size_New(In_Width, In_Height);
-            double wLeft = Convert_Unit(Left);
-            double wTop = Convert_Unit_Y(TopM);
+            ComputeScale(In_Width, In_Height);
+            double wLeft = ScaleHorizontal(Left);
+            double wTop = ScaleVertical(TopM);
             double lr = ScaleX;
             // lr is ScaleX capped at cpn. Font sizes stop growing past cpn, while the column
             // widths below still scale with the uncapped ScaleX. Example: with ScaleX
@@ -95,7 +95,7 @@ namespace Horoscope
             // HoraryPrintGrid in each direction independently, so the table's aspect ratio is not
             // kept.
             Viewbox BarImage = new Viewbox();
-            // The left and top margins go through Convert_Unit and Convert_Unit_Y. The right and
+            // The left and top margins go through ScaleHorizontal and ScaleVertical. The right and
             // bottom margins are used as received.
             HoraryPrintGrid.Margin = new Thickness(wLeft, wTop, Right, Bottom);
             HoraryPrintGrid.Width = In_Width * WidthScale;

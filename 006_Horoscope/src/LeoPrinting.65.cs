@@ -29,11 +29,11 @@ namespace Horoscope
             double ry = py;
             double z = sy;
             BaseOffset = 0;
-            // CheckPrintStyle runs before fSize, fSizeW and HeightScale are read below, so the
+            // ComputeScale runs before fSize, fSizeW and HeightScale are read below, so the
             // sizes it leaves behind are the ones used here.
-            CheckPrintStyle(w, h);
-            double x = XAdjust(a);
-            double y = YAdjust(ry);
+            ComputeScale(w, h);
+            double x = ScaleHorizontal(a);
+            double y = ScaleVertical(ry);
             double f = ScaleX;
             // The font scale is capped at max1 so text stops growing on large pages; the column
             // widths below still use the uncapped fSize. For example, with fSize 1.5 and max1 1.2,
@@ -100,7 +100,7 @@ namespace Horoscope
             TextBlock ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -114,7 +114,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -132,7 +132,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -146,7 +146,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -162,7 +162,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -187,14 +187,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The direction enum, mapped through DirectionLbl, is used as an index into the
             // localised DirectionLabelsFullNm list, so the list order must match those values.
@@ -209,7 +209,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -231,14 +231,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -250,7 +250,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -272,14 +272,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -291,7 +291,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -316,14 +316,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // Both correction rows take their unit from TimeUnitLabels[0].
             run1.Text = " " + TimeUnitLabels[0];
@@ -336,7 +336,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -358,14 +358,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + TimeUnitLabels[0];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -421,10 +421,10 @@ namespace Horoscope
                 }
             }
 
-            // BaseOffset is reset and CheckPrintStyle is run before any sizes are read, just as in
+            // BaseOffset is reset and ComputeScale is run before any sizes are read, just as in
             // BuildBirthPanel.
             BaseOffset = 0;
-            CheckPrintStyle(w, h);
+            ComputeScale(w, h);
             double fFactor = ScaleX;
             if (ScaleX > ScaleY)
                 fFactor = ScaleY;
@@ -432,8 +432,8 @@ namespace Horoscope
             // 1.2 = 19.2 gives 19.
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * fFactor);
             // Writes Muhurta Header onto the StackPanel
-            double x = XAdjust(a);
-            double y = YAdjust(ry);
+            double x = ScaleHorizontal(a);
+            double y = ScaleVertical(ry);
 
             StackPanel panel = new StackPanel();
             panel.Width = w * WidthScale;
@@ -456,7 +456,7 @@ namespace Horoscope
             TextBlock hdrtxt = new TextBlock();
             hdrtxt.FontSize = TitleFontSize2;
             hdrtxt.FontFamily = Fonts.TextFamily06;
-            hdrtxt.FontWeight = GetFontWt(Fonts.TextStyle06);
+            hdrtxt.FontWeight = GetFontWeight(Fonts.TextStyle06);
             hdrtxt.FontStyle = GetFontStyle(Fonts.TextStyle06);
             hdrtxt.HorizontalAlignment = HorizontalAlignment.Center;
             hdrtxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -16,10 +16,10 @@ namespace Horoscope
 
             double width3 = X, off_right = DivLineOffRight, off_bottom = DivLineOffBottom;
             BaseOffset = 0;
-            SetWandHandBorderSize(width, height);
+            ComputeScale(width, height);
 
-            double borderX = LeftAllignOne(width3);
-            double borderY = CalTopAlign(Y);
+            double borderX = ScaleHorizontal(width3);
+            double borderY = ScaleVertical(Y);
             // The smaller of the two scale factors is used for both fonts, so text fits the
             // tighter direction.
             double scale = ScaleX;

@@ -29,10 +29,10 @@ namespace Horoscope
             double x = left;
             double rightMargin = right;
             double bottomMargin = bottom;
-            // BaseOffset is cleared before PrepareLayout, so a value left by an earlier render is
+            // BaseOffset is cleared before ComputeScale, so a value left by an earlier render is
             // not carried into this panel.
             BaseOffset = 0;
-            PrepareLayout(width, height);
+            ComputeScale(width, height);
             // A negative AyanamsaIndex ends the method before anything is added to Page, so no
             // panel appears. The same check keeps AyanamsaNames[AyanamsaIndex] in a later row from
             // being read with a negative index.

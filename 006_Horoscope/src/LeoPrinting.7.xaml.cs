@@ -31,9 +31,9 @@ namespace Horoscope
             double RPos = r;
             double TPos = t;
             BaseOffset = 0;
-            CalcRefer(width, height);
-            double LaganPos = LeftCalc(LPos);
-            double TaganPos = TopCalc(TPos);
+            ComputeScale(width, height);
+            double LaganPos = ScaleHorizontal(LPos);
+            double TaganPos = ScaleVertical(TPos);
             // Fonts scale by the smaller of ScaleX and ScaleY so text fits both ways. For example,
             // ScaleX 1.2 and ScaleY 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
             // truncates it to 10.
@@ -349,8 +349,8 @@ namespace Horoscope
             TPgrid.Children.Add(vb);
             vb.Child = graphGrid;
             }
-            // The panel is positioned on Page only through TPgrid's margin, computed from LeftCalc
-            // and TopCalc of the given left and top values.
+            // The panel is positioned on Page only through TPgrid's margin, computed from ScaleHorizontal
+            // and ScaleVertical of the given left and top values.
             Page.Children.Add(TPgrid);
         }
 
@@ -366,9 +366,9 @@ namespace Horoscope
             double RPos = r;
             double TPos = t;
             BaseOffset = 0;
-            CalcRefer(width, height);
-            double LaganPos = LeftCalc(LPos);
-            double TaganPos = TopCalc(TPos);
+            ComputeScale(width, height);
+            double LaganPos = ScaleHorizontal(LPos);
+            double TaganPos = ScaleVertical(TPos);
             // Fonts scale by the smaller of ScaleX and ScaleY, as in BuildDegreeTable; the int casts
             // truncate.
             double atq = ScaleX;
@@ -456,8 +456,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = HeaderFontSize;
                 txBl.FontFamily = Fonts.TextFamily08;
-                txBl.FontWeight = getFontWeight(Fonts.TextStyle08);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle08);
+                txBl.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, j);
                 // Column 4 holds the degree values, which are centred, so its header is centred to
@@ -489,8 +489,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = LabelFontSize;
                 txBl.FontFamily = Fonts.TextFamily03;
-                txBl.FontWeight = getFontWeight(Fonts.TextStyle03);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle03);
+                txBl.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 0);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
@@ -503,8 +503,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 1);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
@@ -517,8 +517,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 2);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
@@ -531,8 +531,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 3);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
@@ -547,8 +547,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = CellFontSize;
                 txBl.FontFamily = Fonts.TextFamily25;
-                  txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
+                  txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 4);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;

@@ -20,7 +20,7 @@ namespace Horoscope
         {
             double X = r; double Y = s; double Z = t;
             BaseOffset = 0;
-            PageBorder(u, v);
+            ComputeScale(u, v);
             double Setleft = GetLeft(X);
             double Settop = GetTop(q);
             // Fonts use the smaller of the two scale factors, while column widths below use ScaleX
@@ -38,7 +38,7 @@ namespace Horoscope
             DallaRa.LalKitab lk = new DallaRa.LalKitab();
             byte[] reto = null, deg = null, img, not, let, ent;
             // In MixMode the table is drawn only when LeoStarEvaluationData returns true; a false
-            // result or any exception returns with nothing added. PageBorder has already run by
+            // result or any exception returns with nothing added. ComputeScale has already run by
             // then, so the page keeps its frame without the table.
             if (GlobalState.CalculationMode == "MixMode")
             {
@@ -122,8 +122,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 0);
@@ -135,8 +135,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 2);
@@ -148,8 +148,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 3);
@@ -161,8 +161,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 4);
@@ -180,8 +180,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 5);
@@ -192,8 +192,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 6);
@@ -204,8 +204,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 7);
@@ -216,8 +216,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 8);
@@ -239,8 +239,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = LabelFontSize;
                 TextBlockTitle.FontFamily = Fonts.TextFamily03;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle03);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle03);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 0);
@@ -252,8 +252,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 1);
@@ -265,8 +265,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 2);
@@ -285,8 +285,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = CellFontSize;
                 TextBlockTitle.FontFamily = Fonts.TextFamily25;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 3);
@@ -298,8 +298,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 4);
@@ -315,8 +315,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 5);
@@ -329,8 +329,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 6);
@@ -343,8 +343,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 7);
@@ -359,8 +359,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 8);

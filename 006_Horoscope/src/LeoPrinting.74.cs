@@ -29,7 +29,7 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            PreparePageSize(w, h);
+            ComputeScale(w, h);
             double tableleft = GetTableLeft(left);
             double tabletop = GetTableTop(insp);
             // ps is the smaller of the two scale factors. Using it keeps the font sizes from
@@ -1652,7 +1652,7 @@ namespace Horoscope
             // The second page is prepared with the same size and margins as the first.
             StartPage();
             BaseOffset = 0;
-            PreparePageSize(w, h);
+            ComputeScale(w, h);
             outergrid = new Grid();
             outergrid.RowDefinitions.Add(new RowDefinition());
             outergrid.ColumnDefinitions.Add(new ColumnDefinition());

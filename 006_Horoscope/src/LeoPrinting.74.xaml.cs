@@ -26,7 +26,7 @@ namespace Horoscope
 
 			BaseOffset = 0;
 
-			SetCenterAdjust(mlWidth, mlHeight);
+			ComputeScale(mlWidth, mlHeight);
 
 			double marginleft = GetLeftMargin(newleft);
 			double margintop = GetTopMargin(grdTop);
@@ -92,7 +92,7 @@ namespace Horoscope
 			mlgridouter.ColumnDefinitions.Add(mlgridouterColumn);
 			Viewbox mlviewbox = new Viewbox();
 
-			// Left and top go through the margin helpers, after SetCenterAdjust has run, while
+			// Left and top go through the margin helpers, after ComputeScale has run, while
 			// right and bottom are passed through unchanged.
 			mlgridouter.Margin = new System.Windows.Thickness(marginleft, margintop, newright, newbottom);
 			mlgridouter.Width = mlWidth * WidthScale;
@@ -125,8 +125,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -141,8 +141,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -157,8 +157,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -174,8 +174,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -202,8 +202,8 @@ namespace Horoscope
 				{
 					FontSize = LabelFontSize,
 					FontFamily = Fonts.TextFamily03,
-					FontWeight = fnGetFontW(Fonts.TextStyle03),
-					FontStyle = fnGetFontS(Fonts.TextStyle03),
+					FontWeight = GetFontWeight(Fonts.TextStyle03),
+					FontStyle = GetFontStyle(Fonts.TextStyle03),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -220,8 +220,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -238,8 +238,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -262,8 +262,8 @@ namespace Horoscope
 				{
 					FontSize = CellFontSize,
 					FontFamily = Fonts.TextFamily25,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -280,8 +280,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -335,7 +335,7 @@ namespace Horoscope
 
 			BaseOffset = 0;
 
-			SetCenterAdjust(mlWidth, mlHeight);
+			ComputeScale(mlWidth, mlHeight);
 
 			double marginleft = GetLeftMargin(newleft);
 			double margintop = GetTopMargin(grdTop);
@@ -423,8 +423,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 
@@ -448,8 +448,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 
@@ -465,8 +465,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -481,8 +481,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -497,8 +497,8 @@ namespace Horoscope
 			{
 				FontSize = HeaderFontSize,
 				FontFamily = Fonts.TextFamily08,
-				FontWeight = fnGetFontW(Fonts.TextStyle08),
-				FontStyle = fnGetFontS(Fonts.TextStyle08),
+				FontWeight = GetFontWeight(Fonts.TextStyle08),
+				FontStyle = GetFontStyle(Fonts.TextStyle08),
 				Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
 			};
 			Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -524,8 +524,8 @@ namespace Horoscope
 				{
 					FontSize = LabelFontSize,
 					FontFamily = Fonts.TextFamily03,
-					FontWeight = fnGetFontW(Fonts.TextStyle03),
-					FontStyle = fnGetFontS(Fonts.TextStyle03),
+					FontWeight = GetFontWeight(Fonts.TextStyle03),
+					FontStyle = GetFontStyle(Fonts.TextStyle03),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -548,8 +548,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -570,8 +570,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -591,8 +591,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);
@@ -616,8 +616,8 @@ namespace Horoscope
 				{
 					FontSize = SmallFontSize2,
 					FontFamily = Fonts.TextFamily05,
-					FontWeight = fnGetFontW(Fonts.TextStyle05),
-					FontStyle = fnGetFontS(Fonts.TextStyle05),
+					FontWeight = GetFontWeight(Fonts.TextStyle05),
+					FontStyle = GetFontStyle(Fonts.TextStyle05),
 					Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
 				};
 				Grid.SetRow(mlTxtBlock, mlsetrow);

@@ -24,8 +24,8 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			GetProp(meW, meH);
-			double top = GtopW(Dxb), lef = GleftH(p);
+			ComputeScale(meW, meH);
+			double top = ScaleHorizontal(Dxb), lef = ScaleHorizontal(p);
 			// Font sizes use the smaller of limp and limp2, while column widths below use limp
 			// alone. The two scale factors can differ, so text and columns do not always scale
 			// together.
@@ -87,8 +87,8 @@ namespace Horoscope
 			gr00.ColumnDefinitions.Add(clD1);
 			Viewbox vbg00 = new Viewbox();
 
-			// Thickness takes its values as left, top, right, bottom. GtopW(b) therefore becomes
-			// the left offset and GleftH(p) the top offset.
+			// Thickness takes its values as left, top, right, bottom. ScaleHorizontal(b) therefore becomes
+			// the left offset and ScaleHorizontal(p) the top offset.
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
 			gr00.Width = meW * WidthScale;
@@ -261,8 +261,8 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			GetProp(meW, meH);
-			double top = GtopW(Dxb), lef = GleftH(p);
+			ComputeScale(meW, meH);
+			double top = ScaleHorizontal(Dxb), lef = ScaleHorizontal(p);
 			double limf = ScaleX;
 			if (ScaleX > ScaleY)
 				limf = ScaleY;
@@ -467,8 +467,8 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			GetProp(meW, meH);
-			double top = GtopW(Dxb), lef = GleftH(p);
+			ComputeScale(meW, meH);
+			double top = ScaleHorizontal(Dxb), lef = ScaleHorizontal(p);
 			double limf = ScaleX;
 			if (ScaleX > ScaleY)
 				limf = ScaleY;

@@ -28,7 +28,7 @@ namespace Horoscope
                 return;
             }
             StartPage();
-            PreparePageArea(ElHeight, ElWidth);
+            ComputeScale(ElHeight, ElWidth);
             // The offset is reset before the page area is laid out for this report.
             BaseOffset = 0;
             double left = ToPageX(marginLeft);
@@ -1323,7 +1323,7 @@ namespace Horoscope
             // Page two starts a fresh page with the same margins and size as page one.
             StartPage();
             this.BaseOffset = 0;
-            PreparePageArea(ElHeight, ElWidth);
+            ComputeScale(ElHeight, ElWidth);
             TabPrint = new Grid();
             TabPrint.RowDefinitions.Add(new RowDefinition());
             TabPrint.ColumnDefinitions.Add(new ColumnDefinition());

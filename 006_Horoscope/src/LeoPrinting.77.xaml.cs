@@ -19,13 +19,13 @@ namespace Horoscope
         /// </summary>
         private void AddChartCell(byte house, byte ast, int BoxNumber, double BoundedWidth, double CNT_Width, double BoundedHeight, double CNT_Height, double DRAW_WIDTH, double DRAW_HEIGHT)
         {
-            // BaseOffset is reset before ChkForShrinking and the start-position helpers run, so a
+            // BaseOffset is reset before ComputeScale and the start-position helpers run, so a
             // value left by an earlier panel does not carry over.
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             // The font is scaled by the larger of the two axis scales. With WidthScale 0.8 and
             // HeightScale 1.2, the quotient is 1.2.
             double calcquotient = WidthScale;
@@ -59,8 +59,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = FcConvFontWeights(Fonts.TextStyle13);
-            tx.FontStyle = FcConvFontStyle(Fonts.TextStyle13);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle13);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -125,10 +125,10 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             double quotient = ScaleX;
             // Table fonts are capped at ScaleY, but the column widths on line 122 still
             // use the uncapped ScaleX. Large scales therefore widen the cells without
@@ -185,8 +185,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -197,8 +197,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 1);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -209,8 +209,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 2);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -221,8 +221,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 3);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -233,8 +233,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 4);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -254,8 +254,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = LabelFontSize;
                 xmtx.FontFamily = Fonts.TextFamily03;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle03);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle03);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -271,8 +271,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 1);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -287,8 +287,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 2);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -303,8 +303,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 3);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -322,8 +322,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 4);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -363,9 +363,9 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             // As in the planet table, the fonts are capped at ScaleY while the column
             // widths use the uncapped ScaleX.
             double calcquotient = ScaleX;
@@ -419,8 +419,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -438,8 +438,8 @@ namespace Horoscope
                 // The house numbers use the font family from TextFamily25 combined with the weight
                 // and style from TextStyle03.
                 xmtx.FontFamily = Fonts.TextFamily25;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle03);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle03);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, jj);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -452,8 +452,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
-            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -471,8 +471,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
-                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, jj);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;

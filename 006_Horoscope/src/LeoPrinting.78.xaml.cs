@@ -30,7 +30,7 @@ namespace Horoscope
             
             
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             double 
             
                 scaledLeft = ScaleHorizontal(leftMargin), 

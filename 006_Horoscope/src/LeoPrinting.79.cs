@@ -293,8 +293,8 @@ namespace Horoscope
 
 
             StartPage();
-            BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-            double iMarginLeft = ScaleHorizontal(iTop); double iMarginTop = TopMargin(right);
+            BaseOffset = 0; ComputeScale(width, height);
+            double iMarginLeft = ScaleHorizontal(iTop); double iMarginTop = ScaleVertical(right);
             scaledXrow = ScaleX;
             // The smaller of the two scales is used for fonts, so text fits in both directions.
             if (ScaleX > ScaleY)
@@ -817,10 +817,10 @@ namespace Horoscope
                                     iTop = top; iBottom = bottom; iLeft = left;
                                     // Fonts are recomputed after the new page is started, so they
                                     // follow the scale that holds once StartPage and
-                                    // AmtPrintMuhuratRpt have run.
+                                    // ComputeScale have run.
                                     StartPage();
-                                    BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-                                    iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
+                                    BaseOffset = 0; ComputeScale(width, height);
+                                    iMarginLeft = ScaleHorizontal(iTop); iMarginTop = ScaleVertical(right);
                                     scaledXrow = ScaleX;
                                     if (ScaleX > ScaleY)
                                         scaledXrow = ScaleY;
@@ -1375,8 +1375,8 @@ namespace Horoscope
 
                                 iTop = top; iBottom = bottom; iLeft = left;
                                 StartPage();
-                                BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-                                iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
+                                BaseOffset = 0; ComputeScale(width, height);
+                                iMarginLeft = ScaleHorizontal(iTop); iMarginTop = ScaleVertical(right);
                                 scaledXrow = ScaleX;
                                 if (ScaleX > ScaleY)
                                     scaledXrow = ScaleY;

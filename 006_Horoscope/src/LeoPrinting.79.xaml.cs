@@ -20,10 +20,10 @@ namespace Horoscope
             double NL = xNL, NR = xNR, CB = yCB, CT = yCT;
 
             BaseOffset = 0;
-            mSetPrintPageSize(xMP, yMP);
+            ComputeScale(xMP, yMP);
 
-            double mNL = mRscl(NL);
-            double mCT = mRscy(CT);
+            double mNL = ScaleHorizontal(NL);
+            double mCT = ScaleVertical(CT);
 
             // The font factor is capped at aMCSize, but the column widths above use the uncapped
             // aCSize. Past the cap the columns keep growing while the text does not.
@@ -101,8 +101,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TitleFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TitleFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TitleFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TitleFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TitleFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -119,8 +119,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TitleFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TitleFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TitleFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TitleFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TitleFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -158,8 +158,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.HeaderFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.HeaderFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.HeaderFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.HeaderFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.HeaderFontFormat);
                 // Headers 0 and 2 are pushed right by aLRMr. Headers 9 and 12 get a left margin
                 // and left alignment to line up with the left-aligned yearly sign and mansion
                 // cells.
@@ -210,8 +210,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -227,8 +227,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -243,8 +243,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -259,8 +259,8 @@ namespace Horoscope
 
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -272,8 +272,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -286,8 +286,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -299,8 +299,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -313,8 +313,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -326,8 +326,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -342,8 +342,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -355,8 +355,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -368,8 +368,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
@@ -382,8 +382,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -401,8 +401,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -414,8 +414,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -428,8 +428,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -442,8 +442,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -455,8 +455,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
@@ -469,8 +469,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -483,8 +483,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 6);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
@@ -497,8 +497,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 7);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -512,8 +512,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 9);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -527,8 +527,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 10);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -540,8 +540,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 11);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,8 +553,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 12);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -567,8 +567,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 8);
             txt.HorizontalAlignment = HorizontalAlignment.Center;

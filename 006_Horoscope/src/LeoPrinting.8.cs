@@ -32,12 +32,12 @@ namespace Horoscope
             double m2 = right;
             double m3 = bottom;
 
-            // BaseOffset is cleared before SetImageScale and the margin helpers run, so they see a
+            // BaseOffset is cleared before ComputeScale and the margin helpers run, so they see a
             // zero offset on every call.
             BaseOffset = 0;
-            SetImageScale(s, s2);
-            double Page_Marging_Left = getPageMarginLeft(m1);
-            double Page_Marging_Top = getPageMarginTop(top);
+            ComputeScale(s, s2);
+            double Page_Marging_Left = ScaleHorizontal(m1);
+            double Page_Marging_Top = ScaleVertical(top);
 
             // Font scale is the smaller of LETY and LETX, so text keeps its proportions when the
             // page is stretched more one way than the other. For example, LETY 1.2 and LETX 0.9
@@ -162,8 +162,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -222,8 +222,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -233,8 +233,8 @@ namespace Horoscope
             // the segments of DirectionLabelsFullNm.
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Latitude.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -248,8 +248,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -298,8 +298,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -307,8 +307,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Longitude.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -321,8 +321,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -373,8 +373,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -382,8 +382,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Zone.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -396,8 +396,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -452,8 +452,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -461,8 +461,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -474,8 +474,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -525,8 +525,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -534,8 +534,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -547,8 +547,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -607,8 +607,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -616,8 +616,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -629,8 +629,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -680,8 +680,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -689,8 +689,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -702,8 +702,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -753,8 +753,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -762,8 +762,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -775,8 +775,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
@@ -827,8 +827,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -836,8 +836,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -849,8 +849,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -899,8 +899,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -908,8 +908,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -921,8 +921,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -973,8 +973,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -982,8 +982,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -995,8 +995,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1030,8 +1030,8 @@ namespace Horoscope
             T1_TB = new TextBlock();
             // The half-year, hemisphere and season cells set weight and style on the TextBlock and
             // have no unit run. The name run carries only SmallFontSize2.
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
@@ -1063,8 +1063,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1095,8 +1095,8 @@ namespace Horoscope
             IDGrid.Children.Add(T1_TB);
 
             T1_TB = new TextBlock();
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
@@ -1128,8 +1128,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1160,8 +1160,8 @@ namespace Horoscope
             IDGrid.Children.Add(T1_TB);
 
             T1_TB = new TextBlock();
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
@@ -1193,8 +1193,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1250,8 +1250,8 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -1260,8 +1260,8 @@ namespace Horoscope
             // Rasi holds 1-based sign numbers, so 1 is subtracted to index SignNames.
             Run11.Text = " " + SignNames[LCGlb.ActiveSet.Rasi[1] - 1];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -1273,8 +1273,8 @@ namespace Horoscope
             T1_TB.FontSize = LabelFontSize;
             T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
-            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
+            T1_TB.FontWeight = GetFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = GetFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1327,15 +1327,15 @@ namespace Horoscope
             Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11); Run11 = new Run();
             Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + SignNames[LCGlb.ActiveSet.Rasi[0] - 1];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
-            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
+            Run11.FontWeight = GetFontWeight(Fonts.zbr);
+            Run11.FontStyle = GetFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);

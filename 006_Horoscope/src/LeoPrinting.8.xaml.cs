@@ -29,15 +29,15 @@ namespace Horoscope
             double Wid = ww;
             BaseOffset = 0;
 
-            Alignment_Calc(al, ah);
+            ComputeScale(al, ah);
 
-            double LX = Pixels(lsc);
+            double LX = ScaleHorizontal(lsc);
 
-            double RX = PixelsY(pp);
+            double RX = ScaleVertical(pp);
 
             // The text scale is the smaller of ScaleX and ScaleY, so the fonts fit the tighter of the
             // two directions. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9. Both are read only
-            // after Alignment_Calc(al, ah) has run.
+            // after ComputeScale(al, ah) has run.
             double tsc = ScaleX;
             if (ScaleX > ScaleY) { tsc = ScaleY; }
 
@@ -174,8 +174,8 @@ namespace Horoscope
 
                 twb.FontSize = HeaderFontSize;
                 twb.FontFamily = Fonts.TextFamily08;
-                twb.FontWeight = FontWght1(Fonts.TextStyle08);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle08);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, i);
@@ -202,8 +202,8 @@ namespace Horoscope
 
                 twb.FontSize = LabelFontSize;
                 twb.FontFamily = Fonts.TextFamily03;
-                twb.FontWeight = FontWght1(Fonts.TextStyle03);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle03);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 0);
@@ -221,8 +221,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 1);
@@ -241,8 +241,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 2);
@@ -259,8 +259,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 3);
@@ -281,8 +281,8 @@ namespace Horoscope
 
                 twb.FontSize = CellFontSize;
                 twb.FontFamily = Fonts.TextFamily25;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 4);
@@ -297,8 +297,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 5);
@@ -315,8 +315,8 @@ namespace Horoscope
 
                 twb.FontSize = CellFontSize;
                 twb.FontFamily = Fonts.TextFamily25;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 6);
@@ -331,8 +331,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 7);
@@ -351,8 +351,8 @@ namespace Horoscope
 
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
-                twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
+                twb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 8);

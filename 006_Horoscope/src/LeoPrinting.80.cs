@@ -404,7 +404,7 @@ namespace Horoscope
             double bottom = bottomMargin;
             StartPage();
             BaseOffset = 0;
-            FinalizeFont(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             double thickness = GetScaledLeft(left);
             double thickness1 = GetScaledTop(topMargin);
             double mgScale;
@@ -1115,7 +1115,7 @@ namespace Horoscope
                                     bottom = bottomMargin;
                                     StartPage();
                                     BaseOffset = 0;
-                                    FinalizeFont(pageWidth, pageHeight);
+                                    ComputeScale(pageWidth, pageHeight);
 
                                     thickness = GetScaledLeft(left);
                                     thickness1 = GetScaledTop(topMargin);
@@ -1894,7 +1894,7 @@ namespace Horoscope
                                 bottom = bottomMargin;
                                 StartPage();
                                 BaseOffset = 0;
-                                FinalizeFont(pageWidth, pageHeight);
+                                ComputeScale(pageWidth, pageHeight);
 
                                 thickness = GetScaledLeft(left);
                                 thickness1 = GetScaledTop(topMargin);

@@ -23,9 +23,9 @@ namespace Horoscope
             Double TempToY = ToY;
             BaseOffset = 0;
 
-            CalculateFontSize(inPageWidth, inPageHeight);
-            Double dLeft = PageSafe(TempLeft);
-            Double dTop = PageTopSafe(FromY);
+            ComputeScale(inPageWidth, inPageHeight);
+            Double dLeft = ScaleHorizontal(TempLeft);
+            Double dTop = ScaleVertical(FromY);
 
             // Fonts scale by the smaller of ScaleX and ScaleY so text fits in both directions. Column
             // widths below use ScaleX alone.
@@ -86,7 +86,7 @@ namespace Horoscope
             BoxGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
             Viewbox BoxPlanetData = new Viewbox();
-            // Only the left and top go through PageSafe and PageTopSafe. ToX and ToY are used
+            // Only the left and top go through ScaleHorizontal and ScaleVertical. ToX and ToY are used
             // unchanged as the right and bottom margins.
             BoxGrid.Margin = new Thickness(dLeft, dTop, TempRight, TempToY);
             BoxGrid.Width = inPageWidth * WidthScale;

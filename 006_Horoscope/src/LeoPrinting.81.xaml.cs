@@ -23,7 +23,7 @@ namespace Horoscope
       double num2 = mtop;
       double num3 = mbottom;
       this.BaseOffset = 0;
-      this.SetWH(_width, _height);
+      this.ComputeScale(_width, _height);
       double num4 = (double) this.GetX(num1);
       double num5 = (double) this.GetY(mright);
       // The font scale is the smaller of ScaleX and ScaleY, so text never exceeds either factor.
@@ -101,8 +101,8 @@ namespace Horoscope
       TextBlock child1 = new TextBlock();
       child1.FontSize = (double) this.TitleFontSize2;
       child1.FontFamily = this.Fonts.TextFamily06;
-      child1.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle06);
-      child1.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle06);
+      child1.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+      child1.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
       child1.HorizontalAlignment = HorizontalAlignment.Center;
       child1.VerticalAlignment = VerticalAlignment.Center;
       child1.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -128,8 +128,8 @@ namespace Horoscope
         TextBlock child2 = new TextBlock();
         child2.FontSize = (double) this.HeaderFontSize;
         child2.FontFamily = this.Fonts.TextFamily08;
-        child2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle08);
-        child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle08);
+        child2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+        child2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
         child2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -177,8 +177,8 @@ namespace Horoscope
         TextBlock child2 = new TextBlock();
         child2.FontSize = (double) this.LabelFontSize;
         child2.FontFamily = this.Fonts.TextFamily03;
-        child2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle03);
-        child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle03);
+        child2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+        child2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
         child2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -190,8 +190,8 @@ namespace Horoscope
         TextBlock textBlock1 = new TextBlock();
         textBlock1.FontSize = (double) this.SmallFontSize2;
         textBlock1.FontFamily = this.Fonts.TextFamily05;
-        textBlock1.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        textBlock1.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        textBlock1.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        textBlock1.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         textBlock1.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock1.VerticalAlignment = VerticalAlignment.Center;
         textBlock1.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -203,8 +203,8 @@ namespace Horoscope
         TextBlock textBlock2 = new TextBlock();
         textBlock2.FontSize = (double) this.SmallFontSize2;
         textBlock2.FontFamily = this.Fonts.TextFamily05;
-        textBlock2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        textBlock2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        textBlock2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        textBlock2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock2.VerticalAlignment = VerticalAlignment.Center;
         textBlock2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -218,8 +218,8 @@ namespace Horoscope
         TextBlock child3 = new TextBlock();
         child3.FontSize = (double) this.CellFontSize;
         child3.FontFamily = this.Fonts.TextFamily25;
-        child3.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        child3.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        child3.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        child3.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         child3.HorizontalAlignment = HorizontalAlignment.Left;
         child3.VerticalAlignment = VerticalAlignment.Center;
         child3.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -231,8 +231,8 @@ namespace Horoscope
         TextBlock child4 = new TextBlock();
         child4.FontSize = (double) this.CellFontSize;
         child4.FontFamily = this.Fonts.TextFamily25;
-        child4.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        child4.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        child4.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        child4.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         child4.HorizontalAlignment = HorizontalAlignment.Left;
         child4.VerticalAlignment = VerticalAlignment.Center;
         child4.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -244,8 +244,8 @@ namespace Horoscope
         TextBlock child5 = new TextBlock();
         child5.FontSize = (double) this.SmallFontSize2;
         child5.FontFamily = this.Fonts.TextFamily05;
-        child5.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        child5.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        child5.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        child5.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         child5.HorizontalAlignment = HorizontalAlignment.Left;
         child5.VerticalAlignment = VerticalAlignment.Center;
         child5.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -257,8 +257,8 @@ namespace Horoscope
         TextBlock child6 = new TextBlock();
         child6.FontSize = (double) this.SmallFontSize2;
         child6.FontFamily = this.Fonts.TextFamily05;
-        child6.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-        child6.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+        child6.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        child6.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         child6.HorizontalAlignment = HorizontalAlignment.Left;
         child6.VerticalAlignment = VerticalAlignment.Center;
         child6.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
@@ -274,8 +274,8 @@ namespace Horoscope
       child7.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.DegreeColor);
       child7.FontSize = (double) this.LabelFontSize;
       child7.FontFamily = this.Fonts.TextFamily03;
-      child7.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle03);
-      child7.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle03);
+      child7.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+      child7.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
       Grid.SetRow((UIElement) child7, newRow);
       Grid.SetColumn((UIElement) child7, 0);
       child7.HorizontalAlignment = HorizontalAlignment.Left;
@@ -287,8 +287,8 @@ namespace Horoscope
       child8.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child8.FontSize = (double) this.SmallFontSize2;
       child8.FontFamily = this.Fonts.TextFamily05;
-      child8.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child8.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child8.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child8.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child8, newRow);
       Grid.SetColumn((UIElement) child8, 1);
       child8.HorizontalAlignment = HorizontalAlignment.Left;
@@ -301,8 +301,8 @@ namespace Horoscope
       child9.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child9.FontSize = (double) this.SmallFontSize2;
       child9.FontFamily = this.Fonts.TextFamily05;
-      child9.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child9.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child9.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child9.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child9, newRow);
       Grid.SetColumn((UIElement) child9, 2);
       child9.HorizontalAlignment = HorizontalAlignment.Left;
@@ -316,8 +316,8 @@ namespace Horoscope
       child10.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child10.FontSize = (double) this.CellFontSize;
       child10.FontFamily = this.Fonts.TextFamily25;
-      child10.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child10.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child10.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child10.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child10, newRow);
       Grid.SetColumn((UIElement) child10, 3);
       child10.HorizontalAlignment = HorizontalAlignment.Left;
@@ -329,8 +329,8 @@ namespace Horoscope
       child11.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child11.FontSize = (double) this.CellFontSize;
       child11.FontFamily = this.Fonts.TextFamily25;
-      child11.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child11.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child11.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child11.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child11, newRow);
       Grid.SetColumn((UIElement) child11, 4);
       child11.HorizontalAlignment = HorizontalAlignment.Left;
@@ -342,8 +342,8 @@ namespace Horoscope
       child12.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child12.FontSize = (double) this.SmallFontSize2;
       child12.FontFamily = this.Fonts.TextFamily05;
-      child12.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child12.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child12.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child12.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child12, newRow);
       Grid.SetColumn((UIElement) child12, 5);
       child12.HorizontalAlignment = HorizontalAlignment.Left;
@@ -355,8 +355,8 @@ namespace Horoscope
       child13.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child13.FontSize = (double) this.SmallFontSize2;
       child13.FontFamily = this.Fonts.TextFamily05;
-      child13.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
-      child13.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
+      child13.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+      child13.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child13, newRow);
       Grid.SetColumn((UIElement) child13, 6);
       child13.HorizontalAlignment = HorizontalAlignment.Left;

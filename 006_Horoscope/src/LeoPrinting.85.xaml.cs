@@ -21,7 +21,7 @@ namespace Horoscope {
         /// <summary>
         /// Builds the number-name table as a Grid sized to the page, wraps it in a Border and a
         /// filling Viewbox, and returns an outer one-cell Grid that holds them. The result depends
-        /// on the scale fields that ApplyPageSize, ApplyPageMode and ApplyLeftMargin set on this
+        /// on the scale fields that ApplyPageSize, ScaleHorizontal and ScaleVertical set on this
         /// instance, so it is not safe to build two tables at once on the same control. prto and
         /// prrm are taken but not read here.
         /// </summary>
@@ -34,8 +34,8 @@ namespace Horoscope {
             // are read below. Calling these three setup steps in a different order would size the
             // table from stale scales.
             ApplyPageSize(width, height);
-            ApplyPageMode(multi);
-            ApplyLeftMargin(prlm);
+            ScaleHorizontal(multi);
+            ScaleVertical(prlm);
             // rozm is the smaller of the column and row scales, so text grows only as far as the
             // tighter direction allows. For example, with ColumnScale 1.2 and RowScale 0.8, all
             // three font sizes use 0.8.

@@ -401,8 +401,8 @@ namespace Horoscope
 
             BaseOffset = 0;
             SetPageScale(iSourceW, iSourceH);
-            double PictureX = GetXAxis(LeftMargin);
-            double PictureY = GetYAxis(iSetMarginvR);
+            double PictureX = ScaleHorizontal(LeftMargin);
+            double PictureY = ScaleVertical(iSetMarginvR);
             double lScale = ScaleX;
 
             // The scale is capped at ScaleY so that fonts stop growing on large page sizes.
@@ -475,8 +475,8 @@ namespace Horoscope
 
             BaseOffset = 0;
             SetPageScale(iSourceW, iSourceH);
-            double PictureX = GetXAxis(LeftMargin);
-            double PictureY = GetYAxis(iSetMarginvR);
+            double PictureX = ScaleHorizontal(LeftMargin);
+            double PictureY = ScaleVertical(iSetMarginvR);
             double lScale = ScaleX;
 
             if (ScaleX > ScaleY)

@@ -21,11 +21,11 @@ namespace Horoscope
 			double blc;
 
 			StartPage();
-			dwCaculatePunchTa(width, height);
+			ComputeScale(width, height);
 
 			BaseOffset = 0;
-			leftOffset = dwGetFromLeft(leftEdge);
-			rw = dwGetFromTop(top);
+			leftOffset = ScaleHorizontal(leftEdge);
+			rw = ScaleVertical(top);
 			// Fonts scale by the smaller of the column factor (fa_divide) and the row factor
 			// (hmCls_fs). For example, 1.2 and 0.9 give 0.9, so BaseSize + Padding of 10 becomes
 			// 9. The int cast truncates, so 9.5 also becomes 9.

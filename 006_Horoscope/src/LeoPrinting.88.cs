@@ -22,12 +22,12 @@ namespace Horoscope
             double X = AX;
             double Y = AY;
             double Y1 = AY1;
-            GtWeight(aWidth, aHeight);
+            ComputeScale(aWidth, aHeight);
             // BaseOffset is reset before any layout, so earlier pages leave nothing behind.
             BaseOffset = 0;
 
-            double hMargin = GetMultiW(X);
-            double vMargin = GetMultiH(AX1);
+            double hMargin = ScaleHorizontal(X);
+            double vMargin = ScaleVertical(AX1);
             // The font scale is the smaller of ScaleX and ScaleY. This keeps text from
             // outgrowing the row heights, which scale by ScaleY. For example, ScaleX 1.2 and
             // ScaleY 1.0 give vF 1.0.
@@ -95,7 +95,7 @@ namespace Horoscope
 
             Viewbox vRptGrid = new Viewbox();
 
-            // Left and top margins are scaled by GetMultiW and GetMultiH. Right and bottom come
+            // Left and top margins are scaled by ScaleHorizontal and ScaleVertical. Right and bottom come
             // straight from the AY and AY1 arguments.
             RptGrid.Margin = new Thickness(hMargin, vMargin, Y, Y1);
             RptGrid.Width = (double)(aWidth) * WidthScale;

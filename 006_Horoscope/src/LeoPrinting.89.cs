@@ -17,7 +17,7 @@ namespace Horoscope
             double leftMargin = left;
             double rightMargin = right;
             double bottomMargin = bottom;
-            SetPageArea(width, height);
+            ComputeScale(width, height);
 
             BaseOffset = 0;
 

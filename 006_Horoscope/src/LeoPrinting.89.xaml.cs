@@ -19,7 +19,7 @@ namespace Horoscope
         /// <summary>
         /// Builds the birth details table and adds it to Page. left and top are converted to page
         /// coordinates, while right and bottom go into the container margin as given. width and
-        /// height feed SetupPageLayout and, multiplied by WidthScale and HeightScale, the size of
+        /// height feed ComputeScale and, multiplied by WidthScale and HeightScale, the size of
         /// both the container and the table. When AvakhadaIndex is negative nothing is added to
         /// Page, although BaseOffset and the page layout have already been reset.
         /// </summary>
@@ -29,10 +29,10 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
 
-            // BaseOffset is cleared before SetupPageLayout runs, and it stays cleared even if the
+            // BaseOffset is cleared before ComputeScale runs, and it stays cleared even if the
             // method returns at the AvakhadaIndex check.
             BaseOffset = 0;
-            SetupPageLayout(width, height);
+            ComputeScale(width, height);
 
             // This check also guards the AvakhadaNames lookup in the second-to-last row, which
             // would otherwise be indexed with a negative value.

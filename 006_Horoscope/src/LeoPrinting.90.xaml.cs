@@ -20,20 +20,20 @@ namespace Horoscope
             double rightMargin = rightOffset;
             double bottomMargin = bottomOffset;
 
-            // BaseOffset is reset before DataRowToModelData runs, so that call starts from zero
+            // BaseOffset is reset before ComputeScale runs, so that call starts from zero
             // each time this block is built.
             BaseOffset = 0;
-            DataRowToModelData(width, height);
+            ComputeScale(width, height);
 
-            // LagnaIndex is tested only after DataRowToModelData has run. A negative value leaves
+            // LagnaIndex is tested only after ComputeScale has run. A negative value leaves
             // the method before anything is added to Page, and it keeps the GrahaName lookup in
             // the ascendant row from getting a negative index. Only the lower bound is checked.
             if (LagnaIndex < 0)
             {
                 return;
             }
-            double marginX = getMarginX(leftMargin);
-            double marginY = getMarginY(topOffset);
+            double marginX = ScaleHorizontal(leftMargin);
+            double marginY = ScaleVertical(topOffset);
 
             // The scale factor is capped at switchRemarkCount, and the fonts below then truncate
             // to whole points. Example: switchRemarks 1.5, switchRemarkCount 1.2, BaseSize 10 and

@@ -18,7 +18,7 @@ namespace Horoscope
             double lcX = x, lcY = y, lcF = f;
             StartPage();
             BaseOffset = 0;
-            PrepareArea(Usableawidth, UsableAHeight);
+            ComputeScale(Usableawidth, UsableAHeight);
             double left = ScaleLeft(lcX);
             double top = ScaleTop(z);
             // Uses the smaller of ScaleX and ScaleY so that the fonts fit both scale directions.

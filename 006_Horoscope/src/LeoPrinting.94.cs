@@ -60,9 +60,9 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            setIniSize(widthMM, heightMM);
-            double x_left = setPrintX(l_left);
-            double y_top = setPrintY(top);
+            ComputeScale(widthMM, heightMM);
+            double x_left = ScaleHorizontal(l_left);
+            double y_top = ScaleVertical(top);
             // Font sizes use the smaller of intmmsqcm and intmmsqcmreal, while the column widths
             // below use intmmsqcm alone. So fonts are never scaled by more than intmmsqcmreal.
             double scale1 = ScaleX;

@@ -23,14 +23,14 @@ namespace Horoscope
             // SR/SS label row, then one row per day for two consecutive months. Each month opens
             // with a title row and has its own ruled block.
             double l = Left, t = Top, b = Bottom, r = Right;
-            // A new page is started and BaseOffset is reset first, so the LpXSet/LpYSet results
+            // A new page is started and BaseOffset is reset first, so the ScaleHorizontal/ScaleVertical results
             // below are based on this page's size rather than on a previous section.
             StartPage();
             BaseOffset = 0;
-            LpPageSizeSet(wd, ht);
+            ComputeScale(wd, ht);
             // xl and yt are the scaled left and top offsets. They become the master grid's margin,
-            // so the page size must already be set by LpPageSizeSet before these are computed.
-            double xl = LpXSet(l), yt = LpYSet(t);
+            // so the page size must already be set by ComputeScale before these are computed.
+            double xl = ScaleHorizontal(l), yt = ScaleVertical(t);
             double DtFontFactor;
             // The smaller of the two scales is used for all fonts, so text fits both the column
             // width and the row height. For example, ColumnScale 0.9 and RowScale 0.75 give a

@@ -29,7 +29,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            SetPageSize(width, height);
+            ComputeScale(width, height);
 
             double leftMargin = ToPageX(leftOffset);
             double topMargin = ToPageY(top);

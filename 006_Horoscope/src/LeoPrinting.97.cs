@@ -16,7 +16,7 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            pnlsetting(wid, hgt);
+            ComputeScale(wid, hgt);
             double l = ItemLeft(b);
             double t = ItemTop(p);
             double ftsz = ScaleX;

@@ -28,7 +28,7 @@ namespace Horoscope
                 return;
             }
             this.BaseOffset = 0;
-            FillHeader(GrdX, GrdY);
+            ComputeScale(GrdX, GrdY);
             double MarginLeft = GetMarginLeftPoint(pMarginLeft);
             double MarginTop = GetMarginTopPoint(pMarginTop);
 
@@ -310,7 +310,7 @@ namespace Horoscope
                         // for each new page, the same way as at the top of the method.
                         this.StartPage();
                         this.BaseOffset = 0;
-                        FillHeader(GrdX, GrdY);
+                        ComputeScale(GrdX, GrdY);
                         MarginLeft = GetMarginLeftPoint(pMarginLeft);
                         MarginTop = GetMarginTopPoint(pMarginTop);
                         ZoomMag = this.ScaleX;
@@ -420,7 +420,7 @@ namespace Horoscope
                             }
                             this.StartPage();
                             this.BaseOffset = 0;
-                            FillHeader(GrdX, GrdY);
+                            ComputeScale(GrdX, GrdY);
                             MarginLeft = GetMarginLeftPoint(pMarginLeft);
                             MarginTop = GetMarginTopPoint(pMarginTop);
                             ZoomMag = this.ScaleX;
@@ -892,7 +892,7 @@ namespace Horoscope
                         }
                         this.StartPage();
                         this.BaseOffset = 0;
-                        FillHeader(GrdX, GrdY);
+                        ComputeScale(GrdX, GrdY);
                         MarginLeft = GetMarginLeftPoint(pMarginLeft);
                         MarginTop = GetMarginTopPoint(pMarginTop);
                         ZoomMag = this.ScaleX;
@@ -989,7 +989,7 @@ namespace Horoscope
                             }
                             this.StartPage();
                             this.BaseOffset = 0;
-                            FillHeader(GrdX, GrdY);
+                            ComputeScale(GrdX, GrdY);
                             MarginLeft = GetMarginLeftPoint(pMarginLeft);
                             MarginTop = GetMarginTopPoint(pMarginTop);
                             ZoomMag = this.ScaleX;

@@ -24,7 +24,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            SetPageArea(width, height);
+            ComputeScale(width, height);
             double leftMargin = ToPageX(leftEdge);
             double topMargin = ToPageY(top);
             double fontScale = ColumnScale;

@@ -96,130 +96,39 @@ namespace Horoscope
 		private static ref double titleMarginRight => ref BorderPadRight;
 		private static ref bool useOuterBorder => ref BordersEnabled;
 
-		private double AddCmToXPath(double x) { return ScaleHorizontal(x); }
-		private double AddCmToYPath(double y) { return ScaleVertical(y); }
-		private double Adj96Ht(double y) { return ScaleVertical(y); }
-		private double Adj96Wd(double x) { return ScaleHorizontal(x); }
 		private double AdjustHorizontalMargin(double x) { return ScaleHorizontal(x); }
-		private double AdjustToScreen_14(double x) { return ScaleHorizontal(x); }
-		private double AdjustToScreen_15(double y) { return ScaleVertical(y); }
 		private double AdjustVerticalMargin(double y) { return ScaleVertical(y); }
-		private void ApplyFormScale(double width, double height) { ComputeScale(width, height); }
-		private void ApplyGlobalWidthHeight(double width, double height) { ComputeScale(width, height); }
 		private void ApplyPageScale(double width, double height) { ComputeScale(width, height); }
 		private void ApplyPrintScale(double width, double height) { ComputeScale(width, height); }
-		private double CalTopAlign(double y) { return ScaleVertical(y); }
-		private void Calc_Scale_Factors_Title(double width, double height) { ComputeScale(width, height); }
 		private void CalculateScale(double width, double height) { ComputeScale(width, height); }
-		private void CalibControlSize(double width, double height) { ComputeScale(width, height); }
-		private double CalibResolution(double x) { return ScaleHorizontal(x); }
-		private double CalibResolutionY(double y) { return ScaleVertical(y); }
-		private FontStyle ChangeFontItalic(FontSpec spec) { return GetFontStyle(spec); }
-		private void CheckPrintStyle(double width, double height) { ComputeScale(width, height); }
-		private void ChkForShrinking(double width, double height) { ComputeScale(width, height); }
 		private void ComputePageScale(double width, double height) { ComputeScale(width, height); }
-		private FontStyle ConvFntSty(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight ConvFntWgt(FontSpec spec) { return GetFontWeight(spec); }
 		private FontStyle ConvertFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight ConvertFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double ConvertFromMMToX(double x) { return ScaleHorizontal(x); }
-		private double ConvertFromMMToY(double y) { return ScaleVertical(y); }
-		private FontStyle ConvertStringTOFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight ConvertStringTOFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private double ConvertXPosition(double x) { return ScaleHorizontal(x); }
 		private double ConvertYPosition(double y) { return ScaleVertical(y); }
-		private FontStyle Define_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight Define_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle DeinFontItalic(FontSpec spec) { return GetFontStyle(spec); }
-		private double EnglishToLanguage(double x) { return ScaleHorizontal(x); }
-		private double ExecuteGetX(double x) { return ScaleHorizontal(x); }
-		private double ExecuteGetY(double y) { return ScaleVertical(y); }
-		private FontStyle FcConvFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight FcConvFontWeights(FontSpec spec) { return GetFontWeight(spec); }
-		private void Figures(double width, double height) { ComputeScale(width, height); }
-		private void FillHeader(double width, double height) { ComputeScale(width, height); }
-		private FontWeight FntForBld(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle FntForItl(FontSpec spec) { return GetFontStyle(spec); }
-		private FontStyle FontStyl1(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight FontWght1(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle GetFontStly(FontSpec spec) { return GetFontStyle(spec); }
-		private FontStyle GetFontStyleFromStringFS(FontSpec spec) { return GetFontStyle(spec); }
-		private FontStyle GetFontStyleToBeAssigned(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight GetFontWeightFromStringFW(FontSpec spec) { return GetFontWeight(spec); }
-		private FontWeight GetFontWeightToBeAssigned(FontSpec spec) { return GetFontWeight(spec); }
-		private FontWeight GetFontWt(FontSpec spec) { return GetFontWeight(spec); }
 		private double GetLeftForPrinting(double x) { return ScaleHorizontal(x); }
 		private double GetLeftMargin(double x) { return ScaleHorizontal(x); }
-		private double GetLftMrgn(double x) { return ScaleHorizontal(x); }
 		private double GetMarginLeftPoint(double x) { return ScaleHorizontal(x); }
 		private double GetMarginTopPoint(double y) { return ScaleVertical(y); }
-		private double GetMultiH(double y) { return ScaleVertical(y); }
-		private double GetMultiW(double x) { return ScaleHorizontal(x); }
-		private void GetProp(double width, double height) { ComputeScale(width, height); }
-		private void GetRatio(double width, double height) { ComputeScale(width, height); }
-		private FontStyle GetStringToFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight GetStringToFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private void GetStringWidthHeight(double width, double height) { ComputeScale(width, height); }
-		private FontStyle GetStyleFont(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight GetStyleWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private double GetTopForPrinting(double y) { return ScaleVertical(y); }
 		private double GetTopMargin(double y) { return ScaleVertical(y); }
-		private double GetTopMrgn(double y) { return ScaleVertical(y); }
-		private double GetXAxis(double x) { return ScaleHorizontal(x); }
-		private double GetYAxis(double y) { return ScaleVertical(y); }
-		private FontStyle Get_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight Get_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle Get_fntStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight Get_fntWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double GrCX(double x) { return ScaleHorizontal(x); }
-		private double GrCY(double y) { return ScaleVertical(y); }
-		private void GraphCoordinate(double width, double height) { ComputeScale(width, height); }
-		private void GtWeight(double width, double height) { ComputeScale(width, height); }
-		private double GtopW(double x) { return ScaleHorizontal(x); }
-		private double HindiToLanguage(double y) { return ScaleVertical(y); }
-		private double ImgClcLeft(double x) { return ScaleHorizontal(x); }
-		private double ImgClcTop(double y) { return ScaleVertical(y); }
 		private void InitPageScale(double width, double height) { ComputeScale(width, height); }
 		private void InitScale(double width, double height) { ComputeScale(width, height); }
 		private void InitializeScale(double width, double height) { ComputeScale(width, height); }
 		private double ItemLeft(double x) { return ScaleHorizontal(x); }
 		private double ItemTop(double y) { return ScaleVertical(y); }
-		private void KPCalendarResize(double width, double height) { ComputeScale(width, height); }
-		private void LSetfntsize(double width, double height) { ComputeScale(width, height); }
-		private double LSetlftmgn(double x) { return ScaleHorizontal(x); }
-		private double LSettopmgn(double y) { return ScaleVertical(y); }
-		private double LeftAllignOne(double x) { return ScaleHorizontal(x); }
-		private FontStyle LeoPrinting_FS(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight LeoPrinting_FW(FontSpec spec) { return GetFontWeight(spec); }
-		private void MapScale(double width, double height) { ComputeScale(width, height); }
 		private double MapX(double x) { return ScaleHorizontal(x); }
 		private double MapY(double y) { return ScaleVertical(y); }
-		private void MarginControl(double width, double height) { ComputeScale(width, height); }
-		private FontStyle MyStringStyleConverter(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight MyStringWeightConverter(FontSpec spec) { return GetFontWeight(spec); }
-		private double NewXPixel(double x) { return ScaleHorizontal(x); }
 		private double PageLeft(double x) { return ScaleHorizontal(x); }
 		private double PageTop(double y) { return ScaleVertical(y); }
 		private double PageX(double x) { return ScaleHorizontal(x); }
 		private double PageY(double y) { return ScaleVertical(y); }
-		private double Posw(double x) { return ScaleHorizontal(x); }
-		private void PrepFonts(double width, double height) { ComputeScale(width, height); }
-		private void PrepareArea(double width, double height) { ComputeScale(width, height); }
-		private void PreparePage(double width, double height) { ComputeScale(width, height); }
-		private void PreparePageArea(double width, double height) { ComputeScale(width, height); }
-		private void PreparePageSize(double width, double height) { ComputeScale(width, height); }
 		private void PrepareScale(double width, double height) { ComputeScale(width, height); }
 		private FontStyle PrintFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight PrintFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private double PrintingLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double PrintingTopMargin(double y) { return ScaleVertical(y); }
-		private double PrnGetLeft(double x) { return ScaleHorizontal(x); }
-		private double PrnGetTop(double y) { return ScaleVertical(y); }
-		private void PrnReportSetting(double width, double height) { ComputeScale(width, height); }
-		private double ProcessStartLeft(double x) { return ScaleHorizontal(x); }
-		private double ProcessStartTop(double y) { return ScaleVertical(y); }
-		private FontStyle ReturnFontIStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight ReturnFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private double ScaleHorizontalMargin(double x) { return ScaleHorizontal(x); }
 		private double ScaleLeft(double x) { return ScaleHorizontal(x); }
 		private double ScaleLeftMargin(double x) { return ScaleHorizontal(x); }
@@ -228,29 +137,9 @@ namespace Horoscope
 		private double ScaleTop(double y) { return ScaleVertical(y); }
 		private double ScaleTopMargin(double y) { return ScaleVertical(y); }
 		private double ScaleVerticalMargin(double y) { return ScaleVertical(y); }
-		private void Scl(double width, double height) { ComputeScale(width, height); }
-		private double SclX(double x) { return ScaleHorizontal(x); }
-		private double SclY(double y) { return ScaleVertical(y); }
-		private void SetCoverFontSize(double width, double height) { ComputeScale(width, height); }
-		private FontStyle SetFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight SetFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle SetItalicStatus(FontSpec spec) { return GetFontStyle(spec); }
-		private void SetLayoutArea(double width, double height) { ComputeScale(width, height); }
-		private void SetMinMarginSize(double width, double height) { ComputeScale(width, height); }
-		private void SetPageArea(double width, double height) { ComputeScale(width, height); }
-		private void SetPageBounds(double width, double height) { ComputeScale(width, height); }
-		private void SetPageMaxMargins(double width, double height) { ComputeScale(width, height); }
-		private void SetPageMetrics(double width, double height) { ComputeScale(width, height); }
 		private void SetPageScale(double width, double height) { ComputeScale(width, height); }
-		private void SetPageSize(double width, double height) { ComputeScale(width, height); }
-		private void SetPointToPixelRatio(double width, double height) { ComputeScale(width, height); }
-		private void SetPrintingArea(double width, double height) { ComputeScale(width, height); }
 		private void SetScale(double width, double height) { ComputeScale(width, height); }
 		private void SetScaleFactors(double width, double height) { ComputeScale(width, height); }
-		private void SetScaledScale(double width, double height) { ComputeScale(width, height); }
-		private void SetView(double width, double height) { ComputeScale(width, height); }
-		private void SetViewbox_12(double width, double height) { ComputeScale(width, height); }
-		private void SetWandHandBorderSize(double width, double height) { ComputeScale(width, height); }
 		private void SetupScale(double width, double height) { ComputeScale(width, height); }
 		private FontStyle TextFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight TextFontWeight(FontSpec spec) { return GetFontWeight(spec); }
@@ -264,57 +153,7 @@ namespace Horoscope
 		private double ToScaledPageY(double y) { return ScaleVertical(y); }
 		private double ToTopMargin(double y) { return ScaleVertical(y); }
 		private double ToVerticalPixels(double y) { return ScaleVertical(y); }
-		private void UpdateMtrs(double width, double height) { ComputeScale(width, height); }
 		private void UpdateScale(double width, double height) { ComputeScale(width, height); }
-		private double XAdjust(double x) { return ScaleHorizontal(x); }
-		private double YAdjust(double y) { return ScaleVertical(y); }
-		private void calculateDPIRate(double width, double height) { ComputeScale(width, height); }
-		private double ch(double y) { return ScaleVertical(y); }
-		private FontStyle converttoFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight converttoFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double cw(double x) { return ScaleHorizontal(x); }
-		private void cwh(double width, double height) { ComputeScale(width, height); }
-		private void dwCaculatePunchTa(double width, double height) { ComputeScale(width, height); }
-		private double dwGetFromLeft(double x) { return ScaleHorizontal(x); }
-		private double dwGetFromTop(double y) { return ScaleVertical(y); }
-		private FontStyle fnGetFontS(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight fnGetFontW(FontSpec spec) { return GetFontWeight(spec); }
-		private double getCoord_X(double x) { return ScaleHorizontal(x); }
-		private FontStyle getFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight getFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double getMarginX(double x) { return ScaleHorizontal(x); }
-		private double getMarginY(double y) { return ScaleVertical(y); }
-		private double get_Global_Scaled_height(double y) { return ScaleVertical(y); }
-		private double get_Global_Scaled_height_Alt(double y) { return ScaleVertical(y); }
-		private double get_Global_Scaled_width(double x) { return ScaleHorizontal(x); }
-		private double get_Global_Scaled_width_Alt(double x) { return ScaleHorizontal(x); }
-		private void initMrgns(double width, double height) { ComputeScale(width, height); }
-		private double leftOfPage(double x) { return ScaleHorizontal(x); }
-		private FontStyle lstMyFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight lstMyFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double mLeftPosCM(double x) { return ScaleHorizontal(x); }
-		private double mTopPosCM(double y) { return ScaleVertical(y); }
-		private void pnlsetting(double width, double height) { ComputeScale(width, height); }
-		private void resetParaVariables(double width, double height) { ComputeScale(width, height); }
-		private FontWeight sMFC(FontSpec spec) { return GetFontWeight(spec); }
-		private FontStyle sMFS(FontSpec spec) { return GetFontStyle(spec); }
-		private FontStyle setFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight setFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double setHeaderHorizPos(double x) { return ScaleHorizontal(x); }
-		private double setHeaderVertPos(double y) { return ScaleVertical(y); }
-		private double setHorizPos(double x) { return ScaleHorizontal(x); }
-		private double setLeftMargin(double x) { return ScaleHorizontal(x); }
-		private double setTopMargin(double y) { return ScaleVertical(y); }
-		private double setVertPos(double y) { return ScaleVertical(y); }
-		private void setViewportContents(double width, double height) { ComputeScale(width, height); }
-		private void set_font_parameter(double width, double height) { ComputeScale(width, height); }
-		private void set_graph_page_wh(double width, double height) { ComputeScale(width, height); }
-		private void set_header_page_wh(double width, double height) { ComputeScale(width, height); }
-		private FontStyle textFormatFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight textFormatFontWeight(FontSpec spec) { return GetFontWeight(spec); }
-		private double topOfPage(double y) { return ScaleVertical(y); }
-		private FontStyle utFontStyle(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight utFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 
 		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
 		private ref string FontSchemePrefix => ref FontSchemeName;
@@ -363,37 +202,14 @@ namespace Horoscope
 		// The dasha table after the period loop: the sequence printers (16, 76, LeoStarPrinting)
 		// set DashaMode to -1 and hand on to it; BuildDashaGrid (47) takes the next step from there.
 		private void PrintDashaRows(sbyte chartSet, byte levels, int dashaType, byte style, double left, double right, double top, double bottom, double width, double height) { BuildDashaGrid(chartSet, levels, dashaType, style, left, right, top, bottom, width, height); }
-		private double ApplyPageMode(double x) { return ScaleHorizontal(x); }
-		private double ApplyLeftMargin(double y) { return ScaleVertical(y); }
-		private void LMarReset(double width, double height) { ComputeScale(width, height); }
-		private void KSIScale(double width, double height) { ComputeScale(width, height); }
-		private void CalculateMaxSizeAndPosition(double width, double height) { ComputeScale(width, height); }
-		private void SetupFontSizes_Margins(double width, double height) { ComputeScale(width, height); }
-		private void CalcWidthConf(double width, double height) { ComputeScale(width, height); }
 		private void SetupPageScale(double width, double height) { ComputeScale(width, height); }
-		private void Set_Paper_Size_New(double width, double height) { ComputeScale(width, height); }
 		private void ComputeLayoutScale(double width, double height) { ComputeScale(width, height); }
-		private void PrepareLayout(double width, double height) { ComputeScale(width, height); }
-		private void LeoPrinting_MargFontSet(double width, double height) { ComputeScale(width, height); }
-		private void DataRowToModelData(double width, double height) { ComputeScale(width, height); }
-		private void SetCellSize(double width, double height) { ComputeScale(width, height); }
-		private void CheckSym(double width, double height) { ComputeScale(width, height); }
 		private double XToCanvas(double x) { return ScaleHorizontal(x); }
 		private double CalculatePosX(double x) { return ScaleHorizontal(x); }
-		private double SetupTranslation_Coordinates(double x) { return ScaleHorizontal(x); }
 		private double CalcXPos(double x) { return ScaleHorizontal(x); }
-		private double Convert_Unit(double x) { return ScaleHorizontal(x); }
-		private double LeoPrinting_Margin(double x) { return ScaleHorizontal(x); }
-		private double ChartCellHt2(double x) { return ScaleHorizontal(x); }
-		private double ThreeInchToPixel(double x) { return ScaleHorizontal(x); }
 		private double YToCanvas(double y) { return ScaleVertical(y); }
 		private double CalculatePosY(double y) { return ScaleVertical(y); }
-		private double SetupVerticalPosition_Coordinates(double y) { return ScaleVertical(y); }
 		private double CalcYPos(double y) { return ScaleVertical(y); }
-		private double Convert_Unit_Y(double y) { return ScaleVertical(y); }
-		private double LeoPrinting_Top(double y) { return ScaleVertical(y); }
-		private double ChartCellHt(double y) { return ScaleVertical(y); }
-		private double ThreeInchToPixelVertical(double y) { return ScaleVertical(y); }
 		private ref double BorderCurveRadius => ref BorderRadius;
 		private ref double ImageBorderRadius => ref BorderRadius;
 		private ref bool ImageBorder => ref BordersEnabled;
@@ -402,21 +218,8 @@ namespace Horoscope
 		private ref int Global_HoroQue => ref QuestionNo;
 		private ref string Global_HoroQueStr => ref Question;
 		private ref byte[] Global_HoroPlanet => ref PlanetSet;
-		private void mSetPrintPageSize(double width, double height) { ComputeScale(width, height); }
-		private void setIniSize(double width, double height) { ComputeScale(width, height); }
-		private void set_Width_and_Height(double width, double height) { ComputeScale(width, height); }
-		private void setPaperInfo(double width, double height) { ComputeScale(width, height); }
-		private void SetAspects(double width, double height) { ComputeScale(width, height); }
-		private double mRscl(double x) { return ScaleHorizontal(x); }
-		private double setPrintX(double x) { return ScaleHorizontal(x); }
 		private double ComputeLeftOffset(double x) { return ScaleHorizontal(x); }
-		private double set_Left(double x) { return ScaleHorizontal(x); }
-		private double getleftdxf(double x) { return ScaleHorizontal(x); }
-		private double mRscy(double y) { return ScaleVertical(y); }
-		private double setPrintY(double y) { return ScaleVertical(y); }
 		private double ComputeTopOffset(double y) { return ScaleVertical(y); }
-		private double set_Top(double y) { return ScaleVertical(y); }
-		private double gettopdxf(double y) { return ScaleVertical(y); }
 		private ref double ScalingFactorH => ref ScaleX;
 		private ref double LabelMargin => ref BorderPadLeft;
 		private ref double TextMarginLeft => ref BorderPadLeft;
@@ -432,8 +235,6 @@ namespace Horoscope
 		private ref string[] CombustMarks => ref CombustNames;
 		private ref SetClass BirthInfo => ref WorkingSet;
 		private ref int rptFontSizeBase => ref TitleBaseSize;
-		private void FinalizeFont(double width, double height) { ComputeScale(width, height); }
-		private void AmtPrintMuhuratRpt(double width, double height) { ComputeScale(width, height); }
 		private double GetScaledLeft(double x) { return ScaleHorizontal(x); }
 		private double GetScaledTop(double y) { return ScaleVertical(y); }
 		private ref int SubTitleBaseSize => ref TitleBaseSize;
@@ -452,34 +253,13 @@ namespace Horoscope
 		internal static ref bool IsBoxed => ref BordersEnabled;
 		internal static ref bool useBorderBox => ref BordersEnabled;
 		internal ref bool FramePage => ref BordersEnabled;
-		private void CalcRefer(double width, double height) { ComputeScale(width, height); }
-		private void Alignment_Calc(double width, double height) { ComputeScale(width, height); }
-		private void CalculateFontSize(double width, double height) { ComputeScale(width, height); }
-		private void SetWH(double width, double height) { ComputeScale(width, height); }
-		private void PageBorder(double width, double height) { ComputeScale(width, height); }
-		private void SetTableHeaderLen(double width, double height) { ComputeScale(width, height); }
 		private void SetScaleFactor(double width, double height) { ComputeScale(width, height); }
-		private void FontGraphTableHeader_Segoe(double width, double height) { ComputeScale(width, height); }
-		private void SetupPageLayout(double width, double height) { ComputeScale(width, height); }
-		private void SetSpace(double width, double height) { ComputeScale(width, height); }
-		private double LeftCalc(double x) { return ScaleHorizontal(x); }
-		private double Pixels(double x) { return ScaleHorizontal(x); }
-		private double PageSafe(double x) { return ScaleHorizontal(x); }
 		private double GetX(double x) { return ScaleHorizontal(x); }
 		private double GetLeft(double x) { return ScaleHorizontal(x); }
-		private double GetTableMarginL(double x) { return ScaleHorizontal(x); }
-		private double GetExX(double x) { return ScaleHorizontal(x); }
-		private double GetAddPixiel_X(double x) { return ScaleHorizontal(x); }
 		private double ConvertLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double LeftMarginToPage(double x) { return ScaleHorizontal(x); }
-		private double TopCalc(double y) { return ScaleVertical(y); }
-		private double PixelsY(double y) { return ScaleVertical(y); }
-		private double PageTopSafe(double y) { return ScaleVertical(y); }
 		private double GetY(double y) { return ScaleVertical(y); }
 		private double GetTop(double y) { return ScaleVertical(y); }
-		private double GetTableMarginT(double y) { return ScaleVertical(y); }
-		private double GetExY(double y) { return ScaleVertical(y); }
-		private double GetAddPixiel_Y(double y) { return ScaleVertical(y); }
 		private double ConvertTopMargin(double y) { return ScaleVertical(y); }
 		private double TopMarginToPage(double y) { return ScaleVertical(y); }
 		private ref int ChartFontBase => ref BaseSize;
@@ -496,23 +276,15 @@ namespace Horoscope
 		private ref int ChartTitleBaseSize => ref BaseSize;
 		private static ref bool IsPreviewMode => ref IsPreview;
 		private void InitializePageScale(double width, double height) { ComputeScale(width, height); }
-		private void CreateBorders(double width, double height) { ComputeScale(width, height); }
-		private void EntireGridTable(double width, double height) { ComputeScale(width, height); }
-		private void GetScrnRatio(double width, double height) { ComputeScale(width, height); }
 		private double GetLeftOffset(double x) { return ScaleHorizontal(x); }
 		private double GetTableLeft(double x) { return ScaleHorizontal(x); }
 		private double CoordX(double x) { return ScaleHorizontal(x); }
 		private double ConvertX(double x) { return ScaleHorizontal(x); }
-		private double GetRtScreenRatioX(double x) { return ScaleHorizontal(x); }
-		private double ConvertWpfMillimeter(double x) { return ScaleHorizontal(x); }
 		private double GetTopOffset(double y) { return ScaleVertical(y); }
 		private double GetTableTop(double y) { return ScaleVertical(y); }
 		private double CoordY(double y) { return ScaleVertical(y); }
 		private double ConvertY(double y) { return ScaleVertical(y); }
 		private double ConvertVertical(double y) { return ScaleVertical(y); }
-		private double GetBtScreenRatioY(double y) { return ScaleVertical(y); }
-		private double ConvertWinMillimeter(double y) { return ScaleVertical(y); }
-		private FontWeight DeinFontBoldsellen(FontSpec spec) { return GetFontWeight(spec); }
 		private ref int dateIndex => ref SelectedDateIndex;
 		private ref int headerBaseSize => ref TitleBaseSize;
 		private ref int TitleBaseSize2 => ref TitleBaseSize;
@@ -527,36 +299,12 @@ namespace Horoscope
 		private ref Grid MeasureGrid => ref LayoutRoot;
 		private ref StackPanel MeasurePanel => ref ExtraOptionsPanel;
 		private ref Button btnPnt => ref PrintButton;
-		private void getLocalSize(double width, double height) { ComputeScale(width, height); }
-		private void calFontSize(double width, double height) { ComputeScale(width, height); }
 		private void UpdatePageScale(double width, double height) { ComputeScale(width, height); }
-		private void SetMarginValues(double width, double height) { ComputeScale(width, height); }
-		private void SetImageScale(double width, double height) { ComputeScale(width, height); }
 		private void PreparePageScale(double width, double height) { ComputeScale(width, height); }
-		private void LpPageSizeSet(double width, double height) { ComputeScale(width, height); }
-		private double scaleHorizontalCo_Ord(double x) { return ScaleHorizontal(x); }
-		private double sL(double x) { return ScaleHorizontal(x); }
-		private double recX(double x) { return ScaleHorizontal(x); }
-		private double getPageMarginLeft(double x) { return ScaleHorizontal(x); }
-		private double getInX(double x) { return ScaleHorizontal(x); }
-		private double converPointX(double x) { return ScaleHorizontal(x); }
-		private double calMargin(double x) { return ScaleHorizontal(x); }
 		private double ToHorizontalOffset(double x) { return ScaleHorizontal(x); }
-		private double Scalex(double x) { return ScaleHorizontal(x); }
 		private double PageOffsetX(double x) { return ScaleHorizontal(x); }
-		private double LpXSet(double x) { return ScaleHorizontal(x); }
-		private double scaleVerticalCo_Ord(double y) { return ScaleVertical(y); }
-		private double recY(double y) { return ScaleVertical(y); }
-		private double getPageMarginTop(double y) { return ScaleVertical(y); }
-		private double getInY(double y) { return ScaleVertical(y); }
-		private double converPointY(double y) { return ScaleVertical(y); }
-		private double calMarginY(double y) { return ScaleVertical(y); }
 		private double ToVerticalOffset(double y) { return ScaleVertical(y); }
-		private double Scaley(double y) { return ScaleVertical(y); }
 		private double PageOffsetY(double y) { return ScaleVertical(y); }
-		private double LpYSet(double y) { return ScaleVertical(y); }
-		private double NewYPixel(double y) { return ScaleVertical(y); }
-		private double TopMargin(double y) { return ScaleVertical(y); }
 		private string BuildRekhaString(_VivahArray vivah) { return BuildRekhaString2(vivah); }
 		private ref int currentDateIndex => ref SelectedDateIndex;
 		private ref string[] ShortSignNames => ref RasiNames;
@@ -588,71 +336,17 @@ namespace Horoscope
 		private static ref bool BorderRequired => ref BordersEnabled;
 		private static ref bool DrawBorders => ref BordersEnabled;
 		private static ref bool varshphalBorders => ref BordersEnabled;
-		private void pp_calc(double width, double height) { ComputeScale(width, height); }
 		private void SetPrintScale(double width, double height) { ComputeScale(width, height); }
-		private void SetPrintArea(double width, double height) { ComputeScale(width, height); }
-		private void SetLeoPrintSettings(double width, double height) { ComputeScale(width, height); }
-		private void SetConstants(double width, double height) { ComputeScale(width, height); }
-		private void SetCenterAdjust(double width, double height) { ComputeScale(width, height); }
-		private void RecalculateFonts(double width, double height) { ComputeScale(width, height); }
-		private void PageSettings(double width, double height) { ComputeScale(width, height); }
-		private void LeoColorSet(double width, double height) { ComputeScale(width, height); }
-		private void GetPageVars(double width, double height) { ComputeScale(width, height); }
-		private void AdjustPageSize(double width, double height) { ComputeScale(width, height); }
-		private void setpage(double width, double height) { ComputeScale(width, height); }
-		private void setPageDim(double width, double height) { ComputeScale(width, height); }
-		private void BoxDimension(double width, double height) { ComputeScale(width, height); }
 		private double ToPageLeft(double x) { return ScaleHorizontal(x); }
-		private double xx_left(double x) { return ScaleHorizontal(x); }
-		private double ptl(double x) { return ScaleHorizontal(x); }
-		private double fLeft(double x) { return ScaleHorizontal(x); }
-		private double GleftH(double x) { return ScaleHorizontal(x); }
-		private double PpLeftToHMM(double x) { return ScaleHorizontal(x); }
-		private double GetLeoLeft_Margin_Size(double x) { return ScaleHorizontal(x); }
-		private double BoxX(double x) { return ScaleHorizontal(x); }
 		private double ToPageTop(double y) { return ScaleVertical(y); }
-		private double xx_top(double y) { return ScaleVertical(y); }
-		private double ptv(double y) { return ScaleVertical(y); }
-		private double fTop(double y) { return ScaleVertical(y); }
-		private double PpTopToVMM(double y) { return ScaleVertical(y); }
-		private double GetLeoTop_Margin_Size(double y) { return ScaleVertical(y); }
-		private double BoxY(double y) { return ScaleVertical(y); }
 		private static ref byte State => ref alba;
 		private void ComputeScales(double width, double height) { ComputeScale(width, height); }
-		private void ComputeCenteredScales(double width, double height) { ComputeScale(width, height); }
-		private double GetTextX(double x) { return ScaleHorizontal(x); }
-		private double GetCenteredTextX(double x) { return ScaleHorizontal(x); }
-		private double GetTextY(double y) { return ScaleVertical(y); }
-		private double GetCenteredTextY(double y) { return ScaleVertical(y); }
 		private static ref double TextMargin => ref BorderPadLeft;
 		private static ref double indentTitle => ref BorderPadLeft;
 		private static ref double CellIndent => ref BorderPadLeft;
 		private static ref bool BoxedLayout => ref BordersEnabled;
 		private static ref bool useRoundedBorder => ref BordersEnabled;
 		private static ref bool hasOuterBorder => ref BordersEnabled;
-		private FontWeight ChangeFontBold(FontSpec spec) { return GetFontWeight(spec); }
-		private FontWeight SetBoldStatus(FontSpec spec) { return GetFontWeight(spec); }
-		private FontWeight GetFontWei(FontSpec spec) { return GetFontWeight(spec); }
-		private double GetTranslateFromXPos(double x) { return ScaleHorizontal(x); }
-		private double GetPageTranslateFromXPos(double x) { return ScaleHorizontal(x); }
-		private double getLeft(double x) { return ScaleHorizontal(x); }
-		private double getLeftAlt(double x) { return ScaleHorizontal(x); }
-		private double setX(double x) { return ScaleHorizontal(x); }
-		private double setPageX(double x) { return ScaleHorizontal(x); }
-		private double GetTranslateFromYPos(double y) { return ScaleVertical(y); }
-		private double GetPageTranslateFromYPos(double y) { return ScaleVertical(y); }
-		private double getTop(double y) { return ScaleVertical(y); }
-		private double getTopAlt(double y) { return ScaleVertical(y); }
-		private double setY(double y) { return ScaleVertical(y); }
-		private double setPageY(double y) { return ScaleVertical(y); }
-		private void Calc_Scale_Factors(double width, double height) { ComputeScale(width, height); }
-		private void Calc_Scale_Factors_Alt(double width, double height) { ComputeScale(width, height); }
-		private void defineRowCol(double width, double height) { ComputeScale(width, height); }
-		private void defineRowColAlt(double width, double height) { ComputeScale(width, height); }
-		private void SetPrinterRatio(double width, double height) { ComputeScale(width, height); }
-		private void SetPageRatio(double width, double height) { ComputeScale(width, height); }
-		private void setPageRatio(double width, double height) { ComputeScale(width, height); }
-		private void setPrintRatio(double width, double height) { ComputeScale(width, height); }
 		// Name lists read under other names, each pointed at the list that a twin piece reads at the
 		// same place: the month before the year (80.cs; 101.cs prints DBMonthNm, MonthNames, there)
 		// and the ephemeris month column (88.cs); the yoga tables' short month (174.xaml; its twin

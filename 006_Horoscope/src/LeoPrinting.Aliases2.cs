@@ -15,40 +15,6 @@ namespace Horoscope
 		private ref int HeadingBaseSize => ref TitleFontBase;
 		private ref int SubHeadingSize => ref TitleBaseSize;
 		private ref int TitleSize => ref TitleFontBase;
-		private double adj_PGTop(double y) { return ScaleVertical(y); }
-		private void AllocateChartFixSize(double width, double height) { ComputeScale(width, height); }
-		private double calcMillimeterTopixels(double x) { return ScaleHorizontal(x); }
-		private double calcMillimeterTopixelsY(double y) { return ScaleVertical(y); }
-		private void calcPgFontSize(double width, double height) { ComputeScale(width, height); }
-		private double ConvTopUnit(double y) { return ScaleVertical(y); }
-		private double ConvUnit(double x) { return ScaleHorizontal(x); }
-		private double Edge2XCord(double x) { return ScaleHorizontal(x); }
-		private double Edge2YCord(double y) { return ScaleVertical(y); }
-		private void generatePageLayout(double width, double height) { ComputeScale(width, height); }
-		private double GetAdjLeft(double x) { return ScaleHorizontal(x); }
-		private double getCoord_Y(double y) { return ScaleVertical(y); }
-		private double GetNewHeight(double y) { return ScaleVertical(y); }
-		private double GetNewWidth(double x) { return ScaleHorizontal(x); }
-		private double GetUpperLeft_XPos(double x) { return ScaleHorizontal(x); }
-		private double GetUpperLeft_YPos(double y) { return ScaleVertical(y); }
-		private double GrMgLy(double x) { return ScaleHorizontal(x); }
-		private void MP1(double width, double height) { ComputeScale(width, height); }
-		private void OptSize(double width, double height) { ComputeScale(width, height); }
-		private double Posh(double y) { return ScaleVertical(y); }
-		private double rzLeft(double x) { return ScaleHorizontal(x); }
-		private double rzTop(double y) { return ScaleVertical(y); }
-		private double SetBottom(double y) { return ScaleVertical(y); }
-		private void SetContentSize(double width, double height) { ComputeScale(width, height); }
-		private double SetLeft(double x) { return ScaleHorizontal(x); }
-		private void SetRowHWidth(double width, double height) { ComputeScale(width, height); }
-		private void SetSizes(double width, double height) { ComputeScale(width, height); }
-		private void SetupLines(double width, double height) { ComputeScale(width, height); }
-		private void SetupPageSize(double width, double height) { ComputeScale(width, height); }
-		private double sT(double y) { return ScaleVertical(y); }
-		private double tmLeftIncr(double x) { return ScaleHorizontal(x); }
-		private void tmLeftRightDisplace(double width, double height) { ComputeScale(width, height); }
-		private double tmTopIncr(double y) { return ScaleVertical(y); }
-		private double UpMcLy(double y) { return ScaleVertical(y); }
 		private ref string[] ShortMonthNames => ref MonthNamesShort;
 		private ref string[] MonthShortNames => ref MonthNamesShort;
 		private ref string[] monthShortNames => ref MonthNamesShort;
@@ -62,8 +28,6 @@ namespace Horoscope
 		private static ref bool OuterFrame => ref BordersEnabled;
 		private ref int smallFontBase => ref BaseSize;
 		private ref System.Collections.Hashtable matchedKeys => ref alar;
-		private double SetLeftMargin(double x) { return ScaleHorizontal(x); }
-		private double SetTopMargin(double y) { return ScaleVertical(y); }
 		private int startYear, endYear;
 		private string firstOptionFlag, secondOptionFlag;
 		private ref string ValueSeparator => ref Colon;
@@ -76,7 +40,6 @@ namespace Horoscope
 		private static ref double leftInset => ref BorderPadLeft;
 		private static ref double rightInset => ref BorderPadRight;
 		private static ref double HeaderRightMargin => ref BorderPadRight;
-		private void getCurrentPaperDimensions(double width, double height) { ComputeScale(width, height); }
 		private ref string LabelSuffix => ref separatorText;
 		private ref string[] mr => ref msStateForFast;
 		private ref string TitleSeparator => ref separatorText;
@@ -84,8 +47,6 @@ namespace Horoscope
 		private string _sLatLabel = "";
 		private ref int HeaderSizeBase => ref TitleBaseSize;
 		private ref int HeadFontSize => ref TitleFontBase;
-		private double GetFontLengthinPixels(double x) { return ScaleHorizontal(x); }
-		private double GetFontHeightinPixels(double y) { return ScaleVertical(y); }
 		private bool IsTable, IsPreviewRange;
 		private string currentChartName;
 		private int chartStyle;

@@ -26,9 +26,9 @@ namespace Horoscope
             dbl PAGE_B_MGN = BMGN;
             BaseOffset = 0;
             // Must run before the two margin conversions below, which use the ratio it sets up.
-            GetScrnRatio(XX, YY);
-            dbl PAGE_X_MGN = GetRtScreenRatioX(PAGE_L_MGN);
-            dbl PAGE_T_MGN = GetBtScreenRatioY(TMGN);
+            ComputeScale(XX, YY);
+            dbl PAGE_X_MGN = ScaleHorizontal(PAGE_L_MGN);
+            dbl PAGE_T_MGN = ScaleVertical(TMGN);
 
             // MULT is the smaller of ScaleX and ScaleY, so fonts follow the tighter of the two scale
             // factors.

@@ -33,9 +33,9 @@ namespace Horoscope
             double b = btm;
             BaseOffset = 0;
 
-            calFontSize(wdt, ht);
-            double ei = calMargin(l);
-            double si = calMarginY(top);
+            ComputeScale(wdt, ht);
+            double ei = ScaleHorizontal(l);
+            double si = ScaleVertical(top);
 
             double mh = ScaleY;
             double mv = ScaleX;

@@ -33,7 +33,7 @@ namespace Horoscope
                 return;
             StartPage();
             BaseOffset = 0;
-            SetPageSize(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             double leftMargin = ToHorizontalOffset(leftValue);
 
             double topMargin = ToVerticalOffset(top);

@@ -555,7 +555,7 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            EntireGridTable(PageWidth, PageHeight);
+            ComputeScale(PageWidth, PageHeight);
             double leftMargin = PageOffsetX(marginleft);
             double topMargin = PageOffsetY(marginTop);
 

@@ -23,7 +23,7 @@ namespace Horoscope
 				return;
 			}
 			StartPage();
-			PreparePage(pageWidth, pageHeight);
+			ComputeScale(pageWidth, pageHeight);
 			BaseOffset = 0;
 			double scaledLeft = ScaleHorizontal(marginLeft);
 			double scaledTop = ScaleVertical(marginTop);

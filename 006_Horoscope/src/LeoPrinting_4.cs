@@ -24,10 +24,10 @@ namespace Horoscope
             double BottomMagin = mBottomMargin;
             StartPage();
             BaseOffset = 0;
-            SetPageSize(boxwidth, boxheight);
+            ComputeScale(boxwidth, boxheight);
 
-            double prnLeft = ConvertFromMMToX(LeftMagin);
-            double prnTop = ConvertFromMMToY(mTopMargin);
+            double prnLeft = ScaleHorizontal(LeftMagin);
+            double prnTop = ScaleVertical(mTopMargin);
             // Fonts scale by prnSSP capped at prnSpLmt, but the column widths below use the
             // uncapped prnSSP. Example: prnSSP 1.5 and prnSpLmt 1.2 give fonts scaled by 1.2 and a
             // fortnight column of 46 × 1.5 = 69.
@@ -1256,7 +1256,7 @@ namespace Horoscope
             // and frame are new; the table itself was filled during the year loop.
             StartPage();
             BaseOffset = 0;
-            SetPageSize(boxwidth, boxheight);
+            ComputeScale(boxwidth, boxheight);
 
             Fst = new Grid();
             Fst.RowDefinitions.Add(new RowDefinition());

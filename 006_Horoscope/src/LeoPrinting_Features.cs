@@ -19,9 +19,9 @@ namespace Horoscope
             double h = r;
             double bottom = b;
             BaseOffset = 0;
-            CheckSym(cw, ch);
-            double ox = getleftdxf(x);
-            double oy = gettopdxf(t);
+            ComputeScale(cw, ch);
+            double ox = ScaleHorizontal(x);
+            double oy = ScaleVertical(t);
 
             // fontScale is the smaller of ScaleX and RowScale, so text never grows faster
             // than either the column padding or the row height.

@@ -45,8 +45,8 @@ namespace Horoscope
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             TextBlock LineSpaceTextblock;
             PredictionFont = Fonts.TextFamily11;
 
@@ -182,8 +182,8 @@ namespace Horoscope
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             AddCenteredSection(Tabledetails, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
 
@@ -225,10 +225,10 @@ namespace Horoscope
             double xv = left;
             double rightMargin = right;
             double bottomMargin = bottom;
-            // BaseOffset is reset to 0 before GetRatio, so the position conversions below do not
+            // BaseOffset is reset to 0 before ComputeScale, so the position conversions below do not
             // include an offset left over from earlier calls.
             BaseOffset = 0;
-            GetRatio(width, height);
+            ComputeScale(width, height);
 
             // The header font is scaled by the smaller of ScaleX and ScaleY, so the title stays
             // within the tighter dimension.
@@ -597,7 +597,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             // BaseOffset is reset to 0 here for the same reason as in RenderReadingHeader.
             BaseOffset = 0;
-            GetRatio(cellWidth, cellHeight);
+            ComputeScale(cellWidth, cellHeight);
             double or = ConvertXPosition(xPos);
             double rc = ConvertYPosition(top);
             // The chart cell scales with the larger of ScaleX and ScaleY. RenderReadingHeader
@@ -664,8 +664,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = SmallFontSize2;
             t.FontFamily = Fonts.TextFamily13;
-            t.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle13);
-            t.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle13);
+            t.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            t.FontStyle = GetFontStyle(Fonts.TextStyle13);
             t.HorizontalAlignment = HorizontalAlignment.Center;
             t.VerticalAlignment = VerticalAlignment.Center;
             t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -22,7 +22,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             double marginLeft = PageX(leftEdge);
             double marginTop = PageY(top);
             double scale = ScaleX;

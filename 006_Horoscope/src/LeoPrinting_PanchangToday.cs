@@ -21,7 +21,7 @@ namespace Horoscope {
             StartPage();
             BaseOffset = 0;
             
-            SetPageSize(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             double leftMargin = ScaleLeftMargin(left), topMargin = ScaleTopMargin(top);
 
             // Font sizes use ScaleX capped at paddingLimit. The column widths below use

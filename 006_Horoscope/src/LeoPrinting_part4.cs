@@ -37,7 +37,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             if (IsDisabled) return;
             StartPage();
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             BaseOffset = 0;
             double marginLeft = ConvertX(leftMargin);
             double marginTop = ConvertY(top);
@@ -1489,7 +1489,7 @@ namespace Horoscope
             // both halves print in the same position.
             StartPage();
             BaseOffset = 0;
-            SetPageSize(width, height);
+            ComputeScale(width, height);
             pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());

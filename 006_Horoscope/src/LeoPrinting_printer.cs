@@ -28,7 +28,7 @@ namespace Horoscope
 			this.BaseOffset = 0;
 			ComputeScale(wd, ht);
 			double mgL = ScaleHorizontal(ml);
-			double mgT = TopMargin(mgTop);
+			double mgT = ScaleVertical(mgTop);
 			// The scale used for fonts is the smaller of printFactor and pageFactor. Column widths
 			// still use printFactor unclamped.
 			double pFactor = ScaleX;
@@ -322,7 +322,7 @@ namespace Horoscope
 			ComputeScale(wd, ht);
 			string str;
 			double mgL = ScaleHorizontal(0);
-			double mgT = TopMargin(0);
+			double mgT = ScaleVertical(0);
 
 			StackPanel sp1 = new StackPanel();
 			sp1.Orientation = System.Windows.Controls.Orientation.Vertical;

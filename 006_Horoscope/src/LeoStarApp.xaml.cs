@@ -34,7 +34,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            initMrgns(MarginWidth, MarginHeight);
+            ComputeScale(MarginWidth, MarginHeight);
             double IDLeft = GetLeftForPrinting(dleft);
             double IDTop = GetTopForPrinting(dtop);
 

@@ -24,9 +24,9 @@ namespace Horoscope
             double rg = Right;
             double bm = Left;
             BaseOffset = 0;
-            SetCellSize(Wd, Hg);
-            double sDWd = ChartCellHt2(tp);
-            double sDHt = ChartCellHt(Bot);
+            ComputeScale(Wd, Hg);
+            double sDWd = ScaleHorizontal(tp);
+            double sDHt = ScaleVertical(Bot);
             double cellwd = 0;
             cellwd = ScaleX;
             // cellwd is ScaleX capped at ScaleY. Fonts stop growing at the cap, while
@@ -96,7 +96,7 @@ namespace Horoscope
             hldrGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbcontrol = new Viewbox();
 
-            // The margin mapping is: left from ChartCellHt2(Top), top from ChartCellHt(Bot), right
+            // The margin mapping is: left from ScaleHorizontal(Top), top from ScaleVertical(Bot), right
             // from the Right argument, and bottom from the Left argument.
             hldrGrid.Margin = new Thickness(sDWd, sDHt, rg, bm);
 
@@ -114,8 +114,8 @@ namespace Horoscope
             FLRow++;
 
             TextBlock tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             // Male cells are indented from the right by ChartCellRightIndent, and female cells
             // from the left by ChartCellLeftIndent. Both stay clear of the label column.
@@ -144,8 +144,8 @@ namespace Horoscope
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -186,8 +186,8 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
 
             tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -251,8 +251,8 @@ namespace Horoscope
                 dtstr = day.ToString() + "-" + GlobalFunction.MaleSet.DOB.DateToStr();
             }
             tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -275,8 +275,8 @@ namespace Horoscope
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -343,8 +343,8 @@ namespace Horoscope
                 dtstr = Dt.Day.ToString() + "-" + GlobalFunction.FemaleSet.DOB.DateToStr();
             }
             tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -395,8 +395,8 @@ namespace Horoscope
                 dtstr = WeekdayNames[widay] + Separator + DayNames[wday];
             }
             tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -419,8 +419,8 @@ namespace Horoscope
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -480,8 +480,8 @@ namespace Horoscope
             }
 
             tblk = new TextBlock();
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -513,8 +513,8 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             // The time-unit label goes before the male value and after the female value, so it
             // sits on the outer side of each column.
             run.Text = TimeUnitLabels[0] + " ";
@@ -523,8 +523,8 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             // TimeToStrFull gives the clock time of birth. The row after this one shows the same
             // moment in traditional units.
             run1.Text = GlobalFunction.MaleSet.TOB.TimeToStrFull();
@@ -540,8 +540,8 @@ namespace Horoscope
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -587,16 +587,16 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = GlobalFunction.FemaleSet.TOB.TimeToStrFull();
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
             run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
-            run2.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run2.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run2.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run2.FontStyle = GetFontStyle(Fonts.ValueStyle);
             // The female time-unit label follows the value, mirroring the male cell.
             run2.Text = " " + TimeUnitLabels[0];
             run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -624,8 +624,8 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             // TimeUnitLabels[1] marks the unit of this traditional-time row. The clock-time and
             // correction rows use TimeUnitLabels[0].
             run.Text = TimeUnitLabels[1] + " ";
@@ -634,8 +634,8 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = dtstr;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -649,8 +649,8 @@ namespace Horoscope
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -703,16 +703,16 @@ namespace Horoscope
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = dtstr;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
             run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
-            run2.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run2.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run2.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run2.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run2.Text = " " + TimeUnitLabels[1];
             run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
@@ -722,8 +722,8 @@ namespace Horoscope
             FLRow++;
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -747,8 +747,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -780,8 +780,8 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -804,8 +804,8 @@ namespace Horoscope
             FLRow++;
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -828,8 +828,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -861,8 +861,8 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -897,16 +897,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = dtstr;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             // The direction word comes from splitting DirectionLabelsFullNm and indexing it with
             // DirectionLbl of the coordinate's Direction. The list is fetched and split again for
             // every coordinate cell, so its order must match what DirectionLbl returns.
@@ -925,8 +925,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -974,16 +974,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = dtstr;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -1003,16 +1003,16 @@ namespace Horoscope
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
             run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
@@ -1027,8 +1027,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1076,8 +1076,8 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = dtstr;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
@@ -1085,8 +1085,8 @@ namespace Horoscope
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
             run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Longitude.Direction)];
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
@@ -1107,16 +1107,16 @@ namespace Horoscope
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
             run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Zone.Direction)];
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
@@ -1132,8 +1132,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1182,16 +1182,16 @@ namespace Horoscope
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
             run1.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Zone.Direction)];
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
@@ -1213,16 +1213,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = TimeUnitLabels[0] + " ";
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = dtstr;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -1237,8 +1237,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1288,16 +1288,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = dtstr;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = " " + TimeUnitLabels[0];
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -1317,16 +1317,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = TimeUnitLabels[0] + " ";
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = dtstr;
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -1341,8 +1341,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1390,16 +1390,16 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Text = dtstr;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
             run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run1.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run1.Text = " " + TimeUnitLabels[0];
             run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
@@ -1415,8 +1415,8 @@ namespace Horoscope
             dtstr = t1.TimeStrFull(mrs);
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -1439,8 +1439,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1483,8 +1483,8 @@ namespace Horoscope
             GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -1510,8 +1510,8 @@ namespace Horoscope
             dtstr = t1.TimeStrFull(mss);
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -1534,8 +1534,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1576,8 +1576,8 @@ namespace Horoscope
             GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
@@ -1624,8 +1624,8 @@ namespace Horoscope
 
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
@@ -1663,8 +1663,8 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1705,8 +1705,8 @@ namespace Horoscope
             formatter.FormatSignedHms(DecRt, out dtstr);
             tblk = new TextBlock();
 
-            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
-            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            tblk.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            tblk.FontStyle = GetFontStyle(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);

@@ -27,7 +27,7 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			BaseOffset = 0;
-			SetPageSize(pageWidth, pageHeight);
+			ComputeScale(pageWidth, pageHeight);
 			double ltMargin = ToLeftMargin(leftValue);
 			double tpMargin = ToTopMargin(top);
 			// Font scaling is capped at maxScale, but the column widths below still use the
@@ -1376,7 +1376,7 @@ namespace Horoscope
 			// above.
 			StartPage();
 			BaseOffset = 0;
-			SetPageSize(pageWidth, pageHeight);
+			ComputeScale(pageWidth, pageHeight);
 			//Report 2
 
 			bx = new Grid();

@@ -21,7 +21,7 @@ namespace Horoscope
             InitializePage();
             LayoutCells(p_q, p_r);
             BaseOffset = 1;
-            double scx = Scalex(Left), scy = Scaley(p_o);
+            double scx = ScaleHorizontal(Left), scy = ScaleVertical(p_o);
             double comScale;
             // Use the smaller of the two scale factors so the fonts fit in both directions.
             if (ScaleX > ScaleY) comScale = ScaleY; else comScale = ScaleX;

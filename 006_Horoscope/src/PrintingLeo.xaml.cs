@@ -23,7 +23,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            PreparePage(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             // following are adjustment for Page Size and Margin
             // but Cell Size and Font too.
             double leftMargin = ToLeftMargin(leftValue);
@@ -769,7 +769,7 @@ namespace Horoscope
             // in one parent.
             StartPage();
             BaseOffset = 0;
-            PreparePage(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
 
             pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());

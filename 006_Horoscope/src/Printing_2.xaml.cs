@@ -45,7 +45,7 @@ namespace Horoscope
 
             this.BaseOffset = 0;
 
-            this.SetPageSize(pageWidth, pageHeight);
+            this.ComputeScale(pageWidth, pageHeight);
 
 
             double scaledLeft = this.ScaleLeftMargin(leftMargin);

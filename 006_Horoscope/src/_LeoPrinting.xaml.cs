@@ -31,7 +31,7 @@ namespace Horoscope
         private void BuildPrintLayout26(double left, double right, double top, double bottom, double width, double height)
         {
             double LeftInmm = left, RightInmm = right, BottomInmm = bottom;
-            StartPage(); BaseOffset = 0; SetPageSize(width, height);
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
             double LeftMarginInCm = LeftMarginToPage(LeftInmm); double TopMarginInCm = TopMarginToPage(top);
             double NewLnden = ScaleX;
             // The font scale is the smaller of ScaleX and ScaleY. With ScaleX 1.2 and ScaleY

@@ -24,9 +24,9 @@ namespace Horoscope
             double r = s;
             BaseOffset = 0;
 
-            CalibControlSize(width, height);
-            double sx = CalibResolution(l);
-            double sy = CalibResolutionY(p);
+            ComputeScale(width, height);
+            double sx = ScaleHorizontal(l);
+            double sy = ScaleVertical(p);
 
             // Fonts use the ratio capped at ScaleY, while column widths below use the
             // uncapped ScaleX. On large pages, text stops growing while the cells keep
@@ -317,9 +317,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            CalibControlSize(width, height);
-            double sx = CalibResolution(l);
-            double sy = CalibResolutionY(p);
+            ComputeScale(width, height);
+            double sx = ScaleHorizontal(l);
+            double sy = ScaleVertical(p);
 
             // Fonts use the capped ratio here too, while the column widths use the uncapped
             // ScaleX.

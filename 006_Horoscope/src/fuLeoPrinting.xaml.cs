@@ -29,7 +29,7 @@ namespace Horoscope
             double l_bottom = bottom;
             // Cleared before the printing area and the margins for this section are worked out.
             BaseOffset = 0;
-            SetPrintingArea(width, height);
+            ComputeScale(width, height);
 
             double l_Xoffset = PrintingLeftMargin(l_left);
 
@@ -380,7 +380,7 @@ namespace Horoscope
             double l_right = right;
             double l_bottom = bottom;
             BaseOffset = 0;
-            SetPrintingArea(width, height);
+            ComputeScale(width, height);
 
             double l_Xoffset = PrintingLeftMargin(l_left);
 
