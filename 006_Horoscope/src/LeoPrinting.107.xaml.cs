@@ -429,24 +429,24 @@ namespace Horoscope
                                 // RepeatCount is reset for each element. Only an element written
                                 // with "[n]" carries a non-zero count into PrintElement.
                                 RepeatCount = 0;
-                                // Image and Text elements also set alay, alax and alaw. For
-                                // example, "Text[3],12" gives alay "Text", alax 3 and alaw 12. An
-                                // entry without brackets gives alax 0. The second comma field must
+                                // Image and Text elements also set ElementName, ElementIndex and ImageStretch. For
+                                // example, "Text[3],12" gives ElementName "Text", ElementIndex 3 and ImageStretch 12. An
+                                // entry without brackets gives ElementIndex 0. The second comma field must
                                 // be an integer.
                                 if (Values[y].Split(',')[0].StartsWith("Image") || Values[y].Split(',')[0].StartsWith("Text"))
                                 {
                                     if (Values[y].Split(',')[0].Contains("["))
                                     {
                                         string[] getSubF = Values[y].Split(',')[0].Split('[');
-                                        alay = getSubF[0];
-                                        alax = Convert.ToInt32(getSubF[1].Substring(0, getSubF[1].Length - 1));
+                                        ElementName = getSubF[0];
+                                        ElementIndex = Convert.ToInt32(getSubF[1].Substring(0, getSubF[1].Length - 1));
                                     }
                                     else
                                     {
-                                        alay = Values[y].Split(',')[0];
-                                        alax = 0;
+                                        ElementName = Values[y].Split(',')[0];
+                                        ElementIndex = 0;
                                     }
-                                    alaw = Convert.ToInt32(Values[y].Split(',')[1]);
+                                    ImageStretch = Convert.ToInt32(Values[y].Split(',')[1]);
                                 }
 
                                 // The "[n]" suffix is taken off the first field and the entry is
@@ -512,15 +512,15 @@ namespace Horoscope
                         if (Values[i].Split(',')[0].Contains("["))
                         {
                             string[] getSubF = Values[i].Split(',')[0].Split('[');
-                            alay = getSubF[0];
-                            alax = Convert.ToInt32(getSubF[1].Substring(0, getSubF[1].Length - 1));
+                            ElementName = getSubF[0];
+                            ElementIndex = Convert.ToInt32(getSubF[1].Substring(0, getSubF[1].Length - 1));
                         }
                         else
                         {
-                            alay = Values[i].Split(',')[0];
-                            alax = 0;
+                            ElementName = Values[i].Split(',')[0];
+                            ElementIndex = 0;
                         }
-                        alaw = Convert.ToInt32(Values[i].Split(',')[1]);
+                        ImageStretch = Convert.ToInt32(Values[i].Split(',')[1]);
                     }
 
                     if (Values[i].Split(',')[0].Contains("["))
@@ -599,7 +599,7 @@ namespace Horoscope
                             LeftMargin = Convert.ToSingle(getData[k]);
                             break;
                         case 6:
-                            akuy = Convert.ToSingle(getData[k]);
+                            FooterBandHeight = Convert.ToSingle(getData[k]);
                             break;
                     }
                 }
@@ -610,7 +610,7 @@ namespace Horoscope
                 // The printable height is the page height minus the top and bottom margins and the
                 // fixed block, footer, gap and binding sizes. For example, 297 - (15 + 15 + 5 + 20
                 // + 10 + 0) = 232.
-                PrintableHeight = Convert.ToSingle(akve - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
+                PrintableHeight = Convert.ToSingle(akve - (LeftMargin + FooterBandHeight + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
 
                 // Default offsets start at the left and right margin values just read. This must
                 // run after the parse.

@@ -761,8 +761,8 @@ namespace Horoscope
         {
             string tmpQuery = "";
             string wholeColumn = "Strings";
-            // The selection key albr is matched exactly after quote escaping.
-            tmpQuery = "Select Header from " + wholeColumn + " where SelectionType like '" + EscapeSql(albr) + "'";
+            // The selection key SelectionKey is matched exactly after quote escaping.
+            tmpQuery = "Select Header from " + wholeColumn + " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
             GlobalFunction.GetUserPrediction(tmpQuery, wholeColumn, ChartType);
             AddStretchedTitle(GlobalFunction.gPredictionText, left, right, top, bottom, width, height);
         }
@@ -771,7 +771,7 @@ namespace Horoscope
         {
             string tmpQuery = "";
             string wholeColumn = "Strings";
-            tmpQuery = "Select Text from " + wholeColumn + " where SelectionType like '" + EscapeSql(albr) + "'";
+            tmpQuery = "Select Text from " + wholeColumn + " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
             GlobalFunction.GetUserPrediction(tmpQuery, wholeColumn, ChartType);
             // Strip every trailing CRLF so the Split below yields no trailing empty lines.
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))

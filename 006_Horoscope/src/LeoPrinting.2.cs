@@ -113,22 +113,22 @@ namespace Horoscope
                     {
                         RepeatCount = 0;
                         // For Image and Text entries, a bracket suffix on the name carries a
-                        // number. "Image[3],1" gives alay "Image", alax 3 and alaw 1. Without
-                        // brackets, alax is 0.
+                        // number. "Image[3],1" gives ElementName "Image", ElementIndex 3 and ImageStretch 1. Without
+                        // brackets, ElementIndex is 0.
                         if (as2[pCt].Split(',')[0].StartsWith("Image") || as2[pCt].Split(',')[0].StartsWith("Text"))
                         {
                             if (as2[pCt].Split(',')[0].Contains("["))
                             {
                                 by = as2[pCt].Split(',')[0].Split('[');
-                                alay = by[0];
-                                alax = Convert.ToInt32(by[1].Substring(0, by[1].Length - 1));
+                                ElementName = by[0];
+                                ElementIndex = Convert.ToInt32(by[1].Substring(0, by[1].Length - 1));
                             }
                             else
                             {
-                                alay = as2[pCt].Split(',')[0];
-                                alax = 0;
+                                ElementName = as2[pCt].Split(',')[0];
+                                ElementIndex = 0;
                             }
-                            alaw = Convert.ToInt32(as2[pCt].Split(',')[1]);
+                            ImageStretch = Convert.ToInt32(as2[pCt].Split(',')[1]);
                         }
 
                         // The bracket suffix is cut off and kept in RepeatCount, and the entry is

@@ -449,9 +449,9 @@ namespace Horoscope
                     catch (Exception)
                     {
                         myBrush.ImageSource = new BitmapImage(new Uri(path + img));
-                        // bon 0 keeps the aspect ratio with Uniform. Any other value stretches the
+                        // ImageStretch 0 keeps the aspect ratio with Uniform. Any other value stretches the
                         // image to fill the box.
-                        if (bon == 0)
+                        if (ImageStretch == 0)
                         {
                             myBrush.Stretch = Stretch.Uniform;
                         }
@@ -471,7 +471,7 @@ namespace Horoscope
                 {
 
                     myBrush.ImageSource = new BitmapImage(new Uri(path + img));
-                    if (bon == 0)
+                    if (ImageStretch == 0)
                     {
                         myBrush.Stretch = Stretch.Uniform;
                     }
@@ -616,7 +616,7 @@ namespace Horoscope
                     catch (Exception)
                     {
                         myBrush.ImageSource = new BitmapImage(new Uri(path + img));
-                        if (bon == 0)
+                        if (ImageStretch == 0)
                         {
                             myBrush.Stretch = Stretch.Uniform;
                         }
@@ -632,7 +632,7 @@ namespace Horoscope
                 else
                 {
                     myBrush.ImageSource = new BitmapImage(new Uri(path + img));
-                    if (bon == 0)
+                    if (ImageStretch == 0)
                     {
                         myBrush.Stretch = Stretch.Uniform;
                     }

@@ -518,7 +518,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Header text stored for SelectionType albr, right-aligned, using font slot 09
+        /// Prints the Header text stored for SelectionType SelectionKey, right-aligned, using font slot 09
         /// and ThemeColor03.
         /// </summary>
         private void PrintRightAligned(double b, double e, double p, double s, double @as,
@@ -576,7 +576,7 @@ namespace Horoscope
             string str = "";
             string str3 = "Strings";
             str = "Select Header from " + str3 +
-                  " where SelectionType like '" + EscapeSql(albr) + "'";
+                  " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str3,
                 ChartType);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
@@ -585,7 +585,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Text (not the Header) for SelectionType albr, centred with a fixed 30-unit
+        /// Prints the Text (not the Header) for SelectionType SelectionKey, centred with a fixed 30-unit
         /// line height, using font slot 06.
         /// </summary>
         private void PrintCenteredText(double b, double e, double p, double s, double @as,
@@ -626,7 +626,7 @@ namespace Horoscope
             var str = "";
             var str2 = "Strings";
             str = "Select Text from " + str2 + " where SelectionType like '" +
-                  EscapeSql(albr) + "'";
+                  EscapeSql(SelectionKey) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str2,
                 ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -654,7 +654,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Text for albr as justified paragraphs. Any paragraph that overflows the block
+        /// Prints the Text for SelectionKey as justified paragraphs. Any paragraph that overflows the block
         /// is continued on following pages through FinishPageAndStart.
         /// </summary>
         private void PrintJustifiedText(double b, double e, double p, double s, double @as,
@@ -697,7 +697,7 @@ namespace Horoscope
             var str = "";
             var str2 = "Strings";
             str = "Select Text from " + str2 + " where SelectionType like '" +
-                  EscapeSql(albr) + "'";
+                  EscapeSql(SelectionKey) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str2,
                 ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -758,7 +758,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Header for albr turned a quarter-turn counter-clockwise, using font slot 08
+        /// Prints the Header for SelectionKey turned a quarter-turn counter-clockwise, using font slot 08
         /// and ThemeColor03.
         /// </summary>
         private void PrintRotatedText(double b, double e, double p, double s, double @as,
@@ -816,7 +816,7 @@ namespace Horoscope
             string str = "";
             string str3 = "Strings";
             str = "Select Header from " + str3 +
-                  " where SelectionType like '" + EscapeSql(albr) + "'";
+                  " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str3,
                 ChartType);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;

@@ -361,18 +361,18 @@ namespace Horoscope
                         if (((AvailUserPrintValue[i].Split(',')[0].Contains("["))))
                         {
                             arr_Str = AvailUserPrintValue[i].Split(',')[0].Split('[');
-                            alay = arr_Str[0];
-                            alax = Convert.ToInt32(arr_Str[1].Substring(0, arr_Str[1].Length - 1));
+                            ElementName = arr_Str[0];
+                            ElementIndex = Convert.ToInt32(arr_Str[1].Substring(0, arr_Str[1].Length - 1));
                         }
                         else
                         {
-                            alay = AvailUserPrintValue[i].Split(',')[0];
-                            alax = 0;
+                            ElementName = AvailUserPrintValue[i].Split(',')[0];
+                            ElementIndex = 0;
                         }
-                        alaw = Convert.ToInt32(AvailUserPrintValue[i].Split(',')[1]);
+                        ImageStretch = Convert.ToInt32(AvailUserPrintValue[i].Split(',')[1]);
                     }
 
-                    // An entry such as "Text[3],12" sets alay to "Text", alax to 3 and alaw to 12,
+                    // An entry such as "Text[3],12" sets ElementName to "Text", ElementIndex to 3 and ImageStretch to 12,
                     // sets RepeatCount to 3, and is rewritten in place to "Text,12". PrintElement
                     // therefore never sees the bracket, and the item's repeat count is left in
                     // RepeatCount.

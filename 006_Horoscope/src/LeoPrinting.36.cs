@@ -6,11 +6,11 @@ namespace Horoscope
 		private void AddMahaPhalWithSections(double x, double y, double width, double height, double scale, double pageHeight)
 		{
 			byte lordIndex = 0, subIndex = 0;
-			// albr is recorded once in RenderedKeys. The check keeps repeated layout passes from adding it
+			// SelectionKey is recorded once in RenderedKeys. The check keeps repeated layout passes from adding it
 			// twice.
-			if (!RenderedKeys.Contains (albr)) 
+			if (!RenderedKeys.Contains (SelectionKey)) 
 			{
-				RenderedKeys.Add (albr);
+				RenderedKeys.Add (SelectionKey);
 			}
 			// When an edited prediction exists it replaces the generated text, and none of the
 			// layout below runs.
@@ -137,9 +137,9 @@ namespace Horoscope
 		private void AddMahaPhalWithWeekly(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!RenderedKeys.Contains (albr)) 
+			if (!RenderedKeys.Contains (SelectionKey)) 
 			{
-				RenderedKeys.Add (albr);
+				RenderedKeys.Add (SelectionKey);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -315,9 +315,9 @@ namespace Horoscope
 		
 		private void AddYearlyDetailed(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
-			if (!RenderedKeys.Contains (albr)) 
+			if (!RenderedKeys.Contains (SelectionKey)) 
 			{
-				RenderedKeys.Add (albr);
+				RenderedKeys.Add (SelectionKey);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -424,9 +424,9 @@ namespace Horoscope
 		private void AddMonthlyPredictions(double x, double y, double width, double height, double scale, double pageHeight, int sectionIndex) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!RenderedKeys.Contains (albr)) 
+			if (!RenderedKeys.Contains (SelectionKey)) 
 			{
-				RenderedKeys.Add (albr);
+				RenderedKeys.Add (SelectionKey);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{

@@ -441,23 +441,23 @@ namespace Horoscope
                                     // on the element name sets it.
                                     RepeatCount = 0;
                                     // For Image and Text entries, a name like "Text[3]" stores the
-                                    // base name in alay and the number in alax. The second field
-                                    // of the value must be an integer, which goes into alaw. The
+                                    // base name in ElementName and the number in ElementIndex. The second field
+                                    // of the value must be an integer, which goes into ImageStretch. The
                                     // closing ']' is assumed to be the last character of the name.
                                     if (values[i].Split(',')[0].StartsWith("Image") || values[i].Split(',')[0].StartsWith("Text"))
                                     {
                                         if (values[i].Split(',')[0].Contains("["))
                                         {
                                             String[] k = values[i].Split(',')[0].Split('[');
-                                            alay = k[0];
-                                            alax = Convert.ToInt32(k[1].Substring(0, k[1].Length - 1));
+                                            ElementName = k[0];
+                                            ElementIndex = Convert.ToInt32(k[1].Substring(0, k[1].Length - 1));
                                         }
                                         else
                                         {
-                                            alay = values[i].Split(',')[0];
-                                            alax = 0;
+                                            ElementName = values[i].Split(',')[0];
+                                            ElementIndex = 0;
                                         }
-                                        alaw = Convert.ToInt32(values[i].Split(',')[1]);
+                                        ImageStretch = Convert.ToInt32(values[i].Split(',')[1]);
                                     }
                                     // The "[n]" suffix is removed from the name so PrintElement
                                     // gets the plain name, with the count kept in RepeatCount. The
@@ -513,15 +513,15 @@ namespace Horoscope
                             if (valuesplit[i].Split(',')[0].Contains("["))
                             {
                                 String[] k = valuesplit[i].Split(',')[0].Split('[');
-                                alay = k[0];
-                                alax = Convert.ToInt32(k[1].Substring(0, k[1].Length - 1));
+                                ElementName = k[0];
+                                ElementIndex = Convert.ToInt32(k[1].Substring(0, k[1].Length - 1));
                             }
                             else
                             {
-                                alay = valuesplit[i].Split(',')[0];
-                                alax = 0;
+                                ElementName = valuesplit[i].Split(',')[0];
+                                ElementIndex = 0;
                             }
-                            alaw = Convert.ToInt32(valuesplit[i].Split(',')[1]);
+                            ImageStretch = Convert.ToInt32(valuesplit[i].Split(',')[1]);
                         }
                         if (valuesplit[i].Split(',')[0].Contains("["))
                         {

@@ -14,9 +14,9 @@ namespace Horoscope
 		{
 			// Added only when absent, so building the page again does not insert the same element
 			// twice.
-			if (!RenderedKeys.Contains(albr))
+			if (!RenderedKeys.Contains(SelectionKey))
 			{
-				RenderedKeys.Add(albr);
+				RenderedKeys.Add(SelectionKey);
 			}
 			// A prediction from TryPrintEditedPrediction takes precedence. The computed dasa
 			// forecast below is built only when that call returns false.

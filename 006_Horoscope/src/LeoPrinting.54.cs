@@ -250,12 +250,12 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionParagraphs(double left, double right, double top, double bottom, double width, double height)
 		{
-			// albr is recorded in RenderedKeys once, so repeated calls for the same key do not add
+			// SelectionKey is recorded in RenderedKeys once, so repeated calls for the same key do not add
 			// duplicates.
-			bool isNewKey = !RenderedKeys.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(SelectionKey);
 			if (isNewKey)
 			{
-				RenderedKeys.Add(albr);
+				RenderedKeys.Add(SelectionKey);
 			}
 			// An edited prediction, if one is printed, replaces the generated text completely, and
 			// nothing else is added for this block.
@@ -375,10 +375,10 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionSections(double left, double right, double top, double bottom, double width, double height)
 		{
-			bool isNewKey = !RenderedKeys.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(SelectionKey);
 			if (isNewKey)
 			{
-				RenderedKeys.Add(albr);
+				RenderedKeys.Add(SelectionKey);
 			}
 			bool printedEdited = TryPrintEditedPrediction(left, right, top, bottom, width, height);
 			if (printedEdited)

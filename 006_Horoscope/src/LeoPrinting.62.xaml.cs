@@ -406,8 +406,8 @@ namespace Horoscope
                 double marginLeft = ScaleHorizontal(0d);
                 // This uses the same vertical position and band height as AddPageHeader. The
                 // footer and the page-number line share the band above the bottom margin. For
-                // example, akve 1000, ColumnGap 40 and akuy 20 give a top of 940.
-                double marginTop = akve - (ColumnGap + akuy);
+                // example, akve 1000, ColumnGap 40 and FooterBandHeight 20 give a top of 940.
+                double marginTop = akve - (ColumnGap + FooterBandHeight);
                 Grid linesGrid = new Grid();
                 linesGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 StackPanel linesPanel = new StackPanel();
@@ -557,12 +557,12 @@ namespace Horoscope
 
         /// <summary>
         /// This adds the page-number line, "label : number", in the fixed band above the bottom
-        /// margin. akyn centres it; otherwise it is aligned to the right.
+        /// margin. PageNumberCentred centres it; otherwise it is aligned to the right.
         /// </summary>
         private void AddPageHeader(double width, double height, int pageNumber)
         {
             double marginLeft = ScaleHorizontal(0d);
-            double marginTop = akve - (ColumnGap + akuy);
+            double marginTop = akve - (ColumnGap + FooterBandHeight);
             Grid contentGrid = new Grid();
             contentGrid.ColumnDefinitions.Add(new ColumnDefinition());
             // Three rows are defined, but the page text is placed only in the first row.
@@ -584,7 +584,7 @@ namespace Horoscope
             outerGrid.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(viewbox, 0);
             Grid.SetColumn(viewbox, 0);
-            if (akyn)
+            if (PageNumberCentred)
             {
                 viewbox.HorizontalAlignment = HorizontalAlignment.Center;
             }
@@ -593,7 +593,7 @@ namespace Horoscope
                 viewbox.HorizontalAlignment = HorizontalAlignment.Right;
             }
             pageText = new TextBlock();
-            if (akyn)
+            if (PageNumberCentred)
             {
                 pageText.HorizontalAlignment = HorizontalAlignment.Center;
             }

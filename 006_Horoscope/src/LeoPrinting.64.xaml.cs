@@ -19,7 +19,7 @@ namespace Horoscope
     {
         private void AddMultiLineText(double left, double right, double top, double bottom, double width, double height, string label)
         {
-            string textKey = "" + alay + alax;
+            string textKey = "" + ElementName + ElementIndex;
             string colorScheme, fontScheme;
             colorScheme = ""; fontScheme = "";
 
@@ -254,7 +254,7 @@ namespace Horoscope
         /// </summary>
         private void AddMultiLineTextAlt(double left, double right, double top, double bottom, double width, double height)
         {
-            string textKey = "" + alay + alax;
+            string textKey = "" + ElementName + ElementIndex;
             string colorScheme, fontScheme;
             colorScheme = ""; fontScheme = "";
 

@@ -190,9 +190,8 @@ namespace Horoscope
 		private ref SetClass lset => ref akut;
 		private ref int ie => ref alai;
 		private ref int result => ref alaj;
-		private ref string imagePrefix => ref alay;
-		private ref int imageIndex => ref alax;
-		private ref int bon => ref alaw;
+		private ref string imagePrefix => ref ElementName;
+		private ref int imageIndex => ref ElementIndex;
 		private ref string imgtmp => ref ImagePath;
 		private ref int PredictionFontBase => ref BaseSize;
 		private ref int SubTitleFontBase => ref TitleBaseSize;

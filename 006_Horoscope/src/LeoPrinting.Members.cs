@@ -145,14 +145,14 @@ namespace Horoscope
 		/// The element of the page design being drawn: its name without the "[n]" suffix, n, and
 		/// its second field; and the page width and height that the design's PageSize gives.
 		/// </summary>
-		private string alay = "";
-		private int alax;
-		private int alaw;
+		private string ElementName = "";
+		private int ElementIndex;
+		private int ImageStretch;
 		private double alco;
 		private double akve;
 
 		/// <summary>Whether the page-number block of AddPageHeader is centred (else right-aligned).</summary>
-		private bool akyn;
+		private bool PageNumberCentred;
 
 		/// <summary>The dasha setting that CallDashaCalc takes first (pSettingType).</summary>
 		private short DashaMode;
@@ -171,7 +171,7 @@ namespace Horoscope
 
 		/// <summary>The page of PageMaster that an index entry points at, and the selection it prints.</summary>
 		private string IndexPageName = "";
-		private string albr = "";
+		private string SelectionKey = "";
 
 		/// <summary>The month and paksha keys of the festival columns (key = month + "_0_" + paksha).</summary>
 		private string[] MonthColumnKeys;
@@ -188,7 +188,7 @@ namespace Horoscope
 		private int dayIndex;
 
 		/// <summary>The footer band above the bottom margin (read from the page design).</summary>
-		private double akuy;
+		private double FooterBandHeight;
 
 		/// <summary>The word that the heading lines put after the heading label (no piece sets it).</summary>
 		private string _Kethu = "";

@@ -13,7 +13,7 @@ namespace Horoscope
             // Convert.ToSingle cuts the result to float precision before it is stored back as a
             // double.
             usableHeight = Convert.ToSingle(pageSize.Height - (MarginLeft + ActiveOffsetY));
-            usableWidth = Convert.ToSingle(PrintDocument.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
+            usableWidth = Convert.ToSingle(PrintDocument.DocumentPaginator.PageSize.Width - (LeftMargin + FooterBandHeight + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
             // This is double division, so a zero MaxHeight gives infinity or NaN instead of
             // throwing.
             WidthScale = usableHeight / MaxHeight;
