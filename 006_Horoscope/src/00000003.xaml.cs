@@ -444,8 +444,8 @@ namespace Horoscope
   string arg2 = "";
   // The current key is recorded just once, before the check for an edited version, so that it is
   // marked as rendered even when the edited text is what gets printed.
-  if (!RenderedKeys.Contains(currentKey))
-    RenderedKeys.Add(currentKey);
+  if (!RenderedKeys.Contains(CurrentKey))
+    RenderedKeys.Add(CurrentKey);
   // If a user-edited prediction exists, it replaces the generated reading entirely, and nothing
   // below runs.
   if (TryPrintEditedPrediction(iXini, iXinc, iYini, iYinc, iMaxWidth, iMaxHeight))

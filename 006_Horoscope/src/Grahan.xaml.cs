@@ -527,7 +527,7 @@ namespace Horoscope
 						// on a full page adds no empty page.
 						if (i < festivalTable.Rows.Count - 1)
 						{
-							if (PageLimitEnabled)
+							if (pageLimitEnabled)
 							{
 								// Once the page limit is reached the method returns, and the
 								// remaining rows are not laid out.
@@ -977,7 +977,7 @@ namespace Horoscope
 						Page.Background = new SolidColorBrush(ChartData.ChartColors.BackgroundColor);
 						if (i < festivalTable.Rows.Count - 1)
 						{
-							if (PageLimitEnabled)
+							if (pageLimitEnabled)
 							{
 								if (MaxPages == PageNumber2)
 								{

@@ -1474,7 +1474,7 @@ namespace Horoscope
             // In page-limited mode, printing stops once MaxPages is reached, and the right panel
             // is not built. Otherwise the page is stored and labelled with the prefix and its
             // running number before the next one starts.
-            if (IsPageLimited)
+            if (isPageLimited)
             {
                 if (MaxPages == PageNumber2)
                 {

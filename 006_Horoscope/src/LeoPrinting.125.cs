@@ -858,7 +858,7 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         // D2 pads the day to two digits, so 5 becomes "05", followed by a space
                         // and the month name.
-                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + mr[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
+                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + msStateForFast[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
                         bd1.Child = tb;
 
                         Grid.SetColumn(bd1, 2);
@@ -1005,7 +1005,7 @@ namespace Horoscope
                         tb.Margin = new Thickness(2, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
-                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + mr[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
+                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + msStateForFast[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
                         bd1.Child = tb;
 
                         Grid.SetColumn(bd1, 2);
@@ -1150,7 +1150,7 @@ namespace Horoscope
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
-                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + mr[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
+                        tb.Text = string.Format("{0:D2}", Convert.ToInt32(rws01[i]["Date"])) + " " + msStateForFast[Convert.ToInt32(rws01[i]["MonthNo"]) - 1];
                         bd1.Child = tb;
 
                         Grid.SetColumn(bd1, 2);

@@ -360,11 +360,11 @@ namespace Horoscope
             PrintPages(modelName);
         }
 
-        public void SetSecondaryText(string text)
+        public void SetPaperName(string text)
         {
-            secondaryText = text;
+            PaperName = text;
             // The page size is applied as soon as the text is set.
-            ApplyPageSize(secondaryText);
+            ApplyPageSize(PaperName);
         }
     }
 }

@@ -27,11 +27,11 @@ namespace Horoscope
                 // The marks are swapped per city. comparisonMarks[0] always means the primary
                 // city's date is earlier, and [1] means it is later or that the other city has no
                 // date.
-                comparisonMarks = new[] { "*", "+" };
+                ComparisonSymbols = new[] { "*", "+" };
             }
             else
             {
-                comparisonMarks = new[] { "+", "*" };
+                ComparisonSymbols = new[] { "+", "*" };
             }
             double leftInput = left;
             double rightMargin = right;
@@ -706,18 +706,18 @@ namespace Horoscope
                                 // Equal dates leave text empty and print no mark.
                                 if (dateTime.CompareTo(dateTime2) < 0)
                                 {
-                                    text = comparisonMarks[0];
+                                    text = ComparisonSymbols[0];
                                 }
                                 else if (dateTime.CompareTo(dateTime2) > 0)
                                 {
-                                    text = comparisonMarks[1];
+                                    text = ComparisonSymbols[1];
                                 }
                             }
                             else
                             {
                                 // When the other city has no date for this key, the primary date
                                 // is marked as later, using mark [1].
-                                text = comparisonMarks[1];
+                                text = ComparisonSymbols[1];
                             }
                             column++;
                             textBlock1 = new TextBlock();
@@ -812,16 +812,16 @@ namespace Horoscope
                                     text = "";
                                     if (dateTime.CompareTo(dateTime2) < 0)
                                     {
-                                        text = comparisonMarks[0];
+                                        text = ComparisonSymbols[0];
                                     }
                                     else if (dateTime.CompareTo(dateTime2) > 0)
                                     {
-                                        text = comparisonMarks[1];
+                                        text = ComparisonSymbols[1];
                                     }
                                 }
                                 else
                                 {
-                                    text = comparisonMarks[1];
+                                    text = ComparisonSymbols[1];
                                 }
                                 column++;
                                 textBlock1 = new TextBlock();
@@ -879,16 +879,16 @@ namespace Horoscope
                                     text = "";
                                     if (dateTime.CompareTo(dateTime2) < 0)
                                     {
-                                        text = comparisonMarks[0];
+                                        text = ComparisonSymbols[0];
                                     }
                                     else if (dateTime.CompareTo(dateTime2) > 0)
                                     {
-                                        text = comparisonMarks[1];
+                                        text = ComparisonSymbols[1];
                                     }
                                 }
                                 else
                                 {
-                                    text = comparisonMarks[1];
+                                    text = ComparisonSymbols[1];
                                 }
                                 column++;
                                 textBlock2 = new TextBlock();
@@ -939,16 +939,16 @@ namespace Horoscope
                                     text = "";
                                     if (dateTime.CompareTo(dateTime2) < 0)
                                     {
-                                        text = comparisonMarks[0];
+                                        text = ComparisonSymbols[0];
                                     }
                                     else if (dateTime.CompareTo(dateTime2) > 0)
                                     {
-                                        text = comparisonMarks[1];
+                                        text = ComparisonSymbols[1];
                                     }
                                 }
                                 else
                                 {
-                                    text = comparisonMarks[1];
+                                    text = ComparisonSymbols[1];
                                 }
                                 // The two-date text is wrapped in a Viewbox so it shrinks to fit
                                 // one column. With chart type 0, the Viewbox gets small top and

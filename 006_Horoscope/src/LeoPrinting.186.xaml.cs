@@ -1020,7 +1020,7 @@ namespace Horoscope
                             run1 = new Run();
                             run1.FontSize = SmallFontSize2;
                             run1.FontFamily = Fonts.HeadingFont;
-                            run1.Text = monthShortNames[dtj1.Month - 1];
+                            run1.Text = MonthNamesShort[dtj1.Month - 1];
                             outputTextBlock.Inlines.Add(run1);
                         }
                         // A cell with more than one date puts its text inside a Viewbox with
@@ -1099,7 +1099,7 @@ namespace Horoscope
                             run1 = new Run();
                             run1.FontSize = SmallFontSize2;
                             run1.FontFamily = Fonts.HeadingFont;
-                            run1.Text = monthShortNames[dtj1.Month - 1];
+                            run1.Text = MonthNamesShort[dtj1.Month - 1];
                             outputTextBlock.Inlines.Add(run1);
                         }
                         if (lfa.Length > 1)
@@ -1174,7 +1174,7 @@ namespace Horoscope
                             run1 = new Run();
                             run1.FontSize = SmallFontSize2;
                             run1.FontFamily = Fonts.HeadingFont;
-                            run1.Text = monthShortNames[dtj1.Month - 1];
+                            run1.Text = MonthNamesShort[dtj1.Month - 1];
                             outputTextBlock.Inlines.Add(run1);
                         }
                         if (lfa.Length > 1)

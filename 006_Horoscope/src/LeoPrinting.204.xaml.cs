@@ -438,7 +438,7 @@ namespace Horoscope
                 {
                     try
                     {
-                        myBrush.ImageSource = new BitmapImage(new Uri(imgtmp));
+                        myBrush.ImageSource = new BitmapImage(new Uri(ImagePath));
                         myBrush.Stretch = Stretch.Fill;
                         myBrush.TileMode = TileMode.None;
                         b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor56);
@@ -607,7 +607,7 @@ namespace Horoscope
                 {
                     try
                     {
-                        myBrush.ImageSource = new BitmapImage(new Uri(imgtmp));
+                        myBrush.ImageSource = new BitmapImage(new Uri(ImagePath));
                         myBrush.Stretch = Stretch.Uniform;
                         myBrush.TileMode = TileMode.None;
                         b.BorderThickness = new Thickness(2);

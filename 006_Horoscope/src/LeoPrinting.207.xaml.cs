@@ -408,7 +408,7 @@ namespace Horoscope
                 "Select Header from ",
                 tableName,
                 " where SelectionType like '",
-                EscapeSqlText(currentKey),
+                EscapeSqlText(CurrentKey),
                 "'"
             });
 
@@ -468,7 +468,7 @@ namespace Horoscope
                 "Select Text from ",
                 tableName,
                 " where SelectionType like '",
-                EscapeSqlText(currentKey),
+                EscapeSqlText(CurrentKey),
                 "'"
             });
 
@@ -551,7 +551,7 @@ namespace Horoscope
                 "Select Text1 from ",
                 tableName,
                 " where SelectionType like '",
-                EscapeSqlText(currentKey),
+                EscapeSqlText(CurrentKey),
                 "'"
             });
 
@@ -642,14 +642,14 @@ namespace Horoscope
         {
             // The query text is kept in FooterText, so this method overwrites whatever FooterText
             // held before. The numeric fields are concatenated without quotes.
-            FooterText = "Select Count(*) from EditedPrediction where SrNo=" + PageNumber3 + " and PageName='" + EscapeSqlText(currentKey) + "' and LanguageCode=" + ChartType + " and PageIndex=" + PageIndex;
+            FooterText = "Select Count(*) from EditedPrediction where SrNo=" + PageNumber3 + " and PageName='" + EscapeSqlText(CurrentKey) + "' and LanguageCode=" + ChartType + " and PageIndex=" + PageIndex;
             int count = Convert.ToInt32(DBModule.GetExecuteScalar(FooterText, "LeoPredictionEditor", false));
             string text = "";
             // The check is for exactly one, so two or more matching rows fall back to the stock
             // prediction.
             if (count == 1)
             {
-                FooterText = "Select Text from EditedPrediction where SrNo=" + PageNumber3 + " and PageName='" + EscapeSqlText(currentKey) + "' and LanguageCode=" + ChartType + " and PageIndex=" + PageIndex;
+                FooterText = "Select Text from EditedPrediction where SrNo=" + PageNumber3 + " and PageName='" + EscapeSqlText(CurrentKey) + "' and LanguageCode=" + ChartType + " and PageIndex=" + PageIndex;
                 // ToString on the scalar assumes the row is still there. A DBNull Text value
                 // becomes an empty string.
                 text = DBModule.GetExecuteScalar(FooterText, "LeoPredictionEditor", false).ToString();

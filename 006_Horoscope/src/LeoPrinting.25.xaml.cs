@@ -95,7 +95,7 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.Stretch = Stretch.Fill;
 
-            dashaCalculator = new DallaRa.Dashas();
+            DashaData = new DallaRa.Dashas();
 
             double[] DashaWorkArea = null;
             int NumberOfPlanetGroups = 0;
@@ -105,7 +105,7 @@ namespace Horoscope
             int kl1 = 21;
             // The call allocates and fills DashaWorkArea and NumberOfPlanetGroups through their
             // ref parameters. Both stay null or zero until it returns.
-            dashaCalculator.CallDashaCalc(0, 0, 1, 0, ref DashaWorkArea, ref NumberOfPlanetGroups);
+            DashaData.CallDashaCalc(0, 0, 1, 0, ref DashaWorkArea, ref NumberOfPlanetGroups);
 
             // Slot 0 of Latitudes already holds the gems heading. Slots 1 to 9 receive the planet
             // names in the order the work area gives them.

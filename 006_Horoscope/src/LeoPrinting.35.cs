@@ -359,9 +359,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-prediction check, so it is counted even when
             // an edited version is printed instead.
-            if (!this.RenderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.CurrentKey))
             {
-                this.RenderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.CurrentKey);
             }
             // If an edited prediction is printed, the generated layout is skipped completely.
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
@@ -590,9 +590,9 @@ namespace Horoscope
         /// </summary>
         private void RenderReadingSections(double left, double top, double right, double bottom, double scale, double gap)
         {
-            if (!this.RenderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.CurrentKey))
             {
-                this.RenderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.CurrentKey);
             }
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
             {
@@ -681,9 +681,9 @@ namespace Horoscope
         /// </summary>
         private void RenderMainPrediction(double left, double top, double right, double bottom, double scale, double gap)
         {
-            if (!this.RenderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.CurrentKey))
             {
-                this.RenderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.CurrentKey);
             }
             if (this.TryPrintEditedPrediction(left, top, right, bottom, scale, gap))
             {

@@ -12,7 +12,7 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so this section counts as rendered
             // even when saved text is used instead.
-            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(CurrentKey)) RenderedKeys.Add(CurrentKey);
             // When saved edited text exists for this section, it is printed in place of the
             // generated prediction.
             if (TryPrintEditedPrediction(PgLength, PgHeight, pgGap, xCur, yCur, ColFactor)) return;
@@ -284,7 +284,7 @@ namespace Horoscope
 
         void DrawAntarDasas(double PgLength, double PgHeight, double pgGap, double xCur, double yCur, double ColFactor, int dashatype)
         {
-            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(CurrentKey)) RenderedKeys.Add(CurrentKey);
             if (TryPrintEditedPrediction(PgLength, PgHeight, pgGap, xCur, yCur, ColFactor)) return;
 
             DashaData = new Dashas();

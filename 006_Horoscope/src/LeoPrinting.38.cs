@@ -265,9 +265,9 @@ namespace Horoscope
         private void RenderPredictions(double left, double right, double top, double bottom, double width, double height)
         {
             // currentKey is recorded only once, even when this runs again for the same key.
-            if (!this.RenderedKeys.Contains(this.currentKey))
+            if (!this.RenderedKeys.Contains(this.CurrentKey))
             {
-                this.RenderedKeys.Add(this.currentKey);
+                this.RenderedKeys.Add(this.CurrentKey);
             }
             if (!this.TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {

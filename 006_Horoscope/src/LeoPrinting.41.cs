@@ -278,8 +278,8 @@ namespace Horoscope
     {
       // The key is recorded before the edited-text check, so it counts as rendered even when the
       // edited text is printed.
-      if (!RenderedKeys.Contains(currentKey))
-        RenderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(CurrentKey))
+        RenderedKeys.Add(CurrentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);
@@ -452,8 +452,8 @@ namespace Horoscope
     /// </summary>
     private void BuildNumerologyReport(double px, double py, double ph, double ps, double pZ, double pX)
     {
-      if (!RenderedKeys.Contains(currentKey))
-        RenderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(CurrentKey))
+        RenderedKeys.Add(CurrentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);
@@ -539,8 +539,8 @@ namespace Horoscope
     /// </summary>
     private void BuildReadingReport(double px, double py, double ph, double ps, double pZ, double pX)
     {
-      if (!RenderedKeys.Contains(currentKey))
-        RenderedKeys.Add(currentKey);
+      if (!RenderedKeys.Contains(CurrentKey))
+        RenderedKeys.Add(CurrentKey);
       if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
         return;
       SetupColumnLayout(px, py, ph, ps, pZ, pX);

@@ -27,7 +27,7 @@ namespace Horoscope
             string[] Dates = null;
             // The key is recorded only once, so rendering the same section again does not add a
             // duplicate entry.
-            if (!RenderedKeys.Contains(currentKey)) { RenderedKeys.Add(currentKey); }
+            if (!RenderedKeys.Contains(CurrentKey)) { RenderedKeys.Add(CurrentKey); }
             // When edited text exists, it is printed instead and none of the generated section
             // below is built.
             if (!TryPrintEditedPrediction(width, height, size, lineWidth, fontsize, widthSymbol))

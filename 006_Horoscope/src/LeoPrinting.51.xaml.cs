@@ -551,9 +551,9 @@ namespace Horoscope
         private void RenderReadingPage(double pHeaHeight, double pHeaWidth, double sHeaHeight, double sHeaWidth, double height_Ratio, double width_Ratio)
         {
             // currentKey is recorded once as rendered.
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             // An edited prediction, when one is printed, replaces the computed reading.
             if (TryPrintEditedPrediction(pHeaHeight, pHeaWidth, sHeaHeight, sHeaWidth, height_Ratio, width_Ratio))

@@ -183,9 +183,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so it counts as rendered even when
             // edited text replaces the generated reading.
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             // When edited prediction text exists, it is printed instead and no generated reading
             // is fetched.
@@ -483,9 +483,9 @@ namespace Horoscope
         /// </summary>
         private void PrintGocharReadings(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
         {
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             // Edited text replaces the whole seven-part transit output.
             if (TryPrintEditedPrediction(cm_w, cm_h, i_w, i_h, w, h))

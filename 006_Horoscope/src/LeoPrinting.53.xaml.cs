@@ -613,9 +613,9 @@ namespace Horoscope
             byte subPeriodIndex = 0;
             // currentKey is recorded before any output, so it is counted as rendered even when the
             // edited text is printed instead.
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             // When TryPrintEditedPrediction returns true, the generated text is skipped entirely.

@@ -361,7 +361,7 @@ namespace Horoscope
         {
             // The key is recorded before the early return, so a page printed from edited text is
             // still marked as rendered.
-            if (!RenderedKeys.Contains(currentKey)) RenderedKeys.Add(currentKey);
+            if (!RenderedKeys.Contains(CurrentKey)) RenderedKeys.Add(CurrentKey);
             if (TryPrintEditedPrediction(l, t, b, h, fontSzPct, maxY) == true) return;
 
             SetupColumnLayout(l, t, b, h, fontSzPct, maxY);

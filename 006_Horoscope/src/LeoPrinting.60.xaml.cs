@@ -19,9 +19,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             // When an edited prediction exists for this key, that text is printed in place of the
             // generated readings and nothing below runs.
@@ -249,9 +249,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             // Printing an edited prediction, when one exists, replaces the generated sign
@@ -409,9 +409,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             // An edited prediction, when one exists, is printed in place of the lunar-mansion
@@ -721,9 +721,9 @@ namespace Horoscope
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             // An edited prediction, when one exists, replaces the generated readings and verses.

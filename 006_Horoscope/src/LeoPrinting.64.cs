@@ -17,7 +17,7 @@ namespace Horoscope
         /// size: they go to ComputeScale and, scaled by lp and HeightScale, size the table.
         /// The horary calculation runs inside this method through CallHoraryDetailed. As a side
         /// effect, the method stores the current question, houses and planets in
-        /// GlobalFunction.ActiveSet. HouseSet and Global_HoroPlanet must be non-null and hold at
+        /// GlobalFunction.ActiveSet. HouseSet and PlanetSet must be non-null and hold at
         /// least one entry each.
         /// </summary>
         void BuildHoraryLayout(double LeftM, double RightM, double TopM, double BottomM, double W, double H)
@@ -136,14 +136,14 @@ namespace Horoscope
 
             // The question, houses and planets are written into GlobalFunction.ActiveSet before
             // the calculation call. The rows below read the house and planet selections back from
-            // ActiveSet rather than from HouseSet and Global_HoroPlanet.
+            // ActiveSet rather than from HouseSet and PlanetSet.
             GlobalFunction.ActiveSet.HoraryCategoryNo = CategoryNo;
-            GlobalFunction.ActiveSet.HoraryQuestionNo = Global_HoroQue;
-            GlobalFunction.ActiveSet.HoraryQuestion = Global_HoroQueStr;
+            GlobalFunction.ActiveSet.HoraryQuestionNo = QuestionNo;
+            GlobalFunction.ActiveSet.HoraryQuestion = Question;
             GlobalFunction.ActiveSet.HoraryHouse = null;
             GlobalFunction.ActiveSet.HoraryHouse = HouseSet;
             GlobalFunction.ActiveSet.HoraryPlanet = null;
-            GlobalFunction.ActiveSet.HoraryPlanet = Global_HoroPlanet;
+            GlobalFunction.ActiveSet.HoraryPlanet = PlanetSet;
 
             SpareNameListO = ChartData.SplitResourceText(LanguageResources.GetString("DBHorary2"), ref LanguageResources);
             HoraryTerms = ChartData.SplitResourceText(LanguageResources.GetString("DBHorary1"), ref LanguageResources);

@@ -301,9 +301,9 @@ namespace Horoscope
         {
             // The key is recorded before the edited-text check, so the section counts as rendered
             // even when an edited prediction replaces it.
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
@@ -456,9 +456,9 @@ namespace Horoscope
 
         private void PrintLalKitabReadings(double left, double right, double top, double bottom, double width, double height)
         {
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {

@@ -1563,7 +1563,7 @@ namespace Horoscope
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         // stDay is indexed by the stored Vaar number.
-                        TB.Text = stDay[Convert.ToInt32(dr[x1]["Vaar"])];
+                        TB.Text = WeekdayNames[Convert.ToInt32(dr[x1]["Vaar"])];
                         boundMargin1.Child = TB;
                         Grid.SetColumn(boundMargin1, 1);
                         Grid.SetRow(boundMargin1, ((qq)));

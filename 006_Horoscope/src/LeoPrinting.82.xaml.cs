@@ -19,7 +19,6 @@ namespace Horoscope
 
 
 
-        private ref string currentKey => ref CurrentKey;
 
 
         /// <summary>
@@ -34,9 +33,9 @@ namespace Horoscope
             // The key is recorded before the edited-prediction check, so it is marked as rendered
             // even when an edited text is printed instead. The Contains check keeps the list free
             // of duplicates when the same key is printed again.
-            if (!RenderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)CurrentKey))
             {
-                RenderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)CurrentKey);
             }
 
             // When an edited prediction exists, it replaces the whole generated output. Nothing
@@ -277,9 +276,9 @@ namespace Horoscope
         private void PrintReadingNotesType0(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!RenderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)CurrentKey))
             {
-                RenderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)CurrentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -472,9 +471,9 @@ namespace Horoscope
         private void PrintReadingNotesType1(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!RenderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)CurrentKey))
             {
-                RenderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)CurrentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -664,9 +663,9 @@ namespace Horoscope
         private void PrintReadingNotesType3(double left, double top, double width, double height, double scale, double margin)
         {
             string line = "";
-            if (!RenderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)CurrentKey))
             {
-                RenderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)CurrentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))
@@ -857,9 +856,9 @@ namespace Horoscope
         /// </summary>
         private void PrintYogaSection(double left, double top, double width, double height, double scale, double margin)
         {
-            if (!RenderedKeys.Contains((object)currentKey))
+            if (!RenderedKeys.Contains((object)CurrentKey))
             {
-                RenderedKeys.Add((object)currentKey);
+                RenderedKeys.Add((object)CurrentKey);
             }
 
             if (TryPrintEditedPrediction(left, top, width, height, scale, margin))

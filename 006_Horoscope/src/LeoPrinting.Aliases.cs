@@ -75,8 +75,6 @@ namespace Horoscope
 		private static ref bool blnShowBorders => ref BordersEnabled;
 		private ref double borderCornerRadius => ref BorderRadius;
 		private static ref double cellLeftMargin => ref BorderPadLeft;
-		private ref string[] comparisonMarks => ref ComparisonSymbols;
-		private ref Dashas dashaCalculator => ref DashaData;
 		private static ref bool frameOnly => ref BordersEnabled;
 		private static ref bool framedBorder => ref BordersEnabled;
 		private static ref bool isTableBorderSet => ref BordersEnabled;
@@ -157,7 +155,6 @@ namespace Horoscope
 
 		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
 		private ref string FontSchemePrefix => ref FontSchemeName;
-		private ref string secondaryText => ref PaperName;
 		public byte KpNumber { get => GetKpNo(); set => SetKpNo(value); }
 		private ref string[] SignAbbrevs => ref RasiNames;
 		private void UpdateScales(double width, double height) { ComputeScale(width, height); }
@@ -192,7 +189,6 @@ namespace Horoscope
 		private ref int result => ref alaj;
 		private ref string imagePrefix => ref ElementName;
 		private ref int imageIndex => ref ElementIndex;
-		private ref string imgtmp => ref ImagePath;
 		private ref int PredictionFontBase => ref BaseSize;
 		private ref int SubTitleFontBase => ref TitleBaseSize;
 		private ref string GraphSchemaName => ref ColorSchemeName;
@@ -214,9 +210,6 @@ namespace Horoscope
 		private ref bool ImageBorder => ref BordersEnabled;
 		private ref int LabelSize => ref LabelBaseSize;
 		private ref string PageName => ref albu;
-		private ref int Global_HoroQue => ref QuestionNo;
-		private ref string Global_HoroQueStr => ref Question;
-		private ref byte[] Global_HoroPlanet => ref PlanetSet;
 		private double ComputeLeftOffset(double x) { return ScaleHorizontal(x); }
 		private double ComputeTopOffset(double y) { return ScaleVertical(y); }
 		private ref double ScalingFactorH => ref ScaleX;
@@ -244,7 +237,6 @@ namespace Horoscope
 		private ref int muhurtaIndex => ref SelectedDateIndex;
 		private ref string[] GemNames => ref StoneNames;
 		private ref string[] SignLabels => ref RasiNames;
-		private ref bool PageLimitEnabled => ref pageLimitEnabled;
 		private ref bool limitPages => ref limitPageCount;
 		private static ref bool IsPagePreview => ref IsPreview;
 		internal ref double RightMargin => ref BorderPadRight;
@@ -352,7 +344,6 @@ namespace Horoscope
 		// 103.cs prints MonthShortNames); the weekday by Vaar (80.cs; Grahan.xaml.cs reads
 		// WeekdayNames[Vaar]); rows 7 and 8 of the favourable points (59.xaml; its twin 29.xaml reads
 		// SignNames2 there); the numerology page's other metals (84.xaml; MetalNames).
-		private ref string[] stDay => ref WeekdayNames;
 		private ref string[] NAKSHATRASARRAY => ref SignNames2;
 		private ref string[] OtherMetalNames => ref MetalNames;
 		// The sign row of the native birth-details pages (66.cs, 67.cs, 89.xaml, 90.xaml), which skip

@@ -17,13 +17,11 @@ namespace Horoscope
 		private ref int TitleSize => ref TitleFontBase;
 		private ref string[] ShortMonthNames => ref MonthNamesShort;
 		private ref string[] MonthShortNames => ref MonthNamesShort;
-		private ref string[] monthShortNames => ref MonthNamesShort;
 		private ref string[] MonthColumnPrefixes => ref MonthColumnKeys;
 		private ref string[] MonthColumnNames => ref MonthColumnKeys;
 		private ref string[] MonthKeys => ref MonthColumnKeys;
 		private ref string[] TableColumn => ref MonthColumnKeys;
 		private ref string[] TableColumnLang => ref PakshaColumnKeys;
-		private ref bool IsPageLimited => ref isPageLimited;
 		private static ref bool framedLayout => ref BordersEnabled;
 		private static ref bool OuterFrame => ref BordersEnabled;
 		private ref int smallFontBase => ref BaseSize;
@@ -41,7 +39,6 @@ namespace Horoscope
 		private static ref double rightInset => ref BorderPadRight;
 		private static ref double HeaderRightMargin => ref BorderPadRight;
 		private ref string LabelSuffix => ref separatorText;
-		private ref string[] mr => ref msStateForFast;
 		private ref string TitleSeparator => ref separatorText;
 		private bool CountingPages, IS_MODE_MULTIPRINT, isRangePrint, fegmenu_dates, PreviewMode;
 		private string _sLatLabel = "";

@@ -132,7 +132,7 @@ namespace Horoscope
                                 // After a key was marked with an empty date, later indexed pages
                                 // of the same base key are skipped. The flag is cleared only by a
                                 // key without brackets.
-                                if(currentKey==tmpPackage[i]&&HasEmptyDate)
+                                if(CurrentKey==tmpPackage[i]&&HasEmptyDate)
                                     continue;
                                 StartYear=System.Convert.ToInt16(Year+PageIndex);
                                 // NextPgSplit is the zero-based row of dateTable that this page
@@ -155,15 +155,15 @@ namespace Horoscope
                                 pageGroup=0;
                                 PageIndex=0;
                             }
-                            currentKey=tmpPackage[i];
+                            CurrentKey=tmpPackage[i];
                             // The index page is drawn last, so only its name and the page number
                             // it follows are kept here. If several keys start with "Index", the
                             // last one wins.
-                            if(currentKey.StartsWith("Index"))
+                            if(CurrentKey.StartsWith("Index"))
                             {
                                 IsPrinting=true;
                                 PageIndex2=Offset+PageNumber;
-                                IndexPageName=currentKey;
+                                IndexPageName=CurrentKey;
                             }
                             // Picks the layout row for the chart language. Tamil, Telugu, Spanish,
                             // Nepali, Gujarati, Punjabi, Marathi, Bengali and Oriya first try

@@ -239,7 +239,7 @@ namespace Horoscope
                 }
                 printPreview.ToolbarPanel.Visibility = Visibility.Visible;
                 anen.ContentGrid.Children.Add(printPreview);
-                printPreview.SetSecondaryText(anfi);
+                printPreview.SetPaperName(paperName);
                 printPreview.SetColorScheme(colorScheme);
                 printPreview.SetFontScheme(fontScheme);
                 printPreview.SetDefaultBorder(borderName);
@@ -760,10 +760,10 @@ namespace Horoscope
             {
                 return;
             }
-            // Order matters: LoadPageBinding sets anfi, and LoadPageSize reads it, so binding must
+            // Order matters: LoadPageBinding sets paperName, and LoadPageSize reads it, so binding must
             // load before size.
             LoadPageBinding(anjf.SelectedItem.ToString());
-            LoadPageSize(anfi);
+            LoadPageSize(paperName);
             LoadPrinterSettings();
             GlobalState.PageName = anjf.SelectedItem.ToString();
             SaveOption("PageName", GlobalState.PageName, GlobalState.PageName);
@@ -771,11 +771,11 @@ namespace Horoscope
 
         }
 
-        private void LoadPageSize(string logPath)
+        private void LoadPageSize(string paperName)
         {
             // Single quotes are doubled so the name cannot end the SQL literal.
             string pageSum1 = "Select distinct PageSize from PageDesign_SetUpMaster where PaperName like '" +
-                              (logPath ?? "").Replace("'", "''") + "'";
+                              (paperName ?? "").Replace("'", "''") + "'";
             string pagesize =
                 (DBModule.GetExecuteScalar(pageSum1, "LeoMaster", true)).ToString();
             // Length is never negative, so this block always runs.
@@ -813,10 +813,10 @@ namespace Horoscope
             }
         }
 
-        private void LoadPageBinding(string logPath)
+        private void LoadPageBinding(string pageType)
         {
             string pageSum = "Select value,margin,orientation from Page_Binding where pagetype like '" +
-                             (logPath ?? "").Replace("'", "''") +
+                             (pageType ?? "").Replace("'", "''") +
                              "' and DisplayFlag>=" + GlobalState.MinDisplayFlag;
             DataTable ds = DBModule.GetDataTable(pageSum, "LeoMaster", true);
             // The first matching row is used, and no match throws. Margin and orientation values
@@ -854,7 +854,7 @@ namespace Horoscope
                             anfu[3] = pageSums[j];
                             break;
                         case 7:
-                            anfi = pageSums[j];
+                            paperName = pageSums[j];
                             break;
                         case 8:
                             this.layoutMode = Convert.ToInt32(pageSums[j]);

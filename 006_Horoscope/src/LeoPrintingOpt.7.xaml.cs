@@ -469,7 +469,7 @@ namespace Horoscope
             // anjf.SelectedItem is only non-null if GlobalState.PageName is one of its items.
             // Otherwise ToString throws.
             LoadPageBinding(anjf.SelectedItem.ToString());
-            LoadPageSize(anfi);
+            LoadPageSize(paperName);
             LoadPrinterSettings();
 
             // anel is raised again because the calls above may have lowered it.

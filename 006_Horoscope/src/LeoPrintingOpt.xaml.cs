@@ -79,7 +79,7 @@ namespace Horoscope
         private short numericValue;
         private byte currentSetNo;
         private string[] packageNames;
-        private string anfi;
+        private string paperName;
         private double aneu;
         private int anfk;
         private int angj;

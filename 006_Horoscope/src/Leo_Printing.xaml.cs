@@ -30,9 +30,9 @@ namespace Horoscope
         {
             // The current key is recorded once, even when an edited prediction is printed instead,
             // so it is never listed twice.
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             // When an edited prediction is printed, nothing is laid out or fetched here.
@@ -301,9 +301,9 @@ namespace Horoscope
         /// </summary>
         private void RenderFullReading(double b, double e, double p, double s, double @as, double by)
         {
-            if (RenderedKeys.Contains(currentKey) == false)
+            if (RenderedKeys.Contains(CurrentKey) == false)
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
 
             if (TryPrintEditedPrediction(b, e, p, s, @as, by))

@@ -22,9 +22,9 @@ namespace Horoscope
         {
             // The key is recorded even when an edited prediction replaces the generated text
             // below.
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             // A user-edited prediction, when one is present, is printed instead of the generated
             // text, and all the layout below is skipped.
@@ -189,9 +189,9 @@ namespace Horoscope
 
         private void RenderNakshatraReading(double x, double y, double pw, double ph, double hrf, double vdf)
         {
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             if (TryPrintEditedPrediction(x, y, pw, ph, hrf, vdf))
             {
@@ -485,9 +485,9 @@ namespace Horoscope
         
         private void RenderNakshatraYoniReading(double x, double y, double pw, double ph, double hrf, double vdf)
         {
-            if (!RenderedKeys.Contains(currentKey))
+            if (!RenderedKeys.Contains(CurrentKey))
             {
-                RenderedKeys.Add(currentKey);
+                RenderedKeys.Add(CurrentKey);
             }
             if (TryPrintEditedPrediction(x, y, pw, ph, hrf, vdf))
             {
