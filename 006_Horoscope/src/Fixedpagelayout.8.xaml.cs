@@ -290,7 +290,7 @@ namespace Horoscope
                 acrr.SetBaseSetNo(acrs);
                 acrr.SetCurrentSetNo(acrt);
                 acrr.SetAlternateSetNo(acru);
-                acrr.aneg = acrg;
+                acrr.BirthContextMenu = acrg;
                 Grid.SetColumn(acrr, 1);
                 adgh.Children.Add(acrr);
                 acrr.LoadPageData();
@@ -303,7 +303,7 @@ namespace Horoscope
                     acrr.SetBaseSetNo(acrs);
                     acrr.SetCurrentSetNo(acrt);
                     acrr.SetAlternateSetNo(acru);
-                    acrr.aneg = acrg;
+                    acrr.BirthContextMenu = acrg;
                     acrr.RefreshAllData();
                 }
                 else
@@ -311,7 +311,7 @@ namespace Horoscope
                     acrr.SetBaseSetNo(acrs);
                     acrr.SetCurrentSetNo(acrt);
                     acrr.SetAlternateSetNo(acru);
-                    acrr.aneg = acrg;
+                    acrr.BirthContextMenu = acrg;
                     acrr.UpdateBirthPanels(true);
                 }
             }

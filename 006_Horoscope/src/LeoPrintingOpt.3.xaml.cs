@@ -24,7 +24,7 @@ namespace Horoscope
 
             // Suppresses the selection handlers while the combo boxes are refilled and their
             // selection is restored below.
-            anel = true;
+            updatingControls = true;
 
             this.anju.Items.Clear();
             this.optionsComboBox4.Items.Clear();
@@ -42,12 +42,12 @@ namespace Horoscope
             // If the stored scheme name is not in the list, the selection stays empty.
             this.optionsComboBox4.SelectedItem = GlobalState.PrintColorScheme;
             this.anju.SelectedItem = GlobalState.DisplayColorScheme;
-            anel = false;
+            updatingControls = false;
         }
 
         private void LoadYears()
         {
-            anel = true;
+            updatingControls = true;
             // The list covers the years 1900 to 2100 inclusive, 201 entries. The current year is
             // selected.
             anem = 1900;
@@ -57,12 +57,12 @@ namespace Horoscope
                 this.anio.Items.Add(anem + offset);
             }
             this.anio.SelectedItem = DateTime.Now.Year;
-            anel = false;
+            updatingControls = false;
         }
 
         private void LoadFlagOptions()
         {
-            anel = true;
+            updatingControls = true;
 
             // The two localized words are added in reverse order, with element 1 first, and that
             // first entry becomes the default selection.
@@ -79,7 +79,7 @@ namespace Horoscope
             }
             this.astroComboBox13.SelectedItem = options[0];
             this.anle.SelectedItem = options[0];
-            anel = false;
+            updatingControls = false;
         }
 
         private void UpdatePageRange()
@@ -92,7 +92,7 @@ namespace Horoscope
             {
                 this.anip.IsEnabled = true;
                 this.aniq.IsEnabled = true;
-                anel = true;
+                updatingControls = true;
                 this.aniq.Items.Clear();
                 for (int value = 0; value < 250; value++)
                 {
@@ -100,7 +100,7 @@ namespace Horoscope
                 }
                 this.aniq.SelectedIndex = 0;
 
-                anel = false;
+                updatingControls = false;
             }
         }
 
@@ -108,7 +108,7 @@ namespace Horoscope
         {
             DataTable categories = DBModule.GetDataTable("select distinct f3 from Astrology_Master where " + "DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by f3", "LeoMaster", true);
 
-            anel = true;
+            updatingControls = true;
 
             this.anim.Items.Clear();
             for (int row = 0; row < categories.Rows.Count; row++)
@@ -122,12 +122,12 @@ namespace Horoscope
                 this.anim.SelectedItem = GlobalState.EndPageName;
             }
 
-            anel = false;
+            updatingControls = false;
         }
 
         internal void OnPackageChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) { return; }
+            if (updatingControls) { return; }
 
             // andj and PlanetCodeSequence are parallel by index. If no name matches the selection,
             // andd keeps its previous package code.
@@ -155,9 +155,9 @@ namespace Horoscope
             }
 
             DataTable models = DBModule.GetDataTable(query, "LeoMaster", true);
-            // anel is set while the list is rebuilt, so the selection handlers that fire on Clear
+            // updatingControls is set while the list is rebuilt, so the selection handlers that fire on Clear
             // and Add return early instead of saving half-built state.
-            anel = true;
+            updatingControls = true;
 
             this.ania.Items.Clear();
             // Index 0 is the "Clear" entry. OnModelChanged relies on it being first.
@@ -167,7 +167,7 @@ namespace Horoscope
                 this.ania.Items.Add(models.Rows[row]["ModelName"]);
             }
 
-            anel = false;
+            updatingControls = false;
 
             SaveOption("Package", GlobalState.PackageType, GlobalState.PackageType);
 
@@ -175,7 +175,7 @@ namespace Horoscope
         }
         void ResetSelectionState(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) { return; }
+            if (updatingControls) { return; }
         }
 
         void UpdateSides()
@@ -365,10 +365,10 @@ namespace Horoscope
                             if (pageCount % 4 != 0) { pageCount = ((int)(pageCount / 4)) * 4 + 4; }
                         }
 
-                        // anfl 1 writes front and back sides interleaved into one file. anfl 0
+                        // duplexMode 1 writes front and back sides interleaved into one file. duplexMode 0
                         // writes the fronts and the backs as two separate files so they can be
                         // printed in two passes.
-                        switch (anfl)
+                        switch (duplexMode)
                         {
                             case 1:
                                 for (int sheet = 1; sheet <= pageCount / 4; sheet++)
@@ -489,7 +489,7 @@ namespace Horoscope
                             // Each source page takes a sheet side of its own here, so only an even
                             // count is needed. For example, 5 pages become 6.
                             if (pageCount % 2 != 0) { pageCount = pageCount + 1; }
-                            switch (anfl)
+                            switch (duplexMode)
                             {
                                 case 1:
                                     for (int index = 1; index <= pageCount / 2; index++)
@@ -587,7 +587,7 @@ namespace Horoscope
                         // Duplex single-page output needs an even count so that the last front has
                         // a matching back.
                         if (pageCount % 2 != 0) { pageCount = pageCount + 1; }
-                        switch (anfl)
+                        switch (duplexMode)
                         {
                             case 1:
                                 for (int index = 1; index <= pageCount; index++)
@@ -676,7 +676,7 @@ namespace Horoscope
                         }
                         break;
                     case 0:
-                        switch (anfl)
+                        switch (duplexMode)
                         {
                             case 0:
                             case 1:
@@ -801,7 +801,7 @@ namespace Horoscope
 
         private void OnModelChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) { return; }
+            if (updatingControls) { return; }
 
             // Models accumulate as a comma-separated list. Index 0 ("Clear") empties it, and
             // choosing the same model twice appends it again.

@@ -617,9 +617,9 @@ namespace Horoscope
 
         private void OnBorderChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            // anel is set while combo items or selections are changed in code, so those changes
+            // updatingControls is set while combo items or selections are changed in code, so those changes
             // are not saved back.
-            if (anel)
+            if (updatingControls)
             {
                 return;
             }
@@ -659,23 +659,23 @@ namespace Horoscope
             }
             al.Sort();
             al.Insert(0, "None");
-            anel = true;
+            updatingControls = true;
             birthTimeCombo.ItemsSource = null;
             birthTimeCombo.ItemsSource = al;
 
-            // anel is cleared before SelectedItem is set, so OnBorderChanged runs, applies the
+            // updatingControls is cleared before SelectedItem is set, so OnBorderChanged runs, applies the
             // saved border to the preview and writes it back to the database. Resetting
-            // ItemsSource happens while anel is true, so the transient selection changes are
+            // ItemsSource happens while updatingControls is true, so the transient selection changes are
             // ignored.
-            anel = false;
+            updatingControls = false;
             birthTimeCombo.SelectedItem = GlobalState.DisplayBorderName;
-            anel = true;
+            updatingControls = true;
             anjr.ItemsSource = null;
             anjr.ItemsSource = al;
 
             // As above: OnPageBorderChanged runs for the saved print border and refreshes the anjs
             // preview.
-            anel = false;
+            updatingControls = false;
             anjr.SelectedItem = GlobalState.PrintBorderName;
         }
 
@@ -687,7 +687,7 @@ namespace Horoscope
         }
         private void OnPageBorderChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            if (anel)
+            if (updatingControls)
             {
                 return;
             }
@@ -710,7 +710,7 @@ namespace Horoscope
 
         private void OnPrinterChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            if (anel)
+            if (updatingControls)
             {
                 return;
             }
@@ -734,7 +734,7 @@ namespace Horoscope
         {
             // Suppresses OnDuplex handling while the list is filled; Simplex (index 0) is the
             // default.
-            anel = true;
+            updatingControls = true;
 
             string[] pageType =
                 {
@@ -743,7 +743,7 @@ namespace Horoscope
 			};
             duplexCombo.ItemsSource = (pageType);
             duplexCombo.SelectedIndex = 0;
-            anel = false;
+            updatingControls = false;
         }
         private void SaveOption(string optionName, object firstValue, object secondValue)
         {
@@ -756,7 +756,7 @@ namespace Horoscope
         }
         private void OnPageNameChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            if (anel)
+            if (updatingControls)
             {
                 return;
             }
@@ -858,17 +858,17 @@ namespace Horoscope
                             break;
                         case 8:
                             this.layoutMode = Convert.ToInt32(pageSums[j]);
-                            // marginCombo and duplexCombo are set with anel raised so their change
+                            // marginCombo and duplexCombo are set with updatingControls raised so their change
                             // handlers do not fire.
-                            anel = true;
+                            updatingControls = true;
                             marginCombo.SelectedIndex = Convert.ToInt32(pageSums[j]);
-                            anel = false;
+                            updatingControls = false;
                             break;
                         case 9:
-                            this.anfl = Convert.ToInt32(pageSums[j]);
-                            anel = true;
+                            this.duplexMode = Convert.ToInt32(pageSums[j]);
+                            updatingControls = true;
                             duplexCombo.SelectedIndex = Convert.ToInt32(pageSums[j]);
-                            anel = false;
+                            updatingControls = false;
                             break;
                         case 10:
                             this.anfp = Convert.ToInt32(pageSums[j]);

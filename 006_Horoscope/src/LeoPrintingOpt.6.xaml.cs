@@ -346,19 +346,19 @@ namespace Horoscope
                 {
                     angx = true;
                     angp = false;
-                    // anel is raised around the index change so that the selection handlers return
+                    // updatingControls is raised around the index change so that the selection handlers return
                     // at once and do not act on a value that came from the database.
-                    anel = true;
+                    updatingControls = true;
                     marginCombo.SelectedIndex = 0;
-                    anel = false;
+                    updatingControls = false;
                 }
                 else
                 {
                     angx = false;
                     angp = true;
-                    anel = true;
+                    updatingControls = true;
                     marginCombo.SelectedIndex = 1;
-                    anel = false;
+                    updatingControls = false;
                 }
 
                 UpdateSides();
@@ -378,7 +378,7 @@ namespace Horoscope
 
         private void OnBirthTimeChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             if (astroComboBox13.SelectedItem == null) return;
             string selected = astroComboBox13.SelectedItem.ToString();
             if (selected == "False")
@@ -417,13 +417,13 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Every Populate method raises anel while it fills and selects, so its own change handler
+        /// Every Populate method raises updatingControls while it fills and selects, so its own change handler
         /// ignores the selection. The stored option is used as an index into the name array and
         /// must lie within that array.
         /// </summary>
         void PopulateChartStyles()
         {
-            anel = true;
+            updatingControls = true;
             chartStyleCombo.Items.Clear();
             for (int i = 0; i < chartStyleNames.Length; i++)
             {
@@ -432,11 +432,11 @@ namespace Horoscope
             chartStyleCombo.SelectedItem = chartStyleNames[(int)GlobalFunction.OptChartStyle];
             // SelectedTheme is 1-based, one above the combo index.
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
-            anel = false;
+            updatingControls = false;
         }
         void PopulateStyles()
         {
-            anel = true;
+            updatingControls = true;
             anik.Items.Clear();
             string Query = "Select distinct Style from StyleMaster " +
                 " where DisplayFlag>=" + GlobalState.MinDisplayFlag +
@@ -447,12 +447,12 @@ namespace Horoscope
                 anik.Items.Add(dt.Rows[i]["Style"].ToString());
             }
             anik.SelectedItem = GlobalState.ChartStyleName;
-            anel = false;
+            updatingControls = false;
         }
 
         void PopulateRasiOrder()
         {
-            anel = true;
+            updatingControls = true;
             ankw.Items.Clear();
             for (int i = 0; i < rasiOrderNames.Length; i++)
             {
@@ -460,11 +460,11 @@ namespace Horoscope
             }
             ankw.SelectedItem = rasiOrderNames[(int)GlobalFunction.OptAstRasiOrd];
             LeoPrinting.RasiOrderOption = GlobalFunction.OptAstRasiOrd;
-            anel = false;
+            updatingControls = false;
         }
         void PopulatePlanetOrder()
         {
-            anel = true;
+            updatingControls = true;
             anky.Items.Clear();
             for (int i = 0; i < planetOrderNames.Length; i++)
             {
@@ -472,7 +472,7 @@ namespace Horoscope
             }
             anky.SelectedItem = planetOrderNames[(int)GlobalFunction.OptAstPlanetOrd];
             LeoPrinting.PlanetOrderOption = GlobalFunction.OptAstPlanetOrd;
-            anel = false;
+            updatingControls = false;
         }
         void PopulateAshtakPairs()
         {
@@ -490,7 +490,7 @@ namespace Horoscope
                                 optConstantNames[0] + " - " + optConstantNames[2],
                                 optConstantNames[0] + " - " + optConstantNames[3]
                               };
-            anel = true;
+            updatingControls = true;
             anku.Items.Clear();
             for (int i = 0; i < Values.Length; i++)
             {
@@ -513,11 +513,11 @@ namespace Horoscope
             anku.SelectedIndex = tResult;
             LeoPrinting.AshtakVargaOption = GlobalFunction.OptAshtakVarga;
             LeoPrinting.PaddhatiOption = GlobalFunction.OptAstPaddhatiType;
-            anel = false;
+            updatingControls = false;
         }
         void PopulateHouseOrder()
         {
-            anel = true;
+            updatingControls = true;
             anla.Items.Clear();
             for (int i = 0; i < houseAsPerNames.Length; i++)
             {
@@ -525,18 +525,18 @@ namespace Horoscope
             }
             anla.SelectedItem = houseAsPerNames[(int)GlobalFunction.OptAstHouse];
             LeoPrinting.HouseOption = GlobalFunction.OptAstHouse;
-            anel = false;
+            updatingControls = false;
         }
         private void OnChartStyleChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptChartStyle = (byte)chartStyleCombo.SelectedIndex;
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
             UpdateRibbonLabels();
         }
         private void OnRasiOrderChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             LeoPrinting.RasiOrderOption = (byte)ankw.SelectedIndex;
             isCancelled = true;
         }
@@ -573,13 +573,13 @@ namespace Horoscope
         #endregion
         private void OnHouseOrderChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             LeoPrinting.HouseOption = (byte)anla.SelectedIndex;
             isCancelled = true;
         }
         void PopulateRahuModes()
         {
-            anel = true;
+            updatingControls = true;
             anke.Items.Clear();
             for (int i = 0; i < rahuNames.Length; i++)
             {
@@ -588,11 +588,11 @@ namespace Horoscope
             if (GlobalFunction.OptRahu == true)
                 anke.SelectedItem = rahuNames[0];
             else anke.SelectedItem = rahuNames[1];
-            anel = false;
+            updatingControls = false;
         }
         void PopulateAyanamsas()
         {
-            anel = true;
+            updatingControls = true;
             ankg.Items.Clear();
             anki.Items.Clear();
             for (int i = 0; i < GlobalState.AyanamsaNames.Length; i++)
@@ -604,11 +604,11 @@ namespace Horoscope
             // The screen ayanamsa and the printing ayanamsa are chosen separately, and each combo
             // is filled from the same name list.
             anki.SelectedItem = GlobalState.AyanamsaNames[(int)GlobalFunction.OptAyanamsaIndexForPrinting];
-            anel = false;
+            updatingControls = false;
         }
         private void OnAyanamsaPrintChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptAyanamsaIndexForPrinting = Convert.ToByte(anki.SelectedIndex);
             // The printing ayanamsa changes the degrees, so each chart set has its degree flag
             // cleared.
@@ -618,18 +618,18 @@ namespace Horoscope
         }
         void PopulateCombustionModes()
         {
-            anel = true;
+            updatingControls = true;
             ankk.Items.Clear();
             for (int i = 0; i < combustOptions.Length; i++)
             {
                 ankk.Items.Add(combustOptions[i]);
             }
             ankk.SelectedItem = combustOptions[(int)GlobalFunction.OptCombustionMode];
-            anel = false;
+            updatingControls = false;
         }
         private void OnCombustionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptCombustionMode = Convert.ToByte(ankk.SelectedIndex);
             RefreshPlanetDegrees();
             isCancelled = true;
@@ -640,63 +640,63 @@ namespace Horoscope
         /// </summary>
         void PopulateCalendarModes()
         {
-            anel = true;
+            updatingControls = true;
             ankm.Items.Clear();
             for (int i = 0; i < calendarTypeNames.Length; i++)
             {
                 ankm.Items.Add(calendarTypeNames[i]);
             }
             ankm.SelectedItem = calendarTypeNames[(int)GlobalFunction.OptCalanderMode];
-            anel = false;
+            updatingControls = false;
         }
         private void OnCalendarChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptCalanderMode = Convert.ToByte(ankm.SelectedIndex);
             isCancelled = true;
         }
         void PopulateAshtottariModes()
         {
-            anel = true;
+            updatingControls = true;
             anko.Items.Clear();
             for (int i = 0; i < ashtottariOptions.Length; i++)
             {
                 anko.Items.Add(ashtottariOptions[i]);
             }
             anko.SelectedItem = ashtottariOptions[(int)GlobalFunction.OptAshtottariMode];
-            anel = false;
+            updatingControls = false;
         }
         private void OnAshtottariChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptAshtottariMode = Convert.ToByte(anko.SelectedIndex);
             isCancelled = true;
         }
         void PopulateMatchingStyles()
         {
-            anel = true;
+            updatingControls = true;
             matchingStyleCombo.Items.Clear();
             for (int i = 0; i < matchingStyleNames.Length; i++)
             {
                 matchingStyleCombo.Items.Add(matchingStyleNames[i]);
             }
             matchingStyleCombo.SelectedItem = matchingStyleNames[(int)GlobalFunction.OptMatchingStyle];
-            anel = false;
+            updatingControls = false;
         }
         void PopulateVarshphalMethods()
         {
-            anel = true;
+            updatingControls = true;
             anks.Items.Clear();
             for (int i = 0; i < varshphalMethodNames.Length; i++)
             {
                 anks.Items.Add(varshphalMethodNames[i]);
             }
             anks.SelectedItem = varshphalMethodNames[(int)GlobalFunction.OptVarshphalMethod];
-            anel = false;
+            updatingControls = false;
         }
         private void OnVarshphalChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             GlobalFunction.OptVarshphalMethod = Convert.ToByte(anks.SelectedIndex);
             isCancelled = true;
         }
@@ -707,7 +707,7 @@ namespace Horoscope
         public void SyncControlsToSettings()
         {
             if (anhl) return;
-            anel = true;
+            updatingControls = true;
 
             anik.SelectedItem = GlobalState.ChartStyleName;
             chartStyleCombo.SelectedItem = chartStyleNames[(int)GlobalFunction.OptChartStyle];
@@ -755,7 +755,7 @@ namespace Horoscope
             anko.SelectedItem = ashtottariOptions[(int)GlobalFunction.OptAshtottariMode];
             matchingStyleCombo.SelectedItem = matchingStyleNames[(int)GlobalFunction.OptMatchingStyle];
             anks.SelectedItem = varshphalMethodNames[(int)GlobalFunction.OptVarshphalMethod];
-            anel = false;
+            updatingControls = false;
         }
         /// <summary>
         /// Requires a Fixedpagelayout ancestor and a selection in every combo read here. Otherwise
@@ -809,8 +809,8 @@ namespace Horoscope
         }
         void ResetChangeFlags()
         {
-            anel = true;
-            anel = false;
+            updatingControls = true;
+            updatingControls = false;
         }
         private void OnPlaceholderChangedA(object sender, SelectionChangedEventArgs e)
         {
@@ -826,8 +826,8 @@ namespace Horoscope
             optionsComboBox8.Visibility = Visibility.Collapsed;
             optionsLabel9.Visibility = Visibility.Collapsed;
 
-            anel = true;
-            // The combo is cleared and refilled with the Yes/No list while anel is raised, so the
+            updatingControls = true;
+            // The combo is cleared and refilled with the Yes/No list while updatingControls is raised, so the
             // page-break handler does not reset the borders setting.
             string[] YesNo = GlobalState.ExpandTemplateSegments(andi.GetString("TrueFalseStr"), ref andi);
             optionsComboBox8.ItemsSource = null;
@@ -844,15 +844,15 @@ namespace Horoscope
             YesNo = GlobalState.ExpandTemplateSegments(andi.GetString("AstroYesNoNm"), ref andi);
             anja.ItemsSource = null;
             anja.ItemsSource = YesNo;
-            // anel is lowered before this selection, so any handler attached to anja does run for
+            // updatingControls is lowered before this selection, so any handler attached to anja does run for
             // index 1.
-            anel = false;
+            updatingControls = false;
             anja.SelectedIndex = 1;
         }
 
         private void OnPageBreakChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             // Index 0 turns borders on, and any other index turns them off.
             if (optionsComboBox8.SelectedIndex == 0)
             {

@@ -28,17 +28,17 @@ namespace Horoscope
         //===========================================================
         private void LoadFontSelection()
         {
-            // Handlers that test anel return early while it is true. Clearing ItemsSource can
+            // Handlers that test updatingControls return early while it is true. Clearing ItemsSource can
             // raise SelectionChanged with nothing selected, so the flag is raised around it.
-            anel = true;
+            updatingControls = true;
             fontCombo.ItemsSource = null;
-            anel = false;
+            updatingControls = false;
 
             string[] fontNames = DallaRa.DBModule.GetDataTable("select schname from fontmaster where schlangCode=" + GlobalState.LanguageIndex + " and DisplayFlag>=" + GlobalState.MinDisplayFlag, "LeoMaster", true).Select().Select<DataRow, string>(GetSchnameFromRow).ToArray();
             fontCombo.ItemsSource = fontNames;
             // The flag stays raised while SelectedItem is set below, so selecting the stored font
             // does not fire the change handlers.
-            anel = true;
+            updatingControls = true;
 
             string s_Sch = "";
 
@@ -64,7 +64,7 @@ namespace Horoscope
             fontCombo.SelectedItem = s_Sch;
             GlobalState.PrintFontScheme = s_Sch;
 
-            anel = false;
+            updatingControls = false;
             // The selection marker in schselect is kept as a two-step shift. Every entry of this
             // language at 2 or more drops by 2, and then the chosen scheme rises by 2. So only the
             // scheme just chosen ends at 2 or more, and others keep a value below 2. Example: a
@@ -79,8 +79,8 @@ namespace Horoscope
         //===========================================================
         private void OnPrinterTypeChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
-            anfl = duplexCombo.SelectedIndex;
+            if (updatingControls) return;
+            duplexMode = duplexCombo.SelectedIndex;
         }
         //===========================================================
         private void OnOpenPageListClick(object sender, RoutedEventArgs e)
@@ -144,7 +144,7 @@ namespace Horoscope
         //===========================================================
         private void OnImageModeChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
 
             LeoPrinting.alba = (byte)anja.SelectedIndex;
             // Index 0 is the mode that uses a picked image. Only then are the picker controls and
@@ -263,7 +263,7 @@ namespace Horoscope
         //===========================================================
         private void OnChartSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             ApplyChartDesign();
         }
 
@@ -307,16 +307,16 @@ namespace Horoscope
             DataTable dtStyles = DallaRa.DBModule.GetDataTable(sQuery, "LeoMaster", true);
             if (dtStyles.Rows.Count > 0)
             {
-                anel = true;
+                updatingControls = true;
                 anig.Items.Clear();
                 for (int i = 0; i < dtStyles.Rows.Count; i++)
                 {
                     anig.Items.Add(dtStyles.Rows[i]["StyleName"]);
                 }
-                // The list is filled and the stored style is selected while anel is raised. This
+                // The list is filled and the stored style is selected while updatingControls is raised. This
                 // keeps OnPrintingStyleChanged from saving the option again during the load.
                 anig.SelectedItem = GlobalState.PrintingStyleName;
-                anel = false;
+                updatingControls = false;
                 // ApplyPrintingStyle is called directly because the change handler was suppressed
                 // above. Nothing happens when the query returns no rows.
                 ApplyPrintingStyle();
@@ -331,7 +331,7 @@ namespace Horoscope
         //===========================================================
         private void OnPrintingStyleChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (anel) return;
+            if (updatingControls) return;
             if (anig.SelectedItem != null)
                 GlobalState.PrintingStyleName = anig.SelectedItem.ToString();
             else
@@ -443,14 +443,14 @@ namespace Horoscope
                 if (Convert.ToInt32(dt.Rows[0]["HouseDeg"]) != 100)
                     GlobalState.IsBusy = Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["HouseDeg"]));
                 // The same fallback pattern applies here: anho takes either the preset's
-                // PrinterType or the last value held in anfl.
+                // PrinterType or the last value held in duplexMode.
                 if (Convert.ToInt32(dt.Rows[0]["PrinterType"]) != 100)
                 {
                     GlobalState.DisplayIndex = Convert.ToInt32(dt.Rows[0]["PrinterType"]);
                     anho = GlobalState.DisplayIndex;
                 }
                 else
-                    anho = anfl;
+                    anho = duplexMode;
             }
         }
 
@@ -464,7 +464,7 @@ namespace Horoscope
         //===========================================================
         private void LoadOptionsIntoControls()
         {
-            anel = true;
+            updatingControls = true;
             anjf.SelectedItem = GlobalState.PageName;
             // anjf.SelectedItem is only non-null if GlobalState.PageName is one of its items.
             // Otherwise ToString throws.
@@ -472,8 +472,8 @@ namespace Horoscope
             LoadPageSize(paperName);
             LoadPrinterSettings();
 
-            // anel is raised again because the calls above may have lowered it.
-            anel = true;
+            // updatingControls is raised again because the calls above may have lowered it.
+            updatingControls = true;
             anim.SelectedItem = GlobalState.EndPageName;
             // OptChartStyle indexes ando directly, so it must stay within ando's bounds.
             // SelectedTheme is one-based, meaning combo index 0 gives theme 1.
@@ -545,13 +545,13 @@ namespace Horoscope
             birthTimeCombo.SelectedItem = GlobalState.DisplayBorderName;
             anjr.SelectedItem = GlobalState.PrintBorderName;
 
-            anel = true;
-            // Setting these indexes with anel raised keeps OnPrinterTypeChanged from overwriting
-            // anfl. anfl and layoutMode are then synced by hand.
+            updatingControls = true;
+            // Setting these indexes with updatingControls raised keeps OnPrinterTypeChanged from overwriting
+            // duplexMode. duplexMode and layoutMode are then synced by hand.
             duplexCombo.SelectedIndex = anho;
             marginCombo.SelectedIndex = anhn;
 
-            anfl = anho;
+            duplexMode = anho;
             layoutMode = anhn;
 
             if (LeoPrinting.GetBordersEnabled())
@@ -601,19 +601,19 @@ namespace Horoscope
             matchingStyleCombo.SelectedItem = matchingStyleNames[(int)DallaRa.GlobalFunction.OptMatchingStyle];
             anks.SelectedItem = varshphalMethodNames[(int)DallaRa.GlobalFunction.OptVarshphalMethod];
 
-            anel = false;
+            updatingControls = false;
         }
 
         //===========================================================
         private void RefreshFontNames()
         {
-            anel = true;
+            updatingControls = true;
             fontCombo.ItemsSource = null;
-            anel = false;
+            updatingControls = false;
 
             string[] fontNames = DallaRa.DBModule.GetDataTable("select schname from fontmaster where schlangCode=" + GlobalState.LanguageIndex + " and DisplayFlag>=" + GlobalState.MinDisplayFlag, "LeoMaster", true).Select().Select<DataRow, string>(GetSchnameFromDataRow).ToArray();
             fontCombo.ItemsSource = fontNames;
-            anel = true;
+            updatingControls = true;
 
             string s_Sch = "";
             if (DallaRa.DBModule.CountRecord("select count(*) from fontmaster where schlangCode=" + GlobalState.LanguageIndex + " and schName like '" + EscapeSql(GlobalState.PrintFontScheme) + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag, "LeoMaster", true) > 0)
@@ -629,7 +629,7 @@ namespace Horoscope
             // language.
             DallaRa.DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect-2 where schselect>=2 and schlangCode=" + GlobalState.LanguageIndex, "LeoMaster", true);
             DallaRa.DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect+2 where schlangCode=" + GlobalState.LanguageIndex + " and schname='" + EscapeSql(GlobalState.PrintFontScheme) + "'", "LeoMaster", true);
-            anel = false;
+            updatingControls = false;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Horoscope
             var frm = new LeoPrintingOptSaveForm();
             frm.pagetype = LangCode;
             frm.InitializeForm();
-            frm.LoadPrintingStyle(styleNameBox.Text, ashtakVargaCombo.SelectedIndex, layoutMode, optVimsottari);
+            frm.LoadPrintingStyle(styleNameBox.Text, ashtakVargaCombo.SelectedIndex, layoutMode, duplexMode);
             frm.ShowDialog();
             // A result of 1 from the save form means a style was stored, so the style list is
             // reloaded to show it.

@@ -14,11 +14,9 @@ namespace Horoscope
         {
             public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
         }
-        // Other names of members below, under which some pieces read them: the printer type (set
-        // by OnPrinterTypeChanged), and the context menu of the birth buttons, which
-        // Fixedpagelayout hands in.
-        private int optVimsottari => anfl;
-        internal ContextMenu aneg { get => birthContextMenu; set { birthContextMenu = value; contextmenushow = value; } }
+        // Another name of a member below, under which some pieces read it: the context menu of the
+        // birth buttons, which Fixedpagelayout hands in.
+        internal ContextMenu BirthContextMenu { get => birthContextMenu; set { birthContextMenu = value; contextmenushow = value; } }
         // The horary question to print (category id and text, question number and text, planet
         // and house codes), shared with horary_master and FrmShow under these names.
         public static int UsrHoraryById { get => aney; set => aney = value; }
@@ -36,7 +34,7 @@ namespace Horoscope
         // ("Comma"), the loading guard, the language, the accounting database, the print window, and the
         // sheet count of the page binding (pCount as anfh). Properties over those fields below.
         // Fields that the pieces read and set and that none of them declared.
-        private bool anel;
+        private bool updatingControls;
         private LeoPrinting printPreview;
         private object[] angi;
         private int angm;
@@ -59,7 +57,7 @@ namespace Horoscope
         private System.Resources.ResourceManager andi;
         private bool angp;
         private int anee;
-        private int anfl;
+        private int duplexMode;
         private bool angt;
         private bool angs;
         private byte languageCode;
