@@ -24,7 +24,7 @@ namespace Horoscope
 {
     public partial class LeoPrinting : UserControl
     {
-        private void BuildMuhurtaGrid5(double b, double e, double p, double s, double @as, double by)
+        private void BuildMuhurtaGrid5(double left, double right, double top, double bottom, double width, double height)
         {
             // Returns before any query or drawing, leaving ActiveSet as it is.
             if (IsDisabled)
@@ -443,14 +443,14 @@ namespace Horoscope
                 ncol5 = sno;
             }
 
-            double AdtX = b;
-            double AdtY = e;
-            double AdtZ = s;
+            double AdtX = left;
+            double AdtY = right;
+            double AdtZ = bottom;
             BaseOffset = 0;
-            SetPageScale(@as, by);
+            SetPageScale(width, height);
 
             double EdljX = ScaleHorizontal(AdtX);
-            double EdljY = ScaleVertical(p);
+            double EdljY = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and RowScale.
             double esdZ = ScaleX;
             if (ScaleX > RowScale)
@@ -479,8 +479,8 @@ namespace Horoscope
             // Four equal columns of 110 * ScaleX. Each sub-grid below splits its column as 20
             // + 18 + 72 = 110 for date, weekday and time.
             Grid Grd1 = new Grid();
-            Grd1.Width = @as * WidthScale;
-            Grd1.Height = by * HeightScale;
+            Grd1.Width = width * WidthScale;
+            Grd1.Height = height * HeightScale;
             ColumnDefinition CDef = new ColumnDefinition();
             CDef.Width = new GridLength(110 * ScaleX);
             Grd1.ColumnDefinitions.Add(CDef);
@@ -519,8 +519,8 @@ namespace Horoscope
             Viewbox vb = new Viewbox();
 
             hd.Margin = new Thickness(EdljX, EdljY, AdtY, AdtZ);
-            hd.Width = @as * WidthScale;
-            hd.Height = by * HeightScale;
+            hd.Width = width * WidthScale;
+            hd.Height = height * HeightScale;
             hd.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
             Grid.SetColumn(vb, 0);

@@ -12,18 +12,18 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoPrinting : UserControl
     {
-        private void LayoutPage(double b, double e, double p, double s, double @as, double by)
+        private void LayoutPage(double left, double right, double top, double bottom, double width, double height)
         {
-            var pathX = b;
-            var pathY = e;
-            var imageWidth = s;
+            var pathX = left;
+            var pathY = right;
+            var imageWidth = bottom;
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            ComputeScale(width, height);
 
             var ex = ToPageX(pathX);
-            var ey = ToPageY(p);
+            var ey = ToPageY(top);
 
             var scale = ScaleX;
             // Font sizes use the scale capped at ScaleY, but the column widths below use
@@ -52,8 +52,8 @@ namespace Horoscope
 
             var gridTable = new Grid();
 
-            gridTable.Width = @as*WidthScale;
-            gridTable.Height = by*HeightScale;
+            gridTable.Width = width*WidthScale;
+            gridTable.Height = height*HeightScale;
 
             //Grid Dimension
             var col0 = new ColumnDefinition();
@@ -95,8 +95,8 @@ namespace Horoscope
             // ToPageY) to the top. Parameters e and s are used unconverted as the right and bottom
             // margins.
             sbox.Margin = new Thickness(ex, ey, pathY, imageWidth);
-            sbox.Width = @as*WidthScale;
-            sbox.Height = by*HeightScale;
+            sbox.Width = width*WidthScale;
+            sbox.Height = height*HeightScale;
             sbox.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(scaleBox, 0);
             Grid.SetColumn(scaleBox, 0);

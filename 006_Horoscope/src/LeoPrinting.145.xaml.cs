@@ -20,16 +20,16 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoPrinting : UserControl
     {
-        private void BuildTablePage2(double b, double e, double p, double s, double @as, double by)
+        private void BuildTablePage2(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = b;
-            double t = e;
-            double b1 = s;
+            double l = left;
+            double t = right;
+            double b1 = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            ComputeScale(width, height);
             double l1 = ScaleHorizontal(l);
-            double t1 = ScaleVertical(p);
+            double t1 = ScaleVertical(top);
             
             // The scale factor follows ScaleX but never exceeds ScaleY.
             double fontratio = ScaleX;
@@ -57,8 +57,8 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
 
             Grid grid = new Grid();
-            grid.Width = @as * WidthScale;
-            grid.Height = by * HeightScale;
+            grid.Width = width * WidthScale;
+            grid.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Column 0 holds the minute labels and columns 1–6 the table. With ScaleX = 1 the grid
             // is 40 + 6 × 100 = 640 units wide before the Viewbox scales it.
@@ -99,8 +99,8 @@ namespace Horoscope
             
             Viewbox viewbox = new Viewbox();            
             pGrid.Margin = new Thickness(l1, t1, t, b1);
-            pGrid.Width = @as * WidthScale;
-            pGrid.Height = by * HeightScale;
+            pGrid.Width = width * WidthScale;
+            pGrid.Height = height * HeightScale;
             pGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             
             Grid.SetRow(viewbox, 0);

@@ -14,15 +14,15 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoPrinting : UserControl
     {
-        private void RenderChart3(double b, double e, double p, double s, double @as, double by)
+        private void RenderChart3(double left, double right, double top, double bottom, double width, double height)
         {
 
-            double marginLeft = b; double marginRight = e; double marginBottom = s;
+            double marginLeft = left; double marginRight = right; double marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            SetScale(@as, by);
+            SetScale(width, height);
             double ol = ScaleHorizontal(marginLeft);
-            double oRs = ScaleVertical(p);
+            double oRs = ScaleVertical(top);
             double po = ScaleX; ;
             // ScaleX is capped by RowScale so text cannot grow past what the fixed-height
             // rows allow.
@@ -46,8 +46,8 @@ namespace Horoscope
             CalculationHelpers fmt = new CalculationHelpers();
 
             Grid arh = new Grid();
-            arh.Width = @as * WidthScale;
-            arh.Height = by * HeightScale;
+            arh.Width = width * WidthScale;
+            arh.Height = height * HeightScale;
             // Column 0 holds the minute labels and columns 1–6 the table data, so the total width
             // is 640 × ScaleX. Everything below spans exactly these 7 columns.
             arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX) });
@@ -72,7 +72,7 @@ namespace Horoscope
             Viewbox ntx = new Viewbox();
 
             hy.Margin = new Thickness(ol, oRs, marginRight, marginBottom);
-            hy.Width = @as * WidthScale; hy.Height = by * HeightScale;
+            hy.Width = width * WidthScale; hy.Height = height * HeightScale;
             hy.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ntx, 0); Grid.SetColumn(ntx, 0);
             ntx.HorizontalAlignment = HorizontalAlignment.Left;

@@ -22,8 +22,8 @@ namespace Horoscope
         /// Adds the report's index header: reads the Header string whose SelectionType is 'Index'
         /// and lays it out stretched across the area given by the six layout values.
         /// </summary>
-        private void PrintHeader(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintHeader(double left, double right, double top, double bottom, double width,
+            double height)
         {
             string select = default(string);
 
@@ -37,7 +37,7 @@ namespace Horoscope
                 ChartType);
 
 
-            AddStretchedTitle(DallaRa.GlobalFunction.gPredictionText, b, e, p, s, @as, by);
+            AddStretchedTitle(DallaRa.GlobalFunction.gPredictionText, left, right, top, bottom, width, height);
             return;
         }
 
@@ -46,29 +46,29 @@ namespace Horoscope
         /// name and a page number. Layout values are saved to fields first, because ScaleHorizontal and ScaleVertical
         /// read them.
         /// </summary>
-        private void PrintIndexTable(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintIndexTable(double left, double right, double top, double bottom, double width,
+            double height)
         {
             try
             {
-                double x = b;
+                double x = left;
 
-                double x2 = e;
+                double x2 = right;
 
-                double x3 = s;
+                double x3 = bottom;
 
-                this.BoxLeft = b;
-                this.BoxTop = e;
-                this.BoxRight = p;
-                this.BoxBottom = s;
-                this.BoxCenterX = @as;
-                this.BoxCenterY = by;
+                this.BoxLeft = left;
+                this.BoxTop = right;
+                this.BoxRight = top;
+                this.BoxBottom = bottom;
+                this.BoxCenterX = width;
+                this.BoxCenterY = height;
                 // The base offset is reset before ComputeScale so that this block is not shifted by an
                 // offset left over from the previous block.
                 this.BaseOffset = 0;
-                ComputeScale(@as, by);
+                ComputeScale(width, height);
                 double num = ScaleHorizontal(x);
-                double num2 = ScaleVertical(p);
+                double num2 = ScaleVertical(top);
                 // The smaller of the two scale factors is used so the text fits in both
                 // directions. For example, scales of 1.2 and 0.9 give 0.9.
                 double scale = this.ScaleX;
@@ -102,7 +102,7 @@ namespace Horoscope
 
                 var viewbox = new System.Windows.Controls.Viewbox();
                 grid.Margin = new Thickness(num, num2, x2, x3);
-                grid.Width = @as * this.WidthScale;
+                grid.Width = width * this.WidthScale;
                 grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                 System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -116,7 +116,7 @@ namespace Horoscope
 
                 viewbox.VerticalAlignment = VerticalAlignment.Top;
                 nestedGrid.VerticalAlignment = VerticalAlignment.Top;
-                nestedGrid.Width = @as * this.WidthScale;
+                nestedGrid.Width = width * this.WidthScale;
                 ColumnDefinition columnDefinition = new ColumnDefinition();
                 // Three columns in the ratio 30:420:50, for number, title and page. The middle
                 // width also sets the rule line drawn under each title.
@@ -273,10 +273,10 @@ namespace Horoscope
         /// Prints the text stored for SelectionType 'Blank' as a justified paragraph, using font
         /// slot 05 of the current palette and the default colour scheme.
         /// </summary>
-        private void PrintBlankText(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintBlankText(double left, double right, double top, double bottom, double width,
+            double height)
         {
-            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.SetupColumnLayout(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var systemFontInfo = default(ThemePalette);
             systemFontInfo = this.Fonts;
@@ -324,10 +324,10 @@ namespace Horoscope
         /// Prints the 'Blank' text centred, using font slot 04 and the special print colours when
         /// they exist.
         /// </summary>
-        private void PrintCenteredBlock(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintCenteredBlock(double left, double right, double top, double bottom, double width,
+            double height)
         {
-            this.SetupColumnLayoutA(b, e, p, s, @as, by);
+            this.SetupColumnLayoutA(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             // The font scheme is named after FontSchemeName with "1" appended and must exist for the current
@@ -521,8 +521,8 @@ namespace Horoscope
         /// Prints the Header text stored for SelectionType SelectionKey, right-aligned, using font slot 09
         /// and ThemeColor03.
         /// </summary>
-        private void PrintRightAligned(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintRightAligned(double left, double right, double top, double bottom, double width,
+            double height)
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
@@ -546,7 +546,7 @@ namespace Horoscope
 
             // The font scheme is chosen before the column layout here, while the other text blocks
             // set up the layout first.
-            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.SetupColumnLayout(left, right, top, bottom, width, height);
             this.TitleFontSize = (int)((result.TextSize09 + this.Padding) * this.FontScale);
 
             var cl = GlobalState.DefaultScheme;
@@ -588,10 +588,10 @@ namespace Horoscope
         /// Prints the Text (not the Header) for SelectionType SelectionKey, centred with a fixed 30-unit
         /// line height, using font slot 06.
         /// </summary>
-        private void PrintCenteredText(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintCenteredText(double left, double right, double top, double bottom, double width,
+            double height)
         {
-            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.SetupColumnLayout(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.FontSchemeName + "1";
@@ -657,10 +657,10 @@ namespace Horoscope
         /// Prints the Text for SelectionKey as justified paragraphs. Any paragraph that overflows the block
         /// is continued on following pages through FinishPageAndStart.
         /// </summary>
-        private void PrintJustifiedText(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintJustifiedText(double left, double right, double top, double bottom, double width,
+            double height)
         {
-            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.SetupColumnLayout(left, right, top, bottom, width, height);
             int num = 0;
             
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
@@ -729,7 +729,7 @@ namespace Horoscope
                 do
                 {
                     if (str3.Length > 0)
-                        this.AppendFittedLine(this.ScaleX * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                        this.AppendFittedLine(this.ScaleX * width, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
                     else
                         empty = "";
                     // qdx returns how many characters of str3 were placed. The placed part is cut
@@ -746,7 +746,7 @@ namespace Horoscope
                         break;
                     // The new page starts with right and bottom margins of zero, unlike the first
                     // page of the block.
-                    this.FinishPageAndStart(b, 0.0, p, 0.0, @as, by);
+                    this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
                 } while (str3.Length > 0);
 
                 num++;
@@ -761,8 +761,8 @@ namespace Horoscope
         /// Prints the Header for SelectionKey turned a quarter-turn counter-clockwise, using font slot 08
         /// and ThemeColor03.
         /// </summary>
-        private void PrintRotatedText(double b, double e, double p, double s, double @as,
-            double by)
+        private void PrintRotatedText(double left, double right, double top, double bottom, double width,
+            double height)
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
@@ -784,7 +784,7 @@ namespace Horoscope
 
             // Width and height are passed in swapped order, so the column is laid out for the text
             // before it is rotated.
-            this.SetupColumnLayout(b, e, p, s, by, @as);
+            this.SetupColumnLayout(left, right, top, bottom, height, width);
             this.TitleFontSize = (int)((result.TextSize08 + this.Padding) * this.FontScale);
             
             var cl = GlobalState.DefaultScheme;

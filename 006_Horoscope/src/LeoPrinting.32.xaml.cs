@@ -286,9 +286,9 @@ namespace Horoscope
         /// The title is item 10 of the same TevaAvakhadaOptNm template used for the table title, so
         /// the two always match.
         /// </summary>
-        void BuildTitleCell(double b, double e, double p, double s, double @as, double by)
+        void BuildTitleCell(double left, double right, double top, double bottom, double width, double height)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10], b, e, p, s, @as, by);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10], left, right, top, bottom, width, height);
         }
     }
 }

@@ -18,15 +18,15 @@ namespace Horoscope
 {
     public sealed partial class LeoPrinting : UserControl
     {
-        private void BuildMatchGrid(double b, double e, double p, double s, double @as, double by)
+        private void BuildMatchGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double @do = b;
-            double dp = e;
-            double @if = s;
+            double @do = left;
+            double dp = right;
+            double @if = bottom;
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            ComputeScale(width, height);
             double @in = ScaleHorizontal(@do);
-            double @is = ScaleVertical(p);
+            double @is = ScaleVertical(top);
 
             // The scale factor is the smaller of ScaleX and ScaleY, so fonts never grow past either
             // limit.
@@ -96,8 +96,8 @@ namespace Horoscope
                 grid = new System.Windows.Controls.Grid();
                 // The grid and tableCanvas use the same width and height factors, so the Viewbox
                 // fills the table without extra space.
-                grid.Width = @as * WidthScale;
-                grid.Height = by * HeightScale;
+                grid.Width = width * WidthScale;
+                grid.Height = height * HeightScale;
 
                 columnInfo = new ColumnDefinition();
                 columnInfo.Width = new GridLength(75 * ScaleX);
@@ -141,8 +141,8 @@ namespace Horoscope
                 // The margins place the table on the page. Left and top are converted, while right
                 // and bottom are taken directly from e and s.
                 tableCanvas.Margin = new System.Windows.Thickness(@in, @is, dp, @if);
-                tableCanvas.Width = @as * WidthScale;
-                tableCanvas.Height = by * HeightScale;
+                tableCanvas.Width = width * WidthScale;
+                tableCanvas.Height = height * HeightScale;
                 tableCanvas.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(viewBox, 0);
                 Grid.SetColumn(viewBox, 0);

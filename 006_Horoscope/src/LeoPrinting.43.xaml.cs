@@ -17,17 +17,17 @@ namespace Horoscope
         /// holds planet names and degrees; columns 1 to 12 hold one aspect column each. Every call
         /// adds another table to Page.
         /// </summary>
-        private void BuildFullAspectGrid(double b, double e, double p, double s, double @as, double by)
+        private void BuildFullAspectGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double bl = b;
-            double ed = e;
-            double sd = s;
+            double bl = left;
+            double ed = right;
+            double sd = bottom;
             // BaseOffset is zeroed before ComputeScale(@as, by) runs, and the left and top margins below
             // come from ScaleHorizontal and ScaleVertical after that call.
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            ComputeScale(width, height);
             double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(p);
+            double pk = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
             // factor. Column widths below still use ScaleX alone.
             double nw = this.ScaleX;
@@ -44,8 +44,8 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.WidthScale;
-            gd.Height = by * this.HeightScale;
+            gd.Width = width * this.WidthScale;
+            gd.Height = height * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
@@ -108,8 +108,8 @@ namespace Horoscope
             // Only the left and top margins pass through ScaleHorizontal and ScaleVertical. The right and bottom
             // margins use e and s as they were given.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.WidthScale;
-            grd.Height = by * this.HeightScale;
+            grd.Width = width * this.WidthScale;
+            grd.Height = height * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
             System.Windows.Controls.Grid.SetColumn(img, 0);
@@ -314,15 +314,15 @@ namespace Horoscope
         /// This builds the same table with only the first six aspect columns. All 12 planet rows
         /// are still listed, so the row layout and rule calls match the full version, with cl = 6.
         /// </summary>
-        private void BuildHalfAspectGrid(double b, double e, double p, double s, double @as, double by)
+        private void BuildHalfAspectGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double bl = b;
-            double ed = e;
-            double sd = s;
+            double bl = left;
+            double ed = right;
+            double sd = bottom;
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            ComputeScale(width, height);
             double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(p);
+            double pk = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and ScaleY, the same as in the full table.
             double nw = this.ScaleX;
             if (this.ScaleX > this.ScaleY)
@@ -336,8 +336,8 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.WidthScale;
-            gd.Height = by * this.HeightScale;
+            gd.Width = width * this.WidthScale;
+            gd.Height = height * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
@@ -382,8 +382,8 @@ namespace Horoscope
             // Only the left and top margins go through ScaleHorizontal and ScaleVertical. The right and bottom margins
             // use e and s unchanged.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.WidthScale;
-            grd.Height = by * this.HeightScale;
+            grd.Width = width * this.WidthScale;
+            grd.Height = height * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
             System.Windows.Controls.Grid.SetColumn(img, 0);

@@ -13,9 +13,9 @@ namespace Horoscope
     {
         //=============================================================================================================
         // Method    : PrintPlanetReadings
-        // Xtics     :   <b, e, p, s, as, by> = PRINTER ARGUMENT DETAILS
+        // Xtics     :   <left, right, top, bottom, width, height> = PRINTER ARGUMENT DETAILS
         //=============================================================================================================
-        private void PrintPlanetReadings(double b, double e, double p, double s, double @as, double by)
+        private void PrintPlanetReadings(double left, double right, double top, double bottom, double width, double height)
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
@@ -25,11 +25,11 @@ namespace Horoscope
             }
             // When an edited prediction exists for this key, that text is printed in place of the
             // generated readings and nothing below runs.
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by) != false)
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height) != false)
             {
                 return;
             }
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             // Characters of the current line already placed on the page by the last wrap step.
             int consumed = 0;
             Prediction prediction = new Prediction();
@@ -164,7 +164,7 @@ namespace Horoscope
                 }
                 // Puts the person's name above their reading, indented by the same padding used
                 // for the body lines.
-                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
 
                 string text = DallaRa.GlobalFunction.gPredictionText;
                 int index;
@@ -192,7 +192,7 @@ namespace Horoscope
                             {
                                 // Measures how much of the line fits in the space left. The line
                                 // count is padded by 9 here, which the Rashi path does not do.
-                                AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                             }
                             else
                                 fitted = "";
@@ -214,7 +214,7 @@ namespace Horoscope
 
                             // Closes the current page and opens the next one before the rest of
                             // the text is placed.
-                            FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                            FinishPageAndStart(left, 0d, top, 0d, width, height);
                         } while (line.Length > 0);
                     }
                 }
@@ -243,9 +243,9 @@ namespace Horoscope
 
         //=============================================================================================================
         // Method    : PrintRashiReadings
-        // Xtics     :   <b, e, p, s, as, by> = PRINTER ARGUMENT DETAILS
+        // Xtics     :   <left, right, top, bottom, width, height> = PRINTER ARGUMENT DETAILS
         //=============================================================================================================
-        private void PrintRashiReadings(double b, double e, double p, double s, double @as, double by)
+        private void PrintRashiReadings(double left, double right, double top, double bottom, double width, double height)
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
@@ -256,7 +256,7 @@ namespace Horoscope
 
             // Printing an edited prediction, when one exists, replaces the generated sign
             // readings.
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by) != false)
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height) != false)
             {
                 return;
             }
@@ -264,7 +264,7 @@ namespace Horoscope
             // Unlike the other reading methods, measuring is reset here before the column layout
             // is set up.
             ResetMeasure();
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             int consumed = 0;
             Prediction prediction = new Prediction();
             string[] lines = null;
@@ -321,7 +321,7 @@ namespace Horoscope
                 }
                 // The sign readings use a section heading where the other readings use a centred
                 // section.
-                AddSectionHeading(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
+                AddSectionHeading(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
 
                 string text = DallaRa.GlobalFunction.gPredictionText;
                 string[] separators = new string[] { "\r\n" };
@@ -345,7 +345,7 @@ namespace Horoscope
                             {
                                 // Unlike the planet and verse paths, the line count is passed here
                                 // without the extra 9.
-                                AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                             }
                             else
                                 fitted = "";
@@ -359,7 +359,7 @@ namespace Horoscope
                             if (line.Length <= 0 && (OverflowState != 100 || index >= lines.Length - 1))
                                 break;
 
-                            FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                            FinishPageAndStart(left, 0d, top, 0d, width, height);
                         } while (line.Length > 0);
                     }
                 }
@@ -386,9 +386,9 @@ namespace Horoscope
 
         //=============================================================================================================
         // Method    : PrintNakshatraTable
-        // Xtics     :   <b, e, p, s, as, by> = PRINTER ARGUMENT DETAILS
+        // Xtics     :   <left, right, top, bottom, width, height> = PRINTER ARGUMENT DETAILS
         //=============================================================================================================
-        private void PrintNakshatraTable(double b, double e, double p, double s, double @as, double by)
+        private void PrintNakshatraTable(double left, double right, double top, double bottom, double width, double height)
         {
             // Fetches the table header text for the lunar-mansion readings, in the current chart
             // type.
@@ -398,14 +398,14 @@ namespace Horoscope
             fontScheme = GlobalState.LoadFontSchemeWithCount();
 
             // Draws the header centred across the whole area given by the printer arguments.
-            AddCenteredText(fontScheme.TextFamily09, header, b, e, p, s, @as, by);
+            AddCenteredText(fontScheme.TextFamily09, header, left, right, top, bottom, width, height);
         }
 
         //=============================================================================================================
         // Method    : PrintNakshatraReadings
-        // Xtics     :   <b, e, p, s, as, by> = PRINTER ARGUMENT DETAILS
+        // Xtics     :   <left, right, top, bottom, width, height> = PRINTER ARGUMENT DETAILS
         //=============================================================================================================
-        private void PrintNakshatraReadings(double b, double e, double p, double s, double @as, double by)
+        private void PrintNakshatraReadings(double left, double right, double top, double bottom, double width, double height)
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
@@ -416,12 +416,12 @@ namespace Horoscope
 
             // An edited prediction, when one exists, is printed in place of the lunar-mansion
             // readings and verses.
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by) != false)
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height) != false)
             {
                 return;
             }
 
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             int consumed = 0;
             byte[] maleDetails, femaleDetails;
             Teva teva = new Teva();
@@ -480,7 +480,7 @@ namespace Horoscope
                 }
                 // The heading shows the name of the chart selected just above.
                 line = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
 
                 for (int typeIndex = 0; typeIndex < readingTypes.Length; typeIndex++)
                 {
@@ -537,7 +537,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                                     }
                                     else
                                         fitted = "";
@@ -551,7 +551,7 @@ namespace Horoscope
                                     if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
                                         break;
 
-                                    FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                                    FinishPageAndStart(left, 0d, top, 0d, width, height);
 
                                     // ActiveSet is selected again after the page break, so the
                                     // rest of this person's output keeps using their chart
@@ -636,7 +636,7 @@ namespace Horoscope
                                     {
                                         // The line count is padded by 9, as in the planet
                                         // readings.
-                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                                     }
                                     else
                                         fitted = "";
@@ -674,7 +674,7 @@ namespace Horoscope
                                     if (line.Length <= 0 && (OverflowState != 100 || shlokaIndex >= lines.Length - 1))
                                         break;
 
-                                    FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                                    FinishPageAndStart(left, 0d, top, 0d, width, height);
 
                                     // Selects this person's chart again after the page break.
                                     if (person == 0)
@@ -715,9 +715,9 @@ namespace Horoscope
 
         //=============================================================================================================
         // Method    : PrintNakshatraShlokas
-        // Xtics     :   <b, e, p, s, as, by> = PRINTER ARGUMENT DETAILS
+        // Xtics     :   <left, right, top, bottom, width, height> = PRINTER ARGUMENT DETAILS
         //=============================================================================================================
-        private void PrintNakshatraShlokas(double b, double e, double p, double s, double @as, double by)
+        private void PrintNakshatraShlokas(double left, double right, double top, double bottom, double width, double height)
         {
             // Records the current key once, so repeated calls for the same key do not add
             // duplicates.
@@ -727,12 +727,12 @@ namespace Horoscope
             }
 
             // An edited prediction, when one exists, replaces the generated readings and verses.
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by) != false)
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height) != false)
             {
                 return;
             }
 
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             int consumed = 0;
             byte[] maleDetails, femaleDetails;
             Teva teva = new Teva();
@@ -790,7 +790,7 @@ namespace Horoscope
                 }
 
                 line = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
 
                 for (int typeIndex = 0; typeIndex < readingTypes.Length; typeIndex++)
                 {
@@ -843,7 +843,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                                     }
                                     else
                                         fitted = "";
@@ -855,7 +855,7 @@ namespace Horoscope
                                     if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
                                         break;
 
-                                    FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                                    FinishPageAndStart(left, 0d, top, 0d, width, height);
 
                                     // Selects this person's chart again after starting a new page.
                                     if (person == 0)
@@ -981,7 +981,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                                     }
                                     else
                                         fitted = "";
@@ -1015,7 +1015,7 @@ namespace Horoscope
                                     if (line.Length <= 0 && (OverflowState != 100 || shlokaIndex >= lines.Length - 1))
                                         break;
 
-                                    FinishPageAndStart(b, 0d, p, 0d, @as, by);
+                                    FinishPageAndStart(left, 0d, top, 0d, width, height);
 
                                     // Selects this person's chart again after the page break.
                                     if (person == 0)

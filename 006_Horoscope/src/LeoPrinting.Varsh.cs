@@ -12,18 +12,18 @@ namespace Horoscope
     {
         #region Vars
 
-        private void BuildPanchvargeeyaGrid(double b, double e, double p, double s, double @as, double by)
+        private void BuildPanchvargeeyaGrid(double left, double right, double top, double bottom, double width, double height)
         {
             #region FontSizes
 
-            double dg = b, dp = e, @if = s;
+            double dg = left, dp = right, @if = bottom;
 
             // BaseOffset is cleared before this table's page scale is set. Position and font sizes
             // are computed only after that call.
             BaseOffset = 0;
-            SetPageScale(@as, by);
+            SetPageScale(width, height);
 
-            double @in = ToPageX(dg), @is = ToPageY(p);
+            double @in = ToPageX(dg), @is = ToPageY(top);
             // Fonts stop growing past ScaleY, but column widths below still use the full
             // ScaleX.
             double on = ScaleX;
@@ -46,8 +46,8 @@ namespace Horoscope
             // One label column plus seven planet columns. Column n shows planet n, so PlanetNames2
             // and the score rows are read from index 1 to 7, and index 0 is never shown.
             Grid rc = new Grid();
-            rc.Width = @as * WidthScale;
-            rc.Height = by * HeightScale;
+            rc.Width = width * WidthScale;
+            rc.Height = height * HeightScale;
             
             var te = new ColumnDefinition();
             te.Width = new GridLength(85 * ScaleX);
@@ -93,13 +93,13 @@ namespace Horoscope
 
             Viewbox dl = new Viewbox();
             fnt.Margin = new Thickness(@in, @is, dp, @if);
-            fnt.Width = @as * WidthScale;
-            fnt.Height = by * HeightScale;
+            fnt.Width = width * WidthScale;
+            fnt.Height = height * HeightScale;
             fnt.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(dl, 0);
             Grid.SetColumn(dl, 0);
-            dl.Width = @as * WidthScale;
-            dl.Height = by * HeightScale;
+            dl.Width = width * WidthScale;
+            dl.Height = height * HeightScale;
             dl.HorizontalAlignment = HorizontalAlignment.Left;
             // The table keeps its fixed column widths, and Stretch.Fill scales it to the box on
             // each axis separately, so the text can stretch unevenly.
@@ -355,13 +355,13 @@ namespace Horoscope
         /// aspect, plus one tall cell naming the chosen lord. Margins, scale and font sizes are
         /// handled as in BuildPanchvargeeyaGrid.
         /// </summary>
-        private void BuildVarshPhalGrid2(double b, double e, double p, double s, double @as, double by)
+        private void BuildVarshPhalGrid2(double left, double right, double top, double bottom, double width, double height)
         {
-            double dg = b, dp = e, @if = s;
+            double dg = left, dp = right, @if = bottom;
             BaseOffset = 0;
-            SetPageScale(@as, by);
+            SetPageScale(width, height);
 
-            double @in = ToPageX(dg), @is = ToPageY(p);
+            double @in = ToPageX(dg), @is = ToPageY(top);
             double on = ScaleX;
             if (ScaleX > ScaleY)
                 on = ScaleY;
@@ -377,8 +377,8 @@ namespace Horoscope
 
             // Five columns: row label, planet, strength, aspect, chosen lord.
             Grid rc = new Grid();
-            rc.Width = @as * WidthScale;
-            rc.Height = by * HeightScale;
+            rc.Width = width * WidthScale;
+            rc.Height = height * HeightScale;
             ColumnDefinition te = new ColumnDefinition();
             te.Width = new GridLength(130 * ScaleX);
             rc.ColumnDefinitions.Add(te);
@@ -412,13 +412,13 @@ namespace Horoscope
 
             Viewbox dl = new Viewbox();
             fnt.Margin = new Thickness(@in, @is, dp, @if);
-            fnt.Width = @as * WidthScale;
-            fnt.Height = by * HeightScale;
+            fnt.Width = width * WidthScale;
+            fnt.Height = height * HeightScale;
             fnt.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(dl, 0);
             Grid.SetColumn(dl, 0);
-            dl.Width = @as * WidthScale;
-            dl.Height = by * HeightScale;
+            dl.Width = width * WidthScale;
+            dl.Height = height * HeightScale;
             dl.HorizontalAlignment = HorizontalAlignment.Left;
             dl.Stretch = Stretch.Fill;
 

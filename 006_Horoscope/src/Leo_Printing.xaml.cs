@@ -26,7 +26,7 @@ namespace Horoscope
         /// Renders the gem advice as two readings from GetGemsReading (part 0, then part 1) in one
         /// justified block, starting a new page whenever the current one fills.
         /// </summary>
-        private void RenderGemsReading(double b, double e, double p, double s, double @as, double by)
+        private void RenderGemsReading(double left, double right, double top, double bottom, double width, double height)
         {
             // The current key is recorded once, even when an edited prediction is printed instead,
             // so it is never listed twice.
@@ -36,12 +36,12 @@ namespace Horoscope
             }
 
             // When an edited prediction is printed, nothing is laid out or fetched here.
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by))
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
                 return;
             }
 
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             int @do = 0;
 
             DallaRa.Prediction pred = new DallaRa.Prediction();
@@ -97,7 +97,7 @@ namespace Horoscope
                         {
                             // The "\r\n" sent in marks the end of the source line when measuring;
                             // the line itself keeps no terminator.
-                            AppendFittedLine((@as * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write1, ref OverflowState, write.Length);
+                            AppendFittedLine((width * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write1, ref OverflowState, write.Length);
                         }
 
                         // AddFittedText returns how many characters of the line it placed;
@@ -111,7 +111,7 @@ namespace Horoscope
                         {
                             break;
                         }
-                        FinishPageAndStart(b, 0, p, 0, @as, by);
+                        FinishPageAndStart(left, 0, top, 0, width, height);
                     } while (line.Length > 0);
                 }
             }
@@ -144,7 +144,7 @@ namespace Horoscope
                         string write1 = "";
                         if (l.Length > 0)
                         {
-                            AppendFittedLine((@as * ScaleX), BlockHeight2, (l.ToString() + "\r\n"), LineSpacing2, out write1, ref OverflowState, lis.Length);
+                            AppendFittedLine((width * ScaleX), BlockHeight2, (l.ToString() + "\r\n"), LineSpacing2, out write1, ref OverflowState, lis.Length);
                         }
 
                         @do = TextLayout.AddFittedText(write1, l, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -154,7 +154,7 @@ namespace Horoscope
                         {
                             break;
                         }
-                        FinishPageAndStart(b, 0, p, 0, @as, by);
+                        FinishPageAndStart(left, 0, top, 0, width, height);
                     } while (l.Length > 0);
                 }
             }
@@ -210,11 +210,11 @@ namespace Horoscope
         /// Prints a prediction sent as one string split by "*$*": part 0 is a font family name,
         /// part 2 a centred heading and part 3 the body.
         /// </summary>
-        private void RenderSplitPrediction(double b, double e, double p, double s, double @as, double by)
+        private void RenderSplitPrediction(double left, double right, double top, double bottom, double width, double height)
         {
             var lt = "*$*";
             ContentPanel = new StackPanel();
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             int dp = 0;
             string[] @in = GlobalState.DataServerInfoValue.PredictionData.Split(new string[] { lt }, StringSplitOptions.None);
             // Only the count being above 1 is checked, yet parts 2 and 3 are read, so the data
@@ -231,7 +231,7 @@ namespace Horoscope
                 PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
                 FontFamily img = new FontFamily(@in[0]);
                 // The heading is drawn in the sent font before PredictionFont is set to it.
-                AddCenteredSection(@in[2], @as * ScaleX, img, b, p, @as, by);
+                AddCenteredSection(@in[2], width * ScaleX, img, left, top, width, height);
                 GlobalFunction.gPredictionText = @in[3];
                 // Trailing line breaks are removed so the split gives no empty final lines that
                 // would add blank space or an extra page.
@@ -259,7 +259,7 @@ namespace Horoscope
                             string write = "";
                             if (line.Length > 0)
                             {
-                                AppendFittedLine((@as * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write, ref OverflowState, @if1.Length);
+                                AppendFittedLine((width * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write, ref OverflowState, @if1.Length);
                             }
 
                             dp = TextLayout.AddFittedText(write, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -269,7 +269,7 @@ namespace Horoscope
                                 break;
                             }
                            
-                            FinishPageAndStart(b, 0, p, 0, @as, by);
+                            FinishPageAndStart(left, 0, top, 0, width, height);
          
                         } while (line.Length > 0);
                     }
@@ -286,12 +286,12 @@ namespace Horoscope
         /// <summary>
         /// Draws the centred heading taken from the Nakshatra_Reading table in TextFamily09.
         /// </summary>
-        private void RenderNakshatraTable(double b, double e, double p, double s, double @as, double by)
+        private void RenderNakshatraTable(double left, double right, double top, double bottom, double width, double height)
         {
             var @do = GlobalFunction.GetTable_Header("Nakshatra_Reading", ChartType, 0);
             ThemePalette dp = new ThemePalette();
             dp = GlobalState.LoadFontSchemeWithCount();
-            AddCenteredText(dp.TextFamily09, @do, b, e, p, s, @as, by);
+            AddCenteredText(dp.TextFamily09, @do, left, right, top, bottom, width, height);
         }
       
         /// <summary>
@@ -299,20 +299,20 @@ namespace Horoscope
         /// sections, 0 is the next verse with its meaning, 20 is Paya_Vichar, and 30, 40 and 50 are
         /// the moon, sun and mars readings.
         /// </summary>
-        private void RenderFullReading(double b, double e, double p, double s, double @as, double by)
+        private void RenderFullReading(double left, double right, double top, double bottom, double width, double height)
         {
             if (RenderedKeys.Contains(CurrentKey) == false)
             {
                 RenderedKeys.Add(CurrentKey);
             }
 
-            if (TryPrintEditedPrediction(b, e, p, s, @as, by))
+            if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
                 return;
             }
 
             int sdr = 0;
-            SetupColumnLayout(b, e, p, s, @as, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             byte[] dp1;
             DallaRa.Teva tv = new Teva();
             // dp1 holds the values used as table indexes: [4] the nakshatra, [5] a sub-value for
@@ -387,7 +387,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (lines.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, lines, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -399,7 +399,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (lines.Length > 0);
                         }
                     }
@@ -509,7 +509,7 @@ namespace Horoscope
                                 {
                                     // The line count passed is nine more than the real count, so
                                     // the verse is measured as longer than it is.
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length + 9);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length + 9);
                                 }
 
                                 // Trailing breaks are removed before drawing, because the verse is
@@ -540,7 +540,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (lines.Length > 0);
                         }
                     }
@@ -578,7 +578,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (lines.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, lines, Fonts.TextFamily12.Source, HeadingFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -588,7 +588,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (lines.Length > 0);
                         }
                     }
@@ -629,7 +629,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (l1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (l1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, arg.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (l1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, arg.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, l1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -639,7 +639,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (l1.Length > 0);
                         }
                     }
@@ -683,7 +683,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (line1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (line1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, argm.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (line1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, argm.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, line1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -693,7 +693,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (line1.Length > 0);
                         }
                     }
@@ -736,7 +736,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (argm1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (argm1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (argm1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, argm1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -746,7 +746,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (argm1.Length > 0);
                         }
                     }
@@ -789,7 +789,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (l3.Length > 0)
                                 {
-                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (l3 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((width * ScaleX), BlockHeight2, (l3 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, l3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -799,7 +799,7 @@ namespace Horoscope
                                 {
                                     break;
                                 }
-                                FinishPageAndStart(b, 0, p, 0, @as, by);
+                                FinishPageAndStart(left, 0, top, 0, width, height);
                             } while (l3.Length > 0);
                         }
                     }
