@@ -583,10 +583,10 @@ namespace Horoscope
         /// <summary>
         /// Adds the title for the graph panel. It joins two resource captions with a single space.
         /// </summary>
-        private void PrintTitledGraph(double x, double y, double z, double newMargin, double width, double height)
+        private void PrintTitledGraph(double left, double right, double top, double bottom, double width, double height)
         {
             string optionText = LanguageResources.GetString("TevaOptNm");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTabContrlText"), ref LanguageResources)[3], x, y, z, newMargin, width, height);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTabContrlText"), ref LanguageResources)[3], left, right, top, bottom, width, height);
         }
 
         /// <summary>

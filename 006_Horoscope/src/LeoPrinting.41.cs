@@ -274,15 +274,15 @@ namespace Horoscope
     /// then one section each for the male and female sets. A saved edited prediction, when present,
     /// replaces all of this.
     /// </summary>
-    private void BuildPredictionReport(double px, double py, double ph, double ps, double pZ, double pX)
+    private void BuildPredictionReport(double left, double right, double top, double bottom, double width, double height)
     {
       // The key is recorded before the edited-text check, so it counts as rendered even when the
       // edited text is printed.
       if (!RenderedKeys.Contains(CurrentKey))
         RenderedKeys.Add(CurrentKey);
-      if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
+      if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
         return;
-      SetupColumnLayout(px, py, ph, ps, pZ, pX);
+      SetupColumnLayout(left, right, top, bottom, width, height);
       int consumed = 0;
       DallaRa.Prediction prediction = new DallaRa.Prediction();
       ResetMeasure();
@@ -310,7 +310,7 @@ namespace Horoscope
         PredictionFont = theme.TextFamily16;
       if (DallaRa.GlobalFunction.gPredictionText != "")
       {
-        AddHeading(DallaRa.GlobalFunction.gPredictionText, pZ * ScaleX, px, ph, pZ, pX);
+        AddHeading(DallaRa.GlobalFunction.gPredictionText, width * ScaleX, left, top, width, height);
         EmptyLineCount++;
         fitted = "";
         spacer = new TextBlock();
@@ -341,7 +341,7 @@ namespace Horoscope
             // both markers makes IndexOf return -1 and Substring throw.
             fontTag = line.Substring(line.IndexOf("<Font><") + 7, line.IndexOf("/>") - line.IndexOf("<Font><") - 7);
             line = line.Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + fontTag + "/>", "").Trim();
-            AddHeadingBlock(line, pZ * ScaleX, Fonts.TextFamily04, px, ph, pZ, pX);
+            AddHeadingBlock(line, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
           }
           else
           {
@@ -353,7 +353,7 @@ namespace Horoscope
             do
             {
               if (line.Length > 0)
-                AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
               consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -363,7 +363,7 @@ namespace Horoscope
               // finished.
               if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                 break;
-              FinishPageAndStart(px, 0, ph, 0, pZ, pX);
+              FinishPageAndStart(left, 0, top, 0, width, height);
             }
             while (line.Length > 0);
           }
@@ -394,7 +394,7 @@ namespace Horoscope
         // The name is read before GetReadingKaalSarp, because ActiveSet is set to null straight
         // after that call.
         line = DallaRa.GlobalFunction.ActiveSet.Name;
-        AddCenteredSection(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
+        AddCenteredSection(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
         prediction.GetReadingKaalSarp(ChartType, true, 1);
         DallaRa.GlobalFunction.ActiveSet = null;
         if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -410,7 +410,7 @@ namespace Horoscope
               line = lines[m].Replace("<Bold>", "");
               fontTag = line.Substring(line.IndexOf("<Font><") + 7, line.IndexOf("/>") - line.IndexOf("<Font><") - 7);
               line = line.Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + fontTag + "/>", "").Trim();
-              AddHeadingBlock(line, pZ * ScaleX, Fonts.TextFamily04, px, ph, pZ, pX);
+              AddHeadingBlock(line, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
             }
             else
             {
@@ -419,14 +419,14 @@ namespace Horoscope
               do
               {
                 if (line.Length > 0)
-                  AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                  AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                 else
                   fitted = "";
                 consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 line = line.Substring(consumed);
                 if (line.Length <= 0 && (OverflowState != 100 || m >= lines.Length - 1))
                   break;
-                FinishPageAndStart(px, 0, ph, 0, pZ, pX);
+                FinishPageAndStart(left, 0, top, 0, width, height);
               }
               while (line.Length > 0);
             }
@@ -450,13 +450,13 @@ namespace Horoscope
     /// Prints the numerology text for both partners for kinds 0 and 2. Kind 1 is skipped
     /// completely, heading included.
     /// </summary>
-    private void BuildNumerologyReport(double px, double py, double ph, double ps, double pZ, double pX)
+    private void BuildNumerologyReport(double left, double right, double top, double bottom, double width, double height)
     {
       if (!RenderedKeys.Contains(CurrentKey))
         RenderedKeys.Add(CurrentKey);
-      if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
+      if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
         return;
-      SetupColumnLayout(px, py, ph, ps, pZ, pX);
+      SetupColumnLayout(left, right, top, bottom, width, height);
       int consumed = 0;
       DallaRa.Numerology numerology = new DallaRa.Numerology();
       ResetMeasure();
@@ -490,7 +490,7 @@ namespace Horoscope
           line = DallaRa.GlobalFunction.ActiveSet.Name;
           if (kind != 1)
           {
-            AddSectionHeading(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
+            AddSectionHeading(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
             numerology.CallNumerologyPrediction(kind, ChartType);
             // ActiveSet is cleared before the next partner is chosen, so a stale set is never read
             // by the next call.
@@ -513,14 +513,14 @@ namespace Horoscope
                 do
                 {
                   if (line.Length > 0)
-                    AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                    AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                   else
                     fitted = "";
                   consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                   line = line.Substring(consumed);
                   if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                     break;
-                  FinishPageAndStart(px, 0, ph, 0, pZ, pX);
+                  FinishPageAndStart(left, 0, top, 0, width, height);
                 }
                 while (line.Length > 0);
               }
@@ -537,13 +537,13 @@ namespace Horoscope
     /// Prints the general reading for the male partner and then the female partner, each under a
     /// heading with that partner's name and followed by a half-line spacer.
     /// </summary>
-    private void BuildReadingReport(double px, double py, double ph, double ps, double pZ, double pX)
+    private void BuildReadingReport(double left, double right, double top, double bottom, double width, double height)
     {
       if (!RenderedKeys.Contains(CurrentKey))
         RenderedKeys.Add(CurrentKey);
-      if (TryPrintEditedPrediction(px, py, ph, ps, pZ, pX))
+      if (TryPrintEditedPrediction(left, right, top, bottom, width, height))
         return;
-      SetupColumnLayout(px, py, ph, ps, pZ, pX);
+      SetupColumnLayout(left, right, top, bottom, width, height);
       DallaRa.Prediction prediction = new DallaRa.Prediction();
       string line, fitted;
       string[] lines = null;
@@ -586,7 +586,7 @@ namespace Horoscope
         lines = DallaRa.GlobalFunction.gPredictionText.Split(separators, StringSplitOptions.None);
         // The heading is added only after the text has been split, so the layout sees this
         // section's heading just before its own lines.
-        AddSectionHeading(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
+        AddSectionHeading(line, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
         for (int l = 0; l < lines.Length; l++)
         {
           line = lines[l];
@@ -597,14 +597,14 @@ namespace Horoscope
             do
             {
               if (line.Length > 0)
-                AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
               consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
               line = line.Substring(consumed);
               if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                 break;
-              FinishPageAndStart(px, 0, ph, 0, pZ, pX);
+              FinishPageAndStart(left, 0, top, 0, width, height);
             }
             while (line.Length > 0);
           }
@@ -627,7 +627,7 @@ namespace Horoscope
     /// Prints only the heading for the planet-in-house report: the table title and the
     /// month-specific subtitle, joined by Separator.
     /// </summary>
-    private void BuildPlanetInHouseReport(double px, double py, double ph, double ps, double pZ, double pX)
+    private void BuildPlanetInHouseReport(double left, double right, double top, double bottom, double width, double height)
     {
       string tableName = "Planet_in_House_Reading";
       string title = DallaRa.GlobalFunction.GetTable_Header(tableName, ChartType, 0);
@@ -640,7 +640,7 @@ namespace Horoscope
       LanguageResources = GlobalState.GetCurrentResourceManager();
       LoadResourceStrings();
       title = title + " " + Separator + " " + subtitle;
-      AddCenteredText(theme.TextFamily09, title, px, py, ph, ps, pZ, pX);
+      AddCenteredText(theme.TextFamily09, title, left, right, top, bottom, width, height);
       SelectResourceByLanguage();
     }
 
