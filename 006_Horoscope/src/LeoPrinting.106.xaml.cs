@@ -15,13 +15,13 @@ namespace Horoscope
         /// Draws the report header: an outer frame and an inner frame inset by 10 units each way,
         /// holding a grid with the title in row 0 and the person's name spanning rows 1 and 2.
         /// </summary>
-        void DrawHeaderBlock(double b, double e, double p, double s, double asw, double by)
+        void DrawHeaderBlock(double left, double right, double top, double bottom, double width, double height)
         {
-            double b1 = b, e1 = e, s1 = s; 
+            double b1 = left, e1 = right, s1 = bottom; 
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Must run before the font sizes and positions below, because it sets the width and
             // height scales and units they read.
-            ComputeScale(asw, by);
+            ComputeScale(width, height);
             // Fonts scale by the smaller of the two unit sizes so text stays in proportion
             // whichever page axis is stretched more. For example, ScaleX 1.2 and ScaleY 0.9
             // give divby 0.9.
@@ -35,34 +35,34 @@ namespace Horoscope
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
             ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(p);
+            ff1 = ScaleVertical(top);
             StackPanel stackOuterPanel = new StackPanel();
-            stackOuterPanel.Width = asw * WidthScale;
-            stackOuterPanel.Height = by * HeightScale;
+            stackOuterPanel.Width = width * WidthScale;
+            stackOuterPanel.Height = height * HeightScale;
             // Only the left and top margins come from the page position helpers. Right and bottom
             // use the raw arguments as given.
             stackOuterPanel.Margin = new Thickness(ff, ff1, e1, s1);
             Border outerRectangular = new Border();
             outerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             outerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerRectangular.Width = asw * WidthScale;
-            outerRectangular.Height = by * HeightScale;
+            outerRectangular.Width = width * WidthScale;
+            outerRectangular.Height = height * HeightScale;
             Border innerRectangular = new Border();
             innerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner frame and the grid below are 10 units smaller in each direction than the
             // outer frame, which leaves the gap between the two borders.
-            innerRectangular.Width = asw * WidthScale - 10 * ScaleX;
-            innerRectangular.Height = by * HeightScale - 10 * ScaleY;
+            innerRectangular.Width = width * WidthScale - 10 * ScaleX;
+            innerRectangular.Height = height * HeightScale - 10 * ScaleY;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
-            stackInnerPanel.Width = asw * WidthScale;
-            stackInnerPanel.Height = by * HeightScale;
+            stackInnerPanel.Width = width * WidthScale;
+            stackInnerPanel.Height = height * HeightScale;
             stackInnerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackInnerPanel.VerticalAlignment = VerticalAlignment.Center;
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * ScaleX;
-            g.Height = by * HeightScale - 10 * ScaleY;
+            g.Width = width * WidthScale - 10 * ScaleX;
+            g.Height = height * HeightScale - 10 * ScaleY;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             // The three row heights are in height units and add up to 70 units. Content taller
@@ -113,13 +113,13 @@ namespace Horoscope
         /// A compact variant of the header: the title and the name are each wrapped in a uniform
         /// Viewbox, so their text shrinks to fit its grid row instead of overflowing.
         /// </summary>
-        void DrawMonthHeaderBlock(double b, double e, double p, double s, double asw, double by)
+        void DrawMonthHeaderBlock(double left, double right, double top, double bottom, double width, double height)
         {
-            double b1 = b, e1 = e, s1 = s;
+            double b1 = left, e1 = right, s1 = bottom;
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Uses the header page sizing and header position helpers, not the graph ones, so this
             // block is placed on a different grid from the full header.
-            ComputeScale(asw, by);
+            ComputeScale(width, height);
             double divby = ScaleX;
             if (ScaleX > ScaleY)
                 divby = ScaleY;
@@ -128,33 +128,33 @@ namespace Horoscope
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
             ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(p);
+            ff1 = ScaleVertical(top);
             StackPanel stackOuterPanel = new StackPanel();
-            stackOuterPanel.Width = asw * WidthScale;
-            stackOuterPanel.Height = by * HeightScale;
+            stackOuterPanel.Width = width * WidthScale;
+            stackOuterPanel.Height = height * HeightScale;
             stackOuterPanel.Margin = new Thickness(ff, ff1, e1, s1);
             Border outerRectangular = new Border();
             outerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             outerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerRectangular.Width = asw * WidthScale;
-            outerRectangular.Height = by * HeightScale;
+            outerRectangular.Width = width * WidthScale;
+            outerRectangular.Height = height * HeightScale;
             Border innerRectangular = new Border();
             innerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerRectangular.Width = asw * WidthScale - 10 * ScaleX;
-            innerRectangular.Height = by * HeightScale - 10 * ScaleY;
+            innerRectangular.Width = width * WidthScale - 10 * ScaleX;
+            innerRectangular.Height = height * HeightScale - 10 * ScaleY;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
-            stackInnerPanel.Width = asw * WidthScale;
-            stackInnerPanel.Height = by * HeightScale;
+            stackInnerPanel.Width = width * WidthScale;
+            stackInnerPanel.Height = height * HeightScale;
             stackInnerPanel.VerticalAlignment = VerticalAlignment.Top;
             StackPanel stackPan = new StackPanel();
             stackPan.VerticalAlignment = VerticalAlignment.Top;
             stackPan.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackPan.Margin = new Thickness(0, 3, 0, 3);
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * ScaleX;
-            g.Height = by * HeightScale - 10 * ScaleY;
+            g.Width = width * WidthScale - 10 * ScaleX;
+            g.Height = height * HeightScale - 10 * ScaleY;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             g.RowDefinitions.Add(new RowDefinition());
@@ -584,9 +584,9 @@ namespace Horoscope
             Page.Children.Add(stackOuterPanel);
         }
         
-        void DrawAstrologyTitle(double b, double e, double p, double s, double asw, double by)
+        void DrawAstrologyTitle(double left, double right, double top, double bottom, double width, double height)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(StringResources.GetString("AstrologyOptNm"), ref StringResources)[10], b, e, p, s, asw, by);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(StringResources.GetString("AstrologyOptNm"), ref StringResources)[10], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -594,9 +594,9 @@ namespace Horoscope
         /// LineSpacing until the text fills the block without spilling over, then a second pass
         /// builds the block that is actually shown.
         /// </summary>
-        void DrawNoteText(double b, double e, double p, double s, double asw, double by)
+        void DrawNoteText(double left, double right, double top, double bottom, double width, double height)
         {
-            SetupColumnLayout(b, e, p, s, asw, by);
+            SetupColumnLayout(left, right, top, bottom, width, height);
             string mvPredMain = GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnAstroGraphNote"), ref StringResources)[0];
             PredictionFont = Fonts.TextFamily11;
             ResetMeasure();
@@ -628,7 +628,7 @@ namespace Horoscope
                         if (s1.Length == 0)
                             EmptyLineCount++;
                         if (s1.Length > 0)
-                            myy = AppendFittedLine(asw * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                            myy = AppendFittedLine(width * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                         else
                         {
                             s2 = "";
@@ -689,7 +689,7 @@ namespace Horoscope
                     if (s1.Length == 0)
                         EmptyLineCount++;
                     if (s1.Length > 0)
-                        myy = AppendFittedLine(asw * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                        myy = AppendFittedLine(width * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                     else
                     {
                         s2 = "";

@@ -21,12 +21,12 @@ namespace Horoscope
         /// a title band and three blocks of eight sign columns, each column holding a start hour
         /// and six ten-minute rising degrees.
         /// </summary>
-        private void BuildAscendantGrid(Double b, Double e, Double p, Double s, Double width, Double height)
+        private void BuildAscendantGrid(Double left, Double right, Double top, Double bottom, Double width, Double height)
         {
-            Double l = b, w = e, t = s;
+            Double l = left, w = right, t = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            Double L = ToPageX(l), T = ToPageY(p), minsizefactor = ScaleX;
+            Double L = ToPageX(l), T = ToPageY(top), minsizefactor = ScaleX;
             // minsizefactor is the smaller of the two scale factors, so the fonts fit the tighter
             // page dimension.
             if (ScaleX > ScaleY)

@@ -12,13 +12,13 @@ namespace Horoscope
 		/// then eleven labelled value rows (rows 3 to 13), one column per planet. The grid is
 		/// scaled into a container on Page, optionally inside a rounded border with ruling lines.
 		/// </summary>
-		private void BuildShadbalaChart(double left, double right, double top, double bottom, double height, double width)
+		private void BuildShadbalaChart(double left, double right, double top, double bottom, double width, double height)
 		{
 			double leftValue = left;
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(height, width);
+			ComputeScale(width, height);
 			double leftMargin = ScaleHorizontal(leftValue);
 			double topMargin = ScaleVertical(top);
 			// The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
@@ -37,8 +37,8 @@ namespace Horoscope
 			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = (double)height * WidthScale;
-			grid.Height = (double)width * HeightScale;
+			grid.Width = (double)width * WidthScale;
+			grid.Height = (double)height * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
 			// A 55-unit label column plus seven 35-unit planet columns, all multiplied by ScaleX. At
 			// ScaleX 1.0 that is 55 + 7 × 35 = 300 units.
@@ -76,8 +76,8 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = (double)height * WidthScale;
-			container.Height = (double)width * HeightScale;
+			container.Width = (double)width * WidthScale;
+			container.Height = (double)height * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);
@@ -346,13 +346,13 @@ namespace Horoscope
 		/// value rows (rows 3 and 4) for the same seven planet columns, followed on the page by the
 		/// same optional border and rules as the strength table.
 		/// </summary>
-		private void BuildIshtaKashtaChart(double left, double right, double top, double bottom, double height, double width)
+		private void BuildIshtaKashtaChart(double left, double right, double top, double bottom, double width, double height)
 		{
 			double leftValue = left;
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(height, width);
+			ComputeScale(width, height);
 			double leftMargin = ScaleHorizontal(leftValue);
 			double topMargin = ScaleVertical(top);
 			double scale = ScaleX;
@@ -366,8 +366,8 @@ namespace Horoscope
 			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = (double)height * WidthScale;
-			grid.Height = (double)width * HeightScale;
+			grid.Width = (double)width * WidthScale;
+			grid.Height = (double)height * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
 			// The label column is wider here (164 units) than in the strength table, with seven
 			// 68-unit planet columns. At ScaleX 1.0 that is 164 + 7 × 68 = 640 units.
@@ -404,8 +404,8 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = (double)height * WidthScale;
-			container.Height = (double)width * HeightScale;
+			container.Width = (double)width * WidthScale;
+			container.Height = (double)height * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);

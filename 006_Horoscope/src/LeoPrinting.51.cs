@@ -21,7 +21,7 @@ namespace Horoscope
     public sealed partial class LeoPrinting : UserControl
     {
         //========= Printing Steps ================
-        private void BuildPlanetTable5(double p1, double p2, double p3, double p4, double p5, double p6)
+        private void BuildPlanetTable5(double left, double right, double top, double bottom, double width, double height)
         {
             // Builds the twelve-body table and adds it to Page. Left and top margins come from p1
             // and p3 through ScaleHorizontal and ScaleVertical, right and bottom are p2 and p4 as given, and p5 and p6
@@ -31,15 +31,15 @@ namespace Horoscope
             // between this call and RestoreAyanamsa at the end of the method.
             SwitchToPrintingAyanamsa();
 
-            double vMarginLeft = p1;
-            double vMarginRight = p2;
-            double vMarginBottom = p4;
+            double vMarginLeft = left;
+            double vMarginRight = right;
+            double vMarginBottom = bottom;
             BaseOffset = 0;
 
-            ComputeScale(p5, p6);
+            ComputeScale(width, height);
 
             double vAdjust = ScaleHorizontal(vMarginLeft);
-            double vAdjust2 = ScaleVertical(p3);
+            double vAdjust2 = ScaleVertical(top);
 
             // Fonts scale by the smaller of ScaleX and ScaleY, while the column widths below scale by
             // ScaleX alone. For example, ScaleX 1.2 and ScaleY 0.9 give fonts a factor of 0.9 and
@@ -65,8 +65,8 @@ namespace Horoscope
 
             // This is the grid's layout size before the Viewbox scales it. gOuter is given the
             // same size below, so without the border the scale factor is 1.
-            cMain.Width = p5 * WidthScale;
-            cMain.Height = p6 * HeightScale;
+            cMain.Width = width * WidthScale;
+            cMain.Height = height * HeightScale;
 
             // Seven fixed columns totalling 260 * ScaleX: name, retro mark, sign, degree, then three
             // lord columns (40+20+40+61+33+33+33).
@@ -113,8 +113,8 @@ namespace Horoscope
             System.Windows.Controls.Viewbox vbMain = new System.Windows.Controls.Viewbox();
             // Left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are used as passed in.
             gOuter.Margin = new System.Windows.Thickness(vAdjust, vAdjust2, vMarginRight, vMarginBottom);
-            gOuter.Width = p5 * WidthScale;
-            gOuter.Height = p6 * HeightScale;
+            gOuter.Width = width * WidthScale;
+            gOuter.Height = height * HeightScale;
             gOuter.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbMain, 0);
             Grid.SetColumn(vbMain, 0);
@@ -338,20 +338,20 @@ namespace Horoscope
         /// Builds the twelve house-cusp table and adds it to Page. Margins, font scaling and the
         /// Viewbox setup match BuildPlanetTable5; only the columns, rows and data differ.
         /// </summary>
-        private void BuildCuspTable2(double p1, double p2, double p3, double p4, double p5, double p6)
+        private void BuildCuspTable2(double left, double right, double top, double bottom, double width, double height)
         {
             SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
 
-            double vMarginLeft = p1;
-            double vMarginRight = p2;
-            double vMarginBottom = p4;
+            double vMarginLeft = left;
+            double vMarginRight = right;
+            double vMarginBottom = bottom;
             BaseOffset = 0;
 
-            ComputeScale(p5, p6);
+            ComputeScale(width, height);
 
             double vAdjust = ScaleHorizontal(vMarginLeft);
-            double vAdjust2 = ScaleVertical(p3);
+            double vAdjust2 = ScaleVertical(top);
 
 
             // As in the body table, fonts take the smaller of ScaleX and ScaleY, and widths use ScaleX.
@@ -372,8 +372,8 @@ namespace Horoscope
             string agasi = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[0];
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources);
 
-            cMain.Width = p5 * WidthScale;
-            cMain.Height = p6 * HeightScale;
+            cMain.Width = width * WidthScale;
+            cMain.Height = height * HeightScale;
 
             // Seven columns totalling 250 * ScaleX: cusp number, sign, degree, then four lord
             // columns (30+40+60+30+30+30+30).
@@ -418,8 +418,8 @@ namespace Horoscope
             gOuter.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox vbMain = new System.Windows.Controls.Viewbox();
             gOuter.Margin = new System.Windows.Thickness(vAdjust, vAdjust2, vMarginRight, vMarginBottom);
-            gOuter.Width = p5 * WidthScale;
-            gOuter.Height = p6 * HeightScale;
+            gOuter.Width = width * WidthScale;
+            gOuter.Height = height * HeightScale;
             gOuter.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbMain, 0);
             Grid.SetColumn(vbMain, 0);

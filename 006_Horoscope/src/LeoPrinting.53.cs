@@ -13,11 +13,11 @@ namespace Horoscope
         /// Builds the house-position table: house numbers, then three planet columns taken from the
         /// fixed tables below. It adds a new element to Page on every call.
         /// </summary>
-        private void BuildStandardChart(double left, double right, double top, double bottom, double r, double b)
+        private void BuildStandardChart(double left, double right, double top, double bottom, double width, double height)
         {
             double l = left, rt = right, t = top, btm = bottom;
             BaseOffset = 0;
-            ComputeScale(r, b);
+            ComputeScale(width, height);
             double x_x = ScaleHorizontal(l), y_y = ScaleVertical(t);
             double scale = ScaleX;
             // The scale is min(ScaleX, ScaleY), so fonts stop growing past ScaleY. For example,
@@ -36,8 +36,8 @@ namespace Horoscope
             // The grid has a fixed size, and the Viewbox below with Stretch.Fill scales it to the
             // outer box. The column widths (50 + 3 * 100 = 350 units of ScaleX) therefore set
             // proportions, not final size, and the aspect ratio can change.
-            gr.Width = r * WidthScale;
-            gr.Height = b * HeightScale;
+            gr.Width = width * WidthScale;
+            gr.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             cd.Width = new GridLength(50 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
@@ -60,8 +60,8 @@ namespace Horoscope
             Viewbox viewStr = new Viewbox();
             // Only left and top go through ScaleHorizontal/ScaleVertical. Right and bottom are used raw as margins.
             u1Grd.Margin = new Thickness(x_x, y_y, right, bottom);
-            u1Grd.Width = r * WidthScale;
-            u1Grd.Height = b * HeightScale;
+            u1Grd.Width = width * WidthScale;
+            u1Grd.Height = height * HeightScale;
             u1Grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewStr, 0);
             Grid.SetColumn(viewStr, 0);
@@ -281,11 +281,11 @@ namespace Horoscope
         /// filled from pos and from the h/n and a/c tables. The result is added to Page on every
         /// call.
         /// </summary>
-        private void BuildStatusChart(double left, double right, double top, double bottom, double r, double b)
+        private void BuildStatusChart(double left, double right, double top, double bottom, double width, double height)
         {
             double l = left, rt = right, t = top, btm = bottom;
             BaseOffset = 0;
-            ComputeScale(r, b);
+            ComputeScale(width, height);
             double x_x = ScaleHorizontal(l), y_y = ScaleVertical(t);
             // The scale is capped the same way as in BuildStandardChart: min(ScaleX, ScaleY),
             // truncated to int after multiplying.
@@ -303,8 +303,8 @@ namespace Horoscope
             Grid gr = new Grid();
             // The first column is 60 units wide here against 50 in the position table. The total
             // is 360 times ScaleX, which the Viewbox then stretches to fit.
-            gr.Width = r * WidthScale;
-            gr.Height = b * HeightScale;
+            gr.Width = width * WidthScale;
+            gr.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             cd.Width = new GridLength(60 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
@@ -327,8 +327,8 @@ namespace Horoscope
             Viewbox viewStr = new Viewbox();
             u1Grd.Margin = new Thickness(x_x, y_y, right, bottom);
 
-            u1Grd.Width = r * WidthScale;
-            u1Grd.Height = b * HeightScale;
+            u1Grd.Width = width * WidthScale;
+            u1Grd.Height = height * HeightScale;
             u1Grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewStr, 0);
             Grid.SetColumn(viewStr, 0);

@@ -13,17 +13,17 @@ namespace Horoscope
         //...Below is entirely for Leo-Star's AshtakVarga Table coding...
 
         //... BEGIN...
-        void DrawAshtakTableFixed(double gMLft, double gPPager, double gMTop, double gMBot, double gWid, double gHgt)
+        void DrawAshtakTableFixed(double left, double right, double top, double bottom, double width, double height)
         {
-            double ltRef = gMLft;
-            double rbRef = gPPager;
-            double tbRef = gMTop;
-            double bbRef = gMBot;
+            double ltRef = left;
+            double rbRef = right;
+            double tbRef = top;
+            double bbRef = bottom;
 
             BaseOffset = 0;
 
             int gElements = -1;
-            ComputeScale(gWid, gHgt);
+            ComputeScale(width, height);
             double ltValue = ScaleHorizontal(ltRef);
             double tbValue = ScaleVertical(tbRef);
 
@@ -42,8 +42,8 @@ namespace Horoscope
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * WidthScale;
-            fGrid.Height = gHgt * HeightScale;
+            fGrid.Width = width * WidthScale;
+            fGrid.Height = height * HeightScale;
 
             // Column widths: the first one for the names, the others for the values...
             ColumnDefinition cDef = new ColumnDefinition();
@@ -71,8 +71,8 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * WidthScale;
-            subGrid.Height = gHgt * HeightScale;
+            subGrid.Width = width * WidthScale;
+            subGrid.Height = height * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(subBbox, 0);
@@ -304,17 +304,17 @@ namespace Horoscope
         /// the planets plus two summary values are the columns. No column gets a width, so the
         /// columns share the grid width equally.
         /// </summary>
-        private void DrawAshtakTableFlexible(double gMLft, double gPPager, double gMTop, double gMBot, double gWid, double gHgt)
+        private void DrawAshtakTableFlexible(double left, double right, double top, double bottom, double width, double height)
         {
-            double ltRef = gMLft;
-            double rbRef = gPPager;
-            double tbRef = gMTop;
-            double bbRef = gMBot;
+            double ltRef = left;
+            double rbRef = right;
+            double tbRef = top;
+            double bbRef = bottom;
 
             BaseOffset = 0;
 
             int gElements = -1;
-            ComputeScale(gWid, gHgt);
+            ComputeScale(width, height);
             double ltValue = ScaleHorizontal(ltRef);
             double tbValue = ScaleVertical(tbRef);
 
@@ -330,8 +330,8 @@ namespace Horoscope
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * WidthScale;
-            fGrid.Height = gHgt * HeightScale;
+            fGrid.Width = width * WidthScale;
+            fGrid.Height = height * HeightScale;
 
             // The following lines of code is for the table fGrid inside the body area...
             fGrid.RowDefinitions.Add(new RowDefinition());
@@ -346,8 +346,8 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * WidthScale;
-            subGrid.Height = gHgt * HeightScale;
+            subGrid.Width = width * WidthScale;
+            subGrid.Height = height * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(subBbox, 0);

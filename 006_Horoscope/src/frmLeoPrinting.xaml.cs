@@ -17,16 +17,16 @@ namespace Horoscope
         /// numbers and six value rows of twelve signs each. The table is placed on Page at the
         /// calibrated left and top offsets.
         /// </summary>
-        private void BuildBhavaBalaPanel2(double b, double e, double p, double s, double width, double height)
+        private void BuildBhavaBalaPanel2(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = b;
-            double t = e;
-            double r = s;
+            double l = left;
+            double t = right;
+            double r = bottom;
             BaseOffset = 0;
 
             ComputeScale(width, height);
             double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(p);
+            double sy = ScaleVertical(top);
 
             // Fonts use the ratio capped at ScaleY, while column widths below use the
             // uncapped ScaleX. On large pages, text stops growing while the cells keep
@@ -309,17 +309,17 @@ namespace Horoscope
         /// moment, and prints its strength components. The table has seven planet columns and six
         /// component rows, under a heading with the transit date and time.
         /// </summary>
-        private void BuildShadBalaPanel(double b, double e, double p, double s, double width, double height)
+        private void BuildShadBalaPanel(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = b;
-            double t = e;
-            double r = s;
+            double l = left;
+            double t = right;
+            double r = bottom;
 
             BaseOffset = 0;
 
             ComputeScale(width, height);
             double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(p);
+            double sy = ScaleVertical(top);
 
             // Fonts use the capped ratio here too, while the column widths use the uncapped
             // ScaleX.
