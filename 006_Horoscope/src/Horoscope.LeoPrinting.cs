@@ -31,7 +31,7 @@ namespace Horoscope
             double BasX = XToCanvas(bndx);
             double BasY = YToCanvas(p);
             // Fonts are scaled by the smaller axis factor so text fits the tighter direction. For
-            // example, xWt 1.2 and yWt 0.9 give wt 0.9.
+            // example, ScaleX 1.2 and ScaleY 0.9 give wt 0.9.
             double wt = ScaleX;
             if (ScaleX > ScaleY) wt = ScaleY;
             // The cast truncates toward zero. For example, a base-plus-padding sum of 12 at wt 0.9
@@ -103,7 +103,7 @@ namespace Horoscope
             g1.Height = bz * HeightScale;
             ColumnDefinition clm = new ColumnDefinition();
             // Twelve fixed columns: three name/number pairs (41 + 23 each), two of 74 and four of
-            // 75. That totals 640 * xWt.
+            // 75. That totals 640 * ScaleX.
             clm.Width = new GridLength(41 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
             clm.Width = new GridLength(23 * ScaleX); g1.ColumnDefinitions.Add(clm);

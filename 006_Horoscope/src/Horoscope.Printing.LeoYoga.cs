@@ -263,11 +263,11 @@ namespace Horoscope
             // lands.
             ResetMeasure();
 
-            // CreatePredictionBlock takes its width from contentPanel, so SetupColumnLayout must
+            // CreatePredictionBlock takes its width from ContentPanel, so SetupColumnLayout must
             // run before it.
             PredictionBlock = CreatePredictionBlock();
 
-            // Fitting search over LineSpacing. Each pass measures all lines into predictionBlock.
+            // Fitting search over LineSpacing. Each pass measures all lines into PredictionBlock.
             // Overflow shrinks the spacing and spare room grows it, until the text about fills
             // BlockHeight2.
             while (true)
@@ -334,7 +334,7 @@ namespace Horoscope
                 ResetMeasure();
             }
 
-            // The search filled predictionBlock with runs from every trial pass. Measurements are
+            // The search filled PredictionBlock with runs from every trial pass. Measurements are
             // reset and a new block is built so only one copy of the text, at the final spacing,
             // reaches the page.
             ResetMeasure();

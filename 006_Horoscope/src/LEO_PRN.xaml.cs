@@ -32,7 +32,7 @@ namespace Horoscope
             BaseOffset = 0;
             ComputeScale(iWidth, iHeight);
 
-            // Only left and top go through set_Left/set_Top; right and bottom are used unchanged
+            // Only left and top go through ScaleHorizontal/ScaleVertical; right and bottom are used unchanged
             // in the BorderGrid margin.
             double vLeft = ScaleHorizontal(tLeft);
             double vTop = ScaleVertical(iTop);

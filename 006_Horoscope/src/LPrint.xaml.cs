@@ -24,8 +24,8 @@ namespace Horoscope
             UpdatePageScale(width, height);
             double _horozontalPosition = ScaleHorizontal(_leftPadding);
             double _verticalPosition = ScaleVertical(topMargin);
-            // Fonts use columnScale capped at maxColumnScale, but the column widths below use the
-            // uncapped columnScale. With columnScale 1.5 and maxColumnScale 1.2, columns grow by
+            // Fonts use ScaleX capped at ScaleY, but the column widths below use the
+            // uncapped ScaleX. With ScaleX 1.5 and ScaleY 1.2, columns grow by
             // 1.5 and text only by 1.2.
             double fontScale = ScaleX;
             if (ScaleX > ScaleY)
@@ -104,7 +104,7 @@ namespace Horoscope
             tbr = "";
 
             // There are 13 fixed columns. The base widths are 50, 20, 20, 40, 65, 80, 65, 35, 30,
-            // 40, 40, 40, 65, which sum to 590 and are multiplied by columnScale. At columnScale 1
+            // 40, 40, 40, 65, which sum to 590 and are multiplied by ScaleX. At ScaleX 1
             // they span 590 units.
             System.Windows.Controls.ColumnDefinition cd0 = new System.Windows.Controls.ColumnDefinition();
             cd0.Width = new System.Windows.GridLength(50 * ScaleX); g.ColumnDefinitions.Add(cd0);
@@ -193,7 +193,7 @@ namespace Horoscope
                 t3.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 t3.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The Retro value is cast and used as an index. It must be a valid index into
-                // statusnames or the lookup throws.
+                // RetroNames or the lookup throws.
                 t3.Text = RetroNames[(int)GlobalFunction.ActiveSet.Retro[iPlanet]];
                 g.Children.Add(t3);
 
@@ -208,7 +208,7 @@ namespace Horoscope
                 tplanetDeg.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 tplanetDeg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tplanetDeg.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
-                // The ActiveSet.Combust value must be a valid index into combust120.
+                // The ActiveSet.Combust value must be a valid index into CombustNames.
                 tplanetDeg.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[iPlanet]];
                 g.Children.Add(tplanetDeg);
 

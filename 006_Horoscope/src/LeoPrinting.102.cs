@@ -290,8 +290,8 @@ namespace Horoscope
 
             lft = ScaleLeft(lft);
             tp = ScaleTop(tp);
-            // lwdh is the smaller of ScaleX and rowHeightUnit, so fonts follow the tighter
-            // dimension. With ScaleX 1.2 and rowHeightUnit 0.9, lwdh is 0.9.
+            // lwdh is the smaller of ScaleX and ScaleY, so fonts follow the tighter
+            // dimension. With ScaleX 1.2 and ScaleY 0.9, lwdh is 0.9.
             double lwdh = ScaleX;
 
             if (ScaleX > ScaleY)

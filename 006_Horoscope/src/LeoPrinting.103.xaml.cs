@@ -245,7 +245,7 @@ namespace Horoscope
                 {
                     var cmd = dateTable.Rows[hrc][0].ToString();
                     ie.StrToDtType(cmd);
-                    // selectedDateIndex must be set before CallFillTime, which receives it and
+                    // SelectedDateIndex must be set before CallFillTime, which receives it and
                     // fills timeBuffer by ref. timeBuffer[i] is then read as the state of
                     // timeTable row i.
                     bestTimeIndex = 0;

@@ -466,7 +466,7 @@ namespace Horoscope
             }
 
             Border bdPlan = new Border();
-            // With noteboder set, one rounded outer border replaces the separate left and right
+            // With BordersEnabled set, one rounded outer border replaces the separate left and right
             // rules drawn above.
             if (BordersEnabled)
             {

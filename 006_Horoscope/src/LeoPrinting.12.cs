@@ -28,8 +28,8 @@ namespace Horoscope
 			double scaledTop = ScaleVertical(MarginTop);
 
 			// The cap affects only the font sizes taken from zoom. Column widths and rule lengths
-			// use zGhatak directly, so above ScaleY the columns keep growing while the text stays
-			// at the capped size. zGhatak itself is left unchanged.
+			// use ScaleX directly, so above ScaleY the columns keep growing while the text stays
+			// at the capped size. ScaleX itself is left unchanged.
 			double zoom = ScaleX;
 
 			if (ScaleX > ScaleY)
@@ -71,7 +71,7 @@ namespace Horoscope
 			table.Height = Height * HeightScale;
 
 			// Column 0 holds labels and column 1 holds values. Both widths follow the uncapped
-			// zGhatak; for example, zGhatak 1.2 gives 180 and 144.
+			// ScaleX; for example, ScaleX 1.2 gives 180 and 144.
 			column = new ColumnDefinition();
 			column.Width = new GridLength(150 * ScaleX);
 			table.ColumnDefinitions.Add(column);
@@ -146,7 +146,7 @@ namespace Horoscope
 			Border _border = new Border();
 
 			// Without the box, a thin rule follows each label as a leader toward the value. Adding
-			// a Border to Inlines wraps it in an InlineUIContainer. Its width of 145 * zGhatak
+			// a Border to Inlines wraps it in an InlineUIContainer. Its width of 145 * ScaleX
 			// does not depend on how long the label is.
 			if (!BoxedLayout)
 			{

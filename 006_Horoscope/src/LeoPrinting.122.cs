@@ -31,14 +31,14 @@ namespace Horoscope
                 double scaledLeft = ScaleMarginX(margLeft);
                 double scaledTop = ScaleMarginY(top);
                 // Fonts use the smaller of the two scale factors, so text never grows past what
-                // the tighter page dimension allows. Column widths still use pScale.
+                // the tighter page dimension allows. Column widths still use ScaleX.
                 double fontScale = ScaleX;
                 if (ScaleX > ScaleY)
                 {
                     fontScale = ScaleY;
                 }
                 // ChartType 0 and 11 share one set of font sizes. Every other chart type gets a
-                // larger small font, a smaller cell font and a title size based on wstart rather
+                // larger small font, a smaller cell font and a title size based on TitleBaseSize rather
                 // than BaseSize.
                 if (ChartType != 0 && ChartType != 11)
                 {
@@ -568,7 +568,7 @@ namespace Horoscope
                     MainGrid.Children.Add(border2);
                 }
                 Border box1 = new Border();
-                // With cornerLine set, a single rounded box around MainGrid replaces the separate
+                // With BordersEnabled set, a single rounded box around MainGrid replaces the separate
                 // edge rules.
                 if (BordersEnabled)
                 {

@@ -1281,8 +1281,8 @@ namespace Horoscope
                 gridi.Children.Add(BorderCell);
             }
 
-            // Without FECutter the frame is built from separate rules: left edge, the rule after
-            // column 1, and the right edge (10 clamps to the last column). With FECutter the outer
+            // Without BordersEnabled the frame is built from separate rules: left edge, the rule after
+            // column 1, and the right edge (10 clamps to the last column). With BordersEnabled the outer
             // Border draws a full rounded rectangle instead.
             if (!BordersEnabled)
             {

@@ -838,7 +838,7 @@ namespace Horoscope
                         tb.FontFamily = Fonts.zch;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
-                        // Vaar indexes WeekdayNames directly. MonthNo - 1 indexes mr, so months
+                        // Vaar indexes WeekdayNames directly. MonthNo - 1 indexes msStateForFast, so months
                         // are stored 1 to 12.
                         tb.Text = WeekdayNames[Convert.ToInt32(rws01[i]["Vaar"])];
                         bd1.Child = tb;

@@ -39,8 +39,8 @@ namespace Horoscope
 
             double YCor = Margin3;
 
-            // The smaller of mx and mxl is used so text never grows faster than either scale. For
-            // example, mx = 1.2 and mxl = 1.0 give 1.0.
+            // The smaller of mx and ScaleY is used so text never grows faster than either scale. For
+            // example, mx = 1.2 and ScaleY = 1.0 give 1.0.
             double FntFactor = ScaleX;
             if (ScaleX > ScaleY)
                 FntFactor = ScaleY;
@@ -828,7 +828,7 @@ namespace Horoscope
                 }
             }
 
-            // The closing row is only 1 * mxl high and exists to carry the bottom rule.
+            // The closing row is only 1 * ScaleY high and exists to carry the bottom rule.
             rdf = new RowDefinition();
             grid.RowDefinitions.Add(rdf); rowm++;
             grid.RowDefinitions[rowm].Height = new GridLength(1 * ScaleY);

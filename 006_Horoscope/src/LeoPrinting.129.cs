@@ -101,13 +101,13 @@ namespace Horoscope
             double y_CMargin = ScaleMarginY(y_Margin);
 
 
-            // Font sizes scale by ScaleX capped at maxPaddingUnit. Column widths use
+            // Font sizes scale by ScaleX capped at ScaleY. Column widths use
             // ScaleX uncapped, so above the cap the columns keep widening while the text
             // stops growing.
             double Psize = ScaleX;
             if (ScaleX > ScaleY) { Psize = ScaleY; }
             // Chart types 0 and 11 take their font sizes from separate base values. Every other
-            // type derives them from BaseSize and dashaOffset. The (int) cast truncates, so a
+            // type derives them from BaseSize and TitleFontBase. The (int) cast truncates, so a
             // product of 13.9 gives 13.
             if (ChartType !=0 && ChartType!=11)
             {

@@ -39,8 +39,8 @@ namespace Horoscope
 			double pLt=ScaleHorizontal(addTop);
 			double pBl=ScaleVertical(p);
 			double ratio=ScaleX;
-			// ratio feeds only the font sizes. The column widths below use ratio_addval directly,
-			// so they keep growing past ratio_max while the text stops.
+			// ratio feeds only the font sizes. The column widths below use ScaleX directly,
+			// so they keep growing past ScaleY while the text stops.
 			if(ScaleX>ScaleY)
 			{
 				ratio=ScaleY;
@@ -76,7 +76,7 @@ namespace Horoscope
 			InGrid2_actenekadashiRpt.Width=as1 * WidthScale;
 			InGrid2_actenekadashiRpt.Height=by * HeightScale ;
 			// Both grids get the same 14 columns: column 0 for the year at 42 units and columns 1
-			// to 13 at 46 units, all times ratio_addval. The cell loop and every border index
+			// to 13 at 46 units, all times ScaleX. The cell loop and every border index
 			// assume exactly 14.
 			ColumnDefinition _tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
 			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);

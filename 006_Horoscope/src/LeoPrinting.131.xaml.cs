@@ -31,7 +31,7 @@ namespace Horoscope
             double l = ScaleHorizontal(left);
             double t = ScaleVertical(top);
             double scale = ScaleX;
-            // scale is the smaller of ScaleX and dbl_hwscale, so fonts never grow past the
+            // scale is the smaller of ScaleX and ScaleY, so fonts never grow past the
             // page's height/width scale.
             if (ScaleX > ScaleY)
                 scale = ScaleY;
@@ -516,7 +516,7 @@ namespace Horoscope
             Grid.SetColumn(bdr, 0);
             Grid.SetColumnSpan(bdr, 7);
             grd.Children.Add(bdr);
-            // When blnChk is set, the frame comes from bdrX below instead of these side rules.
+            // When BordersEnabled is set, the frame comes from bdrX below instead of these side rules.
             if (!BordersEnabled)
             {
                 bdr = new Border();

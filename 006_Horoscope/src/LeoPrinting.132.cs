@@ -119,7 +119,7 @@ namespace Horoscope
 
                     // A month heading is written whenever month or year changes. Because muIndex
                     // starts at 0, the first date always gets one. Month must be 1..12 to index
-                    // mEnjoyMon.
+                    // MonthNames.
                     if ((d1.Month != muIndex) || (d1.Year != muYear))
                     {
                         muIndex = d1.Month;
@@ -136,7 +136,7 @@ namespace Horoscope
                     // CallFillTime fills timeBuffer with one status per time row. A value of 0
                     // marks a slot to list, and 1 marks a slot to leave out. It must run before
                     // ShowTimesKundli and SetRecForMuArr for this line, since those read the same
-                    // muLineNo.
+                    // SelectedDateIndex.
                     timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 
                     // Mode 2 with slot 0 prepares the record for the whole date before single

@@ -31,7 +31,7 @@ namespace Horoscope
             double m_usefulheight = (AssignedPgH * HeightScale);
             double tfs = ScaleX;
 
-            // The scale factor is capped at MRATF so fonts do not grow past that multiple of their
+            // The scale factor is capped at ScaleY so fonts do not grow past that multiple of their
             // base sizes.
             if (tfs > ScaleY) { tfs = ScaleY; }
             // Chart types other than 0 and 11 use the landscape base sizes for the title and for
@@ -50,7 +50,7 @@ namespace Horoscope
 
             mainGrid.Width = m_usefulwidth; mainGrid.Height = m_usefulheight;
             ColumnDefinition wa = new ColumnDefinition();
-            // Seven columns: a narrow label column and six data columns, all scaled by MRF. The
+            // Seven columns: a narrow label column and six data columns, all scaled by ScaleX. The
             // column spans of 7 used below depend on this count.
             wa.Width = new GridLength(40 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
             wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);

@@ -30,7 +30,7 @@ namespace Horoscope
             SetPageScale(width, height);
             double txm = ToLeftMargin(leftMargin);
             double txp = ToTopMargin(top);
-            // The font sizes use ScaleX capped at scaleLimit, but the column widths further
+            // The font sizes use ScaleX capped at ScaleY, but the column widths further
             // down use the uncapped ScaleX. On large pages the text therefore stops growing
             // while the grid keeps widening.
             double orig = ScaleX;

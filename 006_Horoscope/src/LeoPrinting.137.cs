@@ -198,8 +198,8 @@ namespace Horoscope
             double bottom1 = bottom;
 
             BaseOffset = 0;
-            // This uses setPrintRatio with setPageX and setPageY. AddDateStampScaled differs only
-            // in using setPageRatio with setX and setY.
+            // This uses ComputeScale with ScaleHorizontal and ScaleVertical. AddDateStampScaled differs only
+            // in using ComputeScale with ScaleHorizontal and ScaleVertical.
             ComputeScale(width, height);
 
             // Take the smaller ratio so the date text fits both axes. For example, ScaleX 1.2 and
@@ -309,7 +309,7 @@ namespace Horoscope
             }
 
             TitleFontSize2 = (int)((tmpFontType.TextSize25 + Padding) * b);
-            // Position comes from setX and setY after setPageRatio. This is the only difference
+            // Position comes from ScaleHorizontal and ScaleVertical after ComputeScale. This is the only difference
             // from AddDateStamp.
             double pgLeft = ScaleHorizontal(left1);
             double pgTop = ScaleVertical(top);

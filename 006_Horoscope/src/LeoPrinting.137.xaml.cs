@@ -29,7 +29,7 @@ namespace Horoscope
         /// Builds the Bhadra page for StartDate through EndDate. It gets the periods, flattens them
         /// into month header rows and period rows, deals those rows into three columns and adds the
         /// result to Page. The margins become gridMain's margin, and width and height are scaled by
-        /// global_PageWidth and HeightScale.
+        /// WidthScale and HeightScale.
         /// </summary>
         private void PrintPanchangTable(double marginLeft, double marginRight, double marginTop, double marginBottom, double width, double height)
         {
@@ -221,7 +221,7 @@ namespace Horoscope
             double apl1Left = ScaleHorizontal(mLeft);
             double apl1Top = ScaleVertical(marginTop);
             
-            // Font scaling uses the smaller of ScaleX and global_ZoomScale. For example, with
+            // Font scaling uses the smaller of ScaleX and ScaleY. For example, with
             // ScaleX 1.5 and zoom 1.2, fonts scale by 1.2.
             double f_locValue = ScaleX;
             if (ScaleX > ScaleY)
@@ -442,7 +442,7 @@ namespace Horoscope
                     pdfField1.FontWeight = FontWeights.Bold;
                     pdfField1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     pdfField1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    // Month is 1-based, so month 1 reads mntensNm[0] and a Month of 0 would fall
+                    // Month is 1-based, so month 1 reads MonthNames[0] and a Month of 0 would fall
                     // outside the array.
                     pdfField1.Text = MonthNames[yearCntr - 1] + separatorText + " " + tbl_Bhadras.Rows[cntr2]["Year"].ToString();
                     pdfBorder1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);

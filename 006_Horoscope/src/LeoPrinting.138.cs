@@ -116,7 +116,7 @@ namespace Horoscope
                     //<SubHeading2EngStart>UnicodeText<SubHeading2EngEnd>
                     if (item.Contains("<SubHeading2EngStart>"))
                     {
-                        // Charts of type 0 and 11 use dashaOffset unchanged. Every other type uses
+                        // Charts of type 0 and 11 use TitleFontBase unchanged. Every other type uses
                         // a size 4 smaller before scaling by FontScale.
                         if (ChartType != 0 && ChartType != 11)
                             CellFontSize = (int)((TitleFontBase - 4) * FontScale);
@@ -297,7 +297,7 @@ namespace Horoscope
                     } while (line.Length > 0);
                 }
 
-                // The block is placed in the stack, the stack in contentPanel, and the panel on
+                // The block is placed in the stack, the stack in ContentPanel, and the panel on
                 // Page, so everything added above ends up on the current page.
                 SectionStack.Children.Add(PredictionBlock);
                 ContentPanel.Children.Add(SectionStack);
@@ -327,7 +327,7 @@ namespace Horoscope
             {
                 //applying here the respective cusp-set
                 DallaRa.House_KP hou = new DallaRa.House_KP();
-                // When no set is active, fallbackSet becomes the active set before the number is
+                // When no set is active, WorkingSet becomes the active set before the number is
                 // applied to it.
                 if (DallaRa.GlobalFunction.ActiveSet == null)
                     DallaRa.GlobalFunction.ActiveSet = WorkingSet;

@@ -31,7 +31,7 @@ namespace Horoscope
         {
             double edLeft = left, edRt = rt, edBt = bt;
 
-            // Reset on every call before setPaperInfo, so a value left by an earlier panel does
+            // Reset on every call before ComputeScale, so a value left by an earlier panel does
             // not carry into this one.
             BaseOffset = 0;
             ComputeScale(astroWidth, astroHeight);
@@ -39,8 +39,8 @@ namespace Horoscope
             double edLeft2 = ScaleHorizontal(edLeft);
             double edTop2 = ScaleVertical(top);
 
-            // Fonts use mfFactor capped at mfMaxConstraint, but the column widths and inline rules
-            // use the uncapped mfFactor. Once the cap is reached, columns keep widening while the
+            // Fonts use ScaleX capped at ScaleY, but the column widths and inline rules
+            // use the uncapped ScaleX. Once the cap is reached, columns keep widening while the
             // text stops growing.
             double measureFactor = 1;
             if (ScaleX <= ScaleY)
@@ -90,8 +90,8 @@ namespace Horoscope
 
             grd.Width = astroWidth * WidthScale;
             grd.Height = astroHeight * HeightScale;
-            // Column 0 holds labels at 5 * 25 = 125 times mfFactor, and column 1 holds values at
-            // 5.4 * 25 = 135 times mfFactor. At mfFactor 1.0 the table is 260 wide. Both widths
+            // Column 0 holds labels at 5 * 25 = 125 times ScaleX, and column 1 holds values at
+            // 5.4 * 25 = 135 times ScaleX. At ScaleX 1.0 the table is 260 wide. Both widths
             // are fixed, not star-sized, so they ignore grd.Width.
             grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5 * 25 * ScaleX) });
             grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5.4 * 25 * ScaleX) });
@@ -166,7 +166,7 @@ namespace Horoscope
             {
                 Border tBorder = new Border();
                 // A height of 1 with only a .25 top edge draws a thin line centred on the text.
-                // Its width equals column 0's width, 125 * mfFactor, and it sits after the label
+                // Its width equals column 0's width, 125 * ScaleX, and it sits after the label
                 // text in the same cell.
                 tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;

@@ -551,7 +551,7 @@ namespace Horoscope
             Grid.SetColumnSpan(b, 7);
             controlPanel.Children.Add(b);
 
-            // Side lines are drawn as separate borders only when noSideLine is false. Otherwise
+            // Side lines are drawn as separate borders only when BordersEnabled is false. Otherwise
             // mainBorder draws a full frame instead.
             if (!BordersEnabled)
             {

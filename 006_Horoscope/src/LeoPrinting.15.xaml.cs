@@ -28,7 +28,7 @@ namespace Horoscope
 		var finalPostionY = CalculatePosY(mTopMargin);
 		double scaleFactor = ScaleX;
 		// Only the font sizes are capped at ScaleY. Column widths and leader-line widths below
-		// still use the raw zoomValue, so past the limit the text stops growing while the table
+		// still use the raw ScaleX, so past the limit the text stops growing while the table
 		// keeps widening.
 		if (ScaleX > ScaleY)
 		{

@@ -24,7 +24,7 @@ namespace Horoscope
 			
 			double scale = (double)0;
 			
-			// Figures runs before sclFactor, padFactor and the base sizes are read below.
+			// ComputeScale runs before ScaleX, ScaleY and the base sizes are read below.
 			StartPage();
 			BaseOffset = 0;
 			ComputeScale(widthRatio, heightRatio);
@@ -33,7 +33,7 @@ namespace Horoscope
 			topPos = ScaleVertical(top);
 			
 			#region ScaleFactor
-			// The smaller of sclFactor and padFactor drives every font size. Example: BaseSize 8,
+			// The smaller of ScaleX and ScaleY drives every font size. Example: BaseSize 8,
 			// Padding 1 and scale 0.9 give CellFontSize (8+3+1)×0.9 = 10.8, truncated to 10 for
 			// types 0 and 11.
 			scale = 1;
@@ -69,8 +69,8 @@ namespace Horoscope
 			grdinfo.Width = widthRatio * WidthScale;
 			grdinfo.Height = heightRatio * HeightScale;	
 			
-			// One label column of 40 plus six data columns of 100, all scaled by sclFactor: 640
-			// units when sclFactor is 1.
+			// One label column of 40 plus six data columns of 100, all scaled by ScaleX: 640
+			// units when ScaleX is 1.
 			ColumnDefinition colDef = new ColumnDefinition();
 			colDef.Width = new System.Windows.GridLength(40d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);		
@@ -611,7 +611,7 @@ namespace Horoscope
 				
 			}
 			Border brder3 = new Border();
-			// The outer border gets a visible outline only when noBorder is set; otherwise the
+			// The outer border gets a visible outline only when BordersEnabled is set; otherwise the
 			// side rules above frame the table.
 			if(BordersEnabled)
 				{

@@ -560,7 +560,7 @@ namespace Horoscope
             }
 
             Border BrdGrd = new Border();
-            // With inheritBTW the whole table gets one rounded outer border, and the separate side
+            // With BordersEnabled the whole table gets one rounded outer border, and the separate side
             // rules above are skipped.
             if (BordersEnabled)
             {

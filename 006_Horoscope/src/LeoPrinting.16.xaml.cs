@@ -37,9 +37,9 @@ namespace Horoscope
 			this.PreparePageScale(width, height);
 			double leftMargin = this.ComputeLeftOffset(leftValue);
 			double topMargin = this.ComputeTopOffset(top);
-			// The font scale is ScaleX capped at maxPaddingUnit. Column widths and leader
+			// The font scale is ScaleX capped at ScaleY. Column widths and leader
 			// lines use the uncapped ScaleX, so past the cap the columns keep widening while
-			// the text stops growing. For example, with ScaleX 3 and maxPaddingUnit 2, fonts
+			// the text stops growing. For example, with ScaleX 3 and ScaleY 2, fonts
 			// scale by 2 while column 0 is 145 × 3 = 435 wide.
 			double scale = this.ScaleX;
 			if (this.ScaleX > this.ScaleY)

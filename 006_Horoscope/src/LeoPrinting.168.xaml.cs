@@ -33,7 +33,7 @@ namespace Horoscope
 			StartPage();
 			BaseOffset = 0;
 			SetScaleFactors(w, h);
-			// Font sizes follow the smaller of ScaleX and rowUnit, so text still fits when
+			// Font sizes follow the smaller of ScaleX and ScaleY, so text still fits when
 			// the page is scaled more in one direction than the other.
 			double ml = ToPageX(l), mt = ToPageY(lf), msp = ScaleX;
 			if (ScaleX > ScaleY)

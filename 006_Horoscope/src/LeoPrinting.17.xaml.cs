@@ -41,9 +41,9 @@ namespace Horoscope
             double avm_x = ScaleHorizontal(lm);
             double avm_y = ScaleVertical(vertmargin);
 
-            // The magnification is xGridSize capped at gridScaleFactor. Fonts stop growing past
+            // The magnification is ScaleX capped at ScaleY. Fonts stop growing past
             // that factor. The column widths and rule lengths below still use the uncapped
-            // xGridSize, so on large grids text stays smaller relative to its column.
+            // ScaleX, so on large grids text stays smaller relative to its column.
             double viewbox_mag = ScaleX;
             if (ScaleX > ScaleY) { viewbox_mag = ScaleY; }
 
@@ -171,7 +171,7 @@ namespace Horoscope
             // stretching rather than the final printed size.
             aAstroGrid.Width = printarea_width * WidthScale;
             aAstroGrid.Height = printarea_height * HeightScale;
-            // Column 0 holds labels and column 1 holds values. At xGridSize 1, the 145-wide inline
+            // Column 0 holds labels and column 1 holds values. At ScaleX 1, the 145-wide inline
             // rule plus its 3 and 1 margins takes 149 of column 0's 150 units.
             aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(150 * ScaleX) });
             aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(120 * ScaleX) });
@@ -269,7 +269,7 @@ namespace Horoscope
 
                 // Border is not an Inline. Adding a UIElement to Inlines wraps it in an
                 // InlineUIContainer, so the rule sits on the text line after the label, centred
-                // vertically. Its width follows xGridSize, not the capped font magnification.
+                // vertically. Its width follows ScaleX, not the capped font magnification.
                 textBlock.Inlines.Add(tbd);
             }
             aAstroGrid.Children.Add(textBlock);

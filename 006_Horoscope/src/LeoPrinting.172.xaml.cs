@@ -109,7 +109,7 @@ namespace Horoscope
             grid1.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox BelroTraImage = new Viewbox();
 
-            // Left and top margins pass through LSetlftmgn and LSettopmgn, while right and bottom
+            // Left and top margins pass through ScaleHorizontal and ScaleVertical, while right and bottom
             // are used as given.
             grid1.Margin = new Thickness(LeftMargin, TopMargin, rightmngn, bmngn);
             grid1.Width = ptwidth * WidthScale;

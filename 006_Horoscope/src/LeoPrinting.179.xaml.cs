@@ -24,7 +24,7 @@ namespace Horoscope
             if (GlobalFunction.MaleSet.City == "Delhi")
             {
                 isDelhi = true;
-                // The marks are swapped per city. comparisonMarks[0] always means the primary
+                // The marks are swapped per city. ComparisonSymbols[0] always means the primary
                 // city's date is earlier, and [1] means it is later or that the other city has no
                 // date.
                 ComparisonSymbols = new[] { "*", "+" };
@@ -42,7 +42,7 @@ namespace Horoscope
             ApplyPageSize(width, height);
             double leftMargin = ScaleHorizontalMargin(leftInput);
             double topMargin = ScaleVerticalMargin(top);
-            // ScaleX is capped at maxScale for font sizes only. The column widths below still
+            // ScaleX is capped at ScaleY for font sizes only. The column widths below still
             // use the uncapped ScaleX.
             double scale = ScaleX;
             if (ScaleX > ScaleY)

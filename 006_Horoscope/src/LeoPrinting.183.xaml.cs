@@ -64,7 +64,7 @@ namespace Horoscope
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
 
-            // Font scaling is capped at paddingLimit. For example, ScaleX 1.4 with a limit of
+            // Font scaling is capped at ScaleY. For example, ScaleX 1.4 with a limit of
             // 1.2 scales fonts by 1.2, while the column widths below still use the full 1.4.
             double scale = ScaleX;
             if (ScaleX > ScaleY)

@@ -33,7 +33,7 @@ namespace Horoscope
 			double _X = ScaleHorizontal(_TempL);
 			double _Y = ScaleVertical(UTop);
 			double _Ratio = ScaleX;
-			// ScaleX is capped at maxPaddingUnit for the font sizes only; the column widths
+			// ScaleX is capped at ScaleY for the font sizes only; the column widths
 			// below use the uncapped ScaleX. Example: BaseSize 12, Padding 1 and a ratio of
 			// 1.2 give (12 + 1) * 1.2 = 15.6, and the cast cuts it to 15.
 			if (ScaleX > ScaleY)

@@ -34,7 +34,7 @@ namespace Horoscope
 
             double posX = ToPageX(left);
             double posY = ToPageY(top);
-            // ScaleX is capped at maxScale for font sizes only; the column widths below use
+            // ScaleX is capped at ScaleY for font sizes only; the column widths below use
             // the uncapped ScaleX. For example, BaseSize 10, Padding 1 and scl 1.2 give
             // SmallFontSize2 = (int)(11 × 1.2) = 13, because the cast truncates.
             double scl = ScaleX;
@@ -989,7 +989,7 @@ namespace Horoscope
                     // on commas. Each piece must read day, month name and year, separated by
                     // single spaces with nothing before the day, because the pieces are indexed 0,
                     // 1 and 2 below. Two pieces print as "07 x/21 y", where x and y are the
-                    // monthShortNames entries.
+                    // MonthNamesShort entries.
                     if (li1.Length > 5)
                     {
                         li1 = li1.Substring(0, li1.Length - 1);

@@ -14,7 +14,7 @@ namespace Horoscope
         /// <summary>
         /// Builds two printed pages of Muslim festival dates for the chosen city. Each page grid
         /// has 13 columns: a year range (width 60), the Hijri year (width 41) and eleven festival
-        /// columns (width 49 each), all scaled by factor_height. Page one holds the first eleven
+        /// columns (width 49 each), all scaled by ScaleX. Page one holds the first eleven
         /// festivals and page two the rest. Page one is added before page two is started.
         /// </summary>
         void BuildFestivalReport(double lMargin, double rMargin, double tMargin, double bMargin, double pWidth, double pHeight)
@@ -37,7 +37,7 @@ namespace Horoscope
             ComputeScale(pWidth, pHeight);
             double actual_left = ScaleHorizontal(tmpleft), actual_top = ScaleVertical(tMargin);
             // The smaller of the two scale factors is used so text scaled by it fits both across
-            // and down the page. For example, factor_height 1.2 and factor_width 0.9 give 0.9.
+            // and down the page. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9.
             double lfct = ScaleX;
             if (ScaleX > ScaleY) lfct = ScaleY;
 

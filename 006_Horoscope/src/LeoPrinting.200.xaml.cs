@@ -19,7 +19,7 @@ namespace Horoscope
         /// </summary>
         void AddHorizontalSplitter(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
-            // Only left and top are passed through fLeft/fTop below. Right and bottom go into the
+            // Only left and top are passed through ScaleHorizontal/ScaleVertical below. Right and bottom go into the
             // margin exactly as given.
             double dLeftScreenOffset = left;
             double dRightScreenOffset = right;
@@ -181,7 +181,7 @@ namespace Horoscope
         }
         void AddReadings(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
-            // The column layout must be set up first, because contentPanel's width is read below
+            // The column layout must be set up first, because ContentPanel's width is read below
             // for the text block and every spacer.
             SetupColumnLayout(left, right, top, bottom, pageWidth, pageHeight);
 

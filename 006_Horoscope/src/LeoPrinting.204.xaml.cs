@@ -72,8 +72,8 @@ namespace Horoscope
 
                 GlobalState.SelectSet(e);
 
-                // The new SetClass is thrown away at once, because objSource ends up pointing at
-                // GlobalState.CurrentSet itself and not a copy. Changes made through objSource
+                // The new SetClass is thrown away at once, because WorkingSet ends up pointing at
+                // GlobalState.CurrentSet itself and not a copy. Changes made through WorkingSet
                 // therefore reach the stored chart.
                 WorkingSet = null;
                 WorkingSet = new SetClass();
@@ -240,8 +240,8 @@ namespace Horoscope
                 tbLabel.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tbLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
-                // Retro[i] is used as an index into pnRetro, so each value must be a valid index
-                // of that array. The same holds for Combust with pnCombust and getsnidx with
+                // Retro[i] is used as an index into RetroNames, so each value must be a valid index
+                // of that array. The same holds for Combust with CombustNames and getsnidx with
                 // SignNames.
                 tbLabel.Text = RetroNames[DallaRa.GlobalFunction.ActiveSet.Retro[i]];
                 midGrid.Children.Add(tbLabel);
@@ -303,7 +303,7 @@ namespace Horoscope
 
             Page.Children.Add(g);
 
-            // The active set is cleared and objSource is rebuilt from the df copy, but ActiveSet
+            // The active set is cleared and WorkingSet is rebuilt from the df copy, but ActiveSet
             // itself is not set back here. Whatever runs next has to restore it.
             DallaRa.GlobalFunction.ActiveSet = null;
             WorkingSet = null;
@@ -432,8 +432,8 @@ namespace Horoscope
             if (System.IO.File.Exists(path + img))
             {
                 ImageBrush myBrush = new ImageBrush();
-                // For Image0 while State is 0, imgtmp is tried first with a 15-unit themed border.
-                // If loading imgtmp throws, the catch falls back to the Adds file with no border.
+                // For Image0 while State is 0, ImagePath is tried first with a 15-unit themed border.
+                // If loading ImagePath throws, the catch falls back to the Adds file with no border.
                 if ((State == 0) && (imagePrefix + imageIndex == "Image0"))
                 {
                     try
@@ -494,7 +494,7 @@ namespace Horoscope
 
         /// <summary>
         /// Same file choice as PrintAddImage, but the position comes from the Alt row and column
-        /// helpers. For Image0 while State is 0, the imgtmp image gets a thin 2-unit border and is
+        /// helpers. For Image0 while State is 0, the ImagePath image gets a thin 2-unit border and is
         /// stretched with Uniform rather than Fill.
         /// </summary>
         private void PrintFrameImage(double x, double y, double t, double l, double w, double h)
@@ -906,7 +906,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Draws a 1-unit outline around the whole slot with corners rounded by radngs. The Viewbox
+        /// Draws a 1-unit outline around the whole slot with corners rounded by BorderRadius. The Viewbox
         /// with Fill scales the corners along with the box, so a slot that is not square gives
         /// uneven corners.
         /// </summary>

@@ -347,7 +347,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the unrotated, right-aligned header for currentKey. Colours come from the
+        /// Prints the unrotated, right-aligned header for CurrentKey. Colours come from the
         /// ColorSchemeName-based scheme, not the fixed print scheme.
         /// </summary>
         private void PrintHeaderRight(double left, double top, double width, double height, double spanX, double spanY)
@@ -419,7 +419,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Text column for currentKey, centred with a fixed line height of 30. Unlike
+        /// Prints the Text column for CurrentKey, centred with a fixed line height of 30. Unlike
         /// the header methods, the layout is set up before the scheme lookups.
         /// </summary>
         private void PrintCenteredText2(double left, double top, double width, double height, double spanX, double spanY)
@@ -503,7 +503,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Prints the Text1 column for currentKey as justified text, fitting it line by line and
+        /// Prints the Text1 column for CurrentKey as justified text, fitting it line by line and
         /// starting new pages as needed through FinishPageAndStart.
         /// </summary>
         private void PrintJustifiedText2(double left, double top, double width, double height, double spanX, double spanY)

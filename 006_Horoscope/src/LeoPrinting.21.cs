@@ -13,7 +13,7 @@ namespace Horoscope
         {
             double MarginLeft = left; double MarginRight = right; double MarginBottom = bottom;
             double Height = MaxHeight;
-            // BaseOffset is reset to 0 before pp_calc and the margin helpers run.
+            // BaseOffset is reset to 0 before ComputeScale and the margin helpers run.
             BaseOffset = 0;
             ComputeScale(MaxWidth, MaxHeight);
             double LeftMar = ScaleHorizontal(MarginLeft);
@@ -372,8 +372,8 @@ namespace Horoscope
                 printit.Child = myborder;
             }
             else printit.Child = holder;
-            // The Viewbox is placed in the page-sized grid, whose margins come from xx_left and
-            // xx_top. That grid is then added to Page.
+            // The Viewbox is placed in the page-sized grid, whose margins come from ScaleHorizontal and
+            // ScaleVertical. That grid is then added to Page.
             pdfr.Children.Add(printit);
             Page.Children.Add(pdfr);
         }

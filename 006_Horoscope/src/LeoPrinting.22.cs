@@ -516,7 +516,7 @@ namespace Horoscope
             // discarded. This method does not read it afterwards.
             Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources);
 
-            // Corner label
+            // BorderRadius label
             text = new TextBlock();
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             text.FontSize = HeaderFontSize;

@@ -22,7 +22,7 @@ namespace Horoscope
             double top = ScaleVertical(z);
             double scale_factor = 0;
             // Fonts scale by the smaller of the two page factors so the text fits in both
-            // directions. For example, temp_newwidth 1.2 and temp_newheight 0.8 give 0.8, and
+            // directions. For example, WidthScale 1.2 and HeightScale 0.8 give 0.8, and
             // (BaseSize + Padding) * 0.8 is truncated to an int.
             if (HeightScale > WidthScale)
             { scale_factor = WidthScale; }
@@ -534,7 +534,7 @@ namespace Horoscope
             double left = ScaleHorizontal(l_ft);
             double top = ScaleVertical(z);
             double scale_factor = 0;
-            // This panel scales fonts by the smaller of newwidth and HeightScale. The tables use
+            // This panel scales fonts by the smaller of WidthScale and HeightScale. The tables use
             // the temp_ factors instead, while this panel's own size still uses the temp_ factors.
             if (WidthScale > HeightScale)
             { scale_factor = HeightScale; }
@@ -613,7 +613,7 @@ namespace Horoscope
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            // Unlike the bar graph, this panel is sized with newwidth and HeightScale. It passes
+            // Unlike the bar graph, this panel is sized with WidthScale and HeightScale. It passes
             // the temp_ factors on to the graph.
             myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;

@@ -31,7 +31,7 @@ namespace Horoscope
 			double TopMarg = ScaleVertical(topMarg);
 			// Font sizes scale by the screen aspect ratio, capped at ScaleY so text stops
 			// growing on very wide screens. Column widths below still use the uncapped
-			// fScreenAspectRatio.
+			// ScaleX.
 			double scaleRatio = ScaleX;
 			if (ScaleX > ScaleY)
 			{
@@ -145,7 +145,7 @@ namespace Horoscope
 			tDoB.Day = tDT.Day;
 			tDoB.Month = tDT.Month;
 			tDoB.Year = tDT.Year;
-			// TempSet copies the inputs of mSet, and only its date is changed. It is installed as
+			// TempSet copies the inputs of WorkingSet, and only its date is changed. It is installed as
 			// ActiveSet so that SetAstroData recomputes positions for the derived date. Clearing
 			// PlanetDegreeCalcFlag comes before SetAstroData so the positions are recalculated
 			// instead of reused.

@@ -264,7 +264,7 @@ namespace Horoscope
         /// </summary>
         private void RenderPredictions(double left, double right, double top, double bottom, double width, double height)
         {
-            // currentKey is recorded only once, even when this runs again for the same key.
+            // CurrentKey is recorded only once, even when this runs again for the same key.
             if (!this.RenderedKeys.Contains(this.CurrentKey))
             {
                 this.RenderedKeys.Add(this.CurrentKey);

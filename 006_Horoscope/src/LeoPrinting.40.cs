@@ -34,7 +34,7 @@ namespace Horoscope {
        /// <summary>
        /// Prints the marriage-compatibility report in three sections, each pass of the loop below
        /// handling one: 1 is the ashtakoot factors, 2 is the Mars affliction of both charts, 3 is
-       /// the conclusion. All three sections add their text to the single predictionBlock, and that
+       /// the conclusion. All three sections add their text to the single PredictionBlock, and that
        /// block is attached to the page only after the last section.
        /// </summary>
        private void PrintMatchingReport (double marginLeft, double marginTop, double marginRight, double marginBottom, double scale, double pageHeight) {
@@ -46,7 +46,7 @@ namespace Horoscope {
           byte[] maleRasis = default( byte[] ), femaleRasis = default( byte[] );
           
           // The column layout has to be set up before any text is measured, because
-          // contentPanel.Width and the block heights used below come from it.
+          // ContentPanel.Width and the block heights used below come from it.
           SetupColumnLayout (marginLeft, marginTop, marginRight, marginBottom, scale, pageHeight);
           
           HeaderTexts = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("MatchingPredOptNm"), ref LanguageResources);
@@ -233,7 +233,7 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         // qdw lays out fittedLine into predictionBlock, with both partners' names
+                         // qdw lays out fittedLine into PredictionBlock, with both partners' names
                          // as the strings it treats specially, and returns how many characters of
                          // it were used. That count is what moves "remaining" forward.
                          consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
@@ -1237,7 +1237,7 @@ namespace Horoscope {
              if (section>=3) break;
              
              // The blank spacer between sections is a short line at half the normal line spacing,
-             // added inline to the same predictionBlock.
+             // added inline to the same PredictionBlock.
              EmptyLineCount++;
              fittedLine="";
              spacer=new TextBlock();

@@ -28,7 +28,7 @@ namespace Horoscope
 
             double mrgScale = ScaleX;
 
-            // Fonts scale by ScaleX capped at maxPaddingUnit, but the column widths below use
+            // Fonts scale by ScaleX capped at ScaleY, but the column widths below use
             // the uncapped ScaleX. On large layouts the columns keep widening after the text
             // has stopped growing.
             if (ScaleX > ScaleY)

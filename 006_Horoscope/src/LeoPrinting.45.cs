@@ -28,8 +28,8 @@ namespace Horoscope
             string fntn = null;
             int set = 0;
 
-            // Layout must be set up before the text block is created, because txttext takes its
-            // height from BlockHeight2 and its width from parentforheading, both assigned there.
+            // Layout must be set up before the text block is created, because PredictionBlock takes its
+            // height from BlockHeight2 and its width from ContentPanel, both assigned there.
             SetupColumnLayout(mgLt, mgRt, mgTp, mgBtm, PaperRep_Width, PaperRep_Height);
             ResetMeasure();
             DallaRa.Matrimony kuta = new DallaRa.Matrimony();
@@ -215,7 +215,7 @@ namespace Horoscope
                                 break;
                             }
 
-                            // The page break rebuilds txttext, so text placed after this lands on
+                            // The page break rebuilds PredictionBlock, so text placed after this lands on
                             // the new page.
                             FinishPageAndStart(mgLt, 0, mgTp, 0, PaperRep_Width, PaperRep_Height);
                         } while (strrotationlable.Length > 0);
@@ -432,7 +432,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds a centred title to parent and attaches parent to parentforheading. Calling it twice
+        /// Adds a centred title to parent and attaches parent to ContentPanel. Calling it twice
         /// without a new parent would add the same panel twice, which WPF rejects.
         /// </summary>
         private void AddTitleLine(FontFamily titleFontFamily, string titleText)

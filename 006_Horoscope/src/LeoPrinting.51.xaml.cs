@@ -487,7 +487,7 @@ namespace Horoscope
             }
             _textBlock2Add = new TextBlock();
             // The planet block is a little under half the width and the result block half the
-            // width. Together they fit on one line inside predictionBlock.
+            // width. Together they fit on one line inside PredictionBlock.
             _textBlock2Add.Width = ContentPanel.Width / 2.1;
             _textBlock2Add.FontSize = SmallFontSize2;
             _textBlock2Add.FontFamily = fontFamilyCopy;
@@ -550,7 +550,7 @@ namespace Horoscope
 
         private void RenderReadingPage(double pHeaHeight, double pHeaWidth, double sHeaHeight, double sHeaWidth, double height_Ratio, double width_Ratio)
         {
-            // currentKey is recorded once as rendered.
+            // CurrentKey is recorded once as rendered.
             if (!RenderedKeys.Contains(CurrentKey))
             {
                 RenderedKeys.Add(CurrentKey);
@@ -833,7 +833,7 @@ namespace Horoscope
             int P_CurrentVLNo = MeasureBox.GetLastVisibleLineIndex();
             HasMoreText = true;
             P_Temp2 = "";
-            // MeasureBox and textCalc are appended to and not cleared here, so they hold
+            // MeasureBox and PredictionBlock are appended to and not cleared here, so they hold
             // everything placed on the current page. A visible line index past the limit means
             // this text would overflow the page.
             if (P_CurrentVLNo > P_LastVLNo)

@@ -17,7 +17,7 @@ namespace Horoscope
         /// <summary>
         /// Prints the main period reading as two texts in sequence: reading 6 (bold lines become
         /// centred headings), then reading 7 (plain paragraphs only). Both flow into one justified
-        /// predictionBlock, which is attached to the page only at the end.
+        /// PredictionBlock, which is attached to the page only at the end.
         /// </summary>
         private void PrintMainReading(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
         {
@@ -100,7 +100,7 @@ namespace Horoscope
                         EmptyLineCount++;
                     }
                     // One source line may need several passes. Each pass puts as much as fits into
-                    // predictionBlock, and the rest carries over to a new page.
+                    // PredictionBlock, and the rest carries over to a new page.
                     do
                     {
                         g = "";
@@ -130,7 +130,7 @@ namespace Horoscope
                 }
             }
 
-            // Reading 7 is appended to the same predictionBlock with no heading handling. Any
+            // Reading 7 is appended to the same PredictionBlock with no heading handling. Any
             // "<Bold>" markup in it would be printed as plain text.
             p.GetReading((short)7, (byte)1, ChartType);
 
@@ -168,7 +168,7 @@ namespace Horoscope
                 }
                 while (fText.Length > 0);
             }
-            // The finished block is nested predictionBlock → sectionStack → contentPanel → Page.
+            // The finished block is nested PredictionBlock → SectionStack → ContentPanel → Page.
             // This is done once, after all text, so everything added above reaches the page.
             this.SectionStack.Children.Add(PredictionBlock);
             this.ContentPanel.Children.Add(this.SectionStack);
@@ -478,7 +478,7 @@ namespace Horoscope
         }
         
         /// <summary>
-        /// Prints seven transit readings for StartYear (variants 0 to 6) into one predictionBlock,
+        /// Prints seven transit readings for StartYear (variants 0 to 6) into one PredictionBlock,
         /// with a spacer after each one except the last.
         /// </summary>
         private void PrintGocharReadings(double cm_w, double cm_h, double i_w, double i_h, double w, double h)

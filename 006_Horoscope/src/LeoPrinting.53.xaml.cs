@@ -219,7 +219,7 @@ namespace Horoscope
             pagePanel.Margin = new Thickness(left, top, MarginBottom, MarginRight);
             double available = olWidth * ScaleY;
             double scale = ScaleX;
-            // Uses the smaller of ScaleX and verticalScale so fonts shrink with the tighter
+            // Uses the smaller of ScaleX and ScaleY so fonts shrink with the tighter
             // dimension.
             if (ScaleX > ScaleY) scale = ScaleY;
             pagePanel.Width = olHeight * WidthScale;
@@ -611,7 +611,7 @@ namespace Horoscope
         {
             byte periodIndex = 0;
             byte subPeriodIndex = 0;
-            // currentKey is recorded before any output, so it is counted as rendered even when the
+            // CurrentKey is recorded before any output, so it is counted as rendered even when the
             // edited text is printed instead.
             if (!RenderedKeys.Contains(CurrentKey))
             {

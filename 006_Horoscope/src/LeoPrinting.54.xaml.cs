@@ -334,7 +334,7 @@ namespace Horoscope
                 } while (val.Length > 0);
             }
 
-            // predictionBlock and the stacks are attached only once, after all text has been
+            // PredictionBlock and the stacks are attached only once, after all text has been
             // appended. Pages already finished by FinishPageAndStart were completed before this
             // point.
             SectionStack.Children.Add(PredictionBlock);

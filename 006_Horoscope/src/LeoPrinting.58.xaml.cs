@@ -14,7 +14,7 @@ namespace Horoscope
         /// <summary>
         /// Builds the three matching sections in a fixed order: point matching (1), Mars affliction
         /// with remedies (2), and conclusion (3). Each section looks up texts by case number in the
-        /// "Matching" table, fills placeholders, and flows the result into predictionBlock. When
+        /// "Matching" table, fills placeholders, and flows the result into PredictionBlock. When
         /// that block runs out of height, the current page is closed and a new one started.
         /// </summary>
         private void BuildMatchingPredictions(double left, double top, double right, double bottom, double scale, double availableHeight)
@@ -317,7 +317,7 @@ namespace Horoscope
 								parts = new string[2];
 								parts[0] = DallaRa.GlobalFunction.MaleSet.Name;
 								parts[1] = DallaRa.GlobalFunction.FemaleSet.Name;
-								// AddFormattedText writes the line into predictionBlock, setting
+								// AddFormattedText writes the line into PredictionBlock, setting
 								// both partners' names in the name font and colours. It returns
 								// how many characters it used, which are cut from "remaining" so
 								// any leftover goes on the next page.

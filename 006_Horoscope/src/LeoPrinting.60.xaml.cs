@@ -197,7 +197,7 @@ namespace Horoscope
                             else
                                 fitted = "";
 
-                            // Adds the fitted part to predictionBlock and returns how many
+                            // Adds the fitted part to PredictionBlock and returns how many
                             // characters of line it used. When nothing fits, fitted is empty and
                             // the count can be 0.
                             consumed = TextLayout.AddWrappedText(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);

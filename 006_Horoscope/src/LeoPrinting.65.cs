@@ -18,7 +18,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds the framed birth-details table (country, city, latitude, longitude, zone and two
-        /// corrections) and adds it to Page. px and py are passed through XAdjust/YAdjust for the
+        /// corrections) and adds it to Page. px and py are passed through ScaleHorizontal/ScaleVertical for the
         /// left and top margins, while rx and sy are used unchanged as the right and bottom
         /// margins.
         /// </summary>
@@ -29,14 +29,14 @@ namespace Horoscope
             double ry = py;
             double z = sy;
             BaseOffset = 0;
-            // ComputeScale runs before fSize, fSizeW and HeightScale are read below, so the
+            // ComputeScale runs before ScaleX, WidthScale and HeightScale are read below, so the
             // sizes it leaves behind are the ones used here.
             ComputeScale(w, h);
             double x = ScaleHorizontal(a);
             double y = ScaleVertical(ry);
             double f = ScaleX;
             // The font scale is capped at max1 so text stops growing on large pages; the column
-            // widths below still use the uncapped fSize. For example, with fSize 1.5 and max1 1.2,
+            // widths below still use the uncapped ScaleX. For example, with ScaleX 1.5 and max1 1.2,
             // the labels scale by 1.2 but the first column is 195 wide.
             if (ScaleX > ScaleY)
                 f = ScaleY;

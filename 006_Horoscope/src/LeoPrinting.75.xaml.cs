@@ -26,7 +26,7 @@ namespace Horoscope
 			BaseOffset = 0;
 			ComputeScale(meW, meH);
 			double top = ScaleHorizontal(Dxb), lef = ScaleHorizontal(p);
-			// Font sizes use the smaller of limp and limp2, while column widths below use limp
+			// Font sizes use the smaller of limp and ScaleY, while column widths below use limp
 			// alone. The two scale factors can differ, so text and columns do not always scale
 			// together.
 			double limf = ScaleX;
@@ -223,7 +223,7 @@ namespace Horoscope
 			}
 			Border brd = new Border();
 
-			// The border is drawn only when bbol is set. Without it, the Border still wraps the
+			// The border is drawn only when BordersEnabled is set. Without it, the Border still wraps the
 			// grid but stays invisible.
 			if (BordersEnabled)
 			{

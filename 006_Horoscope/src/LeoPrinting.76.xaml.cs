@@ -516,7 +516,7 @@ namespace Horoscope
             PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
             PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Only the first two readings are printed, and unlike PrintLalKitabReadings this
-            // method does not check renderedKeys or edited text.
+            // method does not check RenderedKeys or edited text.
             for (byte reading = 0; reading <= 1; reading++)
             {
                 lalKitab.CallGetLkReading((short)1, reading, 0, ChartType, StartYear);

@@ -25,8 +25,8 @@ namespace Horoscope
             double mNL = ScaleHorizontal(NL);
             double mCT = ScaleVertical(CT);
 
-            // The font factor is capped at aMCSize, but the column widths above use the uncapped
-            // aCSize. Past the cap the columns keep growing while the text does not.
+            // The font factor is capped at ScaleY, but the column widths above use the uncapped
+            // ScaleX. Past the cap the columns keep growing while the text does not.
             double mPageFontSize = ScaleX;
             if (ScaleX > ScaleY)
                 mPageFontSize = ScaleY;
@@ -45,7 +45,7 @@ namespace Horoscope
 
 
             // Thirteen columns mirrored around column 6 (widths 70,40,60,42,20,20 | 42 |
-            // 20,20,42,60,40,70, times aCSize). Birth chart: 0 mansion, 1 number, 2 degree, 3
+            // 20,20,42,60,40,70, times ScaleX). Birth chart: 0 mansion, 1 number, 2 degree, 3
             // sign, 4 retro, 5 combust. Column 6 holds the planet name. The yearly chart runs in
             // reverse: 7 retro, 8 combust, 9 sign, 10 degree, 11 number, 12 mansion. A change on
             // one side needs the matching change on the other.
@@ -160,7 +160,7 @@ namespace Horoscope
                 txt.FontFamily = Fonts.HeaderFontFamily;
                 txt.FontWeight = GetFontWeight(Fonts.HeaderFontFormat);
                 txt.FontStyle = GetFontStyle(Fonts.HeaderFontFormat);
-                // Headers 0 and 2 are pushed right by aLRMr. Headers 9 and 12 get a left margin
+                // Headers 0 and 2 are pushed right by BorderPadRight. Headers 9 and 12 get a left margin
                 // and left alignment to line up with the left-aligned yearly sign and mansion
                 // cells.
                 if (i == 0 || i == 2)

@@ -39,8 +39,8 @@ namespace Horoscope
             double Page_Marging_Left = ScaleHorizontal(m1);
             double Page_Marging_Top = ScaleVertical(top);
 
-            // Font scale is the smaller of LETY and LETX, so text keeps its proportions when the
-            // page is stretched more one way than the other. For example, LETY 1.2 and LETX 0.9
+            // Font scale is the smaller of ScaleX and ScaleY, so text keeps its proportions when the
+            // page is stretched more one way than the other. For example, ScaleX 1.2 and ScaleY 0.9
             // give s3 = 0.9.
             double s3 = ScaleX;
             if (ScaleX > ScaleY)//to prevent un-proportionate resizing
@@ -59,7 +59,7 @@ namespace Horoscope
             Color BlueColour = GlobalState.Palette.yzw;
 
             // Column widths, in unscaled units, for the label and value columns. Both are
-            // multiplied by LETY, not by the font scale s3.
+            // multiplied by ScaleX, not by the font scale s3.
             const double upar = 125d;
             const double lpar = 135d;
             double fncr;
@@ -191,7 +191,7 @@ namespace Horoscope
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
                 horzBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 horzBorder.VerticalAlignment = VerticalAlignment.Center;
-                // The rule is 125 * LETY wide, the same as the label column before margins. The 3
+                // The rule is 125 * ScaleX wide, the same as the label column before margins. The 3
                 // and 1 margins keep it clear of the text and the column edge.
                 horzBorder.Margin = new Thickness(3, 0, 1, 0);
                 T1_TB.Inlines.Add(horzBorder);

@@ -409,7 +409,7 @@ namespace Horoscope
             double thickness1 = GetScaledTop(topMargin);
             double mgScale;
 
-            // mgScale is the smaller of ScaleX and mcgfy.
+            // mgScale is the smaller of ScaleX and ScaleY.
             if (ScaleX > ScaleY)
             {
                 mgScale = ScaleY;
@@ -1452,7 +1452,7 @@ namespace Horoscope
                         TB.FontWeight = FontWeights.Bold;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        // stMonth1 is indexed from 0 while MonthNo runs from 1. The year comes
+                        // MonthNames is indexed from 0 while MonthNo runs from 1. The year comes
                         // from the window row, so a range crossing a year labels each month with
                         // its own year.
                         TB.Text = MonthNames[monthNo - 1] + separatorText + " " + dr[x1 + 1]["Year"].ToString();
@@ -1562,7 +1562,7 @@ namespace Horoscope
                         TB.FontFamily = Fonts.rfFontStd;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        // stDay is indexed by the stored Vaar number.
+                        // WeekdayNames is indexed by the stored Vaar number.
                         TB.Text = WeekdayNames[Convert.ToInt32(dr[x1]["Vaar"])];
                         boundMargin1.Child = TB;
                         Grid.SetColumn(boundMargin1, 1);

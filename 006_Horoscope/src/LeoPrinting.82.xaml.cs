@@ -46,8 +46,8 @@ namespace Horoscope
             }
 
             int consumed = 0;
-            // Layout must be set up and the measure reset before predictionBlock is sized. The
-            // block takes BlockHeight2 and the width of contentPanel from this setup.
+            // Layout must be set up and the measure reset before PredictionBlock is sized. The
+            // block takes BlockHeight2 and the width of ContentPanel from this setup.
             SetupColumnLayout(left, top, width, height, scale, margin);
             ResetMeasure();
             string fittedText;

@@ -31,7 +31,7 @@ namespace Horoscope
             double leftOffset = GetLeftOffset(left);
             double topOffset = GetTopOffset(topMargin);
 
-            // Fonts use the padding unit capped at maxPaddingUnit, while the column widths below
+            // Fonts use the padding unit capped at ScaleY, while the column widths below
             // use the uncapped ScaleX. On large pages the columns keep growing but the text
             // stops. For example, ScaleX 1.5 with a cap of 1.2 scales fonts by 1.2 and
             // columns by 1.5.

@@ -118,7 +118,7 @@ namespace Horoscope
         /// <summary>
         /// Flows remedy predictions for a single number across as many pages as needed. Each remedy
         /// gets a centered header, and the text after it is wrapped line by line into
-        /// predictionBlock.
+        /// PredictionBlock.
         /// </summary>
         private void RenderNumerologyPages(double iSetMarginvL, double iSetMarginvT, double iSetMarginvR, double iSetMarginvB, double iSourceW, double iSourceH)
         {

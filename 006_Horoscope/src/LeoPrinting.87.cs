@@ -26,8 +26,8 @@ namespace Horoscope
 			BaseOffset = 0;
 			leftOffset = ScaleHorizontal(leftEdge);
 			rw = ScaleVertical(top);
-			// Fonts scale by the smaller of the column factor (fa_divide) and the row factor
-			// (hmCls_fs). For example, 1.2 and 0.9 give 0.9, so BaseSize + Padding of 10 becomes
+			// Fonts scale by the smaller of the column factor (ScaleX) and the row factor
+			// (ScaleY). For example, 1.2 and 0.9 give 0.9, so BaseSize + Padding of 10 becomes
 			// 9. The int cast truncates, so 9.5 also becomes 9.
 			blc = ScaleX;
 			if (ScaleX > ScaleY)
@@ -69,7 +69,7 @@ namespace Horoscope
 
 			// The table has eleven columns: month, day, sign, paksha, then seven weekday columns
 			// (4 to 10). Their widths are 41, 30, 41, 30, six of 71 and one of 72, which totals
-			// 640 × fa_divide. The column spans of 11 used below depend on this count.
+			// 640 × ScaleX. The column spans of 11 used below depend on this count.
 			ColumnDefinition gridCol_1 = new ColumnDefinition();
 			gridCol_1.Width = new GridLength(41d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);

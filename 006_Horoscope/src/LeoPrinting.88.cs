@@ -405,7 +405,7 @@ namespace Horoscope
                 RptHdGridMain.RowDefinitions.Add(new RowDefinition());
                 lRow = lRow + 1;
 
-                // Months are 1-based, and typDay is indexed from 0.
+                // Months are 1-based, and MonthNames is indexed from 0.
                 Mstrn = MonthNames[AstEpoTimeDtDic[lIH].Month - 1].ToString();
                 // AstPAEngStr holds 1-based numbers as text. Convert.ToInt32 throws
                 // FormatException on non-numeric text, and "0" gives index -1.

@@ -35,8 +35,8 @@ namespace Horoscope
             double marginX = ScaleHorizontal(leftMargin);
             double marginY = ScaleVertical(topOffset);
 
-            // The scale factor is capped at switchRemarkCount, and the fonts below then truncate
-            // to whole points. Example: switchRemarks 1.5, switchRemarkCount 1.2, BaseSize 10 and
+            // The scale factor is capped at ScaleY, and the fonts below then truncate
+            // to whole points. Example: ScaleX 1.5, ScaleY 1.2, BaseSize 10 and
             // Padding 2 give (10 + 2) * 1.2 = 14.4, so SmallFontSize2 is 14.
             double switchRemarkFont = (ScaleX > ScaleY) ? ScaleY : ScaleX;
             SmallFontSize2 = (int)((BaseSize + Padding) * switchRemarkFont);
@@ -94,9 +94,9 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition clm;
             clm = new System.Windows.Controls.ColumnDefinition();
-            // Column widths use switchRemarks without the cap applied above. Above
-            // switchRemarkCount the columns keep widening while the fonts stop growing. At
-            // switchRemarks 1 the columns are 105 and 120, 225 in all, and the Viewbox then
+            // Column widths use ScaleX without the cap applied above. Above
+            // ScaleY the columns keep widening while the fonts stop growing. At
+            // ScaleX 1 the columns are 105 and 120, 225 in all, and the Viewbox then
             // stretches that to the page size.
             clm.Width = new GridLength(105 * ScaleX);
             grdOuter.ColumnDefinitions.Add(clm);
@@ -112,7 +112,7 @@ namespace Horoscope
             grdInner.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vxInner = new System.Windows.Controls.Viewbox();
 
-            // Left and top go through getMarginX and getMarginY, while right and bottom are used
+            // Left and top go through ScaleHorizontal and ScaleVertical, while right and bottom are used
             // as passed in.
             grdInner.Margin = new Thickness(marginX, marginY, rightMargin, bottomMargin);
             grdInner.Width = width * WidthScale;
@@ -124,7 +124,7 @@ namespace Horoscope
 
             vxInner.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the bordered grid separately in width and height to fit grdInner. Text
-            // comes out stretched when the grid's own proportions differ from width * pageInDpi by
+            // comes out stretched when the grid's own proportions differ from width * WidthScale by
             // height * HeightScale.
             vxInner.Stretch = Stretch.Fill;
 

@@ -63,8 +63,8 @@ namespace Horoscope
             ComputeScale(widthMM, heightMM);
             double x_left = ScaleHorizontal(l_left);
             double y_top = ScaleVertical(top);
-            // Font sizes use the smaller of intmmsqcm and intmmsqcmreal, while the column widths
-            // below use intmmsqcm alone. So fonts are never scaled by more than intmmsqcmreal.
+            // Font sizes use the smaller of ScaleX and ScaleY, while the column widths
+            // below use ScaleX alone. So fonts are never scaled by more than ScaleY.
             double scale1 = ScaleX;
             if (ScaleX > ScaleY)
                 scale1 = ScaleY;
@@ -97,7 +97,7 @@ namespace Horoscope
             myGrid.Width = widthMM * WidthScale;
             myGrid.Height = heightMM * HeightScale;
             ColumnDefinition cold = new ColumnDefinition();
-            // Column widths add up to 640 × intmmsqcm: 40 for the year, 105 for Somvati and 165
+            // Column widths add up to 640 × ScaleX: 40 for the year, 105 for Somvati and 165
             // for each Pradosh column.
             cold.Width = new GridLength(40 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);

@@ -21,7 +21,7 @@ namespace Horoscope
             double t = ItemTop(p);
             double ftsz = ScaleX;
             // The cap applies only to the font sizes below. Column widths still scale by the
-            // uncapped DEdftsz.
+            // uncapped ScaleX.
             if(ftsz > ScaleY)
                 ftsz = ScaleY;
 
@@ -50,7 +50,7 @@ namespace Horoscope
             g.Height = hgt * HeightScale;
 
             // Seven columns: a narrow label column of 40 units, then six value columns of 100
-            // units, all scaled by DEdftsz. The spans of 7 below depend on this count.
+            // units, all scaled by ScaleX. The spans of 7 below depend on this count.
             ColumnDefinition cold1 = new ColumnDefinition();
             cold1.Width = new GridLength(40d * ScaleX);
             g.ColumnDefinitions.Add(cold1);

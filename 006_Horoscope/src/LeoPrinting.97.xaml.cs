@@ -25,7 +25,7 @@ namespace Horoscope
             SetScale(width, height);
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
-            // Fonts scale by the smaller of ScaleX and verticalUnit. For example, with
+            // Fonts scale by the smaller of ScaleX and ScaleY. For example, with
             // BaseSize 10, Padding 0 and scale 1.25, SmallFontSize2 is (int)(11 * 1.25) = 13, or
             // (int)(9 * 1.25) = 11 for ChartType 0 or 11. The cast truncates.
             double scale = ScaleX;
@@ -202,7 +202,7 @@ namespace Horoscope
                     value = dateTable.Rows[d][0].ToString();
                     date.StrToDtType(value);
                     // The selection state is reset for each date before its time slots are filled,
-                    // with selectedDateIndex pointing at this date.
+                    // with SelectedDateIndex pointing at this date.
                     bestTimeIndex = 0;
                     SelectedDateIndex = d;
                     timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);

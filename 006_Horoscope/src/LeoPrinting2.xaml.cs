@@ -90,7 +90,7 @@ namespace Horoscope
             Viewbox single = new Viewbox();
 
 
-            // The left and top margins pass through calMargin and calMarginY, but the right and
+            // The left and top margins pass through ScaleHorizontal and ScaleVertical, but the right and
             // bottom margins are used as given.
             grd.Margin = new Thickness(ei, si, r, b);
             grd.Width = wdt * WidthScale;

@@ -559,7 +559,7 @@ namespace Horoscope
             double leftMargin = PageOffsetX(marginleft);
             double topMargin = PageOffsetY(marginTop);
 
-            // The smaller of ScaleX and liSubRowHight scales every font, so text never grows
+            // The smaller of ScaleX and ScaleY scales every font, so text never grows
             // faster than the row height. For example, with BaseSize 12, Padding 0 and gap 1.5,
             // SmallFontSize2 = (int)(11 × 1.5) = 16; the cast drops the fraction.
             double gap = ScaleX;
@@ -812,7 +812,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        // Title and year-heading rows get a fixed 16 × liSubRowHight height. Date
+                        // Title and year-heading rows get a fixed 16 × ScaleY height. Date
                         // rows keep the default star height and share whatever space is left.
                         gridOne.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridOne.Children.Add(bBottTabe__1);

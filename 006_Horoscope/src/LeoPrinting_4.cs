@@ -28,8 +28,8 @@ namespace Horoscope
 
             double prnLeft = ScaleHorizontal(LeftMagin);
             double prnTop = ScaleVertical(mTopMargin);
-            // Fonts scale by prnSSP capped at prnSpLmt, but the column widths below use the
-            // uncapped prnSSP. Example: prnSSP 1.5 and prnSpLmt 1.2 give fonts scaled by 1.2 and a
+            // Fonts scale by ScaleX capped at ScaleY, but the column widths below use the
+            // uncapped ScaleX. Example: ScaleX 1.5 and ScaleY 1.2 give fonts scaled by 1.2 and a
             // fortnight column of 46 × 1.5 = 69.
             double xsp = ScaleX;
             if (ScaleX > ScaleY)
@@ -56,7 +56,7 @@ namespace Horoscope
             pgFullMonthTbl.Height = boxheight * HeightScale;
             ColumnDefinition cl1 = new ColumnDefinition();
             // The year column is 42 units and each of the 13 fortnight columns is 46, all times
-            // prnSSP: 42 + 13 × 46 = 640 units at prnSSP 1. Both tables use the same widths so the
+            // ScaleX: 42 + 13 × 46 = 640 units at ScaleX 1. Both tables use the same widths so the
             // two pages line up.
             cl1.Width = new GridLength(42 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
@@ -1034,7 +1034,7 @@ namespace Horoscope
                 pgFullMonthTbl.Children.Add(nBa);
             }
 
-            // Without prnbTitle, each table draws its own outer lines. With prnbTitle, the
+            // Without BordersEnabled, each table draws its own outer lines. With BordersEnabled, the
             // wrapping Border draws a full rounded frame instead, so the table skips these.
             if (!BordersEnabled)
             {

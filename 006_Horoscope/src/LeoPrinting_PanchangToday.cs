@@ -24,8 +24,8 @@ namespace Horoscope {
             ComputeScale(pageWidth, pageHeight);
             double leftMargin = ScaleLeftMargin(left), topMargin = ScaleTopMargin(top);
 
-            // Font sizes use ScaleX capped at paddingLimit. The column widths below use
-            // ScaleX uncapped. For example, ScaleX 1.5 with paddingLimit 1.2 scales the
+            // Font sizes use ScaleX capped at ScaleY. The column widths below use
+            // ScaleX uncapped. For example, ScaleX 1.5 with ScaleY 1.2 scales the
             // fonts by 1.2 but widens the columns by 1.5, so text grows more slowly than the table
             // once the cap is reached.
             double scale = ScaleX; if (ScaleX > ScaleY) {

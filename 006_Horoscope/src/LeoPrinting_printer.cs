@@ -29,8 +29,8 @@ namespace Horoscope
 			ComputeScale(wd, ht);
 			double mgL = ScaleHorizontal(ml);
 			double mgT = ScaleVertical(mgTop);
-			// The scale used for fonts is the smaller of printFactor and pageFactor. Column widths
-			// still use printFactor unclamped.
+			// The scale used for fonts is the smaller of ScaleX and ScaleY. Column widths
+			// still use ScaleX unclamped.
 			double pFactor = ScaleX;
 			if (ScaleX > ScaleY)
 				pFactor = ScaleY;
@@ -60,7 +60,7 @@ namespace Horoscope
 			mainGrid.Width = wd * WidthScale;
 			mainGrid.Height = ht * HeightScale;
 
-			// The three columns total 185 + 90 + 185 = 460 units times printFactor. The Viewbox
+			// The three columns total 185 + 90 + 185 = 460 units times ScaleX. The Viewbox
 			// then scales the whole grid uniformly to fit the panel.
 			ColumnDefinition cd = new ColumnDefinition();
 			cd.Width = new GridLength(185 * ScaleX);
@@ -327,7 +327,7 @@ namespace Horoscope
 			StackPanel sp1 = new StackPanel();
 			sp1.Orientation = System.Windows.Controls.Orientation.Vertical;
 			sp1.Margin = new Thickness(mgL, mgT, 0, 0);
-			// pFactor here is a height budget, not a font scale. It starts at ht * pageFactor and
+			// pFactor here is a height budget, not a font scale. It starts at ht * ScaleY and
 			// has the title font size subtracted before fitting the description.
 			double pFactor = ht * ScaleY;
 			double prnFac = ScaleX;

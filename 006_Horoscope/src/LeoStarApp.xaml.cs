@@ -40,8 +40,8 @@ namespace Horoscope
 
             double tDimMulti = ScaleX;
 
-            // The font scale is the smaller of ScaleX and marginRate. For example,
-            // ScaleX 1.2 with marginRate 1.0 scales fonts by 1.0.
+            // The font scale is the smaller of ScaleX and ScaleY. For example,
+            // ScaleX 1.2 with ScaleY 1.0 scales fonts by 1.0.
             if (ScaleX > ScaleY)
                 tDimMulti = ScaleY;
 

@@ -278,7 +278,7 @@ namespace Horoscope
                 SectionStack.Children.Add(PredictionBlock);
                 ContentPanel.Children.Add(SectionStack);
             }
-            // contentPanel is attached to the page even when the data has no "*$*" split and no
+            // ContentPanel is attached to the page even when the data has no "*$*" split and no
             // text was added.
             Page.Children.Add(ContentPanel);
         }

@@ -21,9 +21,9 @@ namespace Horoscope {
             InitScale(width, height);
             double pageLeft = ToPageX(left);
             double pageTop = ToPageY(top);
-            // The smaller of ScaleX and rowUnit scales the fonts, so text grows only as far
+            // The smaller of ScaleX and ScaleY scales the fonts, so text grows only as far
             // as the tighter of the two directions allows. For example, ScaleX 1.2 and
-            // rowUnit 0.9 give a scale of 0.9.
+            // ScaleY 0.9 give a scale of 0.9.
             double fontScale = ScaleX;
 
             if (ScaleX > ScaleY) {
@@ -161,7 +161,7 @@ namespace Horoscope {
             // The loop runs once, one pass per latitude entry. Each pass would add its own title
             // and its own 24 data rows.
             for (int i = 0; i < 1; i++) {
-                // These two title rows have a fixed height of 16 × rowUnit. The 24 data rows added
+                // These two title rows have a fixed height of 16 × ScaleY. The 24 data rows added
                 // later keep the default star height and share the height that remains.
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;

@@ -30,14 +30,14 @@ namespace Horoscope
 			ComputeScale(pageWidth, pageHeight);
 			double ltMargin = ToLeftMargin(leftValue);
 			double tpMargin = ToTopMargin(top);
-			// Font scaling is capped at maxScale, but the column widths below still use the
-			// uncapped ScaleX. With ScaleX 1.5 and maxScale 1.2, fonts scale by 1.2
+			// Font scaling is capped at ScaleY, but the column widths below still use the
+			// uncapped ScaleX. With ScaleX 1.5 and ScaleY 1.2, fonts scale by 1.2
 			// while columns scale by 1.5.
 			double piRatio = ScaleX;
 			if (ScaleX > ScaleY)
 				piRatio = ScaleY;
 			// Chart types 0 and 11 take their sizes from the second set of bases. Every other type
-			// uses BaseSize and dashaOffset.
+			// uses BaseSize and TitleFontBase.
 			if (ChartType != 0 && ChartType != 11)
 			{
 				// The cast truncates instead of rounding, so a base of 11 at ratio 1.2 gives 13.2,

@@ -41,7 +41,7 @@ namespace Horoscope
                 scale = this.ScaleY;
             }
             // Chart types 0 and 11 take their sizes from the header, sub-header and value bases;
-            // every other type uses BaseSize and dashaOffset. The cast truncates: with BaseSize
+            // every other type uses BaseSize and TitleFontBase. The cast truncates: with BaseSize
             // 12, Padding 1 and scale 1.5, SmallFontSize2 is (int)(14 × 1.5) = 21, and with scale
             // 1.3 it is (int)18.2 = 18.
             if (((this.ChartType != 0) 

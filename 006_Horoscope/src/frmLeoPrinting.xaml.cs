@@ -207,7 +207,7 @@ namespace Horoscope
                 rootCtrl.Children.Add(txtBlock);
                 // Steps the sign number through 1 to 12 and wraps from 12 back to 1, because 12
                 // mod 12 is 0 and 0 + 1 is 1. Starting from 10, the row reads 10, 11, 12, 1, 2 ...
-                // 9. The first cell shows setData.Rasi[0] as it stands, before any wrap.
+                // 9. The first cell shows WorkingSet.Rasi[0] as it stands, before any wrap.
                 TownPlc = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(TownPlc, 12f) + 1f);
             }
 
