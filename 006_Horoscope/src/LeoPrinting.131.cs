@@ -645,7 +645,7 @@ namespace Horoscope
 					for(int j=0;j< 2; j++)
 					{
 						
-						_colValuek=TableColumn[k]+"_0_"+TableColumnLang[j];
+						_colValuek=MonthColumnKeys[k]+"_0_"+PakshaColumnKeys[j];
 						cloumnValue=table.Rows[0][_colValuek].ToString().Split(' ');
 						
 						// A value must split on single spaces into exactly two parts, a day and a
@@ -716,13 +716,13 @@ namespace Horoscope
 						// before the _0_ or _1_ suffix, so it does not reread the opening pair.
 						if(caturuvarsi==9)
 						{
-							_colValuek=TableColumn[k]+"1_0_"+TableColumnLang[j];
-							_colValues=TableColumn[k]+"1_1_"+TableColumnLang[j];
+							_colValuek=MonthColumnKeys[k]+"1_0_"+PakshaColumnKeys[j];
+							_colValues=MonthColumnKeys[k]+"1_1_"+PakshaColumnKeys[j];
 						}
 						else
 						{
-							 _colValuek=TableColumn[k]+"_0_"+TableColumnLang[j];
-							_colValues=TableColumn[k]+"_1_"+TableColumnLang[j];
+							 _colValuek=MonthColumnKeys[k]+"_0_"+PakshaColumnKeys[j];
+							_colValues=MonthColumnKeys[k]+"_1_"+PakshaColumnKeys[j];
 						}
 						
 						cloumnValue=table.Rows[0][_colValuek].ToString().Split(' ');

@@ -247,7 +247,7 @@ namespace Horoscope
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
 
-            GridTB.Margin = new Thickness(leftMargin, 0, rightMargin, 0);
+            GridTB.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             // The title takes rows 0 and 1 across all 13 columns. i is already 1 here, so i - 1 is
             // the first of those rows.
             Grid.SetRow(GridTB, i - 1);
@@ -327,7 +327,7 @@ namespace Horoscope
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
 
-            GridTB.Margin = new Thickness(leftMargin, 0, rightMargin, 0);
+            GridTB.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(GridTB, j - 1);
             Grid.SetRowSpan(GridTB, 2);
             Grid.SetColumn(GridTB, 0);
@@ -394,7 +394,7 @@ namespace Horoscope
             GridTB.FontWeight = System.Windows.FontWeights.Bold;
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
-            GridTB.Margin = new Thickness(leftMargin, 0, rightMargin, 0);
+            GridTB.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(GridTB, k - 1);
             Grid.SetRowSpan(GridTB, 2);
             Grid.SetColumn(GridTB, 0);

@@ -253,7 +253,7 @@ namespace Horoscope
 		/// <summary>
 		/// Parses a '$'-separated query spec into SQL text. Every part except the last two is
 		/// "subject:column:keyName:keyExpr". The second-to-last part is the table name, and the
-		/// last part is not read here. Built queries are also stored in alar, and the last one
+		/// last part is not read here. Built queries are also stored in BuiltQueries, and the last one
 		/// built is returned.
 		/// </summary>
 		private string ParsePredictionQuery(string queryText, out bool hasMultipleKeys)
@@ -497,8 +497,8 @@ namespace Horoscope
 				DallaRa.GlobalFunction.ActiveSet = savedSet;
 				savedSet = null;
 			}
-			// alar is cleared, so it only ever holds the queries from this call.
-			alar.Clear();
+			// BuiltQueries is cleared, so it only ever holds the queries from this call.
+			BuiltQueries.Clear();
 			if (keyCount > 0)
 			{
 				for (int l = 0; l < keyCount; l++)
@@ -507,7 +507,7 @@ namespace Horoscope
 					// keyColumn=value. If every part was multi-valued, condition is empty and the
 					// text starts "where  and".
 					query = "Select Text from [" + parts[parts.Length - 2] + "] where " + condition + " and " + keyColumn + "=" + Convert.ToInt32(keys[l]);
-					alar.Add(l, query);
+					BuiltQueries.Add(l, query);
 				}
 			}
 			else
@@ -515,7 +515,7 @@ namespace Horoscope
 				query = "Select Text from [" + parts[parts.Length - 2] + "] where " + condition;
 				// The single query is stored under valueCount, which is 0 here only when the last
 				// part produced no values.
-				alar.Add(valueCount, query);
+				BuiltQueries.Add(valueCount, query);
 			}
 			return query;
 		}
@@ -523,7 +523,7 @@ namespace Horoscope
 		/// <summary>
 		/// Same spec format as ParsePredictionQuery, but every key is computed from the given
 		/// keyInput, positions and degrees. Each key adds one equality, and exactly one query is
-		/// stored in alar under index 0.
+		/// stored in BuiltQueries under index 0.
 		/// </summary>
 		private string BuildSimpleQuery(string queryText, int keyInput, short[] positions, double[] degrees)
 		{
@@ -588,9 +588,9 @@ namespace Horoscope
 				DallaRa.GlobalFunction.ActiveSet = savedSet;
 				savedSet = null;
 			}
-			alar.Clear();
+			BuiltQueries.Clear();
 			query = "Select Text from [" + parts[parts.Length - 2] + "] where " + condition;
-			alar.Add(0, query);
+			BuiltQueries.Add(0, query);
 			return query;
 		}
 

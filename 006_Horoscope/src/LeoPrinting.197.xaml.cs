@@ -357,16 +357,16 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											{
 												// Outside the sub loop the query is built for the
 												// period; inside it, for the sub-period. The
-												// resulting keys are read from matchedKeys.
+												// resulting queries are read from BuiltQueries.
 												buffer = this.BuildSimpleQuery(fields[fields.Length - 1], dashaIndex, dashaPlanets, dashaValues);
 											}
 											else
 											{
 												buffer = this.BuildSimpleQuery(fields[fields.Length - 1], subIndex, subPlanets, subValues);
 											}
-											for (int keyIndex = 0; keyIndex < this.matchedKeys.Count; keyIndex++)
+											for (int keyIndex = 0; keyIndex < this.BuiltQueries.Count; keyIndex++)
 											{
-												buffer = this.matchedKeys[keyIndex].ToString();
+												buffer = this.BuiltQueries[keyIndex].ToString();
 												if (parts.Length > 1)
 												{
 													DallaRa.GlobalFunction.GetUserPrediction(buffer, parts[parts.Length - 2], language);
@@ -876,9 +876,9 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 								// Fills matchedKeys with the keys for this query; each key's
 								// prediction is printed in turn.
 								buffer = this.ParsePredictionQuery(fields[fields.Length - 1], out parsedFlag);
-								for (int keyIndex = 0; keyIndex < this.matchedKeys.Count; keyIndex++)
+								for (int keyIndex = 0; keyIndex < this.BuiltQueries.Count; keyIndex++)
 								{
-									buffer = this.matchedKeys[keyIndex].ToString();
+									buffer = this.BuiltQueries[keyIndex].ToString();
 									if (parts.Length > 1)
 									{
 										DallaRa.GlobalFunction.GetUserPrediction(buffer, parts[parts.Length - 2], language);

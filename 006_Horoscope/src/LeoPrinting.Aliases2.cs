@@ -20,17 +20,12 @@ namespace Horoscope
 		private ref string[] MonthColumnPrefixes => ref MonthColumnKeys;
 		private ref string[] MonthColumnNames => ref MonthColumnKeys;
 		private ref string[] MonthKeys => ref MonthColumnKeys;
-		private ref string[] TableColumn => ref MonthColumnKeys;
-		private ref string[] TableColumnLang => ref PakshaColumnKeys;
 		private static ref bool framedLayout => ref BordersEnabled;
 		private static ref bool OuterFrame => ref BordersEnabled;
 		private ref int smallFontBase => ref BaseSize;
-		private ref System.Collections.Hashtable matchedKeys => ref alar;
 		private int startYear, endYear;
 		private string firstOptionFlag, secondOptionFlag;
 		private ref string ValueSeparator => ref Colon;
-		private static ref double leftMargin => ref BorderPadLeft;
-		private static ref double rightMargin => ref BorderPadRight;
 		private static ref double BannerLeftMargin => ref BorderPadLeft;
 		private static ref double BannerRightMargin => ref BorderPadRight;
 		private static ref double paddingValueLeft => ref BorderPadLeft;

@@ -203,7 +203,7 @@ namespace Horoscope
 		private byte currentGender;
 		private double MunuNote_sHeight, alch;
 		private string[] akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
-		private System.Collections.Hashtable alar = new System.Collections.Hashtable();
+		private System.Collections.Hashtable BuiltQueries = new System.Collections.Hashtable();
 		private bool pageLimitEnabled, limitPageCount, SinglePageMode, PreviewOnly, PageLimitMode, gBorder;
 		private string LocationPrefix = "", ImportantNotes = "", CitySeparator = "";
 		private int nMuhiStart, nMuhCt, kundliMode, RemedyStyle, pgBorderStrs, curveSz, chartBthDeduct, FrameRidus;
