@@ -105,7 +105,7 @@ namespace Horoscope
                     ListMenuItem.FontSize = fontSettings.TextSize15;
                 }
                 // With no anfc value the first question is preselected.
-                if (LeoPrintingOpt.anfc==null ||  LeoPrintingOpt.anfc.Length<1)
+                if (LeoPrintingOpt.horaryHouseCodes==null ||  LeoPrintingOpt.horaryHouseCodes.Length<1)
                 {
                     try
                     {
@@ -123,9 +123,9 @@ namespace Horoscope
                 {
                     // anez is a 1-based question number, so its row is anez - 1 (anez 3 reads row
                     // 2). It must lie within the loaded rows.
-                    Question = MainHRrecords.Rows[(LeoPrintingOpt.anez) - 1]["Question"].ToString();
-                    this.LocalActiveSet.HoraryQuestionNo = LeoPrintingOpt.anez;
-                    this.LocalActiveSet.HoraryQuestion = MainHRrecords.Rows[(LeoPrintingOpt.anez) - 1]["Question"].ToString();
+                    Question = MainHRrecords.Rows[(LeoPrintingOpt.horaryQuestionNo) - 1]["Question"].ToString();
+                    this.LocalActiveSet.HoraryQuestionNo = LeoPrintingOpt.horaryQuestionNo;
+                    this.LocalActiveSet.HoraryQuestion = MainHRrecords.Rows[(LeoPrintingOpt.horaryQuestionNo) - 1]["Question"].ToString();
                 }
 
                 // The header shows the row at optSubSub, which can differ from the question chosen

@@ -267,20 +267,20 @@ namespace Horoscope
                     printPreview.SetCurrentPage(1);
                 }
                 // Planet code 4 in the sequence means horary question data is needed. It is loaded
-                // only once (while anfd is null), but the question text is reloaded each time for
+                // only once (while horaryPlanetCodes is null), but the question text is reloaded each time for
                 // the current language.
                 if (GlobalState.PlanetCodeSequence.Contains(Convert.ToByte(4)))
                 {
-                    if (anfd == null)
+                    if (horaryPlanetCodes == null)
                     {
                         LoadQuestionData();
                     }
-                    LoadQuestionText(GlobalState.LanguageIndex, anez);
-                    printPreview.SetCategoryNumber(aney);
-                    printPreview.SetQuestionNumber(anez);
-                    printPreview.SetQuestionText(anfb);
-                    printPreview.SetPlanetCodes(anfd);
-                    printPreview.SetHouseCodes(anfc);
+                    LoadQuestionText(GlobalState.LanguageIndex, horaryQuestionNo);
+                    printPreview.SetCategoryNumber(horaryCategoryId);
+                    printPreview.SetQuestionNumber(horaryQuestionNo);
+                    printPreview.SetQuestionText(horaryQuestionText);
+                    printPreview.SetPlanetCodes(horaryPlanetCodes);
+                    printPreview.SetHouseCodes(horaryHouseCodes);
                 }
                 // When anep is false and the package text differs from the model name, the package
                 // handler is run first and the text is then set back to the model name.
@@ -302,22 +302,22 @@ namespace Horoscope
                 // Horary details are recorded only when a Q1 package is chosen.
                 if (GlobalState.PlanetCodeSequence.Contains(Convert.ToByte(4)) && anib.Text.Contains("Q1"))
                 {
-                    for (int i3 = 0; i3 < anfd.Length; i3++)
+                    for (int i3 = 0; i3 < horaryPlanetCodes.Length; i3++)
                     {
-                        ix += anfd[i3] + ",";
+                        ix += horaryPlanetCodes[i3] + ",";
                     }
-                    // Trims the trailing comma. An empty anfd makes Substring throw, so at least
+                    // Trims the trailing comma. An empty horaryPlanetCodes makes Substring throw, so at least
                     // one planet code is required.
                     ix = ix.Substring(0, ix.Length - 1);
                     // Horary entry layout is category*#*question*#*planets*#*houses, with codes
                     // comma-separated. For example: 1*#*1*#*3,5*#*2,7.
-                    iy = aney + "*#*" + anez + "*#*" + ix + "*#*";
+                    iy = horaryCategoryId + "*#*" + horaryQuestionNo + "*#*" + ix + "*#*";
                     ix = "";
-                    for (int ii = 0; ii < anfc.Length; ii++)
+                    for (int ii = 0; ii < horaryHouseCodes.Length; ii++)
                     {
-                        ix += anfc[ii] + ",";
+                        ix += horaryHouseCodes[ii] + ",";
                     }
-                    // Same rule for anfc: at least one house code, or Substring throws.
+                    // Same rule for horaryHouseCodes: at least one house code, or Substring throws.
                     ix = ix.Substring(0, ix.Length - 1);
                     iy += ix;
                     // Line04 is a sequence of "*$*Key:value" entries built up from empty.
@@ -474,8 +474,8 @@ namespace Horoscope
             // Defaults to the first category and question 1. Empty category or question results
             // make the [0] indexers throw.
             GlobalFunction.GetCategoryFromHMaster(ref categories, languageCode);
-            anfa = categories[0].ToString();
-            aney = 1;
+            horaryCategoryText = categories[0].ToString();
+            horaryCategoryId = 1;
             if (anex == null)
             {
                 anex = new DataTable();
@@ -494,12 +494,12 @@ namespace Horoscope
             {
                 anex.Clear();
             }
-            GlobalFunction.GetQuestionsFromHMaster(aney, ref anex, languageCode);
-            anez = 1;
-            anfb = anex.Rows[0]["Question"].ToString();
+            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref anex, languageCode);
+            horaryQuestionNo = 1;
+            horaryQuestionText = anex.Rows[0]["Question"].ToString();
             // Column names in the filter are matched without regard to case, so sno_cat finds
             // Sno_Cat.
-            DataRow[] rows = anex.Select("sno_cat=" + aney + " and Sno_Ques=" + anez);
+            DataRow[] rows = anex.Select("sno_cat=" + horaryCategoryId + " and Sno_Ques=" + horaryQuestionNo);
 
             ResourceManager rm = GlobalState.GetLanguageResourceManager(GetLanguageName(languageCode));
             // The list separator comes from the language resource "Comma", not a fixed character.
@@ -510,7 +510,7 @@ namespace Horoscope
                 {
                     "_", "!", "Z", "#", "$", "5", "&", "*", "(", ")", "!_", "!!", "!Z"
                 };
-            anfc = new byte[parts.Length];
+            horaryHouseCodes = new byte[parts.Length];
             // For language code 2, each part's position in fontDigits becomes its code. A part
             // with no match leaves 0. Other languages parse the part as a byte, which throws on
             // non-numeric text or values above 255.
@@ -522,19 +522,19 @@ namespace Horoscope
                     {
                         if (fontDigits[d] == parts[k])
                         {
-                            anfc[k] = d;
+                            horaryHouseCodes[k] = d;
                         }
                     }
                 }
                 else
                 {
-                    anfc[k] = Convert.ToByte(parts[k]);
+                    horaryHouseCodes[k] = Convert.ToByte(parts[k]);
                 }
             }
             parts = null;
             string planets = rows[0]["Planet"].ToString().Trim();
             parts = planets.Split(new string[] { separator }, StringSplitOptions.None);
-            anfd = new byte[parts.Length];
+            horaryPlanetCodes = new byte[parts.Length];
             // Planet codes follow the same rules as house codes above.
             for (byte k = 0; k < parts.Length; k++)
             {
@@ -544,13 +544,13 @@ namespace Horoscope
                     {
                         if (fontDigits[d] == parts[k])
                         {
-                            anfd[k] = d;
+                            horaryPlanetCodes[k] = d;
                         }
                     }
                 }
                 else
                 {
-                    anfd[k] = Convert.ToByte(parts[k]);
+                    horaryPlanetCodes[k] = Convert.ToByte(parts[k]);
                 }
             }
         }
@@ -586,7 +586,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// questionNo is one-based and must not exceed the number of questions in category aney, or
+        /// questionNo is one-based and must not exceed the number of questions in category horaryCategoryId, or
         /// the row index throws.
         /// </summary>
         private void LoadQuestionText(byte languageCode, int questionNo)
@@ -611,8 +611,8 @@ namespace Horoscope
                 // not remain.
                 anex.Clear();
             }
-            GlobalFunction.GetQuestionsFromHMaster(aney, ref anex, languageCode);
-            anfb = anex.Rows[questionNo - 1]["Question"].ToString();
+            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref anex, languageCode);
+            horaryQuestionText = anex.Rows[questionNo - 1]["Question"].ToString();
         }
 
         private void OnBorderChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)

@@ -19,12 +19,12 @@ namespace Horoscope
         internal ContextMenu BirthContextMenu { get => birthContextMenu; set { birthContextMenu = value; contextmenushow = value; } }
         // The horary question to print (category id and text, question number and text, planet
         // and house codes), shared with horary_master and FrmShow under these names.
-        public static int UsrHoraryById { get => aney; set => aney = value; }
-        public static string UsrHoraryByStr { get => anfa; set => anfa = value; }
-        public static int UsrHoraryQNum { get => anez; set => anez = value; }
-        public static string UsrHoraryQStr { get => anfb; set => anfb = value; }
-        public static byte[] UsrHoraryPNumArray { get => anfd; set => anfd = value; }
-        public static byte[] UsrHoraryHNumArray { get => anfc; set => anfc = value; }
+        public static int UsrHoraryById { get => horaryCategoryId; set => horaryCategoryId = value; }
+        public static string UsrHoraryByStr { get => horaryCategoryText; set => horaryCategoryText = value; }
+        public static int UsrHoraryQNum { get => horaryQuestionNo; set => horaryQuestionNo = value; }
+        public static string UsrHoraryQStr { get => horaryQuestionText; set => horaryQuestionText = value; }
+        public static byte[] UsrHoraryPNumArray { get => horaryPlanetCodes; set => horaryPlanetCodes = value; }
+        public static byte[] UsrHoraryHNumArray { get => horaryHouseCodes; set => horaryHouseCodes = value; }
         // The model combo and the list of chosen models (PageList), and the display print that
         // MuhuratBirthDetails starts.
         public ComboBox cbModelName => ania;
@@ -62,18 +62,18 @@ namespace Horoscope
         private bool angs;
         private byte languageCode;
         private bool angn;
-        internal static byte[] anfd;
+        internal static byte[] horaryPlanetCodes;
         private int currentpage;
         private ContextMenu birthContextMenu;
-        internal static int aney;
-        internal static byte[] anfc;
+        internal static int horaryCategoryId;
+        internal static byte[] horaryHouseCodes;
         private double anhd;
         private double anhe;
         private bool angr;
         private byte baseSetNo;
         private ShowHoro anen;
         private int andc;
-        internal static int anez;
+        internal static int horaryQuestionNo;
         private short numericValue;
         private byte currentSetNo;
         private string[] packageNames;
@@ -125,8 +125,8 @@ namespace Horoscope
         private double anet;
         private double anev;
         private System.Collections.Generic.List<System.Windows.Documents.FixedPage> aner;
-        internal static string anfb;
-        internal static string anfa;
+        internal static string horaryQuestionText;
+        internal static string horaryCategoryText;
         private double andg;
         private int anfm;
         private double angc;
