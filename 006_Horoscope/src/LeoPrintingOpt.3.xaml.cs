@@ -262,7 +262,7 @@ namespace Horoscope
         {
             string pdfPath; pdfPath = "";
             Mouse.OverrideCursor = Cursors.Wait;
-            PrintHoroscope(GlobalState.PrintColorScheme, GlobalState.PrintBorderName, GlobalState.PrintFontScheme); anen.Close();
+            PrintHoroscope(GlobalState.PrintColorScheme, GlobalState.PrintBorderName, GlobalState.PrintFontScheme); printWindow.Close();
             anee = printPreview.ExportPdf("PDF", ref pdfPath);
 
             // Blank pages are inserted only for the booklet layouts (anfh of 2 or more). Inserting

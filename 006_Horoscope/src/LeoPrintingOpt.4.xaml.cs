@@ -200,7 +200,7 @@ namespace Horoscope
             // andb is false only after a failed check, and every such branch has already returned.
             if (andb)
             {
-                anen = new ShowHoro();
+                printWindow = new ShowHoro();
                 printPreview = new LeoPrinting();
                 printPreview.Name = "lPrint";
                 // The viewer is detached while the new FixedDocument is set up and re-attached on
@@ -238,7 +238,7 @@ namespace Horoscope
                     printPreview.ExtraOptionsPanel.Visibility = Visibility.Hidden;
                 }
                 printPreview.ToolbarPanel.Visibility = Visibility.Visible;
-                anen.ContentGrid.Children.Add(printPreview);
+                printWindow.ContentGrid.Children.Add(printPreview);
                 printPreview.SetPaperName(paperName);
                 printPreview.SetColorScheme(colorScheme);
                 printPreview.SetFontScheme(fontScheme);
@@ -337,8 +337,8 @@ namespace Horoscope
                     GlobalState.CurrentOptions.Line04 += "*$*KPNo:0";
 
 
-                anen.Show();
-                anen.BringIntoView();
+                printWindow.Show();
+                printWindow.BringIntoView();
                 printPreview.PageNumber3 = anee;
                 printPreview.ImagePath = imagePathBox.Text;
                 // PageList starts empty and is filled by SetContentText before the pages are

@@ -31,7 +31,7 @@ namespace Horoscope
         public TextBox tbPrnQueue => anib;
         // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
         // under its own names: an option name list of LoadLocalizedText, the list separator
-        // ("Comma"), the loading guard, the language, the accounting database, the print window, and the
+        // ("Comma"), the loading guard, the language, the accounting database, and the
         // sheet count of the page binding (pCount as anfh). Properties over those fields below.
         // Fields that the pieces read and set and that none of them declared.
         private bool updatingControls;
@@ -71,7 +71,7 @@ namespace Horoscope
         private double anhe;
         private bool angr;
         private byte baseSetNo;
-        private ShowHoro anen;
+        private ShowHoro printWindow;
         private int andc;
         internal static int horaryQuestionNo;
         private short numericValue;
@@ -111,7 +111,6 @@ namespace Horoscope
         private int angk;
         private bool ango;
         private byte LangCode => languageIndex;
-        private Window printWindow => anen;
         private int pCount => anfh;
         private int intPkgNo;
         private int intPkgNoOld;
