@@ -25,8 +25,7 @@ namespace Horoscope
         public static string UsrHoraryQStr { get => horaryQuestionText; set => horaryQuestionText = value; }
         public static byte[] UsrHoraryPNumArray { get => horaryPlanetCodes; set => horaryPlanetCodes = value; }
         public static byte[] UsrHoraryHNumArray { get => horaryHouseCodes; set => horaryHouseCodes = value; }
-        // The model combo and the list of chosen models (PageList), and the display print that
-        // MuhuratBirthDetails starts.
+        // The model combo and the list of chosen models (PageList).
         public ComboBox cbModelName => ania;
         public TextBox tbPrnQueue => anib;
         // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
