@@ -14,7 +14,7 @@ namespace Horoscope
         /// and the location. Font sizes are recomputed here on every call, so callers must not rely
         /// on earlier values of SmallFontSize2, TitleFontSize, TitleFontSize2 or CellFontSize.
         /// </summary>
-        private void amhm (double left, double right, double top, double bottom, double width, double height)
+        private void BuildPanchangReportHeader (double left, double right, double top, double bottom, double width, double height)
 		{
 			double margId = left;
 			double leftId = right;

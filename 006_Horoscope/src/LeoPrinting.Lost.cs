@@ -239,7 +239,6 @@ namespace Horoscope
 		private void BuildDailyPanchang(double left, double right, double top, double bottom, double width, double height) { BuildPanchangGrid8(left, right, top, bottom, width, height); }
 		private void BuildPanchangReport1(double left, double right, double top, double bottom, double width, double height) { BuildCalendarGrid3(left, right, top, bottom, width, height); }
 		private void BuildPanchangReport2(double left, double right, double top, double bottom, double width, double height) { BuildPanchangPage3(left, right, top, bottom, width, height); }
-		private void BuildPanchangReportHeader(double left, double right, double top, double bottom, double width, double height) { amhm(left, right, top, bottom, width, height); }
 		private void BuildPanchangMonthReport(double left, double right, double top, double bottom, double width, double height) { RenderMonthPage(left, right, top, bottom, width, height); }
 		private void BuildSarvarthSiddhiAlmanac(double left, double right, double top, double bottom, double width, double height) { BuildYogaTable(left, right, top, bottom, width, height); }
 		private void RenderKpPlanetSubSmall(double left, double right, double top, double bottom, double width, double height) { BuildPlanetTable5(left, right, top, bottom, width, height); }
