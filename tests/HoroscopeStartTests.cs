@@ -69,18 +69,18 @@ namespace Tests
         [Fact]
         public void LanguageListsFollowTheInstalledLanguageCodes()
         {
-            byte[] installed = GlobalState.PlanetOrderAltCodes;
+            byte[] installed = GlobalState.InstalledLanguageCodes;
             try
             {
                 // English and Hindi (0, 1) are always listed; Gujarati (2) and Bengali (7) follow
                 // in the order of the installed codes, a repeated code twice.
-                GlobalState.PlanetOrderAltCodes = new byte[] { 0, 1, 7, 2, 7 };
+                GlobalState.InstalledLanguageCodes = new byte[] { 0, 1, 7, 2, 7 };
                 Assert.Equal(new[] { "All", "Eng", "Eng like", "Hnd", "Hnd Like", "Ben", "Guj", "Ben" }, LanguageHelpers.GetShortLanguageNames());
                 Assert.Equal(new[] { "All", "English", "English Like", "Hindi", "Hindi Like", "Bengali", "Gujarati", "Bengali" }, LanguageHelpers.GetFullLanguageNames());
             }
             finally
             {
-                GlobalState.PlanetOrderAltCodes = installed;
+                GlobalState.InstalledLanguageCodes = installed;
             }
         }
 

@@ -130,16 +130,16 @@ namespace Horoscope
                         LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                         txtTimeZone.Text = ActiveSet.Zone.LatLongToStrShort();
 
-                        GlobalState.PageMarginUnit = GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);// Direction
-                        GlobalState.ChartRotation = GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                        GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                        GlobalState.LatitudeDirection = GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);// Direction
+                        GlobalState.LongitudeDirection = GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                        GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                         // The DirectionLabels resource expands to an array that is indexed by the
                         // numeric direction value computed above. The array must contain an entry
                         // for every value DirectionLbl can return.
-                        LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PageMarginUnit];
-                        LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ChartRotation];
-                        DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
+                        LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.LatitudeDirection];
+                        LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.LongitudeDirection];
+                        DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
 
                         ActiveSet.CityTimeCorr = zStrData[4];
 
@@ -225,8 +225,8 @@ namespace Horoscope
                         string zoneState = StateLookup.GetStateData(LongitudeBox.Text);
                         ActiveSet.Zone.StrToLatLongType(zoneState.Split('#')[0]);
                         txtTimeZone.Text = ActiveSet.Zone.LatLongToStrShort();
-                        DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
-                        GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                        DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
+                        GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                         if (zoneState.Contains('#'))
                             ActiveSet.StateTimeCorr = zoneState.Split('#')[1].ToString();// saves for Time correction process
@@ -271,13 +271,13 @@ namespace Horoscope
                 LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                 txtTimeZone.Text = ActiveSet.Zone.LatLongToStrShort();
 
-                GlobalState.PageMarginUnit = GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);// Direction
-                GlobalState.ChartRotation = GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                GlobalState.LatitudeDirection = GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);// Direction
+                GlobalState.LongitudeDirection = GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PageMarginUnit];
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ChartRotation];
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.LatitudeDirection];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.LongitudeDirection];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
 
                 ActiveSet.CityTimeCorr = zStrData[4];
             }
@@ -327,8 +327,8 @@ namespace Horoscope
                 {
                     ActiveSet.Zone.StrToLatLongType(strLongDeg.ToString());
                     txtTimeZone.Text = ActiveSet.Zone.LatLongToStrShort();
-                    GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
-                    DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
+                    GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                    DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
                 }
 
                 // The code is stored both in ActiveSet and in TimeCorrectionCode before the combo

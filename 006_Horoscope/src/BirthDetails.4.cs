@@ -101,8 +101,8 @@ namespace Horoscope
                     // 1 is the time correction.
                     ActiveSet.Zone.StrToLatLongType(StateLookup.GetStateData(CityBox.SelectedIndex).Split('#')[0]);
                     txtStateZone.Text = ActiveSet.Zone.LatLongToStrShort();
-                    GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
-                    DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
+                    GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                    DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
                     ActiveSet.StateTimeCorr = data.Split('#')[1];
                     FillCityOnState();
                 }

@@ -755,9 +755,9 @@ namespace Horoscope
             LongitudeBox.Text = GlobalState.StateName;
             BirthState = GlobalState.StateCode;
             LatitudeBox.Text = GlobalState.BirthLatitude.LatLongToStrShort();
-            GlobalState.ChartRotation = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction);
-            GlobalState.PageMarginUnit = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction);
-            GlobalState.PlanetIconSize = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction);
+            GlobalState.LongitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction);
+            GlobalState.LatitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction);
+            GlobalState.ZoneDirection = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction);
             ActiveSet.CityTimeCorr = "";
             ActiveSet.StateTimeCorr = "";
             LongitudeBox2.Text = GlobalState.BirthLongitude.LatLongToStrShort();
@@ -816,9 +816,9 @@ namespace Horoscope
             BirthState = GlobalState.StateCode;
 
             LatitudeBox.Text = GlobalState.BirthLatitude.LatLongToStrShort();
-            GlobalState.ChartRotation = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction);
-            GlobalState.PageMarginUnit = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction);
-            GlobalState.PlanetIconSize = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction);
+            GlobalState.LongitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction);
+            GlobalState.LatitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction);
+            GlobalState.ZoneDirection = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction);
             ActiveSet.CityTimeCorr = "";
             ActiveSet.StateTimeCorr = "";
             LongitudeBox2.Text = GlobalState.BirthLongitude.LatLongToStrShort();

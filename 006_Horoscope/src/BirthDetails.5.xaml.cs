@@ -139,9 +139,9 @@ namespace Horoscope
                 // These global indices hold the direction of latitude, longitude and zone. Saving
                 // reads them back to build the "value:direction" strings, so both sides must use
                 // the same DirectionLbl mapping.
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                 // Only the first character of TCorString is used. An empty or null string makes
                 // Convert.ToChar throw, which ends in the catch below.
@@ -163,9 +163,9 @@ namespace Horoscope
 
                 // The direction label list is indexed by the index of each direction, so that
                 // index must stay within the list.
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PageMarginUnit];
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ChartRotation];
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PlanetIconSize];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LatitudeDirection];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LongitudeDirection];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ZoneDirection];
 
                 // The sex caption is indexed by chartType. This method does not reload chartType
                 // from ActiveSet, so it shows whatever value chartType already held.
@@ -225,9 +225,9 @@ namespace Horoscope
                 LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                 ZoneValueBox.Text = ActiveSet.Zone.LatLongToStrShort();
 
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                 TimeCorrectionCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(ActiveSet.TCorString));
 
@@ -243,9 +243,9 @@ namespace Horoscope
                 CityPickButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Latitude"), ref resourceManager)[0];
                 ZoneButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Longitude"), ref resourceManager)[0];
 
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PageMarginUnit];
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ChartRotation];
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PlanetIconSize];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LatitudeDirection];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LongitudeDirection];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ZoneDirection];
             }
             catch (System.Exception ex)
             {
@@ -344,9 +344,9 @@ namespace Horoscope
                 LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                 ZoneValueBox.Text = ActiveSet.Zone.LatLongToStrShort();
 
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                 TimeCorrectionCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(ActiveSet.TCorString));
 
@@ -372,9 +372,9 @@ namespace Horoscope
                 CityPickButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Latitude"), ref resourceManager)[0];
                 ZoneButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Longitude"), ref resourceManager)[0];
 
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PageMarginUnit];
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ChartRotation];
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PlanetIconSize];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LatitudeDirection];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LongitudeDirection];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ZoneDirection];
 
                 DatabaseCreateButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroShortSexNm"), ref resourceManager)[chartType];
 
@@ -484,9 +484,9 @@ namespace Horoscope
                 LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                 ZoneValueBox.Text = ActiveSet.Zone.LatLongToStrShort();
 
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
 
                 TimeCorrectionCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(ActiveSet.TCorString));
 
@@ -510,9 +510,9 @@ namespace Horoscope
                 CityPickButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Latitude"), ref resourceManager)[0];
                 ZoneButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Longitude"), ref resourceManager)[0];
 
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PageMarginUnit];
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ChartRotation];
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PlanetIconSize];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LatitudeDirection];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LongitudeDirection];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ZoneDirection];
 
                 DatabaseCreateButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroShortSexNm"), ref resourceManager)[chartType];
 
@@ -546,9 +546,9 @@ namespace Horoscope
             DallaRa.SetClass SCls = new DallaRa.SetClass();
             try
             {
-                SCls.Longitude.StrToLatLongType(LongitudeBox2.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ChartRotation));
-                SCls.Latitude.StrToLatLongType(LatitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PageMarginUnit));
-                SCls.Zone.StrToLatLongType(ZoneValueBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PlanetIconSize));
+                SCls.Longitude.StrToLatLongType(LongitudeBox2.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LongitudeDirection));
+                SCls.Latitude.StrToLatLongType(LatitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LatitudeDirection));
+                SCls.Zone.StrToLatLongType(ZoneValueBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ZoneDirection));
 
                 // isValidInput stays true unless the user declines the warning below. An exception
                 // later in this method does not clear it.
@@ -588,9 +588,9 @@ namespace Horoscope
                 ActiveSet.State = LongitudeBox.Text;
                 ActiveSet.District = ZoneBox.Text;
 
-                ActiveSet.Longitude.StrToLatLongType(LongitudeBox2.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ChartRotation));
-                ActiveSet.Latitude.StrToLatLongType(LatitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PageMarginUnit));
-                ActiveSet.Zone.StrToLatLongType(ZoneValueBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PlanetIconSize));
+                ActiveSet.Longitude.StrToLatLongType(LongitudeBox2.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LongitudeDirection));
+                ActiveSet.Latitude.StrToLatLongType(LatitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LatitudeDirection));
+                ActiveSet.Zone.StrToLatLongType(ZoneValueBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ZoneDirection));
 
                 // Casts the shown image to BitmapSource. This fails if the image source is some
                 // other ImageSource type.

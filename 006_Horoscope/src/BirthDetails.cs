@@ -71,20 +71,20 @@ namespace Horoscope
 
                 // Degrees, minutes and seconds are zero-padded to at least two digits, then joined
                 // with ':' and followed by the direction label at the index held in
-                // GlobalState.PageMarginUnit. For example, 5°3'9" gives "05:03:09:" plus that
+                // GlobalState.LatitudeDirection. For example, 5°3'9" gives "05:03:09:" plus that
                 // label.
-                string lat = string.Format("{0:D2}", ActiveSet.Latitude.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Latitude.Min) + ":" + string.Format("{0:D2}", ActiveSet.Latitude.Sec) + ":" + DirectionLabels[(int)GlobalState.PageMarginUnit];
+                string lat = string.Format("{0:D2}", ActiveSet.Latitude.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Latitude.Min) + ":" + string.Format("{0:D2}", ActiveSet.Latitude.Sec) + ":" + DirectionLabels[(int)GlobalState.LatitudeDirection];
 
                 inputstr.Append(lat + ",");
                 // The longitude's direction label is taken from the index held in
-                // GlobalState.ChartRotation. If either of these two global values is cast to an
+                // GlobalState.LongitudeDirection. If either of these two global values is cast to an
                 // index outside DirectionLabels, this line throws.
-                string longt = string.Format("{0:D2}", ActiveSet.Longitude.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Longitude.Min) + ":" + string.Format("{0:D2}", ActiveSet.Longitude.Sec) + ":" + DirectionLabels[(int)GlobalState.ChartRotation];
+                string longt = string.Format("{0:D2}", ActiveSet.Longitude.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Longitude.Min) + ":" + string.Format("{0:D2}", ActiveSet.Longitude.Sec) + ":" + DirectionLabels[(int)GlobalState.LongitudeDirection];
                 inputstr.Append(longt + ",");
-                // The zone's direction index is read from GlobalState.PlanetIconSize.
+                // The zone's direction index is read from GlobalState.ZoneDirection.
                 // GetCountryData sets that value from the zone's direction, so the country has to
                 // be loaded before a save.
-                string zone = string.Format("{0:D2}", ActiveSet.Zone.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Zone.Min) + ":" + string.Format("{0:D2}", ActiveSet.Zone.Sec) + ":" + DirectionLabels[(int)GlobalState.PlanetIconSize];
+                string zone = string.Format("{0:D2}", ActiveSet.Zone.Deg) + ":" + string.Format("{0:D2}", ActiveSet.Zone.Min) + ":" + string.Format("{0:D2}", ActiveSet.Zone.Sec) + ":" + DirectionLabels[(int)GlobalState.ZoneDirection];
                 inputstr.Append(zone + ",");
 
                  inputstr.Append(ActiveSet.TCorString + ",");
@@ -200,10 +200,10 @@ namespace Horoscope
                 string str2 = arr[1];
                 ActiveSet.Zone.StrToLatLongType(str1);
                 aagh.Text = ActiveSet.Zone.LatLongToStrShort();
-                // The zone's direction is stored in PlanetIconSize. That same value later picks
+                // The zone's direction is stored in ZoneDirection. That same value later picks
                 // the zone's label both in the display box below and in the saved record.
-                GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.PlanetIconSize];
+                GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(ActiveSet.Zone.Direction);
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)GlobalState.ZoneDirection];
                 ActiveSet.CountryTimeCorr = str2;
             }
             catch (Exception ex2)

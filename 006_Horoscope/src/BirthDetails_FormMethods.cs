@@ -97,10 +97,10 @@ namespace Horoscope
                         LongitudeBox2.Text = ActiveSet.Longitude.LatLongToStrShort();
                         // The direction label indexes are stored first because the two lookups
                         // below use them as positions in the expanded DirectionLabels list.
-                        GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
-                        GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
-                        LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.PageMarginUnit];
-                        LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.ChartRotation];
+                        GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Latitude.Direction);
+                        GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(ActiveSet.Longitude.Direction);
+                        LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LatitudeDirection];
+                        LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[GlobalState.LongitudeDirection];
                         ActiveSet.CityTimeCorr = cityFields[4];
                     }
                 }

@@ -85,9 +85,9 @@ namespace Horoscope
 		{
 			if (!isUpdating)
 			{
-				// layoutComboBox.SelectedIndex indexes PlanetOrderAltCodes directly. Index -1,
+				// layoutComboBox.SelectedIndex indexes InstalledLanguageCodes directly. Index -1,
 				// meaning no selection, would throw.
-				LanguageCode = GlobalState.PlanetOrderAltCodes[layoutComboBox.SelectedIndex];
+				LanguageCode = GlobalState.InstalledLanguageCodes[layoutComboBox.SelectedIndex];
 				acue = layoutComboBox.SelectedIndex;
 				ApplyLanguage(LanguageCode);
 				ResetPageFlags();

@@ -322,13 +322,13 @@ namespace Horoscope
 			string text = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("Minus"), ref this.resourceManager)[0];
 			string[] array = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("DBPackageTypeNm"), ref this.resourceManager);
 			// Looks up the display name for package code 14, using the code minus one as the index
-			// into DBPackageTypeNm. If 14 is not in PlanetCodeSequence, acuc keeps its earlier
+			// into DBPackageTypeNm. If 14 is not in InstalledPackageTypes, acuc keeps its earlier
 			// value before the separator is appended.
-			for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+			for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
 			{
-				if (GlobalState.PlanetCodeSequence[i] == 14)
+				if (GlobalState.InstalledPackageTypes[i] == 14)
 				{
-					this.acuc = array[(int)(GlobalState.PlanetCodeSequence[i] - 1)].TrimStart(new char[0]);
+					this.acuc = array[(int)(GlobalState.InstalledPackageTypes[i] - 1)].TrimStart(new char[0]);
 					break;
 				}
 			}

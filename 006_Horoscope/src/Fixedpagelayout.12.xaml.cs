@@ -282,13 +282,13 @@ namespace Horoscope
             ArrayList list = new ArrayList();
             System.Resources.ResourceManager rb11 = GlobalState.GetLanguageResourceManager("English");
             string[] ssee = GlobalState.ExpandTemplateSegments(rb11.GetString("LanguageStrDB"), ref rb11);
-            string[] g = new string[GlobalState.PlanetOrderCodes.Length];
-            for (int k = 0; k < GlobalState.PlanetOrderCodes.Length; k++)
+            string[] g = new string[GlobalState.InstalledLanguageNameIndexes.Length];
+            for (int k = 0; k < GlobalState.InstalledLanguageNameIndexes.Length; k++)
             {
                 // Language names are read from the English resources and picked in
-                // PlanetOrderCodes order, so the names matched against file names do not depend on
+                // InstalledLanguageNameIndexes order, so the names matched against file names do not depend on
                 // the current UI language.
-                g[k] = ssee[GlobalState.PlanetOrderCodes[k]].TrimStart(new char[] { });
+                g[k] = ssee[GlobalState.InstalledLanguageNameIndexes[k]].TrimStart(new char[] { });
             }
             for (int i = 0; i < fileEntries.Length; i++)
             {

@@ -515,7 +515,7 @@ namespace Horoscope
 
                 // Pressing on a chart makes its active set the global display mode and selects its
                 // column and row in the combo boxes.
-                GlobalState.DisplayMode = acpp.lActiveSetNo;
+                GlobalState.ActiveSetNo = acpp.lActiveSetNo;
 
                 ColumnComboBox.SelectedIndex = dropedcol;
 

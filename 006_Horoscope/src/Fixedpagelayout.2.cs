@@ -185,10 +185,10 @@ namespace Horoscope
                     GlobalState.LoadInstallCode();
                     GlobalState.ReportPageIndex = 2;
 
-                    // Each byte code in PlanetCodeSequence switches on a ribbon feature. Codes 4
+                    // Each byte code in InstalledPackageTypes switches on a ribbon feature. Codes 4
                     // and 9 control a related group of controls.
-                    bool hasCode9 = GlobalState.PlanetCodeSequence.Contains((byte)9);
-                    bool hasCode4 = GlobalState.PlanetCodeSequence.Contains((byte)4);
+                    bool hasCode9 = GlobalState.InstalledPackageTypes.Contains((byte)9);
+                    bool hasCode4 = GlobalState.InstalledPackageTypes.Contains((byte)4);
 
                     if (hasCode4)
                         adeu.Visibility = Visibility.Visible;
@@ -207,10 +207,10 @@ namespace Horoscope
                     if (hasCode4 && hasCode9)
                         adev.Visibility = Visibility.Visible;
 
-                    if (GlobalState.PlanetCodeSequence.Contains((byte)14))
+                    if (GlobalState.InstalledPackageTypes.Contains((byte)14))
                         ChartTab.Visibility = Visibility.Visible;
 
-                    if (GlobalState.PlanetCodeSequence.Contains((byte)6))
+                    if (GlobalState.InstalledPackageTypes.Contains((byte)6))
                     {
                         acyo.Visibility = Visibility.Visible;
                         acyo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
@@ -218,7 +218,7 @@ namespace Horoscope
                     else
                         acyo.Visibility = Visibility.Collapsed;
 
-                    if (GlobalState.PlanetCodeSequence.Contains((byte)17))
+                    if (GlobalState.InstalledPackageTypes.Contains((byte)17))
                     {
                         adfd.Visibility = Visibility.Visible;
                     }

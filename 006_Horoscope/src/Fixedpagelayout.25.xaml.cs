@@ -295,7 +295,7 @@ namespace Horoscope
                     column = Grid.GetColumn(acpp);
                     // The display mode and both combo boxes are switched to match the chart that
                     // was pressed.
-                    GlobalState.DisplayMode = acpp.lActiveSetNo;
+                    GlobalState.ActiveSetNo = acpp.lActiveSetNo;
                     ColumnComboBox.SelectedIndex = column;
                     adcl.SelectedIndex = row;
                     DragGrid = ChartGrid2;

@@ -261,7 +261,7 @@ namespace Horoscope
         {
             if (isUpdating)
                 return;
-            LanguageCode = GlobalState.PlanetOrderAltCodes[ChartLanguageComboBox.SelectedIndex];
+            LanguageCode = GlobalState.InstalledLanguageCodes[ChartLanguageComboBox.SelectedIndex];
             languageIndex = ChartLanguageComboBox.SelectedIndex;
             ApplyLanguage(LanguageCode);
             ResetPageFlags();
@@ -560,7 +560,7 @@ namespace Horoscope
         {
             if (isUpdating)
                 return;
-            LanguageCode = GlobalState.PlanetOrderAltCodes[TemplateLanguageComboBox.SelectedIndex];
+            LanguageCode = GlobalState.InstalledLanguageCodes[TemplateLanguageComboBox.SelectedIndex];
             languageIndex = TemplateLanguageComboBox.SelectedIndex;
             ApplyLanguage(LanguageCode);
             ResetPageFlags();

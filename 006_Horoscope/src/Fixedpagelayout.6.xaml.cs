@@ -863,17 +863,17 @@ namespace Horoscope
             value = Convert.ToByte(st[0]);
             if (acot == 14)
             {
-                ReassignSetNumbers(GlobalState.DisplayMode, value, 1);
+                ReassignSetNumbers(GlobalState.ActiveSetNo, value, 1);
             }
             else
             {
-                ReplaceSetNumber(GlobalState.DisplayMode, value, 1);
+                ReplaceSetNumber(GlobalState.ActiveSetNo, value, 1);
             }
-            ReplaceSetNumberInPrint(GlobalState.DisplayMode, value, 1);
+            ReplaceSetNumberInPrint(GlobalState.ActiveSetNo, value, 1);
 
             // DisplayMode is updated only after the replace calls, because they take the old value
             // as their first argument.
-            GlobalState.DisplayMode = value;
+            GlobalState.ActiveSetNo = value;
         }
 
 

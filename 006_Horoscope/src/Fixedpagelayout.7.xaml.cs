@@ -824,10 +824,10 @@ namespace Horoscope
             // isUpdating is set while the combo boxes are filled in code, so those changes do not
             // trigger a tab refresh.
             if (isUpdating) return; //On Process
-            // The selected index maps to a tab code through GlobalState.PlanetOrderAltCodes. The
+            // The selected index maps to a tab code through GlobalState.InstalledLanguageCodes. The
             // index must be inside that array, and -1 (no selection) throws. A code of 0 resets
             // the display tab instead of refreshing it.
-            byte tag = GlobalState.PlanetOrderAltCodes[OptionComboBox.SelectedIndex];
+            byte tag = GlobalState.InstalledLanguageCodes[OptionComboBox.SelectedIndex];
             GlobalState.ActiveTabIndex = tag;
             if (GlobalState.ActiveTabIndex == 0)
             {
@@ -839,9 +839,9 @@ namespace Horoscope
         private void OnLanguageSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (isUpdating) return;
-            // Uses the same PlanetOrderAltCodes mapping and the same reset on 0 as the option
+            // Uses the same InstalledLanguageCodes mapping and the same reset on 0 as the option
             // combo box.
-            byte tag = GlobalState.PlanetOrderAltCodes[LanguageComboBox.SelectedIndex];
+            byte tag = GlobalState.InstalledLanguageCodes[LanguageComboBox.SelectedIndex];
             GlobalState.ActiveTabIndex = tag;
             if (GlobalState.ActiveTabIndex == 0)
             {

@@ -656,10 +656,10 @@ namespace Horoscope
 
                 // The loop sets boo on any match and does not stop early, so the list is scanned
                 // in full.
-                for (int I = 0; I <= GlobalState.PlanetOrderAltCodes.Length - 1; I++)
+                for (int I = 0; I <= GlobalState.InstalledLanguageCodes.Length - 1; I++)
                 {
 
-                    if (GlobalState.PlanetOrderAltCodes[I] == this.LanguageCode)
+                    if (GlobalState.InstalledLanguageCodes[I] == this.LanguageCode)
                     {
 
                         boo = true;
@@ -671,20 +671,20 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    acro = GlobalState.PlanetOrderAltCodes[0];
+                    acro = GlobalState.InstalledLanguageCodes[0];
 
-                    this.LanguageCode = GlobalState.PlanetOrderAltCodes[0];
+                    this.LanguageCode = GlobalState.InstalledLanguageCodes[0];
 
-                    GlobalState.LanguageIndex = GlobalState.PlanetOrderAltCodes[0];
+                    GlobalState.LanguageIndex = GlobalState.InstalledLanguageCodes[0];
 
                 }
 
                 boo = false;
 
-                for (int J = 0; J <= GlobalState.PlanetCodeSequence.Length - 1; J++)
+                for (int J = 0; J <= GlobalState.InstalledPackageTypes.Length - 1; J++)
                 {
 
-                    if (GlobalState.PlanetCodeSequence[J] == this.acot)
+                    if (GlobalState.InstalledPackageTypes[J] == this.acot)
                     {
 
                         boo = true;
@@ -696,7 +696,7 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    this.acot = GlobalState.PlanetCodeSequence[0];
+                    this.acot = GlobalState.InstalledPackageTypes[0];
 
                     this.acou = this.acot;
 
@@ -713,13 +713,13 @@ namespace Horoscope
             else
             {
 
-                acro = GlobalState.PlanetOrderAltCodes[0];
+                acro = GlobalState.InstalledLanguageCodes[0];
 
-                this.LanguageCode = GlobalState.PlanetOrderAltCodes[0];
+                this.LanguageCode = GlobalState.InstalledLanguageCodes[0];
 
-                GlobalState.LanguageIndex = GlobalState.PlanetOrderAltCodes[0];
+                GlobalState.LanguageIndex = GlobalState.InstalledLanguageCodes[0];
 
-                this.acot = GlobalState.PlanetCodeSequence[0];
+                this.acot = GlobalState.InstalledPackageTypes[0];
 
                 this.acou = this.acot;
 

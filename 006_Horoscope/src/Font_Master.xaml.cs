@@ -113,22 +113,22 @@ namespace Horoscope
 
 				string[] text1 = GlobalState.ExpandTemplateSegments(resMan.GetString("LanguageStr"), ref resMan);
 				// Each language name is taken from the LanguageStr segments by the code at the
-				// same position in PlanetOrderCodes. Combo index i then maps back to a language
-				// code through PlanetOrderAltCodes[i].
-				string[] FMLabels = new string[GlobalState.PlanetOrderCodes.Length];
-				for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+				// same position in InstalledLanguageNameIndexes. Combo index i then maps back to a language
+				// code through InstalledLanguageCodes[i].
+				string[] FMLabels = new string[GlobalState.InstalledLanguageNameIndexes.Length];
+				for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
 				{
-					FMLabels[i] = text1[(int)GlobalState.PlanetOrderCodes[i]].TrimStart();
+					FMLabels[i] = text1[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
 				}
 				var languageNames = FMLabels.Select(x => x);
 				languageCombo.ItemsSource = languageNames;
 				secondLanguageCombo.ItemsSource = languageNames;
 
-				for (int i = 0; i < GlobalState.PlanetOrderAltCodes.Length; i++)
+				for (int i = 0; i < GlobalState.InstalledLanguageCodes.Length; i++)
 				{
 					// Selecting the language here runs the language handler, since Loading is
 					// already false. That handler loads the scheme lists.
-					if (GlobalState.PlanetOrderAltCodes[i] == LanguageCode)
+					if (GlobalState.InstalledLanguageCodes[i] == LanguageCode)
 					{
 						languageCombo.SelectedIndex = i;
 						secondLanguageCombo.SelectedIndex = i;
@@ -495,7 +495,7 @@ namespace Horoscope
 				}
 				// Remembers which scheme and language the unsaved edit belongs to.
 				FMSchName = schemeCombo.SelectedItem.ToString();
-				SchLangCode = Convert.ToInt32(GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex]);
+				SchLangCode = Convert.ToInt32(GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex]);
 				SchemeSaved = false;
 			}
 			catch (Exception ex)
@@ -517,7 +517,7 @@ namespace Horoscope
 				{
 					return;
 				}
-				SchRegLang = GlobalState.IntToLanguageName(GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex]);
+				SchRegLang = GlobalState.IntToLanguageName(GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex]);
 				if (SchemeSaved)
 				{
 					SchemeListLoading = true;
@@ -526,7 +526,7 @@ namespace Horoscope
 					SchemeListLoading = false;
 					// Only schemes whose DisplayFlag is at least MinDisplayFlag are listed. The
 					// language code is put into the SQL as a number.
-					DataRow[] FontRow = DBModule.GetDataTable("select schname from fontmaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] +
+					DataRow[] FontRow = DBModule.GetDataTable("select schname from fontmaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] +
 						" and DisplayFlag>=" + GlobalState.MinDisplayFlag, "LeoMaster", true).Select();
 					var s = FontRow.Select(x => { return x["schname"].ToString(); }).ToArray();
 					schemeCombo.ItemsSource = (IEnumerable)s;
@@ -537,7 +537,7 @@ namespace Horoscope
 					// ToString on a null scalar throws when no scheme of this language has
 					// SchSelect of 1 or more. The catch then reports it and skips the combo
 					// syncing and font loading below.
-					string SelectScheme = DBModule.GetExecuteScalar("select schname from fontmaster where SchSelect>=1 and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + 
+					string SelectScheme = DBModule.GetExecuteScalar("select schname from fontmaster where SchSelect>=1 and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + 
 						" and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by SchSelect", "LeoMaster", true).ToString();
 					schemeCombo.SelectedItem = SelectScheme;
 					secondSchemeCombo.SelectedItem = SelectScheme;
@@ -713,7 +713,7 @@ namespace Horoscope
 				}
 				if (SchemeSaved)
 				{
-					string SelectItem = "select schval from fontmaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + 
+					string SelectItem = "select schval from fontmaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + 
 						SqlText(schemeCombo.SelectedItem.ToString()) + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag;
 					string s9 = DBModule.GetExecuteScalar(SelectItem, "LeoMaster", true).ToString();
 
@@ -771,7 +771,7 @@ namespace Horoscope
 			try
 			{
 				sfName = fontFamilyCombo.SelectedItem.ToString();
-				ResourceManager langRes = GlobalState.GetLanguageResourceManager(GlobalState.IntToLanguageName(GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex]));
+				ResourceManager langRes = GlobalState.GetLanguageResourceManager(GlobalState.IntToLanguageName(GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex]));
 				sampleTextBox.Text = GlobalState.ExpandTemplateSegments(langRes.GetString("FMBtnSample"), ref langRes)[0];
 				GlobalState.ApplyFontToTextBox(sampleTextBox, GlobalState.MakeFontSpec(new FontFamily(sfName), sSize, GlobalState.GetTextStyleByIndex(ufStyle)));
 				UpdateItemFont(sender, e);
@@ -951,7 +951,7 @@ namespace Horoscope
 					// re-opens the dialog recursively, and the outer call still refreshes and
 					// selects the entered name afterwards.
 					if (DBModule.GetExecuteScalar("select schname from fontmaster where schname='" + SqlText(NewSchName) + "' and schlangCode=" + 
-						GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true) != null)
+						GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true) != null)
 					{
 						MessageBox.Show("Scheme name already exists\r\nPlease enter different scheme name", "Error", MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 						btnFmNew_Click(sender, e);
@@ -966,14 +966,14 @@ namespace Horoscope
 						string zstr = string.Concat(CurDate);
 						FontDefinition[] fonts = currentFonts;
 						string s81 = "insert into fontmaster(SchName,schLang,Schval,SchSelect,SchLangCode,ModifyDate,DisplayFlag) values('" + SqlText(NewSchName) + "','" + SqlText(SchRegLang) + "','" + SqlText(GetFontString(fonts)) + "',0,"
-							+ GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + ",'" + zstr + "'," + GlobalState.MinPrintFlag + ")";
+							+ GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + ",'" + zstr + "'," + GlobalState.MinPrintFlag + ")";
 						DBModule.GetExecuteNonQuery(s81, "LeoMaster", true);
 						// CreateTable is called right before each user-database insert, so the
 						// table is expected to exist when the log row is written.
 						DBModule.CreateTable("fontmaster");
 						string s82 = "insert into fontmaster(SchName,schLang,Schval,SchSelect,SchLangCode,ModifyDate,DisplayFlag,RecordType,NewName) values('" + 
 							SqlText(NewSchName) + "','" + SqlText(SchRegLang) + "','" + SqlText(GetFontString(fonts)) +
-							"',0," + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + ",'" + zstr + "'," + GlobalState.MinPrintFlag + ",'" + prefVersion + "','" + afterVersion + "')";
+							"',0," + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + ",'" + zstr + "'," + GlobalState.MinPrintFlag + ",'" + prefVersion + "','" + afterVersion + "')";
 						// The user-database copy carries RecordType "Add". Rename logs "Ren" with
 						// the new name, delete logs "Del", and save logs "Upd".
 						DBModule.GetExecuteNonQuery(s82, "LeoUser", true, "LeoStar");
@@ -1018,7 +1018,7 @@ namespace Horoscope
 				string NewSchName = msgbox.Message;
 				try
 				{
-					if (DBModule.GetExecuteScalar("select schname from fontmaster where schname='" + SqlText(NewSchName) + "' and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true) != null)
+					if (DBModule.GetExecuteScalar("select schname from fontmaster where schname='" + SqlText(NewSchName) + "' and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true) != null)
 					{
 						MessageBox.Show("Scheme name already exists\r\nPlease enter different scheme name", "Error", MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 						btnFmRen_Click(sender, e);
@@ -1030,11 +1030,11 @@ namespace Horoscope
 						object[] CurDate = { DateTime.Now.Year, "/", DateTime.Now.Month, "/", DateTime.Now.Day, " ", DateTime.Now.Hour, ":", DateTime.Now.Minute, ":", DateTime.Now.Second };
 						string zstr = string.Concat(CurDate);
 
-						string s86 = "update fontmaster set schname='" + SqlText(NewSchName) + "',ModifyDate='" + zstr + "' where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
+						string s86 = "update fontmaster set schname='" + SqlText(NewSchName) + "',ModifyDate='" + zstr + "' where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 						// An UPDATE is run through GetExecuteScalar; the returned value is not
 						// used.
 						DBModule.GetExecuteScalar(s86, "LeoMaster", true);
-						string s87 = "Select * from fontMaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(NewSchName) + "'";
+						string s87 = "Select * from fontMaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(NewSchName) + "'";
 						DataTable NwFonts = DBModule.GetDataTable(s87, "LeoMaster", true);
 						DBModule.CreateTable("fontmaster");
 						string s88 = "insert into fontmaster(SchName,schLang,Schval,SchSelect,SchLangCode,ModifyDate,DisplayFlag,RecordType,NewName) values('" + SqlText(NwFonts.Rows[0]["SchName"].ToString()) +
@@ -1073,9 +1073,9 @@ namespace Horoscope
 
 					// The row is read before the delete so that its original SchSelect and value
 					// can be copied into the user-database log.
-					string s83 = "Select * from fontmaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
+					string s83 = "Select * from fontmaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 					DataTable NwFonts = DBModule.GetDataTable(s83, "LeoMaster", true);
-					string s84 = "delete from fontmaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
+					string s84 = "delete from fontmaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 					DBModule.GetExecuteNonQuery(s84, "LeoMaster", true);
 					DBModule.CreateTable("fontmaster");
 					if (NwFonts.Rows.Count > 0)
@@ -1133,29 +1133,29 @@ namespace Horoscope
 				// The order of the three updates matters. First, rows at 1 drop to 0. Next, rows
 				// above 2 drop by one. Last, the chosen scheme rises by one. For example, an
 				// applied scheme at 1 becomes 0, and the newly chosen one at 0 becomes 1.
-				if (DBModule.CountRecord("select count(*) from fontmaster where SchSelect=1 and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true) > 0)
+				if (DBModule.CountRecord("select count(*) from fontmaster where SchSelect=1 and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true) > 0)
 				{
-					DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect-1 where schselect=1 and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true);
+					DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect-1 where schselect=1 and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true);
 				}
-				if (DBModule.CountRecord("select count(*) from fontmaster where SchSelect>2 and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true) > 0)
+				if (DBModule.CountRecord("select count(*) from fontmaster where SchSelect>2 and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true) > 0)
 				{
-					DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect-1 where schselect>2 and schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex], "LeoMaster", true);
+					DBModule.GetExecuteNonQuery("update fontmaster set schselect=schselect-1 where schselect>2 and schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex], "LeoMaster", true);
 				}
-				string s92 = "update fontmaster set schselect=schselect+1 where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
+				string s92 = "update fontmaster set schselect=schselect+1 where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 				DBModule.GetExecuteNonQuery(s92, "LeoMaster", true);
 				// FindAncestor is assumed to find a Fixedpagelayout. If it returns null, the
 				// member access throws and is reported by the catch.
 				Fixedpagelayout layout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
-				if (layout.LanguageCode == GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex])
+				if (layout.LanguageCode == GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex])
 				{
-					layout.LanguageCode = GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex];
+					layout.LanguageCode = GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex];
 					// SelectionSource is raised only around LoadLayoutState and reset to 0
 					// straight after. Keep these three lines together.
 					layout.SelectionSource = 1;
 					layout.LoadLayoutState();
 					layout.SelectionSource = 0;
 				}
-				if (layout.DisplayLanguageCode == GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex])
+				if (layout.DisplayLanguageCode == GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex])
 				{
 					layout.RefreshLayout();
 				}
@@ -1181,10 +1181,10 @@ namespace Horoscope
 				object[] CurDate = { DateTime.Now.Year, "/", DateTime.Now.Month, "/", DateTime.Now.Day, " ", DateTime.Now.Hour, ":", DateTime.Now.Minute, ":", DateTime.Now.Second };
 				string zstr = string.Concat(CurDate);
 
-				string s89 = "update fontmaster set schval='" + SqlText(GetFontString(savedFonts)) + "',ModifyDate='" + zstr + "' where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] +
+				string s89 = "update fontmaster set schval='" + SqlText(GetFontString(savedFonts)) + "',ModifyDate='" + zstr + "' where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] +
 					" and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 				DBModule.GetExecuteNonQuery(s89, "LeoMaster", true);
-				string s90 = "Select * from fontMaster where schlangCode=" + GlobalState.PlanetOrderAltCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
+				string s90 = "Select * from fontMaster where schlangCode=" + GlobalState.InstalledLanguageCodes[languageCombo.SelectedIndex] + " and schname='" + SqlText(schemeCombo.SelectedItem) + "'";
 				DataTable NwFonts = DBModule.GetDataTable(s90, "LeoMaster", true);
 				DBModule.CreateTable("fontmaster");
 				// The logged row reuses the stored name, language, value and display flag and sets

@@ -36,7 +36,7 @@ public partial class FrmShow : UserControl, IComponentConnector
 			lActiveSetNo = (byte)pendingIndex;
 			MatchSet = 1;
 			gMaleSetNo = lActiveSetNo;
-			GlobalState.DisplayMode = lActiveSetNo;
+			GlobalState.ActiveSetNo = lActiveSetNo;
 			if (gPackageType != 0)
 			{
 				Mouse.OverrideCursor = Cursors.Wait;

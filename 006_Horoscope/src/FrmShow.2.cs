@@ -14,9 +14,9 @@ namespace Horoscope
                 {
                     System.Windows.Controls.MenuItem item = new System.Windows.Controls.MenuItem();
                     item.Header = languageMenuLabels[index];
-                    // The tag comes from PlanetOrderAltCodes at the same index as the header, so
+                    // The tag comes from InstalledLanguageCodes at the same index as the header, so
                     // that array must hold at least as many entries as languageMenuLabels.
-                    item.Tag = GlobalState.PlanetOrderAltCodes[index];
+                    item.Tag = GlobalState.InstalledLanguageCodes[index];
                     item.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     item.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
                     // Language 13 uses BhashitaComplex, language 5 uses UnicodeTelugu, and every
@@ -100,9 +100,9 @@ namespace Horoscope
                     textBlock.FontSize = fontSettings.TextSize15;
                     // There is no break, so the last matching index wins. If nothing matches,
                     // selectedPackageName keeps whatever it held before.
-                    for (byte index = 0; index < GlobalState.PlanetCodeSequence.Length; index++)
+                    for (byte index = 0; index < GlobalState.InstalledPackageTypes.Length; index++)
                     {
-                        if (gPackageType == GlobalState.PlanetCodeSequence[index])
+                        if (gPackageType == GlobalState.InstalledPackageTypes[index])
                         {
                             selectedPackageName = packageNames[index];
                         }
@@ -138,9 +138,9 @@ namespace Horoscope
                     textBlock.FontSize = fontSettings.TextSize15;
                     // Same lookup as the main tooltip: the last match wins, and with no match the
                     // earlier name is kept.
-                    for (byte index = 0; index < GlobalState.PlanetCodeSequence.Length; index++)
+                    for (byte index = 0; index < GlobalState.InstalledPackageTypes.Length; index++)
                     {
-                        if (gPackageType == GlobalState.PlanetCodeSequence[index])
+                        if (gPackageType == GlobalState.InstalledPackageTypes[index])
                         {
                             selectedPackageName = packageNames[index];
                         }

@@ -316,16 +316,16 @@ namespace Horoscope
             // click handlers.
             MainContextMenu.Items.Clear();
 
-            // Each name is paired by index with PlanetCodeSequence, so that sequence must have at
+            // Each name is paired by index with InstalledPackageTypes, so that sequence must have at
             // least as many entries as names or indexing throws.
             for (int i = 0; i < names.Length; i++)
             {
                 var item = new MenuItem();
                 item.Header = names[i];
-                packageCode = GlobalState.PlanetCodeSequence[i];
+                packageCode = GlobalState.InstalledPackageTypes[i];
                 // Tag carries the package code that the click handler reads back. It must stay
                 // convertible to byte.
-                item.Tag = GlobalState.PlanetCodeSequence[i];
+                item.Tag = GlobalState.InstalledPackageTypes[i];
 
                 item.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                 item.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);

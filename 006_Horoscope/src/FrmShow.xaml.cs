@@ -446,7 +446,7 @@ namespace Horoscope
 		/// ChangeLanguage sets them (astrologer_master, cPersonalDetails, Colour_Master). The pieces
 		/// read the one resource manager under several names (languageResources, resourceManager, cLanguage).
 		/// The label lists whose key the other screens name for the same use are loaded as they load
-		/// them: the installed packages' names in PlanetCodeSequence order (PrintingOpt,
+		/// them: the installed packages' names in InstalledPackageTypes order (PrintingOpt,
 		/// MuhurtaControl), the chart styles, the planets, and the planet order, house system and
 		/// sign order captions (Fixedpagelayout's ribbon); the paddhati and Ashtakavarga captions
 		/// (Fixedpagelayout's paddhati menu), the dasha lords (LeoPrintingEditingForm's dasha
@@ -465,7 +465,7 @@ namespace Horoscope
 			cLanguage = languageResources;
 			fontSettings = GlobalState.BuildControlFontScheme();
 			string[] packageTypeNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBPackageTypeNm"), ref languageResources);
-			packageNames = GlobalState.PlanetCodeSequence.Select(code => packageTypeNames[code - 1].TrimStart()).ToArray();
+			packageNames = GlobalState.InstalledPackageTypes.Select(code => packageTypeNames[code - 1].TrimStart()).ToArray();
 			ChartStyleNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroChartStyleNm"), ref languageResources);
 			planetNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroPlanetNm"), ref languageResources);
 			colorNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBPlanetOrder"), ref languageResources);

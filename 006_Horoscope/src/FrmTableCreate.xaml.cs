@@ -67,7 +67,7 @@ namespace Horoscope
 
         /// <summary>
         /// Lists the *.db files in the install DataBase folder whose names start with "Leo" and end
-        /// with one of the language names taken from LanguageStrDB in PlanetOrderCodes order. The
+        /// with one of the language names taken from LanguageStrDB in InstalledLanguageNameIndexes order. The
         /// names are sorted and shown without their extension.
         /// </summary>
         public void LoadDatabaseFiles()
@@ -80,11 +80,11 @@ namespace Horoscope
             System.Resources.ResourceManager resourceManager = GlobalState.SetLanguageByIndex(0);
             String[] Language = GlobalState.ExpandTemplateSegments(resourceManager.GetString("LanguageStrDB"), ref resourceManager);
 
-            string[] langs = new string[GlobalState.PlanetOrderCodes.Length];
+            string[] langs = new string[GlobalState.InstalledLanguageNameIndexes.Length];
 
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
-                langs[i] = Language[GlobalState.PlanetOrderCodes[i]].TrimStart();
+                langs[i] = Language[GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
             }
 
             for (int x = 0; x < lang.Length; x++)
@@ -696,11 +696,11 @@ namespace Horoscope
             System.Resources.ResourceManager resourceManager = GlobalState.GetLanguageResourceManager("English");
             String[] Language = GlobalState.ExpandTemplateSegments(resourceManager.GetString("LanguageStrDB"), ref resourceManager);
 
-            string[] langs = new string[GlobalState.PlanetOrderCodes.Length];
+            string[] langs = new string[GlobalState.InstalledLanguageNameIndexes.Length];
 
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
-                langs[i] = Language[GlobalState.PlanetOrderCodes[i]].TrimStart();
+                langs[i] = Language[GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
             }
 
             for (int x = 0; x < lang.Length; x++)

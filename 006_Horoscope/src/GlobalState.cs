@@ -125,11 +125,11 @@ namespace Horoscope
         private static ResourceManager resourceManager;
 
         /// <summary>Installed language codes, in the order the language lists show them.</summary>
-        public static byte[] PlanetOrderAltCodes = { 0, 1 };
+        public static byte[] InstalledLanguageCodes = { 0, 1 };
         /// <summary>Installed language codes, as indexes into the LanguageStr list.</summary>
-        public static byte[] PlanetOrderCodes = { 0, 1 };
+        public static byte[] InstalledLanguageNameIndexes = { 0, 1 };
         /// <summary>Installed package types (1-based indexes into DBPackageTypeNm).</summary>
-        public static byte[] PlanetCodeSequence = { 1 };
+        public static byte[] InstalledPackageTypes = { 1 };
         /// <summary>The current language code.</summary>
         public static byte LanguageIndex;
         /// <summary>The language name that fontmaster.schlang holds for the current tables.</summary>
@@ -210,7 +210,7 @@ namespace Horoscope
         /// <summary>Back to the first installed language.</summary>
         public static void ResetLanguage()
         {
-            SetLanguageByIndex(PlanetOrderAltCodes[0]);
+            SetLanguageByIndex(InstalledLanguageCodes[0]);
         }
 
         /// <summary>Text shown in a language: the text as it is (the program's digits are the same in
@@ -283,21 +283,21 @@ namespace Horoscope
         public static int PageOffsetX;
         public static int OptionFlags;
         public static int RowCount;
-        public static int ColumnCount;
+        public static int ResearchGraphScaleMode;
         public static int PrintOption;
         public static int DisplayIndex;
-        public static int PageWidth;
-        public static int PageHeight;
-        public static int PrintMarginLeft;
-        public static byte DisplayMode;
+        public static int FontMapperSourceFontIndex;
+        public static int FontMapperDestFontIndex;
+        public static int TranslatorSourceFontIndex;
+        public static byte ActiveSetNo;
         /// <summary>Height of the ribbon.</summary>
         public static double MaxLineLength;
         public static double HouseCount;
         public static double RasiCount;
         public static double PlanetCount;
         public static double NakshatraCount;
-        public static bool IsBusy;
-        public static bool IsDataLoaded;
+        public static bool ShowHouseDegrees;
+        public static bool ShowChartDegrees;
         public static bool IsEditMode;
         public static bool IsCalcRunning;
         public static bool CompactMode;
@@ -379,9 +379,9 @@ namespace Horoscope
         public static LatLongType BirthLongitude;
         public static LatLongType BirthZone;
         /// <summary>Direction indexes (DirectionLabels) of the latitude, longitude and zone shown.</summary>
-        public static byte PageMarginUnit;
-        public static byte ChartRotation;
-        public static byte PlanetIconSize;
+        public static byte LatitudeDirection;
+        public static byte LongitudeDirection;
+        public static byte ZoneDirection;
         public static byte LatitudeDirectionIndex;
         public static byte LongitudeDirectionIndex;
         public static byte ZoneDirectionIndex;

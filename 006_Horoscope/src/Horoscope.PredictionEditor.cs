@@ -151,14 +151,14 @@ namespace Horoscope
             ArrayList databases = new ArrayList();
 
             ResourceManager resources = GlobalState.GetLanguageResourceManager("English");
-            // Each PlanetOrderCodes value is cast to an int and used as an index into this
+            // Each InstalledLanguageNameIndexes value is cast to an int and used as an index into this
             // language list. Leading blanks are trimmed so the suffix match is against the bare
             // language name.
             string[] languages = GlobalState.ExpandTemplateSegments(resources.GetString("LanguageStrDB"), ref resources);
-            string[] suffixes = new string[GlobalState.PlanetOrderCodes.Length];
+            string[] suffixes = new string[GlobalState.InstalledLanguageNameIndexes.Length];
             for (int i = 0; i < suffixes.Length; i++)
             {
-                suffixes[i] = languages[(int)GlobalState.PlanetOrderCodes[i]].TrimStart();
+                suffixes[i] = languages[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
             }
 
             foreach (string file in files)

@@ -165,10 +165,10 @@ namespace Horoscope
 
             if (sourceFontCombo.Items.Count > 0)
             {
-                // The source index is kept in GlobalState.PrintMarginLeft by
+                // The source index is kept in GlobalState.TranslatorSourceFontIndex by
                 // sourceFontCombo_SelectionChanged, so the choice survives reopening the screen.
                 // If that index is out of range, no item is selected.
-                sourceFontCombo.SelectedIndex = GlobalState.PrintMarginLeft;
+                sourceFontCombo.SelectedIndex = GlobalState.TranslatorSourceFontIndex;
             }
         }
 
@@ -601,7 +601,7 @@ namespace Horoscope
             {
                 sourceTextBox.FontFamily = sourceFontCombo.SelectedItem as System.Windows.Media.FontFamily;
                 // The source index is stored so that populateCombo can restore it the next time.
-                GlobalState.PrintMarginLeft = sourceFontCombo.SelectedIndex;
+                GlobalState.TranslatorSourceFontIndex = sourceFontCombo.SelectedIndex;
                 populateDest();
             }
         }

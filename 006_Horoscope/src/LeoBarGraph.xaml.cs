@@ -1523,16 +1523,16 @@ namespace Horoscope
             strmn = strmn.Substring(0, strmn.Length - 1);
             ChiValue = strmn;
             strPer = strPer.Substring(0, strPer.Length - 1);
-            // strPer holds one comma-separated weight per series. The ColumnCount 2 branch below
+            // strPer holds one comma-separated weight per series. The ResearchGraphScaleMode 2 branch below
             // reads it by series index, so it must keep at least as many entries as there are
             // series.
             CalculationHelpers.ParseSqrtList(GlobalState.SqlCache.WeightList, ref strPer);
 
-            // ColumnCount picks how series are scaled. 0 plots raw values, 1 plots each series as
+            // ResearchGraphScaleMode picks how series are scaled. 0 plots raw values, 1 plots each series as
             // its deviation from its own mean, and 2 maps values through the weight list and
             // multiplies each series by its weight. In every mode, SqlCache.MaxScale only ever
             // grows, so it keeps the largest scale seen across calls.
-            if (GlobalState.ColumnCount == 0)
+            if (GlobalState.ResearchGraphScaleMode == 0)
             {
                 mult = 0;
                 for (int k = 0; k < m_DataArr.Length; k++)
@@ -1543,7 +1543,7 @@ namespace Horoscope
                 if (mult > GlobalState.SqlCache.MaxScale)
                     GlobalState.SqlCache.MaxScale = mult;
             }
-            else if (GlobalState.ColumnCount == 1)
+            else if (GlobalState.ResearchGraphScaleMode == 1)
             {
                 mult = 0;
                 for (int k = 0; k < m_DataArr.Length; k++)
@@ -1559,7 +1559,7 @@ namespace Horoscope
                 if (mult > GlobalState.SqlCache.MaxScale)
                     GlobalState.SqlCache.MaxScale = mult;
             }
-            else if (GlobalState.ColumnCount == 2)
+            else if (GlobalState.ResearchGraphScaleMode == 2)
             {
                 int seriesCount = m_DataArr.Length;
                 mult = 0;
@@ -1636,7 +1636,7 @@ namespace Horoscope
             pgline.SetMinY(0);
             // Any centred or weighted mode can produce negative values, so the axis is made
             // symmetric about zero.
-            if (GlobalState.ColumnCount > 0)
+            if (GlobalState.ResearchGraphScaleMode > 0)
             {
                 pgline.SetMinY(-mult1);
             }

@@ -486,8 +486,8 @@ namespace Horoscope
             // loaded. Labels also appear for types 61, 62 and 83.
             if ((chartType == 65) || (chartType == 00))
             {
-                nhd1 = GlobalState.IsDataLoaded;
-                nhd2 = GlobalState.IsDataLoaded;
+                nhd1 = GlobalState.ShowChartDegrees;
+                nhd2 = GlobalState.ShowChartDegrees;
             }
             else
             {
@@ -497,7 +497,7 @@ namespace Horoscope
 
             if ((chartType == 65) || (chartType == 00) || (chartType == 61) || (chartType == 62) || (chartType == 83))
             {
-                nhd3 = GlobalState.IsBusy;
+                nhd3 = GlobalState.ShowHouseDegrees;
             }
             else
             {

@@ -688,7 +688,7 @@ namespace Horoscope
             bool showLabels = false;
 
             // Planets and aspects are shown only for chart types 0 and 65, and then only when
-            // IsDataLoaded is true.
+            // ShowChartDegrees is true.
             if (chartType != 65 && chartType != 0)
             {
                 showPlanets = false;
@@ -696,11 +696,11 @@ namespace Horoscope
             }
             else
             {
-                showPlanets = GlobalState.IsDataLoaded;
-                showAspects = GlobalState.IsDataLoaded;
+                showPlanets = GlobalState.ShowChartDegrees;
+                showAspects = GlobalState.ShowChartDegrees;
             }
 
-            // Labels are shown for types 0, 65, 61, 62 and 83, following IsBusy. All other types
+            // Labels are shown for types 0, 65, 61, 62 and 83, following ShowHouseDegrees. All other types
             // never show labels.
             if (chartType != 65 && chartType != 0 && chartType != 61 && chartType != 62 && chartType != 83)
             {
@@ -708,7 +708,7 @@ namespace Horoscope
             }
             else
             {
-                showLabels = GlobalState.IsBusy;
+                showLabels = GlobalState.ShowHouseDegrees;
             }
 
             panel = new StackPanel();

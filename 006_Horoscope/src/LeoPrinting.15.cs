@@ -220,10 +220,10 @@ namespace Horoscope
             bool sddb = false; bool ay = false; bool ayv = false;
             // Planets and aspects are shown only for chart types 65 and 0, and then only once data
             // is loaded.
-            if ((chr == 65) || (chr == 0)) { sddb = GlobalState.IsDataLoaded; ay = GlobalState.IsDataLoaded; } else { sddb = false; ay = false; }
+            if ((chr == 65) || (chr == 0)) { sddb = GlobalState.ShowChartDegrees; ay = GlobalState.ShowChartDegrees; } else { sddb = false; ay = false; }
             // For these chart types the shared design tables are emptied before a new LeoChart is
             // created, so no rows from an earlier chart remain.
-            if ((chr == 65) || (chr == 0) || (chr == 61) || (chr == 62) || (chr == 83)) { ayv = GlobalState.IsBusy; GlobalState.ChalitDesignTable.Rows.Clear(); GlobalState.ChartDesignTable.Rows.Clear(); } else { ayv = false; }
+            if ((chr == 65) || (chr == 0) || (chr == 61) || (chr == 62) || (chr == 83)) { ayv = GlobalState.ShowHouseDegrees; GlobalState.ChalitDesignTable.Rows.Clear(); GlobalState.ChartDesignTable.Rows.Clear(); } else { ayv = false; }
 
             sp = new StackPanel();
             img = new Viewbox();

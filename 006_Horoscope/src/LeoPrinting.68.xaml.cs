@@ -362,7 +362,7 @@ namespace Horoscope
             chart.SetOriginX(0d);
             chart.SetOriginY(0d);
             chart.UseAltTheme = true;
-            chart.ShowPlanets = GlobalState.IsDataLoaded;
+            chart.ShowPlanets = GlobalState.ShowChartDegrees;
             chart.SetColorScheme(ColorSchemeName);
             chart.SetChartTitle(FontSchemeName);
             chart.SetVarshPhal(varshPhal);

@@ -326,17 +326,17 @@ namespace Horoscope
                                 // Maps the layout's package code to a print mode through the
                                 // session's enabled codes. If the code is not enabled, printMode
                                 // stays 0 and the whole page is skipped.
-                                for(int j1=0;j1<GlobalState.PlanetCodeSequence.Length;j1++)
+                                for(int j1=0;j1<GlobalState.InstalledPackageTypes.Length;j1++)
                                 {
                                     if(ms_pCode[j1]==tmpDt.Rows[0]["PackageNo"].ToString())
                                     {
-                                        printMode=GlobalState.PlanetCodeSequence[j1];
+                                        printMode=GlobalState.InstalledPackageTypes[j1];
                                         break;
                                     }
                                 }
                                 // When code 1 is enabled and code 6 is not, a "KPS" layout still
                                 // prints, as mode 6.
-                                if(GlobalState.PlanetCodeSequence.Contains((byte)1)&&!GlobalState.PlanetCodeSequence.Contains((byte)6))
+                                if(GlobalState.InstalledPackageTypes.Contains((byte)1)&&!GlobalState.InstalledPackageTypes.Contains((byte)6))
                                 {
                                     if(tmpDt.Rows[0]["PackageNo"].ToString()=="KPS"&&printMode==0)
                                     {
@@ -596,15 +596,15 @@ namespace Horoscope
                                         // first match, so the last enabled code that matches wins.
                                         // gPackageType is set as a side effect for the drawing
                                         // code.
-                                        for(int j1=0;j1<GlobalState.PlanetCodeSequence.Length;j1++)
+                                        for(int j1=0;j1<GlobalState.InstalledPackageTypes.Length;j1++)
                                         {
                                             if(ms_pCode[j1]==tmpDt.Rows[0]["PackageNo"].ToString())
                                             {
-                                                DallaRa.GlobalFunction.gPackageType=GlobalState.PlanetCodeSequence[j1];
-                                                PageSizeCode=GlobalState.PlanetCodeSequence[j1];
+                                                DallaRa.GlobalFunction.gPackageType=GlobalState.InstalledPackageTypes[j1];
+                                                PageSizeCode=GlobalState.InstalledPackageTypes[j1];
                                             }
                                         }
-                                        if (GlobalState.PlanetCodeSequence.Contains((byte)1)&&!GlobalState.PlanetCodeSequence.Contains((byte)6))
+                                        if (GlobalState.InstalledPackageTypes.Contains((byte)1)&&!GlobalState.InstalledPackageTypes.Contains((byte)6))
                                         {
                                             if (tmpDt.Rows[0]["PackageNo"].ToString()=="KPS"&&PageSizeCode==0)
                                             {
@@ -835,11 +835,11 @@ namespace Horoscope
                         printMode=0;
                         PrintStage=System.Convert.ToInt32((tmpDt.Rows[0]["PageHeader"]));
                         EndPage=System.Convert.ToInt32((tmpDt.Rows[0]["PageFooter"]));
-                        for(int j2=0;j2<GlobalState.PlanetCodeSequence.Length;j2++)
+                        for(int j2=0;j2<GlobalState.InstalledPackageTypes.Length;j2++)
                         {
                             if(ms_pCode[j2]==tmpDt.Rows[0]["PackageNo"].ToString())
                             {
-                                printMode=GlobalState.PlanetCodeSequence[j2];
+                                printMode=GlobalState.InstalledPackageTypes[j2];
                                 break;
                             }
                         }
@@ -905,12 +905,12 @@ namespace Horoscope
                             tmpDt=new DataTable();
                             tmpDt=DallaRa.DBModule.GetDataTable(pkgNos,"LeoMaster",true);
                             PageSizeCode=0;
-                            for(int j1=0;j1<GlobalState.PlanetCodeSequence.Length;j1++)
+                            for(int j1=0;j1<GlobalState.InstalledPackageTypes.Length;j1++)
                             {
                                 if(ms_pCode[j1]==tmpDt.Rows[0]["PackageNo"].ToString())
                                 {
-                                    DallaRa.GlobalFunction.gPackageType=GlobalState.PlanetCodeSequence[j1];
-                                    PageSizeCode=GlobalState.PlanetCodeSequence[j1];
+                                    DallaRa.GlobalFunction.gPackageType=GlobalState.InstalledPackageTypes[j1];
+                                    PageSizeCode=GlobalState.InstalledPackageTypes[j1];
                                 }
                             }
                             if (!strValue[i2].Split(new char[] { ',' })[0].ToLower().EndsWith("prediction"))

@@ -915,14 +915,14 @@ namespace Horoscope
 			this.Colon = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Colon"), ref this.LanguageResources)[0];
 			this.Dot = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Dot"), ref this.LanguageResources)[0];
 			string[] array = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPackageNm3"), ref this.LanguageResources);
-			// PackageNames is rebuilt in the order given by GlobalState.PlanetCodeSequence. The
+			// PackageNames is rebuilt in the order given by GlobalState.InstalledPackageTypes. The
 			// codes are 1-based, so a code of 3 takes element 2 of the resource list. A code of 0,
 			// or one larger than the list, throws IndexOutOfRangeException.
-			string[] array2 = new string[GlobalState.PlanetCodeSequence.Length];
-			for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+			string[] array2 = new string[GlobalState.InstalledPackageTypes.Length];
+			for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
 			{
 				// TrimStart with an empty char array removes leading white space only.
-				array2[i] = array[GlobalState.PlanetCodeSequence[i] - 1].TrimStart(new char[0]);
+				array2[i] = array[GlobalState.InstalledPackageTypes[i] - 1].TrimStart(new char[0]);
 			}
 			this.PackageNames = array2;
 		}

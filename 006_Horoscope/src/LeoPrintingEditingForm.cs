@@ -136,14 +136,14 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
             char[] separator = new char[1] { ';' };
             array = text.Split(separator);
             // calcMode stays 0 when no PackageNos entry matches the row's PackageNo. PackageNos
-            // and PlanetCodeSequence are read with the same index, so they must be the same length
+            // and InstalledPackageTypes are read with the same index, so they must be the same length
             // and in matching order.
             calcMode = 0;
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
                 if (PackageNos[i] == dataTable2.Rows[0]["PackageNo"].ToString())
                 {
-                    calcMode = GlobalState.PlanetCodeSequence[i];
+                    calcMode = GlobalState.InstalledPackageTypes[i];
                     break;
                 }
             }

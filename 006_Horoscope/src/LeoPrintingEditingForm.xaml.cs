@@ -214,11 +214,11 @@ namespace Horoscope
             // Package names are reordered by the global planet code sequence. The codes are
             // 1-based, so a code of 3 in position 0 takes the third name.
             string[] packageNames = GlobalState.ExpandTemplateSegments(Resources.GetString("PrnPackageNm3"), ref Resources);
-            string[] temp = new string[GlobalState.PlanetCodeSequence.Length];
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            string[] temp = new string[GlobalState.InstalledPackageTypes.Length];
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
                 // Leading spaces left by the template split are removed.
-                temp[i] = packageNames[GlobalState.PlanetCodeSequence[i] - 1].TrimStart();
+                temp[i] = packageNames[GlobalState.InstalledPackageTypes[i] - 1].TrimStart();
             }
             PackageNos = temp;
             MonthNames = GlobalState.ExpandTemplateSegments(Resources.GetString("DBMonthNm"), ref Resources);

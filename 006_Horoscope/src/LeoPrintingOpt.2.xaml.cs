@@ -282,7 +282,7 @@ namespace Horoscope
 
         /// <summary>
         /// Sets the language code and selects its entry in languageCombo. The loop does not break,
-        /// so if a code appears more than once in PlanetOrderAltCodes the last match wins. If the
+        /// so if a code appears more than once in InstalledLanguageCodes the last match wins. If the
         /// code is not found, entry 0 is selected. isLoading is raised around the selection so
         /// change handlers ignore it.
         /// </summary>
@@ -291,11 +291,11 @@ namespace Horoscope
             languageCode = value;
             isLoading = true;
             int selected = 0;
-            int last = GlobalState.PlanetOrderAltCodes.Length - 1;
+            int last = GlobalState.InstalledLanguageCodes.Length - 1;
             int index = 0;
             while (index <= last)
             {
-                if (GlobalState.PlanetOrderAltCodes[index] == languageCode)
+                if (GlobalState.InstalledLanguageCodes[index] == languageCode)
                     selected = index;
                 index++;
             }
@@ -555,7 +555,7 @@ namespace Horoscope
         {
             string name = ((FrmShow)sender).Name;
             var frmShow = (FrmShow)LogicalTreeHelper.FindLogicalNode(previewGrid, name);
-            GlobalState.DisplayMode = frmShow.lActiveSetNo;
+            GlobalState.ActiveSetNo = frmShow.lActiveSetNo;
         }
 
         /// <summary>
@@ -717,19 +717,19 @@ namespace Horoscope
             chartTypeCombo.ItemsSource = packages;
             isLoading = false;
             // packageType starts from the global package. If that package is not in
-            // PlanetCodeSequence, it falls back to the first code. selected stays at 0 in that
+            // InstalledPackageTypes, it falls back to the first code. selected stays at 0 in that
             // case, so the combo shows the first name.
             packageType = Convert.ToByte(GlobalState.PackageType);
             isLoading = true;
             int selected = 0;
             bool found = false;
-            int last = GlobalState.PlanetCodeSequence.Length - 1;
+            int last = GlobalState.InstalledPackageTypes.Length - 1;
             int index = 0;
             while (index <= last)
             {
                 // The loop stops at the first match. packageNames is indexed in parallel with
-                // PlanetCodeSequence.
-                if (GlobalState.PlanetCodeSequence[index] == packageType)
+                // InstalledPackageTypes.
+                if (GlobalState.InstalledPackageTypes[index] == packageType)
                 {
                     selected = index;
                     found = true;
@@ -740,7 +740,7 @@ namespace Horoscope
             }
 
             if (!found)
-                packageType = GlobalState.PlanetCodeSequence[0];
+                packageType = GlobalState.InstalledPackageTypes[0];
 
             // The selection is taken from packageNames by position, so it only lands on a combo
             // entry when that name appears in the list just bound.
@@ -750,7 +750,7 @@ namespace Horoscope
 
         /// <summary>
         /// Returns the display names for codes that exist in the given table and column with a
-        /// sufficient DisplayFlag. The query's IN list is built from PlanetCodeSequence.
+        /// sufficient DisplayFlag. The query's IN list is built from InstalledPackageTypes.
         /// </summary>
         private string[] QueryDistinctValues(string tableName, string columnName)
         {
@@ -763,18 +763,18 @@ namespace Horoscope
             queryParts[4] = "] where ";
             queryParts[5] = columnName;
             queryParts[6] = " in(";
-            queryParts[7] = string.Join(",", GlobalState.PlanetCodeSequence.Select<byte, string>(ByteToText).ToArray());
+            queryParts[7] = string.Join(",", GlobalState.InstalledPackageTypes.Select<byte, string>(ByteToText).ToArray());
             queryParts[8] = ") and DisplayFlag>=";
             queryParts[9] = GlobalState.MinDisplayFlag;
             DataTable dataTable = DBModule.GetDataTable(string.Concat(queryParts), "LeoMaster", true);
-            // The outer loop runs over PlanetCodeSequence, so the result follows that sequence
+            // The outer loop runs over InstalledPackageTypes, so the result follows that sequence
             // order rather than the database row order, and each code is added at most once.
             // Convert.ToByte throws on a value that is not in the 0–255 range.
-            for (byte codeIndex = 0; codeIndex < GlobalState.PlanetCodeSequence.Length; codeIndex++)
+            for (byte codeIndex = 0; codeIndex < GlobalState.InstalledPackageTypes.Length; codeIndex++)
             {
                 for (int rowIndex = 0; rowIndex < dataTable.Rows.Count; rowIndex++)
                 {
-                    if (GlobalState.PlanetCodeSequence[codeIndex] == Convert.ToByte(dataTable.Rows[rowIndex][columnName].ToString()))
+                    if (GlobalState.InstalledPackageTypes[codeIndex] == Convert.ToByte(dataTable.Rows[rowIndex][columnName].ToString()))
                     {
                         values.Add(packageNames[codeIndex].Trim());
                         break;
@@ -798,11 +798,11 @@ namespace Horoscope
             languageCombo.ItemsSource = null;
             languageCombo.ItemsSource = languageNames;
             var selected = 0;
-            var last = GlobalState.PlanetOrderAltCodes.Length - 1;
+            var last = GlobalState.InstalledLanguageCodes.Length - 1;
             var index = 0;
             while (index <= last)
             {
-                if (GlobalState.PlanetOrderAltCodes[index] == GlobalState.LanguageIndex)
+                if (GlobalState.InstalledLanguageCodes[index] == GlobalState.LanguageIndex)
                     selected = index;
 
                 index++;

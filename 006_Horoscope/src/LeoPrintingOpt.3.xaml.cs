@@ -87,8 +87,8 @@ namespace Horoscope
             this.anip.IsEnabled = false;
             this.aniq.IsEnabled = false;
             // The page range controls are enabled only when package code 6 is present in
-            // PlanetCodeSequence. The range offers 0 to 249 and starts at 0.
-            if (GlobalState.PlanetCodeSequence.Contains((byte)6))
+            // InstalledPackageTypes. The range offers 0 to 249 and starts at 0.
+            if (GlobalState.InstalledPackageTypes.Contains((byte)6))
             {
                 this.anip.IsEnabled = true;
                 this.aniq.IsEnabled = true;
@@ -129,13 +129,13 @@ namespace Horoscope
         {
             if (updatingControls) { return; }
 
-            // andj and PlanetCodeSequence are parallel by index. If no name matches the selection,
+            // andj and InstalledPackageTypes are parallel by index. If no name matches the selection,
             // andd keeps its previous package code.
-            for (byte index = 0; index < GlobalState.PlanetCodeSequence.Length; index++)
+            for (byte index = 0; index < GlobalState.InstalledPackageTypes.Length; index++)
             {
                 if (packageTypeNames[index].Trim() == this.chartTypeCombo.SelectedItem.ToString())
                 {
-                    andd = GlobalState.PlanetCodeSequence[index];
+                    andd = GlobalState.InstalledPackageTypes[index];
                     break;
                 }
             }

@@ -269,7 +269,7 @@ namespace Horoscope
                 // Planet code 4 in the sequence means horary question data is needed. It is loaded
                 // only once (while horaryPlanetCodes is null), but the question text is reloaded each time for
                 // the current language.
-                if (GlobalState.PlanetCodeSequence.Contains(Convert.ToByte(4)))
+                if (GlobalState.InstalledPackageTypes.Contains(Convert.ToByte(4)))
                 {
                     if (horaryPlanetCodes == null)
                     {
@@ -294,13 +294,13 @@ namespace Horoscope
                 GlobalState.CurrentOptions.Line03 = "All";
                 GlobalState.CurrentOptions.Line05 = anim.SelectedItem.ToString();
                 GlobalState.CurrentOptions.Line06 = anib.Text;
-                GlobalState.CurrentOptions.Line07 = GlobalState.IntToLanguageName(GlobalState.PlanetOrderAltCodes[anid.SelectedIndex]);
+                GlobalState.CurrentOptions.Line07 = GlobalState.IntToLanguageName(GlobalState.InstalledLanguageCodes[anid.SelectedIndex]);
                 GlobalState.CurrentOptions.Line08 = "Admin";
                 string ix = "";
                 string iy = "";
                 GlobalState.CurrentOptions.Line04 = "";
                 // Horary details are recorded only when a Q1 package is chosen.
-                if (GlobalState.PlanetCodeSequence.Contains(Convert.ToByte(4)) && anib.Text.Contains("Q1"))
+                if (GlobalState.InstalledPackageTypes.Contains(Convert.ToByte(4)) && anib.Text.Contains("Q1"))
                 {
                     for (int i3 = 0; i3 < horaryPlanetCodes.Length; i3++)
                     {
@@ -469,7 +469,7 @@ namespace Horoscope
         }
         public void LoadQuestionData()
         {
-            byte languageCode = GlobalState.PlanetOrderAltCodes[anid.SelectedIndex];
+            byte languageCode = GlobalState.InstalledLanguageCodes[anid.SelectedIndex];
             ArrayList categories = new ArrayList();
             // Defaults to the first category and question 1. Empty category or question results
             // make the [0] indexers throw.

@@ -383,10 +383,10 @@ namespace Horoscope
             string selected = astroComboBox13.SelectedItem.ToString();
             if (selected == "False")
             {
-                GlobalState.IsDataLoaded = false;
+                GlobalState.ShowChartDegrees = false;
                 return;
             }
-            GlobalState.IsDataLoaded = true;
+            GlobalState.ShowChartDegrees = true;
         }
 
         private void OnDashaDateChanged(object sender, SelectionChangedEventArgs e)

@@ -439,9 +439,9 @@ namespace Horoscope
                     ApplyAshtakVargaMode(Convert.ToByte(dt.Rows[0]["Ashtakvarga"]));
 
                 if (Convert.ToInt32(dt.Rows[0]["ChartDeg"]) != 100)
-                    GlobalState.IsDataLoaded = Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["ChartDeg"]));
+                    GlobalState.ShowChartDegrees = Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["ChartDeg"]));
                 if (Convert.ToInt32(dt.Rows[0]["HouseDeg"]) != 100)
-                    GlobalState.IsBusy = Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["HouseDeg"]));
+                    GlobalState.ShowHouseDegrees = Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["HouseDeg"]));
                 // The same fallback pattern applies here: anho takes either the preset's
                 // PrinterType or the last value held in duplexMode.
                 if (Convert.ToInt32(dt.Rows[0]["PrinterType"]) != 100)
@@ -494,9 +494,9 @@ namespace Horoscope
             int iLanguage = 0;
             // iLanguage becomes the last position whose code equals LanguageIndex. If there is no
             // match, it stays 0, the first entry.
-            for (int i = 0; i < GlobalState.PlanetOrderAltCodes.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledLanguageCodes.Length; i++)
             {
-                if (GlobalState.PlanetOrderAltCodes[i] == GlobalState.LanguageIndex)
+                if (GlobalState.InstalledLanguageCodes[i] == GlobalState.LanguageIndex)
                     iLanguage = i;
             }
 
@@ -560,7 +560,7 @@ namespace Horoscope
                 this.optionsComboBox8.SelectedIndex = 1;
             //---Chart Degrees
 
-            if (!GlobalState.IsDataLoaded)
+            if (!GlobalState.ShowChartDegrees)
                 astroComboBox13.SelectedIndex = 0;
             else
                 astroComboBox13.SelectedIndex = 1;
@@ -568,7 +568,7 @@ namespace Horoscope
 
             //---House Degrees
 
-            if (!GlobalState.IsBusy)
+            if (!GlobalState.ShowHouseDegrees)
                 anle.SelectedIndex = 0;
             else
                 anle.SelectedIndex = 1;

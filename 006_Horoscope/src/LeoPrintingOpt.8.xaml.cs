@@ -152,9 +152,9 @@ namespace Horoscope
             {
                 return;
             }
-            // The combo position is mapped through PlanetOrderAltCodes, so the stored language
+            // The combo position is mapped through InstalledLanguageCodes, so the stored language
             // value is a code, not the list index.
-            GlobalState.LanguageIndex = GlobalState.PlanetOrderAltCodes[cmbOptLanguage.SelectedIndex];
+            GlobalState.LanguageIndex = GlobalState.InstalledLanguageCodes[cmbOptLanguage.SelectedIndex];
             SaveOption("Language", (object)GlobalState.LanguageIndex, (object)GlobalState.LanguageIndex);
             // Font choices depend on the language, so the list is reloaded after every language
             // change.
@@ -324,10 +324,10 @@ namespace Horoscope
             // with different case, sets busy to true.
             if (ss == "False")
             {
-                GlobalState.IsBusy = false;
+                GlobalState.ShowHouseDegrees = false;
                 return;
             }
-            GlobalState.IsBusy = true;
+            GlobalState.ShowHouseDegrees = true;
         }
 
         private void txtOptPath_TextChanged(object sender, TextChangedEventArgs e)

@@ -63,7 +63,7 @@ namespace Horoscope
         string[] StrChartStyle, StrMatch, StrRahu, StrVarshphalMethod, StrCombust, StrAshtottari, StrCalander, StrPlanetOrder, StrRasiOrder, StrHouseAsPer, StrAyanamsaForKPAyan, MultipleAyanamsaForKPAyan;
         /// <summary>
         /// StrSide is indexed by printer type 0 or 1, StrPrintPage by paper side, and ArrCulture in
-        /// parallel with GlobalState.PlanetOrderCodes.
+        /// parallel with GlobalState.InstalledLanguageNameIndexes.
         /// </summary>
         string[] StrPrintPage, StrSide, ArrCulture;
         /// <summary>
@@ -215,15 +215,15 @@ namespace Horoscope
             string[] strLanguage = GlobalState.ExpandTemplateSegments(rm.GetString("LanguageStr"), ref rm);
            
 
-            // ArrCulture[i] is the language name for PlanetOrderCodes[i]; each code is used as an
+            // ArrCulture[i] is the language name for InstalledLanguageNameIndexes[i]; each code is used as an
             // index into the language strings. LoadPrintingStyle and BtnLanguage_Click index
-            // ArrCulture with positions found in PlanetOrderAltCodes, so the two code arrays must
+            // ArrCulture with positions found in InstalledLanguageCodes, so the two code arrays must
             // keep the same length and order.
-            ArrCulture = new string[GlobalState.PlanetOrderCodes.Length];
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            ArrCulture = new string[GlobalState.InstalledLanguageNameIndexes.Length];
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
                 // TrimStart removes leading spaces left by segment splitting.
-                ArrCulture[i] = strLanguage[(int)GlobalState.PlanetOrderCodes[i]].TrimStart();                 
+                ArrCulture[i] = strLanguage[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();                 
             }
 
             string[] strPrintingStyleForm = GlobalState.ExpandTemplateSegments(rm.GetString("GlobalPrintingStr"), ref rm);
@@ -696,9 +696,9 @@ namespace Horoscope
 
             // Finds the ArrCulture position for the current language. The last match wins, and if
             // nothing matches, WhichLanguage keeps its previous value (0 on first load).
-            for (int p = 0; p < GlobalState.PlanetOrderAltCodes.Length; p++)
+            for (int p = 0; p < GlobalState.InstalledLanguageCodes.Length; p++)
             {
-                if (GlobalState.PlanetOrderAltCodes[p] == GlobalState.LanguageIndex)
+                if (GlobalState.InstalledLanguageCodes[p] == GlobalState.LanguageIndex)
                 {
                     WhichLanguage = p;
                 }
@@ -1462,9 +1462,9 @@ namespace Horoscope
                     mChartDegForPrintYN = 2;
                     mChartDegYN = 1;
                 }
-                else if (Convert.ToBoolean(dtPrintingOpt.Rows[0]["ChartDeg"]) == GlobalState.IsDataLoaded)
+                else if (Convert.ToBoolean(dtPrintingOpt.Rows[0]["ChartDeg"]) == GlobalState.ShowChartDegrees)
                 {
-                    ChartDegButton.Content = GlobalState.IsDataLoaded ? "True" : "False";
+                    ChartDegButton.Content = GlobalState.ShowChartDegrees ? "True" : "False";
                     ChartDegButton.Background = new SolidColorBrush(Colors.Green);
                     ChartDBColor = 0;
                     mChartDegForPrintYN = 1;
@@ -1472,7 +1472,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    ChartDegButton.Content = GlobalState.IsDataLoaded ? "True" : "False";
+                    ChartDegButton.Content = GlobalState.ShowChartDegrees ? "True" : "False";
                     ChartDegButton.Background = new SolidColorBrush(Colors.Red);
                     ChartDBColor = 0;
                     mChartDegForPrintYN = 2;
@@ -1499,9 +1499,9 @@ namespace Horoscope
                     mHouseDegForPrintYN = 2;
                     mHouseDegYN = 1;
                 }
-                else if (Convert.ToBoolean(dtPrintingOpt.Rows[0]["HouseDeg"]) == GlobalState.IsBusy)
+                else if (Convert.ToBoolean(dtPrintingOpt.Rows[0]["HouseDeg"]) == GlobalState.ShowHouseDegrees)
                 {
-                    HouseDegButton.Content = GlobalState.IsBusy ? "True" : "False";
+                    HouseDegButton.Content = GlobalState.ShowHouseDegrees ? "True" : "False";
                     HouseDegButton.Background = new SolidColorBrush(Colors.Green);
                     MoveHouseDBColor = 0;
                     mHouseDegForPrintYN = 1;
@@ -1509,7 +1509,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    HouseDegButton.Content = GlobalState.IsBusy ? "True" : "False";
+                    HouseDegButton.Content = GlobalState.ShowHouseDegrees ? "True" : "False";
                     HouseDegButton.Background = new SolidColorBrush(Colors.Red);
                     MoveHouseDBColor = 0;
                     mHouseDegForPrintYN = 2;
@@ -1680,9 +1680,9 @@ namespace Horoscope
             if (mLanguageCodeYN == 0)
             {
                 //Save Printing Options
-                for (int z = 0; z < GlobalState.PlanetOrderAltCodes.Length; z++)
+                for (int z = 0; z < GlobalState.InstalledLanguageCodes.Length; z++)
                 {
-                    if (GlobalState.PlanetOrderAltCodes[z] == Convert.ToByte(dtPrintingOpt.Rows[0]["LanguageCode"]))
+                    if (GlobalState.InstalledLanguageCodes[z] == Convert.ToByte(dtPrintingOpt.Rows[0]["LanguageCode"]))
                     {
                         LanguageButton.Content = ArrCulture[z];
                         LanguageButton.Background = new SolidColorBrush(Colors.Green);
@@ -2688,7 +2688,7 @@ namespace Horoscope
             else
             {
                 //Print Options
-                ChartDegButton.Content = GlobalState.IsDataLoaded == true ? "True" : "False";
+                ChartDegButton.Content = GlobalState.ShowChartDegrees == true ? "True" : "False";
                 ChartDegButton.Background = new SolidColorBrush(Colors.Red);
             }
         }
@@ -2732,7 +2732,7 @@ namespace Horoscope
             else
             {
                 //Print Options
-                HouseDegButton.Content = GlobalState.IsBusy == true ? "True" : "False";
+                HouseDegButton.Content = GlobalState.ShowHouseDegrees == true ? "True" : "False";
                 HouseDegButton.Background = new SolidColorBrush(Colors.Red);
             }
         }
@@ -3044,7 +3044,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    dr["ChartDeg"] = GlobalState.IsDataLoaded == true ? 1 : 0;
+                    dr["ChartDeg"] = GlobalState.ShowChartDegrees == true ? 1 : 0;
                 }
 
                 //HouseDeg
@@ -3058,7 +3058,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    dr["HouseDeg"] = GlobalState.IsBusy == true ? 1 : 0;
+                    dr["HouseDeg"] = GlobalState.ShowHouseDegrees == true ? 1 : 0;
                 }
 
                 dr["DisplayFlag"] = GlobalState.MinDisplayFlag;

@@ -155,7 +155,7 @@ namespace Horoscope
             {
                if (PackageNames[packageIndex] == row["PackageNo"].ToString())
                {
-                  printMode = GlobalState.PlanetCodeSequence[packageIndex];
+                  printMode = GlobalState.InstalledPackageTypes[packageIndex];
                }
             }
             // Print mode 9 stops the whole render, not just this page: it does so when the control

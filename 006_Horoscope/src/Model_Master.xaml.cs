@@ -150,14 +150,14 @@ namespace Horoscope
         {
             try
             {
-                for (byte i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+                for (byte i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
                 {
                     // Package names in PackageStr are matched by position against
-                    // PlanetCodeSequence, so both arrays must share one order. If no name matches,
+                    // InstalledPackageTypes, so both arrays must share one order. If no name matches,
                     // ExchPackage keeps its previous value, which starts at 0x01.
                     if (PackageStr[i].Trim() == packageCombo.SelectedItem.ToString())
                     {
-                        ExchPackage = GlobalState.PlanetCodeSequence[i];
+                        ExchPackage = GlobalState.InstalledPackageTypes[i];
                         break;
                     }
                 }
@@ -224,19 +224,19 @@ namespace Horoscope
             System.Collections.ArrayList tmpPackage = new System.Collections.ArrayList();
             try
             {
-                // The IN list is built from PlanetCodeSequence, so only packages in that sequence
+                // The IN list is built from InstalledPackageTypes, so only packages in that sequence
                 // can be returned.
                 string SQLStr = "Select distinct " + Col + " from [" + tblName + "] where " + Col +
-                    " in(" + string.Join(",", GlobalState.PlanetCodeSequence.Select(p => p.ToString()).ToArray()) + ")";
+                    " in(" + string.Join(",", GlobalState.InstalledPackageTypes.Select(p => p.ToString()).ToArray()) + ")";
                 DataTable dtTmp = DallaRa.DBModule.GetDataTable(SQLStr, "LeoMaster", true);
-                // The outer loop runs over PlanetCodeSequence, so the combo follows the sequence
+                // The outer loop runs over InstalledPackageTypes, so the combo follows the sequence
                 // order, not the order the rows come back in. Line 321 copies the index into the
                 // editor's selector and so relies on both lists sharing this order.
-                for (byte i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+                for (byte i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
                 {
                     for (int row = 0; row < dtTmp.Rows.Count; row++)
                     {
-                        if (GlobalState.PlanetCodeSequence[i] == Convert.ToByte(dtTmp.Rows[row][Col].ToString()))
+                        if (GlobalState.InstalledPackageTypes[i] == Convert.ToByte(dtTmp.Rows[row][Col].ToString()))
                         {
                             tmpPackage.Add(PackageStr[i].Trim());
                             break;
@@ -260,17 +260,17 @@ namespace Horoscope
             try
             {
                 PackageNames = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPackageNm3"), ref rm);
-                string[] tmpValues = new string[GlobalState.PlanetCodeSequence.Length];
-                for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+                string[] tmpValues = new string[GlobalState.InstalledPackageTypes.Length];
+                for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
                 {
                     // Template segments are indexed by package code minus one. For example, code 3
                     // reads PackageNames[2]. A code of 0 would give index -1.
-                    tmpValues[i] = PackageNames[GlobalState.PlanetCodeSequence[i] - 1].TrimStart();
+                    tmpValues[i] = PackageNames[GlobalState.InstalledPackageTypes[i] - 1].TrimStart();
                 }
                 PackageValues = tmpValues;
-                for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+                for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
                 {
-                    if (GlobalState.PlanetCodeSequence[i] == PackageNo)
+                    if (GlobalState.InstalledPackageTypes[i] == PackageNo)
                     {
                         tmpStr = PackageValues[i];
                         break;

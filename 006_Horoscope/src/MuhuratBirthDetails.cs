@@ -305,8 +305,8 @@ namespace Horoscope {
             cSet.Zone.StrToLatLongType(cnm[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort();
             // PlanetIconSize is used here as the index of the zone's direction label, not as an
             // icon size. Latitude and longitude use PageMarginUnit and ChartRotation the same way.
-            GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
-            zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+            GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
+            zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
             cSet.CountryTimeCorr = cnm[1];
         }
         /// <summary>
@@ -345,7 +345,7 @@ namespace Horoscope {
             generateButton.FontFamily = fonts.TextFamily21; generateButton.FontSize = fonts.TextSize21; placeFinderButton.FontFamily = fonts.TextFamily21; placeFinderButton.FontSize = fonts.TextSize21; cancelButton.FontFamily = fonts.TextFamily21; cancelButton.FontSize = fonts.TextSize21; printButton.FontFamily = fonts.TextFamily21; printButton.FontSize = fonts.TextSize21; primaryInfoBox.FontFamily = fonts.TextFamily21; primaryInfoBox.FontSize = fonts.TextSize21; primaryMuhuratCombo.FontFamily = fonts.TextFamily21; primaryMuhuratCombo.FontSize = fonts.TextSize21; secondaryInfoBox.FontFamily = fonts.TextFamily21; secondaryInfoBox.FontSize = fonts.TextSize21; secondaryMuhuratCombo.FontFamily = fonts.TextFamily21; secondaryMuhuratCombo.FontSize = fonts.TextSize21;
             // ------------------Text-------------
             dateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Date"), ref resMan)[0]; timeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Time"), ref resMan)[0]; cityButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("City"), ref resMan)[0]; countryButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Country"), ref resMan)[0]; stateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("State"), ref resMan)[0]; districtButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("District"), ref resMan)[0]; timeCorrButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("TimeCorrection"), ref resMan)[0]; zoneButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Zone"), ref resMan)[0]; latitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Latitude"), ref resMan)[0]; longitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Longitude"), ref resMan)[0];
-            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize]; generateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("GlobalHeaders"), ref resMan)[8]; placeFinderButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("PlaceFinder"), ref resMan)[0]; cancelButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Cancel"), ref resMan)[0]; printButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("GlobalPrintingStr"), ref resMan)[10];
+            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection]; generateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("GlobalHeaders"), ref resMan)[8]; placeFinderButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("PlaceFinder"), ref resMan)[0]; cancelButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Cancel"), ref resMan)[0]; printButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("GlobalPrintingStr"), ref resMan)[10];
         }
         /// <summary>
         /// Localizes the captions and direction labels
@@ -356,10 +356,10 @@ namespace Horoscope {
             // The three direction indexes are recomputed from cSet before the labels below are
             // looked up. Otherwise the labels could show a direction left over from another
             // screen.
-            GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction); GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction); GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); stateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("State"), ref resMan)[0]; districtButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("District"), ref resMan)[0]; timeCorrButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("TimeCorrection"), ref resMan)[0]; zoneButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Zone"), ref resMan)[0]; latitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Latitude"), ref resMan)[0]; longitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Longitude"), ref resMan)[0];
+            GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction); GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction); GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); stateButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("State"), ref resMan)[0]; districtButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("District"), ref resMan)[0]; timeCorrButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("TimeCorrection"), ref resMan)[0]; zoneButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Zone"), ref resMan)[0]; latitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Latitude"), ref resMan)[0]; longitudeButton.Content = GlobalState.ExpandTemplateSegments(resMan.GetString("Longitude"), ref resMan)[0];
             // The time correction is worked out again because it depends on the start date and the
             // place, not on the language alone.
-            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize]; UpdateTimeCorrection();
+            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection]; UpdateTimeCorrection();
         }
         /// <summary>
         /// Loads the localized astrological names
@@ -500,11 +500,11 @@ namespace Horoscope {
         // than 'W' is taken as east.
         if (coord.Direction != 'S') { coord.Direction = 'N'; }
         this.latitudeBox.Text = coord.LatLongToStrShort();
-        GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
+        GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
         coord.StrToLatLongType(sLong);
         if (coord.Direction != 'W') { coord.Direction = 'E'; }
         this.longitudeBox.Text = coord.LatLongToStrShort();
-        GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
+        GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
         // State and district are cleared first, so a place with no state does not keep the
         // previous one.
         stateBox.Text = ""; districtBox.Text = "";
@@ -542,7 +542,7 @@ namespace Horoscope {
                 coord.StrToLatLongType(tcen[0]);
                 if (coord.Direction != 'W') { coord.Direction = 'E'; }
                 this.zoneBox.Text = coord.LatLongToStrShort();
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(coord.Direction);
                 cSet.StateTimeCorr = tcen[1]; //state Tcorr
             }
         }
@@ -553,7 +553,7 @@ namespace Horoscope {
             this.stateLoading = false;
         }
         //-----end state loading ------
-        cSet.Zone.StrToLatLongType(zoneBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PlanetIconSize));
+        cSet.Zone.StrToLatLongType(zoneBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ZoneDirection));
         // tCorenm must hold at least one character. Convert.ToChar throws on an empty string.
         this.tcorCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(tCorenm));
         prevTimeCorrValue = DallaRa.GlobalFunction.GetTCorValFromIndex(tcorCombo.SelectedIndex);
@@ -628,7 +628,7 @@ namespace Horoscope {
                     // The zone label is looked up before PlanetIconSize is recomputed, so at this
                     // point it reflects the previous direction. Lines 680–681 set it again from
                     // the new zone.
-                    cSet.Zone.StrToLatLongType(ctt1.Split('#')[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort(); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize]; GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
+                    cSet.Zone.StrToLatLongType(ctt1.Split('#')[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort(); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection]; GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
                     cSet.StateTimeCorr = ctt1.Split('#')[1];
                 }
                 else
@@ -658,10 +658,10 @@ namespace Horoscope {
             cSet.Latitude.StrToLatLongType(cm[2]); cSet.Longitude.StrToLatLongType(cm[3]);
             latitudeBox.Text = cSet.Latitude.LatLongToStrShort(); longitudeBox.Text = cSet.Longitude.LatLongToStrShort();
             zoneBox.Text = cSet.Zone.LatLongToStrShort();
-            GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
-            GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
-            GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
-            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+            GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
+            GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
+            GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
+            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
             // A city's own time correction id comes first in UpdateTimeCorrection, ahead of the
             // state and country ones.
             cSet.CityTimeCorr = cm[4];// (Direct from City List) TimeCorrection Identifier
@@ -687,7 +687,7 @@ namespace Horoscope {
             if (updatedCoord.Length > 0)
             {
                 cSet.Zone.StrToLatLongType(updatedCoord);
-                zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+                zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
             }
             cSet.TCorString = actIndn;
             SelectTimeCorrection(actIndn);
@@ -806,10 +806,10 @@ namespace Horoscope {
                 cSet.Longitude.StrToLatLongType(R[3]);
                 this.latitudeBox.Text = cSet.Latitude.LatLongToStrShort();
                 this.longitudeBox.Text = cSet.Longitude.LatLongToStrShort();
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
-                this.latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit];
-                this.longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation];
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
+                this.latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection];
+                this.longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection];
                 cSet.CityTimeCorr = R[4];// (Direct from City List) TimeCorrection Identifier
             }
         }
@@ -940,7 +940,7 @@ namespace Horoscope {
                 // State data is "zone#timeCorrectionId". A string without '#' throws on the [1]
                 // access below.
                 string strst = stateDb.GetStateData(stateCombo.SelectedIndex);
-                cSet.Zone.StrToLatLongType(strst.Split('#')[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+                cSet.Zone.StrToLatLongType(strst.Split('#')[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
                 cSet.StateTimeCorr = strst.Split('#')[1];
                 LoadStateCities();
         }
@@ -972,18 +972,18 @@ namespace Horoscope {
         {
             // Latitude labels use indexes 0 and 1. Longitude and zone use 2 and 3 of the same
             // DirectionLabels list.
-            if (GlobalState.PageMarginUnit == 0) { GlobalState.PageMarginUnit = 1; } else GlobalState.PageMarginUnit = 0;
-            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit].ToString();
+            if (GlobalState.LatitudeDirection == 0) { GlobalState.LatitudeDirection = 1; } else GlobalState.LatitudeDirection = 0;
+            latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection].ToString();
         }
         private void OnLongitudeDirClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (GlobalState.ChartRotation == 2) { GlobalState.ChartRotation = 3; } else GlobalState.ChartRotation = 2;
-            longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation];
+            if (GlobalState.LongitudeDirection == 2) { GlobalState.LongitudeDirection = 3; } else GlobalState.LongitudeDirection = 2;
+            longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection];
         }
         private void OnZoneDirClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (GlobalState.PlanetIconSize == 2) { GlobalState.PlanetIconSize = 3; } else GlobalState.PlanetIconSize = 2;
-            zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+            if (GlobalState.ZoneDirection == 2) { GlobalState.ZoneDirection = 3; } else GlobalState.ZoneDirection = 2;
+            zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
         }
         /// <summary>
         /// Function to show(load) the Categories in Muhurat Window 
@@ -1094,7 +1094,7 @@ namespace Horoscope {
                 // letter's list.
                 cityCombo.DataContext = null; cityVar.gCode = ""; cityBox.Text = cSet.City;
                 cityLoading = false;
-            latitudeBox.Text = cSet.Latitude.LatLongToStrShort(); longitudeBox.Text = cSet.Longitude.LatLongToStrShort(); zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction); GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction); GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); tcorCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(cSet.TCorString)); latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+            latitudeBox.Text = cSet.Latitude.LatLongToStrShort(); longitudeBox.Text = cSet.Longitude.LatLongToStrShort(); zoneBox.Text = cSet.Zone.LatLongToStrShort(); GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction); GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction); GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction); tcorCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(cSet.TCorString)); latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection]; longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection]; zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
             // for land mark
             prevCity = cSet.City; prevCountry = cSet.Country; prevCountryCode = cSet.CountryCode; prevDistrict = cSet.District; prevState = cSet.State; prevStateCode = cSet.StateCode; prevTimeCorrCode = cSet.TCorString;
         }
@@ -1107,9 +1107,9 @@ namespace Horoscope {
             cSet.TOB.StrToTmType(txtHH.Text + ":" + txtmm.Text + ":" + txtSS.Text);cSet.Country = countryCombo.Text; cSet.City = cityBox.Text; cSet.State = stateBox.Text; cSet.District = districtBox.Text;
             // Direction letters come from the label indexes toggled on screen, not from the text
             // boxes.
-            cSet.Longitude.StrToLatLongType(longitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ChartRotation));
-            cSet.Latitude.StrToLatLongType(latitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PageMarginUnit));
-            cSet.Zone.StrToLatLongType(zoneBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.PlanetIconSize));
+            cSet.Longitude.StrToLatLongType(longitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LongitudeDirection));
+            cSet.Latitude.StrToLatLongType(latitudeBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.LatitudeDirection));
+            cSet.Zone.StrToLatLongType(zoneBox.Text + ":" + DallaRa.GlobalFunction.DirectionLbl(GlobalState.ZoneDirection));
             // The boxes hold names only, so the codes come from the last selection.
             cSet.CountryCode = prevCountryCode;
             cSet.StateCode = prevStateCode;
@@ -1878,8 +1878,8 @@ namespace Horoscope {
             // result stops the save.
             if (IsValueOutOfBounds(1)||IsValueOutOfBounds(2)||IsValueOutOfBounds(3))
                 return;
-            string latVal = latitudeBox.Text+ directionSuffixes[GlobalState.PageMarginUnit].ToString();
-            string longVal = longitudeBox.Text + directionSuffixes[GlobalState.ChartRotation].ToString();
+            string latVal = latitudeBox.Text+ directionSuffixes[GlobalState.LatitudeDirection].ToString();
+            string longVal = longitudeBox.Text + directionSuffixes[GlobalState.LongitudeDirection].ToString();
             MessageBoxResult sure = MessageBox.Show("You want to add this City?", "City Dialog", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
             if (sure == MessageBoxResult.Yes)
             {
@@ -2380,12 +2380,12 @@ namespace Horoscope {
                 this.latitudeBox.Text = cSet.Latitude.LatLongToStrShort();
                 this.longitudeBox.Text = cSet.Longitude.LatLongToStrShort();
                 this.zoneBox.Text = cSet.Zone.LatLongToStrShort();
-                GlobalState.PageMarginUnit = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
-                GlobalState.ChartRotation = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
-                GlobalState.PlanetIconSize = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
-                this.latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PageMarginUnit];
-                this.longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ChartRotation];
-                this.zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.PlanetIconSize];
+                GlobalState.LatitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Latitude.Direction);
+                GlobalState.LongitudeDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Longitude.Direction);
+                GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
+                this.latitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LatitudeDirection];
+                this.longitudeDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.LongitudeDirection];
+                this.zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
                 cSet.CityTimeCorr = R[4];// (City From TextBox) TimeCorrection Identifier
                 // The details are read before the time correction, and the result is copied to the
                 // second city of the set.
@@ -2471,7 +2471,7 @@ namespace Horoscope {
         private void OnRestoreLocationClick(object sender, RoutedEventArgs e) {
             // The default place is restored to the boxes only. The city and state time correction
             // ids are cleared, so the country one applies until a city is picked again.
-            countryLoading = true; countryCombo.Text = GlobalState.CountryName; countryLoading = false; cSet.Country = GlobalState.CountryName; cSet.CountryCode = GlobalState.CountryCode; prevCountryCode = GlobalState.CountryCode; UpdateCountryZone(); cityLoading = true; cityCombo.ItemsSource = null; cityVar.gCode = ""; cityBox.Text = GlobalState.CityName; cityLoading = false; districtBox.Text = GlobalState.DistrictName; stateBox.Text = GlobalState.StateName; prevStateCode = GlobalState.StateCode; latitudeBox.Text = GlobalState.BirthLatitude.LatLongToStrShort(); GlobalState.ChartRotation = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction); GlobalState.PageMarginUnit = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction); GlobalState.PlanetIconSize = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction); cSet.CityTimeCorr = ""; cSet.StateTimeCorr = ""; longitudeBox.Text = GlobalState.BirthLongitude.LatLongToStrShort(); zoneBox.Text = GlobalState.BirthZone.LatLongToStrShort(); prevTimeCorrCode = GlobalState.TCorDescription;
+            countryLoading = true; countryCombo.Text = GlobalState.CountryName; countryLoading = false; cSet.Country = GlobalState.CountryName; cSet.CountryCode = GlobalState.CountryCode; prevCountryCode = GlobalState.CountryCode; UpdateCountryZone(); cityLoading = true; cityCombo.ItemsSource = null; cityVar.gCode = ""; cityBox.Text = GlobalState.CityName; cityLoading = false; districtBox.Text = GlobalState.DistrictName; stateBox.Text = GlobalState.StateName; prevStateCode = GlobalState.StateCode; latitudeBox.Text = GlobalState.BirthLatitude.LatLongToStrShort(); GlobalState.LongitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLongitude.Direction); GlobalState.LatitudeDirection = GlobalState.DirectionCharToByte(GlobalState.BirthLatitude.Direction); GlobalState.ZoneDirection = GlobalState.DirectionCharToByte(GlobalState.BirthZone.Direction); cSet.CityTimeCorr = ""; cSet.StateTimeCorr = ""; longitudeBox.Text = GlobalState.BirthLongitude.LatLongToStrShort(); zoneBox.Text = GlobalState.BirthZone.LatLongToStrShort(); prevTimeCorrCode = GlobalState.TCorDescription;
         }
         /// <summary>
         /// Opens the place finder

@@ -201,7 +201,7 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
 		{
 			MenuItem obj = new MenuItem();
 			obj.Header = categoryNames[i];
-			obj.Tag = GlobalState.PlanetOrderAltCodes[i];
+			obj.Tag = GlobalState.InstalledLanguageCodes[i];
 			obj.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
 			obj.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 			obj.Click += delegate(object sender, RoutedEventArgs e)

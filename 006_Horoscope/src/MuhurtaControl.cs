@@ -420,24 +420,24 @@ namespace Horoscope
         public void LoadStringTables()
         {
             String[] lcDBPackTypeNm = GlobalState.ExpandTemplateSegments(resources.GetString("DBPackageTypeNm"), ref resources);
-            packageTypeNames = new String[GlobalState.PlanetCodeSequence.Length];
-            packageTypeNames3 = new String[GlobalState.PlanetCodeSequence.Length];
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            packageTypeNames = new String[GlobalState.InstalledPackageTypes.Length];
+            packageTypeNames3 = new String[GlobalState.InstalledPackageTypes.Length];
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
-                // PlanetCodeSequence holds 1-based codes, so each code is shifted down by one to
+                // InstalledPackageTypes holds 1-based codes, so each code is shifted down by one to
                 // index the resource list. A code of 1 reads entry 0.
-                packageTypeNames[i] = lcDBPackTypeNm[GlobalState.PlanetCodeSequence[i] - 1].TrimStart(new Char[] { });
-                packageTypeNames3[i] = GlobalState.ExpandTemplateSegments (resources.GetString("DBPackageTypeNm3"), ref resources)[GlobalState.PlanetCodeSequence[i] - 1].TrimStart(new Char[] { });
+                packageTypeNames[i] = lcDBPackTypeNm[GlobalState.InstalledPackageTypes[i] - 1].TrimStart(new Char[] { });
+                packageTypeNames3[i] = GlobalState.ExpandTemplateSegments (resources.GetString("DBPackageTypeNm3"), ref resources)[GlobalState.InstalledPackageTypes[i] - 1].TrimStart(new Char[] { });
             }
             String[] lcDBLanguageNms = GlobalState.ExpandTemplateSegments(resources.GetString("LanguageStr"), ref resources);
-            categoryNames = new String[GlobalState.PlanetOrderCodes.Length];
-            languageNames3 = new String[GlobalState.PlanetOrderCodes.Length];
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            categoryNames = new String[GlobalState.InstalledLanguageNameIndexes.Length];
+            languageNames3 = new String[GlobalState.InstalledLanguageNameIndexes.Length];
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
-                // PlanetOrderCodes is used directly as a 0-based index into the language names,
+                // InstalledLanguageNameIndexes is used directly as a 0-based index into the language names,
                 // with no shift.
-                categoryNames[i] = lcDBLanguageNms[(int)GlobalState.PlanetOrderCodes[i]].TrimStart(new Char[] { });
-                languageNames3[i] = GlobalState.ExpandTemplateSegments(resources.GetString("LanguageStr3"), ref resources)[(int)GlobalState.PlanetOrderCodes[i]].TrimStart(new Char[] { });
+                categoryNames[i] = lcDBLanguageNms[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart(new Char[] { });
+                languageNames3[i] = GlobalState.ExpandTemplateSegments(resources.GetString("LanguageStr3"), ref resources)[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart(new Char[] { });
             }
             chartLabels = GlobalState.ExpandTemplateSegments (resources.GetString("DBChartLabelNm"), ref resources);
             constantNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroOptConstantStr"), ref resources);

@@ -280,12 +280,12 @@ namespace Horoscope
         public void LoadLanguageStrings()
         {
             string[] PackageStr = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DBPackageTypeNm"), ref resourceManager);
-            PackageNames = new string[GlobalState.PlanetCodeSequence.Length];
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            PackageNames = new string[GlobalState.InstalledPackageTypes.Length];
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
-                // The codes in PlanetCodeSequence are 1-based, so code 3 reads PackageStr[2].
+                // The codes in InstalledPackageTypes are 1-based, so code 3 reads PackageStr[2].
                 // Every code must be between 1 and PackageStr.Length.
-                PackageNames[i] = PackageStr[GlobalState.PlanetCodeSequence[i] - 1].TrimStart();
+                PackageNames[i] = PackageStr[GlobalState.InstalledPackageTypes[i] - 1].TrimStart();
             }
             // PackageNames1 and packageid are filtered differently. Code 11 is left out of both.
             // Codes 14 and 16 are left out of PackageNames1 only, but they still get an id. So for
@@ -294,31 +294,31 @@ namespace Horoscope
             PackageNames1 = new System.Collections.ArrayList();
             // packageid is sized to the full sequence, but m moves only for kept codes. Slots
             // after position m stay 0.
-            packageid = new byte[GlobalState.PlanetCodeSequence.Length];
+            packageid = new byte[GlobalState.InstalledPackageTypes.Length];
 
             int m = 0;
 
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
 
-                if (GlobalState.PlanetCodeSequence[i] != 11)
+                if (GlobalState.InstalledPackageTypes[i] != 11)
                 {
-                    if (GlobalState.PlanetCodeSequence[i] != 14 && GlobalState.PlanetCodeSequence[i] != 16)
+                    if (GlobalState.InstalledPackageTypes[i] != 14 && GlobalState.InstalledPackageTypes[i] != 16)
                     {
-                        PackageNames1.Add(PackageStr[GlobalState.PlanetCodeSequence[i] - 1].TrimStart());
+                        PackageNames1.Add(PackageStr[GlobalState.InstalledPackageTypes[i] - 1].TrimStart());
 
                     }
-                    packageid[m] = GlobalState.PlanetCodeSequence[i];
+                    packageid[m] = GlobalState.InstalledPackageTypes[i];
                     m++;
                 }
             }
-            // PlanetOrderCodes are used as 0-based indexes into LangNames, unlike the 1-based
+            // InstalledLanguageNameIndexes are used as 0-based indexes into LangNames, unlike the 1-based
             // package codes above.
             string[] LangNames = GlobalState.ExpandTemplateSegments(resourceManager.GetString("LanguageStr"), ref resourceManager);
-            LanguageNames = new string[GlobalState.PlanetOrderCodes.Length];
+            LanguageNames = new string[GlobalState.InstalledLanguageNameIndexes.Length];
 
-            for (int index = 0; index < GlobalState.PlanetOrderCodes.Length; ++index)
-                LanguageNames[index] = LangNames[(int)GlobalState.PlanetOrderCodes[index]].TrimStart();
+            for (int index = 0; index < GlobalState.InstalledLanguageNameIndexes.Length; ++index)
+                LanguageNames[index] = LangNames[(int)GlobalState.InstalledLanguageNameIndexes[index]].TrimStart();
             LabelTypes = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DBChartLabelNm"), ref resourceManager);
             OptionsLLStr = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroOptConstantStr"), ref resourceManager);
             AstroControlPlanets = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroPlanetNm"), ref resourceManager);
@@ -353,12 +353,12 @@ namespace Horoscope
             MbBtnGanesh.Header = (Object)GlobalState.ExpandTemplateSegments(resourceManager.GetString("GlobalHeaders"), ref resourceManager)[9];
             MbBtnSettings.Header = (Object)GlobalState.ExpandTemplateSegments(resourceManager.GetString("GlobalHeaders"), ref resourceManager)[13];
             ChartTab.Header = (Object)GlobalState.ExpandTemplateSegments(resourceManager.GetString("GlobalHeaders"), ref resourceManager)[12];
-            for (int index = 0; index < GlobalState.PlanetCodeSequence.Length; ++index)
+            for (int index = 0; index < GlobalState.InstalledPackageTypes.Length; ++index)
             {
                 // The product button's header is set only when code 17 is in the sequence.
                 // Otherwise it keeps its previous header. PackageStr[16] is the entry for code 17
                 // under the 1-based rule.
-                if (GlobalState.PlanetCodeSequence[index] == (byte)17)
+                if (GlobalState.InstalledPackageTypes[index] == (byte)17)
                     MbBtnProduct.Header = (Object)PackageStr[16];
             }
             MiClearCache.Header = (Object)GlobalState.ExpandTemplateSegments(resourceManager.GetString("GlobalHomeStr"), ref resourceManager)[9];

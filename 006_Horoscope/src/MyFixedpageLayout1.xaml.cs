@@ -496,7 +496,7 @@ namespace Horoscope
                 int columnIndex = Grid.GetColumn(CurrentChart);
                 // Clicking a chart makes its set the global display mode and moves the row and
                 // column pickers to the chart's position.
-                GlobalState.DisplayMode = CurrentChart.lActiveSetNo;
+                GlobalState.ActiveSetNo = CurrentChart.lActiveSetNo;
                 ColumnComboBox.SelectedIndex = columnIndex;
                 cboRows.SelectedIndex = rowIndex;
 
@@ -548,11 +548,11 @@ namespace Horoscope
             cbocolour.ItemsSource = null;
             cbocolour.ItemsSource = PackageIndex;
             int selectindex = 0;
-            // The selected index is the position of LanguageCode in PlanetOrderAltCodes. If the
+            // The selected index is the position of LanguageCode in InstalledLanguageCodes. If the
             // code is not found, the index stays 0.
-            for (int i = 0; i < GlobalState.PlanetOrderAltCodes.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledLanguageCodes.Length; i++)
             {
-                if (GlobalState.PlanetOrderAltCodes[i] == LanguageCode)
+                if (GlobalState.InstalledLanguageCodes[i] == LanguageCode)
                 { selectindex = i; break; }
 
             }

@@ -131,7 +131,7 @@ namespace Horoscope
             SetClass setTemp = null;
             try
             {
-                // With no active set, the data comes from the set chosen by DisplayMode instead of
+                // With no active set, the data comes from the set chosen by ActiveSetNo instead of
                 // from a saved copy.
                 if (GlobalFunction.ActiveSet == null)
                 {
@@ -153,7 +153,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    GlobalState.SelectSet(GlobalState.DisplayMode);
+                    GlobalState.SelectSet(GlobalState.ActiveSetNo);
                     GlobalFunction.ActiveSet = null;
                     GlobalFunction.ActiveSet = new SetClass();
                     GlobalFunction.ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
@@ -294,8 +294,8 @@ namespace Horoscope
                 }
                 else
                 {
-                    // With no saved copy, ActiveSet is rebuilt in full from the DisplayMode set.
-                    GlobalState.SelectSet(GlobalState.DisplayMode);
+                    // With no saved copy, ActiveSet is rebuilt in full from the ActiveSetNo set.
+                    GlobalState.SelectSet(GlobalState.ActiveSetNo);
                     GlobalFunction.ActiveSet = null;
                     GlobalFunction.ActiveSet = new SetClass();
                     GlobalFunction.ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);

@@ -89,7 +89,7 @@ namespace Horoscope
             tbi2.Visibility = tbv1;             tbi4.Visibility = tbv2;	            
             tbi3.Visibility = tbv3;             tbi7.Visibility = tbv4;
 
-            foreach (byte code in GlobalState.PlanetCodeSequence)
+            foreach (byte code in GlobalState.InstalledPackageTypes)
             {
                 int codeValue = (int)code;
                 switch (codeValue)

@@ -243,12 +243,12 @@ namespace Horoscope
             string fileName = "";
             ResourceManager langRes = GlobalState.GetLanguageResourceManager("English");
             // The language names come from the English resource, then are reordered through
-            // PlanetOrderCodes, each code picking the index into the expanded list.
+            // InstalledLanguageNameIndexes, each code picking the index into the expanded list.
             string[] languages = GlobalState.ExpandTemplateSegments(langRes.GetString("LanguageStrDB"), ref langRes);
-            var newLanguages = new string[GlobalState.PlanetOrderCodes.Length];
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            var newLanguages = new string[GlobalState.InstalledLanguageNameIndexes.Length];
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
-                newLanguages[i] = languages[(int)GlobalState.PlanetOrderCodes[i]].TrimStart();
+                newLanguages[i] = languages[(int)GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
             }
             for (int i = 0; i < files1.Length; i++)
             {

@@ -211,25 +211,25 @@ namespace Horoscope
             planetNames = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroPlanetNm"), ref resourceManager);
             string[] packageNames = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DBPackageTypeNm"), ref resourceManager);
 
-            // The result has one entry per code in PlanetCodeSequence, in that order, not one per
+            // The result has one entry per code in InstalledPackageTypes, in that order, not one per
             // name in the resource string, so entries can be reordered or dropped.
-            packageTypeNames = new string[GlobalState.PlanetCodeSequence.Length];
+            packageTypeNames = new string[GlobalState.InstalledPackageTypes.Length];
 
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
-                // PlanetCodeSequence holds 1-based codes, so each is shifted down by one to index
+                // InstalledPackageTypes holds 1-based codes, so each is shifted down by one to index
                 // the resource list; a code of 0 or one past the list's length throws
                 // IndexOutOfRangeException.
-                packageTypeNames[i] = packageNames[GlobalState.PlanetCodeSequence[i] - 1].TrimStart();
+                packageTypeNames[i] = packageNames[GlobalState.InstalledPackageTypes[i] - 1].TrimStart();
             }
 
             string[] allLanguageNames = GlobalState.ExpandTemplateSegments(resourceManager.GetString("LanguageStr"), ref resourceManager);
-            languageNames = new string[GlobalState.PlanetOrderCodes.Length];
-            for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+            languageNames = new string[GlobalState.InstalledLanguageNameIndexes.Length];
+            for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
             {
-                // PlanetOrderCodes are used as 0-based indexes into the expanded "LanguageStr"
+                // InstalledLanguageNameIndexes are used as 0-based indexes into the expanded "LanguageStr"
                 // list, unlike the 1-based codes used for package names above.
-                languageNames[i] = allLanguageNames[GlobalState.PlanetOrderCodes[i]].TrimStart();
+                languageNames[i] = allLanguageNames[GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
             }
 
             string[] pageNames = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PrnPrintPageNm"), ref resourceManager);

@@ -359,7 +359,7 @@ namespace Horoscope
             // The column count is set before the host lookup, so it stays set even when
             // recalculation is skipped.
             if (ModeZeroRadio.IsChecked.Value)
-                GlobalState.ColumnCount = 0;
+                GlobalState.ResearchGraphScaleMode = 0;
             Fixedpagelayout myCFixedPageLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
             if (myCFixedPageLayout == null)
                 return;
@@ -369,7 +369,7 @@ namespace Horoscope
         private void ModeOneRadio_Checked(object sender, RoutedEventArgs e)
         {
             if (ModeOneRadio.IsChecked.Value)
-                GlobalState.ColumnCount = 1;
+                GlobalState.ResearchGraphScaleMode = 1;
             Fixedpagelayout myCFixedPageLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
             if (myCFixedPageLayout == null)
                 return;
@@ -379,7 +379,7 @@ namespace Horoscope
         private void ModeTwoRadio_Checked(object sender, RoutedEventArgs e)
         {
             if (ModeTwoRadio.IsChecked.Value)
-                GlobalState.ColumnCount = 2;
+                GlobalState.ResearchGraphScaleMode = 2;
             Fixedpagelayout myCFixedPageLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
             if (myCFixedPageLayout == null)
                 return;

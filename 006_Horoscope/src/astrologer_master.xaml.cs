@@ -94,7 +94,7 @@ namespace Horoscope
             // they are.
             if (LanguageCombo.SelectedIndex != -1)
             {
-                int languageCode = GlobalState.PlanetOrderAltCodes[LanguageCombo.SelectedIndex];
+                int languageCode = GlobalState.InstalledLanguageCodes[LanguageCombo.SelectedIndex];
                 ShowAstrologerDetails(AstrologerNameCombo.Text, languageCode);
             }
         }
@@ -177,7 +177,7 @@ namespace Horoscope
 
                 if (LanguageCombo.SelectedIndex != -1)
                 {
-                    int languageCode = GlobalState.PlanetOrderAltCodes[LanguageCombo.SelectedIndex];
+                    int languageCode = GlobalState.InstalledLanguageCodes[LanguageCombo.SelectedIndex];
                     ShowAstrologerDetails(AstrologerNameCombo.Text, languageCode);
                 }
                
@@ -203,7 +203,7 @@ namespace Horoscope
                 string strSQL = "";
                 // This throws when no language is selected (index -1). The outer catch then shows
                 // the error.
-                int id = GlobalState.PlanetOrderAltCodes[LanguageCombo.SelectedIndex];
+                int id = GlobalState.InstalledLanguageCodes[LanguageCombo.SelectedIndex];
 
                 if (MessageBox.Show("Delete this data", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
@@ -337,7 +337,7 @@ namespace Horoscope
                 s = "";
                     if (AstrologerNameCombo.SelectedIndex != -1 && LanguageCombo.SelectedIndex != -1)
                     {
-                        schlangcode = GlobalState.PlanetOrderAltCodes[LanguageCombo.SelectedIndex];
+                        schlangcode = GlobalState.InstalledLanguageCodes[LanguageCombo.SelectedIndex];
 
                         // The selected item is copied into the editable text, because the other
                         // handlers read AstrologerNameCombo.Text.
@@ -414,14 +414,14 @@ namespace Horoscope
 
         /// <summary>
         /// Fills the colour scheme and font scheme lists and applies the first of each. Font
-        /// schemes are limited to the language codes in PlanetOrderAltCodes.
+        /// schemes are limited to the language codes in InstalledLanguageCodes.
         /// </summary>
         private void FillSchemes()
         {
             try
             {
                 // For example, codes {0,5,11} become "0,5,11" for the IN clause.
-                string schStr = string.Join<byte>(",", GlobalState.PlanetOrderAltCodes);
+                string schStr = string.Join<byte>(",", GlobalState.InstalledLanguageCodes);
                 
                 // isCalc stays set while both ItemsSources and selections change, so
                 // cmbSchemes_SelectionChanged does not run against a half-filled pair.
@@ -520,7 +520,7 @@ namespace Horoscope
         {
             try
             {
-                int languageCode = GlobalState.PlanetOrderAltCodes[LanguageCombo.SelectedIndex];
+                int languageCode = GlobalState.InstalledLanguageCodes[LanguageCombo.SelectedIndex];
                 string schLang = GlobalState.IntToLanguageName(languageCode);
                 int isDefault = 0;
                 if (DefaultCheckBox.IsChecked == true)
@@ -723,8 +723,8 @@ namespace Horoscope
         #endregion
 
         /// <summary>
-        /// Fills the language list in PlanetOrderCodes order and selects the entry whose
-        /// PlanetOrderAltCodes value equals LanguageCode. The two arrays must line up index by
+        /// Fills the language list in InstalledLanguageNameIndexes order and selects the entry whose
+        /// InstalledLanguageCodes value equals LanguageCode. The two arrays must line up index by
         /// index.
         /// </summary>
         internal void FillLanguage()
@@ -735,13 +735,13 @@ namespace Horoscope
                 LanguageCombo.ItemsSource = null;
                 string[] LangStr = GlobalState.ExpandTemplateSegments(rm.GetString("LanguageStr"), ref rm);
                 string[] lan1;
-                lan1 = new string[GlobalState.PlanetOrderCodes.Length];
+                lan1 = new string[GlobalState.InstalledLanguageNameIndexes.Length];
 
-                for (int i = 0; i < GlobalState.PlanetOrderCodes.Length; i++)
+                for (int i = 0; i < GlobalState.InstalledLanguageNameIndexes.Length; i++)
                 {
-                    // LangStr is indexed by the code, so every code in PlanetOrderCodes must be a
+                    // LangStr is indexed by the code, so every code in InstalledLanguageNameIndexes must be a
                     // valid index into the resource list.
-                    lan1[i] = LangStr[GlobalState.PlanetOrderCodes[i]].TrimStart();
+                    lan1[i] = LangStr[GlobalState.InstalledLanguageNameIndexes[i]].TrimStart();
                 }
                 IEnumerable<string> lan;
                 lan = lan1.Select(a => a);
@@ -750,8 +750,8 @@ namespace Horoscope
 
                 // If no code matches, the previous selection is lost when ItemsSource is reset,
                 // and SelectedIndex stays -1.
-                for (int i = 0; i < GlobalState.PlanetOrderAltCodes.Length; i++)
-                    if (GlobalState.PlanetOrderAltCodes[i] == LanguageCode)
+                for (int i = 0; i < GlobalState.InstalledLanguageCodes.Length; i++)
+                    if (GlobalState.InstalledLanguageCodes[i] == LanguageCode)
                         LanguageCombo.SelectedIndex = i;
               
             }
@@ -1050,7 +1050,7 @@ namespace Horoscope
                      Byte lc =Convert.ToByte( dt.Rows[0]["SchLangCode"]);
                      // Selecting the row's language fires cmbName_SelectionChanged, which reloads
                      // the same pair.
-                     LanguageCombo.SelectedIndex =Array.IndexOf(GlobalState.PlanetOrderAltCodes,lc);
+                     LanguageCombo.SelectedIndex =Array.IndexOf(GlobalState.InstalledLanguageCodes,lc);
 
                      int isDefault = Convert.ToInt32(dt.Rows[0]["IsDefault"]);
                      if (isDefault == 1)

@@ -599,13 +599,13 @@ namespace Horoscope
             // follow the set after a language switch.
             LatitudeDirectionBox.Text =
                 GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                    (int)GlobalState.PageMarginUnit];
+                    (int)GlobalState.LatitudeDirection];
             LongitudeDirectionBox.Text =
                 GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                    (int)GlobalState.ChartRotation];
+                    (int)GlobalState.LongitudeDirection];
             DirectionLabelBox.Text =
                 GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                    (int)GlobalState.PlanetIconSize];
+                    (int)GlobalState.ZoneDirection];
             // The sex label is indexed by chartType, which comes from ActiveSet.Sex when a set is
             // loaded.
             DatabaseCreateButton.Content =
@@ -935,26 +935,26 @@ namespace Horoscope
                 // labels are built. SetVariablesOnLanguage reads these same fields to rebuild the
                 // direction labels after a language change. The field names do not match their use
                 // here.
-                GlobalState.PageMarginUnit =
+                GlobalState.LatitudeDirection =
                     GlobalFunction.DirectionLbl(
                         ActiveSet.Latitude.Direction);
-                GlobalState.ChartRotation =
+                GlobalState.LongitudeDirection =
                     GlobalFunction.DirectionLbl(
                         ActiveSet.Longitude.Direction);
-                GlobalState.PlanetIconSize =
+                GlobalState.ZoneDirection =
                     GlobalFunction.DirectionLbl(
                         ActiveSet.Zone.Direction);
                 // Each direction label is an index into the localized DirectionLabels list, so the
                 // list must have an entry for every value DirectionLbl can return.
                 LatitudeDirectionBox.Text =
                     GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                        (int)GlobalState.PageMarginUnit];
+                        (int)GlobalState.LatitudeDirection];
                 LongitudeDirectionBox.Text =
                     GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                        (int)GlobalState.ChartRotation];
+                        (int)GlobalState.LongitudeDirection];
                 DirectionLabelBox.Text =
                     GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[
-                        (int)GlobalState.PlanetIconSize];
+                        (int)GlobalState.ZoneDirection];
             }
             catch (Exception x)
             {

@@ -40,14 +40,14 @@ namespace Horoscope
             characterMap1 = new Character_Map();
             characterMap1.PreviewMouseDoubleClick += new MouseButtonEventHandler(txtSrc_PreviewMouseDoubleClick);
             // On a font change the source box takes the new font and the selected index is stored
-            // in GlobalState.PageWidth, which is later read back to restore the selection. The
+            // in GlobalState.FontMapperSourceFontIndex, which is later read back to restore the selection. The
             // grid is then rebound for the new pair.
             characterMap1.AddFontChangedHandler(new EventHandler((c, e) =>
             {
                 FontFamily fnt = null;
                 fnt = (c as Character_Map).cmbFonts.SelectedItem as FontFamily;
                 SourceStringBox.SetValue(Control.FontFamilyProperty, fnt);
-                GlobalState.PageWidth = characterMap1.cmbFonts.SelectedIndex;
+                GlobalState.FontMapperSourceFontIndex = characterMap1.cmbFonts.SelectedIndex;
                 BindGrid();
             }));
             characterMap1.SetValue(Grid.RowProperty, 0);
@@ -56,13 +56,13 @@ namespace Horoscope
             characterMap2 = new Character_Map();
             characterMap2.PreviewMouseDoubleClick += new MouseButtonEventHandler(txtDest_PreviewMouseDoubleClick);
             // The destination handler mirrors the source one but stores its index in
-            // GlobalState.PageHeight.
+            // GlobalState.FontMapperDestFontIndex.
             characterMap2.AddFontChangedHandler(new EventHandler((c, e) =>
             {
                 FontFamily fnt = null;
                 fnt = (c as Character_Map).cmbFonts.SelectedItem as FontFamily;
                 DestStringBox.SetValue(Control.FontFamilyProperty, fnt);
-                GlobalState.PageHeight = characterMap2.cmbFonts.SelectedIndex;
+                GlobalState.FontMapperDestFontIndex = characterMap2.cmbFonts.SelectedIndex;
                 BindGrid();
             }));
             characterMap2.SetValue(Grid.RowProperty, 1);
@@ -81,11 +81,11 @@ namespace Horoscope
             // The stored indexes are restored after the first bind and after the language is
             // applied. Setting SelectedIndex can fire the font-changed handlers, which rebind the
             // grid for the restored pair.
-            characterMap1.cmbFonts.SelectedIndex = GlobalState.PageWidth;
+            characterMap1.cmbFonts.SelectedIndex = GlobalState.FontMapperSourceFontIndex;
             characterMap1.SetCurrentFamily(characterMap1.cmbFonts.SelectedItem as FontFamily);
 
 
-            characterMap2.cmbFonts.SelectedIndex = GlobalState.PageHeight;
+            characterMap2.cmbFonts.SelectedIndex = GlobalState.FontMapperDestFontIndex;
             characterMap2.SetCurrentFamily(characterMap2.cmbFonts.SelectedItem as FontFamily);
             #endregion
 

@@ -659,7 +659,7 @@ namespace Horoscope
                     if (zoneString.Length > 0)
                     {
                         LocalActiveSet.VarshZone.StrToLatLongType(zoneString);
-                        GlobalState.PlanetIconSize = GlobalFunction.DirectionLbl(LocalActiveSet.VarshZone.Direction);
+                        GlobalState.ZoneDirection = GlobalFunction.DirectionLbl(LocalActiveSet.VarshZone.Direction);
                     }
                 }
                 catch (Exception)

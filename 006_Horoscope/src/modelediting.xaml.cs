@@ -115,13 +115,13 @@ namespace Horoscope
             try
             {
                 byte packIndex;
-                string[] string_PackageNo = { "Select distinct ", columnName, " from [", tableName, "] where ", columnName, " in(", string.Join(",", GlobalState.PlanetCodeSequence.Select(s => s.ToString()).ToArray()), ")" };
+                string[] string_PackageNo = { "Select distinct ", columnName, " from [", tableName, "] where ", columnName, " in(", string.Join(",", GlobalState.InstalledPackageTypes.Select(s => s.ToString()).ToArray()), ")" };
                 System.Data.DataTable table = DallaRa.DBModule.GetDataTable(string.Concat(string_PackageNo), "LeoMaster", true);
-                for (packIndex = 0; packIndex < GlobalState.PlanetCodeSequence.Length; packIndex++)
+                for (packIndex = 0; packIndex < GlobalState.InstalledPackageTypes.Length; packIndex++)
                 {
                     for (int row = 0; row < table.Rows.Count; row++)
                     {
-                        if (GlobalState.PlanetCodeSequence[packIndex] == Convert.ToByte(table.Rows[row][columnName].ToString())) { packages.Add(packageTypeNames[packIndex].Trim()); break; }
+                        if (GlobalState.InstalledPackageTypes[packIndex] == Convert.ToByte(table.Rows[row][columnName].ToString())) { packages.Add(packageTypeNames[packIndex].Trim()); break; }
                     }
                 }
             }
@@ -191,9 +191,9 @@ namespace Horoscope
         {
             selectedPackage = packageName;
             selectedModel = modelName;
-            for (int packIndex = 0; packIndex < GlobalState.PlanetCodeSequence.Length; packIndex++)
+            for (int packIndex = 0; packIndex < GlobalState.InstalledPackageTypes.Length; packIndex++)
             {
-                if (packageTypeNames[packIndex].Trim() == selectedPackage) { currentPackageNo = GlobalState.PlanetCodeSequence[packIndex]; break; }
+                if (packageTypeNames[packIndex].Trim() == selectedPackage) { currentPackageNo = GlobalState.InstalledPackageTypes[packIndex]; break; }
             }
             string value = "";
             string pageno = "";
@@ -239,9 +239,9 @@ namespace Horoscope
             {
                 if (ModelPagesList.Items.Count >= 1)
                 {
-                    for (int r = 0; r < GlobalState.PlanetCodeSequence.Length; r++)
+                    for (int r = 0; r < GlobalState.InstalledPackageTypes.Length; r++)
                     {
-                        if (packageTypeNames[r].Trim() == selectedPackage) { packNo = GlobalState.PlanetCodeSequence[r]; break; }
+                        if (packageTypeNames[r].Trim() == selectedPackage) { packNo = GlobalState.InstalledPackageTypes[r]; break; }
                     }
                     string tempvalue;
                     if (selectedModel.Contains(",")) tempvalue = "~" + selectedModel.Replace("~", "");
@@ -366,9 +366,9 @@ namespace Horoscope
             {
                 if (MessageBox.Show("Do you want to delete this model?", "Confirm", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
-                    for (packcnt = 0; packcnt < GlobalState.PlanetCodeSequence.Length; packcnt++)
+                    for (packcnt = 0; packcnt < GlobalState.InstalledPackageTypes.Length; packcnt++)
                     {
-                        if (packageTypeNames[packcnt].Trim() == selectedPackage) { packno = GlobalState.PlanetCodeSequence[packcnt]; break; }
+                        if (packageTypeNames[packcnt].Trim() == selectedPackage) { packno = GlobalState.InstalledPackageTypes[packcnt]; break; }
                     }
                     string[] updateSQL = { "Select * from ModelMaster where ModelName='", SqlText(selectedModel), "' and PackageNo=", packno.ToString() };
                     string updateSQL1 = string.Concat(updateSQL);
@@ -546,9 +546,9 @@ namespace Horoscope
             byte imodel; byte packNo = 0;
             try
             {
-                for (imodel = 0; imodel < GlobalState.PlanetCodeSequence.Length; imodel++)
+                for (imodel = 0; imodel < GlobalState.InstalledPackageTypes.Length; imodel++)
                 {
-                    if (packageTypeNames[imodel].Trim() == PackageSelector.SelectedItem.ToString()) { packNo = GlobalState.PlanetCodeSequence[imodel]; break; }
+                    if (packageTypeNames[imodel].Trim() == PackageSelector.SelectedItem.ToString()) { packNo = GlobalState.InstalledPackageTypes[imodel]; break; }
                 }
                 FillAvailablePages(packNo);
             }
@@ -560,16 +560,16 @@ namespace Horoscope
             {
                 string itemweight = string.Empty;
                 string[] results = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PrnPackageNm3"), ref resourceManager);
-                string[] loopcount = new string[GlobalState.PlanetCodeSequence.Length];
-                for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+                string[] loopcount = new string[GlobalState.InstalledPackageTypes.Length];
+                for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
                 {
-                    loopcount[i] = results[GlobalState.PlanetCodeSequence[i] - 1].TrimStart();
+                    loopcount[i] = results[GlobalState.InstalledPackageTypes[i] - 1].TrimStart();
                 }
                 packageNames = loopcount;
                 byte pa;
-                for (pa = 0; pa < GlobalState.PlanetCodeSequence.Length; pa++)
+                for (pa = 0; pa < GlobalState.InstalledPackageTypes.Length; pa++)
                 {
-                    if (GlobalState.PlanetCodeSequence[pa] == packNo) { itemweight = packageNames[pa]; break; }
+                    if (GlobalState.InstalledPackageTypes[pa] == packNo) { itemweight = packageNames[pa]; break; }
                 }
                 string strQuery = "";
                 strQuery = "Select distinct [PageName] from [PageMaster] where PackageNo like '" + SqlText(itemweight) + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag;
@@ -603,9 +603,9 @@ namespace Horoscope
             {
                 if (ModelPagesList.Items.Count >= 1)
                 {
-                    for (int r = 0; r < GlobalState.PlanetCodeSequence.Length; r++)
+                    for (int r = 0; r < GlobalState.InstalledPackageTypes.Length; r++)
                     {
-                        if (packageTypeNames[r].Trim() == selectedPackage) { packNo = GlobalState.PlanetCodeSequence[r]; break; }
+                        if (packageTypeNames[r].Trim() == selectedPackage) { packNo = GlobalState.InstalledPackageTypes[r]; break; }
                     }
                     string tempvalue;
                     tempvalue = "~" + selectedModel.Replace("~", "");

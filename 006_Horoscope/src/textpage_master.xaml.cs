@@ -124,22 +124,22 @@ namespace Horoscope
                 languageComboBox.ItemsSource = null;
 
                 string[] strTitle = GlobalState.ExpandTemplateSegments(rm.GetString("LanguageStr"), ref rm);
-                // One combo entry is built per code in PlanetOrderCodes, each picking its caption
+                // One combo entry is built per code in InstalledLanguageNameIndexes, each picking its caption
                 // from the expanded LanguageStr list.
-                string[] LangArr = new string[GlobalState.PlanetOrderCodes.Length];
+                string[] LangArr = new string[GlobalState.InstalledLanguageNameIndexes.Length];
 
-                for (int j = 0; j < GlobalState.PlanetOrderCodes.Length; j++)
+                for (int j = 0; j < GlobalState.InstalledLanguageNameIndexes.Length; j++)
                 {
-                    LangArr[j] = strTitle[GlobalState.PlanetOrderCodes[j]].TrimStart();
+                    LangArr[j] = strTitle[GlobalState.InstalledLanguageNameIndexes[j]].TrimStart();
                 }
                 System.Collections.Generic.IEnumerable<string> itemsource = LangArr.Select(x => x);
                 languageComboBox.ItemsSource = itemsource;
 
-                // The combo index maps to a language code through PlanetOrderAltCodes; the same
+                // The combo index maps to a language code through InstalledLanguageCodes; the same
                 // mapping is used everywhere a language is read from this combo.
-                for (int i = 0; i < GlobalState.PlanetOrderAltCodes.Length; i++)
+                for (int i = 0; i < GlobalState.InstalledLanguageCodes.Length; i++)
                 {
-                    if (GlobalState.PlanetOrderAltCodes[i] == LanguageCode)
+                    if (GlobalState.InstalledLanguageCodes[i] == LanguageCode)
                         languageComboBox.SelectedIndex = i;
                 }
             }
@@ -390,7 +390,7 @@ namespace Horoscope
 
             if (languageComboBox.SelectedIndex != -1)
             {
-                int SchLangCode = GlobalState.PlanetOrderAltCodes[languageComboBox.SelectedIndex];
+                int SchLangCode = GlobalState.InstalledLanguageCodes[languageComboBox.SelectedIndex];
                 ShowPrintableTextDetails(textNameComboBox.Text, SchLangCode);
             }
         }
@@ -401,7 +401,7 @@ namespace Horoscope
             try
             {
                 //------------------------ Fill ComoBox with Schemes
-                string pSchLangCode = string.Join<byte>(",", GlobalState.PlanetOrderAltCodes);
+                string pSchLangCode = string.Join<byte>(",", GlobalState.InstalledLanguageCodes);
 
                 // Keeps the scheme combos from firing cmbSchemes_SelectionChanged while they are
                 // refilled; SetSchemes is called once at the end instead.
@@ -541,9 +541,9 @@ namespace Horoscope
                 string[] line_Align = dtTable.Rows[0]["TextAlign"].ToString().Split(',');
 
                 // The language combo is synced to the record's language code; Array.IndexOf gives
-                // -1 for a code not in PlanetOrderAltCodes, which clears the selection.
+                // -1 for a code not in InstalledLanguageCodes, which clears the selection.
                 byte tmpShort = Convert.ToByte(dtTable.Rows[0]["SchLangCode"]);
-                languageComboBox.SelectedIndex = Array.IndexOf(GlobalState.PlanetOrderAltCodes, tmpShort);
+                languageComboBox.SelectedIndex = Array.IndexOf(GlobalState.InstalledLanguageCodes, tmpShort);
 
                 int itempDefault = Convert.ToInt32(dtTable.Rows[0]["IsDefault"]);
                 if (itempDefault == 1)
@@ -928,7 +928,7 @@ namespace Horoscope
                 {
                     if (languageComboBox.SelectedIndex != -1)
                     {
-                        langcode = GlobalState.PlanetOrderAltCodes[languageComboBox.SelectedIndex];
+                        langcode = GlobalState.InstalledLanguageCodes[languageComboBox.SelectedIndex];
 
                         string str = textNameComboBox.SelectedItem.ToString();
                         strMyText = str;
@@ -1226,7 +1226,7 @@ namespace Horoscope
             try
             {
                 //----------- Variable Declaration
-                int langcode = GlobalState.PlanetOrderAltCodes[languageComboBox.SelectedIndex];
+                int langcode = GlobalState.InstalledLanguageCodes[languageComboBox.SelectedIndex];
                 string SchLangCode = GlobalState.IntToLanguageName(langcode);
                 string strMyText = "";
                 int makedefault = 0;
@@ -1451,7 +1451,7 @@ namespace Horoscope
                 String CurrentDate = "" + DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute + ":" + DateTime.Now.Second;
                 string SqlCmd;
 
-                int langcode = GlobalState.PlanetOrderAltCodes[languageComboBox.SelectedIndex];
+                int langcode = GlobalState.InstalledLanguageCodes[languageComboBox.SelectedIndex];
 
                 // A non-default record may always be deleted. A default one is deleted below only
                 // when it is the single record matched for this name and language.

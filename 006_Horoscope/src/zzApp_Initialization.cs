@@ -35,14 +35,14 @@ public sealed class LanguageHelpers
         {
             arr1.Add(languageNames[i]);
         }
-        // Output order follows PlanetOrderAltCodes, not the table order; a code with no match is
+        // Output order follows InstalledLanguageCodes, not the table order; a code with no match is
         // skipped, and a repeated code adds its name twice.
-        for (int k = 0; k < GlobalState.PlanetOrderAltCodes.Length; k++)
+        for (int k = 0; k < GlobalState.InstalledLanguageCodes.Length; k++)
         {
             for (int j = 0; j < languageCodes.Length; j++)
             {
                 // Convert.ToByte throws if a code string is not a number from 0 to 255.
-                if (Convert.ToByte(languageCodes[j]) == GlobalState.PlanetOrderAltCodes[k])
+                if (Convert.ToByte(languageCodes[j]) == GlobalState.InstalledLanguageCodes[k])
                 {
                     // languageCodes[j] pairs with languageNames[j + 5], so the two arrays must
                     // stay aligned; names past index 13 are never reached with the nine codes.
@@ -69,11 +69,11 @@ public sealed class LanguageHelpers
         {
             arr1.Add(languageNames[i]);
         }
-        for (int k = 0; k < GlobalState.PlanetOrderAltCodes.Length; k++)
+        for (int k = 0; k < GlobalState.InstalledLanguageCodes.Length; k++)
         {
             for (int j = 0; j < languageCodes.Length; j++)
             {
-                if (Convert.ToByte(languageCodes[j]) == GlobalState.PlanetOrderAltCodes[k])
+                if (Convert.ToByte(languageCodes[j]) == GlobalState.InstalledLanguageCodes[k])
                 {
                     arr1.Add(languageNames[j + 5]);
                     break;
@@ -96,12 +96,12 @@ public sealed class LanguageHelpers
         {
             allNames = GlobalState.ExpandTemplateSegments(trm.GetString("DBPackageTypeNm"), ref trm);
 
-            packageNames = new string[GlobalState.PlanetCodeSequence.Length];
-            for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
+            packageNames = new string[GlobalState.InstalledPackageTypes.Length];
+            for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
             {
                 // Sequence values are 1-based; a value of 0 or above the name count throws and is
                 // caught below.
-                packageNames[i] = allNames[GlobalState.PlanetCodeSequence[i] - 1].TrimStart(new char[] { });
+                packageNames[i] = allNames[GlobalState.InstalledPackageTypes[i] - 1].TrimStart(new char[] { });
             }
         }
         catch (Exception e)
