@@ -187,7 +187,7 @@ namespace Horoscope
             }
 
             // Only rows whose template name equals this name exactly are deleted for the package.
-            string query = "delete from UserTemplate where templatename = '" + EscapeSqlText(adce.Text) + "' and package=" + acot;
+            string query = "delete from UserTemplate where templatename = '" + EscapeSqlText(adce.Text) + "' and package=" + packageNumber;
             DBModule.GetExecuteNonQuery(query, "LeoMaster", true);
             // Makes sure UserTemplate exists again before the inserts below.
             DBModule.CreateTable("UserTemplate");
@@ -227,7 +227,7 @@ namespace Horoscope
                 "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                 "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign"+
                 ",DisplayFlag,ModifyDate,Research_Type)" +
-                " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + acot +
+                " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber +
                     ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
                     "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
                     "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
@@ -244,7 +244,7 @@ namespace Horoscope
                    "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                    "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign" +
                    ",DisplayFlag,ModifyDate,Research_Type,RecordType,NewName)" +
-                   " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + acot +
+                   " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber +
                        ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
                        "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
                        "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
@@ -257,7 +257,7 @@ namespace Horoscope
         }
         /// <summary>
         /// Rebuilds ChartGrid2 from the template picked in DetailsSecondCombo. Package 17 is fixed
-        /// here, unlike SaveTemplate3 which uses acot.
+        /// here, unlike SaveTemplate3 which uses packageNumber.
         /// </summary>
         private void LoadTemplateGrid2()
         {
@@ -321,13 +321,13 @@ namespace Horoscope
 
                 int y;
 
-                for (y = 0; y < acrb.Length; y++)
+                for (y = 0; y < packageCodes.Length; y++)
                 {
-                    if (acot == acrb[y])
+                    if (packageNumber == packageCodes[y])
                     {
                         // PackageStr is zero based and package numbers start at 1, hence the -1.
-                        CurrentTab.Header = PackageStr[acrb[y] - 1].TrimStart() + "/" + LayoutControls.DetailsSecondCombo.SelectedItem.ToString();
-                        CurrentTab.Tag = acot;
+                        CurrentTab.Header = PackageStr[packageCodes[y] - 1].TrimStart() + "/" + LayoutControls.DetailsSecondCombo.SelectedItem.ToString();
+                        CurrentTab.Tag = packageNumber;
                     }
                 }
             }

@@ -317,7 +317,7 @@ namespace Horoscope
 
                     FrmShow img1 = new FrmShow();
                     img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
-                    img1.SetLanguageCode = acro;
+                    img1.SetLanguageCode = DisplayLanguageCode;
                     img1.Margin = new Thickness(0, 0, acoy, acoy);
                     Grid.SetRow(img1, j);
                     Grid.SetColumn(img1, k);
@@ -360,7 +360,7 @@ namespace Horoscope
 
                         FrmShow img1 = new FrmShow();
                         img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
-                        img1.SetLanguageCode = acro;
+                        img1.SetLanguageCode = DisplayLanguageCode;
                         img1.Margin = new Thickness(0, 0, acoy, acoy);
                         Grid.SetRow(img1, j);
                         Grid.SetColumn(img1, k);

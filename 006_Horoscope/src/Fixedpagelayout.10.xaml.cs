@@ -88,7 +88,7 @@ namespace Horoscope
 				// layoutComboBox.SelectedIndex indexes InstalledLanguageCodes directly. Index -1,
 				// meaning no selection, would throw.
 				LanguageCode = GlobalState.InstalledLanguageCodes[layoutComboBox.SelectedIndex];
-				acue = layoutComboBox.SelectedIndex;
+				languageIndex = layoutComboBox.SelectedIndex;
 				ApplyLanguage(LanguageCode);
 				ResetPageFlags();
 				RefreshPrintForms(0);
@@ -98,8 +98,8 @@ namespace Horoscope
 				// SelectionSource is 1 during the reload and the sync, and returns to 0 once the
 				// sync finishes.
 				isUpdating = true;
-				adch.SelectedIndex = acue;
-				acyk.SelectedIndex = acue;
+				adch.SelectedIndex = languageIndex;
+				acyk.SelectedIndex = languageIndex;
 				isUpdating = false;
 				SelectionSource = 0;
 			}
@@ -231,7 +231,7 @@ namespace Horoscope
 				new DataColumn("Colspan", typeof(int))
 			};
 			columns.AddRange(newColumns);
-			if (insertIndex > 0 && insertIndex < acpe)
+			if (insertIndex > 0 && insertIndex < gridColumnCount)
 			{
 				for (int i = 0; i < acre.Children.Count; i++)
 				{
@@ -368,10 +368,10 @@ namespace Horoscope
 						}
 					}
 				}
-				// Appending (insertIndex at or past acpe) and inserting at 0 both fill the new
-				// column with one 1x1 chart per row, acpd rows in all. An index below 0 also lands
+				// Appending (insertIndex at or past gridColumnCount) and inserting at 0 both fill the new
+				// column with one 1x1 chart per row, gridRowCount rows in all. An index below 0 also lands
 				// here.
-				for (int m = 0; m < acpd; m++)
+				for (int m = 0; m < gridRowCount; m++)
 				{
 					DataRow newRow = dataTable.NewRow();
 					newRow["Name"] = "Chart";
@@ -449,7 +449,7 @@ namespace Horoscope
 					acre.Children.Add(columnSplitter);
 					FrmShow chart = new FrmShow();
 					chart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
-					chart.SetLanguageCode = acro;
+					chart.SetLanguageCode = DisplayLanguageCode;
 					// The right and bottom margins equal the splitter thickness, so the chart does
 					// not sit under the splitters that share its cell.
 					chart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
@@ -492,7 +492,7 @@ namespace Horoscope
 					acre.Children.Add(spanColumnSplitter);
 					FrmShow spanChart = new FrmShow();
 					spanChart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
-					spanChart.SetLanguageCode = acro;
+					spanChart.SetLanguageCode = DisplayLanguageCode;
 					spanChart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
 					global::System.Windows.Controls.Grid.SetRow(spanChart, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanChart, chartColumn);
@@ -501,11 +501,11 @@ namespace Horoscope
 					acre.Children.Add(spanChart);
 				}
 			}
-			// The ColumnDefinition is inserted only after the children are re-indexed. acpe is
+			// The ColumnDefinition is inserted only after the children are re-indexed. gridColumnCount is
 			// then incremented to record the new column count.
 			ColumnDefinition element = new ColumnDefinition();
 			acre.ColumnDefinitions.Insert(insertIndex, element);
-			acpe++;
+			gridColumnCount++;
 			ResizeTrack("col", 10.0);
 		}
 	}

@@ -532,7 +532,7 @@ namespace Horoscope
 				{
 					FrmShow.OuterCall = true;
 					frmShow2.gPackageType = Convert.ToByte(dataTable.Rows[k]["packageno"]);
-					frmShow2.LanguageCode = this.acro;
+					frmShow2.LanguageCode = this.DisplayLanguageCode;
 					string s3 = dataTable.Rows[k]["extraoptions"].ToString();
 					separator = new char[]
 					{

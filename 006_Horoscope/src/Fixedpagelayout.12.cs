@@ -455,7 +455,7 @@ namespace Horoscope
 					string text = closeableTabItem.Header.ToString().Split('/')[0];
 					acrx.ayer.SelectedItem = text;
 					FontComboBox.SelectedItem = text;
-					string cmdStr = "select distinct templatename from usertemplate where package=" + acot.ToString() + " and DisplayFlag>=" + GlobalState.MinDisplayFlag.ToString() + " order by TemplateName";
+					string cmdStr = "select distinct templatename from usertemplate where package=" + packageNumber.ToString() + " and DisplayFlag>=" + GlobalState.MinDisplayFlag.ToString() + " order by TemplateName";
 					DataTable dataTable = new DataTable();
 					dataTable = DBModule.GetDataTable(cmdStr, "LeoMaster", true);
 					acrx.DetailsSecondCombo.Items.Clear();
@@ -570,7 +570,7 @@ namespace Horoscope
 				{
 					if (ChartGrid2.Children[i].GetType() == typeof(FrmShow))
 					{
-						((FrmShow)(object)ChartGrid2.Children[i]).LanguageCode = acro;
+						((FrmShow)(object)ChartGrid2.Children[i]).LanguageCode = DisplayLanguageCode;
 						((FrmShow)(object)ChartGrid2.Children[i]).SetLanguageChangeFlag = 1;
 						((FrmShow)(object)ChartGrid2.Children[i]).SetShowColor();
 					}

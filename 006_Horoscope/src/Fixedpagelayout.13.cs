@@ -509,7 +509,7 @@ namespace Horoscope {
                 this.ChartGrid2.Children.Add(gridSplitter2);
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + newRow.ToString() + "_" + (startCol + k).ToString();
-                frmShow.SetLanguageCode = this.acro;
+                frmShow.SetLanguageCode = this.DisplayLanguageCode;
                 frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
                 Grid.SetRow((UIElement)frmShow, newRow);
                 Grid.SetColumn((UIElement)frmShow, startCol + k);
@@ -605,7 +605,7 @@ namespace Horoscope {
                 this.ChartGrid2.Children.Add(gridSplitter2);
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + (startRow + k).ToString() + "_" + newCol.ToString();
-                frmShow.SetLanguageCode = this.acro;
+                frmShow.SetLanguageCode = this.DisplayLanguageCode;
                 frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
                 Grid.SetRow((UIElement)frmShow, startRow + k);
                 Grid.SetColumn((UIElement)frmShow, newCol);

@@ -105,7 +105,7 @@ namespace Horoscope
                 if (ChartGrid.Children[i].GetType() == typeof(FrmShow))
                 {
                     ((FrmShow)ChartGrid.Children[i]).DoCalculationFlag = false;
-                    ((FrmShow)ChartGrid.Children[i]).LanguageCode = acro;
+                    ((FrmShow)ChartGrid.Children[i]).LanguageCode = DisplayLanguageCode;
                     ((FrmShow)ChartGrid.Children[i]).SetLanguageChangeFlag = 1;
 
                     ((FrmShow)ChartGrid.Children[i]).SetShowColor();
@@ -217,7 +217,7 @@ namespace Horoscope
             {
                 // The template name has single quotes doubled so that a name such as O'Neil stays
                 // inside the SQL string literal; the name is matched exactly.
-                string s2 = "select * from UserTemplate where templatename = '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.acot;
+                string s2 = "select * from UserTemplate where templatename = '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.packageNumber;
                 s1 = s2;
                 LayoutTable = new DataTable();
                 LayoutTable = DBModule.GetDataTable(s1, "LeoMaster", true);
@@ -365,7 +365,7 @@ namespace Horoscope
                         FrmShow.OuterCall = true;
                         Show.gPackageType = Convert.ToByte(LayoutTable.Rows[i]["packageno"]);
 
-                        Show.LanguageCode = acro;
+                        Show.LanguageCode = DisplayLanguageCode;
 
                         // Only the first comma-separated entry of "setno" becomes the active set;
                         // any further entries in the field are ignored here.
@@ -593,7 +593,7 @@ namespace Horoscope
 
                 string templateName = acur.PageComboBox.SelectedItem.ToString().Replace("'", "''");
 
-                s1 = "select max([row]),max([column]) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot;
+                s1 = "select max([row]),max([column]) from UserTemplate where templatename = '" + templateName + "' and package=" + this.packageNumber;
                 dtMax = new DataTable();
                 dtMax = DBModule.GetDataTable(s1, "LeoMaster", true);
 
@@ -602,12 +602,12 @@ namespace Horoscope
                 maxRow = Convert.ToInt32(dtMax.Rows[0][0]);
                 maxColumn = Convert.ToInt32(dtMax.Rows[0][1]);
 
-                s1 = "select max(rowspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot + " and row=" + maxRow;
+                s1 = "select max(rowspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.packageNumber + " and row=" + maxRow;
                 // Row count is the highest starting row plus the largest span that starts on it,
                 // e.g. max row 2 and span 2 gives 4 rows.
                 RowCount = maxRow + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
-                s1 = "select max(columnspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot + " and [column]=" + maxColumn;
+                s1 = "select max(columnspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.packageNumber + " and [column]=" + maxColumn;
                 ColumnCount = maxColumn + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
                 // The grid is cleared before new definitions are added so they do not pile up on
@@ -635,12 +635,12 @@ namespace Horoscope
                 ResourceManager rm = GlobalState.GetLanguageResourceManager("English");
                 GlobalState.ExpandTemplateSegments(rm.GetString("DBPackageTypeNm"), ref rm);
 
-                for (int k = 0; k < acrb.Length; k++)
+                for (int k = 0; k < packageCodes.Length; k++)
                 {
-                    if (acot == acrb[k])
+                    if (packageNumber == packageCodes[k])
                     {
                         currentTab.Header = acur.FirstComboBox.SelectedItem.ToString().Trim() + "/" + acur.PageComboBox.SelectedItem.ToString();
-                        currentTab.Tag = acot;
+                        currentTab.Tag = packageNumber;
                     }
                 }
             }

@@ -273,14 +273,14 @@ namespace Horoscope
         {
             try
             {
-                acpe = 5;
-                acpd = 3;
-                for (int row = 0; row < acpd; row++)
+                gridColumnCount = 5;
+                gridRowCount = 3;
+                for (int row = 0; row < gridRowCount; row++)
                 {
                     RowDefinition rowDefinition = new RowDefinition();
                     acre.RowDefinitions.Add(rowDefinition);
                 }
-                for (int col = 0; col < acpe; col++)
+                for (int col = 0; col < gridColumnCount; col++)
                 {
                     ColumnDefinition columnDefinition = new ColumnDefinition();
                     acre.ColumnDefinitions.Add(columnDefinition);
@@ -297,12 +297,12 @@ namespace Horoscope
         {
             try
             {
-                for (int row = 0; row < acpd; row++)
+                for (int row = 0; row < gridRowCount; row++)
                 {
-                    for (int col = 0; col < acpe; col++)
+                    for (int col = 0; col < gridColumnCount; col++)
                     {
                         FrmShow chart = new FrmShow();
-                        chart.SetLanguageCode = acro;
+                        chart.SetLanguageCode = DisplayLanguageCode;
                         chart.SetCurrentActiveSetNo = 1;
                         // The names encode row and column, for example "Chart_1_4", "col_1_4" and
                         // "row_1_4". MergeSpanClick reads these names, so keep the format.
@@ -443,7 +443,7 @@ namespace Horoscope
                 // skipped.
                 if (acre.Children[i].GetType() == typeof(FrmShow))
                 {
-                    ((FrmShow)acre.Children[i]).LanguageCode = acro;
+                    ((FrmShow)acre.Children[i]).LanguageCode = DisplayLanguageCode;
                     ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
                     ((FrmShow)acre.Children[i]).SetShowColor();
                 }

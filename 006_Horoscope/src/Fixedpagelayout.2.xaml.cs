@@ -265,7 +265,7 @@ namespace Horoscope
                         ApplyLanguageFonts();
                          RefreshPrintForms(0);
                         ShowPrintingOptions(1);
-                        if (SelectedLanguage == 14 || SelectedLanguage == 16)
+                        if (packageNumber == 14 || packageNumber == 16)
                         {
                             FontComboBox.FontFamily = Fonts.TextFamily25;
                             FontComboBox.FontSize = HeadingFontSize;

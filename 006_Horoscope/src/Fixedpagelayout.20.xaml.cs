@@ -34,7 +34,7 @@ namespace Horoscope
                     for (j = 0; j <= ColumnCount - 1; j++)
                     {
                         FrmShow chartctrl = new FrmShow();
-                        chartctrl.SetLanguageCode = acro;
+                        chartctrl.SetLanguageCode = DisplayLanguageCode;
                         chartctrl.SetCurrentActiveSetNo = 1;
 
                         // The "Chart_row_col" name is how merge and save code find this panel
@@ -571,7 +571,7 @@ namespace Horoscope
 
             string x1 = null;
             // Only the rows of this exact template name are deleted for the package.
-            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + acot, "LeoMaster", true);
+            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + packageNumber, "LeoMaster", true);
             DallaRa.DBModule.CreateTable("UserTemplate");
             string y = "Add";
             string y1 = "";
@@ -600,7 +600,7 @@ namespace Horoscope
                 // gives the space actually available to the grid.
                 double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)adfs.ActualHeight;
                 x1 = "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) ";
-                x1 = x1 + "values("+ Convert.ToString(screenheight, CultureInfo.InvariantCulture) + ","+Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) +","+acot + ",'" + EscapeSql(acph.Rows[j]["templatename"]) 
+                x1 = x1 + "values("+ Convert.ToString(screenheight, CultureInfo.InvariantCulture) + ","+Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) +","+packageNumber + ",'" + EscapeSql(acph.Rows[j]["templatename"]) 
                     +"',"+ acph.Rows[j]["row"] +"," + Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture)+"," + acph.Rows[j]["column"] +"," + Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture) 
                     +"," + acph.Rows[j]["rowspan"] + "," + acph.Rows[j]["columnspan"] + ",'" + EscapeSql(acph.Rows[j]["SetNo"]) 
                     +"'," + acph.Rows[j]["packageno"] + "," + acph.Rows[j]["languagecode"] +"," + acph.Rows[j]["optMain"] + "," + acph.Rows[j]["optsub"] + "," + acph.Rows[j]["optsubsub"] 
@@ -611,7 +611,7 @@ namespace Horoscope
                 DallaRa.DBModule.GetExecuteNonQuery(x1, "LeoMaster", true);
 
                 //insert into LeoUser
-                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", Convert.ToString(screenheight, CultureInfo.InvariantCulture), ",", Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture), ",", acot, ",'", EscapeSql(acph.Rows[j]["templatename"]), "',", acph.Rows[j]["row"], ",", Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["column"], ",", Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["rowspan"], ",", acph.Rows[j]["columnspan"], ",'", EscapeSql(acph.Rows[j]["SetNo"]), "',", acph.Rows[j]["packageno"], ",", acph.Rows[j]["languagecode"], ",", acph.Rows[j]["optMain"], ",", acph.Rows[j]["optsub"], ",", acph.Rows[j]["optsubsub"], ",'", EscapeSql(acph.Rows[j]["ExtraOptions"]), "','", EscapeSql(acph.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
+                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", Convert.ToString(screenheight, CultureInfo.InvariantCulture), ",", Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture), ",", packageNumber, ",'", EscapeSql(acph.Rows[j]["templatename"]), "',", acph.Rows[j]["row"], ",", Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["column"], ",", Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["rowspan"], ",", acph.Rows[j]["columnspan"], ",'", EscapeSql(acph.Rows[j]["SetNo"]), "',", acph.Rows[j]["packageno"], ",", acph.Rows[j]["languagecode"], ",", acph.Rows[j]["optMain"], ",", acph.Rows[j]["optsub"], ",", acph.Rows[j]["optsubsub"], ",'", EscapeSql(acph.Rows[j]["ExtraOptions"]), "','", EscapeSql(acph.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
                 // The LeoUser row repeats the LeoMaster columns and adds RecordType and NewName.
                 // NewName is always empty here.
                 x1 = string.Concat(leoUserInsert);

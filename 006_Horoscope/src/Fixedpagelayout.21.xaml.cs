@@ -566,7 +566,7 @@ namespace Horoscope
 
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + btmsplterspan + "_" + (CSL + j);
-                frm.SetLanguageCode = this.acro;
+                frm.SetLanguageCode = this.DisplayLanguageCode;
                 frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
                 Grid.SetRow(frm, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(frm, CSL + j);
@@ -675,7 +675,7 @@ namespace Horoscope
 
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + (rwstLsl + j) + "_" + btmsplterspan;
-                frm.SetLanguageCode = this.acro;
+                frm.SetLanguageCode = this.DisplayLanguageCode;
                 frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
                 Grid.SetRow(frm, rwstLsl + j);
                 Grid.SetColumn(frm, Convert.ToInt32(btmsplterspan));

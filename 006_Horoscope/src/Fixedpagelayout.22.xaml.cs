@@ -18,7 +18,7 @@ namespace Horoscope
         /// are skipped.
         /// </summary>
         private void ApplyLanguage2(byte b){
-			acro = b;		
+			DisplayLanguageCode = b;		
 			// OuterCall stays true only while the loop runs, so each FrmShow can tell the change
 			// comes from this window.
 			FrmShow.OuterCall = true;
@@ -28,12 +28,12 @@ namespace Horoscope
 					// when their code differs. The others always get the code.
 					if(((FrmShow)ChartGrid.Children[i]).gPackageType >0){
 						byte ll = ((FrmShow)ChartGrid.Children[i]).LanguageCode;
-						if (ll != acro){
-							((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;							
+						if (ll != DisplayLanguageCode){
+							((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;							
 							((FrmShow)ChartGrid.Children[i]).SetLanguageChangeFlag = 1;
 						}
 					}else{
-						((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;
+						((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;
 					}
 				}
 			}

@@ -260,7 +260,7 @@ namespace Horoscope
                     ChartGrid2.Children.Add(hgs);
                     FrmShow dvshow = new FrmShow();
                     dvshow.Name = "Chart_" + rw + "_" + cl;
-                    dvshow.SetLanguageCode = acro;
+                    dvshow.SetLanguageCode = DisplayLanguageCode;
                     dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
                     Grid.SetRow(dvshow, rw);
                     Grid.SetColumn(dvshow, cl);
@@ -299,7 +299,7 @@ namespace Horoscope
                         ChartGrid2.Children.Add(hgs);
                         FrmShow dvshow = new FrmShow();
                         dvshow.Name = "Chart_" + rw + "_" + cl;
-                        dvshow.SetLanguageCode = acro;
+                        dvshow.SetLanguageCode = DisplayLanguageCode;
                         dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
                         Grid.SetRow(dvshow, rw);
                         Grid.SetColumn(dvshow, cl);

@@ -175,7 +175,7 @@ namespace Horoscope
                     {
                         FrmShow.OuterCall = true;
                         chart.gPackageType = Convert.ToByte(templateTable.Rows[index]["packageno"]);
-                        chart.LanguageCode = acro;
+                        chart.LanguageCode = DisplayLanguageCode;
                         String extraOptionsText = templateTable.Rows[index]["extraoptions"].ToString();
                         extraOptions = extraOptionsText.Split(',');
                         int optMain, optSub, optSubSub;
@@ -374,7 +374,7 @@ namespace Horoscope
                     for (j = 0; j < acxe; j++)
                     {
                         FrmShow chart = new FrmShow();
-                        chart.SetLanguageCode = acro;
+                        chart.SetLanguageCode = DisplayLanguageCode;
                         chart.SetCurrentActiveSetNo = 1;
                         // Every default cell spans one row and one column, so its own row and
                         // column form the same bottom-right name that templates use.

@@ -715,12 +715,12 @@ namespace Horoscope
         {
             isUpdating = true;
             LayoutControls.ayer.ItemsSource = null;
-            LayoutControls.ayer.ItemsSource = acra;
-            for (int i = 0; i < acrb.Length; i++)
+            LayoutControls.ayer.ItemsSource = packageNameList;
+            for (int i = 0; i < packageCodes.Length; i++)
             {
-                if (acot == acrb[i])
+                if (packageNumber == packageCodes[i])
                 {
-                    LayoutControls.ayer.SelectedItem = acra[i - 1];
+                    LayoutControls.ayer.SelectedItem = packageNameList[i - 1];
                 }
             }
             isUpdating = false;

@@ -611,12 +611,12 @@ namespace Horoscope
             }
             if (this.acrx.ayer.SelectedIndex == 13)
             {
-                this.acot = this.acrb[14];
+                this.packageNumber = this.packageCodes[14];
                 this.adfd.IsSelected = true;
                 return;
             }
             this.homeRibbonTab.IsSelected = true;
-            this.acot = this.acrb[this.acrx.ayer.SelectedIndex];
+            this.packageNumber = this.packageCodes[this.acrx.ayer.SelectedIndex];
             this.SyncPackageSelection();
             if (this.acye.Items.Count > 0)
             {

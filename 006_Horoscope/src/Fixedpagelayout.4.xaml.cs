@@ -264,7 +264,7 @@ namespace Horoscope
             // Saving replaces the template: any earlier rows with this name and package are
             // deleted from LeoMaster first. The name is matched exactly. Nothing is deleted from the LeoUser
             // copy.
-            strSQL = "delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + acot;
+            strSQL = "delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + packageNumber;
 
             DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
@@ -304,7 +304,7 @@ namespace Horoscope
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) values(" +
 
-                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
                          Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
                          acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
                          acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) +
@@ -315,7 +315,7 @@ namespace Horoscope
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) values(" +
 
-                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
                          Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
                          acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
                          acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) + "','" +
@@ -365,7 +365,7 @@ namespace Horoscope
                 acrd = false;
                 Mouse.OverrideCursor = Cursors.Wait;
                 string strSQL;
-                strSQL = "select max([row]),max([column]) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot;
+                strSQL = "select max([row]),max([column]) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber;
                 DataTable LoadTemplateTable = DBModule.GetDataTable(strSQL, "LeoMaster", true);
                 // Convert.ToInt32 throws on the DBNull that max() returns when no row matches. The
                 // catch below then reports that as a message box instead of building an empty
@@ -373,28 +373,28 @@ namespace Horoscope
                 int LocalCurrenRow = Convert.ToInt32(LoadTemplateTable.Rows[0][0]);
                 int LocalCurrenColumn = Convert.ToInt32(LoadTemplateTable.Rows[0][1]);
 
-                strSQL = "select max(rowspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and row=" + LocalCurrenRow;
+                strSQL = "select max(rowspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber + " and row=" + LocalCurrenRow;
                 // The grid needs as many rows as the last occupied row plus the tallest span
                 // starting there. For example, a highest row of 2 with a max rowspan of 2 gives 4
                 // row definitions. Spans that start on earlier rows are not considered, so they
                 // must not reach past this total.
-                acpd = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
-                strSQL = "select max(columnspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and [column]=" + LocalCurrenColumn;
+                gridRowCount = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
+                strSQL = "select max(columnspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber + " and [column]=" + LocalCurrenColumn;
                 // The same rule applies to columns: the last occupied column plus the widest span
                 // starting in it. A highest column of 1 with a columnspan of 1 gives 2 columns.
-                acpe = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
+                gridColumnCount = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
 
                 // The old panels and definitions are cleared before new rows and columns are
                 // added, so the new definitions are not appended after the old ones.
                 ClearContent();
 
-                for (int TDynamicControlsCount = 0; TDynamicControlsCount < acpd; TDynamicControlsCount++)
+                for (int TDynamicControlsCount = 0; TDynamicControlsCount < gridRowCount; TDynamicControlsCount++)
                 {
                     var ThisRowDefinition = new RowDefinition();
                     acre.RowDefinitions.Add(ThisRowDefinition);
                 }
 
-                for (int TDynamicControlsColumnCounter = 0; TDynamicControlsColumnCounter < acpe; TDynamicControlsColumnCounter++)
+                for (int TDynamicControlsColumnCounter = 0; TDynamicControlsColumnCounter < gridColumnCount; TDynamicControlsColumnCounter++)
                 {
 
                     var ThisColumnDefinition = new ColumnDefinition();
@@ -410,14 +410,14 @@ namespace Horoscope
                 // is the package number minus one, so package 1 is the first name.
                 string[] DBPackageTypeName = GlobalState.ExpandTemplateSegments(ResourceManager.GetString("DBPackageTypeNm"), ref ResourceManager);
                 // The tab header becomes "package name/template name" and is tagged with the
-                // package. It is only set when acot appears in acrb. Otherwise the header keeps
+                // package. It is only set when packageNumber appears in packageCodes. Otherwise the header keeps
                 // its previous text.
-                for (int i = 0; i < acrb.Length; i++)
+                for (int i = 0; i < packageCodes.Length; i++)
                 {
-                    if (acot == acrb[i])
+                    if (packageNumber == packageCodes[i])
                     {
-                        acun.Header = DBPackageTypeName[acrb[i] - 1].TrimStart() + "/" + acye.SelectedItem.ToString();
-                        acun.Tag = acot;
+                        acun.Header = DBPackageTypeName[packageCodes[i] - 1].TrimStart() + "/" + acye.SelectedItem.ToString();
+                        acun.Tag = packageNumber;
                     }
                 }
 

@@ -29,15 +29,15 @@ namespace Horoscope
         {
 
             string selectcommand;
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 // Single quotes in the research type are doubled so the value stays inside its SQL
                 // string literal.
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + packageNumber + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + packageNumber + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
             
 
@@ -49,7 +49,7 @@ namespace Horoscope
             // is cleared again once every selection is set.
             acrc = true;
 
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 acur.PageComboBox.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -63,7 +63,7 @@ namespace Horoscope
                 adcd.SelectedItem = adce.Text;
                 LoadTemplate();
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 acrx.DetailsSecondCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -101,13 +101,13 @@ namespace Horoscope
         private void LoadTemplateList()
         {
             string selectcommand;
-            if (acot == 14)
+            if (packageNumber == 14)
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + packageNumber + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + packageNumber + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
 
             DataTable dt = new DataTable();
@@ -318,25 +318,25 @@ namespace Horoscope
 
 
             acpp = null;
-            // Selector index 13 maps to package acrb[14] and opens its tab. Every other index maps
-            // to acrb at the same position.
+            // Selector index 13 maps to package packageCodes[14] and opens its tab. Every other index maps
+            // to packageCodes at the same position.
             if (acyc.SelectedIndex == 13)
             {
-                acot = acrb[14];
-                acou = acot;
+                packageNumber = packageCodes[14];
+                selectedPackageNumber = packageNumber;
                 adfd.IsSelected = true;
                 if (acrx != null)
                 {
                     if (acrx.ayer.Items.Count > 0)
                     {
-                        acrx.ayer.SelectedItem = acra[acyc.SelectedIndex];
+                        acrx.ayer.SelectedItem = packageNameList[acyc.SelectedIndex];
                     }
                 }
             }
             else
             {
-                acot = acrb[acyc.SelectedIndex];
-                acou = acot;
+                packageNumber = packageCodes[acyc.SelectedIndex];
+                selectedPackageNumber = packageNumber;
                 SyncPackageSelection();
                 if (acye.Items.Count > 0)
                 {
@@ -349,15 +349,15 @@ namespace Horoscope
 
         }
         /// <summary>
-        /// Selects, in both package combos, the first index whose package equals acou. isUpdating
+        /// Selects, in both package combos, the first index whose package equals selectedPackageNumber. isUpdating
         /// is raised so these assignments are ignored by their own change handlers.
         /// </summary>
         private void SyncPackageSelection()
         {
             isUpdating = true;
-            for (int i = 0; i < acrb.Length; i++)
+            for (int i = 0; i < packageCodes.Length; i++)
             {
-                if (acrb[i] == acou)
+                if (packageCodes[i] == selectedPackageNumber)
                 {
                     acyc.SelectedIndex = i;
                     StyleFilterCombo.SelectedIndex = i;
@@ -378,12 +378,12 @@ namespace Horoscope
 
             isUpdating = true;
             FontComboBox.ItemsSource = null;
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 FontComboBox.ItemsSource = acur.FirstComboBox.ItemsSource;
                 FontComboBox.SelectedIndex = acur.FirstComboBox.SelectedIndex;
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 FontComboBox.ItemsSource = acrx.ayer.ItemsSource;
                 FontComboBox.SelectedIndex = acrx.ayer.SelectedIndex;
@@ -406,9 +406,9 @@ namespace Horoscope
             }
             // Packages 14 and 17 keep their package number. Only the others take it from the
             // research-type selection.
-            if ((acot != 14) && (acot != 17))
+            if ((packageNumber != 14) && (packageNumber != 17))
             {
-                acot = acrb[FontComboBox.SelectedIndex];
+                packageNumber = packageCodes[FontComboBox.SelectedIndex];
             }
             LoadTemplatesForSelection(0);
 
@@ -426,7 +426,7 @@ namespace Horoscope
             // For packages 14 and 17, the page is rebuilt with their own layout and the method
             // returns before the general chart grid is built.
             acrd = true;
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 ClearPageGrid();
                 adce.Text = "";
@@ -434,7 +434,7 @@ namespace Horoscope
                 PopulateSelectors();
                 return;
             }
-            if (acot == 17)
+            if (packageNumber == 17)
             {
                 ClearGrid();
                 adce.Text = "";
@@ -657,12 +657,12 @@ namespace Horoscope
                                 }
                                 SwapSets(mxi, value);
                                 RebuildValueGrid();
-                                if (acot == 14)
+                                if (packageNumber == 14)
                                 {
                                     ApplyChartSettings();
                                     UpdatePageStates();
                                 }
-                                else if (acot == 17)
+                                else if (packageNumber == 17)
                                 {
                                     ApplySettingsToCharts();
                                     UpdateTabFlags();
@@ -861,7 +861,7 @@ namespace Horoscope
             char[] sp ={ '-' };
             st = s.Split(sp);
             value = Convert.ToByte(st[0]);
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 ReassignSetNumbers(GlobalState.ActiveSetNo, value, 1);
             }
@@ -959,12 +959,12 @@ namespace Horoscope
                 }
                 SwapSets(value, identifier);
                 RebuildValueGrid();
-                if (acot == 14)
+                if (packageNumber == 14)
                 {
                     ApplySetChange((byte)value, (byte)identifier);
                     UpdatePageStates();
                 }
-                else if (acot == 17)
+                else if (packageNumber == 17)
                 {
                     ApplySetNoToForms((byte)value, (byte)identifier);
                     UpdateTabFlags();

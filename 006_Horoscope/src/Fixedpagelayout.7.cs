@@ -190,7 +190,7 @@ namespace Horoscope
             GlobalState.ReportPageIndex = 3;
             GlobalState.ReportPageCount = 3;
             acrr.SelectLanguageIndex(LangIndex);
-            acrr.SetPackageType(this.acot);
+            acrr.SetPackageType(this.packageNumber);
             acrr.SetStringOption(i.Row["Astrologer"].ToString());
             // OtherInfo is split on the literal "*$*"; segments 1 and 2 must each hold
             // "key:value", and the value after the colon is parsed as Int16 and Byte respectively.

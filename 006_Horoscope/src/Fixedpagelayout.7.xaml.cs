@@ -43,7 +43,7 @@ namespace Horoscope
             // from the others: ApplyPrintSetNo writes its set number, and ApplyActiveSetRefresh
             // skips it.
             acrn.SetPackageType = 11;
-            acrn.SetLanguageCode = acro;
+            acrn.SetLanguageCode = DisplayLanguageCode;
             acrn.SetCurrentActiveSetNo = acrs;
             acrn.SetMuPrintFlag = 2;
             acrn.SetDisplayCancelFlag = true;
@@ -82,7 +82,7 @@ namespace Horoscope
         /// </summary>
         private void ApplyLanguage(byte opt)
         {
-            acro = opt;
+            DisplayLanguageCode = opt;
             FrmShow.OuterCall = true;
             for (int i = 0; i < acre.Children.Count; i++)
             {
@@ -95,15 +95,15 @@ namespace Horoscope
                     if (((FrmShow)acre.Children[i]).gPackageType > 0)
                     {
                         byte lang = ((FrmShow)acre.Children[i]).LanguageCode;
-                        if (lang != acro)
+                        if (lang != DisplayLanguageCode)
                         {
-                            ((FrmShow)acre.Children[i]).SetLanguageCode = acro;
+                            ((FrmShow)acre.Children[i]).SetLanguageCode = DisplayLanguageCode;
                             ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
                         }
                     }
                     else
                     {
-                        ((FrmShow)acre.Children[i]).SetLanguageCode = acro;
+                        ((FrmShow)acre.Children[i]).SetLanguageCode = DisplayLanguageCode;
                     }
                 }
             }
@@ -118,15 +118,15 @@ namespace Horoscope
                         if (((FrmShow)ChartGrid.Children[i]).gPackageType > 0)
                         {
                             byte lang = ((FrmShow)ChartGrid.Children[i]).LanguageCode;
-                            if (lang != acro)
+                            if (lang != DisplayLanguageCode)
                             {
-                                ((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;
+                                ((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;
                                 ((FrmShow)ChartGrid.Children[i]).SetLanguageChangeFlag = 1;
                             }
                         }
                         else
                         {
-                            ((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;
+                            ((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;
                         }
                     }
                 }
@@ -221,12 +221,12 @@ namespace Horoscope
         /// </summary>
         public void ApplyMatchingSets()
         {
-            if (acot == 17)
+            if (packageNumber == 17)
             {
                 RefreshFormsAfterSetChange("");
                 return;
             }
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 SyncSetsAcrossTabs();
                 return;
@@ -552,7 +552,7 @@ namespace Horoscope
                     // RefreshChartSettings.
                     if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(adft.Content);
                     if (System.Convert.ToByte(secondarySet) > GlobalState.SetCharts.Count) secondarySet = System.Convert.ToByte(adfu.Content);
-                    ((FrmShow)acre.Children[i]).LanguageCode = acro;
+                    ((FrmShow)acre.Children[i]).LanguageCode = DisplayLanguageCode;
                     ((FrmShow)acre.Children[i]).SetShowColor();
                     byte me = ((FrmShow)acre.Children[i]).optMain;
                     byte pktype = ((FrmShow)acre.Children[i]).gPackageType;

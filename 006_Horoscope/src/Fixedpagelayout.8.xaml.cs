@@ -286,7 +286,7 @@ namespace Horoscope
                 acrr = new LeoPrintingOpt();
                 acrr.Name = "lPrint";
                 acrr.SetLanguageIndex(LanguageCode);
-                acrr.SetPackageType(acot);
+                acrr.SetPackageType(packageNumber);
                 acrr.SetBaseSetNo(acrs);
                 acrr.SetCurrentSetNo(acrt);
                 acrr.SetAlternateSetNo(acru);
@@ -352,7 +352,7 @@ namespace Horoscope
                 {
                     Name = "frmPrintBirth",
                     SetPackageType = 11,
-                    SetLanguageCode = acro,
+                    SetLanguageCode = DisplayLanguageCode,
                     SetCurrentActiveSetNo = acrs,
                     SetMuPrintFlag = 1,
 
@@ -384,7 +384,7 @@ namespace Horoscope
                 {
                     Name = "frmPrintChart",
                     SetPackageType = 12,
-                    SetLanguageCode = acro,
+                    SetLanguageCode = DisplayLanguageCode,
                     SetCurrentActiveSetNo = acrs,
 
                     FixedChartViewbox = { Stretch = Stretch.Fill },
@@ -412,7 +412,7 @@ namespace Horoscope
                 {
                     Name = "frmPrintDasha",
                     SetPackageType = 12,
-                    SetLanguageCode = acro,
+                    SetLanguageCode = DisplayLanguageCode,
                     SetCurrentActiveSetNo = acrs,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     DashaLevel = 2,
@@ -464,7 +464,7 @@ namespace Horoscope
 
                     frm.Name = "frmPrintBirth";
                     frm.SetPackageType = 11;
-                    frm.SetLanguageCode = acro;
+                    frm.SetLanguageCode = DisplayLanguageCode;
 
                     frm.SetCurrentActiveSetNo = acrs;
                     // A set number beyond the number of stored sets falls back to the number shown
@@ -499,7 +499,7 @@ namespace Horoscope
 
                 FrmShow.OuterCall = true;
                 chart.SetPackageType = 12;
-                chart.SetLanguageCode = acro;
+                chart.SetLanguageCode = DisplayLanguageCode;
 
                 chart.SetCurrentActiveSetNo = acrs;
                 if (chart.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
@@ -532,7 +532,7 @@ namespace Horoscope
 
                 FrmShow.OuterCall = true;
                 dasha.SetPackageType = 12;
-                dasha.SetLanguageCode = acro;
+                dasha.SetLanguageCode = DisplayLanguageCode;
 
                 dasha.SetCurrentActiveSetNo = acrs;
                 if (dasha.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
@@ -577,7 +577,7 @@ namespace Horoscope
                     FrmShow.OuterCall = true;
                     birth.Name = "frmPrintBirth";
                     birth.SetPackageType = 11;
-                    birth.SetLanguageCode = acro;
+                    birth.SetLanguageCode = DisplayLanguageCode;
 
                     birth.SetCurrentActiveSetNo = acrs;
 

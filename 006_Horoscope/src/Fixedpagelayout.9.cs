@@ -250,7 +250,7 @@ namespace Horoscope
 					ChartGrid.Children.Add(gridSplitter2);
 					FrmShow frmShow = new FrmShow();
 					frmShow.Name = "Chart_" + num11 + "_" + num12;
-					frmShow.SetLanguageCode = acro;
+					frmShow.SetLanguageCode = DisplayLanguageCode;
 					frmShow.Margin = new Thickness(0.0, 0.0, acoy, acoy);
 					Grid.SetRow(frmShow, num11);
 					Grid.SetColumn(frmShow, num12);
@@ -289,7 +289,7 @@ namespace Horoscope
 						ChartGrid.Children.Add(gridSplitter4);
 						FrmShow frmShow2 = new FrmShow();
 						frmShow2.Name = "Chart_" + num11 + "_" + num12;
-						frmShow2.SetLanguageCode = acro;
+						frmShow2.SetLanguageCode = DisplayLanguageCode;
 						frmShow2.Margin = new Thickness(0.0, 0.0, acoy, acoy);
 						Grid.SetRow(frmShow2, num11);
 						Grid.SetColumn(frmShow2, num12);

@@ -21,13 +21,9 @@ namespace Horoscope
         private bool acoq { get { return stateFlag1; } set { stateFlag1 = value; } }
         private string acor { get { return stateText1; } set { stateText1 = value; } }
         private int acos { get { return stateValue1; } set { stateValue1 = value; } }
-        private byte acot { get { return optionByte1; } set { optionByte1 = value; } }
-        private byte acou { get { return optionByte2; } set { optionByte2 = value; } }
         private int acoy { get { return stateValue2; } set { stateValue2 = value; } }
         private Hashtable acoz { get { return LookupTable1; } set { LookupTable1 = value; } }
         private Hashtable acpa { get { return LookupTable2; } set { LookupTable2 = value; } }
-        private int acpd { get { return stateValue3; } set { stateValue3 = value; } }
-        private int acpe { get { return stateValue4; } set { stateValue4 = value; } }
         private DataTable acph { get { return dataTable1; } set { dataTable1 = value; } }
         private double acpl { get { return layoutValue1; } set { layoutValue1 = value; } }
         private double acpo { get { return layoutValue2; } set { layoutValue2 = value; } }
@@ -36,8 +32,6 @@ namespace Horoscope
         private static int acps { get { return DragValue1; } set { DragValue1 = value; } }
         private static int acpt { get { return DragValue2; } set { DragValue2 = value; } }
         private static int acpy { get { return DragValue5; } set { DragValue5 = value; } }
-        private ArrayList acra { get { return itemList1; } set { itemList1 = value; } }
-        private byte[] acrb { get { return byteBuffer; } set { byteBuffer = value; } }
         private bool acrc { get { return stateFlag2; } set { stateFlag2 = value; } }
         private bool acrd { get { return stateFlag3; } set { stateFlag3 = value; } }
         internal Grid acre { get { return HostGrid; } set { HostGrid = value; } }
@@ -47,7 +41,6 @@ namespace Horoscope
         private static int acrl { get { return canvasHeight; } set { canvasHeight = value; } }
         private Label acrm { get { return infoLabel; } set { infoLabel = value; } }
         private FrmShow acrn { get { return showWindow2; } set { showWindow2 = value; } }
-        private byte acro { get { return DisplayOption1; } set { DisplayOption1 = value; } }
         private int acrp { get { return stateValue5; } set { stateValue5 = value; } }
         internal LeoPrintingOpt acrr { get { return PrintingOptions; } set { PrintingOptions = value; } }
         internal byte acrs { get { return DisplayOption2; } set { DisplayOption2 = value; } }
@@ -87,7 +80,6 @@ namespace Horoscope
         private FontDefinition acub { get { return fontDef4; } set { fontDef4 = value; } }
         private string acuc { get { return stateText2; } set { stateText2 = value; } }
         private string acud { get { return stateText3; } set { stateText3 = value; } }
-        private int acue { get { return stateValue6; } set { stateValue6 = value; } }
         private int acuf { get { return stateValue7; } set { stateValue7 = value; } }
         private int acug { get { return stateValue8; } set { stateValue8 = value; } }
         private int acui { get { return stateValue9; } set { stateValue9 = value; } }
@@ -179,17 +171,12 @@ namespace Horoscope
 
         // The names of Fixedpagelayout.31 (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
         // the same fields: each is read where an obfuscated piece reads the field named on the right
-        // (e.g. .6 `acot == 14 ... package=" + acot` = .31 `packageNumber`; .10 `acue =
+        // (e.g. .6 `packageNumber == 14 ... package=" + packageNumber` = .31 `packageNumber`; .10 `languageIndex =
         // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills acre with
-        // acpd rows and acpe columns = .31 EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
+        // gridRowCount rows and gridColumnCount columns = .31 EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
         private int usageLimit { get { return stateValue1; } set { stateValue1 = value; } }
-        private byte packageNumber { get { return optionByte1; } set { optionByte1 = value; } }
-        private byte SelectedLanguage { get { return optionByte1; } set { optionByte1 = value; } }
-        private byte selectedPackageNumber { get { return optionByte2; } set { optionByte2 = value; } }
-        private byte[] packageCodes { get { return byteBuffer; } set { byteBuffer = value; } }
         private bool isSyncingSelection { get { return stateFlag2; } set { stateFlag2 = value; } }
         private bool isLoadingTemplates { get { return stateFlag2; } set { stateFlag2 = value; } }
-        private int languageIndex { get { return stateValue6; } set { stateValue6 = value; } }
         private string tableName { get { return TableName; } set { TableName = value; } }
         private int pageWidth { get { return stateValue10; } set { stateValue10 = value; } }
         private string notesText { get { return stateText6; } set { stateText6 = value; } }
@@ -199,41 +186,39 @@ namespace Horoscope
         private ResearchUserControl kpPageLayout { get { return researchControl; } set { researchControl = value; } }
         private YogaOnParticularsUserControl statisticsControl { get { return yogaControl; } set { yogaControl = value; } }
         private Grid pageGrid { get { return HostGrid; } set { HostGrid = value; } }
-        private int gridRowCount { get { return stateValue3; } set { stateValue3 = value; } }
-        private int gridColumnCount { get { return stateValue4; } set { stateValue4 = value; } }
-        private int TotalRow { get { return stateValue3; } set { stateValue3 = value; } }
-        private int TotalColumn { get { return stateValue4; } set { stateValue4 = value; } }
+        private int TotalRow { get { return gridRowCount; } set { gridRowCount = value; } }
+        private int TotalColumn { get { return gridColumnCount; } set { gridColumnCount = value; } }
         private string q1 { get { return query; } set { query = value; } }
         private byte SchemeLanguageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         // .11.xaml/.23 (row/column pickers, splitter width, chart language), .5, .16, MyFixedpageLayout1:
-        // read where .2/.9/.10 read adcl, acpd/acpe (acre's rows and columns), acxe (ChartGrid2's
-        // columns), acoy (the splitter thickness), acro (the charts' language), acpl/acpo, DirNo;
+        // read where .2/.9/.10 read adcl, gridRowCount/gridColumnCount (acre's rows and columns), acxe (ChartGrid2's
+        // columns), acoy (the splitter thickness), DisplayLanguageCode (the charts' language), acpl/acpo, DirNo;
         // acuv and adgy are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
         private ComboBox cmbDelRow { get { return RowComboBox; } set { RowComboBox = value; } }
         private ComboBox cmb_row { get { return RowComboBox; } set { RowComboBox = value; } }
-        private int RR { get { return stateValue3; } set { stateValue3 = value; } }
-        private int RC { get { return stateValue4; } set { stateValue4 = value; } }
+        private int RR { get { return gridRowCount; } set { gridRowCount = value; } }
+        private int RC { get { return gridColumnCount; } set { gridColumnCount = value; } }
         private int grid_col { get { return ColumnCount2; } set { ColumnCount2 = value; } }
         private int spq { get { return stateValue2; } set { stateValue2 = value; } }
         private int _GridLine { get { return stateValue2; } set { stateValue2 = value; } }
         private int gSplitter { get { return stateValue2; } set { stateValue2 = value; } }
-        private byte lncd { get { return DisplayOption1; } set { DisplayOption1 = value; } }
-        private byte _LanguageCode { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private byte lncd { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
+        private byte _LanguageCode { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
         private double screenHeight { get { return layoutValue1; } set { layoutValue1 = value; } }
         private double columnScale { get { return layoutValue2; } set { layoutValue2 = value; } }
         private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
         private string acuv { get { return stateText4; } set { stateText4 = value; } }
         private ComboBox adgy { get { return previewFontCombo; } set { previewFontCombo = value; } }
         // Multi_Window's names: its template loaders read packageType, TemplateCombo, TemplateListText where
-        // .6 reads acot, acye, adce; its package lists packageid and PackageNames1 are .6's acrb and acra;
+        // .6 reads packageNumber, acye, adce; its package lists packageid and PackageNames1 are .6's packageCodes and packageNameList;
         // ResearchLayout is the package-14 control (.6 acur).
-        private byte packageType { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte packageType { get { return packageNumber; } set { packageNumber = value; } }
         private ComboBox TemplateCombo { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         private TextBox TemplateListText { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
         private ResearchUserControl ResearchLayout { get { return researchControl; } set { researchControl = value; } }
-        private byte[] packageid { get { return byteBuffer; } set { byteBuffer = value; } }
-        private ArrayList PackageNames1 { get { return itemList1; } set { itemList1 = value; } }
+        private byte[] packageid { get { return packageCodes; } set { packageCodes = value; } }
+        private ArrayList PackageNames1 { get { return packageNameList; } set { packageNameList = value; } }
         // The package-14 tabs (.17, .18 with ChartGrid and the research control) are .19's adgd with its
         // currentTab/sharedTab2 (the package-17 ones, .12's adge with CurrentTab/DraggedTab); .17/.18's
         // chart-button context menu is .12/.19's acrg; .18's OpenAccount is raised around the list
@@ -407,11 +392,11 @@ namespace Horoscope
         private DocumentViewer HelpViewer { get { return documentViewer; } set { documentViewer = value; } }
         private ComboBox ChartSelector { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         // The handler's views are the package numbers: in its design branch currentView 14 and 17 pick the
-        // research and statistics controls exactly where .31 tests packageNumber (acot) 14 and 17; the view
-        // it returns to is the package chosen in the package list (.6 acou). 11 is the print form's package
+        // research and statistics controls exactly where .31 tests packageNumber 14 and 17; the view
+        // it returns to is the package chosen in the package list (.6 selectedPackageNumber). 11 is the print form's package
         // type (.7.xaml). The print forms are built on the first visit to the print tab and when stale.
-        private byte currentView { get { return optionByte1; } set { optionByte1 = value; } }
-        private byte previousView { get { return optionByte2; } set { optionByte2 = value; } }
+        private byte currentView { get { return packageNumber; } set { packageNumber = value; } }
+        private byte previousView { get { return selectedPackageNumber; } set { selectedPackageNumber = value; } }
         private readonly byte researchView = 14, statisticsView = 17, reportView = 11;
         private bool printFormsBuilt, printFormsStale;
 
@@ -442,10 +427,10 @@ namespace Horoscope
         // the ribbon whose height it takes off the page, its size/count/page galleries (FillSizeGallery sets
         // DaySplitButton's label, FillCountGallery MonthSplitButton's, FillPageGallery FontSizeButton's, whose
         // categories the XAML holds), the font-scheme button (FontSplitButton, labelled with FontSchemeName), the
-        // template list and package it queries UserTemplate with (as LoadTemplateNames: acye, acot), the row
+        // template list and package it queries UserTemplate with (as LoadTemplateNames: acye, packageNumber), the row
         // picker (set with ColumnComboBox to the clicked chart's row/column), the package list combo (bound
         // with StyleFilterCombo), the two language combos beside OptionComboBox/LanguageComboBox/layoutComboBox
-        // (order between them unknown), the charts' language (acro) and option flag (acui, as .11/.19).
+        // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (acui, as .11/.19).
         private Grid NormalLayoutGrd { get { return HostGrid; } set { HostGrid = value; } }
         private Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1 { get { return MainRibbon; } set { MainRibbon = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizeRed { get { return DayGalleryCategory; } set { DayGalleryCategory = value; } }
@@ -453,12 +438,12 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizecgap2 { get { return FontSizeGalleryCategory; } set { FontSizeGalleryCategory = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton cbopackage { get { return FontSplitButton; } set { FontSplitButton = value; } }
         private ComboBox cbotemplates { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
-        private byte currentModule { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte currentModule { get { return packageNumber; } set { packageNumber = value; } }
         private ComboBox cboRows { get { return RowComboBox; } set { RowComboBox = value; } }
         private ComboBox IndexComboBox { get { return PackageComboBox; } set { PackageComboBox = value; } }
         private ComboBox cboBGColor { get { return ChartLanguageComboBox; } set { ChartLanguageComboBox = value; } }
         private ComboBox cbocolour { get { return TemplateLanguageComboBox; } set { TemplateLanguageComboBox = value; } }
-        private byte langindex { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private byte langindex { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
         private int showparam { get { return stateValue9; } set { stateValue9 = value; } }
         /// <summary>Where the last chart was clicked (OnChartMouseDown), with its row span and the grid's size.</summary>
         private Point CurrentChartGridClickPoint;
@@ -469,7 +454,7 @@ namespace Horoscope
         // package's name (.11 takes it from DBPackageTypeNm, the package list's names) and the name text
         // beside the template list.
         private int layoutOption { get { return stateValue2; } set { stateValue2 = value; } }
-        private byte layoutType { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte layoutType { get { return packageNumber; } set { packageNumber = value; } }
         private int optionOnOff { get { return stateValue9; } set { stateValue9 = value; } }
         private ComboBox SelectionCombo { get { return PackageComboBox; } set { PackageComboBox = value; } }
         private TextBox SelectionTextBox { get { return NameTextBox; } set { NameTextBox = value; } }
@@ -478,22 +463,22 @@ namespace Horoscope
         private double screenSizeWidth, screenSizeHeight;
 
         // .12.xaml mirrors .6's package list: TemplatePackage/TemplateName are the package codes and names
-        // (acrb, acra), cbo_packagename the package combo (acyc), TemplatePackageType the package chosen (acot)
-        // and packagecode the selected one (acou = acot); its two template combos and the name box are the
+        // (packageCodes, packageNameList), cbo_packagename the package combo (acyc), TemplatePackageType the package chosen (packageNumber)
+        // and packagecode the selected one (selectedPackageNumber = packageNumber); its two template combos and the name box are the
         // pairs LoadTemplateNames fills (TemplateComboBox/NameTextBox, StyleCombo/StyleText). Its tab
         // controls after ChartTabControl are the package-14 and package-17 ones (TableTabs, ReportTabs), and
-        // PageLanguage the charts' language (acro; .audit_fixed reads TabData's PageLanguage into acro).
-        private byte[] TemplatePackage { get { return byteBuffer; } set { byteBuffer = value; } }
-        private ArrayList TemplateName { get { return itemList1; } set { itemList1 = value; } }
+        // PageLanguage the charts' language (DisplayLanguageCode; .audit_fixed reads TabData's PageLanguage into DisplayLanguageCode).
+        private byte[] TemplatePackage { get { return packageCodes; } set { packageCodes = value; } }
+        private ArrayList TemplateName { get { return packageNameList; } set { packageNameList = value; } }
         private ComboBox cbo_packagename { get { return PackageComboBox; } set { PackageComboBox = value; } }
-        private byte TemplatePackageType { get { return optionByte1; } set { optionByte1 = value; } }
-        private byte packagecode { get { return optionByte2; } set { optionByte2 = value; } }
+        private byte TemplatePackageType { get { return packageNumber; } set { packageNumber = value; } }
+        private byte packagecode { get { return selectedPackageNumber; } set { selectedPackageNumber = value; } }
         private ComboBox cbo_userTemplateName { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         private ComboBox cboutl { get { return StyleCombo; } set { StyleCombo = value; } }
         private TextBox txtoth { get { return StyleText; } set { StyleText = value; } }
         private TabControl tabview2 { get { return TableTabs; } set { TableTabs = value; } }
         private TabControl tabview3 { get { return ReportTabs; } set { ReportTabs = value; } }
-        private byte PageLanguage { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private byte PageLanguage { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
         /// <summary>Raised while .12.xaml syncs the combos from a tab; m_isChecked is never raised in the sources.</summary>
         private bool m_AddControlsAtRunTime, m_isChecked;
         /// <summary>The prediction table's schema lists, its order-by columns and header table name (.12.xaml, .Members).</summary>
@@ -501,11 +486,11 @@ namespace Horoscope
         private string orderByExpr, predstr;
 
         // .18's names: the focused set (assigned to the charts' SetCurrentActiveSetNo as .7.xaml assigns
-        // acrs), the template package (as acot), the research grid that ToggleGridChartView swaps with
+        // acrs), the template package (as packageNumber), the research grid that ToggleGridChartView swaps with
         // GraphTabs (the package-14 tab control), and the path's last entry, which .17 passes to
         // ApplyFilterMode where ChartDataBuilder passes the path array's last entry (as .18 reads LoadLimit).
         private byte CurrentFocusedSetNo { get { return DisplayOption2; } set { DisplayOption2 = value; } }
-        private byte mPackage { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte mPackage { get { return packageNumber; } set { packageNumber = value; } }
         private TabControl grdWindow { get { return TableTabs; } set { TableTabs = value; } }
         private int LoadLimit;
         private int FilterMode { get { return LoadLimit; } set { LoadLimit = value; } }
@@ -520,7 +505,6 @@ namespace Horoscope
         internal bool NameChange;
         internal DocumentViewer pdfViewer { get { return documentViewer; } set { documentViewer = value; } }
         internal TabControl CombinedChart_TabControl { get { return ChartTabControl; } set { ChartTabControl = value; } }
-        internal byte DisplayLanguageCode { get { return DisplayOption1; } set { DisplayOption1 = value; } }
         // The chart panel that the set popup disables (.7.xaml acre) is rowsGrid in fixedpagelayout.3.
         private Grid rowsGrid { get { return HostGrid; } set { HostGrid = value; } }
         // fixedpagelayout.3's print-ayanamsa and style galleries take the options tab's two free slots.

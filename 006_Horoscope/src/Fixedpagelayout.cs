@@ -17,8 +17,8 @@ namespace Horoscope
 		private bool stateFlag1 = false;
 		private string stateText1 = "";
 		private int stateValue1 = 0;
-		private byte optionByte1 = 0;
-		private byte optionByte2 = 0;
+		private byte packageNumber = 0;
+		private byte selectedPackageNumber = 0;
 		private byte optionByte3 = 0;
 		private byte optionByte4 = 0;
 		private byte optionByte5 = 0;
@@ -27,8 +27,8 @@ namespace Horoscope
 		public Hashtable LookupTable2;
 		public Hashtable ChartStateTable;
 		public Hashtable ChartOptionTable;
-		private int stateValue3 = 0;
-		private int stateValue4 = 0;
+		private int gridRowCount = 0;
+		private int gridColumnCount = 0;
 		public static string SharedText = "";
 		private string extraOptions = "";
 		private DataTable dataTable1;
@@ -76,8 +76,8 @@ namespace Horoscope
 		private string[] textItems15;
 		private string[] textItems16;
 		private string[] textItems17;
-		private ArrayList itemList1;
-		private byte[] byteBuffer;
+		private ArrayList packageNameList;
+		private byte[] packageCodes;
 		private bool stateFlag2 = false;
 		private bool stateFlag3 = false;
 		public Grid HostGrid;
@@ -90,7 +90,7 @@ namespace Horoscope
 		public static int canvasHeight = 0;
 		private Label infoLabel;
 		private FrmShow showWindow2;
-		public byte DisplayOption1 = (byte)0;
+		public byte DisplayLanguageCode = (byte)0;
 		private int stateValue5 = 0;
 		public static int CurrentYear = 0;
 		public LeoPrintingOpt PrintingOptions;
@@ -158,7 +158,7 @@ namespace Horoscope
 		private FontDefinition fontDef4;
 		private string stateText2 = "";
 		private string stateText3;
-		private int stateValue6 = 0;
+		private int languageIndex = 0;
 		private int stateValue7 = 0;
 		private int stateValue8 = 0;
 		private byte previousValue = (byte)1;

@@ -30,7 +30,7 @@ namespace Horoscope
                 new DataColumn("Colspan", typeof(int))
             });
 
-            if (selectedRow > 0 && selectedRow < acpd)
+            if (selectedRow > 0 && selectedRow < gridRowCount)
             {
                 for (int i = 0; i < acre.Children.Count; i++)
                 {
@@ -164,8 +164,8 @@ namespace Horoscope
                 }
 
                 // At row 0, or at or beyond the last row, a full row of single-span cells is
-                // queued across all acpe columns.
-                for (int col = 0; col < acpe; col++)
+                // queued across all gridColumnCount columns.
+                for (int col = 0; col < gridColumnCount; col++)
                 {
                     cell = newCells.NewRow();
                     cell["Name"] = "Chart";
@@ -228,7 +228,7 @@ namespace Horoscope
 
                 FrmShow chart = new FrmShow();
                 chart.Name = "Chart_" + row + "_" + col;
-                chart.SetLanguageCode = acro;
+                chart.SetLanguageCode = DisplayLanguageCode;
                 chart.Margin = new Thickness(0, 0, acoy, acoy);
                 Grid.SetRow(chart, row);
                 Grid.SetColumn(chart, col);
@@ -257,9 +257,9 @@ namespace Horoscope
             }
 
             // The row definition is inserted only after every element has been repositioned, and
-            // acpd is kept equal to the row count.
+            // gridRowCount is kept equal to the row count.
             acre.RowDefinitions.Insert(selectedRow, new RowDefinition());
-            acpd++;
+            gridRowCount++;
             ResizeTrack("row", 10);
         }
 

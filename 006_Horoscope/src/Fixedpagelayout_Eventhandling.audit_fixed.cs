@@ -130,7 +130,7 @@ namespace Horoscope
                 acre.Children.Add(gSplitRowGridSplitter_7);
                 FrmShow sumTools = new FrmShow();
                 sumTools.Name = ("Chart_" + (gridRow + k) + "_" + num);
-                sumTools.SetLanguageCode = acro;
+                sumTools.SetLanguageCode = DisplayLanguageCode;
                 // The right and bottom margins equal the splitter thickness acoy, so the chart
                 // does not sit under its own splitters.
                 sumTools.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
@@ -182,11 +182,11 @@ namespace Horoscope
             }
             // Package types 14 and 17 each use their own routine. Every other package type uses
             // MergeSpan.
-            if (acot == 14)
+            if (packageNumber == 14)
             {
                 RemoveCell("row");
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 MergeCell("row");
             }
@@ -203,11 +203,11 @@ namespace Horoscope
             {
                 return;
             }
-            if(acot == 14)
+            if(packageNumber == 14)
             {
                 RemoveCell("col");
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 MergeCell("col");
             }
@@ -415,13 +415,13 @@ namespace Horoscope
 
             }
 
-            if (acot == 14)
+            if (packageNumber == 14)
             {
 
                 InsertRow();
 
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
 
                 InsertRow3();
@@ -447,13 +447,13 @@ namespace Horoscope
 
             }
 
-            if (acot == 14)
+            if (packageNumber == 14)
             {
 
                 InsertColumn2();
 
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
 
                 InsertColumn4();
@@ -478,13 +478,13 @@ namespace Horoscope
                 return;
             }
 
-            if (acot == 14)
+            if (packageNumber == 14)
             {
 
                 RemoveRow2();
 
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 RemoveRow3();
 
@@ -508,13 +508,13 @@ namespace Horoscope
                 return;
             }
 
-            if (acot == 14)
+            if (packageNumber == 14)
             {
 
                 RemoveColumn2();
 
             }
-            else if (acot == 17)
+            else if (packageNumber == 17)
             {
                 RemoveColumn3();
             }
@@ -641,16 +641,16 @@ namespace Horoscope
             if (dt.Rows.Count > 0)
             {
 
-                acro = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
+                DisplayLanguageCode = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
                 this.LanguageCode = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
                 GlobalState.LanguageIndex = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
-                // acou keeps a copy of the package type as loaded.
-                this.acot = System.Convert.ToByte(dt.Rows[0]["PackageType"]);
+                // selectedPackageNumber keeps a copy of the package type as loaded.
+                this.packageNumber = System.Convert.ToByte(dt.Rows[0]["PackageType"]);
 
-                this.acou = this.acot;
+                this.selectedPackageNumber = this.packageNumber;
 
                 bool boo = false;
 
@@ -671,7 +671,7 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    acro = GlobalState.InstalledLanguageCodes[0];
+                    DisplayLanguageCode = GlobalState.InstalledLanguageCodes[0];
 
                     this.LanguageCode = GlobalState.InstalledLanguageCodes[0];
 
@@ -684,7 +684,7 @@ namespace Horoscope
                 for (int J = 0; J <= GlobalState.InstalledPackageTypes.Length - 1; J++)
                 {
 
-                    if (GlobalState.InstalledPackageTypes[J] == this.acot)
+                    if (GlobalState.InstalledPackageTypes[J] == this.packageNumber)
                     {
 
                         boo = true;
@@ -696,9 +696,9 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    this.acot = GlobalState.InstalledPackageTypes[0];
+                    this.packageNumber = GlobalState.InstalledPackageTypes[0];
 
-                    this.acou = this.acot;
+                    this.selectedPackageNumber = this.packageNumber;
 
                     // An unknown stored package type clears every TabData row, not just the row
                     // read. Saved tabs are lost so the defaults can take over.
@@ -713,15 +713,15 @@ namespace Horoscope
             else
             {
 
-                acro = GlobalState.InstalledLanguageCodes[0];
+                DisplayLanguageCode = GlobalState.InstalledLanguageCodes[0];
 
                 this.LanguageCode = GlobalState.InstalledLanguageCodes[0];
 
                 GlobalState.LanguageIndex = GlobalState.InstalledLanguageCodes[0];
 
-                this.acot = GlobalState.InstalledPackageTypes[0];
+                this.packageNumber = GlobalState.InstalledPackageTypes[0];
 
-                this.acou = this.acot;
+                this.selectedPackageNumber = this.packageNumber;
 
             }
 
@@ -790,9 +790,9 @@ namespace Horoscope
 
                         acre = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
 
-                        this.acot = System.Convert.ToByte(acun.Tag);
+                        this.packageNumber = System.Convert.ToByte(acun.Tag);
 
-                        acou = this.acot;
+                        selectedPackageNumber = this.packageNumber;
 
                     }
 

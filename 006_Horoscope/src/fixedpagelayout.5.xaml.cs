@@ -30,7 +30,7 @@ namespace Horoscope
                 string strSQL;
                 // Single quotes in the template name are doubled so the name stays inside the
                 // string literal. The name is matched exactly.
-                strSQL = "select * from UserTemplate where templatename = '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + acot;
+                strSQL = "select * from UserTemplate where templatename = '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + packageNumber;
                 detailTable = new DataTable();
                 detailTable = DallaRa.DBModule.GetDataTable(strSQL, "LeoMaster", true);
 
@@ -171,16 +171,16 @@ namespace Horoscope
                     acre.Children.Add(gridrowSplitter);
 
 
-                    // Only row definitions with an index below acpd - 1 get a scaled height from
+                    // Only row definitions with an index below gridRowCount - 1 get a scaled height from
                     // the template. Rows at or above that index keep their current definition.
                     // When several panels start in the same row, the last one processed wins.
-                    if (Convert.ToInt32(detailTable.Rows[k]["row"]) < acpd - 1)
+                    if (Convert.ToInt32(detailTable.Rows[k]["row"]) < gridRowCount - 1)
                     {
                         acre.RowDefinitions[Convert.ToInt32(detailTable.Rows[k]["row"])].Height = new GridLength(Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale);
 
                     }
-                    // The same rule applies to columns, using acpe - 1 and the scaled columnwidth.
-                    if (Convert.ToInt32(detailTable.Rows[k]["column"]) < acpe - 1)
+                    // The same rule applies to columns, using gridColumnCount - 1 and the scaled columnwidth.
+                    if (Convert.ToInt32(detailTable.Rows[k]["column"]) < gridColumnCount - 1)
                     {
                         acre.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo);
                     }
@@ -231,7 +231,7 @@ namespace Horoscope
                         FrmShow.OuterCall = true;
                         ctrlMainChart.gPackageType = Convert.ToByte(detailTable.Rows[k]["packageno"]);
 
-                        ctrlMainChart.LanguageCode = acro;
+                        ctrlMainChart.LanguageCode = DisplayLanguageCode;
                         // The template width is the scaled column width times the span. For
                         // example, a columnwidth of 300 with a columnspan of 2 and a scale of 0.5
                         // gives 300.
