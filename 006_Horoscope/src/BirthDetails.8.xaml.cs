@@ -147,14 +147,14 @@ namespace Horoscope
                 // later compares against this page.
                 this.entryNo = (byte)this.pageIndex;
                 // Report pages 2 and 3 do nothing here apart from the entryNo update. Page 0
-                // closes the popup and re-enables acre, and every other page returns to the date
+                // closes the popup and re-enables HostGrid, and every other page returns to the date
                 // panel.
                 if (GlobalState.ReportPageIndex != 3 && GlobalState.ReportPageIndex != 2)
                 {
                     if (GlobalState.ReportPageIndex == 0)
                     {
                         ArrayHelpers.FindAncestor<System.Windows.Controls.Primitives.Popup>(this).IsOpen = false;
-                        ArrayHelpers.FindAncestor<Fixedpagelayout>(this).acre.IsEnabled = true;
+                        ArrayHelpers.FindAncestor<Fixedpagelayout>(this).HostGrid.IsEnabled = true;
                         // ExtraLabel set to "print" moves the report to page 3 with a page count
                         // of 3. Otherwise it moves to page 2.
                         if (GlobalState.ExtraLabel == "print")

@@ -273,12 +273,12 @@ namespace Horoscope
 
         private void Close_Click(object sender, RoutedEventArgs e)
 		{
-			// HostType 1 means the composer sits in a Fixedpagelayout's adgr panel. Any other
+			// HostType 1 means the composer sits in a Fixedpagelayout's documentGrid panel. Any other
 			// value means a LeoPrinting host, where aldf is shown again before the composer is
 			// removed.
 			if (this.HostType == 1)
 			{
-                UIElementCollection children = ArrayHelpers.FindAncestor<Fixedpagelayout>(this).adgr.Children;
+                UIElementCollection children = ArrayHelpers.FindAncestor<Fixedpagelayout>(this).documentGrid.Children;
 				children.Remove(this);
 			}
 			else

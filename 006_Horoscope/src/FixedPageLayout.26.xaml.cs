@@ -31,7 +31,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Saves every FrmShow panel in ChartGrid2 as one row of the template named in adce, first
+        /// Saves every FrmShow panel in ChartGrid2 as one row of the template named in TemplateNameBox, first
         /// into the acph table and then into UserTemplate in both LeoMaster and LeoUser. Existing
         /// master rows for this name and package are deleted first, so saving under an existing
         /// name replaces that layout.
@@ -61,7 +61,7 @@ namespace Horoscope
                 pageDesign = pageDesign + "," + b.FlagScroll;
 
                 DataRow dr = acph.NewRow();
-                dr["templatename"] = adce.Text;
+                dr["templatename"] = TemplateNameBox.Text;
                 dr["row"] = Grid.GetRow(b);
                 dr["column"] = Grid.GetColumn(b);
                 // Sizes are read from the grid definitions at the panel's own row and column, so a
@@ -187,7 +187,7 @@ namespace Horoscope
             }
 
             // Only rows whose template name equals this name exactly are deleted for the package.
-            string query = "delete from UserTemplate where templatename = '" + EscapeSqlText(adce.Text) + "' and package=" + packageNumber;
+            string query = "delete from UserTemplate where templatename = '" + EscapeSqlText(TemplateNameBox.Text) + "' and package=" + packageNumber;
             DBModule.GetExecuteNonQuery(query, "LeoMaster", true);
             // Makes sure UserTemplate exists again before the inserts below.
             DBModule.CreateTable("UserTemplate");
@@ -219,8 +219,8 @@ namespace Horoscope
             for (r = 0; r < acph.Rows.Count; r++)
             {
                 // The stored screen height is the window height minus GlobalState.MaxLineLength
-                // and the height of adfs, the same for every row.
-                double height = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
+                // and the height of PageHostGrid, the same for every row.
+                double height = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
 
                 query = "insert into UserTemplate(screenheight,screenwidth,package," +
                 "templatename,row,rowheight," +

@@ -82,21 +82,21 @@ namespace Horoscope
                             marginLeft = Convert.ToSingle(setupParts[index]);
                             break;
                         case 4:
-                            acsy = Convert.ToSingle(setupParts[index]);
+                            marginRight = Convert.ToSingle(setupParts[index]);
                             break;
                         case 5:
                             marginTop = Convert.ToSingle(setupParts[index]);
                             break;
                         case 6:
-                            acta = Convert.ToSingle(setupParts[index]);
+                            marginBottom = Convert.ToSingle(setupParts[index]);
                             break;
                         case 7:
                             // Items 7 and 8 are present in the row but ignored. actb is always 40
-                            // and actd is always 70.
+                            // and scaleFactor is always 70.
                             actb = 40;
                             break;
                         case 8:
-                            actd = 70;
+                            scaleFactor = 70;
                             break;
                         case 9:
                             actc = Convert.ToSingle(setupParts[index]);
@@ -110,16 +110,16 @@ namespace Horoscope
                 #region Working Area Sizes
                 // Usable width is the paper width minus both side margins, e.g. 800 - (20 + 20) =
                 // 760.
-                acth = Convert.ToSingle(actf - (marginLeft + acsy));
+                acth = Convert.ToSingle(actf - (marginLeft + marginRight));
                 // Usable height is the paper height minus four margins or bands, e.g. 1100 - (20 +
                 // 20 + 30 + 30) = 1000.
-                acti = Convert.ToSingle(actg - (marginTop + acta + actc + acte));
+                acti = Convert.ToSingle(actg - (marginTop + marginBottom + actc + acte));
                 #endregion
 
                 #region Fixed Document
-                actj = new System.Windows.Documents.FixedDocument();
+                fixedDocument = new System.Windows.Documents.FixedDocument();
                 // The document page size is the full paper size, not the usable area.
-                actj.DocumentPaginator.PageSize = new System.Windows.Size(actf, actg);
+                fixedDocument.DocumentPaginator.PageSize = new System.Windows.Size(actf, actg);
                 #endregion
 
                 #region Rendering Sizes
@@ -373,7 +373,7 @@ namespace Horoscope
                     }
                 }
             }
-            actl.Children.Add(outerGrid);
+            fixedPage.Children.Add(outerGrid);
             return totalHeight * actp;
 
         }
@@ -519,10 +519,10 @@ namespace Horoscope
             double rightMargin = 0;
             double bottomMargin = 0;
 
-            // Positions the block actd + 10 units above the bottom edge of the page. For example,
-            // with actg = 1123 and actd = 70, the top is at 1043. AddHomeRow uses the same
+            // Positions the block scaleFactor + 10 units above the bottom edge of the page. For example,
+            // with actg = 1123 and scaleFactor = 70, the top is at 1043. AddHomeRow uses the same
             // formula, so both blocks start at the same height.
-            double topPosition = actg - (actd + 10);
+            double topPosition = actg - (scaleFactor + 10);
 
             double leftMargin = 0;
 
@@ -543,13 +543,13 @@ namespace Horoscope
 
             sectionGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
-            // The Viewbox scales the whole text grid to fit width by actd, however many lines
+            // The Viewbox scales the whole text grid to fit width by scaleFactor, however many lines
             // there are, so long text shrinks rather than overflowing.
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 
             sectionGrid.Margin = new Thickness(leftMargin, topPosition, rightMargin, bottomMargin);
             sectionGrid.Width = width;
-            sectionGrid.Height = actd;
+            sectionGrid.Height = scaleFactor;
             sectionGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             sectionGrid.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -676,14 +676,14 @@ namespace Horoscope
 
             sectionGrid.Children.Add(viewbox);
 
-            actl.Children.Add(sectionGrid);
+            fixedPage.Children.Add(sectionGrid);
 
             AddHomeRow(width, height, pageNumber);
         }
 
         /// <summary>
         /// Draws the localized page label followed by " : " and the page number, right-aligned
-        /// inside a Viewbox of height actd. It sits at the same vertical position as the astrology
+        /// inside a Viewbox of height scaleFactor. It sits at the same vertical position as the astrology
         /// section.
         /// </summary>
         private void AddHomeRow(double width, double height, int pageNumber)
@@ -692,7 +692,7 @@ namespace Horoscope
             double bottomMargin = 0;
             double leftMargin = 0;
 
-            double topPosition = actg - (actd + 10);
+            double topPosition = actg - (scaleFactor + 10);
 
             System.Windows.Controls.Grid innerGrid = new System.Windows.Controls.Grid();
 
@@ -706,7 +706,7 @@ namespace Horoscope
             }
 
             innerGrid.Width = width;
-            innerGrid.Height = actd;
+            innerGrid.Height = scaleFactor;
 
             System.Windows.Controls.StackPanel rowPanel = new System.Windows.Controls.StackPanel();
             rowPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
@@ -722,7 +722,7 @@ namespace Horoscope
 
             outerGrid.Margin = new Thickness(leftMargin, topPosition, rightMargin, bottomMargin);
             outerGrid.Width = width;
-            outerGrid.Height = actd;
+            outerGrid.Height = scaleFactor;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             outerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -769,7 +769,7 @@ namespace Horoscope
 
             outerGrid.Children.Add(viewbox);
 
-            actl.Children.Add(outerGrid);
+            fixedPage.Children.Add(outerGrid);
         }
 
         /// <summary>
@@ -845,7 +845,7 @@ namespace Horoscope
 
             headerGrid.Children.Add(headerPanel);
 
-            actl.Children.Add(headerGrid);
+            fixedPage.Children.Add(headerGrid);
         }
     }
 }

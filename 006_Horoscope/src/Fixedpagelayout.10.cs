@@ -385,7 +385,7 @@ namespace Horoscope
             int RowCol = 0;
             // The selected index is clamped to the last row, so choosing past the end deletes the
             // bottom row.
-            RowCol = adcl.SelectedIndex;
+            RowCol = RowComboBox.SelectedIndex;
             if (RowCol >= RowCount)
             {
                 RowCol = RowCount - 1;

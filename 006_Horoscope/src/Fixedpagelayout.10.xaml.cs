@@ -11,48 +11,48 @@ namespace Horoscope
 		private void ShowCloseLayout()
 		{
 			contentGrid.Visibility = System.Windows.Visibility.Hidden;
-			adib.Visibility = System.Windows.Visibility.Hidden;
-			adgh.Visibility = System.Windows.Visibility.Hidden;
+			printGrid.Visibility = System.Windows.Visibility.Hidden;
+			chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
 			ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 			AccountPanel.Visibility = System.Windows.Visibility.Hidden;
 			settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-			adgr.Visibility = System.Windows.Visibility.Visible;
-			adig.Visibility = System.Windows.Visibility.Visible;
-			adic.Visibility = System.Windows.Visibility.Visible;
-			adig.FontFamily = Fonts.TextFamily15;
-			adig.FontSize = Fonts.TextSize15;
-			adig.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
-			adig.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
-			adig.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Close"), ref resourceManager)[0];
+			documentGrid.Visibility = System.Windows.Visibility.Visible;
+			viewModeButton.Visibility = System.Windows.Visibility.Visible;
+			printButtonPanel.Visibility = System.Windows.Visibility.Visible;
+			viewModeButton.FontFamily = Fonts.TextFamily15;
+			viewModeButton.FontSize = Fonts.TextSize15;
+			viewModeButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+			viewModeButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+			viewModeButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Close"), ref resourceManager)[0];
 		}
 		private void OnViewModeClick(object sender, RoutedEventArgs e)
 		{
-			// The branch depends on state. Landscape switches to the chart tabs and raises adfs to
+			// The branch depends on state. Landscape switches to the chart tabs and raises PageHostGrid to
 			// the top of the z-order. Otherwise OptionFlags 1 shows the account panel and 2 shows
-			// adib. Any other OptionFlags value leaves the view unchanged.
+			// printGrid. Any other OptionFlags value leaves the view unchanged.
 			if (IsLandscape)
 			{
 				IsLandscape = false;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				adgh.Visibility = System.Windows.Visibility.Hidden;
+				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Visible;
-				adgr.Visibility = System.Windows.Visibility.Hidden;
-				adig.Visibility = System.Windows.Visibility.Collapsed;
-				adic.Visibility = System.Windows.Visibility.Collapsed;
-				global::System.Windows.Controls.Panel.SetZIndex(adfs, 999);
+				documentGrid.Visibility = System.Windows.Visibility.Hidden;
+				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
+				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
+				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 999);
 			}
 			else if (GlobalState.OptionFlags == 1)
 			{
-				adib.Visibility = System.Windows.Visibility.Hidden;
+				printGrid.Visibility = System.Windows.Visibility.Hidden;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				global::System.Windows.Controls.Panel.SetZIndex(adfs, 0);
-				adgh.Visibility = System.Windows.Visibility.Hidden;
+				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 0);
+				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 				settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-				adgr.Visibility = System.Windows.Visibility.Hidden;
+				documentGrid.Visibility = System.Windows.Visibility.Hidden;
 				AccountPanel.Visibility = System.Windows.Visibility.Visible;
-				adig.Visibility = System.Windows.Visibility.Collapsed;
-				adic.Visibility = System.Windows.Visibility.Collapsed;
+				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
+				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
 			}
 			else
 			{
@@ -60,24 +60,24 @@ namespace Horoscope
 				{
 					return;
 				}
-				adib.Visibility = System.Windows.Visibility.Visible;
+				printGrid.Visibility = System.Windows.Visibility.Visible;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				global::System.Windows.Controls.Panel.SetZIndex(adfs, 0);
-				adgh.Visibility = System.Windows.Visibility.Hidden;
+				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 0);
+				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 				settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-				adgr.Visibility = System.Windows.Visibility.Hidden;
+				documentGrid.Visibility = System.Windows.Visibility.Hidden;
 				GlobalState.ReportPageIndex = 2;
-				// Setting NaN resets Height to Auto, so the ribbon and adfr size to their content.
+				// Setting NaN resets Height to Auto, so the ribbon and RTUtilities size to their content.
 				MainRibbon.Height = double.NaN;
-				adfr.Height = double.NaN;
+				RTUtilities.Height = double.NaN;
 				AccountPanel.Visibility = System.Windows.Visibility.Hidden;
-				adig.Visibility = System.Windows.Visibility.Collapsed;
-				adic.Visibility = System.Windows.Visibility.Collapsed;
+				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
+				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
 			}
 		}
 		/// <summary>
-		/// isUpdating suppresses re-entry while the paired combo boxes adch and acyk are synced to
+		/// isUpdating suppresses re-entry while the paired combo boxes TemplateLanguageComboBox and ChartLanguageComboBox are synced to
 		/// the same index. Setting their SelectedIndex can raise selection events that reach this
 		/// handler.
 		/// </summary>
@@ -98,8 +98,8 @@ namespace Horoscope
 				// SelectionSource is 1 during the reload and the sync, and returns to 0 once the
 				// sync finishes.
 				isUpdating = true;
-				adch.SelectedIndex = languageIndex;
-				acyk.SelectedIndex = languageIndex;
+				TemplateLanguageComboBox.SelectedIndex = languageIndex;
+				ChartLanguageComboBox.SelectedIndex = languageIndex;
 				isUpdating = false;
 				SelectionSource = 0;
 			}
@@ -122,7 +122,7 @@ namespace Horoscope
 		}
 		private void OnSizeTextMouseDown(object sender, MouseButtonEventArgs e)
 		{
-			acye.SelectedItem = NameTextBox.Text;
+			TemplateComboBox.SelectedItem = NameTextBox.Text;
 			StyleCombo.SelectedItem = StyleText.Text;
 			if (acoz.Count == 0)
 			{
@@ -138,27 +138,27 @@ namespace Horoscope
 		private void ApplySplitterThickness(int thickness)
 		{
 			acoy = thickness;
-			for (int i = 0; i < acre.Children.Count; i++)
+			for (int i = 0; i < HostGrid.Children.Count; i++)
 			{
-				if (acre.Children[i].GetType() == typeof(GridSplitter))
+				if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
 				{
-					if (((GridSplitter)acre.Children[i]).VerticalAlignment == System.Windows.VerticalAlignment.Stretch)
+					if (((GridSplitter)HostGrid.Children[i]).VerticalAlignment == System.Windows.VerticalAlignment.Stretch)
 					{
-						((GridSplitter)acre.Children[i]).Width = acoy;
+						((GridSplitter)HostGrid.Children[i]).Width = acoy;
 					}
 					else
 					{
-						((GridSplitter)acre.Children[i]).Height = acoy;
+						((GridSplitter)HostGrid.Children[i]).Height = acoy;
 					}
 				}
-				if (acre.Children[i].GetType() == typeof(FrmShow))
+				if (HostGrid.Children[i].GetType() == typeof(FrmShow))
 				{
-					((FrmShow)acre.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
+					((FrmShow)HostGrid.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
 				}
 			}
 		}
 		/// <summary>
-		/// acuf selects the target: 1 means rows (adft) and any other value means columns (adfu).
+		/// acuf selects the target: 1 means rows (RowsButton) and any other value means columns (ColumnsButton).
 		/// The old label value is read through Convert.ToByte, so a label outside 0..255 throws.
 		/// ReplaceSetNumber runs only when the value actually changed.
 		/// </summary>
@@ -167,13 +167,13 @@ namespace Horoscope
 			acug = value;
 			if (acuf == 1)
 			{
-				previousValue = global::System.Convert.ToByte(adft.Content);
-				adft.Content = acug.ToString();
+				previousValue = global::System.Convert.ToByte(RowsButton.Content);
+				RowsButton.Content = acug.ToString();
 			}
 			else
 			{
-				previousValue = global::System.Convert.ToByte(adfu.Content);
-				adfu.Content = acug.ToString();
+				previousValue = global::System.Convert.ToByte(ColumnsButton.Content);
+				ColumnsButton.Content = acug.ToString();
 			}
 			if (previousValue != acug)
 			{
@@ -189,7 +189,7 @@ namespace Horoscope
 			GlobalState.SetNames.Clear();
 			GlobalState.SetGroups.Clear();
 			acuf = 1;
-			acug = global::System.Convert.ToInt32(adft.Content);
+			acug = global::System.Convert.ToInt32(RowsButton.Content);
 			ReservedHook();
 		}
 		/// <summary>
@@ -201,7 +201,7 @@ namespace Horoscope
 			GlobalState.SetNames.Clear();
 			GlobalState.SetGroups.Clear();
 			acuf = 2;
-			acug = global::System.Convert.ToInt32(adfu.Content);
+			acug = global::System.Convert.ToInt32(ColumnsButton.Content);
 			ReservedHook();
 		}
 		private void OnSizeChanged(object sender, SizeChangedEventArgs e)
@@ -233,22 +233,22 @@ namespace Horoscope
 			columns.AddRange(newColumns);
 			if (insertIndex > 0 && insertIndex < gridColumnCount)
 			{
-				for (int i = 0; i < acre.Children.Count; i++)
+				for (int i = 0; i < HostGrid.Children.Count; i++)
 				{
-					if (acre.Children[i].GetType() != typeof(FrmShow))
+					if (HostGrid.Children[i].GetType() != typeof(FrmShow))
 					{
 						continue;
 					}
-					elementName = ((FrmShow)acre.Children[i]).Name;
+					elementName = ((FrmShow)HostGrid.Children[i]).Name;
 					// Panel names must have the form prefix_row_column. A name with fewer than
 					// three parts throws here, and so does a non-numeric row or column part.
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
-					int row = global::System.Windows.Controls.Grid.GetRow(acre.Children[i]);
-					int column = global::System.Windows.Controls.Grid.GetColumn(acre.Children[i]);
-					int columnSpan = global::System.Windows.Controls.Grid.GetColumnSpan(acre.Children[i]);
+					int row = global::System.Windows.Controls.Grid.GetRow(HostGrid.Children[i]);
+					int column = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[i]);
+					int columnSpan = global::System.Windows.Controls.Grid.GetColumnSpan(HostGrid.Children[i]);
 					// Both the grid column and the column encoded in the name are checked. A
 					// spanning chart can start left of insertIndex but carry a name column at or
 					// past it, and it still has to be handled.
@@ -259,24 +259,24 @@ namespace Horoscope
 						// to the new span.
 						if (column <= insertIndex && nameColumn >= insertIndex && columnSpan > 1)
 						{
-							global::System.Windows.Controls.Grid.SetColumnSpan((FrmShow)acre.Children[i], columnSpan + 1);
-							((FrmShow)acre.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumnSpan((FrmShow)HostGrid.Children[i], columnSpan + 1);
+							((FrmShow)HostGrid.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 							colSplitterName = "col_" + nameRow.ToString() + "_" + nameColumn.ToString();
 							rowSplitterName = "row_" + nameRow.ToString() + "_" + nameColumn.ToString();
-							for (int j = 0; j < acre.Children.Count; j++)
+							for (int j = 0; j < HostGrid.Children.Count; j++)
 							{
-								if (acre.Children[j].GetType() == typeof(GridSplitter))
+								if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
 								{
-									if (((GridSplitter)acre.Children[j]).Name == colSplitterName)
+									if (((GridSplitter)HostGrid.Children[j]).Name == colSplitterName)
 									{
-										int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[j]);
-										global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[j], splitterColumn + 1);
-										((GridSplitter)acre.Children[j]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+										int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[j]);
+										global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[j], splitterColumn + 1);
+										((GridSplitter)HostGrid.Children[j]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 									}
-									if (((GridSplitter)acre.Children[j]).Name == rowSplitterName)
+									if (((GridSplitter)HostGrid.Children[j]).Name == rowSplitterName)
 									{
-										global::System.Windows.Controls.Grid.SetColumnSpan((GridSplitter)acre.Children[j], columnSpan + 1);
-										((GridSplitter)acre.Children[j]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+										global::System.Windows.Controls.Grid.SetColumnSpan((GridSplitter)HostGrid.Children[j], columnSpan + 1);
+										((GridSplitter)HostGrid.Children[j]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 									}
 								}
 							}
@@ -290,29 +290,29 @@ namespace Horoscope
 							dataRow["Name"] = "Chart";
 							dataRow["Row"] = row;
 							dataRow["Col"] = insertIndex;
-							dataRow["rowspan"] = global::System.Windows.Controls.Grid.GetRowSpan((FrmShow)acre.Children[i]);
-							dataRow["colspan"] = global::System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]);
+							dataRow["rowspan"] = global::System.Windows.Controls.Grid.GetRowSpan((FrmShow)HostGrid.Children[i]);
+							dataRow["colspan"] = global::System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]);
 							dataTable.Rows.Add(dataRow);
 						}
-						global::System.Windows.Controls.Grid.SetColumn((FrmShow)acre.Children[i], column + 1);
-						((FrmShow)acre.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+						global::System.Windows.Controls.Grid.SetColumn((FrmShow)HostGrid.Children[i], column + 1);
+						((FrmShow)HostGrid.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						colSplitterName = "col_" + nameRow.ToString() + "_" + nameColumn.ToString();
 						rowSplitterName = "row_" + nameRow.ToString() + "_" + nameColumn.ToString();
-						for (int k = 0; k < acre.Children.Count; k++)
+						for (int k = 0; k < HostGrid.Children.Count; k++)
 						{
-							if (acre.Children[k].GetType() == typeof(GridSplitter))
+							if (HostGrid.Children[k].GetType() == typeof(GridSplitter))
 							{
-								if (((GridSplitter)acre.Children[k]).Name == colSplitterName)
+								if (((GridSplitter)HostGrid.Children[k]).Name == colSplitterName)
 								{
-									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[k]);
-									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[k], splitterColumn + 1);
-									((GridSplitter)acre.Children[k]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[k]);
+									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[k], splitterColumn + 1);
+									((GridSplitter)HostGrid.Children[k]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 								}
-								if (((GridSplitter)acre.Children[k]).Name == rowSplitterName)
+								if (((GridSplitter)HostGrid.Children[k]).Name == rowSplitterName)
 								{
-									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[k]);
-									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[k], splitterColumn + 1);
-									((GridSplitter)acre.Children[k]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[k]);
+									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[k], splitterColumn + 1);
+									((GridSplitter)HostGrid.Children[k]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 								}
 							}
 						}
@@ -327,22 +327,22 @@ namespace Horoscope
 				{
 					int nameRow = 0;
 					int nameColumn = 0;
-					for (int l = 0; l < acre.Children.Count; l++)
+					for (int l = 0; l < HostGrid.Children.Count; l++)
 					{
 						// GetColumn is read before the type check, because splitters and charts
 						// both shift by this value.
-						int column = global::System.Windows.Controls.Grid.GetColumn(acre.Children[l]);
-						if (acre.Children[l].GetType() == typeof(FrmShow))
+						int column = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[l]);
+						if (HostGrid.Children[l].GetType() == typeof(FrmShow))
 						{
-							elementName = ((FrmShow)acre.Children[l]).Name;
+							elementName = ((FrmShow)HostGrid.Children[l]).Name;
 							string[] parts = elementName.Split('_');
 							nameRow = global::System.Convert.ToInt32(parts[1]);
 							nameColumn = global::System.Convert.ToInt32(parts[2]);
 							prefix = parts[0].ToString();
 						}
-						else if (acre.Children[l].GetType() == typeof(GridSplitter))
+						else if (HostGrid.Children[l].GetType() == typeof(GridSplitter))
 						{
-							elementName = ((GridSplitter)acre.Children[l]).Name;
+							elementName = ((GridSplitter)HostGrid.Children[l]).Name;
 							string[] parts = elementName.Split('_');
 							nameRow = global::System.Convert.ToInt32(parts[1]);
 							nameColumn = global::System.Convert.ToInt32(parts[2]);
@@ -353,18 +353,18 @@ namespace Horoscope
 						// prefix branch.
 						if (prefix == "Chart")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((FrmShow)acre.Children[l], column + 1);
-							((FrmShow)acre.Children[l]).Name = "Chart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((FrmShow)HostGrid.Children[l], column + 1);
+							((FrmShow)HostGrid.Children[l]).Name = "Chart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 						else if (prefix == "row")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[l], column + 1);
-							((GridSplitter)acre.Children[l]).Name = "row_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[l], column + 1);
+							((GridSplitter)HostGrid.Children[l]).Name = "row_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 						else if (prefix == "col")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[l], column + 1);
-							((GridSplitter)acre.Children[l]).Name = "col_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[l], column + 1);
+							((GridSplitter)HostGrid.Children[l]).Name = "col_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 					}
 				}
@@ -385,30 +385,30 @@ namespace Horoscope
 			// Removes the temporary "N" marker. For example, "NChart_2_3" becomes "Chart_2_3" and
 			// "Ncol_2_3" becomes "col_2_3". The row and column parts were already advanced during
 			// the shift.
-			for (int n = 0; n < acre.Children.Count; n++)
+			for (int n = 0; n < HostGrid.Children.Count; n++)
 			{
-				if (acre.Children[n].GetType() == typeof(FrmShow))
+				if (HostGrid.Children[n].GetType() == typeof(FrmShow))
 				{
-					elementName = ((FrmShow)acre.Children[n]).Name;
+					elementName = ((FrmShow)HostGrid.Children[n]).Name;
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
 					if (prefix.StartsWith("N"))
 					{
-						((FrmShow)acre.Children[n]).Name = "Chart_" + nameRow.ToString() + "_" + nameColumn.ToString();
+						((FrmShow)HostGrid.Children[n]).Name = "Chart_" + nameRow.ToString() + "_" + nameColumn.ToString();
 					}
 				}
-				else if (acre.Children[n].GetType() == typeof(GridSplitter))
+				else if (HostGrid.Children[n].GetType() == typeof(GridSplitter))
 				{
-					elementName = ((GridSplitter)acre.Children[n]).Name;
+					elementName = ((GridSplitter)HostGrid.Children[n]).Name;
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
 					if (prefix.StartsWith("N"))
 					{
-						((GridSplitter)acre.Children[n]).Name = prefix.Substring(1) + "_" + nameRow.ToString() + "_" + nameColumn.ToString();
+						((GridSplitter)HostGrid.Children[n]).Name = prefix.Substring(1) + "_" + nameRow.ToString() + "_" + nameColumn.ToString();
 					}
 				}
 			}
@@ -435,7 +435,7 @@ namespace Horoscope
 					rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(rowSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(rowSplitter, chartColumn);
-					acre.Children.Add(rowSplitter);
+					HostGrid.Children.Add(rowSplitter);
 					GridSplitter columnSplitter = new GridSplitter();
 					columnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					columnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
@@ -446,7 +446,7 @@ namespace Horoscope
 					columnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(columnSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(columnSplitter, chartColumn);
-					acre.Children.Add(columnSplitter);
+					HostGrid.Children.Add(columnSplitter);
 					FrmShow chart = new FrmShow();
 					chart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					chart.SetLanguageCode = DisplayLanguageCode;
@@ -457,7 +457,7 @@ namespace Horoscope
 					global::System.Windows.Controls.Grid.SetColumn(chart, chartColumn);
 					chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
 					chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-					acre.Children.Add(chart);
+					HostGrid.Children.Add(chart);
 				}
 				// When a chart spans several rows, each extra row covered by the span gets its own
 				// splitters and chart. chartRow is advanced once per extra row.
@@ -478,7 +478,7 @@ namespace Horoscope
 					spanRowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(spanRowSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanRowSplitter, chartColumn);
-					acre.Children.Add(spanRowSplitter);
+					HostGrid.Children.Add(spanRowSplitter);
 					GridSplitter spanColumnSplitter = new GridSplitter();
 					spanColumnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanColumnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
@@ -489,7 +489,7 @@ namespace Horoscope
 					spanColumnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(spanColumnSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanColumnSplitter, chartColumn);
-					acre.Children.Add(spanColumnSplitter);
+					HostGrid.Children.Add(spanColumnSplitter);
 					FrmShow spanChart = new FrmShow();
 					spanChart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanChart.SetLanguageCode = DisplayLanguageCode;
@@ -498,13 +498,13 @@ namespace Horoscope
 					global::System.Windows.Controls.Grid.SetColumn(spanChart, chartColumn);
 					spanChart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
 					spanChart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-					acre.Children.Add(spanChart);
+					HostGrid.Children.Add(spanChart);
 				}
 			}
 			// The ColumnDefinition is inserted only after the children are re-indexed. gridColumnCount is
 			// then incremented to record the new column count.
 			ColumnDefinition element = new ColumnDefinition();
-			acre.ColumnDefinitions.Insert(insertIndex, element);
+			HostGrid.ColumnDefinitions.Insert(insertIndex, element);
 			gridColumnCount++;
 			ResizeTrack("col", 10.0);
 		}

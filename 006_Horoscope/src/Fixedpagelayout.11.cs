@@ -14,7 +14,7 @@ namespace Horoscope
 		/// <summary>
 		/// Two passes. The first records every FrmShow on ChartGrid as one DataTable row: its cell,
 		/// span, live pixel size and display options. The second builds a fresh FrmShow from each
-		/// row, scales it onto one FixedPage and shows that page in adgs. If ChartGrid holds no
+		/// row, scales it onto one FixedPage and shows that page in documentViewer. If ChartGrid holds no
 		/// FrmShow, the table stays empty, RowCount and ColumnCount become 0 and an empty grid is
 		/// placed on the page.
 		/// </summary>
@@ -73,7 +73,7 @@ namespace Horoscope
 					}
 					s += value;
 					DataRow dataRow = dataTable.NewRow();
-					dataRow["templatename"] = this.adce.Text;
+					dataRow["templatename"] = this.TemplateNameBox.Text;
 					// The columns were created as "Row", "Column" and so on. DataTable column
 					// lookup ignores case when only one column matches, so "row" and "column"
 					// resolve to the same columns here and in the Select filters below.
@@ -315,10 +315,10 @@ namespace Horoscope
 					dataTable.Rows.Add(dataRow);
 				}
 			}
-			this.actk = new PageContent();
-			this.actl = new FixedPage();
-			this.actl.Width = this.actj.DocumentPaginator.PageSize.Width;
-			this.actl.Height = this.actj.DocumentPaginator.PageSize.Height;
+			this.pageContent = new PageContent();
+			this.fixedPage = new FixedPage();
+			this.fixedPage.Width = this.fixedDocument.DocumentPaginator.PageSize.Width;
+			this.fixedPage.Height = this.fixedDocument.DocumentPaginator.PageSize.Height;
 			string text = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("Minus"), ref this.resourceManager)[0];
 			string[] array = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("DBPackageTypeNm"), ref this.resourceManager);
 			// Looks up the display name for package code 14, using the code minus one as the index
@@ -333,15 +333,15 @@ namespace Horoscope
 				}
 			}
 			this.acuc = this.acuc + " " + text + " ";
-			// The header text is built from the two selections in acur, joined by the same
+			// The header text is built from the two selections in researchControl, joined by the same
 			// separator.
 			this.acud = string.Concat(new string[]
 			{
-				this.acur.awcz.SelectedItem.ToString(),
+				this.researchControl.awcz.SelectedItem.ToString(),
 				" ",
 				text,
 				" ",
-				this.acur.awdb.SelectedItem.ToString()
+				this.researchControl.awdb.SelectedItem.ToString()
 			});
 			// The header is added before the chart grid, and the astrology section after it. This
 			// matches the vertical space reserved in num5.
@@ -351,14 +351,14 @@ namespace Horoscope
 			double num4 = 0.0;
 			double num5 = 0.0;
 			num4 = this.acth;
-			// The chart grid's height is the page height minus actb and actd, which leaves room
+			// The chart grid's height is the page height minus actb and scaleFactor, which leaves room
 			// for the header and footer blocks.
-			num5 = this.actj.DocumentPaginator.PageSize.Height - (this.actb + this.actd + num3);
+			num5 = this.fixedDocument.DocumentPaginator.PageSize.Height - (this.actb + this.scaleFactor + num3);
 			double num6 = 0.0;
 			double page = 0.0;
-			// MaxLineLength and adfs's height are subtracted so the ratio uses only the screen
+			// MaxLineLength and PageHostGrid's height are subtracted so the ratio uses only the screen
 			// height available to the charts, not the whole window.
-			this.PageHeight = base.ActualHeight - GlobalState.MaxLineLength - this.adfs.ActualHeight;
+			this.PageHeight = base.ActualHeight - GlobalState.MaxLineLength - this.PageHostGrid.ActualHeight;
 			this.PageWidth = base.ActualWidth;
 			this.acpl = num5;
 			this.screenWidth = num4;
@@ -418,7 +418,7 @@ namespace Horoscope
 			new StackPanel();
 			// Width and height are the same as the inner grid, so the scaled content fills this
 			// container exactly.
-			grid2.Margin = new Thickness(num13, num14, this.acsy, page);
+			grid2.Margin = new Thickness(num13, num14, this.marginRight, page);
 			grid2.Width = num4;
 			grid2.Height = num5;
 			grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -555,13 +555,13 @@ namespace Horoscope
 						','
 					};
 					// A stored set number larger than the number of loaded sets falls back to the
-					// set shown in adft.
+					// set shown in RowsButton.
 					if (Convert.ToByte(s5.Split(separator)[0]) > GlobalState.SetCharts.Count)
 					{
-						frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adft.Content);
+						frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.RowsButton.Content);
 					}
-					// For package 2 the male and female sets always come from adft and adfu. A
-					// stored set number of 1 selects adft and anything above 1 selects adfu. A
+					// For package 2 the male and female sets always come from RowsButton and ColumnsButton. A
+					// stored set number of 1 selects RowsButton and anything above 1 selects ColumnsButton. A
 					// stored 0 keeps the value assigned above.
 					if (Convert.ToInt32(dataTable.Rows[k]["packageno"]) == 2)
 					{
@@ -572,8 +572,8 @@ namespace Horoscope
 							','
 						};
 						frmShow4.SetCurrentActiveSetNo = Convert.ToByte(s6.Split(separator)[0]);
-						frmShow2.SetMaleSetNo = Convert.ToByte(this.adft.Content);
-						frmShow2.SetFemaleSetNo = Convert.ToByte(this.adfu.Content);
+						frmShow2.SetMaleSetNo = Convert.ToByte(this.RowsButton.Content);
+						frmShow2.SetFemaleSetNo = Convert.ToByte(this.ColumnsButton.Content);
 						string s7 = dataTable.Rows[k]["setno"].ToString();
 						separator = new char[]
 						{
@@ -581,7 +581,7 @@ namespace Horoscope
 						};
 						if (Convert.ToByte(s7.Split(separator)[0]) == 1)
 						{
-							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adft.Content);
+							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.RowsButton.Content);
 						}
 						string s8 = dataTable.Rows[k]["setno"].ToString();
 						separator = new char[]
@@ -590,7 +590,7 @@ namespace Horoscope
 						};
 						if (Convert.ToByte(s8.Split(separator)[0]) > 1)
 						{
-							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adfu.Content);
+							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.ColumnsButton.Content);
 						}
 					}
 					// These defaults come from the global chart style. The package branches below
@@ -677,7 +677,7 @@ namespace Horoscope
 						if (array4.Length > 0)
 						{
 							// CurrentYear is set here so this panel's CallShow uses the stored
-							// year. It is restored from acym after each panel, so the stored year
+							// year. It is restored from StartYearSplitButton after each panel, so the stored year
 							// affects only that panel.
 							CurrentYear = Convert.ToInt32(array4[0]);
 							if (optMain == 6)
@@ -832,19 +832,19 @@ namespace Horoscope
 				}
 				// Runs for every panel, including those with package number 0, and puts the year
 				// back to the ribbon's value.
-				CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.acym).Label);
+				CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.StartYearSplitButton).Label);
 				frmShow2.Margin = new Thickness(2.0, 2.0, 2.0, 2.0);
 				grid.Children.Add(frmShow2);
 			}
 			grid2.Children.Add(grid);
-			this.actl.Children.Add(grid2);
+			this.fixedPage.Children.Add(grid2);
 			this.AddAstrologySection(this.acth, 60.0, 1);
 			// The page is attached to its PageContent and the document before the document is
-			// handed to the viewer, so adgs shows the completed page.
-			this.actk.Child = this.actl;
-			this.actj.Pages.Add(this.actk);
-			this.adgs.Document = this.actj;
-			Grid.SetColumn(this.adgs, 0);
+			// handed to the viewer, so documentViewer shows the completed page.
+			this.pageContent.Child = this.fixedPage;
+			this.fixedDocument.Pages.Add(this.pageContent);
+			this.documentViewer.Document = this.fixedDocument;
+			Grid.SetColumn(this.documentViewer, 0);
 			this.ShowCloseLayout();
 		}
 	}

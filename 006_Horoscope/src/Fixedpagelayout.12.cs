@@ -50,7 +50,7 @@ namespace Horoscope
 
 		private void ApplyDateOffset()
 		{
-			acws = true;
+			IsPending = true;
 			SetClass setClass = (SetClass)GlobalState.SetCharts[(object)CurrentTabIndex];
 			// The stored date and time are joined into one DateTime so that an offset rolls over
 			// across fields, e.g. 23:30 plus 45 minutes gives 00:15 on the next day.
@@ -252,7 +252,7 @@ namespace Horoscope
 			{
 				CurrentTabIndex = 1;
 			}
-			acza.Content = CurrentTabIndex.ToString();
+			SetNumberButton.Content = CurrentTabIndex.ToString();
 		}
 
 		private void SelectYearUnit(object sender, RoutedEventArgs e)
@@ -281,7 +281,7 @@ namespace Horoscope
 
 		private void ReloadNameLists(object sender, RoutedEventArgs e)
 		{
-			acye.SelectedItem = NameTextBox.Text;
+			TemplateComboBox.SelectedItem = NameTextBox.Text;
 			StyleCombo.SelectedItem = NameTextBox.Text;
 			GlobalState.ChalitDesignTable.Rows.Clear();
 			GlobalState.ChartDesignTable.Rows.Clear();
@@ -322,7 +322,7 @@ namespace Horoscope
 			tabItem.Header = "+";
 			// The "+" tab sits at index 0, and new tabs are inserted at its current index, which
 			// keeps the "+" tab after them.
-			adge.Items.Insert(0, tabItem);
+			ReportTabs.Items.Insert(0, tabItem);
 		}
 
 		private void OnNewTabClicked(object sender, MouseButtonEventArgs e)
@@ -350,8 +350,8 @@ namespace Horoscope
 			grid.Name = "Grd_" + Conversions.ToString(TabCounter2);
 			CurrentTab.Content = grid;
 			// New tabs are found by the name "TabNew", so the "+" tab must exist before this runs.
-			TabItem tabItem = (TabItem)LogicalTreeHelper.FindLogicalNode(adge, "TabNew");
-			adge.Items.Insert(adge.Items.IndexOf(tabItem), CurrentTab);
+			TabItem tabItem = (TabItem)LogicalTreeHelper.FindLogicalNode(ReportTabs, "TabNew");
+			ReportTabs.Items.Insert(ReportTabs.Items.IndexOf(tabItem), CurrentTab);
 			ChartGrid2 = null;
 			ChartGrid2 = (Grid)LogicalTreeHelper.FindLogicalNode(CurrentTab, grid.Name);
 			CurrentTab.IsSelected = true;
@@ -370,10 +370,10 @@ namespace Horoscope
 			TabItem tabItem = (TabItem)sender;
 			if (tabItem != DraggedTab)
 			{
-				int num = adge.Items.IndexOf(DraggedTab);
-				adge.Items.RemoveAt(num);
-				int num2 = adge.Items.IndexOf(tabItem);
-				adge.Items.Insert(num2, DraggedTab);
+				int num = ReportTabs.Items.IndexOf(DraggedTab);
+				ReportTabs.Items.RemoveAt(num);
+				int num2 = ReportTabs.Items.IndexOf(tabItem);
+				ReportTabs.Items.Insert(num2, DraggedTab);
 			}
 		}
 
@@ -408,8 +408,8 @@ namespace Horoscope
 						Grid grid = new Grid();
 						grid.Name = "Grd_" + Conversions.ToString(TabCounter2);
 						CurrentTab.Content = grid;
-						TabItem tabItem = (TabItem)LogicalTreeHelper.FindLogicalNode(adge, "TabNew");
-						adge.Items.Insert(adge.Items.IndexOf(tabItem), CurrentTab);
+						TabItem tabItem = (TabItem)LogicalTreeHelper.FindLogicalNode(ReportTabs, "TabNew");
+						ReportTabs.Items.Insert(ReportTabs.Items.IndexOf(tabItem), CurrentTab);
 						if (i == 0)
 						{
 							ChartGrid2 = null;
@@ -420,11 +420,11 @@ namespace Horoscope
 					// Selects the tab named "Tab_1", so this assumes TabCounter2 was 0 before
 					// loading. Headers are expected as "group/template", and index [1] throws if
 					// there is no "/".
-					CurrentTab = (CloseableTabItem)LogicalTreeHelper.FindLogicalNode(adge, "Tab_1");
+					CurrentTab = (CloseableTabItem)LogicalTreeHelper.FindLogicalNode(ReportTabs, "Tab_1");
 					CurrentTab.IsSelected = true;
 					acrc = true;
-					acrx.DetailsSecondCombo.SelectedItem = CurrentTab.Header.ToString().Split('/')[1];
-					acrx.ayev.Text = CurrentTab.Header.ToString().Split('/')[1];
+					yogaControl.DetailsSecondCombo.SelectedItem = CurrentTab.Header.ToString().Split('/')[1];
+					yogaControl.ayev.Text = CurrentTab.Header.ToString().Split('/')[1];
 					acrc = false;
 				}
 				else
@@ -448,30 +448,30 @@ namespace Horoscope
 				// Only headers in the form "group/template" resync the combos. acrc and isUpdating
 				// stay set while the combos change, so their change handlers can tell it is not
 				// the user.
-				if (acrx.ayev.Text != "" && !acrd && closeableTabItem.Header.ToString().Split('/').Length == 2)
+				if (yogaControl.ayev.Text != "" && !acrd && closeableTabItem.Header.ToString().Split('/').Length == 2)
 				{
 					isUpdating = true;
 					acrc = true;
 					string text = closeableTabItem.Header.ToString().Split('/')[0];
-					acrx.ayer.SelectedItem = text;
+					yogaControl.ayer.SelectedItem = text;
 					FontComboBox.SelectedItem = text;
 					string cmdStr = "select distinct templatename from usertemplate where package=" + packageNumber.ToString() + " and DisplayFlag>=" + GlobalState.MinDisplayFlag.ToString() + " order by TemplateName";
 					DataTable dataTable = new DataTable();
 					dataTable = DBModule.GetDataTable(cmdStr, "LeoMaster", true);
-					acrx.DetailsSecondCombo.Items.Clear();
-					adcd.Items.Clear();
+					yogaControl.DetailsSecondCombo.Items.Clear();
+					TemplateListCombo.Items.Clear();
 					checked
 					{
 						int num = dataTable.Rows.Count - 1;
 						for (int i = 0; i <= num; i++)
 						{
-							acrx.DetailsSecondCombo.Items.Add(dataTable.Rows[i][0]);
-							adcd.Items.Add(dataTable.Rows[i][0]);
+							yogaControl.DetailsSecondCombo.Items.Add(dataTable.Rows[i][0]);
+							TemplateListCombo.Items.Add(dataTable.Rows[i][0]);
 						}
-						acrx.DetailsSecondCombo.SelectedItem = closeableTabItem.Header.ToString().Split('/')[1];
-						acrx.ayev.Text = closeableTabItem.Header.ToString().Split('/')[1];
-						adcd.SelectedItem = closeableTabItem.Header.ToString().Split('/')[1];
-						adce.Text = closeableTabItem.Header.ToString().Split('/')[1];
+						yogaControl.DetailsSecondCombo.SelectedItem = closeableTabItem.Header.ToString().Split('/')[1];
+						yogaControl.ayev.Text = closeableTabItem.Header.ToString().Split('/')[1];
+						TemplateListCombo.SelectedItem = closeableTabItem.Header.ToString().Split('/')[1];
+						TemplateNameBox.Text = closeableTabItem.Header.ToString().Split('/')[1];
 						acrc = false;
 						isUpdating = false;
 					}
@@ -516,20 +516,20 @@ namespace Horoscope
 					byte setMaleSetNo = ((FrmShow)(object)ChartGrid2.Children[i]).SetMaleSetNo;
 					byte setFemaleSetNo = ((FrmShow)(object)ChartGrid2.Children[i]).SetFemaleSetNo;
 					// Set numbers above the current count of sets fall back to the sets chosen in
-					// adft (the male one) and adfu (the female one).
+					// RowsButton (the male one) and ColumnsButton (the female one).
 					if (Convert.ToByte(setMaleSetNo) > GlobalState.SetCharts.Count)
 					{
-						setMaleSetNo = Convert.ToByte(adft.Content);
+						setMaleSetNo = Convert.ToByte(RowsButton.Content);
 					}
 					if (Convert.ToByte(setFemaleSetNo) > GlobalState.SetCharts.Count)
 					{
-						setFemaleSetNo = Convert.ToByte(adfu.Content);
+						setFemaleSetNo = Convert.ToByte(ColumnsButton.Content);
 					}
 					byte optMain = ((FrmShow)(object)ChartGrid2.Children[i]).optMain;
 					((FrmShow)(object)ChartGrid2.Children[i]).SetMaleSetNo = setMaleSetNo;
 					((FrmShow)(object)ChartGrid2.Children[i]).SetFemaleSetNo = setFemaleSetNo;
-					((FrmShow)(object)ChartGrid2.Children[i]).Native1Button.ContextMenu = acrg;
-					((FrmShow)(object)ChartGrid2.Children[i]).CloseButton.ContextMenu = acrg;
+					((FrmShow)(object)ChartGrid2.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+					((FrmShow)(object)ChartGrid2.Children[i]).CloseButton.ContextMenu = gridContextMenu;
 					((FrmShow)(object)ChartGrid2.Children[i]).ChartStyle = GlobalFunction.OptChartStyle;
 					((FrmShow)(object)ChartGrid2.Children[i]).ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
 					((FrmShow)(object)ChartGrid2.Children[i]).LocalActiveSet.AshtakVargaCalcFlag = false;
@@ -540,8 +540,8 @@ namespace Horoscope
 					((FrmShow)(object)ChartGrid2.Children[i]).SetOptAstHouseAsPer = GlobalFunction.OptAstHouse;
 					((FrmShow)(object)ChartGrid2.Children[i]).LocalActiveSet.OptMatchingStyle = GlobalFunction.OptMatchingStyle;
 					((FrmShow)(object)ChartGrid2.Children[i]).LocalActiveSet.OptVarshphalMethod = GlobalFunction.OptVarshphalMethod;
-					((FrmShow)(object)ChartGrid2.Children[i])._groupName = acrx.ayey.SelectedItem.ToString();
-					((FrmShow)(object)ChartGrid2.Children[i])._subGroupName = acrx.SignSecondCombo.SelectedItem.ToString();
+					((FrmShow)(object)ChartGrid2.Children[i])._groupName = yogaControl.ayey.SelectedItem.ToString();
+					((FrmShow)(object)ChartGrid2.Children[i])._subGroupName = yogaControl.SignSecondCombo.SelectedItem.ToString();
 					// Package 2 with optMain above 3 only reruns matching with the male and female
 					// sets. It skips the active set update below.
 					if (gPackageType == 2 && optMain > 3)
@@ -552,7 +552,7 @@ namespace Horoscope
 					byte setCurrentActiveSetNo = ((FrmShow)(object)ChartGrid2.Children[i]).SetCurrentActiveSetNo;
 					if (Convert.ToByte(setCurrentActiveSetNo) > GlobalState.SetCharts.Count)
 					{
-						setCurrentActiveSetNo = Convert.ToByte(adft.Content);
+						setCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 					}
 					((FrmShow)(object)ChartGrid2.Children[i]).SetCurrentActiveSetNo = setCurrentActiveSetNo;
 					((FrmShow)(object)ChartGrid2.Children[i]).CallAfterSetChange();
@@ -581,14 +581,14 @@ namespace Horoscope
 				}
 				// Tabs are recoloured as well as charts so that the whole view follows the current
 				// theme.
-				int num2 = adge.Items.Count - 1;
+				int num2 = ReportTabs.Items.Count - 1;
 				for (int j = 0; j <= num2; j++)
 				{
-					((TabItem)adge.Items[j]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-					((TabItem)adge.Items[j]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+					((TabItem)ReportTabs.Items[j]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+					((TabItem)ReportTabs.Items[j]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				}
-				adge.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-				adge.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+				ReportTabs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+				ReportTabs.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			}
 		}
 	}

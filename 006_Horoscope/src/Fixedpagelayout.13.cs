@@ -265,7 +265,7 @@ namespace Horoscope {
                 if (this.ChartGrid2.Children[i].GetType() == typeof(FrmShow)) {
                     row = Grid.GetRow(this.ChartGrid2.Children[i]);
                     column = Grid.GetColumn(this.ChartGrid2.Children[i]);
-                    if (row == this.adcl.SelectedIndex && column == this.ColumnComboBox.SelectedIndex) {
+                    if (row == this.RowComboBox.SelectedIndex && column == this.ColumnComboBox.SelectedIndex) {
                         rowSpan = Grid.GetRowSpan(this.ChartGrid2.Children[i]);
                         colSpan = Grid.GetColumnSpan(this.ChartGrid2.Children[i]);
                         searchName = ((FrmShow)this.ChartGrid2.Children[i]).Name;
@@ -420,7 +420,7 @@ namespace Horoscope {
         /// nothing is added.
         /// </summary>
         private void AddRowSplitter() {
-            int selectedRow = this.adcl.SelectedIndex;
+            int selectedRow = this.RowComboBox.SelectedIndex;
             int selectedCol = this.ColumnComboBox.SelectedIndex;
             int nameRow = 0;
             int nameCol = 0;
@@ -525,7 +525,7 @@ namespace Horoscope {
         /// pane at the selection spans more than one column.
         /// </summary>
         private void AddColumnSplitter() {
-            int selectedRow = this.adcl.SelectedIndex;
+            int selectedRow = this.RowComboBox.SelectedIndex;
             int selectedCol = this.ColumnComboBox.SelectedIndex;
             int nameRow = 0;
             int nameCol = 0;

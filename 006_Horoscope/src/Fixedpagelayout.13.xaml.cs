@@ -107,7 +107,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Rebuilds both views of the current record: adia backs the editable ResultBox, and adhd
+        /// Rebuilds both views of the current record: notesDocument backs the editable ResultBox, and tableTextBlock
         /// is the read-only highlighted view. Every call resets to view mode (acva = 0, ResultBox
         /// hidden). Always returns an empty string.
         /// </summary>
@@ -120,7 +120,7 @@ namespace Horoscope
                 ResultBox.Visibility = Visibility.Collapsed;
                 masterControl.FifthButton.Visibility = Visibility.Collapsed;
                 masterControl.FourthButton.Visibility = Visibility.Visible;
-                adhd.Visibility = Visibility.Visible;
+                tableTextBlock.Visibility = Visibility.Visible;
                 // This label is "EditOn", while ToggleEditMode sets "EditON"; code that compares
                 // labels must allow for both spellings.
                 masterControl.SecondButton.Label = "EditOn";
@@ -131,40 +131,40 @@ namespace Horoscope
                 if (columnCombo.Items.Count == 1)
                 {
                     acuy = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnCombo.Items[0].ToString(), out fontType);
-                    adia.Blocks.Clear();
+                    notesDocument.Blocks.Clear();
                     // The whole document takes the single column's font here, while the
                     // multi-column path sets fonts per Run instead.
-                    adia.FontFamily = new FontFamily(fontType);
-                    adia.FontSize = acuz;
-                    adia.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
-                    adia.Background = new SolidColorBrush(GlobalState.ThemeColors.BackgroundColor);
-                    adia.Blocks.Add(new Paragraph(new Run(acuy)));
+                    notesDocument.FontFamily = new FontFamily(fontType);
+                    notesDocument.FontSize = acuz;
+                    notesDocument.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
+                    notesDocument.Background = new SolidColorBrush(GlobalState.ThemeColors.BackgroundColor);
+                    notesDocument.Blocks.Add(new Paragraph(new Run(acuy)));
                     ResultBox.Focusable = true;
                     ResultBox.IsReadOnly = false;
-                    adhd.Inlines.Clear();
-                    adhd.FontSize = acuz;
-                    adhd.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
+                    tableTextBlock.Inlines.Clear();
+                    tableTextBlock.FontSize = acuz;
+                    tableTextBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
                     AppendWords(acuy, fontType);
                 }
                 else
                 {
-                    adia.Blocks.Clear();
-                    adia.FontSize = acuz;
+                    notesDocument.Blocks.Clear();
+                    notesDocument.FontSize = acuz;
                     ResultBox.Focusable = true;
                     ResultBox.IsReadOnly = false;
-                    adhd.Inlines.Clear();
-                    adhd.FontSize = acuz;
+                    tableTextBlock.Inlines.Clear();
+                    tableTextBlock.FontSize = acuz;
                     for (int col = 0; col < columnCombo.Items.Count; col++)
                     {
                         string columnName = columnCombo.Items[col].ToString();
                         acuy = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnName, out fontType);
-                        adia.Blocks.Add(new Paragraph(CreateRun("#*" + columnName, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor)));
-                        adia.Blocks.Add(new Paragraph(CreateRun(acuy, fontType, GlobalState.ThemeColors.TextColor)));
+                        notesDocument.Blocks.Add(new Paragraph(CreateRun("#*" + columnName, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor)));
+                        notesDocument.Blocks.Add(new Paragraph(CreateRun(acuy, fontType, GlobalState.ThemeColors.TextColor)));
                         // Only headings after the first start with a line break, so the view never
                         // opens with a blank line. For example, col 0 gives "#*Name\r\n" and col 1
                         // gives "\r\n#*Name\r\n".
                         string heading = col > 0 ? "\r\n#*" + columnName + "\r\n" : "#*" + columnName + "\r\n";
-                        adhd.Inlines.Add(CreateRun(heading, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor));
+                        tableTextBlock.Inlines.Add(CreateRun(heading, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor));
                         AppendWords(acuy, fontType);
                     }
                 }
@@ -249,7 +249,7 @@ namespace Horoscope
                 text += " ";
             }
             run.Text = text;
-            adhd.Inlines.Add(run);
+            tableTextBlock.Inlines.Add(run);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Horoscope
                 Run run = new Run();
                 run.FontFamily = new FontFamily(IsTagWord(part) ? "LeoPalmEng01" : fontType);
                 run.Text = part;
-                adhd.Inlines.Add(run);
+                tableTextBlock.Inlines.Add(run);
             }
         }
 
@@ -708,14 +708,14 @@ namespace Horoscope
                 acva = 1;
                 masterControl.SecondButton.Label = "EditOFF";
                 ResultBox.Visibility = Visibility.Visible;
-                adhd.Visibility = Visibility.Collapsed;
+                tableTextBlock.Visibility = Visibility.Collapsed;
             }
             else
             {
                 acva = 0;
                 masterControl.SecondButton.Label = "EditON";
                 ResultBox.Visibility = Visibility.Collapsed;
-                adhd.Visibility = Visibility.Visible;
+                tableTextBlock.Visibility = Visibility.Visible;
             }
         }
     }

@@ -69,12 +69,12 @@ namespace Horoscope
             encodingCombo.ItemsSource = null;
             encodingCombo.ItemsSource = encodingList;
             encodingCombo.SelectedIndex =0;
-            adho.ItemsSource = null;
-            adho.ItemsSource = varsList;
-            adho.SelectedIndex = 0;
-            adhr.ItemsSource = null;
-            adhr.ItemsSource = extraList;
-            adhr.SelectedIndex = 0;
+            varsCombo.ItemsSource = null;
+            varsCombo.ItemsSource = varsList;
+            varsCombo.SelectedIndex = 0;
+            contentCombo.ItemsSource = null;
+            contentCombo.ItemsSource = extraList;
+            contentCombo.SelectedIndex = 0;
             this.isUpdating = false;
         }
 
@@ -131,7 +131,7 @@ namespace Horoscope
             dr = dt1.Select("TableInfo='Vars'");
             varsTextBox.Text = dr[0][columnCombo.SelectedItem.ToString()].ToString();
             this.isUpdating = true;
-            adho.SelectedItem = varsTextBox.Text;
+            varsCombo.SelectedItem = varsTextBox.Text;
             this.isUpdating = false;
 
             this.isUpdating = true;
@@ -139,9 +139,9 @@ namespace Horoscope
             {
                 previewDocument.Blocks.Clear();
                 previewDocument.FontSize = acuz;
-                adht.Focusable = true;
-                adht.IsReadOnly = false;
-                adht.Visibility = Visibility.Hidden;
+                previewRichTextBox.Focusable = true;
+                previewRichTextBox.IsReadOnly = false;
+                previewRichTextBox.Visibility = Visibility.Hidden;
                 contentBorder.Visibility = Visibility.Visible;
                 previewTextBlock.Inlines.Clear();
                 previewTextBlock.FontSize = acuz;
@@ -241,16 +241,16 @@ namespace Horoscope
             encodingEditButton.Content = "Edit";
 
             varsTextBox.Visibility = Visibility.Visible;
-            adho.Visibility = Visibility.Hidden;
+            varsCombo.Visibility = Visibility.Hidden;
             varsEditState = 0;
             varsEditButton.Content = "Edit";
            
-            adhr.Visibility = Visibility.Visible;
+            contentCombo.Visibility = Visibility.Visible;
             contentApplyButton.IsEnabled = false;
             contentEditState = 0;
-            adhs.Content = "Edit";
+            contentEditButton.Content = "Edit";
 
-            adht.Visibility = Visibility.Hidden;
+            previewRichTextBox.Visibility = Visibility.Hidden;
             previewTextBlock.Visibility = Visibility.Visible;
         }
 
@@ -259,20 +259,20 @@ namespace Horoscope
             if (varsEditState == 0)
             {
                 varsTextBox.Visibility = Visibility.Hidden;
-                adho.Visibility = Visibility.Visible;
+                varsCombo.Visibility = Visibility.Visible;
                 varsEditState++;
                  varsEditButton.Content = "Back";
                 this.isUpdating = true;
                 if (varsTextBox.Text.Length > 0)
-                    adho.SelectedItem = varsTextBox.Text;
+                    varsCombo.SelectedItem = varsTextBox.Text;
                 else
-                    adho.SelectedIndex = -1;
+                    varsCombo.SelectedIndex = -1;
                 this.isUpdating = false;
             }
             else
             {
                 varsTextBox.Visibility = Visibility.Visible;
-                adho.Visibility = Visibility.Hidden;
+                varsCombo.Visibility = Visibility.Hidden;
                 varsEditState = 0;
                 varsEditButton.Content = "Edit";
             }
@@ -283,18 +283,18 @@ namespace Horoscope
             {
                 contentApplyButton.IsEnabled = true;
                 contentEditState++;
-                 adhs.Content = "Back";
-                adht.Visibility = Visibility.Visible;
-                adht.Focusable = true;
-                adht.IsReadOnly = false;
+                 contentEditButton.Content = "Back";
+                previewRichTextBox.Visibility = Visibility.Visible;
+                previewRichTextBox.Focusable = true;
+                previewRichTextBox.IsReadOnly = false;
                  contentBorder.Visibility = Visibility.Hidden;
             }
             else
             {
                 contentApplyButton.IsEnabled = false;
                 contentEditState = 0;
-                 adhs.Content = "Edit";
-                 adht.Visibility = Visibility.Hidden;
+                 contentEditButton.Content = "Edit";
+                 previewRichTextBox.Visibility = Visibility.Hidden;
                  contentBorder.Visibility = Visibility.Visible;
             }
         }

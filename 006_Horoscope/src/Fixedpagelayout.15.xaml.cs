@@ -24,32 +24,32 @@ namespace Horoscope
             // isUpdating is raised only while the item sources are cleared and is lowered before
             // the labels are set.
             isUpdating = true;
-            acur.awem.ItemsSource = null;
-            acur.aweq.ItemsSource = null;
-            acur.PlanetFiveComboBox.ItemsSource = null;
-            acur.awey.ItemsSource = null;
-            acur.PlanetNineComboBox.ItemsSource = null;
-            acur.PlanetElevenComboBox.ItemsSource = null;
-            acur.HouseOneComboBox.ItemsSource = null;
-            acur.HouseThreeComboBox.ItemsSource = null;
-            acur.HouseFiveComboBox.ItemsSource = null;
-            acur.HouseSevenComboBox.ItemsSource = null;
-            acur.HouseNineComboBox.ItemsSource = null;
-            acur.awge.ItemsSource = null;
+            researchControl.awem.ItemsSource = null;
+            researchControl.aweq.ItemsSource = null;
+            researchControl.PlanetFiveComboBox.ItemsSource = null;
+            researchControl.awey.ItemsSource = null;
+            researchControl.PlanetNineComboBox.ItemsSource = null;
+            researchControl.PlanetElevenComboBox.ItemsSource = null;
+            researchControl.HouseOneComboBox.ItemsSource = null;
+            researchControl.HouseThreeComboBox.ItemsSource = null;
+            researchControl.HouseFiveComboBox.ItemsSource = null;
+            researchControl.HouseSevenComboBox.ItemsSource = null;
+            researchControl.HouseNineComboBox.ItemsSource = null;
+            researchControl.awge.ItemsSource = null;
             isUpdating = false;
-            Label subGroupLabel = acur.awgg;
-            Label firstLabel = acur.awen;
-            Label secondLabel = acur.awer;
-            Label thirdLabel = acur.awev;
-            Label planetEightLabel = acur.PlanetEightLabel;
-            Label planetTenLabel = acur.PlanetTenLabel;
-            Label planetTwelveLabel = acur.PlanetTwelveLabel;
-            Label houseTwoLabel = acur.HouseTwoLabel;
-            Label houseFourLabel = acur.HouseFourLabel;
-            Label houseSixLabel = acur.HouseSixLabel;
-            Label houseEightLabel = acur.HouseEightLabel;
-            Label houseTenLabel = acur.HouseTenLabel;
-            Label houseTwelveLabel = acur.HouseTwelveLabel;
+            Label subGroupLabel = researchControl.awgg;
+            Label firstLabel = researchControl.awen;
+            Label secondLabel = researchControl.awer;
+            Label thirdLabel = researchControl.awev;
+            Label planetEightLabel = researchControl.PlanetEightLabel;
+            Label planetTenLabel = researchControl.PlanetTenLabel;
+            Label planetTwelveLabel = researchControl.PlanetTwelveLabel;
+            Label houseTwoLabel = researchControl.HouseTwoLabel;
+            Label houseFourLabel = researchControl.HouseFourLabel;
+            Label houseSixLabel = researchControl.HouseSixLabel;
+            Label houseEightLabel = researchControl.HouseEightLabel;
+            Label houseTenLabel = researchControl.HouseTenLabel;
+            Label houseTwelveLabel = researchControl.HouseTwelveLabel;
             // Every count label is reset to the text "0".
             string zeroText = "0";
             object houseTenContent = "0";
@@ -65,7 +65,7 @@ namespace Horoscope
             {
                 chartKey = fileName;
                 // A newly opened file always starts at folder number 0.
-                acwe = 0;
+                FileIndex = 0;
                 // The previous Notes value is kept in MonthText before it is overwritten with the
                 // new key.
                 GlobalState.SqlCache.MonthText = GlobalState.SqlCache.Notes;
@@ -88,7 +88,7 @@ namespace Horoscope
 
                 // ResultTableOne is rebuilt for the current folder and option index.
                 GlobalState.SqlCache.ResultTableOne = new DataTable();
-                GlobalState.SqlCache.ResultTableOne = calculator.BuildChartTable(acwe, chartKey, GlobalState.SqlCache.ColorIndexTwo);
+                GlobalState.SqlCache.ResultTableOne = calculator.BuildChartTable(FileIndex, chartKey, GlobalState.SqlCache.ColorIndexTwo);
                 GlobalState.SqlCache.ResultTableTwo = new DataTable();
                 GlobalState.SqlCache.ResultTableFive = new DataTable();
                 GlobalState.SqlCache.ResultTableThree = new DataTable();
@@ -107,7 +107,7 @@ namespace Horoscope
                 string sqlCmd = "";
                 Mouse.OverrideCursor = null;
                 ArrayList subDirList = new ArrayList();
-                sqlCmd = "Select SubDirName from LeoPalmData where DirNo=" + acwe + " order by SubDirName";
+                sqlCmd = "Select SubDirName from LeoPalmData where DirNo=" + FileIndex + " order by SubDirName";
                 DataTable NDT = DallaRa.DBModule.GetDataTable(sqlCmd, "Data\\" + chartKey, false);
 
                 // Only sub-folder names that start with a backslash are listed; other rows are
@@ -120,8 +120,8 @@ namespace Horoscope
                 // The page list is swapped with events suppressed, so filling it does not trigger
                 // navigation.
                 SuppressEvents = true;
-                acur.PageSelectComboBox.ItemsSource = null;
-                acur.PageSelectComboBox.ItemsSource = subDirList;
+                researchControl.PageSelectComboBox.ItemsSource = null;
+                researchControl.PageSelectComboBox.ItemsSource = subDirList;
                 SuppressEvents = false;
             }
             catch (Exception exc)
@@ -132,34 +132,34 @@ namespace Horoscope
         {
             try
             {
-                // acwe above 0 means a sub-folder is open, so going up one level is possible. At 0
+                // FileIndex above 0 means a sub-folder is open, so going up one level is possible. At 0
                 // the directory list is shown instead.
-                if (acwe > 0)
+                if (FileIndex > 0)
                 {
                     if (chartKey == "")
                     {
                         // This takes the segment after the first separator. Example: "\\X\Y"
                         // becomes "\X\Y" after Substring(1), then splits to "", "X", "Y", giving
                         // "X".
-                        chartKey = acur.PageNumberTextBox.Text.Substring(1).Split('\\')[1];
+                        chartKey = researchControl.PageNumberTextBox.Text.Substring(1).Split('\\')[1];
                         LoadFile(chartKey);
-                        acwe = 0;
+                        FileIndex = 0;
                         LoadDirNoData();
                     }
 
                     // The path text and the comma list of folder numbers are trimmed together and
                     // must stay in step. Example: "\A\B" with "0,4,9" becomes "\A" with "0,4", and
-                    // acwe becomes 4.
+                    // FileIndex becomes 4.
                     currentPath = currentPath.Substring(0, currentPath.LastIndexOf(@"\"));
                     currentPathArray = currentPathArray.Substring(0, currentPathArray.LastIndexOf(","));
                     string[] numarray = currentPathArray.Split(',');
-                    acwe = Convert.ToInt32(numarray[numarray.Length - 1]);
+                    FileIndex = Convert.ToInt32(numarray[numarray.Length - 1]);
                     LoadDirNoData();
-                    acur.PageNumberTextBox.Text = currentPath;
-                    acur.PageNumberTextBox.CaretIndex = acur.PageNumberTextBox.Text.Length;
-                    acur.PageNumberTextBox.ScrollToEnd();
-                    acur.PageNumberTextBox.Focus();
-                    acur.PageNumberTextBox.SelectionStart = acur.PageNumberTextBox.Text.Length;
+                    researchControl.PageNumberTextBox.Text = currentPath;
+                    researchControl.PageNumberTextBox.CaretIndex = researchControl.PageNumberTextBox.Text.Length;
+                    researchControl.PageNumberTextBox.ScrollToEnd();
+                    researchControl.PageNumberTextBox.Focus();
+                    researchControl.PageNumberTextBox.SelectionStart = researchControl.PageNumberTextBox.Text.Length;
                 }
                 else
                 { LoadDirectoryList(); }
@@ -189,46 +189,46 @@ namespace Horoscope
             {
                 string[] parts = entry.Split(':');
                 if (parts[0] == "Auto")
-                    acur.awed.IsChecked = (parts[1] == "1" ? true : false);
+                    researchControl.awed.IsChecked = (parts[1] == "1" ? true : false);
 
                 if (parts[0] == "Lagna")
                 {
                     GlobalState.SqlCache.UseTropical = true;
-                    acur.BirthYearComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[0]);
+                    researchControl.BirthYearComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[0]);
                     // A Lagna value with three or more numbers sets year, month and aweb in that
                     // order. With two numbers, month is forced to 0 and the second number goes to
                     // aweb.
                     if (parts[1].Split(',').Length > 2)
                     {
-                        acur.BirthMonthComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
-                        acur.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[2]);
+                        researchControl.BirthMonthComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
+                        researchControl.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[2]);
                     }
                     else
                     {
-                        acur.BirthMonthComboBox.SelectedIndex = 0;
-                        acur.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
+                        researchControl.BirthMonthComboBox.SelectedIndex = 0;
+                        researchControl.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
                     }
                 }
                 if (parts[0] == "Male")
                 {
-                    acur.awee.SelectedIndex = 0;
-                    acur.awef.Content = ProcessSubGroups(0);
+                    researchControl.awee.SelectedIndex = 0;
+                    researchControl.awef.Content = ProcessSubGroups(0);
                 }
                 if (parts[0] == "Female")
                 {
-                    acur.awee.SelectedIndex = 1;
-                    acur.awef.Content = ProcessSubGroups(1);
+                    researchControl.awee.SelectedIndex = 1;
+                    researchControl.awef.Content = ProcessSubGroups(1);
                 }
                 if (parts[0] == "Both")
                 {
-                    acur.awee.SelectedIndex = 2;
-                    acur.awef.Content = ProcessSubGroups(2);
+                    researchControl.awee.SelectedIndex = 2;
+                    researchControl.awef.Content = ProcessSubGroups(2);
                 }
             }
             GlobalState.IsConnected = false;
-            acur.awec.Content = acur.awef.Content;
-            acur.StateComboBox.SelectedItem = GlobalState.SqlCache.Interpretation;
-            acur.DayComboBox.SelectedItem = GlobalState.SqlCache.LoveText;
+            researchControl.awec.Content = researchControl.awef.Content;
+            researchControl.StateComboBox.SelectedItem = GlobalState.SqlCache.Interpretation;
+            researchControl.DayComboBox.SelectedItem = GlobalState.SqlCache.LoveText;
             // CareerText is a comma list whose Nth item selects the Nth combo in this fixed order.
             // A list longer than 12 matches no case and sets nothing.
             if (GlobalState.SqlCache.CareerText.Length > 0)
@@ -240,128 +240,128 @@ namespace Horoscope
                     {
                         case 1:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
+                                researchControl.awem.SelectedItem = CitiesList[0];
                                 break;
                             }
                         case 2:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
                                 break;
                             }
                         case 3:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
                                 break;
                             }
                         case 4:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
                                 break;
                             }
                         case 5:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 break;
                             }
                         case 6:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 break;
                             }
                         case 7:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
                                 break;
                             }
                         case 8:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
-                                acur.HouseThreeComboBox.SelectedItem = CitiesList[7];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.HouseThreeComboBox.SelectedItem = CitiesList[7];
                                 break;
                             }
                         case 9:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
-                                acur.HouseThreeComboBox.SelectedItem = CitiesList[7];
-                                acur.HouseFiveComboBox.SelectedItem = CitiesList[8];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.HouseThreeComboBox.SelectedItem = CitiesList[7];
+                                researchControl.HouseFiveComboBox.SelectedItem = CitiesList[8];
                                 break;
                             }
                         case 10:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
-                                acur.HouseThreeComboBox.SelectedItem = CitiesList[7];
-                                acur.HouseFiveComboBox.SelectedItem = CitiesList[8];
-                                acur.HouseSevenComboBox.SelectedItem = CitiesList[9];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.HouseThreeComboBox.SelectedItem = CitiesList[7];
+                                researchControl.HouseFiveComboBox.SelectedItem = CitiesList[8];
+                                researchControl.HouseSevenComboBox.SelectedItem = CitiesList[9];
                                 break;
                             }
                         case 11:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
-                                acur.HouseThreeComboBox.SelectedItem = CitiesList[7];
-                                acur.HouseFiveComboBox.SelectedItem = CitiesList[8];
-                                acur.HouseSevenComboBox.SelectedItem = CitiesList[9];
-                                acur.HouseNineComboBox.SelectedItem = CitiesList[10];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.HouseThreeComboBox.SelectedItem = CitiesList[7];
+                                researchControl.HouseFiveComboBox.SelectedItem = CitiesList[8];
+                                researchControl.HouseSevenComboBox.SelectedItem = CitiesList[9];
+                                researchControl.HouseNineComboBox.SelectedItem = CitiesList[10];
                                 break;
                             }
                         case 12:
                             {
-                                acur.awem.SelectedItem = CitiesList[0];
-                                acur.aweq.SelectedItem = CitiesList[1];
-                                acur.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                acur.awey.SelectedItem = CitiesList[3];
-                                acur.PlanetNineComboBox.SelectedItem = CitiesList[4];
-                                acur.PlanetElevenComboBox.SelectedItem = CitiesList[5];
-                                acur.HouseOneComboBox.SelectedItem = CitiesList[6];
-                                acur.HouseThreeComboBox.SelectedItem = CitiesList[7];
-                                acur.HouseFiveComboBox.SelectedItem = CitiesList[8];
-                                acur.HouseSevenComboBox.SelectedItem = CitiesList[9];
-                                acur.HouseNineComboBox.SelectedItem = CitiesList[10];
-                                acur.awge.SelectedItem = CitiesList[11];
+                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
+                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
+                                researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
+                                researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
+                                researchControl.HouseThreeComboBox.SelectedItem = CitiesList[7];
+                                researchControl.HouseFiveComboBox.SelectedItem = CitiesList[8];
+                                researchControl.HouseSevenComboBox.SelectedItem = CitiesList[9];
+                                researchControl.HouseNineComboBox.SelectedItem = CitiesList[10];
+                                researchControl.awge.SelectedItem = CitiesList[11];
                                 break;
                             }
                     }
@@ -369,7 +369,7 @@ namespace Horoscope
             }
             else if (GlobalState.SqlCache.ColorIndexOne == 3)
             {
-                acur.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
+                researchControl.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
             }
         }
 
@@ -384,15 +384,15 @@ namespace Horoscope
             int num;
             // A SelectedIndex of -1 (nothing selected) becomes 255 when cast to byte in an
             // unchecked context.
-            GlobalState.SqlCache.ColorIndexThree = (byte)acur.BirthYearComboBox.SelectedIndex;
+            GlobalState.SqlCache.ColorIndexThree = (byte)researchControl.BirthYearComboBox.SelectedIndex;
             int value;
             // In auto mode the sign, nakshatra or division index is worked out from the current
             // chart set for the chosen planet and pushed into aweb. In manual mode the user's aweb
             // choice is taken as it stands.
-            if (acur.awed.IsChecked.Value)
+            if (researchControl.awed.IsChecked.Value)
             {
                 GlobalState.SqlCache.UseTropical = true;
-                GlobalState.SqlCache.ColorIndexFive = (byte)acur.BirthMonthComboBox.SelectedIndex;
+                GlobalState.SqlCache.ColorIndexFive = (byte)researchControl.BirthMonthComboBox.SelectedIndex;
                 #region Basics
                 if (GlobalState.SqlCache.ColorIndexFive == 0)
                 {
@@ -401,7 +401,7 @@ namespace Horoscope
                     // resulting selection event then returns at once from OnSelectionChanged
                     // instead of running UpdateSelection again.
                     SuppressEvents = true;
-                    acur.aweb.SelectedIndex =
+                    researchControl.aweb.SelectedIndex =
                         GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
@@ -409,7 +409,7 @@ namespace Horoscope
                 {
                     GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree].ToString();
                     SuppressEvents = true;
-                    acur.aweb.SelectedIndex =
+                    researchControl.aweb.SelectedIndex =
                         GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
@@ -420,7 +420,7 @@ namespace Horoscope
                     num = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree] + Convert.ToInt32(Math.Floor((double)((GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) / 4f)));
                     GlobalState.SqlCache.LabelEight = num.ToString();
                     SuppressEvents = true;
-                    acur.aweb.SelectedIndex = num;
+                    researchControl.aweb.SelectedIndex = num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -436,7 +436,7 @@ namespace Horoscope
                     GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + PdMod30.ToString();
                     num = PdMod30 == 2 ? 0 : 1;
                     SuppressEvents = true;
-                    acur.aweb.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 2) - num;
+                    researchControl.aweb.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 2) - num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -453,35 +453,35 @@ namespace Horoscope
                     GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + value.ToString();
                     num = value == 3 ? 0 : (value == 2 ? 1 : 2);
                     SuppressEvents = true;
-                    acur.aweb.SelectedIndex =
+                    researchControl.aweb.SelectedIndex =
                         (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) - num;
                     SuppressEvents = false;
                 }
                 #endregion
                 // This is read after aweb has been set, so it stores the computed index and not
                 // the previous choice.
-                GlobalState.SqlCache.ColorIndexFour = (byte)acur.aweb.SelectedIndex;
+                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.aweb.SelectedIndex;
             }
             else
             {
                 // Index 0 in aweb means no criterion is chosen, so the filter flag is turned off.
-                if (acur.aweb.SelectedIndex > 0)
+                if (researchControl.aweb.SelectedIndex > 0)
                 {
                     GlobalState.SqlCache.UseTropical = true;
                     // For the first three modes the numeric index is the label; for the division
                     // modes the item text is used, such as "Tau-2".
-                    if (acur.BirthMonthComboBox.SelectedIndex < 3)
-                        GlobalState.SqlCache.LabelEight = acur.aweb.SelectedIndex.ToString();
+                    if (researchControl.BirthMonthComboBox.SelectedIndex < 3)
+                        GlobalState.SqlCache.LabelEight = researchControl.aweb.SelectedIndex.ToString();
                     else
-                        GlobalState.SqlCache.LabelEight = acur.aweb.SelectedItem.ToString();
+                        GlobalState.SqlCache.LabelEight = researchControl.aweb.SelectedItem.ToString();
                 }
                 else
                     GlobalState.SqlCache.UseTropical = false;
 
-                GlobalState.SqlCache.ColorIndexFour = (byte)acur.aweb.SelectedIndex;
+                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.aweb.SelectedIndex;
             }
 
-            acur.awec.Content = BuildFilteredRows();
+            researchControl.awec.Content = BuildFilteredRows();
             ApplySelections();
         }
 
@@ -640,7 +640,7 @@ namespace Horoscope
             {
                 GlobalState.SqlCache.UseEqualHouses = false;
                 SuppressEvents = true;
-                acur.aweb.SelectedIndex = 0;
+                researchControl.aweb.SelectedIndex = 0;
                 SuppressEvents = false;
             }
             UpdateSelection();
@@ -648,7 +648,7 @@ namespace Horoscope
 
         public void ReadCheckboxOption()
         {
-            if (acur.aweg.IsChecked.Value)
+            if (researchControl.aweg.IsChecked.Value)
                 GlobalState.SqlCache.UseWholeSign = true;
             else
                 GlobalState.SqlCache.UseWholeSign = false;
@@ -657,13 +657,13 @@ namespace Horoscope
         public void RecalculatePlanetSigns()
         {
             double[] PlanetDegrees = null;
-            if (acur.OptionOneRadio.IsChecked.Value)
+            if (researchControl.OptionOneRadio.IsChecked.Value)
                 GlobalState.SqlCache.ColorIndexTwo = 0;
-            else if (acur.OptionTwoRadio.IsChecked.Value)
+            else if (researchControl.OptionTwoRadio.IsChecked.Value)
                 GlobalState.SqlCache.ColorIndexTwo = 1;
-            else if (acur.OptionThreeRadio.IsChecked.Value)
+            else if (researchControl.OptionThreeRadio.IsChecked.Value)
                 GlobalState.SqlCache.ColorIndexTwo = 2;
-            else if (acur.awct.IsChecked.Value)
+            else if (researchControl.awct.IsChecked.Value)
                 GlobalState.SqlCache.ColorIndexTwo = 3;
 
             ChartDataBuilder Planet = new ChartDataBuilder();
@@ -699,7 +699,7 @@ namespace Horoscope
             // While acrc is set, the page text and template are left unchanged.
             if (acrc)
                 return;
-            acur.PageTextBox.Text = acur.PageComboBox.SelectedItem.ToString();
+            researchControl.PageTextBox.Text = researchControl.PageComboBox.SelectedItem.ToString();
             LoadTemplate();
         }
     }

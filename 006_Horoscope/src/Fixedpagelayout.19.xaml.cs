@@ -37,15 +37,15 @@ namespace Horoscope
                         byte iFemaleMatchingSetNo = ((FrmShow)ChartGrid.Children[i]).SetFemaleSetNo;
 
                         // A set number beyond the number of loaded sets falls back to the default
-                        // shown in adft or adfu; a set number of 0 is not clamped here.
+                        // shown in RowsButton or ColumnsButton; a set number of 0 is not clamped here.
                         if (Convert.ToByte(iMaleMatchingSetNo) > GlobalState.SetCharts.Count)
                         {
-                            iMaleMatchingSetNo = Convert.ToByte(adft.Content);
+                            iMaleMatchingSetNo = Convert.ToByte(RowsButton.Content);
                         }
 
                         if (Convert.ToByte(iFemaleMatchingSetNo) > GlobalState.SetCharts.Count)
                         {
-                            iFemaleMatchingSetNo = Convert.ToByte(adfu.Content);
+                            iFemaleMatchingSetNo = Convert.ToByte(ColumnsButton.Content);
                         }
 
                         byte lOptMain = ((FrmShow)ChartGrid.Children[i]).optMain;
@@ -53,8 +53,8 @@ namespace Horoscope
                         ((FrmShow)ChartGrid.Children[i]).SetMaleSetNo = iMaleMatchingSetNo;
                         ((FrmShow)ChartGrid.Children[i]).SetFemaleSetNo = iFemaleMatchingSetNo;
 
-                        ((FrmShow)ChartGrid.Children[i]).Native1Button.ContextMenu = this.acrg;
-                        ((FrmShow)ChartGrid.Children[i]).CloseButton.ContextMenu = this.acrg;
+                        ((FrmShow)ChartGrid.Children[i]).Native1Button.ContextMenu = this.gridContextMenu;
+                        ((FrmShow)ChartGrid.Children[i]).CloseButton.ContextMenu = this.gridContextMenu;
 
                         ((FrmShow)ChartGrid.Children[i]).ChartStyle = GlobalFunction.OptChartStyle;
                         ((FrmShow)ChartGrid.Children[i]).ChartType = Convert.ToByte((GlobalFunction.OptChartStyle + 1));
@@ -81,7 +81,7 @@ namespace Horoscope
 
                             if (Convert.ToByte(iMaleMatchingSetNo) > GlobalState.SetCharts.Count)
                             {
-                                iMaleMatchingSetNo = Convert.ToByte(adft.Content);
+                                iMaleMatchingSetNo = Convert.ToByte(RowsButton.Content);
                             }
 
                             ((FrmShow)ChartGrid.Children[i]).SetCurrentActiveSetNo = iMaleMatchingSetNo;
@@ -118,14 +118,14 @@ namespace Horoscope
                 }
             }
 
-            for (int i = 0; i < adgd.Items.Count; i++)
+            for (int i = 0; i < TableTabs.Items.Count; i++)
             {
-                ((TabItem)adgd.Items[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-                ((TabItem)adgd.Items[i]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                ((TabItem)TableTabs.Items[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+                ((TabItem)TableTabs.Items[i]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             }
 
-            adgd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-            adgd.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            TableTabs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+            TableTabs.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
         }
 
         private void LoadTemplateTabs()
@@ -162,9 +162,9 @@ namespace Horoscope
 
                     // Each new tab is inserted just before the "TabNew" tab, so that tab stays
                     // last.
-                    TabItem tab = (TabItem) LogicalTreeHelper.FindLogicalNode(adgd, "TabNew");
+                    TabItem tab = (TabItem) LogicalTreeHelper.FindLogicalNode(TableTabs, "TabNew");
 
-                    adgd.Items.Insert(adgd.Items.IndexOf(tab), currentTab);
+                    TableTabs.Items.Insert(TableTabs.Items.IndexOf(tab), currentTab);
 
                     // Only the first loaded tab's grid becomes the working ChartGrid.
                     if (i == 0)
@@ -178,16 +178,16 @@ namespace Horoscope
 
                 // Selecting "Tab_1" assumes TabCounter started at 0. The header must contain a "/"
                 // or Split(...)[1] throws.
-                currentTab = (CloseableTabItem) LogicalTreeHelper.FindLogicalNode(adgd, "Tab_1");
+                currentTab = (CloseableTabItem) LogicalTreeHelper.FindLogicalNode(TableTabs, "Tab_1");
 
                 currentTab.IsSelected = true;
 
                 // acrc is held true while the page controls are set from code.
                 this.acrc = true;
 
-                acur.PageComboBox.SelectedItem = currentTab.Header.ToString().Split('/')[1];
+                researchControl.PageComboBox.SelectedItem = currentTab.Header.ToString().Split('/')[1];
 
-                acur.PageTextBox.Text = currentTab.Header.ToString().Split('/')[1];
+                researchControl.PageTextBox.Text = currentTab.Header.ToString().Split('/')[1];
 
                 this.acrc = false;
 
@@ -217,14 +217,14 @@ namespace Horoscope
             {
                 // The template name has single quotes doubled so that a name such as O'Neil stays
                 // inside the SQL string literal; the name is matched exactly.
-                string s2 = "select * from UserTemplate where templatename = '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.packageNumber;
+                string s2 = "select * from UserTemplate where templatename = '" + researchControl.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.packageNumber;
                 s1 = s2;
                 LayoutTable = new DataTable();
                 LayoutTable = DBModule.GetDataTable(s1, "LeoMaster", true);
 
-                // The page height excludes the tab strip and the height of adfs, so rows are
+                // The page height excludes the tab strip and the height of PageHostGrid, so rows are
                 // scaled only to the space left for charts.
-                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
+                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
                 PageWidth = this.ActualWidth;
 
                 // Both sizes come from the first layout row only, so this assumes every row of one
@@ -399,7 +399,7 @@ namespace Horoscope
                             // dateChangeFlag brackets the date assignment so the chart can tell
                             // this programmatic change apart from a change made by the user.
                             Show.dateChangeFlag = true;
-                            Show.sDateList.SelectedDate = acur.BirthDatePicker.SelectedDate;
+                            Show.sDateList.SelectedDate = researchControl.BirthDatePicker.SelectedDate;
 
                             Show.dateChangeFlag = false;
 
@@ -453,17 +453,17 @@ namespace Horoscope
                 Namex = ((FrmShow)sender).Name;
                 targetItem = (FrmShow)LogicalTreeHelper.FindLogicalNode(ChartGrid, Namex);
 
-                // A release without a recorded drag start does nothing; acpp is cleared after
+                // A release without a recorded drag start does nothing; showWindow is cleared after
                 // every completed or cancelled swap.
-                if (acpp == null)
+                if (showWindow == null)
                 {
                     return;
                 }
 
                 //  if start and drop position  are  equal, it's click
-                if (targetItem.Name == acpp.Name)
+                if (targetItem.Name == showWindow.Name)
                 {
-                    acpp = null;
+                    showWindow = null;
                     return;
                 }
                 // Only the grid position, span and name are exchanged; the panels themselves stay
@@ -474,22 +474,22 @@ namespace Horoscope
                 int dropedrow = Grid.GetRow(targetItem);
                 int dropedcol = Grid.GetColumn(targetItem);
 
-                Grid.SetColumn(targetItem, Grid.GetColumn(acpp));
-                Grid.SetRow(targetItem, Grid.GetRow(acpp));
-                Grid.SetRowSpan(targetItem, Grid.GetRowSpan(acpp));
-                Grid.SetColumnSpan(targetItem, Grid.GetColumnSpan(acpp));
+                Grid.SetColumn(targetItem, Grid.GetColumn(showWindow));
+                Grid.SetRow(targetItem, Grid.GetRow(showWindow));
+                Grid.SetRowSpan(targetItem, Grid.GetRowSpan(showWindow));
+                Grid.SetColumnSpan(targetItem, Grid.GetColumnSpan(showWindow));
 
                 // The names are swapped together with the positions, so each name keeps describing
                 // the cell its chart now covers.
-                targetItem.Name = acpp.Name;
+                targetItem.Name = showWindow.Name;
 
-                Grid.SetColumn(acpp, dropedcol);
-                Grid.SetRow(acpp, dropedrow);
-                Grid.SetRowSpan(acpp, draggedrowSpan);
-                Grid.SetColumnSpan(acpp, draggedcolSpan);
+                Grid.SetColumn(showWindow, dropedcol);
+                Grid.SetRow(showWindow, dropedrow);
+                Grid.SetRowSpan(showWindow, draggedrowSpan);
+                Grid.SetColumnSpan(showWindow, draggedcolSpan);
 
-                acpp.Name = Namex;
-                acpp = null;
+                showWindow.Name = Namex;
+                showWindow = null;
             }
             catch (Exception m3)
             {
@@ -508,23 +508,23 @@ namespace Horoscope
 
                 DragOrigin = e.GetPosition(null);
 
-                acpp = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.ChartGrid, Name1);
+                showWindow = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.ChartGrid, Name1);
 
-                int dropedrow = Grid.GetRow(acpp);
-                int dropedcol = Grid.GetColumn(acpp);
+                int dropedrow = Grid.GetRow(showWindow);
+                int dropedcol = Grid.GetColumn(showWindow);
 
                 // Pressing on a chart makes its active set the global display mode and selects its
                 // column and row in the combo boxes.
-                GlobalState.ActiveSetNo = acpp.lActiveSetNo;
+                GlobalState.ActiveSetNo = showWindow.lActiveSetNo;
 
                 ColumnComboBox.SelectedIndex = dropedcol;
 
-                adcl.SelectedIndex = dropedrow;
+                RowComboBox.SelectedIndex = dropedrow;
 
 
                 DragGrid = this.ChartGrid;
 
-                acpr = e.GetPosition(null);
+                dragLastPoint = e.GetPosition(null);
 
                 DragRow = Grid.GetRow((FrmShow)sender);
                 DragColumn = Grid.GetColumn((FrmShow)sender);
@@ -565,7 +565,7 @@ namespace Horoscope
         {
             // This throws if the selected item is not a TabItem whose content is a Grid; the null
             // check only covers empty content.
-            Grid g1 = (Grid)((TabItem)(adgd.SelectedItem)).Content;
+            Grid g1 = (Grid)((TabItem)(TableTabs.SelectedItem)).Content;
 
             if (g1 != null)
             {
@@ -591,7 +591,7 @@ namespace Horoscope
 
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                string templateName = acur.PageComboBox.SelectedItem.ToString().Replace("'", "''");
+                string templateName = researchControl.PageComboBox.SelectedItem.ToString().Replace("'", "''");
 
                 s1 = "select max([row]),max([column]) from UserTemplate where templatename = '" + templateName + "' and package=" + this.packageNumber;
                 dtMax = new DataTable();
@@ -639,7 +639,7 @@ namespace Horoscope
                 {
                     if (packageNumber == packageCodes[k])
                     {
-                        currentTab.Header = acur.FirstComboBox.SelectedItem.ToString().Trim() + "/" + acur.PageComboBox.SelectedItem.ToString();
+                        currentTab.Header = researchControl.FirstComboBox.SelectedItem.ToString().Trim() + "/" + researchControl.PageComboBox.SelectedItem.ToString();
                         currentTab.Tag = packageNumber;
                     }
                 }

@@ -144,16 +144,16 @@ namespace Horoscope
                     LoadLoginDetails();
                     HideRibbonTabs();
 
-                    // adez is hidden in both grid mode and compact mode.
+                    // print is hidden in both grid mode and compact mode.
                     if (GlobalState.ShowGrid || GlobalState.CompactMode)
                     {
-                        adez.Visibility = Visibility.Collapsed;
+                        print.Visibility = Visibility.Collapsed;
                     }
 
-                    adem.Visibility = Visibility.Collapsed;
+                    PageMasterButton.Visibility = Visibility.Collapsed;
                     aden.Visibility = Visibility.Collapsed;
-                    adep.Visibility = Visibility.Collapsed;
-                    adey.Visibility = Visibility.Collapsed;
+                    FestivalGroup.Visibility = Visibility.Collapsed;
+                    TransitMasterButton.Visibility = Visibility.Collapsed;
 
                     // Compact mode keeps its existing title here. Every mode is re-titled further
                     // down by edition anyway.
@@ -191,18 +191,18 @@ namespace Horoscope
                     bool hasCode4 = GlobalState.InstalledPackageTypes.Contains((byte)4);
 
                     if (hasCode4)
-                        adeu.Visibility = Visibility.Visible;
+                        HoraryMasterButton.Visibility = Visibility.Visible;
 
                     if (hasCode9)
                     {
                         adex.Visibility = Visibility.Visible;
-                        // adey was collapsed above and is shown again only when code 9 is present.
-                        adew.Visibility = adey.Visibility = Visibility.Visible;
+                        // TransitMasterButton was collapsed above and is shown again only when code 9 is present.
+                        MuhurtaMasterButton.Visibility = TransitMasterButton.Visibility = Visibility.Visible;
                     }
 
-                    // adet needs at least one of codes 4 and 9, and adev needs both.
+                    // HoraryGroup needs at least one of codes 4 and 9, and adev needs both.
                     if (hasCode4 || hasCode9)
-                        adet.Visibility = Visibility.Visible;
+                        HoraryGroup.Visibility = Visibility.Visible;
 
                     if (hasCode4 && hasCode9)
                         adev.Visibility = Visibility.Visible;
@@ -212,20 +212,20 @@ namespace Horoscope
 
                     if (GlobalState.InstalledPackageTypes.Contains((byte)6))
                     {
-                        acyo.Visibility = Visibility.Visible;
-                        acyo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                        YearRibbonGroup.Visibility = Visibility.Visible;
+                        YearRibbonGroup.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     }
                     else
-                        acyo.Visibility = Visibility.Collapsed;
+                        YearRibbonGroup.Visibility = Visibility.Collapsed;
 
                     if (GlobalState.InstalledPackageTypes.Contains((byte)17))
                     {
-                        adfd.Visibility = Visibility.Visible;
+                        RBStatistics.Visibility = Visibility.Visible;
                     }
                     else
-                        adfd.Visibility = Visibility.Collapsed;
+                        RBStatistics.Visibility = Visibility.Collapsed;
 
-                    adib.Children.Clear();
+                    printGrid.Children.Clear();
 
                     // The edition title is checked in order of priority. MixMode wins over the
                     // legend flag, and the legend flag wins over the grid flag. If none applies,
@@ -256,7 +256,7 @@ namespace Horoscope
         private void SetRibbonYearLabels()
         {
             // The year labels follow the local clock, not FetchOnlineDate.
-            acym.Label = DateTime.Now.Year.ToString();
+            StartYearSplitButton.Label = DateTime.Now.Year.ToString();
             BirthYearSplitButton.Label = DateTime.Now.Year.ToString();
 
             CurrentYear = System.DateTime.Now.Year;
@@ -266,7 +266,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Builds a fixed grid of 3 rows and 5 columns in acre, then fills the 15 cells. Calling it
+        /// Builds a fixed grid of 3 rows and 5 columns in HostGrid, then fills the 15 cells. Calling it
         /// again adds more definitions on top of the existing ones.
         /// </summary>
         private void BuildChartGrid()
@@ -278,12 +278,12 @@ namespace Horoscope
                 for (int row = 0; row < gridRowCount; row++)
                 {
                     RowDefinition rowDefinition = new RowDefinition();
-                    acre.RowDefinitions.Add(rowDefinition);
+                    HostGrid.RowDefinitions.Add(rowDefinition);
                 }
                 for (int col = 0; col < gridColumnCount; col++)
                 {
                     ColumnDefinition columnDefinition = new ColumnDefinition();
-                    acre.ColumnDefinitions.Add(columnDefinition);
+                    HostGrid.ColumnDefinitions.Add(columnDefinition);
                 }
                 PopulateChartCells();
             }
@@ -311,7 +311,7 @@ namespace Horoscope
                         Grid.SetRow(chart, row);
                         Grid.SetColumn(chart, col);
                         chart.MouseDown += new MouseButtonEventHandler(OnChartMouseDown);
-                        acre.Children.Add(chart);
+                        HostGrid.Children.Add(chart);
 
                         GridSplitter colSplitter = new GridSplitter();
                         colSplitter.Name = "col_" + row.ToString() + "_" + col.ToString();
@@ -324,7 +324,7 @@ namespace Horoscope
                         colSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                         Grid.SetRow(colSplitter, row);
                         Grid.SetColumn(colSplitter, col);
-                        acre.Children.Add(colSplitter);
+                        HostGrid.Children.Add(colSplitter);
 
                         GridSplitter rowSplitter = new GridSplitter();
                         rowSplitter.Name = "row_" + row.ToString() + "_" + col.ToString();
@@ -335,7 +335,7 @@ namespace Horoscope
                         rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                         Grid.SetRow(rowSplitter, row);
                         Grid.SetColumn(rowSplitter, col);
-                        acre.Children.Add(rowSplitter);
+                        HostGrid.Children.Add(rowSplitter);
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace Horoscope
         {
             // The gallery is filled lazily on first click. LoadSelectedScheme clears it so that it
             // is rebuilt.
-            if (addg.Items.Count == 0)
+            if (SchemeGalleryCategory.Items.Count == 0)
                 LoadColorSchemes();
         }
 
@@ -372,7 +372,7 @@ namespace Horoscope
                     try
                     {
                         RibbonButton clickedButton = (RibbonButton)sender;
-                        addf.Label = clickedButton.Label;
+                        SchemeSplitButton.Label = clickedButton.Label;
                         string schemeName = clickedButton.Label;
                         GlobalState.DisplayColorScheme = schemeName;
                         GlobalState.FontScheme = GlobalState.LoadColorSettings(schemeName);
@@ -408,7 +408,7 @@ namespace Horoscope
                 schemeButton.Label = schemes.Rows[i]["SchName"].ToString();
                 schemeButton.LargeImageSource = new BitmapImage(new Uri(imagePath + "theme.png"));
                 galleryItem.Content = schemeButton;
-                addg.Items.Add(galleryItem);
+                SchemeGalleryCategory.Items.Add(galleryItem);
             }
         }
 
@@ -425,9 +425,9 @@ namespace Horoscope
                 GlobalState.DisplayColorScheme = selected.Rows[0]["SchName"].ToString();
                 GlobalState.FontScheme = GlobalState.LoadColorSettings(selected.Rows[0]["SchName"].ToString());
                 GlobalState.DisplayColorSchemeAlt = GlobalState.DisplayColorScheme;
-                addg.Items.Clear();
+                SchemeGalleryCategory.Items.Clear();
                 ApplyRibbonColors();
-                addf.Label = GlobalState.DisplayColorScheme;
+                SchemeSplitButton.Label = GlobalState.DisplayColorScheme;
             }
             catch (Exception ex)
             {
@@ -437,19 +437,19 @@ namespace Horoscope
 
         private void ApplySchemeColors()
         {
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
                 // Only exact FrmShow and GridSplitter types are recoloured. Subclasses are
                 // skipped.
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    ((FrmShow)acre.Children[i]).LanguageCode = DisplayLanguageCode;
-                    ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
-                    ((FrmShow)acre.Children[i]).SetShowColor();
+                    ((FrmShow)HostGrid.Children[i]).LanguageCode = DisplayLanguageCode;
+                    ((FrmShow)HostGrid.Children[i]).SetLanguageChangeFlag = 1;
+                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
                 }
-                if (acre.Children[i].GetType() == typeof(GridSplitter))
+                if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
                 {
-                    ((GridSplitter)acre.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+                    ((GridSplitter)HostGrid.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 }
             }
 
@@ -463,7 +463,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Recolours both ChartGrid and acre. Charts whose gPackageType is 0 or less are left as
+        /// Recolours both ChartGrid and HostGrid. Charts whose gPackageType is 0 or less are left as
         /// they are, but splitters always get the new colour.
         /// </summary>
         internal void RefreshCharts()
@@ -484,16 +484,16 @@ namespace Horoscope
                 }
             }
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow) && ((FrmShow)acre.Children[i]).gPackageType > 0)
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && ((FrmShow)HostGrid.Children[i]).gPackageType > 0)
                 {
-                    ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
-                    ((FrmShow)acre.Children[i]).SetShowColor();
+                    ((FrmShow)HostGrid.Children[i]).SetLanguageChangeFlag = 1;
+                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
                 }
-                if (acre.Children[i].GetType() == typeof(GridSplitter))
+                if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
                 {
-                    ((GridSplitter)acre.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+                    ((GridSplitter)HostGrid.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 }
             }
 

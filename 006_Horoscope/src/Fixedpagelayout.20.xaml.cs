@@ -296,7 +296,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Saves every chart panel as one row of the template named in adce. The existing rows for
+        /// Saves every chart panel as one row of the template named in TemplateNameBox. The existing rows for
         /// this name and package are deleted from LeoMaster before inserting, so saving again
         /// replaces the template and does not add to it.
         /// </summary>
@@ -328,7 +328,7 @@ namespace Horoscope
                     pageDesign = pageDesign + "," + chartctrl.FlagScroll;
 
                     DataRow dr = acph.NewRow();
-                    dr["templatename"] = adce.Text;
+                    dr["templatename"] = TemplateNameBox.Text;
                     dr["row"] = Grid.GetRow(chartctrl);
                     dr["column"] = Grid.GetColumn(chartctrl);
                     // Only the size of the starting row and column is stored, not the total height
@@ -571,7 +571,7 @@ namespace Horoscope
 
             string x1 = null;
             // Only the rows of this exact template name are deleted for the package.
-            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + packageNumber, "LeoMaster", true);
+            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = '" + EscapeSql(TemplateNameBox.Text) + "' and package=" + packageNumber, "LeoMaster", true);
             DallaRa.DBModule.CreateTable("UserTemplate");
             string y = "Add";
             string y1 = "";
@@ -596,9 +596,9 @@ namespace Horoscope
 
             for (j = 0; j <= acph.Rows.Count - 1; j++)
             {
-                // The saved screen height leaves out MaxLineLength and the height of adfs, which
+                // The saved screen height leaves out MaxLineLength and the height of PageHostGrid, which
                 // gives the space actually available to the grid.
-                double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)adfs.ActualHeight;
+                double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)PageHostGrid.ActualHeight;
                 x1 = "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) ";
                 x1 = x1 + "values("+ Convert.ToString(screenheight, CultureInfo.InvariantCulture) + ","+Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) +","+packageNumber + ",'" + EscapeSql(acph.Rows[j]["templatename"]) 
                     +"',"+ acph.Rows[j]["row"] +"," + Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture)+"," + acph.Rows[j]["column"] +"," + Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture) 

@@ -271,7 +271,7 @@ namespace Horoscope
                 if (ChartGrid.Children[i].GetType() == typeof(FrmShow))
                 {
 
-                    if ((Grid.GetRow(this.ChartGrid.Children[i])) == adcl.SelectedIndex && (Grid.GetColumn(this.ChartGrid.Children[i])) == ColumnComboBox.SelectedIndex)
+                    if ((Grid.GetRow(this.ChartGrid.Children[i])) == RowComboBox.SelectedIndex && (Grid.GetColumn(this.ChartGrid.Children[i])) == ColumnComboBox.SelectedIndex)
                     {
                         rowspn = Grid.GetRowSpan(this.ChartGrid.Children[i]);
                         colspan = Grid.GetColumnSpan(this.ChartGrid.Children[i]);
@@ -470,7 +470,7 @@ namespace Horoscope
         /// </summary>
         private void InsertRow2()
         {
-            int l = adcl.SelectedIndex;
+            int l = RowComboBox.SelectedIndex;
             int rnk = ColumnComboBox.SelectedIndex;
             int btmrwest = 0;
             int btmrwspan = 0;
@@ -584,7 +584,7 @@ namespace Horoscope
         /// </summary>
         private void InsertColumn3()
         {
-            int l = adcl.SelectedIndex;
+            int l = RowComboBox.SelectedIndex;
             int rnk = ColumnComboBox.SelectedIndex;
             int btmrwest = 0;
             int btmrwspan = 0;

@@ -41,13 +41,13 @@ namespace Horoscope
 		}
 		public void ShowLandscapeLayout()
 		{
-			Panel.SetZIndex(adfs, 0);
+			Panel.SetZIndex(PageHostGrid, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");         
 		}
 		private void OnLandscapeRequested(object sender, RoutedEventArgs e)
         {
-			Panel.SetZIndex(adfs, 0);
+			Panel.SetZIndex(PageHostGrid, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");            
 			// Unlike ShowLandscapeLayout, this also rebuilds the page layout after loading the
@@ -56,7 +56,7 @@ namespace Horoscope
         }
         public void SwitchToLandscape()
         {
-			Panel.SetZIndex(adfs, 0);
+			Panel.SetZIndex(PageHostGrid, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");            
             BuildPageLayout2();

@@ -319,13 +319,13 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Removes the grid row selected in adcl. Panels and splitters in that row are deleted,
+        /// Removes the grid row selected in RowComboBox. Panels and splitters in that row are deleted,
         /// spans that cross it shrink, and everything below moves up one row and is renamed to
         /// match.
         /// </summary>
         private void RemoveRow3()
         {
-            int star = adcl.SelectedIndex;
+            int star = RowComboBox.SelectedIndex;
             // A selection past the last row is clamped to the last row. An empty selection (-1)
             // falls through and nothing changes.
             if (star >= RowCount2)

@@ -38,7 +38,7 @@ namespace Horoscope
             {
                 // Single quotes in the template name are doubled so the name stays inside the SQL
                 // string literal.
-                query = "select * from UserTemplate where templatename = '" + acrx.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
+                query = "select * from UserTemplate where templatename = '" + yogaControl.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
                 templateTable = new DataTable();
                 templateTable = DallaRa.DBModule.GetDataTable(query, "LeoMaster", true);
 
@@ -46,7 +46,7 @@ namespace Horoscope
                 row = 0;
                 column = 0;
 
-                PageHeight = (this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight);
+                PageHeight = (this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight);
                 PageWidth = this.ActualWidth;
                 // Rows[0] requires the query to return at least one row. An empty result throws
                 // here, and the catch below shows the message.
@@ -190,8 +190,8 @@ namespace Horoscope
                         }
                         chart.SetTableON = tableOn;
                         chart.SetFontSize = GlobalState.DefaultFontSize;
-                        chart._groupName = acrx.ayey.SelectedItem.ToString();
-                        chart._subGroupName = acrx.SignSecondCombo.SelectedItem.ToString();
+                        chart._groupName = yogaControl.ayey.SelectedItem.ToString();
+                        chart._subGroupName = yogaControl.SignSecondCombo.SelectedItem.ToString();
                         chart.CallSetOptIndex((Byte)optMain, (Byte)optSub, (Byte)optSubSub);
                         FrmShow.OuterCall = false;
                     }
@@ -232,16 +232,16 @@ namespace Horoscope
                 // unique in the grid.
                 target = ((FrmShow)(LogicalTreeHelper.FindLogicalNode(ChartGrid2, (chartName))));
 
-                // A null acpp means no drag was started on a chart, so the release is ignored.
-                if (acpp == null)
+                // A null showWindow means no drag was started on a chart, so the release is ignored.
+                if (showWindow == null)
                 {
                     return;
                 }
 
                 // A chart dropped onto itself ends the drag without moving anything.
-                if (target.Name == acpp.Name)
+                if (target.Name == showWindow.Name)
                 {
-                    acpp = null;
+                    showWindow = null;
                     return;
                 }
                 int rowSpan, columnSpan, row, column;
@@ -252,22 +252,22 @@ namespace Horoscope
                 columnSpan = Grid.GetColumnSpan(target);
                 row = Grid.GetRow(target);
                 column = Grid.GetColumn(target);
-                Grid.SetColumn(target, Grid.GetColumn(acpp));
-                Grid.SetRow(target, Grid.GetRow(acpp));
-                Grid.SetRowSpan(target, Grid.GetRowSpan(acpp));
-                Grid.SetColumnSpan(target, Grid.GetColumnSpan(acpp));
+                Grid.SetColumn(target, Grid.GetColumn(showWindow));
+                Grid.SetRow(target, Grid.GetRow(showWindow));
+                Grid.SetRowSpan(target, Grid.GetRowSpan(showWindow));
+                Grid.SetColumnSpan(target, Grid.GetColumnSpan(showWindow));
                 // Names move along with the positions, so each name keeps describing the
                 // bottom-right cell its chart now occupies. chartName still holds the target's old
                 // name for the source chart.
-                target.Name = acpp.Name;
-                Grid.SetColumn(acpp, column);
-                Grid.SetRow(acpp, row);
-                Grid.SetRowSpan(acpp, rowSpan);
-                Grid.SetColumnSpan(acpp, columnSpan);
-                acpp.Name = chartName;
+                target.Name = showWindow.Name;
+                Grid.SetColumn(showWindow, column);
+                Grid.SetRow(showWindow, row);
+                Grid.SetRowSpan(showWindow, rowSpan);
+                Grid.SetColumnSpan(showWindow, columnSpan);
+                showWindow.Name = chartName;
                 // The drag source is cleared so that a later release without a new mouse-down does
                 // nothing.
-                acpp = null;
+                showWindow = null;
             }
             catch (Exception e1)
             {
@@ -282,24 +282,24 @@ namespace Horoscope
             {
                 {
                     chartName = ((FrmShow)b).Name;
-                    // The same position is stored in both DragOrigin and acpr.
+                    // The same position is stored in both DragOrigin and dragLastPoint.
                     DragOrigin = e.GetPosition(null);
                     FrmShow chart = default(FrmShow);
                     chart = ((FrmShow)(LogicalTreeHelper.FindLogicalNode(ChartGrid2, (chartName))));
-                    acpp = chart;
+                    showWindow = chart;
                     int rowSpan, columnSpan;
-                    rowSpan = Grid.GetRowSpan(acpp);
-                    columnSpan = Grid.GetColumnSpan(acpp);
+                    rowSpan = Grid.GetRowSpan(showWindow);
+                    columnSpan = Grid.GetColumnSpan(showWindow);
                     int row, column;
-                    row = Grid.GetRow(acpp);
-                    column = Grid.GetColumn(acpp);
+                    row = Grid.GetRow(showWindow);
+                    column = Grid.GetColumn(showWindow);
                     // The display mode and both combo boxes are switched to match the chart that
                     // was pressed.
-                    GlobalState.ActiveSetNo = acpp.lActiveSetNo;
+                    GlobalState.ActiveSetNo = showWindow.lActiveSetNo;
                     ColumnComboBox.SelectedIndex = column;
-                    adcl.SelectedIndex = row;
+                    RowComboBox.SelectedIndex = row;
                     DragGrid = ChartGrid2;
-                    acpr = e.GetPosition(null);
+                    dragLastPoint = e.GetPosition(null);
                     DragRow = Grid.GetRow((FrmShow)b);
                     DragColumn = Grid.GetColumn((FrmShow)b);
                     DragColumnSpan = Grid.GetColumnSpan((FrmShow)b);

@@ -908,7 +908,7 @@ namespace Horoscope
             if ((YogaOnParticularsUserControl.ayeg))
             {
                 contentGrid.Visibility = Visibility.Visible;
-                adge.Visibility = Visibility.Collapsed;
+                ReportTabs.Visibility = Visibility.Collapsed;
                 contentGrid.Children.Clear();
                 contentGrid.Children.Add(new YogaMaster()
                 {
@@ -1015,7 +1015,7 @@ namespace Horoscope
                         FillPalmRowsSimple(GlobalState.ServiceClient.HouseTable);
                         CopyRowsToSnapshot(chartDataTable);
                         RebuildChartData();
-                        var yGrid = ((Grid)((TabItem)adge.SelectedItem).Content);
+                        var yGrid = ((Grid)((TabItem)ReportTabs.SelectedItem).Content);
                         if (yGrid != null)
                         {
                             ApplyToFormsInGrid(yGrid);

@@ -419,7 +419,7 @@ namespace Horoscope
             if (this.contentGrid.Visibility == Visibility.Hidden)
             {
                 this.contentGrid.Visibility = Visibility.Visible;
-                this.adge.Visibility = Visibility.Collapsed;
+                this.ReportTabs.Visibility = Visibility.Collapsed;
                 if (this.contentGrid.Children.Count > 0 && this.contentGrid.Children[0].GetType() == typeof(YogaMaster))
                 {
                     return;
@@ -427,8 +427,8 @@ namespace Horoscope
                 this.contentGrid.Children.Clear();
                 this.contentGrid.Children.Add(new YogaMaster
                 {
-                    setGroupName = this.acrx.ayey.SelectedItem.ToString(),
-                    setSubGroupName = this.acrx.SignSecondCombo.SelectedItem.ToString()
+                    setGroupName = this.yogaControl.ayey.SelectedItem.ToString(),
+                    setSubGroupName = this.yogaControl.SignSecondCombo.SelectedItem.ToString()
                 });
                 return;
             }
@@ -442,7 +442,7 @@ namespace Horoscope
         {
             YogaOnParticularsUserControl.ayeg = false;
             this.contentGrid.Visibility = Visibility.Hidden;
-            this.adge.Visibility = Visibility.Visible;
+            this.ReportTabs.Visibility = Visibility.Visible;
             this.LoadTemplateGrid2();
         }
 
@@ -468,7 +468,7 @@ namespace Horoscope
 
         private void ApplyTabFontFamily()
         {
-            foreach (object obj in this.adge.Items)
+            foreach (object obj in this.ReportTabs.Items)
             {
                 ((TabItem)obj).FontFamily = this.Fonts.TextFamily25;
             }
@@ -508,7 +508,7 @@ namespace Horoscope
             setClass.TCorString = fields[9];
             setClass.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(fields[9])));
             setClass.GroupId = this.DirNo;
-            setClass.GroupName = this.acrx.ayff.Text;
+            setClass.GroupName = this.yogaControl.ayff.Text;
             setClass.GroupPathArray = this.SubDirNoList;
             string setDetail = string.Concat(new object[]
             {
@@ -568,7 +568,7 @@ namespace Horoscope
             this.ResetPageFlags();
             this.RefreshFormsAfterSetChange(EventDateStr);
             Mouse.OverrideCursor = null;
-            this.acpp = null;
+            this.showWindow = null;
         }
 
         public void RefreshFormsAfterSetChange(string EventDateStr)
@@ -605,20 +605,20 @@ namespace Horoscope
 
         public void OnRibbonSelectionChanged()
         {
-            if (this.acrx.ayer.SelectedIndex < 0)
+            if (this.yogaControl.ayer.SelectedIndex < 0)
             {
                 return;
             }
-            if (this.acrx.ayer.SelectedIndex == 13)
+            if (this.yogaControl.ayer.SelectedIndex == 13)
             {
                 this.packageNumber = this.packageCodes[14];
-                this.adfd.IsSelected = true;
+                this.RBStatistics.IsSelected = true;
                 return;
             }
             this.homeRibbonTab.IsSelected = true;
-            this.packageNumber = this.packageCodes[this.acrx.ayer.SelectedIndex];
+            this.packageNumber = this.packageCodes[this.yogaControl.ayer.SelectedIndex];
             this.SyncPackageSelection();
-            if (this.acye.Items.Count > 0)
+            if (this.TemplateComboBox.Items.Count > 0)
             {
                 this.LoadTemplateGrid();
             }
@@ -635,8 +635,8 @@ namespace Horoscope
                     byte setCurrentActiveSetNo = ((FrmShow)this.ChartGrid2.Children[i]).SetCurrentActiveSetNo;
                     byte optMain = ((FrmShow)this.ChartGrid2.Children[i]).optMain;
                     byte gpackageType = ((FrmShow)this.ChartGrid2.Children[i]).gPackageType;
-                    ((FrmShow)this.ChartGrid2.Children[i]).Native1Button.ContextMenu = this.acrg;
-                    ((FrmShow)this.ChartGrid2.Children[i]).CloseButton.ContextMenu = this.acrg;
+                    ((FrmShow)this.ChartGrid2.Children[i]).Native1Button.ContextMenu = this.gridContextMenu;
+                    ((FrmShow)this.ChartGrid2.Children[i]).CloseButton.ContextMenu = this.gridContextMenu;
                     if (gpackageType == 2)
                     {
                         if (optMain > 3)
@@ -678,14 +678,14 @@ namespace Horoscope
         public void ApplyCurrentTabSelection()
         {
             Grid grid = null;
-            if (this.acrx.ayff.Text != null && this.acrx.DetailsSecondCombo.SelectedItem != null)
+            if (this.yogaControl.ayff.Text != null && this.yogaControl.DetailsSecondCombo.SelectedItem != null)
             {
-                if (this.acrx.AspectCombo.SelectedItem != null || this.acrx.HouseThirdCombo.SelectedItem != null)
+                if (this.yogaControl.AspectCombo.SelectedItem != null || this.yogaControl.HouseThirdCombo.SelectedItem != null)
                 {
                     DisposableScope scope = new DisposableScope();
                     try
                     {
-                        grid = (Grid)((TabItem)this.adge.SelectedItem).Content;
+                        grid = (Grid)((TabItem)this.ReportTabs.SelectedItem).Content;
                         if (grid != null)
                         {
                             this.ApplyToFormsInGrid(grid);

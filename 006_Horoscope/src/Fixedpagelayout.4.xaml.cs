@@ -20,11 +20,11 @@ namespace Horoscope
             string OptNewTModify = null;
             CreateTemplateTable();
             string OptTemplatedDesign = "";
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow))
                     continue;
-                var tmpPageDesign = (FrmShow)acre.Children[i];
+                var tmpPageDesign = (FrmShow)HostGrid.Children[i];
                 GlobalState.DefaultFontSize = tmpPageDesign.SetFontSize;
                 // Every panel writes the day button label, acoy, the font size and its scroll flag
                 // into PageDesign. The font size comes from the panel, and the shared default is
@@ -34,13 +34,13 @@ namespace Horoscope
                 OptTemplatedDesign = OptTemplatedDesign + "," + tmpPageDesign.FlagScroll;
 
                 var dr = acph.NewRow();
-                dr["templatename"] = adce.Text;
+                dr["templatename"] = TemplateNameBox.Text;
                 dr["row"] = Grid.GetRow(tmpPageDesign);
                 dr["column"] = Grid.GetColumn(tmpPageDesign);
                 // Row and column sizes are taken from the live layout, so a panel in a row that
                 // has not been measured yet is saved with a height or width of 0.
-                dr["rowheight"] = Convert.ToDouble(acre.RowDefinitions[Convert.ToInt32(dr["row"])].ActualHeight);
-                dr["columnwidth"] = Convert.ToDouble(acre.ColumnDefinitions[Convert.ToInt32(dr["column"])].ActualWidth);
+                dr["rowheight"] = Convert.ToDouble(HostGrid.RowDefinitions[Convert.ToInt32(dr["row"])].ActualHeight);
+                dr["columnwidth"] = Convert.ToDouble(HostGrid.ColumnDefinitions[Convert.ToInt32(dr["column"])].ActualWidth);
                 dr["rowspan"] = Grid.GetRowSpan(tmpPageDesign);
                 dr["columnspan"] = Grid.GetColumnSpan(tmpPageDesign);
                 dr["SetNo"] = tmpPageDesign.lActiveSetNo.ToString();
@@ -256,7 +256,7 @@ namespace Horoscope
                 // Research_Type on every row of the template, not only on package 14 rows.
                 if (tmpPageDesign.gPackageType == 14)
                 {
-                    OptNewTModify = acur.FirstComboBox.SelectedItem.ToString();
+                    OptNewTModify = researchControl.FirstComboBox.SelectedItem.ToString();
                 }
             }
 
@@ -264,7 +264,7 @@ namespace Horoscope
             // Saving replaces the template: any earlier rows with this name and package are
             // deleted from LeoMaster first. The name is matched exactly. Nothing is deleted from the LeoUser
             // copy.
-            strSQL = "delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + packageNumber;
+            strSQL = "delete from UserTemplate where templatename = '" + EscapeSql(TemplateNameBox.Text) + "' and package=" + packageNumber;
 
             DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
@@ -298,8 +298,8 @@ namespace Horoscope
             for (int i = 0; i < acph.Rows.Count; i++)
             {
                 // The saved screen height leaves out GlobalState.MaxLineLength and the height of
-                // adfs, so it is the height left for the grid rather than the window height.
-                var screenHeight = ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
+                // PageHostGrid, so it is the height left for the grid rather than the window height.
+                var screenHeight = ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
                 strSQL = "insert into UserTemplate" +
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) values(" +
@@ -365,7 +365,7 @@ namespace Horoscope
                 acrd = false;
                 Mouse.OverrideCursor = Cursors.Wait;
                 string strSQL;
-                strSQL = "select max([row]),max([column]) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber;
+                strSQL = "select max([row]),max([column]) from UserTemplate where templatename = '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + packageNumber;
                 DataTable LoadTemplateTable = DBModule.GetDataTable(strSQL, "LeoMaster", true);
                 // Convert.ToInt32 throws on the DBNull that max() returns when no row matches. The
                 // catch below then reports that as a message box instead of building an empty
@@ -373,13 +373,13 @@ namespace Horoscope
                 int LocalCurrenRow = Convert.ToInt32(LoadTemplateTable.Rows[0][0]);
                 int LocalCurrenColumn = Convert.ToInt32(LoadTemplateTable.Rows[0][1]);
 
-                strSQL = "select max(rowspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber + " and row=" + LocalCurrenRow;
+                strSQL = "select max(rowspan) from UserTemplate where templatename = '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + packageNumber + " and row=" + LocalCurrenRow;
                 // The grid needs as many rows as the last occupied row plus the tallest span
                 // starting there. For example, a highest row of 2 with a max rowspan of 2 gives 4
                 // row definitions. Spans that start on earlier rows are not considered, so they
                 // must not reach past this total.
                 gridRowCount = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
-                strSQL = "select max(columnspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + packageNumber + " and [column]=" + LocalCurrenColumn;
+                strSQL = "select max(columnspan) from UserTemplate where templatename = '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + packageNumber + " and [column]=" + LocalCurrenColumn;
                 // The same rule applies to columns: the last occupied column plus the widest span
                 // starting in it. A highest column of 1 with a columnspan of 1 gives 2 columns.
                 gridColumnCount = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
@@ -391,14 +391,14 @@ namespace Horoscope
                 for (int TDynamicControlsCount = 0; TDynamicControlsCount < gridRowCount; TDynamicControlsCount++)
                 {
                     var ThisRowDefinition = new RowDefinition();
-                    acre.RowDefinitions.Add(ThisRowDefinition);
+                    HostGrid.RowDefinitions.Add(ThisRowDefinition);
                 }
 
                 for (int TDynamicControlsColumnCounter = 0; TDynamicControlsColumnCounter < gridColumnCount; TDynamicControlsColumnCounter++)
                 {
 
                     var ThisColumnDefinition = new ColumnDefinition();
-                    acre.ColumnDefinitions.Add(ThisColumnDefinition);
+                    HostGrid.ColumnDefinitions.Add(ThisColumnDefinition);
                 }
                 // acrc is set only for the duration of LoadLayout. If LoadLayout throws, it stays
                 // true, because the catch below does not reset it.
@@ -416,7 +416,7 @@ namespace Horoscope
                 {
                     if (packageNumber == packageCodes[i])
                     {
-                        acun.Header = DBPackageTypeName[packageCodes[i] - 1].TrimStart() + "/" + acye.SelectedItem.ToString();
+                        acun.Header = DBPackageTypeName[packageCodes[i] - 1].TrimStart() + "/" + TemplateComboBox.SelectedItem.ToString();
                         acun.Tag = packageNumber;
                     }
                 }

@@ -51,46 +51,46 @@ namespace Horoscope
 
             if (packageNumber == 14)
             {
-                acur.PageComboBox.Items.Clear();
+                researchControl.PageComboBox.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acur.PageComboBox.Items.Add(dt.Rows[i][0]);
+                    researchControl.PageComboBox.Items.Add(dt.Rows[i][0]);
                 }
-                // The saved template name in adce is reselected after the refill. If it is not in
+                // The saved template name in TemplateNameBox is reselected after the refill. If it is not in
                 // the new list, nothing is selected.
-                acur.PageComboBox.SelectedItem = adce.Text;
-                acur.PageTextBox.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
+                researchControl.PageComboBox.SelectedItem = TemplateNameBox.Text;
+                researchControl.PageTextBox.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
                 LoadTemplate();
             }
             else if (packageNumber == 17)
             {
-                acrx.DetailsSecondCombo.Items.Clear();
+                yogaControl.DetailsSecondCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acrx.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
+                    yogaControl.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
                 }
-                acrx.DetailsSecondCombo.SelectedItem = adce.Text;
-                acrx.ayev.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
+                yogaControl.DetailsSecondCombo.SelectedItem = TemplateNameBox.Text;
+                yogaControl.ayev.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
                 LoadTemplateGrid2();
             }
 
 
             else
             {
-                acye.Items.Clear();
+                TemplateComboBox.Items.Clear();
                 StyleCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acye.Items.Add(dt.Rows[i][0]);
+                    TemplateComboBox.Items.Add(dt.Rows[i][0]);
                     StyleCombo.Items.Add(dt.Rows[i][0]);
                 }
-                acye.SelectedItem = adce.Text;
-                NameTextBox.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
-                StyleCombo.SelectedItem = adce.Text;
-                StyleText.Text = adce.Text;
+                TemplateComboBox.SelectedItem = TemplateNameBox.Text;
+                NameTextBox.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
+                StyleCombo.SelectedItem = TemplateNameBox.Text;
+                StyleText.Text = TemplateNameBox.Text;
                 LoadTemplateGrid();
 
             }
@@ -116,14 +116,14 @@ namespace Horoscope
             acrc = true;
 
 
-            // Refills only the template list adcd, without loading a template.
-            adcd.Items.Clear();
+            // Refills only the template list TemplateListCombo, without loading a template.
+            TemplateListCombo.Items.Clear();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                adcd.Items.Add(dt.Rows[i][0]);
+                TemplateListCombo.Items.Add(dt.Rows[i][0]);
 
             }
-            adcd.SelectedItem = adce.Text;
+            TemplateListCombo.SelectedItem = TemplateNameBox.Text;
 
 
 
@@ -317,28 +317,28 @@ namespace Horoscope
             }
 
 
-            acpp = null;
+            showWindow = null;
             // Selector index 13 maps to package packageCodes[14] and opens its tab. Every other index maps
             // to packageCodes at the same position.
-            if (acyc.SelectedIndex == 13)
+            if (PackageComboBox.SelectedIndex == 13)
             {
                 packageNumber = packageCodes[14];
                 selectedPackageNumber = packageNumber;
-                adfd.IsSelected = true;
-                if (acrx != null)
+                RBStatistics.IsSelected = true;
+                if (yogaControl != null)
                 {
-                    if (acrx.ayer.Items.Count > 0)
+                    if (yogaControl.ayer.Items.Count > 0)
                     {
-                        acrx.ayer.SelectedItem = packageNameList[acyc.SelectedIndex];
+                        yogaControl.ayer.SelectedItem = packageNameList[PackageComboBox.SelectedIndex];
                     }
                 }
             }
             else
             {
-                packageNumber = packageCodes[acyc.SelectedIndex];
+                packageNumber = packageCodes[PackageComboBox.SelectedIndex];
                 selectedPackageNumber = packageNumber;
                 SyncPackageSelection();
-                if (acye.Items.Count > 0)
+                if (TemplateComboBox.Items.Count > 0)
                 {
                     LoadTemplateGrid();
                 }
@@ -359,7 +359,7 @@ namespace Horoscope
             {
                 if (packageCodes[i] == selectedPackageNumber)
                 {
-                    acyc.SelectedIndex = i;
+                    PackageComboBox.SelectedIndex = i;
                     StyleFilterCombo.SelectedIndex = i;
                     break;
                 }
@@ -380,19 +380,19 @@ namespace Horoscope
             FontComboBox.ItemsSource = null;
             if (packageNumber == 14)
             {
-                FontComboBox.ItemsSource = acur.FirstComboBox.ItemsSource;
-                FontComboBox.SelectedIndex = acur.FirstComboBox.SelectedIndex;
+                FontComboBox.ItemsSource = researchControl.FirstComboBox.ItemsSource;
+                FontComboBox.SelectedIndex = researchControl.FirstComboBox.SelectedIndex;
             }
             else if (packageNumber == 17)
             {
-                FontComboBox.ItemsSource = acrx.ayer.ItemsSource;
-                FontComboBox.SelectedIndex = acrx.ayer.SelectedIndex;
+                FontComboBox.ItemsSource = yogaControl.ayer.ItemsSource;
+                FontComboBox.SelectedIndex = yogaControl.ayer.SelectedIndex;
             }
             else
             {
 
-                FontComboBox.ItemsSource = acyc.ItemsSource;
-                FontComboBox.SelectedIndex = acyc.SelectedIndex;
+                FontComboBox.ItemsSource = PackageComboBox.ItemsSource;
+                FontComboBox.SelectedIndex = PackageComboBox.SelectedIndex;
             }
             isUpdating = false;
 
@@ -429,7 +429,7 @@ namespace Horoscope
             if (packageNumber == 14)
             {
                 ClearPageGrid();
-                adce.Text = "";
+                TemplateNameBox.Text = "";
                 BuildDefaultGrid();
                 PopulateSelectors();
                 return;
@@ -437,14 +437,14 @@ namespace Horoscope
             if (packageNumber == 17)
             {
                 ClearGrid();
-                adce.Text = "";
+                TemplateNameBox.Text = "";
                 BuildGridDefinitions();
                 PopulateSelectors2();
                 return;
             }
             
             ClearContent();
-            adce.Text = "";
+            TemplateNameBox.Text = "";
             BuildChartGrid();
 
             RefreshIndexItems();
@@ -456,12 +456,12 @@ namespace Horoscope
         {
             // Rows and columns are cleared only when content exists, which leaves an empty grid's
             // definitions untouched.
-            if (acre.Children.Count > 0)
+            if (HostGrid.Children.Count > 0)
             {
-                acre.Children.Clear();
-                acre.RowDefinitions.Clear();
+                HostGrid.Children.Clear();
+                HostGrid.RowDefinitions.Clear();
 
-                acre.ColumnDefinitions.Clear();
+                HostGrid.ColumnDefinitions.Clear();
             }
         }
         /// <summary>
@@ -469,11 +469,11 @@ namespace Horoscope
         /// </summary>
         bool HasCalculationForm()
         {
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (((FrmShow)(acre.Children[i])).gPackageType == 11)
+                    if (((FrmShow)(HostGrid.Children[i])).gPackageType == 11)
                     {
                         return true;
                     }
@@ -567,7 +567,7 @@ namespace Horoscope
             acrf = !acrf;
             // Set selections are cleared only when the page was disabled, that is, when leaving
             // the popup state.
-            if (acre.IsEnabled == false)
+            if (HostGrid.IsEnabled == false)
             {
                 GlobalState.SetNames.Clear();
                 GlobalState.SetGroups.Clear();
@@ -575,7 +575,7 @@ namespace Horoscope
 
             if (acrf)
             {
-                acre.IsEnabled = true;
+                HostGrid.IsEnabled = true;
                 SetPopup.IsOpen = false;
                 GlobalState.ReportPageIndex = 0;
                 return;
@@ -593,14 +593,14 @@ namespace Horoscope
         public void RebuildValueGrid()
         {
             canvasWidth = Convert.ToInt32(this.Width) + 500;
-            acrl = Convert.ToInt32(this.Height) + 500;
-            adfx.Children.Clear();
-            adfx.ColumnDefinitions.Clear();
+            canvasHeight = Convert.ToInt32(this.Height) + 500;
+            PreviewGrid.Children.Clear();
+            PreviewGrid.ColumnDefinitions.Clear();
 
 
             for (int i = 0; i < GlobalState.SetEntries.Count; i++)
             {
-                acrg = new ContextMenu();
+                gridContextMenu = new ContextMenu();
                 int j = 0;
                 while (j < GlobalState.SetEntries.Count)
                 {
@@ -644,7 +644,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(adfx, it.Name);
+                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, it.Name);
                                 string s = l.Content.ToString();
                                 char[] sp ={ '-' };
                                 st = s.Split(sp);
@@ -687,12 +687,12 @@ namespace Horoscope
 
 
 
-                    acrg.Items.Add(mi);
+                    gridContextMenu.Items.Add(mi);
                     j++;
                 }
 
 
-                adfx.ColumnDefinitions.Add(new ColumnDefinition());
+                PreviewGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 MoveableLabel label_name = new MoveableLabel();
                 label_name.Name = "lbl" + i.ToString();
                 label_name.Content = "";
@@ -715,15 +715,15 @@ namespace Horoscope
                     try
                     {
                         string nme = ((Label)b).Name;
-                        acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
+                        infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
                         // Records the left X of every label in child order at the moment of the
                         // press. The drag and drop handlers compare against these positions, so
                         // they stay fixed for the whole drag even while labels move.
-                        Grid.GetColumn(acrm);
+                        Grid.GetColumn(infoLabel);
 
                         acrh = new double[GlobalState.SetEntries.Count];
                         int count = 0;
-                        foreach (UIElement el in adfx.Children)
+                        foreach (UIElement el in PreviewGrid.Children)
                         {
 
                             if (el.GetType() == typeof(MoveableLabel))
@@ -745,13 +745,13 @@ namespace Horoscope
 
                     if (e.LeftButton == MouseButtonState.Pressed)
                     {
-                        // acrm is null when no press was recorded or after a drop has completed,
+                        // infoLabel is null when no press was recorded or after a drop has completed,
                         // so mouse movement without an active drag does nothing.
-                        if (acrm == null)
+                        if (infoLabel == null)
                         {
                             return;
                         }
-                        Point point = acrm.TranslatePoint(new Point(), MainLayoutGrid);
+                        Point point = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
                         double currrentpoint = point.X;
                         double boundarypoint = 0;
                         int identifier = 0;
@@ -795,10 +795,10 @@ namespace Horoscope
                         {
                             identifier = 1;
                         }
-                        foreach (UIElement el in adfx.Children)
+                        foreach (UIElement el in PreviewGrid.Children)
                         {
 
-                            if (el.GetType() == typeof(MoveableLabel) && acrm != el)
+                            if (el.GetType() == typeof(MoveableLabel) && infoLabel != el)
                             {
 
                                 // Only the label in the target column (identifier - 1, zero-based)
@@ -826,8 +826,8 @@ namespace Horoscope
                 label_name.MouseLeftButtonUp += new MouseButtonEventHandler(OnLabelMouseUp);
                 label_name.ToolTip = "Right click to change value.";
                 Grid.SetColumn(label_name, i);
-                label_name.ContextMenu = acrg;
-                adfx.Children.Add(label_name);
+                label_name.ContextMenu = gridContextMenu;
+                PreviewGrid.Children.Add(label_name);
 
 
 
@@ -855,7 +855,7 @@ namespace Horoscope
             byte value = 0;
             string nme = ((Label)sender).Name;
             string[] st = null;
-            var control = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
+            var control = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
             Grid.GetColumn(control);
             string s = control.Content.ToString();
             char[] sp ={ '-' };
@@ -882,9 +882,9 @@ namespace Horoscope
             try
             {
                 string nme = ((Label)sender).Name;
-                acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
-                Grid.GetColumn(acrm);
-                acrm.Background = System.Windows.Media.Brushes.DarkGoldenrod;
+                infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
+                Grid.GetColumn(infoLabel);
+                infoLabel.Background = System.Windows.Media.Brushes.DarkGoldenrod;
             }
             catch (Exception ex)
             {
@@ -899,7 +899,7 @@ namespace Horoscope
 
             try
             {
-                var pnt = acrm.TranslatePoint(new Point(), MainLayoutGrid);
+                var pnt = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
 
                 double x = pnt.X;
                 double q = 0;
@@ -921,7 +921,7 @@ namespace Horoscope
                     }
 
                 }
-                acrm.Background = null;
+                infoLabel.Background = null;
                 string[] st = null;
                 string oldname = ((Label)sender).Name;
                 // Same boundary rule as the drag highlight in RebuildValueGrid, so the drop lands
@@ -945,7 +945,7 @@ namespace Horoscope
 
                 // Label text has the form "number - caption". Only the part before the first '-'
                 // is parsed, so a '-' inside the caption does not matter.
-                string s = acrm.Content.ToString();
+                string s = infoLabel.Content.ToString();
                 char[] sp ={ '-' };
                 st = s.Split(sp);
                 var value = Convert.ToInt32(st[0]);
@@ -954,7 +954,7 @@ namespace Horoscope
                 if (value == identifier)
                 {
                     RebuildValueGrid();
-                    acrm = null;
+                    infoLabel = null;
                     return;
                 }
                 SwapSets(value, identifier);
@@ -976,8 +976,8 @@ namespace Horoscope
                 }
                 RefreshPrintForms(0);
                 ShowPrintingOptions(1);
-                // Clearing acrm ends the drag, so later mouse moves stop highlighting.
-                acrm = null;
+                // Clearing infoLabel ends the drag, so later mouse moves stop highlighting.
+                infoLabel = null;
 
             }
             catch (Exception ex)

@@ -48,9 +48,9 @@ namespace Horoscope
 
         private void HideRibbonTabs()
         {
-            this.adep.Visibility = Visibility.Collapsed;
-            this.adfr.Visibility = Visibility.Collapsed;
-            this.addd.Visibility = Visibility.Collapsed;
+            this.FestivalGroup.Visibility = Visibility.Collapsed;
+            this.RTUtilities.Visibility = Visibility.Collapsed;
+            this.TableViewButton.Visibility = Visibility.Collapsed;
         }
 
         private void ShowLoginPanel(object b, RoutedEventArgs e)
@@ -60,7 +60,7 @@ namespace Horoscope
 
         public void ShowAccountPanel()
         {
-            this.adgh.Visibility = Visibility.Hidden;
+            this.chartHostGrid.Visibility = Visibility.Hidden;
             this.AccountPanel.Visibility = Visibility.Visible;
             this.AccountPanel.Children.Clear();
             LeoPrintAccount LAc = new LeoPrintAccount();
@@ -70,7 +70,7 @@ namespace Horoscope
 
         public void ShowPreviewPanel()
         {
-            this.adgh.Visibility = Visibility.Visible;
+            this.chartHostGrid.Visibility = Visibility.Visible;
             this.AccountPanel.Visibility = Visibility.Hidden;
         }
 
@@ -159,26 +159,26 @@ namespace Horoscope
             // isUpdating is set before the layout is rebuilt and is not cleared in this method.
             this.isUpdating = true;
             byte LangIndex = GlobalState.LanguageNameToInt(i.Row["Language"].ToString());
-            this.adfx.Children.Clear();
-            this.adfx.ColumnDefinitions.Clear();
+            this.PreviewGrid.Children.Clear();
+            this.PreviewGrid.ColumnDefinitions.Clear();
             // One grid column and one clickable label is created per entry, so entry N sits in
             // column N.
             for (int Ind = 0; Ind < GlobalState.SetEntries.Count; Ind++)
             {
-                this.adfx.ColumnDefinitions.Add(new ColumnDefinition());
-                this.adfy = new Label();
-                this.adfy.Name = "lbl" + Ind.ToString();
-                this.adfy.MouseLeftButtonUp += new MouseButtonEventHandler(this.OnLabelMouseUp);
-                this.adfy.MouseDown += new MouseButtonEventHandler(this.OnLabelSelect);
-                this.adfy.Content = "";
-                this.adfy.FontSize = 15;
-                this.adfy.Margin = new Thickness(20, 0, 0, 0);
-                this.adfy.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-                this.adfy.Content = this.adfy.Content + GlobalState.SetEntries[Ind].GetLabel() + " - " + GlobalState.SetEntries[Ind].GetCaption();
-                this.adfy.ToolTip = this.adfy.Content;
-                this.adfy.Cursor = System.Windows.Input.Cursors.Hand;
-                Grid.SetColumn(this.adfy, Ind);
-                this.adfx.Children.Add(this.adfy);
+                this.PreviewGrid.ColumnDefinitions.Add(new ColumnDefinition());
+                this.StatusLabel = new Label();
+                this.StatusLabel.Name = "lbl" + Ind.ToString();
+                this.StatusLabel.MouseLeftButtonUp += new MouseButtonEventHandler(this.OnLabelMouseUp);
+                this.StatusLabel.MouseDown += new MouseButtonEventHandler(this.OnLabelSelect);
+                this.StatusLabel.Content = "";
+                this.StatusLabel.FontSize = 15;
+                this.StatusLabel.Margin = new Thickness(20, 0, 0, 0);
+                this.StatusLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+                this.StatusLabel.Content = this.StatusLabel.Content + GlobalState.SetEntries[Ind].GetLabel() + " - " + GlobalState.SetEntries[Ind].GetCaption();
+                this.StatusLabel.ToolTip = this.StatusLabel.Content;
+                this.StatusLabel.Cursor = System.Windows.Input.Cursors.Hand;
+                Grid.SetColumn(this.StatusLabel, Ind);
+                this.PreviewGrid.Children.Add(this.StatusLabel);
             }
             // RefreshPrintForms runs once before and once after the flags and chart settings are
             // reset, so the second pass sees the new settings.
@@ -189,19 +189,19 @@ namespace Horoscope
             this.ShowPrintingOptions(0);
             GlobalState.ReportPageIndex = 3;
             GlobalState.ReportPageCount = 3;
-            acrr.SelectLanguageIndex(LangIndex);
-            acrr.SetPackageType(this.packageNumber);
-            acrr.SetStringOption(i.Row["Astrologer"].ToString());
+            PrintingOptions.SelectLanguageIndex(LangIndex);
+            PrintingOptions.SetPackageType(this.packageNumber);
+            PrintingOptions.SetStringOption(i.Row["Astrologer"].ToString());
             // OtherInfo is split on the literal "*$*"; segments 1 and 2 must each hold
             // "key:value", and the value after the colon is parsed as Int16 and Byte respectively.
             String[] OtherInfo = i.Row["OtherInfo"].ToString().Split(new String[] { "*$*" }, StringSplitOptions.None);
-            acrr.SetNumericValue(Convert.ToInt16(OtherInfo[1].Split(':')[1]));
-            acrr.SetSelectedOption(Convert.ToByte(OtherInfo[2].Split(':')[1]));
-            acrr.SetTextValue(i.Row["Model"].ToString());
+            PrintingOptions.SetNumericValue(Convert.ToInt16(OtherInfo[1].Split(':')[1]));
+            PrintingOptions.SetSelectedOption(Convert.ToByte(OtherInfo[2].Split(':')[1]));
+            PrintingOptions.SetTextValue(i.Row["Model"].ToString());
             // anep is raised only for the duration of PrintHoroscope and lowered right after.
-            acrr.anep = true;
-            acrr.PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
-            acrr.anep = false;
+            PrintingOptions.anep = true;
+            PrintingOptions.PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
+            PrintingOptions.anep = false;
 
 
         }
@@ -223,24 +223,24 @@ namespace Horoscope
             this.tableOn = (this.tableOn == false);
             if ((this.tableOn))
             {
-                this.addd.Label = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("ControlStr"), ref this.resourceManager)[0];
+                this.TableViewButton.Label = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("ControlStr"), ref this.resourceManager)[0];
             }
             else
             {
-                this.addd.Label = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("ControlStr"), ref this.resourceManager)[1];
+                this.TableViewButton.Label = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("ControlStr"), ref this.resourceManager)[1];
             }
 
-            for (int i= 0;i<this.acre.Children.Count;i++)
+            for (int i= 0;i<this.HostGrid.Children.Count;i++)
             {
                 // OuterCall is raised around each CallShow so the child frame can tell the refresh
                 // came from this window, then lowered again per child.
                 FrmShow.OuterCall = true;
                 // Only children whose exact type is FrmShow are refreshed; subclasses are skipped.
-                if (this.acre.Children[i].GetType() == typeof(FrmShow))
+                if (this.HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    ((FrmShow)this.acre.Children[i]).SetTableON = this.tableOn;
-                    ((FrmShow)this.acre.Children[i]).TableOnOffClick = 1;
-                    ((FrmShow)this.acre.Children[i]).CallShow();
+                    ((FrmShow)this.HostGrid.Children[i]).SetTableON = this.tableOn;
+                    ((FrmShow)this.HostGrid.Children[i]).TableOnOffClick = 1;
+                    ((FrmShow)this.HostGrid.Children[i]).CallShow();
                 }
                 FrmShow.OuterCall = false;
             }
@@ -248,12 +248,12 @@ namespace Horoscope
 
         public void RefreshFrameDisplays()
         {
-            for (int i = 0; i < this.acre.Children.Count; i++)
+            for (int i = 0; i < this.HostGrid.Children.Count; i++)
             {
                 FrmShow.OuterCall = true;
-                if (this.acre.Children[i].GetType() == typeof(FrmShow))
+                if (this.HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    ((FrmShow)this.acre.Children[i]).CallShow();
+                    ((FrmShow)this.HostGrid.Children[i]).CallShow();
                 }
                 FrmShow.OuterCall = false;
             }      
@@ -269,24 +269,24 @@ namespace Horoscope
             // The order matters: flags and z-order are set before ShowCloseLayout, and Height NaN
             // returns the ribbon to automatic sizing.
             GlobalState.OptionFlags = 2;
-            Panel.SetZIndex(this.adfs, 0);
+            Panel.SetZIndex(this.PageHostGrid, 0);
             ShowCloseLayout();
             GlobalState.ReportPageIndex = 2;
             this.MainRibbon.Height = double.NaN;
-            this.adfr.Height = double.NaN;
+            this.RTUtilities.Height = double.NaN;
             this.LoadHelpDocument(3);
         }
 
         private void ShowPredictionEditor(object b, RoutedEventArgs e)
         {
             // If PredictionEditor Control is Already in Grid No need to Create
-            if ((this.adib.Children.Count > 0) && (this.adib.Children[0]) is PredictionEditor)
+            if ((this.printGrid.Children.Count > 0) && (this.printGrid.Children[0]) is PredictionEditor)
             {
                 return;
             }
             PredictionEditor Pred = new PredictionEditor();
-            this.adib.Children.Clear();
-            this.adib.Children.Add(Pred);
+            this.printGrid.Children.Clear();
+            this.printGrid.Children.Add(Pred);
         }
 
 
@@ -321,12 +321,12 @@ namespace Horoscope
             System.Diagnostics.Process.Start("osk.exe");
 
             // Set Focus on City TextBox
-            for (int i = 0; i < this.acre.Children.Count; i++)
+            for (int i = 0; i < this.HostGrid.Children.Count; i++)
             {
                 // Package type 11 identifies the frame holding the birth-details form.
-                if ((this.acre.Children[i].GetType() == typeof(FrmShow)) && (((FrmShow)this.acre.Children[i]).gPackageType == (byte)11))
+                if ((this.HostGrid.Children[i].GetType() == typeof(FrmShow)) && (((FrmShow)this.HostGrid.Children[i]).gPackageType == (byte)11))
                 {
-                    BirthDetails gFormBd = ArrayHelpers.GetVisualChild<BirthDetails>((FrmShow)this.acre.Children[i]);
+                    BirthDetails gFormBd = ArrayHelpers.GetVisualChild<BirthDetails>((FrmShow)this.HostGrid.Children[i]);
                     // Focus goes to the city box first, then after a 300 ms pause on the UI thread
                     // to the name box.
                     gFormBd.CityTextBox.Focus();
@@ -349,8 +349,8 @@ namespace Horoscope
 
             // Any earlier composer named "lEmail" is removed so only one composer exists in the
             // grid.
-            this.emailComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(this.adgr, "lEmail");
-            this.adgr.Children.Remove(this.emailComposer);
+            this.emailComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(this.documentGrid, "lEmail");
+            this.documentGrid.Children.Remove(this.emailComposer);
             this.emailComposer = new Email_Composer();
             this.emailComposer.Name = "lEmail";
             // If the save was cancelled, this is whatever file was saved last, or empty.
@@ -358,7 +358,7 @@ namespace Horoscope
             this.emailComposer.RemoveAttachmentButton.IsEnabled = true;
             this.emailComposer.acat = 1;
             this.emailComposer.SetLanguage(this.LanguageCode);
-            this.adgr.Children.Add(this.emailComposer);
+            this.documentGrid.Children.Add(this.emailComposer);
         }
 
         private void PrintDocumentPreview(object b, RoutedEventArgs e)
@@ -366,7 +366,7 @@ namespace Horoscope
             PrintDialog PrintDialogVar = new PrintDialog();
             if ((PrintDialogVar.ShowDialog() == true))
             {
-                PrintDialogVar.PrintDocument(this.adgs.Document.DocumentPaginator, "Printing");
+                PrintDialogVar.PrintDocument(this.documentViewer.Document.DocumentPaginator, "Printing");
             }
         }
 
@@ -394,7 +394,7 @@ namespace Horoscope
                 }
 
                 //Save the file to xps
-                FixedDocument PrintDoc = (FixedDocument)this.adgs.Document;
+                FixedDocument PrintDoc = (FixedDocument)this.documentViewer.Document;
                 System.Windows.Xps.Packaging.XpsDocument xpsd = new System.Windows.Xps.Packaging.XpsDocument(xpsFilePath, System.IO.FileAccess.ReadWrite);
                 System.Windows.Xps.XpsDocumentWriter xw = System.Windows.Xps.Packaging.XpsDocument.CreateXpsDocumentWriter(xpsd);
                 xw.Write(PrintDoc);
@@ -461,10 +461,10 @@ namespace Horoscope
             // it is cleared before SelectedIndex is set, so that change does fire.
             this.SuppressEvents = true;
 
-            this.acur.PageSelectComboBox.ItemsSource = null;
-            this.acur.PageSelectComboBox.ItemsSource = A.FileNames;
+            this.researchControl.PageSelectComboBox.ItemsSource = null;
+            this.researchControl.PageSelectComboBox.ItemsSource = A.FileNames;
             this.SuppressEvents = false;
-            this.acur.PageSelectComboBox.SelectedIndex = 0;
+            this.researchControl.PageSelectComboBox.SelectedIndex = 0;
         }
 
         public void SyncSelectedDate()
@@ -477,7 +477,7 @@ namespace Horoscope
             }
             // The date is stored as "dd/MM/yyyy"; RestoreSelectedDate splits on '/' in that order,
             // so both must change together. SelectedDate must not be null.
-            GlobalState.SqlCache.BirthPlace = this.acur.BirthDatePicker.SelectedDate.Value.ToString("dd/MM/yyyy");
+            GlobalState.SqlCache.BirthPlace = this.researchControl.BirthDatePicker.SelectedDate.Value.ToString("dd/MM/yyyy");
             FrmShow.OuterCall = true;
             for (int i = 0; i < this.ChartGrid.Children.Count; i++)
             {
@@ -490,7 +490,7 @@ namespace Horoscope
                     // Only frames of package type 14 with main option 11 receive the date.
                     if ((PkgType == 14) && (PkgMain == 11))
                     {
-                        ((FrmShow)this.ChartGrid.Children[i]).afla.SelectedDate = this.acur.BirthDatePicker.SelectedDate;
+                        ((FrmShow)this.ChartGrid.Children[i]).afla.SelectedDate = this.researchControl.BirthDatePicker.SelectedDate;
                     }
                 }
             }
@@ -501,7 +501,7 @@ namespace Horoscope
         {
             this.datesReady = false;
             // Example: "05/11/1990" gives year 1990, month 11, day 5.
-            this.acur.BirthDatePicker.SelectedDate = new DateTime(System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[2]), System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[1]), System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[0]));
+            this.researchControl.BirthDatePicker.SelectedDate = new DateTime(System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[2]), System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[1]), System.Convert.ToInt32(GlobalState.SqlCache.BirthPlace.Split('/')[0]));
             this.datesReady = true;
         }
 
@@ -550,15 +550,15 @@ namespace Horoscope
             this.DatabaseFiles.Sort();
             this.SuppressEvents = true;
 
-            this.acur.PageSelectComboBox.ItemsSource = null;
-            this.acur.PageSelectComboBox.ItemsSource = this.DatabaseFiles;
+            this.researchControl.PageSelectComboBox.ItemsSource = null;
+            this.researchControl.PageSelectComboBox.ItemsSource = this.DatabaseFiles;
             // Selection is restored while events are suppressed, so no reload happens here.
-            this.acur.PageSelectComboBox.SelectedItem = GlobalState.SqlCache.Notes;
+            this.researchControl.PageSelectComboBox.SelectedItem = GlobalState.SqlCache.Notes;
             this.SuppressEvents = false;
 
             // Browse mode with path "*" and path array "0" marks the root level.
             this.browseMode = true;
-            this.acur.PageNumberTextBox.Text = "*";
+            this.researchControl.PageNumberTextBox.Text = "*";
             this.currentPath = "";
             this.currentPathArray = "0";
         }
@@ -573,13 +573,13 @@ namespace Horoscope
             if (this.browseMode)
             {
                 // The marker backslashes are stripped to get the database name.
-                this.chartKey = this.acur.PageSelectComboBox.SelectedItem.ToString().Replace("\\", "").Trim();
+                this.chartKey = this.researchControl.PageSelectComboBox.SelectedItem.ToString().Replace("\\", "").Trim();
                 this.LoadFile(this.chartKey);
-                this.acur.PageNumberTextBox.Text = this.acwa;
-                this.acur.PageNumberTextBox.CaretIndex = this.acur.PageNumberTextBox.Text.Length;
-                this.acur.PageNumberTextBox.ScrollToEnd();
-                this.acur.PageNumberTextBox.Focus();
-                this.acur.PageNumberTextBox.SelectionStart = this.acur.PageNumberTextBox.Text.Length;
+                this.researchControl.PageNumberTextBox.Text = this.acwa;
+                this.researchControl.PageNumberTextBox.CaretIndex = this.researchControl.PageNumberTextBox.Text.Length;
+                this.researchControl.PageNumberTextBox.ScrollToEnd();
+                this.researchControl.PageNumberTextBox.Focus();
+                this.researchControl.PageNumberTextBox.SelectionStart = this.researchControl.PageNumberTextBox.Text.Length;
                 this.currentPath = this.acwa;
                 GlobalState.SqlCache.HealthText = "";
                 GlobalState.SqlCache.LoveText = "";
@@ -589,22 +589,22 @@ namespace Horoscope
             }
             else
             {
-                string SubDirName = this.acur.PageSelectComboBox.SelectedItem.ToString();
+                string SubDirName = this.researchControl.PageSelectComboBox.SelectedItem.ToString();
                 if (SubDirName.StartsWith("\\"))
                 {
                     // Single quotes in the name are doubled so the value stays inside the SQL
                     // string literal.
-                    string SqlText = "Select SubDirNo from LeoPalmData where DirNo=" + this.acwe + " and SubDirName like '" + SubDirName.Replace("'", "''") + "'";
-                    this.acwe = System.Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(SqlText, "Data\\" + this.chartKey, false));
+                    string SqlText = "Select SubDirNo from LeoPalmData where DirNo=" + this.FileIndex + " and SubDirName like '" + SubDirName.Replace("'", "''") + "'";
+                    this.FileIndex = System.Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(SqlText, "Data\\" + this.chartKey, false));
                     this.LoadDirNoData();
                     this.currentPath = this.currentPath + SubDirName;
-                    this.acur.PageNumberTextBox.Text = this.currentPath;
-                    this.acur.PageNumberTextBox.CaretIndex = this.acur.PageNumberTextBox.Text.Length;
-                    this.acur.PageNumberTextBox.ScrollToEnd();
-                    this.acur.PageNumberTextBox.Focus();
-                    this.acur.PageNumberTextBox.SelectionStart = this.acur.PageNumberTextBox.Text.Length;
+                    this.researchControl.PageNumberTextBox.Text = this.currentPath;
+                    this.researchControl.PageNumberTextBox.CaretIndex = this.researchControl.PageNumberTextBox.Text.Length;
+                    this.researchControl.PageNumberTextBox.ScrollToEnd();
+                    this.researchControl.PageNumberTextBox.Focus();
+                    this.researchControl.PageNumberTextBox.SelectionStart = this.researchControl.PageNumberTextBox.Text.Length;
                     // The path array accumulates the visited directory numbers, starting from "0".
-                    this.currentPathArray = this.currentPathArray + "," + this.acwe.ToString();
+                    this.currentPathArray = this.currentPathArray + "," + this.FileIndex.ToString();
                 }
             }
             GlobalState.SqlCache.YearText = this.currentPathArray;
@@ -675,22 +675,22 @@ namespace Horoscope
 
             // IsConnected is held true only while the combo boxes are refilled.
             GlobalState.IsConnected = true;
-            this.acur.StateComboBox.ItemsSource = null;
-            this.acur.StateComboBox.ItemsSource = tmp1;
+            this.researchControl.StateComboBox.ItemsSource = null;
+            this.researchControl.StateComboBox.ItemsSource = tmp1;
 
-            this.acur.DayComboBox.ItemsSource = null;
-            this.acur.DayComboBox.ItemsSource = tmp2;
-            this.acur.DayComboBox.SelectedIndex = 0;
+            this.researchControl.DayComboBox.ItemsSource = null;
+            this.researchControl.DayComboBox.ItemsSource = tmp2;
+            this.researchControl.DayComboBox.SelectedIndex = 0;
             GlobalState.IsConnected = false;
 
             this.RebuildEventChecklist(tmp2);
-            this.acur.PageTypeLabel.Content = this.acur.ItemLabel.Content = GlobalState.SqlCache.ResultTableOne.Rows.Count;
+            this.researchControl.PageTypeLabel.Content = this.researchControl.ItemLabel.Content = GlobalState.SqlCache.ResultTableOne.Rows.Count;
             ResetDisplay();
         }
 
         private void RebuildEventChecklist(string[] b)
         {
-            this.acur.ItemListBox.Items.Clear();
+            this.researchControl.ItemListBox.Items.Clear();
 
             for (int i = 0; i < b.Length; i++)
             {
@@ -702,7 +702,7 @@ namespace Horoscope
                     chk.IsChecked = false;
                     chk.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
                     chk.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                    this.acur.ItemListBox.Items.Add(chk);
+                    this.researchControl.ItemListBox.Items.Add(chk);
                 }
             }
 
@@ -713,15 +713,15 @@ namespace Horoscope
             string SelEvents = "";
             DataTable tmp =new DataTable();
             tmp = GlobalState.SqlCache.ResultTableOne;
-            for (int i = 0; i < this.acur.ItemListBox.Items.Count; i++)
+            for (int i = 0; i < this.researchControl.ItemListBox.Items.Count; i++)
             {
-                if (((System.Windows.Controls.CheckBox)this.acur.ItemListBox.Items[i]).IsChecked.Value)
+                if (((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).IsChecked.Value)
                 {
                     // The event already in LoveText is skipped; when LoveText is "No Event"
                     // nothing is added at all.
-                    if ((((System.Windows.Controls.CheckBox)this.acur.ItemListBox.Items[i]).Content.ToString() != GlobalState.SqlCache.LoveText) && (GlobalState.SqlCache.LoveText!="No Event"))
+                    if ((((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).Content.ToString() != GlobalState.SqlCache.LoveText) && (GlobalState.SqlCache.LoveText!="No Event"))
                     {
-                        SelEvents += ((System.Windows.Controls.CheckBox)this.acur.ItemListBox.Items[i]).Content.ToString() + ",";
+                        SelEvents += ((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).Content.ToString() + ",";
                     }
                 }
             }
@@ -751,7 +751,7 @@ namespace Horoscope
                     GlobalState.SqlCache.ResultTableFour.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
 
                 }
-                this.acur.ItemLabel.Content = this.BuildFilteredRows();
+                this.researchControl.ItemLabel.Content = this.BuildFilteredRows();
                 this.ApplySelections();
                 }
         }
@@ -793,11 +793,11 @@ namespace Horoscope
                 GlobalState.SqlCache.ZoneMinutes = 0;
             }
             string[] CodeArr = { "Male", "Female" };
-            this.acur.ExtraTextBlockA.Text = CodeArr[GlobalState.SqlCache.ZoneHours];
-            this.acur.ExtraTextBlockB.Text = CodeArr[GlobalState.SqlCache.ZoneMinutes];
+            this.researchControl.ExtraTextBlockA.Text = CodeArr[GlobalState.SqlCache.ZoneHours];
+            this.researchControl.ExtraTextBlockB.Text = CodeArr[GlobalState.SqlCache.ZoneMinutes];
 
             // The selected tab's content must be a Grid; any other type throws on the cast.
-            Grid Contr = (Grid)(((TabItem)(this.adgd.SelectedItem)).Content);
+            Grid Contr = (Grid)(((TabItem)(this.TableTabs.SelectedItem)).Content);
 
             if ((Contr != null))
             {

@@ -61,14 +61,14 @@ namespace Horoscope
             // open is not treated as driven by this window.
             FrmShow.OuterCall = false;
             SetPopup.Child = acrn;
-            SetPopup.PlacementTarget = adfs;
-            adfs.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            // The popup opens only while acrf is false. While it is open, the chart panel acre is
+            SetPopup.PlacementTarget = PageHostGrid;
+            PageHostGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+            // The popup opens only while acrf is false. While it is open, the chart panel HostGrid is
             // disabled, and the report always starts again from page 0.
             if (!acrf)
             {
                 acrf = false;
-                acre.IsEnabled = false;
+                HostGrid.IsEnabled = false;
                 SetPopup.IsOpen = true;
                 GlobalState.ReportPageIndex = 0;
             }
@@ -77,33 +77,33 @@ namespace Horoscope
         {
         }
         /// <summary>
-        /// Pushes the chosen language code to every FrmShow in acre and in ChartGrid. Children of
+        /// Pushes the chosen language code to every FrmShow in HostGrid and in ChartGrid. Children of
         /// any other type are left alone.
         /// </summary>
         private void ApplyLanguage(byte opt)
         {
             DisplayLanguageCode = opt;
             FrmShow.OuterCall = true;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
                     // A form that already has a package (type above 0) is flagged for a language
                     // change only when its code actually differs, so choosing the same language
                     // again does not redraw it. A form with no package just takes the new code,
                     // with no flag set.
-                    if (((FrmShow)acre.Children[i]).gPackageType > 0)
+                    if (((FrmShow)HostGrid.Children[i]).gPackageType > 0)
                     {
-                        byte lang = ((FrmShow)acre.Children[i]).LanguageCode;
+                        byte lang = ((FrmShow)HostGrid.Children[i]).LanguageCode;
                         if (lang != DisplayLanguageCode)
                         {
-                            ((FrmShow)acre.Children[i]).SetLanguageCode = DisplayLanguageCode;
-                            ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
+                            ((FrmShow)HostGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;
+                            ((FrmShow)HostGrid.Children[i]).SetLanguageChangeFlag = 1;
                         }
                     }
                     else
                     {
-                        ((FrmShow)acre.Children[i]).SetLanguageCode = DisplayLanguageCode;
+                        ((FrmShow)HostGrid.Children[i]).SetLanguageCode = DisplayLanguageCode;
                     }
                 }
             }
@@ -141,17 +141,17 @@ namespace Horoscope
         {
             GlobalState.DefaultFontSize = System.Convert.ToInt32(typeSize);
             FrmShow.OuterCall = true;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte lang = ((FrmShow)acre.Children[i]).LanguageCode;
-                    byte optSub0 = ((FrmShow)acre.Children[i]).optMain;
-                    byte optSub1 = ((FrmShow)acre.Children[i]).optSub;
-                    byte optSub2 = ((FrmShow)acre.Children[i]).optSubSub;
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    ((FrmShow)acre.Children[i]).SetFontSize = GlobalState.DefaultFontSize;
-                    ((FrmShow)acre.Children[i]).CallOnTimeTool();
+                    byte lang = ((FrmShow)HostGrid.Children[i]).LanguageCode;
+                    byte optSub0 = ((FrmShow)HostGrid.Children[i]).optMain;
+                    byte optSub1 = ((FrmShow)HostGrid.Children[i]).optSub;
+                    byte optSub2 = ((FrmShow)HostGrid.Children[i]).optSubSub;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    ((FrmShow)HostGrid.Children[i]).SetFontSize = GlobalState.DefaultFontSize;
+                    ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                 }
             }
             FrmShow.OuterCall = false;
@@ -165,50 +165,50 @@ namespace Horoscope
         {
             FrmShow.OuterCall = true;
             byte primarySet, secondarySet;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
                     if (pktype >= 1)
                     {
-                        primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
-                        secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
+                        primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
+                        secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
                         // A set number above GlobalState.SetCharts.Count points at a set that no
-                        // longer exists. It falls back to the number shown on adft for the first
-                        // set, or on adfu for the second. For example, with 3 sets a stored set 5
+                        // longer exists. It falls back to the number shown on RowsButton for the first
+                        // set, or on ColumnsButton for the second. For example, with 3 sets a stored set 5
                         // is replaced by the label's number. The labels must hold numeric text, or
                         // Convert.ToByte throws.
-                        if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(adft.Content);
-                        if (System.Convert.ToByte(secondarySet) > GlobalState.SetCharts.Count) secondarySet = System.Convert.ToByte(adfu.Content);
-                        byte me = ((FrmShow)acre.Children[i]).optMain;
-                        ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                        ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
-                        ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                        ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
-                        ((FrmShow)acre.Children[i]).ChartStyle = GlobalFunction.OptChartStyle;
-                        ((FrmShow)acre.Children[i]).ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
-                        ((FrmShow)acre.Children[i]).LocalActiveSet.AshtakVargaCalcFlag = false;
-                        ((FrmShow)acre.Children[i]).SetOptAshtakVarga = GlobalFunction.OptAshtakVarga;
-                        ((FrmShow)acre.Children[i]).SetOptAstPaddhatiType = GlobalFunction.OptAstPaddhatiType;
-                        ((FrmShow)acre.Children[i]).SetOptAstPlanetOrder = GlobalFunction.OptAstPlanetOrd;
-                        ((FrmShow)acre.Children[i]).SetOptAstRasiOrder = GlobalFunction.OptAstRasiOrd;
-                        ((FrmShow)acre.Children[i]).SetOptAstHouseAsPer = GlobalFunction.OptAstHouse;
-                        ((FrmShow)acre.Children[i]).LocalActiveSet.OptMatchingStyle = GlobalFunction.OptMatchingStyle;
-                        ((FrmShow)acre.Children[i]).LocalActiveSet.OptVarshphalMethod = GlobalFunction.OptVarshphalMethod;
+                        if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(RowsButton.Content);
+                        if (System.Convert.ToByte(secondarySet) > GlobalState.SetCharts.Count) secondarySet = System.Convert.ToByte(ColumnsButton.Content);
+                        byte me = ((FrmShow)HostGrid.Children[i]).optMain;
+                        ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                        ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
+                        ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                        ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
+                        ((FrmShow)HostGrid.Children[i]).ChartStyle = GlobalFunction.OptChartStyle;
+                        ((FrmShow)HostGrid.Children[i]).ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
+                        ((FrmShow)HostGrid.Children[i]).LocalActiveSet.AshtakVargaCalcFlag = false;
+                        ((FrmShow)HostGrid.Children[i]).SetOptAshtakVarga = GlobalFunction.OptAshtakVarga;
+                        ((FrmShow)HostGrid.Children[i]).SetOptAstPaddhatiType = GlobalFunction.OptAstPaddhatiType;
+                        ((FrmShow)HostGrid.Children[i]).SetOptAstPlanetOrder = GlobalFunction.OptAstPlanetOrd;
+                        ((FrmShow)HostGrid.Children[i]).SetOptAstRasiOrder = GlobalFunction.OptAstRasiOrd;
+                        ((FrmShow)HostGrid.Children[i]).SetOptAstHouseAsPer = GlobalFunction.OptAstHouse;
+                        ((FrmShow)HostGrid.Children[i]).LocalActiveSet.OptMatchingStyle = GlobalFunction.OptMatchingStyle;
+                        ((FrmShow)HostGrid.Children[i]).LocalActiveSet.OptVarshphalMethod = GlobalFunction.OptVarshphalMethod;
                         // A matching form (package 2) whose optMain is above 3 is refreshed from
                         // its two sets. Every other form is refreshed from its single active set,
                         // which gets the same range check first.
                         if (pktype == 2 && me > 3)
                         {
-                            ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                            ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                         }
                         else
                         {
-                            primarySet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
-                            if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(adft.Content);
-                            ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = primarySet;
-                            ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
+                            if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(RowsButton.Content);
+                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = primarySet;
+                            ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                         }
                     }
                 }
@@ -240,25 +240,25 @@ namespace Horoscope
             // second set of a matching form. The loop stops at the first hit. If neither is found,
             // currSet keeps the active set of the first non-print form. Button content must be
             // numeric for Convert.ToInt32.
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (System.Convert.ToInt32(((FrmShow)acre.Children[i]).Native1Button.Content) == acrs
-                        && ((FrmShow)acre.Children[i]).gPackageType != 11)
+                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == acrs
+                        && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
                         primaryFoundAt = 1;
                         break;
                     }
-                    else if (((FrmShow)acre.Children[i]).gPackageType == 2 &&
-                        System.Convert.ToInt32(((FrmShow)acre.Children[i]).CloseButton.Content) == acrs)
+                    else if (((FrmShow)HostGrid.Children[i]).gPackageType == 2 &&
+                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == acrs)
                     {
                         primaryFoundAt = 2;
                         break;
                     }
-                    else if (currSet == 0 && ((FrmShow)acre.Children[i]).gPackageType != 11)
+                    else if (currSet == 0 && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
-                        currSet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
+                        currSet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
                     }
                 }
             }
@@ -266,60 +266,60 @@ namespace Horoscope
             // a second set, matching forms get acrs as their female set. When it was not found,
             // only the form whose first set equals currSet is moved to acrs. If no form had an
             // active set, currSet stays 0.
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte pk = ((FrmShow)acre.Children[i]).gPackageType;
-                    secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
-                    primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
+                    byte pk = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
+                    primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
                     if (pk >= 1)
                     {
                         if (primaryFoundAt == 1)
                         {
-                            ((FrmShow)acre.Children[i]).settingType = 1;
-                            ((FrmShow)acre.Children[i]).NextSet = 0;
+                            ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                            ((FrmShow)HostGrid.Children[i]).NextSet = 0;
                             // The first and second set numbers are read before they are written
                             // back, so the matching form is redrawn with its existing sets.
                             if (pk == 2)
                             {
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                                ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
-                                ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
+                                ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                             else
                             {
-                                ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                                ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                             }
                         }
                         else if (primaryFoundAt == 2)
                         {
-                            ((FrmShow)acre.Children[i]).settingType = 1;
-                            ((FrmShow)acre.Children[i]).NextSet = 0;
+                            ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                            ((FrmShow)HostGrid.Children[i]).NextSet = 0;
                             if (pk == 2)
                             {
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                                ((FrmShow)acre.Children[i]).SetFemaleSetNo = acrs;
-                                ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = acrs;
+                                ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                             else
                             {
-                                ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                                ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                             }
                         }
-                        else if (System.Convert.ToInt32(((FrmShow)acre.Children[i]).Native1Button.Content) == currSet)
+                        else if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == currSet)
                         {
-                            ((FrmShow)acre.Children[i]).settingType = 1;
-                            ((FrmShow)acre.Children[i]).NextSet = 0;
-                            ((FrmShow)acre.Children[i]).SetMaleSetNo = acrs;
-                            ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = acrs;
+                            ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                            ((FrmShow)HostGrid.Children[i]).NextSet = 0;
+                            ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = acrs;
+                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = acrs;
                             if (pk == 2)
                             {
-                                ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                             else
                             {
-                                ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                                ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                             }
                         }
                     }
@@ -335,39 +335,39 @@ namespace Horoscope
         {
             FrmShow.OuterCall = true;
             byte primarySet, secondarySet;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
-                    primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
+                    primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
                     if (pktype >= 1)
                     {
-                        ((FrmShow)acre.Children[i]).IsTimeToolOn = true;
-                        ((FrmShow)acre.Children[i]).settingType = 1;
-                        ((FrmShow)acre.Children[i]).NextSet = 0;
+                        ((FrmShow)HostGrid.Children[i]).IsTimeToolOn = true;
+                        ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                        ((FrmShow)HostGrid.Children[i]).NextSet = 0;
                         if (pktype == 2)
                         {
                             // On a matching form, the first set is checked before the second. A
                             // form holding acrs on both sides is therefore redrawn once, through
                             // the first branch.
-                            if (((FrmShow)acre.Children[i]).SetMaleSetNo == acrs)
+                            if (((FrmShow)HostGrid.Children[i]).SetMaleSetNo == acrs)
                             {
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                                ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                                ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
-                            else if (((FrmShow)acre.Children[i]).SetFemaleSetNo == acrs)
+                            else if (((FrmShow)HostGrid.Children[i]).SetFemaleSetNo == acrs)
                             {
-                                ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
-                                ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
+                                ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                         }
-                        else if (((FrmShow)acre.Children[i]).SetCurrentActiveSetNo == acrs)
+                        else if (((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo == acrs)
                         {
-                            ((FrmShow)acre.Children[i]).CallOnTimeTool();
+                            ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                         }
-                        ((FrmShow)acre.Children[i]).IsTimeToolOn = false;
+                        ((FrmShow)HostGrid.Children[i]).IsTimeToolOn = false;
                     }
                 }
             }
@@ -384,82 +384,82 @@ namespace Horoscope
             byte primarySet, secondarySet;
             int primaryFoundAt = 0;
             int currSet = 0;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (System.Convert.ToInt32(((FrmShow)acre.Children[i]).Native1Button.Content) == acrs
-                        && ((FrmShow)acre.Children[i]).gPackageType != 11)
+                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == acrs
+                        && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
                         primaryFoundAt = 1;
                         break;
                     }
-                    else if (((FrmShow)acre.Children[i]).gPackageType == 2 &&
-                        System.Convert.ToInt32(((FrmShow)acre.Children[i]).CloseButton.Content) == acrs)
+                    else if (((FrmShow)HostGrid.Children[i]).gPackageType == 2 &&
+                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == acrs)
                     {
                         primaryFoundAt = 2;
                         break;
                     }
-                    else if (currSet == 0 && ((FrmShow)acre.Children[i]).gPackageType != 11)
+                    else if (currSet == 0 && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
-                        currSet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
+                        currSet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
                     }
                 }
             }
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
-                    primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
+                    primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
                     if (pktype >= 1)
                     {
                         if (pktype != 11)
                         {
                             if (primaryFoundAt == 1)
                             {
-                                ((FrmShow)acre.Children[i]).settingType = 1;
-                                ((FrmShow)acre.Children[i]).NextSet = 0;
+                                ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                                ((FrmShow)HostGrid.Children[i]).NextSet = 0;
                                 if (pktype == 2)
                                 {
-                                    ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                                    ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
-                                    ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                    ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                                    ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
+                                    ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                                 }
                                 else
                                 {
-                                    ((FrmShow)acre.Children[i]).CallOnTimeTool();
+                                    ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                                 }
                             }
                             else if (primaryFoundAt == 2)
                             {
-                                ((FrmShow)acre.Children[i]).settingType = 1;
-                                ((FrmShow)acre.Children[i]).NextSet = 0;
+                                ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                                ((FrmShow)HostGrid.Children[i]).NextSet = 0;
                                 if (pktype == 2)
                                 {
-                                    ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                                    ((FrmShow)acre.Children[i]).SetFemaleSetNo = acrs;
-                                    ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                    ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                                    ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = acrs;
+                                    ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                                 }
                                 else
                                 {
-                                    ((FrmShow)acre.Children[i]).CallOnTimeTool();
+                                    ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                                 }
                             }
-                            else if (System.Convert.ToInt32(((FrmShow)acre.Children[i]).Native1Button.Content) == currSet)
+                            else if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == currSet)
                             {
-                                ((FrmShow)acre.Children[i]).settingType = 1;
-                                ((FrmShow)acre.Children[i]).NextSet = 0;
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = acrs;
-                                ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = acrs;
+                                ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                                ((FrmShow)HostGrid.Children[i]).NextSet = 0;
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = acrs;
+                                ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = acrs;
                                 if (pktype == 2)
                                 {
-                                    ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                                    ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                                 }
                                 else
                                 {
-                                    ((FrmShow)acre.Children[i]).CallOnTimeTool();
+                                    ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                                 }
                             }
                         }
@@ -478,19 +478,19 @@ namespace Horoscope
         public void ApplyPrintSetNo(byte primarySet)
         {
             FrmShow.OuterCall = true;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
                     if (pktype >= 1)
                     {
                         if (pktype == 11)
                         {
-                            ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
+                            ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
                         }
-                        ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                        ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
+                        ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                        ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
                     }
                 }
             }
@@ -506,30 +506,30 @@ namespace Horoscope
         {
             FrmShow.OuterCall = true;
             byte primarySet, secondarySet;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
-                    secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
-                    ((FrmShow)acre.Children[i]).SetShowColor();
-                    byte me = ((FrmShow)acre.Children[i]).optMain;
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                    ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
+                    primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
+                    secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
+                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
+                    byte me = ((FrmShow)HostGrid.Children[i]).optMain;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                    ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
                     if (pktype >= 1)
                     {
-                        ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                        ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
+                        ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                        ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
                         if (pktype == 2 && me > 3)
                         {
-                            ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                            ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                         }
                         else
                         {
-                            primarySet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
-                            ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = primarySet;
-                            ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
+                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = primarySet;
+                            ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                         }
                     }
                 }
@@ -540,38 +540,38 @@ namespace Horoscope
         {
             FrmShow.OuterCall = true;
             byte primarySet, secondarySet;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
-                    secondarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
-                    ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                    ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
-                    // Out-of-range set numbers fall back to the adft and adfu labels, as in
+                    primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
+                    secondarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
+                    ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                    ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
+                    // Out-of-range set numbers fall back to the RowsButton and ColumnsButton labels, as in
                     // RefreshChartSettings.
-                    if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(adft.Content);
-                    if (System.Convert.ToByte(secondarySet) > GlobalState.SetCharts.Count) secondarySet = System.Convert.ToByte(adfu.Content);
-                    ((FrmShow)acre.Children[i]).LanguageCode = DisplayLanguageCode;
-                    ((FrmShow)acre.Children[i]).SetShowColor();
-                    byte me = ((FrmShow)acre.Children[i]).optMain;
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
+                    if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(RowsButton.Content);
+                    if (System.Convert.ToByte(secondarySet) > GlobalState.SetCharts.Count) secondarySet = System.Convert.ToByte(ColumnsButton.Content);
+                    ((FrmShow)HostGrid.Children[i]).LanguageCode = DisplayLanguageCode;
+                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
+                    byte me = ((FrmShow)HostGrid.Children[i]).optMain;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
                     if (pktype >= 1)
                     {
-                        ((FrmShow)acre.Children[i]).SetMaleSetNo = primarySet;
-                        ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondarySet;
+                        ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
+                        ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
                         if (pktype == 2 && me > 3)
                         {
-                            ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                            ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                         }
                         else
                         {
-                            primarySet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
-                            if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(adft.Content);
-                            ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = primarySet;
-                            ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
+                            if (System.Convert.ToByte(primarySet) > GlobalState.SetCharts.Count) primarySet = System.Convert.ToByte(RowsButton.Content);
+                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = primarySet;
+                            ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                         }
-                        ((FrmShow)acre.Children[i]).LanguageChangeFlag = 1;
+                        ((FrmShow)HostGrid.Children[i]).LanguageChangeFlag = 1;
                     }
                 }
             }
@@ -586,35 +586,35 @@ namespace Horoscope
             byte primarySet, currActSet, me;
             bool primaryFound = false;
             FrmShow.OuterCall = true;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
                     primaryFound = false;
-                    currActSet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
-                    me = ((FrmShow)acre.Children[i]).optMain;
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                    ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
+                    currActSet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
+                    me = ((FrmShow)HostGrid.Children[i]).optMain;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                    ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
                     if (pktype == 2)
                     {
                         if (me > 3)
                         {
-                            primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
                             if (oldAshta == primarySet)
                             {
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = newAshta;
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = newAshta;
                                 // If both sides of a matching form hold oldAshta, only the first
                                 // side is replaced.
                                 primaryFound = true;
                             }
-                            primarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
                             if (oldAshta == primarySet && !primaryFound)
                             {
-                                ((FrmShow)acre.Children[i]).SetFemaleSetNo = newAshta;
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = newAshta;
                             }
-                            ((FrmShow)acre.Children[i]).SetMatchSet = (byte)opt;
-                            ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                            ((FrmShow)HostGrid.Children[i]).SetMatchSet = (byte)opt;
+                            ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             // Matching forms stop here; the active-set check below is only for
                             // single-set forms and matching forms with optMain up to 3.
                             continue;
@@ -623,17 +623,17 @@ namespace Horoscope
                     // Forms that do not show oldAshta are not redrawn.
                     if (oldAshta == currActSet)
                     {
-                        ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = newAshta;
-                        ((FrmShow)acre.Children[i]).settingType = 1;
-                        ((FrmShow)acre.Children[i]).NextSet = 0;
-                        ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                        ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = newAshta;
+                        ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                        ((FrmShow)HostGrid.Children[i]).NextSet = 0;
+                        ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                     }
                 }
             }
             FrmShow.OuterCall = false;
         }
         /// <summary>
-        /// Does the same replacement inside the print layout adgh: first the FrmShow children of
+        /// Does the same replacement inside the print layout chartHostGrid: first the FrmShow children of
         /// grdPrintFixedScr, then the forms held in borders BRName1 and BRName2 of lPrint. Each
         /// lookup may return null, and that part is then skipped.
         /// </summary>
@@ -642,7 +642,7 @@ namespace Horoscope
             byte primarySet, currActSet, me;
             bool primaryFound = false;
             FrmShow.OuterCall = true;
-            Grid grdPrintFixedScr = PageFinder.qfy<Grid>(adgh, "grdPrintFixedScr");
+            Grid grdPrintFixedScr = PageFinder.qfy<Grid>(chartHostGrid, "grdPrintFixedScr");
             if (grdPrintFixedScr != null)
             {
                 for (int i = 0; i < grdPrintFixedScr.Children.Count; i++)
@@ -653,8 +653,8 @@ namespace Horoscope
                         currActSet = ((FrmShow)grdPrintFixedScr.Children[i]).SetCurrentActiveSetNo;
                         me = ((FrmShow)grdPrintFixedScr.Children[i]).optMain;
                         byte pktype = ((FrmShow)grdPrintFixedScr.Children[i]).gPackageType;
-                        ((FrmShow)grdPrintFixedScr.Children[i]).Native1Button.ContextMenu = acrg;
-                        ((FrmShow)grdPrintFixedScr.Children[i]).CloseButton.ContextMenu = acrg;
+                        ((FrmShow)grdPrintFixedScr.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                        ((FrmShow)grdPrintFixedScr.Children[i]).CloseButton.ContextMenu = gridContextMenu;
                         if (pktype == 2)
                         {
                             if (me > 3)
@@ -685,7 +685,7 @@ namespace Horoscope
                     }
                 }
             }
-            LeoPrintingOpt lPrint = PageFinder.qfy<LeoPrintingOpt>(adgh, "lPrint");
+            LeoPrintingOpt lPrint = PageFinder.qfy<LeoPrintingOpt>(chartHostGrid, "lPrint");
             if (lPrint != null)
             {
                 Border grd1 = PageFinder.qfy<Border>(lPrint, "BRName1");
@@ -697,8 +697,8 @@ namespace Horoscope
                         currActSet = ((FrmShow)grd1.Child).SetCurrentActiveSetNo;
                         me = ((FrmShow)grd1.Child).optMain;
                         byte pktype2 = ((FrmShow)grd1.Child).gPackageType;
-                        ((FrmShow)grd1.Child).Native1Button.ContextMenu = acrg;
-                        ((FrmShow)grd1.Child).CloseButton.ContextMenu = acrg;
+                        ((FrmShow)grd1.Child).Native1Button.ContextMenu = gridContextMenu;
+                        ((FrmShow)grd1.Child).CloseButton.ContextMenu = gridContextMenu;
                         // Unlike the grid loop, these two borders redraw through
                         // CallAfterSetChange without resetting settingType and NextSet.
                         if (pktype2 == 2 && me > 3)
@@ -733,8 +733,8 @@ namespace Horoscope
                         currActSet = ((FrmShow)grd2.Child).SetCurrentActiveSetNo;
                         me = ((FrmShow)grd2.Child).optMain;
                         byte pktype3 = ((FrmShow)grd2.Child).gPackageType;
-                        ((FrmShow)grd2.Child).Native1Button.ContextMenu = acrg;
-                        ((FrmShow)grd2.Child).CloseButton.ContextMenu = acrg;
+                        ((FrmShow)grd2.Child).Native1Button.ContextMenu = gridContextMenu;
+                        ((FrmShow)grd2.Child).CloseButton.ContextMenu = gridContextMenu;
                         if (pktype3 == 2 && me > 3)
                         {
                             primarySet = ((FrmShow)grd2.Child).SetMaleSetNo;
@@ -770,46 +770,46 @@ namespace Horoscope
             byte primarySet, currActSet, me;
             bool primaryFound = false;
             FrmShow.OuterCall = true;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
                     primaryFound = false;
-                    currActSet = ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo;
-                    me = ((FrmShow)acre.Children[i]).optMain;
-                    byte pktype = ((FrmShow)acre.Children[i]).gPackageType;
-                    ((FrmShow)acre.Children[i]).Native1Button.ContextMenu = acrg;
-                    ((FrmShow)acre.Children[i]).CloseButton.ContextMenu = acrg;
+                    currActSet = ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo;
+                    me = ((FrmShow)HostGrid.Children[i]).optMain;
+                    byte pktype = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                    ((FrmShow)HostGrid.Children[i]).Native1Button.ContextMenu = gridContextMenu;
+                    ((FrmShow)HostGrid.Children[i]).CloseButton.ContextMenu = gridContextMenu;
                     if (pktype == 2)
                     {
                         if (me > 3)
                         {
-                            primarySet = ((FrmShow)acre.Children[i]).SetMaleSetNo;
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetMaleSetNo;
                             if (firstSet == primarySet)
                             {
-                                ((FrmShow)acre.Children[i]).SetMaleSetNo = firstSet;
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = firstSet;
                                 primaryFound = true;
                             }
-                            primarySet = ((FrmShow)acre.Children[i]).SetFemaleSetNo;
+                            primarySet = ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo;
                             if (secondSet == primarySet && !primaryFound)
                             {
-                                ((FrmShow)acre.Children[i]).SetFemaleSetNo = secondSet;
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondSet;
                             }
-                            ((FrmShow)acre.Children[i]).CallAfterMatchingSetChanged();
+                            ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             continue;
                         }
                     }
                     if (firstSet == currActSet)
                     {
-                        ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = firstSet;
+                        ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = firstSet;
                     }
                     else if (secondSet == currActSet)
                     {
-                        ((FrmShow)acre.Children[i]).SetCurrentActiveSetNo = secondSet;
+                        ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = secondSet;
                     }
-                    ((FrmShow)acre.Children[i]).settingType = 1;
-                    ((FrmShow)acre.Children[i]).NextSet = 0;
-                    ((FrmShow)acre.Children[i]).CallAfterSetChange();
+                    ((FrmShow)HostGrid.Children[i]).settingType = 1;
+                    ((FrmShow)HostGrid.Children[i]).NextSet = 0;
+                    ((FrmShow)HostGrid.Children[i]).CallAfterSetChange();
                 }
             }
             FrmShow.OuterCall = false;
@@ -862,7 +862,7 @@ namespace Horoscope
         #region Calling Helpers
 
         /// <summary>
-        /// Fills acyn with 200 year buttons, 1900 to 2099. Each call adds another 200, so it should
+        /// Fills StartYearCategory with 200 year buttons, 1900 to 2099. Each call adds another 200, so it should
         /// run only once.
         /// </summary>
         private void PopulateFirstYearGallery()
@@ -877,7 +877,7 @@ namespace Horoscope
                 button.Cursor = Cursors.Hand;
                 button.Label = System.Convert.ToString(acrp + i);
                 galleryItem.Content = button;
-                acyn.Items.Add(galleryItem);
+                StartYearCategory.Items.Add(galleryItem);
             }
         }
         private void PopulateSecondYearGallery()

@@ -18,21 +18,21 @@ namespace Horoscope
         public void ApplyYear(int year)
         {
             CurrentYear = year;
-            acym.Label = year.ToString();
+            StartYearSplitButton.Label = year.ToString();
             // Raised for the whole loop and lowered after it, so each view's setter can tell the
             // change comes from this window.
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
                 // The test is on the exact type, so a class derived from FrmShow is skipped.
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
                 // SetVarshYear is assigned only when it differs, so a view already on this year
                 // has its setter left untouched.
-                if (packageType == 3 && CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
+                if (packageType == 3 && CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
                 {
-                    ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
+                    ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
                 }
             }
             FrmShow.OuterCall = false;
@@ -41,28 +41,28 @@ namespace Horoscope
         private void OnYearSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acym.Label = button.Label;
+            StartYearSplitButton.Label = button.Label;
             BirthYearSplitButton.Label = button.Label;
             string label = button.Label;
             // The label must be numeric; Convert.ToInt32 throws FormatException otherwise.
             CurrentYear = Convert.ToInt32(label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
-                byte optMain = ((FrmShow)acre.Children[i]).optMain;
-                byte optSub = ((FrmShow)acre.Children[i]).optSub;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                byte optMain = ((FrmShow)HostGrid.Children[i]).optMain;
+                byte optSub = ((FrmShow)HostGrid.Children[i]).optSub;
 
                 // The year goes to package types 5, 3 and 11, to type 1 only at option 10/4, and
                 // to type 15 only when optMain is above 1. Any other view keeps its own year.
                 if (packageType == 5 || packageType == 3 || packageType == 11 || (packageType == 1 && optMain == 10 && optSub == 4) ||
                     (packageType == 15 && optMain > 1))
                 {
-                    if (CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
+                    if (CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
                     {
-                        ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
+                        ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
                     }
                 }
             }
@@ -116,29 +116,29 @@ namespace Horoscope
         private void OnKpNoSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acyp.Label = button.Label;
-            acxt.Label = button.Label;
+            YearGallerySplitButton.Label = button.Label;
+            YearSplitButton.Label = button.Label;
 
             // The label must be numeric. Values above 255 would make the Convert.ToByte calls
             // below throw OverflowException.
             int kpNumber = Convert.ToInt32(button.Label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
 
                 if (packageType == 6)
                 {
-                    if (kpNumber != ((FrmShow)acre.Children[i]).SetKPNo)
+                    if (kpNumber != ((FrmShow)HostGrid.Children[i]).SetKPNo)
                     {
-                        ((FrmShow)acre.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
+                        ((FrmShow)HostGrid.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
                     }
                 }
                 else
                 {
-                    ((FrmShow)acre.Children[i]).KpNumber = Convert.ToByte(kpNumber);
+                    ((FrmShow)HostGrid.Children[i]).KpNumber = Convert.ToByte(kpNumber);
                 }
             }
 
@@ -172,7 +172,7 @@ namespace Horoscope
             // The first segment of the resource text is dropped and at most three are kept. A
             // button's Tag i then equals the OptLKCalc value it selects.
             string[] chartTypes = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroChartTypeNm"), ref resourceManager).Skip(1).Take(3).ToArray();
-            acyt.Items.Clear();
+            SystemGalleryCategory.Items.Clear();
             for (int i = 0; i < chartTypes.Length; i++)
             {
                 var item = new RibbonGalleryItem();
@@ -182,32 +182,32 @@ namespace Horoscope
                 button.Label = chartTypes[i];
                 button.Tag = i;
                 item.Content = button;
-                acyt.Items.Add(item);
+                SystemGalleryCategory.Items.Add(item);
             }
 
             // OptLKCalc indexes the trimmed array, so it must be below chartTypes.Length (at most
             // 3).
-            acys.Label = chartTypes[GlobalFunction.OptLKCalc];
+            SystemSplitButton.Label = chartTypes[GlobalFunction.OptLKCalc];
         }
 
         private void OnChartTypeSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acys.Label = button.Label;
+            SystemSplitButton.Label = button.Label;
             // The Tag is the gallery index boxed as int; Convert.ToByte turns it into the
             // OptLKCalc value.
             DallaRa.GlobalFunction.OptLKCalc = Convert.ToByte(button.Tag);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
 
                 // Only package type 5 views are redrawn for a chart-type change.
                 if (packageType == 5)
                 {
-                    ((FrmShow)acre.Children[i]).CallShow();
+                    ((FrmShow)HostGrid.Children[i]).CallShow();
                 }
             }
 
@@ -271,7 +271,7 @@ namespace Horoscope
 
             acrv = true;
             if (masterControl != null) { masterControl.Width = MainRibbon.ActualWidth; }
-            if (acur != null) { acur.Width = MainRibbon.ActualWidth; }
+            if (researchControl != null) { researchControl.Width = MainRibbon.ActualWidth; }
         }
 
         /// <summary>
@@ -281,45 +281,45 @@ namespace Horoscope
         /// </summary>
         public void ShowPrintingOptions(byte mode)
         {
-            if (acrr == null)
+            if (PrintingOptions == null)
             {
-                acrr = new LeoPrintingOpt();
-                acrr.Name = "lPrint";
-                acrr.SetLanguageIndex(LanguageCode);
-                acrr.SetPackageType(packageNumber);
-                acrr.SetBaseSetNo(acrs);
-                acrr.SetCurrentSetNo(acrt);
-                acrr.SetAlternateSetNo(acru);
-                acrr.BirthContextMenu = acrg;
-                Grid.SetColumn(acrr, 1);
-                adgh.Children.Add(acrr);
-                acrr.LoadPageData();
+                PrintingOptions = new LeoPrintingOpt();
+                PrintingOptions.Name = "lPrint";
+                PrintingOptions.SetLanguageIndex(LanguageCode);
+                PrintingOptions.SetPackageType(packageNumber);
+                PrintingOptions.SetBaseSetNo(acrs);
+                PrintingOptions.SetCurrentSetNo(acrt);
+                PrintingOptions.SetAlternateSetNo(acru);
+                PrintingOptions.BirthContextMenu = gridContextMenu;
+                Grid.SetColumn(PrintingOptions, 1);
+                chartHostGrid.Children.Add(PrintingOptions);
+                PrintingOptions.LoadPageData();
             }
             else
             {
                 if (mode == 1)
                 {
-                    acrr.SetLanguageIndex(LanguageCode);
-                    acrr.SetBaseSetNo(acrs);
-                    acrr.SetCurrentSetNo(acrt);
-                    acrr.SetAlternateSetNo(acru);
-                    acrr.BirthContextMenu = acrg;
-                    acrr.RefreshAllData();
+                    PrintingOptions.SetLanguageIndex(LanguageCode);
+                    PrintingOptions.SetBaseSetNo(acrs);
+                    PrintingOptions.SetCurrentSetNo(acrt);
+                    PrintingOptions.SetAlternateSetNo(acru);
+                    PrintingOptions.BirthContextMenu = gridContextMenu;
+                    PrintingOptions.RefreshAllData();
                 }
                 else
                 {
-                    acrr.SetBaseSetNo(acrs);
-                    acrr.SetCurrentSetNo(acrt);
-                    acrr.SetAlternateSetNo(acru);
-                    acrr.BirthContextMenu = acrg;
-                    acrr.UpdateBirthPanels(true);
+                    PrintingOptions.SetBaseSetNo(acrs);
+                    PrintingOptions.SetCurrentSetNo(acrt);
+                    PrintingOptions.SetAlternateSetNo(acru);
+                    PrintingOptions.BirthContextMenu = gridContextMenu;
+                    PrintingOptions.UpdateBirthPanels(true);
                 }
             }
         }
 
         /// <summary>
         /// Any print forms left from an earlier build are removed by name first, so each name
-        /// occurs once in adgi. RefreshPrintForms and UpdateBirthPrint find the forms by these
+        /// occurs once in tableHostGrid. RefreshPrintForms and UpdateBirthPrint find the forms by these
         /// names.
         /// </summary>
         public void BuildPrintForms()
@@ -327,22 +327,22 @@ namespace Horoscope
             FrmShow birth = null, chart = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth != null)
                 {
-                    adgi.Children.Remove(birth);
+                    tableHostGrid.Children.Remove(birth);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
                 if (chart != null)
                 {
-                    adgi.Children.Remove(chart);
+                    tableHostGrid.Children.Remove(chart);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
                 if (chart != null)
                 {
-                    adgi.Children.Remove(chart);
+                    tableHostGrid.Children.Remove(chart);
                 }
 
                 // OuterCall stays raised from construction through CallShow and is lowered before
@@ -360,8 +360,8 @@ namespace Horoscope
                     SetDisplayPrintFlag = true,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
                 // Option indexes are set before CallShow, which draws with them.
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
@@ -377,7 +377,7 @@ namespace Horoscope
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 3);
                 Grid.SetRowSpan(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
@@ -392,8 +392,8 @@ namespace Horoscope
                     ChartType = (byte)(GlobalFunction.OptChartStyle + 1),
                     ChartStyle = GlobalFunction.OptChartStyle,
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
 
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
@@ -405,7 +405,7 @@ namespace Horoscope
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
@@ -421,8 +421,8 @@ namespace Horoscope
 
                     settingType = Convert.ToByte(1),
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
                 // The periods panel uses option index 1, while the other two panels use 0.
                 tempFrmShow.CallSetOptIndex(1, 0, 0);
@@ -433,7 +433,7 @@ namespace Horoscope
 
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 // Mode 1 makes an existing options panel reload fully for the new forms.
                 ShowPrintingOptions(1);
@@ -451,12 +451,12 @@ namespace Horoscope
             FrmShow birth = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth == null) return;
 
                 if (col == 0)
                 {
-                    adgi.Children.Remove(birth);
+                    tableHostGrid.Children.Remove(birth);
 
                     var frm = new FrmShow();
 
@@ -468,9 +468,9 @@ namespace Horoscope
 
                     frm.SetCurrentActiveSetNo = acrs;
                     // A set number beyond the number of stored sets falls back to the number shown
-                    // in adft. That content must convert to a byte.
+                    // in RowsButton. That content must convert to a byte.
                     if (frm.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                        frm.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                        frm.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                     frm.SetMuPrintFlag = 1;
 
@@ -478,8 +478,8 @@ namespace Horoscope
                     frm.SetDisplayPrintFlag = true;
                     frm.FixedChartViewbox.Stretch = Stretch.Fill;
                     frm.SetFontSize = GlobalState.DefaultFontSize;
-                    frm.Native1Button.ContextMenu = acrg;
-                    frm.CloseButton.ContextMenu = acrg;
+                    frm.Native1Button.ContextMenu = gridContextMenu;
+                    frm.CloseButton.ContextMenu = gridContextMenu;
                     frm.SetShowColor();
 
                     frm.CallSetOptIndex(0, 0, 0);
@@ -492,10 +492,10 @@ namespace Horoscope
                     Grid.SetColumn(frm, 0);
                     Grid.SetColumnSpan(frm, 3);
                     Grid.SetRowSpan(frm, 2);
-                    adgi.Children.Add(frm);
+                    tableHostGrid.Children.Add(frm);
                 }
 
-                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
+                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
 
                 FrmShow.OuterCall = true;
                 chart.SetPackageType = 12;
@@ -503,15 +503,15 @@ namespace Horoscope
 
                 chart.SetCurrentActiveSetNo = acrs;
                 if (chart.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    chart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                    chart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                 chart.FixedChartViewbox.Stretch = Stretch.Fill;
                 chart.lChartNo = 0x41;
                 chart.ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
                 chart.ChartStyle = GlobalFunction.OptChartStyle;
                 chart.SetFontSize = GlobalState.DefaultFontSize;
-                chart.Native1Button.ContextMenu = acrg;
-                chart.CloseButton.ContextMenu = acrg;
+                chart.Native1Button.ContextMenu = gridContextMenu;
+                chart.CloseButton.ContextMenu = gridContextMenu;
                 // Reset to -1 before CallSetOptIndex and CallShow on every refresh.
                 chart.bkpOptMain = -1;
                 chart.SetShowColor();
@@ -528,7 +528,7 @@ namespace Horoscope
                 Grid.SetColumn(chart, 0);
                 Grid.SetColumnSpan(chart, 2);
 
-                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
+                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
 
                 FrmShow.OuterCall = true;
                 dasha.SetPackageType = 12;
@@ -536,7 +536,7 @@ namespace Horoscope
 
                 dasha.SetCurrentActiveSetNo = acrs;
                 if (dasha.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    dasha.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                    dasha.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                 dasha.FixedChartViewbox.Stretch = Stretch.Fill;
                 dasha.DashaLevel = 2;
@@ -544,8 +544,8 @@ namespace Horoscope
                 dasha.NextSet = 0;
                 dasha.settingType = Convert.ToByte(1);
                 dasha.SetFontSize = GlobalState.DefaultFontSize;
-                dasha.Native1Button.ContextMenu = acrg;
-                dasha.CloseButton.ContextMenu = acrg;
+                dasha.Native1Button.ContextMenu = gridContextMenu;
+                dasha.CloseButton.ContextMenu = gridContextMenu;
                 dasha.SetShowColor();
 
                 dasha.CallSetOptIndex(1, 0, 0);
@@ -571,7 +571,7 @@ namespace Horoscope
         {
             try
             {
-                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth != null)
                 {
                     FrmShow.OuterCall = true;
@@ -589,8 +589,8 @@ namespace Horoscope
                     birth.PCnt.SetDetailIndex = detailIndex;
                     birth.FixedChartViewbox.Stretch = Stretch.Fill;
                     birth.SetFontSize = GlobalState.DefaultFontSize;
-                    birth.Native1Button.ContextMenu = acrg;
-                    birth.CloseButton.ContextMenu = acrg;
+                    birth.Native1Button.ContextMenu = gridContextMenu;
+                    birth.CloseButton.ContextMenu = gridContextMenu;
 
                     birth.CallSetOptIndex(0, 0, 0);
                     birth.CallShow();

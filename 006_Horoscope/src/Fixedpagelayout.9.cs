@@ -10,14 +10,14 @@ namespace Horoscope
 	{
 
 		/// <summary>
-		/// Inserts a row of cells at the row chosen in adcl, shifting everything at or below it
+		/// Inserts a row of cells at the row chosen in RowComboBox, shifting everything at or below it
 		/// down one track. Names follow "Kind_row_col", for example "Chart_2_0" or "row_2_0", and
 		/// must stay in step with the Grid row and column.
 		/// </summary>
 		private void InsertRow()
 		{
 			string text = "";
-			int num = adcl.SelectedIndex;
+			int num = RowComboBox.SelectedIndex;
 			int num2 = 0;
 			int num3 = 0;
 			int num4 = 0;
@@ -308,13 +308,13 @@ namespace Horoscope
 
 		private void PopulateSelectors()
 		{
-			adcl.Items.Clear();
+			RowComboBox.Items.Clear();
 			ColumnComboBox.Items.Clear();
 			// One more entry than there are rows, so the last choice inserts after the final row.
 			// Item i corresponds to SelectedIndex i-1.
 			for (int i = 1; i <= RowCount + 1; i++)
 			{
-				adcl.Items.Add(i.ToString());
+				RowComboBox.Items.Add(i.ToString());
 			}
 			for (int j = 1; j <= ColumnCount + 1; j++)
 			{
@@ -322,7 +322,7 @@ namespace Horoscope
 			}
 			// Resetting to index 0 means the next insert defaults to the top unless the user picks
 			// again.
-			adcl.SelectedIndex = 0;
+			RowComboBox.SelectedIndex = 0;
 			ColumnComboBox.SelectedIndex = 0;
 		}
 

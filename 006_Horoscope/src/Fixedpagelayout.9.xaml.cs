@@ -38,26 +38,26 @@ namespace Horoscope
 
             acsp = false;
 
-            for (int aa = 0; aa < acre.Children.Count; aa++)
+            for (int aa = 0; aa < HostGrid.Children.Count; aa++)
             {
                 // The exact type is compared, so only plain FrmShow children are refreshed and
                 // subclasses of FrmShow are skipped.
-                if (acre.Children[aa].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[aa].GetType() == typeof(FrmShow))
                 {
-                    int gt1 = ((FrmShow)acre.Children[aa]).optMain;
-                    int gt2 = ((FrmShow)acre.Children[aa]).optSub;
-                    int gt3 = ((FrmShow)acre.Children[aa]).optSubSub;
-                    byte gtr = ((FrmShow)acre.Children[aa]).gPackageType;
+                    int gt1 = ((FrmShow)HostGrid.Children[aa]).optMain;
+                    int gt2 = ((FrmShow)HostGrid.Children[aa]).optSub;
+                    int gt3 = ((FrmShow)HostGrid.Children[aa]).optSubSub;
+                    byte gtr = ((FrmShow)HostGrid.Children[aa]).gPackageType;
 
                     // need to call always , not only when chart is open
                     if (gtr > 0)
                     {
-                        ((FrmShow)acre.Children[aa]).ChartStyle = DallaRa.GlobalFunction.OptChartStyle;
-                        ((FrmShow)acre.Children[aa]).ChartType = (byte)(DallaRa.GlobalFunction.OptChartStyle + 1);
+                        ((FrmShow)HostGrid.Children[aa]).ChartStyle = DallaRa.GlobalFunction.OptChartStyle;
+                        ((FrmShow)HostGrid.Children[aa]).ChartType = (byte)(DallaRa.GlobalFunction.OptChartStyle + 1);
                         // OuterCall is a static flag shared by every FrmShow, so it must be
                         // cleared after each CallShow; if CallShow throws, it stays set.
                         FrmShow.OuterCall = true;
-                        ((FrmShow)acre.Children[aa]).CallShow();
+                        ((FrmShow)HostGrid.Children[aa]).CallShow();
                         FrmShow.OuterCall = false;
                     }
                 }
@@ -68,11 +68,11 @@ namespace Horoscope
             RefreshPrintForms(1);
             ResetPageFlags();
 
-            // acrr can be null when that window is not open; the controls are synced last so they
+            // PrintingOptions can be null when that window is not open; the controls are synced last so they
             // reflect the values already applied.
-            if (acrr != null)
+            if (PrintingOptions != null)
             {
-                acrr.SyncControlsToSettings();
+                PrintingOptions.SyncControlsToSettings();
             }
         }
 
@@ -102,37 +102,37 @@ namespace Horoscope
         public void ApplyChartOptions()
         {
 
-            for (int aa = 0; aa < acre.Children.Count; aa++)
+            for (int aa = 0; aa < HostGrid.Children.Count; aa++)
             {
-                if (acre.Children[aa].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[aa].GetType() == typeof(FrmShow))
                 {
-                    int gt1 = ((FrmShow)acre.Children[aa]).optMain;
-                    int gt2 = ((FrmShow)acre.Children[aa]).optSub;
-                    int gt3 = ((FrmShow)acre.Children[aa]).optSubSub;
-                    byte gtr = ((FrmShow)acre.Children[aa]).gPackageType;
+                    int gt1 = ((FrmShow)HostGrid.Children[aa]).optMain;
+                    int gt2 = ((FrmShow)HostGrid.Children[aa]).optSub;
+                    int gt3 = ((FrmShow)HostGrid.Children[aa]).optSubSub;
+                    byte gtr = ((FrmShow)HostGrid.Children[aa]).gPackageType;
 
                     // need to call always , not only when chart is open
                     if (gtr > 0)
                     {
-                        ((FrmShow)acre.Children[aa]).ChartStyle = DallaRa.GlobalFunction.OptChartStyle;
-                        ((FrmShow)acre.Children[aa]).ChartType = (byte)(DallaRa.GlobalFunction.OptChartStyle + 1);
-                        ((FrmShow)acre.Children[aa]).bkpOptMain = -1;
+                        ((FrmShow)HostGrid.Children[aa]).ChartStyle = DallaRa.GlobalFunction.OptChartStyle;
+                        ((FrmShow)HostGrid.Children[aa]).ChartType = (byte)(DallaRa.GlobalFunction.OptChartStyle + 1);
+                        ((FrmShow)HostGrid.Children[aa]).bkpOptMain = -1;
 
-                        ((FrmShow)acre.Children[aa]).LocalActiveSet.AshtakVargaCalcFlag = false;
+                        ((FrmShow)HostGrid.Children[aa]).LocalActiveSet.AshtakVargaCalcFlag = false;
 
-                        ((FrmShow)acre.Children[aa]).SetOptAshtakVarga = DallaRa.GlobalFunction.OptAshtakVarga;
-                        ((FrmShow)acre.Children[aa]).SetOptAstPaddhatiType = DallaRa.GlobalFunction.OptAstPaddhatiType;
-                        ((FrmShow)acre.Children[aa]).SetOptAstPlanetOrder = DallaRa.GlobalFunction.OptAstPlanetOrd;
-                        ((FrmShow)acre.Children[aa]).SetOptAstRasiOrder = DallaRa.GlobalFunction.OptAstRasiOrd;
-                        ((FrmShow)acre.Children[aa]).SetOptAstHouseAsPer = DallaRa.GlobalFunction.OptAstHouse;
-                        ((FrmShow)acre.Children[aa]).LocalActiveSet.OptMatchingStyle = DallaRa.GlobalFunction.OptMatchingStyle;
-                        ((FrmShow)acre.Children[aa]).LocalActiveSet.OptVarshphalMethod = DallaRa.GlobalFunction.OptVarshphalMethod;
+                        ((FrmShow)HostGrid.Children[aa]).SetOptAshtakVarga = DallaRa.GlobalFunction.OptAshtakVarga;
+                        ((FrmShow)HostGrid.Children[aa]).SetOptAstPaddhatiType = DallaRa.GlobalFunction.OptAstPaddhatiType;
+                        ((FrmShow)HostGrid.Children[aa]).SetOptAstPlanetOrder = DallaRa.GlobalFunction.OptAstPlanetOrd;
+                        ((FrmShow)HostGrid.Children[aa]).SetOptAstRasiOrder = DallaRa.GlobalFunction.OptAstRasiOrd;
+                        ((FrmShow)HostGrid.Children[aa]).SetOptAstHouseAsPer = DallaRa.GlobalFunction.OptAstHouse;
+                        ((FrmShow)HostGrid.Children[aa]).LocalActiveSet.OptMatchingStyle = DallaRa.GlobalFunction.OptMatchingStyle;
+                        ((FrmShow)HostGrid.Children[aa]).LocalActiveSet.OptVarshphalMethod = DallaRa.GlobalFunction.OptVarshphalMethod;
 
                         // Every option is copied to the chart before CallShow, so the redraw uses
                         // the new values; the flag reset above forces the Ashtak Varga values to
                         // be recalculated.
                         FrmShow.OuterCall = true;
-                        ((FrmShow)acre.Children[aa]).CallShow();
+                        ((FrmShow)HostGrid.Children[aa]).CallShow();
                         FrmShow.OuterCall = false;
                     }
                 }
@@ -143,9 +143,9 @@ namespace Horoscope
             ResetPageFlags();
             ShowPrintingOptions(0);
 
-            if (acrr != null)
+            if (PrintingOptions != null)
             {
-                acrr.SyncControlsToSettings();
+                PrintingOptions.SyncControlsToSettings();
             }
         }
 
@@ -215,19 +215,19 @@ namespace Horoscope
                 switch (xx)
                 {
                     case 0: // Hindi Hand book
-                        adgs.Document = new XpsDocument(Path.Combine(gg, "LeoStarHindi.xps"), FileAccess.Read).GetFixedDocumentSequence();
+                        documentViewer.Document = new XpsDocument(Path.Combine(gg, "LeoStarHindi.xps"), FileAccess.Read).GetFixedDocumentSequence();
                         break;
                     case 1: // English Hand book
-                        adgs.Document = new XpsDocument(Path.Combine(gg, "LeoStarEnglish.xps"), FileAccess.Read).GetFixedDocumentSequence();
+                        documentViewer.Document = new XpsDocument(Path.Combine(gg, "LeoStarEnglish.xps"), FileAccess.Read).GetFixedDocumentSequence();
                         break;
                     case 2: // Release Notes
-                        adgs.Document = new XpsDocument(Path.Combine(gg, "ReleaseNotes.xps"), FileAccess.Read).GetFixedDocumentSequence();
+                        documentViewer.Document = new XpsDocument(Path.Combine(gg, "ReleaseNotes.xps"), FileAccess.Read).GetFixedDocumentSequence();
                         break;
                     case 3: // Language Translator
-                        adgs.Document = new XpsDocument(Path.Combine(gg, "LanguageTranslator.xps"), FileAccess.Read).GetFixedDocumentSequence();
+                        documentViewer.Document = new XpsDocument(Path.Combine(gg, "LanguageTranslator.xps"), FileAccess.Read).GetFixedDocumentSequence();
                         break;
                     case 4: //Varshphal
-                        adgs.Document = new XpsDocument(Path.Combine(gg, "Forecast.xps"), FileAccess.Read).GetFixedDocumentSequence();
+                        documentViewer.Document = new XpsDocument(Path.Combine(gg, "Forecast.xps"), FileAccess.Read).GetFixedDocumentSequence();
                         break;
                 }
             }
@@ -262,7 +262,7 @@ namespace Horoscope
         #region "Default Option"
         public void SetPortraitLayout()
         {
-            Panel.SetZIndex(adfs, 0);
+            Panel.SetZIndex(PageHostGrid, 0);
             // IsLandscape is set to true here even though the page setup requested is Portrait.
             IsLandscape = true;
             LoadPageSetup("Portrait");
@@ -271,7 +271,7 @@ namespace Horoscope
 
         private void OnLandscapeSelected(object sender, RoutedEventArgs e)
         {
-            Panel.SetZIndex(adfs, 0);
+            Panel.SetZIndex(PageHostGrid, 0);
             IsLandscape = true;
             LoadPageSetup("Landscape");
             BuildPageLayout();

@@ -11,7 +11,7 @@ namespace Horoscope
     /// <summary>
     /// The names under which the pieces of Fixedpagelayout read its fields and named elements. The
     /// obfuscator named the members in order (acoq onwards: the fields as Fixedpagelayout.cs declares
-    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at adig), and some
+    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at viewModeButton), and some
     /// pieces keep those names; others name the host grid of the chart windows, the research and
     /// yoga panels and the chart palette otherwise. Each name here stands for the one member that
     /// Fixedpagelayout.cs or Fixedpagelayout.xaml declares.
@@ -27,42 +27,28 @@ namespace Horoscope
         private DataTable acph { get { return dataTable1; } set { dataTable1 = value; } }
         private double acpl { get { return layoutValue1; } set { layoutValue1 = value; } }
         private double acpo { get { return layoutValue2; } set { layoutValue2 = value; } }
-        private FrmShow acpp { get { return showWindow; } set { showWindow = value; } }
-        private Point acpr { get { return dragLastPoint; } set { dragLastPoint = value; } }
         private static int acps { get { return DragValue1; } set { DragValue1 = value; } }
         private static int acpt { get { return DragValue2; } set { DragValue2 = value; } }
         private static int acpy { get { return DragValue5; } set { DragValue5 = value; } }
         private bool acrc { get { return stateFlag2; } set { stateFlag2 = value; } }
         private bool acrd { get { return stateFlag3; } set { stateFlag3 = value; } }
-        internal Grid acre { get { return HostGrid; } set { HostGrid = value; } }
         private bool acrf { get { return stateFlag4; } set { stateFlag4 = value; } }
-        private ContextMenu acrg { get { return gridContextMenu; } set { gridContextMenu = value; } }
         private double[] acrh { get { return valueArray; } set { valueArray = value; } }
-        private static int acrl { get { return canvasHeight; } set { canvasHeight = value; } }
-        private Label acrm { get { return infoLabel; } set { infoLabel = value; } }
         private FrmShow acrn { get { return showWindow2; } set { showWindow2 = value; } }
         private int acrp { get { return stateValue5; } set { stateValue5 = value; } }
-        internal LeoPrintingOpt acrr { get { return PrintingOptions; } set { PrintingOptions = value; } }
         internal byte acrs { get { return DisplayOption2; } set { DisplayOption2 = value; } }
         internal byte acrt { get { return DisplayOption3; } set { DisplayOption3 = value; } }
         internal byte acru { get { return DisplayOption4; } set { DisplayOption4 = value; } }
         private bool acrv { get { return stateFlag5; } set { stateFlag5 = value; } }
-        private YogaOnParticularsUserControl acrx { get { return yogaControl; } set { yogaControl = value; } }
         private bool acsp { get { return stateFlag12; } set { stateFlag12 = value; } }
         private ArrayList acsu { get { return itemList2; } set { itemList2 = value; } }
-        private double acsy { get { return marginRight; } set { marginRight = value; } }
-        private double acta { get { return marginBottom; } set { marginBottom = value; } }
         private double actb { get { return layoutValue3; } set { layoutValue3 = value; } }
         private double actc { get { return layoutValue4; } set { layoutValue4 = value; } }
-        private double actd { get { return scaleFactor; } set { scaleFactor = value; } }
         private double acte { get { return layoutValue5; } set { layoutValue5 = value; } }
         private double actf { get { return layoutValue6; } set { layoutValue6 = value; } }
         private double actg { get { return layoutValue7; } set { layoutValue7 = value; } }
         private double acth { get { return layoutValue8; } set { layoutValue8 = value; } }
         private double acti { get { return layoutValue9; } set { layoutValue9 = value; } }
-        private FixedDocument actj { get { return fixedDocument; } set { fixedDocument = value; } }
-        private PageContent actk { get { return pageContent; } set { pageContent = value; } }
-        private FixedPage actl { get { return fixedPage; } set { fixedPage = value; } }
         private double actm { get { return layoutValue10; } set { layoutValue10 = value; } }
         private double actn { get { return layoutValue11; } set { layoutValue11 = value; } }
         private double acto { get { return layoutValue12; } set { layoutValue12 = value; } }
@@ -88,68 +74,17 @@ namespace Horoscope
         private static int acum { get { return sharedValue3; } set { sharedValue3 = value; } }
         private CloseableTabItem acun { get { return closeableTab1; } set { closeableTab1 = value; } }
         private static TabItem acuo { get { return sharedTab1; } set { sharedTab1 = value; } }
-        private ResearchUserControl acur { get { return researchControl; } set { researchControl = value; } }
         private DataTable acut { get { return dataTable3; } set { dataTable3 = value; } }
         private string acuy { get { return stateText6; } set { stateText6 = value; } }
         private int acuz { get { return stateValue10; } set { stateValue10 = value; } }
         private byte acva { get { return optionByte18; } set { optionByte18 = value; } }
         private string acve { get { return stateText7; } set { stateText7 = value; } }
         private string acwa { get { return stateText8; } set { stateText8 = value; } }
-        private int acwe { get { return FileIndex; } set { FileIndex = value; } }
-        private bool acws { get { return IsPending; } set { IsPending = value; } }
         private int acxe { get { return ColumnCount2; } set { ColumnCount2 = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acxt { get { return YearSplitButton; } set { YearSplitButton = value; } }
-        private ComboBox acyc { get { return PackageComboBox; } set { PackageComboBox = value; } }
-        private ComboBox acye { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
-        private ComboBox acyk { get { return ChartLanguageComboBox; } set { ChartLanguageComboBox = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acym { get { return StartYearSplitButton; } set { StartYearSplitButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory acyn { get { return StartYearCategory; } set { StartYearCategory = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGroup acyo { get { return YearRibbonGroup; } set { YearRibbonGroup = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acyp { get { return YearGallerySplitButton; } set { YearGallerySplitButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acys { get { return SystemSplitButton; } set { SystemSplitButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory acyt { get { return SystemGalleryCategory; } set { SystemGalleryCategory = value; } }
-        private Button acza { get { return SetNumberButton; } set { SetNumberButton = value; } }
         private Button acze { get { return SlotButton1; } set { SlotButton1 = value; } }
-        private ComboBox adcd { get { return TemplateListCombo; } set { TemplateListCombo = value; } }
-        private TextBox adce { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
-        private ComboBox adch { get { return TemplateLanguageComboBox; } set { TemplateLanguageComboBox = value; } }
-        private ComboBox adcl { get { return RowComboBox; } set { RowComboBox = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton addd { get { return TableViewButton; } set { TableViewButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton addf { get { return SchemeSplitButton; } set { SchemeSplitButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory addg { get { return SchemeGalleryCategory; } set { SchemeGalleryCategory = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton adds { get { return DataMasterButton; } set { DataMasterButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton adem { get { return PageMasterButton; } set { PageMasterButton = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSeparator aden { get { return PageSeparator3; } set { PageSeparator3 = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGroup adep { get { return FestivalGroup; } set { FestivalGroup = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonGroup adet { get { return HoraryGroup; } set { HoraryGroup = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton adeu { get { return HoraryMasterButton; } set { HoraryMasterButton = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSeparator adev { get { return HorarySeparator1; } set { HorarySeparator1 = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton adew { get { return MuhurtaMasterButton; } set { MuhurtaMasterButton = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSeparator adex { get { return HorarySeparator2; } set { HorarySeparator2 = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonButton adey { get { return TransitMasterButton; } set { TransitMasterButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adez { get { return print; } set { print = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfd { get { return RBStatistics; } set { RBStatistics = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfr { get { return RTUtilities; } set { RTUtilities = value; } }
-        private Grid adfs { get { return PageHostGrid; } set { PageHostGrid = value; } }
-        private Button adft { get { return RowsButton; } set { RowsButton = value; } }
-        private Button adfu { get { return ColumnsButton; } set { ColumnsButton = value; } }
-        private Grid adfx { get { return PreviewGrid; } set { PreviewGrid = value; } }
-        private Label adfy { get { return StatusLabel; } set { StatusLabel = value; } }
-        private TabControl adgd { get { return TableTabs; } set { TableTabs = value; } }
-        private TabControl adge { get { return ReportTabs; } set { ReportTabs = value; } }
-        private Grid adgh { get { return chartHostGrid; } set { chartHostGrid = value; } }
-        private Grid adgi { get { return tableHostGrid; } set { tableHostGrid = value; } }
-        internal Grid adgr { get { return documentGrid; } set { documentGrid = value; } }
-        private DocumentViewer adgs { get { return documentViewer; } set { documentViewer = value; } }
-        private TextBlock adhd { get { return tableTextBlock; } set { tableTextBlock = value; } }
-        private ComboBox adho { get { return varsCombo; } set { varsCombo = value; } }
-        private ComboBox adhr { get { return contentCombo; } set { contentCombo = value; } }
-        private Button adhs { get { return contentEditButton; } set { contentEditButton = value; } }
-        private RichTextBox adht { get { return previewRichTextBox; } set { previewRichTextBox = value; } }
-        private FlowDocument adia { get { return notesDocument; } set { notesDocument = value; } }
-        private Grid adib { get { return printGrid; } set { printGrid = value; } }
-        private StackPanel adic { get { return printButtonPanel; } set { printButtonPanel = value; } }
-        private Button adig { get { return viewModeButton; } set { viewModeButton = value; } }
         private Grid _Grid { get { return HostGrid; } set { HostGrid = value; } }
         private Grid LayoutGrid { get { return HostGrid; } set { HostGrid = value; } }
         private Grid grdWindows { get { return HostGrid; } set { HostGrid = value; } }
@@ -158,7 +93,7 @@ namespace Horoscope
         private ResearchUserControl _frmParent { get { return researchControl; } set { researchControl = value; } }
         private YogaOnParticularsUserControl LayoutControls { get { return yogaControl; } set { yogaControl = value; } }
 
-        // Fixedpagelayout.5 names the page host grid RibbonBar (the other pieces: adfs, PageHostGrid).
+        // Fixedpagelayout.5 names the page host grid RibbonBar (the other pieces: PageHostGrid, PageHostGrid).
         private Grid RibbonBar { get { return PageHostGrid; } set { PageHostGrid = value; } }
         /// <summary>The delegate that ShowStatistics hands to each chart window (cached by Fixedpagelayout.30).</summary>
         private System.Action<FrmShow> formAction;
@@ -172,7 +107,7 @@ namespace Horoscope
         // The names of Fixedpagelayout.31 (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
         // the same fields: each is read where an obfuscated piece reads the field named on the right
         // (e.g. .6 `packageNumber == 14 ... package=" + packageNumber` = .31 `packageNumber`; .10 `languageIndex =
-        // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills acre with
+        // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills HostGrid with
         // gridRowCount rows and gridColumnCount columns = .31 EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
         private int usageLimit { get { return stateValue1; } set { stateValue1 = value; } }
         private bool isSyncingSelection { get { return stateFlag2; } set { stateFlag2 = value; } }
@@ -192,9 +127,9 @@ namespace Horoscope
         private byte SchemeLanguageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         // .11.xaml/.23 (row/column pickers, splitter width, chart language), .5, .16, MyFixedpageLayout1:
-        // read where .2/.9/.10 read adcl, gridRowCount/gridColumnCount (acre's rows and columns), acxe (ChartGrid2's
+        // read where .2/.9/.10 read RowComboBox, gridRowCount/gridColumnCount (HostGrid's rows and columns), acxe (ChartGrid2's
         // columns), acoy (the splitter thickness), DisplayLanguageCode (the charts' language), acpl/acpo, DirNo;
-        // acuv and adgy are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
+        // acuv and previewFontCombo are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
         private ComboBox cmbDelRow { get { return RowComboBox; } set { RowComboBox = value; } }
         private ComboBox cmb_row { get { return RowComboBox; } set { RowComboBox = value; } }
         private int RR { get { return gridRowCount; } set { gridRowCount = value; } }
@@ -209,19 +144,18 @@ namespace Horoscope
         private double columnScale { get { return layoutValue2; } set { layoutValue2 = value; } }
         private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
         private string acuv { get { return stateText4; } set { stateText4 = value; } }
-        private ComboBox adgy { get { return previewFontCombo; } set { previewFontCombo = value; } }
         // Multi_Window's names: its template loaders read packageType, TemplateCombo, TemplateListText where
-        // .6 reads packageNumber, acye, adce; its package lists packageid and PackageNames1 are .6's packageCodes and packageNameList;
-        // ResearchLayout is the package-14 control (.6 acur).
+        // .6 reads packageNumber, TemplateComboBox, TemplateNameBox; its package lists packageid and PackageNames1 are .6's packageCodes and packageNameList;
+        // ResearchLayout is the package-14 control (.6 researchControl).
         private byte packageType { get { return packageNumber; } set { packageNumber = value; } }
         private ComboBox TemplateCombo { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         private TextBox TemplateListText { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
         private ResearchUserControl ResearchLayout { get { return researchControl; } set { researchControl = value; } }
         private byte[] packageid { get { return packageCodes; } set { packageCodes = value; } }
         private ArrayList PackageNames1 { get { return packageNameList; } set { packageNameList = value; } }
-        // The package-14 tabs (.17, .18 with ChartGrid and the research control) are .19's adgd with its
-        // currentTab/sharedTab2 (the package-17 ones, .12's adge with CurrentTab/DraggedTab); .17/.18's
-        // chart-button context menu is .12/.19's acrg; .18's OpenAccount is raised around the list
+        // The package-14 tabs (.17, .18 with ChartGrid and the research control) are .19's TableTabs with its
+        // currentTab/sharedTab2 (the package-17 ones, .12's ReportTabs with CurrentTab/DraggedTab); .17/.18's
+        // chart-button context menu is .12/.19's gridContextMenu; .18's OpenAccount is raised around the list
         // refills as .6's acrc.
         private TabControl MainTabControl { get { return TableTabs; } set { TableTabs = value; } }
         private TabControl TabWindow1 { get { return TableTabs; } set { TableTabs = value; } }
@@ -230,10 +164,10 @@ namespace Horoscope
         private ContextMenu setContextMenu { get { return gridContextMenu; } set { gridContextMenu = value; } }
         private bool OpenAccount { get { return stateFlag2; } set { stateFlag2 = value; } }
         // .12.xaml's page tabs (OnPageTabClick, which AddTab attaches to each "Tab_N"/"Grd_N" page) are
-        // AddTab's acun, acum, acre and the page flags acoz (.30 clears acoz[acun's number] after
+        // AddTab's acun, acum, HostGrid and the page flags acoz (.30 clears acoz[acun's number] after
         // ResetPageFlags as .12.xaml clears htSelected[SourceTab's number]). fixedpagelayout.3's tab
         // handler raises WorkArea to z-index 999/0 and shows PrintPanel for the print page where .10
-        // does so with adfs and adib.
+        // does so with PageHostGrid and printGrid.
         private CloseableTabItem SourceTab { get { return closeableTab1; } set { closeableTab1 = value; } }
         private static int btnClickCount { get { return sharedValue3; } set { sharedValue3 = value; } }
         private Hashtable htSelected { get { return LookupTable1; } set { LookupTable1 = value; } }
@@ -248,12 +182,12 @@ namespace Horoscope
         private ComboBox PredictionFontCombo { get { return previewFontCombo; } set { previewFontCombo = value; } }
         private int tablesizeid { get { return stateValue10; } set { stateValue10 = value; } }
         private string predSelections { get { return stateText4; } set { stateText4 = value; } }
-        // MyFixedpageLayout1's male and female set buttons (their Content is the set number) are .10's adft
-        // and adfu, whose Content OnRowsClick/OnColumnsClick read as the set number.
+        // MyFixedpageLayout1's male and female set buttons (their Content is the set number) are .10's RowsButton
+        // and ColumnsButton, whose Content OnRowsClick/OnColumnsClick read as the set number.
         private Button btnmale { get { return RowsButton; } set { RowsButton = value; } }
         private Button btnfemale { get { return ColumnsButton; } set { ColumnsButton = value; } }
         // .5's print page builder is .11's (obfuscated) one: the same header (acuc/acud, AddHeaderBlock(acth)),
-        // scales (acpl/acpo), row and column counts (RowCount/ColumnCount) and viewer (adgs); its male and
+        // scales (acpl/acpo), row and column counts (RowCount/ColumnCount) and viewer (documentViewer); its male and
         // female set captions are the set buttons above.
         private double printWidth { get { return layoutValue8; } set { layoutValue8 = value; } }
         private string headerTitle { get { return stateText2; } set { stateText2 = value; } }
@@ -375,9 +309,9 @@ namespace Horoscope
         // ("Home", "print", "Help", "RBMasters", "RTPredictionMaster", "RBStatistics", "RBResearch",
         // "RTUtilities", "tempDesign"): Help is the tab F1 selects before loading the help document
         // (.7 HandleF1Key, once HomeTab); RBResearch is shown for package code 14 (.2, once ChartTab),
-        // RBStatistics for code 17 and selected with the package-17 list (.2/.6/.30 adfd); RBMasters holds
+        // RBStatistics for code 17 and selected with the package-17 list (.2/.6/.30 RBStatistics); RBMasters holds
         // the masters; tempDesign the template/design groups (the handler's design branch sets FontComboBox).
-        // print (adez, hidden in grid and compact mode), RTPredictionMaster and RTUtilities (adfr, hidden
+        // print (print, hidden in grid and compact mode), RTPredictionMaster and RTUtilities (RTUtilities, hidden
         // by HideRibbonTabs) were the remaining tabs in order; nothing in the sources tells more.
         private Microsoft.Windows.Controls.Ribbon.RibbonTab homeRibbonTab { get { return Home; } set { Home = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonTab HomeTab { get { return Help; } set { Help = value; } }
@@ -385,7 +319,7 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup MastersGroup { get { return MasterGroup; } set { MasterGroup = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup ChartGroup { get { return ChartRibbonGroup; } set { ChartRibbonGroup = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup DesignGroup { get { return TemplateRibbonGroup; } set { TemplateRibbonGroup = value; } }
-        // The handler's help page is where .9 LoadHelpDocument loads the manuals (adgs in adgr); its
+        // The handler's help page is where .9 LoadHelpDocument loads the manuals (documentViewer in documentGrid); its
         // other-package selector is the template combo that LoadTemplateNames fills with the same list as
         // StyleCombo (.31/.6 pass its index to LoadTemplatesForSelection as the handler passes ChartSelector's).
         private Grid HelpPanel { get { return documentGrid; } set { documentGrid = value; } }
@@ -423,11 +357,11 @@ namespace Horoscope
         private string[] PackageIndex { get { return LanguageNames; } set { LanguageNames = value; } }
         private bool isTemplateModified;
 
-        // MyFixedpageLayout1's names: its page grid (LoadPageCharts fills it as .2 BuildChartGrid fills acre),
+        // MyFixedpageLayout1's names: its page grid (LoadPageCharts fills it as .2 BuildChartGrid fills HostGrid),
         // the ribbon whose height it takes off the page, its size/count/page galleries (FillSizeGallery sets
         // DaySplitButton's label, FillCountGallery MonthSplitButton's, FillPageGallery FontSizeButton's, whose
         // categories the XAML holds), the font-scheme button (FontSplitButton, labelled with FontSchemeName), the
-        // template list and package it queries UserTemplate with (as LoadTemplateNames: acye, packageNumber), the row
+        // template list and package it queries UserTemplate with (as LoadTemplateNames: TemplateComboBox, packageNumber), the row
         // picker (set with ColumnComboBox to the clicked chart's row/column), the package list combo (bound
         // with StyleFilterCombo), the two language combos beside OptionComboBox/LanguageComboBox/layoutComboBox
         // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (acui, as .11/.19).
@@ -463,7 +397,7 @@ namespace Horoscope
         private double screenSizeWidth, screenSizeHeight;
 
         // .12.xaml mirrors .6's package list: TemplatePackage/TemplateName are the package codes and names
-        // (packageCodes, packageNameList), cbo_packagename the package combo (acyc), TemplatePackageType the package chosen (packageNumber)
+        // (packageCodes, packageNameList), cbo_packagename the package combo (PackageComboBox), TemplatePackageType the package chosen (packageNumber)
         // and packagecode the selected one (selectedPackageNumber = packageNumber); its two template combos and the name box are the
         // pairs LoadTemplateNames fills (TemplateComboBox/NameTextBox, StyleCombo/StyleText). Its tab
         // controls after ChartTabControl are the package-14 and package-17 ones (TableTabs, ReportTabs), and
@@ -497,15 +431,15 @@ namespace Horoscope
         /// <summary>Never raised in the sources: the header is taken from the page text whenever it is given.</summary>
         private bool blnSetHeader;
 
-        // Names other screens use on the main window: BirthDetails re-enables the chart panel (acre, as .6
+        // Names other screens use on the main window: BirthDetails re-enables the chart panel (HostGrid, as .6
         // does when the set popup closes) and records the entry and a name change; LeoPrintAccount shows its
-        // document in the main viewer (adgs); horary_master re-enables the chart tabs.
+        // document in the main viewer (documentViewer); horary_master re-enables the chart tabs.
         internal Grid ControlPanel { get { return HostGrid; } set { HostGrid = value; } }
         internal int selNum;
         internal bool NameChange;
         internal DocumentViewer pdfViewer { get { return documentViewer; } set { documentViewer = value; } }
         internal TabControl CombinedChart_TabControl { get { return ChartTabControl; } set { ChartTabControl = value; } }
-        // The chart panel that the set popup disables (.7.xaml acre) is rowsGrid in fixedpagelayout.3.
+        // The chart panel that the set popup disables (.7.xaml HostGrid) is rowsGrid in fixedpagelayout.3.
         private Grid rowsGrid { get { return HostGrid; } set { HostGrid = value; } }
         // fixedpagelayout.3's print-ayanamsa and style galleries take the options tab's two free slots.
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton PrintAyanamsaButton { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }

@@ -12,7 +12,7 @@ namespace Horoscope
     {
         private void RebuildLayout()
         {
-            int selectedRow = adcl.SelectedIndex;
+            int selectedRow = RowComboBox.SelectedIndex;
             string prefix = "";
             string[] parts;
             int nameRow = 0;
@@ -32,13 +32,13 @@ namespace Horoscope
 
             if (selectedRow > 0 && selectedRow < gridRowCount)
             {
-                for (int i = 0; i < acre.Children.Count; i++)
+                for (int i = 0; i < HostGrid.Children.Count; i++)
                 {
-                    if (acre.Children[i].GetType() != typeof(FrmShow))
+                    if (HostGrid.Children[i].GetType() != typeof(FrmShow))
                     {
                         continue;
                     }
-                    FrmShow chart = (FrmShow)acre.Children[i];
+                    FrmShow chart = (FrmShow)HostGrid.Children[i];
                     parts = chart.Name.Split('_');
                     nameRow = Convert.ToInt32(parts[1]);
                     nameCol = Convert.ToInt32(parts[2]);
@@ -92,13 +92,13 @@ namespace Horoscope
                     // otherwise be caught again when the old Chart_3_0 is processed.
                     chart.Name = "NChart" + suffix;
 
-                    for (int j = 0; j < acre.Children.Count; j++)
+                    for (int j = 0; j < HostGrid.Children.Count; j++)
                     {
-                        if (acre.Children[j].GetType() != typeof(GridSplitter))
+                        if (HostGrid.Children[j].GetType() != typeof(GridSplitter))
                         {
                             continue;
                         }
-                        GridSplitter splitter = (GridSplitter)acre.Children[j];
+                        GridSplitter splitter = (GridSplitter)HostGrid.Children[j];
                         if (splitter.Name == rowSplitterName)
                         {
                             Grid.SetRow(splitter, Grid.GetRow(splitter) + 1);
@@ -127,9 +127,9 @@ namespace Horoscope
                 // Each old name row is below the new one, so renaming in place cannot collide.
                 if (selectedRow == 0)
                 {
-                    for (int i = 0; i < acre.Children.Count; i++)
+                    for (int i = 0; i < HostGrid.Children.Count; i++)
                     {
-                        UIElement child = acre.Children[i];
+                        UIElement child = HostGrid.Children[i];
                         gridRow = Grid.GetRow(child);
                         string childName = null;
                         if (child.GetType() == typeof(FrmShow))
@@ -179,14 +179,14 @@ namespace Horoscope
 
             // Strips the temporary "N" prefix: NChart becomes Chart, Nrow becomes row, Ncol
             // becomes col. The name indices are kept.
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                bool isChart = acre.Children[i].GetType() == typeof(FrmShow);
-                if (!isChart && acre.Children[i].GetType() != typeof(GridSplitter))
+                bool isChart = HostGrid.Children[i].GetType() == typeof(FrmShow);
+                if (!isChart && HostGrid.Children[i].GetType() != typeof(GridSplitter))
                 {
                     continue;
                 }
-                FrameworkElement element = (FrameworkElement)acre.Children[i];
+                FrameworkElement element = (FrameworkElement)HostGrid.Children[i];
                 parts = element.Name.Split('_');
                 nameRow = Convert.ToInt32(parts[1]);
                 nameCol = Convert.ToInt32(parts[2]);
@@ -212,7 +212,7 @@ namespace Horoscope
                 rowSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(rowSplitter, row);
                 Grid.SetColumn(rowSplitter, col);
-                acre.Children.Add(rowSplitter);
+                HostGrid.Children.Add(rowSplitter);
 
                 GridSplitter colSplitter = new GridSplitter();
                 colSplitter.Name = "col_" + row + "_" + col;
@@ -224,7 +224,7 @@ namespace Horoscope
                 colSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(colSplitter, row);
                 Grid.SetColumn(colSplitter, col);
-                acre.Children.Add(colSplitter);
+                HostGrid.Children.Add(colSplitter);
 
                 FrmShow chart = new FrmShow();
                 chart.Name = "Chart_" + row + "_" + col;
@@ -234,7 +234,7 @@ namespace Horoscope
                 Grid.SetColumn(chart, col);
                 chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
                 chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-                acre.Children.Add(chart);
+                HostGrid.Children.Add(chart);
             };
 
             for (int i = 0; i < newCells.Rows.Count; i++)
@@ -258,13 +258,13 @@ namespace Horoscope
 
             // The row definition is inserted only after every element has been repositioned, and
             // gridRowCount is kept equal to the row count.
-            acre.RowDefinitions.Insert(selectedRow, new RowDefinition());
+            HostGrid.RowDefinitions.Insert(selectedRow, new RowDefinition());
             gridRowCount++;
             ResizeTrack("row", 10);
         }
 
         /// <summary>
-        /// This runs on mouse-up. The first chart clicked is held in acpp; this call swaps
+        /// This runs on mouse-up. The first chart clicked is held in showWindow; this call swaps
         /// position, spans and name with the chart under the pointer. Clicking the same chart again
         /// clears the selection.
         /// </summary>
@@ -275,40 +275,40 @@ namespace Horoscope
             try
             {
                 chartName = ((FrmShow)sender).Name;
-                // The chart is looked up by its name in acre, so names must stay unique among
-                // acre's children.
-                frm = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
-                if (acpp == null)
+                // The chart is looked up by its name in HostGrid, so names must stay unique among
+                // HostGrid's children.
+                frm = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
+                if (showWindow == null)
                 {
                     return;
                 }
-                else if (frm.Name == acpp.Name)
+                else if (frm.Name == showWindow.Name)
                 {
-                    acpp = null;
+                    showWindow = null;
                     return;
                 }
                 // The clicked chart's placement is captured before it is overwritten, so it can be
-                // given to acpp afterwards.
+                // given to showWindow afterwards.
                 int RSpan = Grid.GetRowSpan(frm);
                 int CSpan = Grid.GetColumnSpan(frm);
                 int Row = Grid.GetRow(frm);
                 int Col = Grid.GetColumn(frm);
 
-                Grid.SetColumn(frm, Grid.GetColumn(acpp));
-                Grid.SetRow(frm, Grid.GetRow(acpp));
-                Grid.SetRowSpan(frm, Grid.GetRowSpan(acpp));
-                Grid.SetColumnSpan(frm, Grid.GetColumnSpan(acpp));
+                Grid.SetColumn(frm, Grid.GetColumn(showWindow));
+                Grid.SetRow(frm, Grid.GetRow(showWindow));
+                Grid.SetRowSpan(frm, Grid.GetRowSpan(showWindow));
+                Grid.SetColumnSpan(frm, Grid.GetColumnSpan(showWindow));
                 // Names travel with the grid slot rather than with the chart, which keeps the
                 // name-based row and column indices consistent with the position.
-                frm.Name = acpp.Name;
+                frm.Name = showWindow.Name;
 
-                Grid.SetColumn(acpp, Col);
-                Grid.SetRow(acpp, Row);
-                Grid.SetRowSpan(acpp, RSpan);
-                Grid.SetColumnSpan(acpp, CSpan);
-                acpp.Name = chartName;
+                Grid.SetColumn(showWindow, Col);
+                Grid.SetRow(showWindow, Row);
+                Grid.SetRowSpan(showWindow, RSpan);
+                Grid.SetColumnSpan(showWindow, CSpan);
+                showWindow.Name = chartName;
                 // Clearing the selection means the next click starts a new swap.
-                acpp = null;
+                showWindow = null;
             }
             catch (Exception ex)
             {

@@ -39,7 +39,7 @@ namespace Horoscope
         /// </summary>
         private void BuildGridSplitters()
         {
-            int selectedRow = adcl.SelectedIndex;
+            int selectedRow = RowComboBox.SelectedIndex;
             int selectedCol = ColumnComboBox.SelectedIndex;
             int gridRow = 0;
             int gridCol = 0;
@@ -47,47 +47,47 @@ namespace Horoscope
             int columnspan = 0;
             int toolRow = 0;
             int toolCol = 0;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
                 // The selection is matched against the chart's grid position, not its name. Names
                 // keep the "Chart_row_col" form, but the two can differ once spans have been
                 // changed.
-                if (acre.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]) == selectedRow) && (System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]) == selectedCol) && (System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]) > 1))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]) == selectedRow) && (System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]) == selectedCol) && (System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]) > 1))
                 {
                     string itemName, colName, rowName;
-                    itemName = ((FrmShow)acre.Children[i]).Name;
+                    itemName = ((FrmShow)HostGrid.Children[i]).Name;
                     // Names follow "Prefix_row_col", so index 1 is the row and index 2 is the
                     // column. Any other form makes Convert.ToInt32 throw.
                     string[] spltDat = itemName.Split(new char[] { '_' });
                     toolRow = Convert.ToInt32(spltDat[1]);
                     toolCol = Convert.ToInt32(spltDat[2]);
-                    gridRow = System.Windows.Controls.Grid.GetRow(acre.Children[i]);
-                    gridCol = System.Windows.Controls.Grid.GetColumn(acre.Children[i]);
-                    columnspan = System.Windows.Controls.Grid.GetColumnSpan(acre.Children[i]);
-                    rowspan = System.Windows.Controls.Grid.GetRowSpan(acre.Children[i]);
+                    gridRow = System.Windows.Controls.Grid.GetRow(HostGrid.Children[i]);
+                    gridCol = System.Windows.Controls.Grid.GetColumn(HostGrid.Children[i]);
+                    columnspan = System.Windows.Controls.Grid.GetColumnSpan(HostGrid.Children[i]);
+                    rowspan = System.Windows.Controls.Grid.GetRowSpan(HostGrid.Children[i]);
                     // The span shrinks by one before any renaming. The freed rightmost column is
                     // then filled by the new cells built after the loop.
-                    System.Windows.Controls.Grid.SetColumnSpan(((FrmShow)acre.Children[i]), (columnspan - 1));
-                    ((FrmShow)acre.Children[i]).Name = "Chart_" + toolRow + "_" + (toolCol - 1);
+                    System.Windows.Controls.Grid.SetColumnSpan(((FrmShow)HostGrid.Children[i]), (columnspan - 1));
+                    ((FrmShow)HostGrid.Children[i]).Name = "Chart_" + toolRow + "_" + (toolCol - 1);
                     colName = ("col_" + toolRow + "_" + toolCol);
                     rowName = ("row_" + toolRow + "_" + toolCol);
                     // The splitters named after the chart's old key are moved to keep them paired
                     // with the renamed chart. The column splitter shifts one column left, and the
                     // row splitter's span is cut to match.
-                    for (int j = 0; j < acre.Children.Count; j++)
+                    for (int j = 0; j < HostGrid.Children.Count; j++)
                     {
-                        if (acre.Children[j].GetType() == typeof(GridSplitter))
+                        if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
                         {
-                            if (((GridSplitter)acre.Children[j]).Name == colName)
+                            if (((GridSplitter)HostGrid.Children[j]).Name == colName)
                             {
-                                int col = System.Windows.Controls.Grid.GetColumn((GridSplitter)acre.Children[j]);
-                                System.Windows.Controls.Grid.SetColumn(((GridSplitter)acre.Children[j]), (col - 1));
-                                ((GridSplitter)acre.Children[j]).Name = "col_" + toolRow + "_" + (toolCol - 1);
+                                int col = System.Windows.Controls.Grid.GetColumn((GridSplitter)HostGrid.Children[j]);
+                                System.Windows.Controls.Grid.SetColumn(((GridSplitter)HostGrid.Children[j]), (col - 1));
+                                ((GridSplitter)HostGrid.Children[j]).Name = "col_" + toolRow + "_" + (toolCol - 1);
                             }
-                            if (((GridSplitter)acre.Children[j]).Name == rowName)
+                            if (((GridSplitter)HostGrid.Children[j]).Name == rowName)
                             {
-                                System.Windows.Controls.Grid.SetColumnSpan(((GridSplitter)acre.Children[j]), (columnspan - 1));
-                                ((GridSplitter)acre.Children[j]).Name = "row_" + toolRow + "_" + (toolCol - 1);
+                                System.Windows.Controls.Grid.SetColumnSpan(((GridSplitter)HostGrid.Children[j]), (columnspan - 1));
+                                ((GridSplitter)HostGrid.Children[j]).Name = "row_" + toolRow + "_" + (toolCol - 1);
                             }
                         }
                     }
@@ -116,7 +116,7 @@ namespace Horoscope
                 gSplitColGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 System.Windows.Controls.Grid.SetRow(gSplitColGridSplitter_7, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(gSplitColGridSplitter_7, num);
-                acre.Children.Add(gSplitColGridSplitter_7);
+                HostGrid.Children.Add(gSplitColGridSplitter_7);
                 gSplitRowGridSplitter_7 = new GridSplitter();
                 gSplitRowGridSplitter_7.Name = ((("col_" + (gridRow + k)) + "_") + num);
                 gSplitRowGridSplitter_7.MouseDoubleClick += MergeSpanClick;
@@ -127,7 +127,7 @@ namespace Horoscope
                 gSplitRowGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 System.Windows.Controls.Grid.SetRow(gSplitRowGridSplitter_7, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(gSplitRowGridSplitter_7, num);
-                acre.Children.Add(gSplitRowGridSplitter_7);
+                HostGrid.Children.Add(gSplitRowGridSplitter_7);
                 FrmShow sumTools = new FrmShow();
                 sumTools.Name = ("Chart_" + (gridRow + k) + "_" + num);
                 sumTools.SetLanguageCode = DisplayLanguageCode;
@@ -138,13 +138,13 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(sumTools, num);
                 sumTools.MouseLeftButtonDown += OnChartMouseDown;
                 sumTools.PreviewMouseLeftButtonUp += SwapChartWithSelected;
-                acre.Children.Add(sumTools);
+                HostGrid.Children.Add(sumTools);
             }
         }
 
         private void RefreshPageSelection(object sender, MouseButtonEventArgs e)
         {
-            acye.SelectedItem = NameTextBox.Text;
+            TemplateComboBox.SelectedItem = NameTextBox.Text;
             GlobalState.ChalitDesignTable.Rows.Clear();
 
             GlobalState.ChartDesignTable.Rows.Clear();
@@ -159,7 +159,7 @@ namespace Horoscope
 
         public void RefreshColumnSelection()
         {
-            acye.SelectedItem = NameTextBox.Text;
+            TemplateComboBox.SelectedItem = NameTextBox.Text;
             if (ChartStateTable.Count == 0)
             {
 
@@ -175,7 +175,7 @@ namespace Horoscope
         /// </summary>
         private void ConfirmMergeRow(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + adcl.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + RowComboBox.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
             if (b == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
@@ -198,7 +198,7 @@ namespace Horoscope
 
         private void ConfirmMergeColumn(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + adcl.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + RowComboBox.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
             if (b == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
@@ -229,16 +229,16 @@ namespace Horoscope
             int nextCol = 0;
             int toolRow = 0;
             int toolCol = 0;
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
                 // Unlike BuildGridSplitters, this accepts a chart whose span is 1.
-                if (acre.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]) == adcl.SelectedIndex) && (System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]) == ColumnComboBox.SelectedIndex))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]) == RowComboBox.SelectedIndex) && (System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]) == ColumnComboBox.SelectedIndex))
                 {
-                    int rowspan = System.Windows.Controls.Grid.GetRowSpan((FrmShow)acre.Children[i]);
-                    int columnspan = System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]);
-                    int gridRow = System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]);
-                    int gridCol = System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]);
-                    string chartName = ((FrmShow)acre.Children[i]).Name;
+                    int rowspan = System.Windows.Controls.Grid.GetRowSpan((FrmShow)HostGrid.Children[i]);
+                    int columnspan = System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]);
+                    int gridRow = System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]);
+                    int gridCol = System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]);
+                    string chartName = ((FrmShow)HostGrid.Children[i]).Name;
                     string[] spltDat = chartName.Split(new char[] { '_' });
                     toolRow = Convert.ToInt32(spltDat[1]);
                     toolCol = Convert.ToInt32(spltDat[2]);
@@ -254,10 +254,10 @@ namespace Horoscope
                     {
                         nextRow = toolRow + 1;
                         rowName = "row_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
                         if (splitter != null)
                         {
-                            acre.Children.Remove(splitter);
+                            HostGrid.Children.Remove(splitter);
                         }
                         for (int k = 0; k < columnspan; k++)
                         {
@@ -266,15 +266,15 @@ namespace Horoscope
                             // names and grid positions agreeing.
                             colName = "col_" + nextRow + "_" + (gridCol + k);
                             chartName = "Chart_" + nextRow + "_" + (gridCol + k);
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
-                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
+                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
                             if (splitter != null)
                             {
-                                acre.Children.Remove(splitter);
+                                HostGrid.Children.Remove(splitter);
                             }
                             if (chart != null)
                             {
-                                acre.Children.Remove(chart);
+                                HostGrid.Children.Remove(chart);
                             }
                             // Only the first cell's splitter (k == 0) is kept, as the outer edge
                             // of the merged cell. It is remembered in edgeName and later stretched
@@ -282,10 +282,10 @@ namespace Horoscope
                             if (k > 0)
                             {
                                 rowName = "row_" + nextRow + "_" + (gridCol + k);
-                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
+                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
                                 if (splitter != null)
                                 {
-                                    acre.Children.Remove(splitter);
+                                    HostGrid.Children.Remove(splitter);
                                 }
                             }
                             else
@@ -302,10 +302,10 @@ namespace Horoscope
                     {
                         nextCol = toolCol + 1;
                         colName = "col_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
                         if (splitter != null)
                         {
-                            acre.Children.Remove(splitter);
+                            HostGrid.Children.Remove(splitter);
                         }
                         // The mirror case for "col": it walks down every row of the span in the
                         // next column.
@@ -313,23 +313,23 @@ namespace Horoscope
                         {
                             rowName = "row_" + (gridRow + k) + "_" + nextCol;
                             chartName = "Chart_" + (gridRow + k) + "_" + nextCol;
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
-                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
+                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
                             if (splitter != null)
                             {
-                                acre.Children.Remove(splitter);
+                                HostGrid.Children.Remove(splitter);
                             }
                             if (chart != null)
                             {
-                                acre.Children.Remove(chart);
+                                HostGrid.Children.Remove(chart);
                             }
                             if (k > 0)
                             {
                                 colName = "col_" + (gridRow + k) + "_" + nextCol;
-                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
+                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
                                 if (splitter != null)
                                 {
-                                    acre.Children.Remove(splitter);
+                                    HostGrid.Children.Remove(splitter);
                                 }
                             }
                             else
@@ -345,8 +345,8 @@ namespace Horoscope
                     {
                         colName = "col_" + toolRow + "_" + toolCol;
                         chartName = "Chart_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
-                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
+                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
                         if (splitter != null)
                         {
                             splitter.Name = "col_" + mergedKey;
@@ -363,7 +363,7 @@ namespace Horoscope
                         // span was 0.
                         if (edgeName != "")
                         {
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, edgeName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, edgeName);
                             if (splitter != null)
                             {
                                 splitter.Name = "row_" + mergedKey;
@@ -375,8 +375,8 @@ namespace Horoscope
                     {
                         rowName = "row_" + toolRow + "_" + toolCol;
                         chartName = "Chart_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
-                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
+                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
                         if (splitter != null)
                         {
                             System.Windows.Controls.Grid.SetColumnSpan(splitter, System.Windows.Controls.Grid.GetColumnSpan(splitter) + 1);
@@ -389,7 +389,7 @@ namespace Horoscope
                         }
                         if (edgeName != "")
                         {
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, edgeName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, edgeName);
                             if (splitter != null)
                             {
                                 splitter.Name = "col_" + mergedKey;
@@ -406,7 +406,7 @@ namespace Horoscope
         {
             // Default button is Cancel, as in the merge prompts. Package types 14 and 17 send each
             // command to their own routine.
-            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Insert Row-" + adcl.SelectedItem.ToString(), "Insert", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Insert Row-" + RowComboBox.SelectedItem.ToString(), "Insert", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 
             if (response == System.Windows.Forms.DialogResult.Cancel)
             {
@@ -471,7 +471,7 @@ namespace Horoscope
         private void ConfirmRemoveRow(object sender, System.Windows.RoutedEventArgs e)
         {
 
-            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Remove  of Row-" + adcl.SelectedItem.ToString(), "Remove", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Remove  of Row-" + RowComboBox.SelectedItem.ToString(), "Remove", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 
             if (response == System.Windows.Forms.DialogResult.Cancel)
             {
@@ -529,7 +529,7 @@ namespace Horoscope
 
         /// <summary>
         /// Adds a blank page tab just before the "+" tab and makes its grid the current grid
-        /// (acre). Each call takes the next number from the acum counter for the tab and grid
+        /// (HostGrid). Each call takes the next number from the acum counter for the tab and grid
         /// names.
         /// </summary>
         private void AddTab()
@@ -564,11 +564,11 @@ namespace Horoscope
             // tab.
             ChartTabControl.Items.Insert(ChartTabControl.Items.IndexOf(MyTab), acun);
 
-            acre = null;
+            HostGrid = null;
 
             // Looking the grid up again by name returns the same instance as grd. It is set as the
             // working grid before the tab is selected.
-            acre = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
+            HostGrid = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
 
             acun.IsSelected = true;
 
@@ -786,9 +786,9 @@ namespace Horoscope
                     if (i == 0)
                     {
 
-                        acre = null;
+                        HostGrid = null;
 
-                        acre = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
+                        HostGrid = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
 
                         this.packageNumber = System.Convert.ToByte(acun.Tag);
 
@@ -811,7 +811,7 @@ namespace Horoscope
 
                 // Headers are expected as "x/name". The part after the first '/' is shown, so a
                 // header without '/' throws IndexOutOfRange here.
-                acye.SelectedItem = acun.Header.ToString().Split(new char[] { '/' })[1];
+                TemplateComboBox.SelectedItem = acun.Header.ToString().Split(new char[] { '/' })[1];
 
                 NameTextBox.Text = acun.Header.ToString().Split(new char[] { '/' })[1];
 
@@ -828,7 +828,7 @@ namespace Horoscope
 
                 AddTab();
 
-                acyc.SelectedIndex = 0;
+                PackageComboBox.SelectedIndex = 0;
 
                 StyleFilterCombo.SelectedIndex = 0;
 

@@ -2451,7 +2451,7 @@ namespace Horoscope {
             }
             Fixedpagelayout vsLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this); 
             vsLayout.ShowPrintingOptions(0); Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            vsLayout.acrr.PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
+            vsLayout.PrintingOptions.PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
             Mouse.OverrideCursor = null;
         }
         /// <summary>
@@ -2462,7 +2462,7 @@ namespace Horoscope {
             // that was disabled while the popup was open.
             if (ArrayHelpers.FindAncestor<System.Windows.Controls.Primitives.Popup>(this) != null) {
                 ArrayHelpers.FindAncestor<System.Windows.Controls.Primitives.Popup>(this).IsOpen = false;
-                ArrayHelpers.FindAncestor<Fixedpagelayout>(this).acre.IsEnabled = true;
+                ArrayHelpers.FindAncestor<Fixedpagelayout>(this).HostGrid.IsEnabled = true;
             }
         }
         /// <summary>

@@ -803,7 +803,7 @@ namespace Horoscope {
         /// </summary>
         private void Business_help_pageSetup() {
             try {
-                LeoPrintingOpt printingopt = ((Fixedpagelayout)((Grid)((Grid)this.Parent).Parent).Parent).acrr;
+                LeoPrintingOpt printingopt = ((Fixedpagelayout)((Grid)((Grid)this.Parent).Parent).Parent).PrintingOptions;
                 if (printingopt != null) {
                     printingopt.LoadPageTypes();
                 }

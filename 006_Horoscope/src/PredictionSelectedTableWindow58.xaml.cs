@@ -36,9 +36,9 @@ namespace Horoscope
                     DataRow[] drr;
                     DataRow[] drrr;
 
-                    for (int i = 0; i < adia.Blocks.Count; i++)
+                    for (int i = 0; i < notesDocument.Blocks.Count; i++)
                     {
-                        if (new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text.StartsWith("#*"))
+                        if (new TextRange(notesDocument.Blocks.ElementAt(i).ContentStart, notesDocument.Blocks.ElementAt(i).ContentEnd).Text.StartsWith("#*"))
                         {
                             if (s.Length > 0)
                             {
@@ -72,11 +72,11 @@ namespace Horoscope
 
                             // Characters after the "#*" marker, trimmed, are taken as the column
                             // name for the following lines.
-                            s = new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text.Substring(2).Trim();
+                            s = new TextRange(notesDocument.Blocks.ElementAt(i).ContentStart, notesDocument.Blocks.ElementAt(i).ContentEnd).Text.Substring(2).Trim();
                             gg = "";
                         }
                         else
-                            gg += new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text + "\r\n";
+                            gg += new TextRange(notesDocument.Blocks.ElementAt(i).ContentStart, notesDocument.Blocks.ElementAt(i).ContentEnd).Text + "\r\n";
                     }
 
                     // The last block has no following marker, so it is written here after the
@@ -254,7 +254,7 @@ namespace Horoscope
                 StreamReader sr = new StreamReader(openFileDialog1.FileName, Encoding.Unicode);
                 acuy = "";
 
-                adia.Blocks.Clear();
+                notesDocument.Blocks.Clear();
                 DataRow dr = null;
                 Run r = new Run();
                 string fldname = "";
@@ -265,10 +265,10 @@ namespace Horoscope
                 r = new Run();
                 r.FontFamily = new FontFamily("LeoPalmEng01");
                 r.Text = acuy;
-                adia.FontSize = acuz;
-                adia.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                adia.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                adia.Blocks.Add(new Paragraph(r));
+                notesDocument.FontSize = acuz;
+                notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
+                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                notesDocument.Blocks.Add(new Paragraph(r));
 
                 acuy = sr.ReadLine();
                 bool textLineFound = false;
@@ -364,24 +364,24 @@ namespace Horoscope
                         {
                             boo1 = true;
                             r = new Run();
-                            r.FontFamily = new FontFamily(adgy.SelectedItem.ToString());
+                            r.FontFamily = new FontFamily(previewFontCombo.SelectedItem.ToString());
                             while (dr[fldname].ToString().EndsWith("\r\n"))
                                 dr[fldname] = dr[fldname].ToString().Substring(0, dr[fldname].ToString().Length - 2);
                             r.Text = dr[fldname].ToString();
                             SourceTable.Rows.Add(dr);
-                            adia.FontSize = acuz;
-                            adia.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                            adia.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                            adia.Blocks.Add(new Paragraph(r));
+                            notesDocument.FontSize = acuz;
+                            notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
+                            notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                            notesDocument.Blocks.Add(new Paragraph(r));
                         }
 
                         r = new Run();
                         r.FontFamily = new FontFamily("LeoPalmEng01");
                         r.Text = acuy;
-                        adia.FontSize = acuz;
-                        adia.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                        adia.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                        adia.Blocks.Add(new Paragraph(r));
+                        notesDocument.FontSize = acuz;
+                        notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
+                        notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                        notesDocument.Blocks.Add(new Paragraph(r));
 
                         acuy = acuy.Substring(2).Trim();
 
@@ -437,14 +437,14 @@ namespace Horoscope
                 acuy = dr[fldname].ToString();
                 SourceTable.Rows.Add(dr);
                 r = new Run();
-                r.FontFamily = new FontFamily(adgy.SelectedItem.ToString());
+                r.FontFamily = new FontFamily(previewFontCombo.SelectedItem.ToString());
                 r.Text = acuy;
-                adhd.Visibility = Visibility.Collapsed;
+                tableTextBlock.Visibility = Visibility.Collapsed;
                 ResultBox.Visibility = Visibility.Visible;
-                adia.FontSize = acuz;
-                adia.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                adia.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                adia.Blocks.Add(new Paragraph(r));
+                notesDocument.FontSize = acuz;
+                notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
+                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                notesDocument.Blocks.Add(new Paragraph(r));
                 // The preview is read-only, and changes go in only through the upload step.
                 ResultBox.Focusable = false;
                 ResultBox.IsReadOnly = true;

@@ -78,7 +78,7 @@ namespace Horoscope
         private void AddResearchRow(DataRow row)
         {
             // Only the first column of each row is used; a DBNull cell adds an empty string.
-            acur.PageComboBox.Items.Add(row[0].ToString());
+            researchControl.PageComboBox.Items.Add(row[0].ToString());
         }
 
         private sealed class PageValueReader

@@ -19,9 +19,9 @@ namespace Horoscope
     public sealed partial class Fixedpagelayout : Window
     {
         /// <summary>
-        /// Builds the panel grid from the template chosen in acye and then draws it. Any exception
+        /// Builds the panel grid from the template chosen in TemplateComboBox and then draws it. Any exception
         /// shows its message and stops the load. Panels and splitters added before the failure stay
-        /// in acre.
+        /// in HostGrid.
         /// </summary>
         private void LoadLayout()
         {
@@ -30,14 +30,14 @@ namespace Horoscope
                 string strSQL;
                 // Single quotes in the template name are doubled so the name stays inside the
                 // string literal. The name is matched exactly.
-                strSQL = "select * from UserTemplate where templatename = '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + packageNumber;
+                strSQL = "select * from UserTemplate where templatename = '" + TemplateComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + packageNumber;
                 detailTable = new DataTable();
                 detailTable = DallaRa.DBModule.GetDataTable(strSQL, "LeoMaster", true);
 
                 int RowNo, ColumnNo, RowSpanNo, ColumnSpanNo;
-                // The usable height excludes GlobalState.MaxLineLength and the height of adfs, so
+                // The usable height excludes GlobalState.MaxLineLength and the height of PageHostGrid, so
                 // scaling fits panels into the space left below them.
-                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
+                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
                 PageWidth = this.ActualWidth;
 
                 // The saved screen size is read from the first row only. Every row of one template
@@ -86,8 +86,8 @@ namespace Horoscope
                     strTempDisplayOption = strTemp[3].ToString();
 
                     ctrlMainChart = new FrmShow();
-                    ctrlMainChart.Native1Button.ContextMenu = acrg;
-                    ctrlMainChart.CloseButton.ContextMenu = acrg;
+                    ctrlMainChart.Native1Button.ContextMenu = gridContextMenu;
+                    ctrlMainChart.CloseButton.ContextMenu = gridContextMenu;
 
                     ctrlMainChart.ListViewbox.MinHeight = HeightTemp;
                     ctrlMainChart.HeaderGrid.RowDefinitions[0].MinHeight = HeightTemp;
@@ -154,7 +154,7 @@ namespace Horoscope
                     Grid.SetRow(gridColSplitter, RowNo);
                     Grid.SetColumn(gridColSplitter, Convert.ToInt32((ColumnNo + ColumnSpanNo) - 1));
                     Grid.SetRowSpan(gridColSplitter, RowSpanNo);
-                    acre.Children.Add(gridColSplitter);
+                    HostGrid.Children.Add(gridColSplitter);
 
                     // The row splitter sits in the last row of the span and is bottom-aligned,
                     // spanning all of the panel's columns. Its thickness is the same template
@@ -168,7 +168,7 @@ namespace Horoscope
                     Grid.SetRow(gridrowSplitter, Convert.ToInt32(RowNo + RowSpanNo - 1));
                     Grid.SetColumn(gridrowSplitter, ColumnNo);
                     Grid.SetColumnSpan(gridrowSplitter, ColumnSpanNo);
-                    acre.Children.Add(gridrowSplitter);
+                    HostGrid.Children.Add(gridrowSplitter);
 
 
                     // Only row definitions with an index below gridRowCount - 1 get a scaled height from
@@ -176,13 +176,13 @@ namespace Horoscope
                     // When several panels start in the same row, the last one processed wins.
                     if (Convert.ToInt32(detailTable.Rows[k]["row"]) < gridRowCount - 1)
                     {
-                        acre.RowDefinitions[Convert.ToInt32(detailTable.Rows[k]["row"])].Height = new GridLength(Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale);
+                        HostGrid.RowDefinitions[Convert.ToInt32(detailTable.Rows[k]["row"])].Height = new GridLength(Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale);
 
                     }
                     // The same rule applies to columns, using gridColumnCount - 1 and the scaled columnwidth.
                     if (Convert.ToInt32(detailTable.Rows[k]["column"]) < gridColumnCount - 1)
                     {
-                        acre.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo);
+                        HostGrid.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo);
                     }
 
                     ctrlMainChart.optOnOff = acui;
@@ -248,58 +248,58 @@ namespace Horoscope
                         int aprotmp = Convert.ToByte(detailTable.Rows[k]["optsubsub"]);
                         // setno may hold one or two comma-separated values, and only the first
                         // sets the active set here. A number above the count of
-                        // GlobalState.SetCharts falls back to the number currently shown in adft.
+                        // GlobalState.SetCharts falls back to the number currently shown in RowsButton.
                         ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(detailTable.Rows[k]["setno"].ToString().Split(',')[0]);
                         if (Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo) > GlobalState.SetCharts.Count)
                         {
-                            ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                            ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
                         }
-                        // Package 2 uses two set numbers, shown in adft and adfu.
+                        // Package 2 uses two set numbers, shown in RowsButton and ColumnsButton.
                         if (Convert.ToInt32(detailTable.Rows[k]["packageno"]) == 2)
                         {
 
                             ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo);
-                            adft.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[0].ToString();
+                            RowsButton.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[0].ToString();
                             // An out-of-range set number is replaced by parity: even numbers
                             // become 2 and odd numbers become 1. For example, 5 with only 3 sets
                             // becomes 1.
-                            if (Convert.ToInt32(adft.Content) > GlobalState.SetCharts.Count)
+                            if (Convert.ToInt32(RowsButton.Content) > GlobalState.SetCharts.Count)
                             {
-                                if (Convert.ToInt32(adft.Content) % 2 == 0)
+                                if (Convert.ToInt32(RowsButton.Content) % 2 == 0)
                                 {
-                                    adft.Content = 2;
+                                    RowsButton.Content = 2;
                                 }
-                                else if (Convert.ToInt32(adft.Content) % 2 != 0)
+                                else if (Convert.ToInt32(RowsButton.Content) % 2 != 0)
                                 {
-                                    adft.Content = 1;
+                                    RowsButton.Content = 1;
                                 }
                             }
-                            // With a single setno value, adfu is not changed and keeps its
+                            // With a single setno value, ColumnsButton is not changed and keeps its
                             // previous content.
                             if (detailTable.Rows[k]["setno"].ToString().Split(',').Length > 1)
                             {
-                                adfu.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[1].ToString();
-                                if (Convert.ToInt32(adfu.Content) > GlobalState.SetCharts.Count)
+                                ColumnsButton.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[1].ToString();
+                                if (Convert.ToInt32(ColumnsButton.Content) > GlobalState.SetCharts.Count)
                                 {
-                                    if (Convert.ToInt32(adfu.Content) % 2 == 0)
+                                    if (Convert.ToInt32(ColumnsButton.Content) % 2 == 0)
                                     {
-                                        adfu.Content = 2;
+                                        ColumnsButton.Content = 2;
                                     }
-                                    else if (Convert.ToInt32(adfu.Content) % 2 != 0)
+                                    else if (Convert.ToInt32(ColumnsButton.Content) % 2 != 0)
                                     {
-                                        adfu.Content = 1;
+                                        ColumnsButton.Content = 1;
                                     }
                                 }
 
                             }
 
 
-                            ctrlMainChart.SetMaleSetNo = Convert.ToByte(adft.Content);
-                            ctrlMainChart.SetFemaleSetNo = Convert.ToByte(adfu.Content);
+                            ctrlMainChart.SetMaleSetNo = Convert.ToByte(RowsButton.Content);
+                            ctrlMainChart.SetFemaleSetNo = Convert.ToByte(ColumnsButton.Content);
                             // An active set of 1 is replaced by the first set number of the pair.
                             if (Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo) == 1)
                             {
-                                ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                                ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
                             }
 
                         }
@@ -574,11 +574,11 @@ namespace Horoscope
                             }
                         }
 
-                          // The KP number from acyp is applied only when it is positive. Otherwise
+                          // The KP number from YearGallerySplitButton is applied only when it is positive. Otherwise
                           // the panel keeps its own value.
-                          if (Convert.ToInt32(acyp.Label) > 0)
+                          if (Convert.ToInt32(YearGallerySplitButton.Label) > 0)
                           {
-                              ctrlMainChart.SetKPNo = Convert.ToByte(acyp.Label);
+                              ctrlMainChart.SetKPNo = Convert.ToByte(YearGallerySplitButton.Label);
                           }
 
                       
@@ -601,7 +601,7 @@ namespace Horoscope
                     // Clicking selects a panel. Releasing the mouse over another panel swaps the
                     // two.
                     ctrlMainChart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-                    acre.Children.Add(ctrlMainChart);
+                    HostGrid.Children.Add(ctrlMainChart);
                 }
                 // isUpdating is true while the ribbon labels are set. Handlers that check it can
                 // then tell a programmatic change from a user one.
@@ -631,23 +631,23 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Draws every chart panel in acre. OuterCall is true for the whole pass and reset at the
+        /// Draws every chart panel in HostGrid. OuterCall is true for the whole pass and reset at the
         /// end.
         /// </summary>
         private void ShowCharts()
         {
             FrmShow.OuterCall = true;
 
-            for (int g = 0; g < acre.Children.Count; g++)
+            for (int g = 0; g < HostGrid.Children.Count; g++)
             {
                 // The exact type check skips splitters and any other children that are not
                 // FrmShow.
-                if (((acre.Children[g].GetType()) == typeof(FrmShow)))
+                if (((HostGrid.Children[g].GetType()) == typeof(FrmShow)))
                 {
                     // Panels without a package, where packageno was 0 or less, are left undrawn.
-                    if (((FrmShow)acre.Children[g]).gPackageType > 0)
+                    if (((FrmShow)HostGrid.Children[g]).gPackageType > 0)
                     {
-                        ((FrmShow)acre.Children[g]).CallShow();
+                        ((FrmShow)HostGrid.Children[g]).CallShow();
                     }
                 }
                

@@ -34,139 +34,139 @@ namespace Horoscope
 			// Every one of the 48 controls is hidden first, so a smaller mode never leaves panels
 			// from an earlier, larger mode on screen. The mode blocks below only ever set Visible,
 			// so they rely on this reset.
-			acur.awek.Visibility = Visibility.Hidden;
+			researchControl.awek.Visibility = Visibility.Hidden;
 
-			acur.awel.Visibility = Visibility.Hidden;
+			researchControl.awel.Visibility = Visibility.Hidden;
 
-			acur.awem.Visibility = Visibility.Hidden;
+			researchControl.awem.Visibility = Visibility.Hidden;
 
-			acur.awen.Visibility = Visibility.Hidden;
+			researchControl.awen.Visibility = Visibility.Hidden;
 
-			acur.aweo.Visibility = Visibility.Hidden;
+			researchControl.aweo.Visibility = Visibility.Hidden;
 
-			acur.awep.Visibility = Visibility.Hidden;
-
-
-			acur.aweq.Visibility = Visibility.Hidden;
-
-			acur.awer.Visibility = Visibility.Hidden;
-
-			acur.awes.Visibility = Visibility.Hidden;
-
-			acur.awet.Visibility = Visibility.Hidden;
-
-			acur.aweu.Visibility = Visibility.Hidden;
-
-			acur.awev.Visibility = Visibility.Hidden;
+			researchControl.awep.Visibility = Visibility.Hidden;
 
 
-			acur.awew.Visibility = Visibility.Hidden;
+			researchControl.aweq.Visibility = Visibility.Hidden;
 
-			acur.awex.Visibility = Visibility.Hidden;
+			researchControl.awer.Visibility = Visibility.Hidden;
 
-			acur.awey.Visibility = Visibility.Hidden;
+			researchControl.awes.Visibility = Visibility.Hidden;
 
-			acur.awez.Visibility = Visibility.Hidden;
+			researchControl.awet.Visibility = Visibility.Hidden;
 
-			acur.awfa.Visibility = Visibility.Hidden;
+			researchControl.aweu.Visibility = Visibility.Hidden;
 
-			acur.awfb.Visibility = Visibility.Hidden;
-
-
-			acur.awfc.Visibility = Visibility.Hidden;
-
-			acur.awfd.Visibility = Visibility.Hidden;
-
-			acur.awfe.Visibility = Visibility.Hidden;
-
-			acur.awff.Visibility = Visibility.Hidden;
-
-			acur.awfg.Visibility = Visibility.Hidden;
-
-			acur.awfh.Visibility = Visibility.Hidden;
+			researchControl.awev.Visibility = Visibility.Hidden;
 
 
-			acur.awfi.Visibility = Visibility.Hidden;
+			researchControl.awew.Visibility = Visibility.Hidden;
 
-			acur.awfj.Visibility = Visibility.Hidden;
+			researchControl.awex.Visibility = Visibility.Hidden;
 
-			acur.awfk.Visibility = Visibility.Hidden;
+			researchControl.awey.Visibility = Visibility.Hidden;
 
-			acur.awfl.Visibility = Visibility.Hidden;
+			researchControl.awez.Visibility = Visibility.Hidden;
 
-			acur.awfm.Visibility = Visibility.Hidden;
+			researchControl.awfa.Visibility = Visibility.Hidden;
 
-			acur.awfn.Visibility = Visibility.Hidden;
-
-
-			acur.awfo.Visibility = Visibility.Hidden;
-
-			acur.awfp.Visibility = Visibility.Hidden;
-
-			acur.awfq.Visibility = Visibility.Hidden;
-
-			acur.awfr.Visibility = Visibility.Hidden;
-
-			acur.awfs.Visibility = Visibility.Hidden;
-
-			acur.awft.Visibility = Visibility.Hidden;
+			researchControl.awfb.Visibility = Visibility.Hidden;
 
 
-			acur.awfu.Visibility = Visibility.Hidden;
+			researchControl.awfc.Visibility = Visibility.Hidden;
 
-			acur.awfv.Visibility = Visibility.Hidden;
+			researchControl.awfd.Visibility = Visibility.Hidden;
 
-			acur.awfw.Visibility = Visibility.Hidden;
+			researchControl.awfe.Visibility = Visibility.Hidden;
 
-			acur.awfx.Visibility = Visibility.Hidden;
+			researchControl.awff.Visibility = Visibility.Hidden;
 
-			acur.awfy.Visibility = Visibility.Hidden;
+			researchControl.awfg.Visibility = Visibility.Hidden;
 
-			acur.awfz.Visibility = Visibility.Hidden;
+			researchControl.awfh.Visibility = Visibility.Hidden;
 
 
-			acur.awga.Visibility = Visibility.Hidden;
+			researchControl.awfi.Visibility = Visibility.Hidden;
 
-			acur.awgb.Visibility = Visibility.Hidden;
+			researchControl.awfj.Visibility = Visibility.Hidden;
 
-			acur.awgc.Visibility = Visibility.Hidden;
+			researchControl.awfk.Visibility = Visibility.Hidden;
 
-			acur.awgd.Visibility = Visibility.Hidden;
+			researchControl.awfl.Visibility = Visibility.Hidden;
 
-			acur.awge.Visibility = Visibility.Hidden;
+			researchControl.awfm.Visibility = Visibility.Hidden;
 
-			acur.awgf.Visibility = Visibility.Hidden;
+			researchControl.awfn.Visibility = Visibility.Hidden;
+
+
+			researchControl.awfo.Visibility = Visibility.Hidden;
+
+			researchControl.awfp.Visibility = Visibility.Hidden;
+
+			researchControl.awfq.Visibility = Visibility.Hidden;
+
+			researchControl.awfr.Visibility = Visibility.Hidden;
+
+			researchControl.awfs.Visibility = Visibility.Hidden;
+
+			researchControl.awft.Visibility = Visibility.Hidden;
+
+
+			researchControl.awfu.Visibility = Visibility.Hidden;
+
+			researchControl.awfv.Visibility = Visibility.Hidden;
+
+			researchControl.awfw.Visibility = Visibility.Hidden;
+
+			researchControl.awfx.Visibility = Visibility.Hidden;
+
+			researchControl.awfy.Visibility = Visibility.Hidden;
+
+			researchControl.awfz.Visibility = Visibility.Hidden;
+
+
+			researchControl.awga.Visibility = Visibility.Hidden;
+
+			researchControl.awgb.Visibility = Visibility.Hidden;
+
+			researchControl.awgc.Visibility = Visibility.Hidden;
+
+			researchControl.awgd.Visibility = Visibility.Hidden;
+
+			researchControl.awge.Visibility = Visibility.Hidden;
+
+			researchControl.awgf.Visibility = Visibility.Hidden;
 
 			// The flag stays true while the lists are cleared and refilled. It is set only after
 			// the hiding pass and is reset only at the end of this method.
 			isUpdating = true;
 			//delete prvious data filled
 
-			acur.awem.ItemsSource = null;
+			researchControl.awem.ItemsSource = null;
 
 			// Only the third control of each four-control panel is a list. These twelve are the
 			// controls that are ever given an ItemsSource in this method.
-			acur.aweq.ItemsSource = null;
+			researchControl.aweq.ItemsSource = null;
 
-			acur.aweu.ItemsSource = null;
+			researchControl.aweu.ItemsSource = null;
 
-			acur.awey.ItemsSource = null;
+			researchControl.awey.ItemsSource = null;
 
-			acur.awfc.ItemsSource = null;
+			researchControl.awfc.ItemsSource = null;
 
-			acur.awfg.ItemsSource = null;
+			researchControl.awfg.ItemsSource = null;
 
-			acur.awfk.ItemsSource = null;
+			researchControl.awfk.ItemsSource = null;
 
-			acur.awfo.ItemsSource = null;
+			researchControl.awfo.ItemsSource = null;
 
-			acur.awfs.ItemsSource = null;
+			researchControl.awfs.ItemsSource = null;
 
-			acur.awfw.ItemsSource = null;
+			researchControl.awfw.ItemsSource = null;
 
-			acur.awga.ItemsSource = null;
+			researchControl.awga.ItemsSource = null;
 
-			acur.awge.ItemsSource = null;
+			researchControl.awge.ItemsSource = null;
 			////delete prvious data filled
 
 			HoroscopeChart chart = GlobalState.SqlCache;
@@ -184,20 +184,20 @@ namespace Horoscope
 			// settings of the blocks before it, plus its own new panel.
 			if (mode == 1)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.awem.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
 				// All panels get the same array reference, not a copy. A change made to the array
 				// elsewhere therefore shows up in every visible list once its view refreshes. A
 				// null items array simply leaves the lists empty.
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
 
@@ -208,24 +208,24 @@ namespace Horoscope
 			// Mode 2 is mode 1 plus panel 2 (aweo..awer), with list aweq filled.
 			if (mode == 2)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.aweq.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
 
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awep.Visibility = Visibility.Visible;
+
+
+				researchControl.aweq.Visibility = Visibility.Visible;
+
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
 
@@ -233,9 +233,9 @@ namespace Horoscope
 
 				// The number of lists filled always equals the mode number. Here 2 lists are
 				// filled and 8 controls are visible.
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
-				acur.aweq.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
 
 
 
@@ -246,45 +246,45 @@ namespace Horoscope
 			// Mode 3 adds panel 3 (awes..awev), with list aweu filled.
 			if (mode == 3)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awet.Visibility = Visibility.Visible;
+
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.aweu.ItemsSource = items;
+
+
+
+				researchControl.awem.ItemsSource = items;
+
+
+				researchControl.aweq.ItemsSource = items;
+
+				researchControl.aweu.ItemsSource = items;
 
 
 
@@ -294,55 +294,55 @@ namespace Horoscope
 			// Mode 4 adds panel 4 (awew..awez), with list awey filled.
 			if (mode == 4)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
-
-				acur.awew.Visibility = Visibility.Visible;
-
-				acur.awex.Visibility = Visibility.Visible;
-
-				acur.awey.Visibility = Visibility.Visible;
-
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awet.Visibility = Visibility.Visible;
+
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.awew.Visibility = Visibility.Visible;
 
-				acur.awey.ItemsSource = items;
+				researchControl.awex.Visibility = Visibility.Visible;
+
+				researchControl.awey.Visibility = Visibility.Visible;
+
+				researchControl.awez.Visibility = Visibility.Visible;
+
+
+
+
+				researchControl.awem.ItemsSource = items;
+
+
+				researchControl.aweq.ItemsSource = items;
+
+				researchControl.aweu.ItemsSource = items;
+
+				researchControl.awey.ItemsSource = items;
 
 			}
 
@@ -350,68 +350,68 @@ namespace Horoscope
 			// Mode 5 adds panel 5 (awfa..awfd), with list awfc filled.
 			if (mode == 5)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
-
-				acur.awew.Visibility = Visibility.Visible;
-
-				acur.awex.Visibility = Visibility.Visible;
-
-				acur.awey.Visibility = Visibility.Visible;
-
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
-
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
-
-
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awev.Visibility = Visibility.Visible;
+
+				researchControl.awew.Visibility = Visibility.Visible;
+
+				researchControl.awex.Visibility = Visibility.Visible;
+
+				researchControl.awey.Visibility = Visibility.Visible;
+
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.aweu.ItemsSource = items;
-
-				acur.awey.ItemsSource = items;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awfc.Visibility = Visibility.Visible;
+
+				researchControl.awfd.Visibility = Visibility.Visible;
+
+
+
+
+				researchControl.awem.ItemsSource = items;
+
+
+				researchControl.aweq.ItemsSource = items;
+
+				researchControl.aweu.ItemsSource = items;
+
+				researchControl.awey.ItemsSource = items;
+
+
+				researchControl.awfc.ItemsSource = items;
 
 			}
 
@@ -420,83 +420,83 @@ namespace Horoscope
 			{
 
 
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
-
-				acur.awew.Visibility = Visibility.Visible;
-
-				acur.awex.Visibility = Visibility.Visible;
-
-				acur.awey.Visibility = Visibility.Visible;
-
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
-
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
-
-
-				acur.awfe.Visibility = Visibility.Visible;
-
-				acur.awff.Visibility = Visibility.Visible;
-
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
+
+				researchControl.awew.Visibility = Visibility.Visible;
+
+				researchControl.awex.Visibility = Visibility.Visible;
+
+				researchControl.awey.Visibility = Visibility.Visible;
+
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
+				researchControl.awfa.Visibility = Visibility.Visible;
+
+				researchControl.awfb.Visibility = Visibility.Visible;
+
+
+				researchControl.awfc.Visibility = Visibility.Visible;
+
+				researchControl.awfd.Visibility = Visibility.Visible;
+
+
+				researchControl.awfe.Visibility = Visibility.Visible;
+
+				researchControl.awff.Visibility = Visibility.Visible;
+
+				researchControl.awfg.Visibility = Visibility.Visible;
+
+
+				researchControl.awfh.Visibility = Visibility.Visible;
 
 
 
 
-				acur.awem.ItemsSource = items;
 
 
-				acur.aweq.ItemsSource = items;
-
-				acur.aweu.ItemsSource = items;
-
-				acur.awey.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
+				researchControl.aweq.ItemsSource = items;
 
-				acur.awfc.ItemsSource = items;
+				researchControl.aweu.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awey.ItemsSource = items;
+
+
+
+				researchControl.awfc.ItemsSource = items;
+
+				researchControl.awfg.ItemsSource = items;
 
 
 
@@ -504,603 +504,603 @@ namespace Horoscope
 			// Mode 7 adds panel 7 (awfi..awfl), with list awfk filled.
 			if (mode == 7)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
-
-				acur.awew.Visibility = Visibility.Visible;
-
-				acur.awex.Visibility = Visibility.Visible;
-
-				acur.awey.Visibility = Visibility.Visible;
-
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
-
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
-
-
-				acur.awfe.Visibility = Visibility.Visible;
-
-				acur.awff.Visibility = Visibility.Visible;
-
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
-
-				acur.awfl.Visibility = Visibility.Visible;
-
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awem.ItemsSource = items;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
-				acur.awey.ItemsSource = items;
+
+				researchControl.awfe.Visibility = Visibility.Visible;
+
+				researchControl.awff.Visibility = Visibility.Visible;
+
+				researchControl.awfg.Visibility = Visibility.Visible;
+
+
+				researchControl.awfh.Visibility = Visibility.Visible;
+
+				researchControl.awfi.Visibility = Visibility.Visible;
+
+
+				researchControl.awfj.Visibility = Visibility.Visible;
+
+				researchControl.awfk.Visibility = Visibility.Visible;
+
+				researchControl.awfl.Visibility = Visibility.Visible;
 
 
 
-				acur.awfc.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
-
+				researchControl.awem.ItemsSource = items;
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
+
+				researchControl.aweu.ItemsSource = items;
+
+				researchControl.awey.ItemsSource = items;
+
+
+
+				researchControl.awfc.ItemsSource = items;
+
+				researchControl.awfg.ItemsSource = items;
+
+
+
+				researchControl.awfk.ItemsSource = items;
 
 			}
 
 			// Mode 8 adds panel 8 (awfm..awfp), with list awfo filled.
 			if (mode == 8)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
-
-
-				acur.awem.Visibility = Visibility.Visible;
-
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
-
-
-				acur.aweq.Visibility = Visibility.Visible;
-
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
+
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
-
-
-				acur.awev.Visibility = Visibility.Visible;
-
-				acur.awew.Visibility = Visibility.Visible;
-
-				acur.awex.Visibility = Visibility.Visible;
-
-				acur.awey.Visibility = Visibility.Visible;
-
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
-
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
-
-
-				acur.awfe.Visibility = Visibility.Visible;
-
-				acur.awff.Visibility = Visibility.Visible;
-
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
-
-				acur.awfl.Visibility = Visibility.Visible;
-
-
-				acur.awfm.Visibility = Visibility.Visible;
-
-				acur.awfn.Visibility = Visibility.Visible;
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.awfo.Visibility = Visibility.Visible;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awfp.Visibility = Visibility.Visible;
-
-
-				acur.awem.ItemsSource = items;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.aweu.ItemsSource = items;
-
-				acur.awey.ItemsSource = items;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
 
+				researchControl.awfe.Visibility = Visibility.Visible;
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awff.Visibility = Visibility.Visible;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awfg.Visibility = Visibility.Visible;
+
+
+				researchControl.awfh.Visibility = Visibility.Visible;
+
+				researchControl.awfi.Visibility = Visibility.Visible;
+
+
+				researchControl.awfj.Visibility = Visibility.Visible;
+
+				researchControl.awfk.Visibility = Visibility.Visible;
+
+				researchControl.awfl.Visibility = Visibility.Visible;
+
+
+				researchControl.awfm.Visibility = Visibility.Visible;
+
+				researchControl.awfn.Visibility = Visibility.Visible;
+
+
+				researchControl.awfo.Visibility = Visibility.Visible;
+
+				researchControl.awfp.Visibility = Visibility.Visible;
+
+
+				researchControl.awem.ItemsSource = items;
+
+
+				researchControl.aweq.ItemsSource = items;
+
+				researchControl.aweu.ItemsSource = items;
+
+				researchControl.awey.ItemsSource = items;
 
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.awfc.ItemsSource = items;
+
+				researchControl.awfg.ItemsSource = items;
 
 
 
-				acur.awfo.ItemsSource = items;
+				researchControl.awfk.ItemsSource = items;
+
+
+
+				researchControl.awfo.ItemsSource = items;
 
 			}
 
 			// Mode 9 adds panel 9 (awfq..awft), with list awfs filled.
 			if (mode == 9)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.awem.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.aweq.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awev.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awew.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
-				acur.awex.Visibility = Visibility.Visible;
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awey.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
 
-				acur.awfe.Visibility = Visibility.Visible;
+				researchControl.awfe.Visibility = Visibility.Visible;
 
-				acur.awff.Visibility = Visibility.Visible;
+				researchControl.awff.Visibility = Visibility.Visible;
 
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.awfg.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awfh.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awfi.Visibility = Visibility.Visible;
 
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awfj.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
+				researchControl.awfk.Visibility = Visibility.Visible;
 
-				acur.awfl.Visibility = Visibility.Visible;
+				researchControl.awfl.Visibility = Visibility.Visible;
 
 
-				acur.awfm.Visibility = Visibility.Visible;
+				researchControl.awfm.Visibility = Visibility.Visible;
 
-				acur.awfn.Visibility = Visibility.Visible;
+				researchControl.awfn.Visibility = Visibility.Visible;
 
 
-				acur.awfo.Visibility = Visibility.Visible;
+				researchControl.awfo.Visibility = Visibility.Visible;
 
-				acur.awfp.Visibility = Visibility.Visible;
+				researchControl.awfp.Visibility = Visibility.Visible;
 
 
-				acur.awfq.Visibility = Visibility.Visible;
+				researchControl.awfq.Visibility = Visibility.Visible;
 
-				acur.awfr.Visibility = Visibility.Visible;
+				researchControl.awfr.Visibility = Visibility.Visible;
 
 
-				acur.awfs.Visibility = Visibility.Visible;
+				researchControl.awfs.Visibility = Visibility.Visible;
 
-				acur.awft.Visibility = Visibility.Visible;
+				researchControl.awft.Visibility = Visibility.Visible;
 
 
 
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.aweu.ItemsSource = items;
 
-				acur.awey.ItemsSource = items;
+				researchControl.awey.ItemsSource = items;
 
 
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awfc.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awfg.ItemsSource = items;
 
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.awfk.ItemsSource = items;
 
 
 
-				acur.awfo.ItemsSource = items;
+				researchControl.awfo.ItemsSource = items;
 
 
-				acur.awfs.ItemsSource = items;
+				researchControl.awfs.ItemsSource = items;
 
 			}
 
 			// Mode 10 adds panel 10 (awfu..awfx), with list awfw filled.
 			if (mode == 10)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.awem.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.aweq.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awev.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awew.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
-				acur.awex.Visibility = Visibility.Visible;
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awey.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
 
-				acur.awfe.Visibility = Visibility.Visible;
+				researchControl.awfe.Visibility = Visibility.Visible;
 
-				acur.awff.Visibility = Visibility.Visible;
+				researchControl.awff.Visibility = Visibility.Visible;
 
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.awfg.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awfh.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awfi.Visibility = Visibility.Visible;
 
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awfj.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
+				researchControl.awfk.Visibility = Visibility.Visible;
 
-				acur.awfl.Visibility = Visibility.Visible;
+				researchControl.awfl.Visibility = Visibility.Visible;
 
 
-				acur.awfm.Visibility = Visibility.Visible;
+				researchControl.awfm.Visibility = Visibility.Visible;
 
-				acur.awfn.Visibility = Visibility.Visible;
+				researchControl.awfn.Visibility = Visibility.Visible;
 
 
-				acur.awfo.Visibility = Visibility.Visible;
+				researchControl.awfo.Visibility = Visibility.Visible;
 
-				acur.awfp.Visibility = Visibility.Visible;
+				researchControl.awfp.Visibility = Visibility.Visible;
 
 
-				acur.awfq.Visibility = Visibility.Visible;
+				researchControl.awfq.Visibility = Visibility.Visible;
 
-				acur.awfr.Visibility = Visibility.Visible;
+				researchControl.awfr.Visibility = Visibility.Visible;
 
 
-				acur.awfs.Visibility = Visibility.Visible;
+				researchControl.awfs.Visibility = Visibility.Visible;
 
-				acur.awft.Visibility = Visibility.Visible;
+				researchControl.awft.Visibility = Visibility.Visible;
 
 
-				acur.awfu.Visibility = Visibility.Visible;
+				researchControl.awfu.Visibility = Visibility.Visible;
 
-				acur.awfv.Visibility = Visibility.Visible;
+				researchControl.awfv.Visibility = Visibility.Visible;
 
 
-				acur.awfw.Visibility = Visibility.Visible;
+				researchControl.awfw.Visibility = Visibility.Visible;
 
-				acur.awfx.Visibility = Visibility.Visible;
+				researchControl.awfx.Visibility = Visibility.Visible;
 
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.aweu.ItemsSource = items;
 
-				acur.awey.ItemsSource = items;
+				researchControl.awey.ItemsSource = items;
 
 
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awfc.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awfg.ItemsSource = items;
 
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.awfk.ItemsSource = items;
 
 
 
-				acur.awfo.ItemsSource = items;
+				researchControl.awfo.ItemsSource = items;
 
 
-				acur.awfs.ItemsSource = items;
+				researchControl.awfs.ItemsSource = items;
 
 
-				acur.awfw.ItemsSource = items;
+				researchControl.awfw.ItemsSource = items;
 
 			}
 
 			// Mode 11 adds panel 11 (awfy..awgb), with list awga filled.
 			if (mode == 11)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.awem.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.aweq.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awev.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awew.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
-				acur.awex.Visibility = Visibility.Visible;
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awey.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
 
-				acur.awfe.Visibility = Visibility.Visible;
+				researchControl.awfe.Visibility = Visibility.Visible;
 
-				acur.awff.Visibility = Visibility.Visible;
+				researchControl.awff.Visibility = Visibility.Visible;
 
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.awfg.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awfh.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awfi.Visibility = Visibility.Visible;
 
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awfj.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
+				researchControl.awfk.Visibility = Visibility.Visible;
 
-				acur.awfl.Visibility = Visibility.Visible;
+				researchControl.awfl.Visibility = Visibility.Visible;
 
 
-				acur.awfm.Visibility = Visibility.Visible;
+				researchControl.awfm.Visibility = Visibility.Visible;
 
-				acur.awfn.Visibility = Visibility.Visible;
+				researchControl.awfn.Visibility = Visibility.Visible;
 
 
-				acur.awfo.Visibility = Visibility.Visible;
+				researchControl.awfo.Visibility = Visibility.Visible;
 
-				acur.awfp.Visibility = Visibility.Visible;
+				researchControl.awfp.Visibility = Visibility.Visible;
 
 
-				acur.awfq.Visibility = Visibility.Visible;
+				researchControl.awfq.Visibility = Visibility.Visible;
 
-				acur.awfr.Visibility = Visibility.Visible;
+				researchControl.awfr.Visibility = Visibility.Visible;
 
 
-				acur.awfs.Visibility = Visibility.Visible;
+				researchControl.awfs.Visibility = Visibility.Visible;
 
-				acur.awft.Visibility = Visibility.Visible;
+				researchControl.awft.Visibility = Visibility.Visible;
 
 
-				acur.awfu.Visibility = Visibility.Visible;
+				researchControl.awfu.Visibility = Visibility.Visible;
 
-				acur.awfv.Visibility = Visibility.Visible;
+				researchControl.awfv.Visibility = Visibility.Visible;
 
 
-				acur.awfw.Visibility = Visibility.Visible;
+				researchControl.awfw.Visibility = Visibility.Visible;
 
-				acur.awfx.Visibility = Visibility.Visible;
+				researchControl.awfx.Visibility = Visibility.Visible;
 
 
 
-				acur.awfy.Visibility = Visibility.Visible;
+				researchControl.awfy.Visibility = Visibility.Visible;
 
-				acur.awfz.Visibility = Visibility.Visible;
+				researchControl.awfz.Visibility = Visibility.Visible;
 
 
-				acur.awga.Visibility = Visibility.Visible;
+				researchControl.awga.Visibility = Visibility.Visible;
 
-				acur.awgb.Visibility = Visibility.Visible;
+				researchControl.awgb.Visibility = Visibility.Visible;
 
 
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.aweu.ItemsSource = items;
 
-				acur.awey.ItemsSource = items;
+				researchControl.awey.ItemsSource = items;
 
 
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awfc.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awfg.ItemsSource = items;
 
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.awfk.ItemsSource = items;
 
 
 
-				acur.awfo.ItemsSource = items;
+				researchControl.awfo.ItemsSource = items;
 
 
-				acur.awfs.ItemsSource = items;
+				researchControl.awfs.ItemsSource = items;
 
 
-				acur.awfw.ItemsSource = items;
+				researchControl.awfw.ItemsSource = items;
 
 
-				acur.awga.ItemsSource = items;
+				researchControl.awga.ItemsSource = items;
 
 			}
 
@@ -1108,159 +1108,159 @@ namespace Horoscope
 			// items.
 			if (mode == 12)
 			{
-				acur.awek.Visibility = Visibility.Visible;
+				researchControl.awek.Visibility = Visibility.Visible;
 
-				acur.awel.Visibility = Visibility.Visible;
+				researchControl.awel.Visibility = Visibility.Visible;
 
 
-				acur.awem.Visibility = Visibility.Visible;
+				researchControl.awem.Visibility = Visibility.Visible;
 
-				acur.awen.Visibility = Visibility.Visible;
+				researchControl.awen.Visibility = Visibility.Visible;
 
 
-				acur.aweo.Visibility = Visibility.Visible;
+				researchControl.aweo.Visibility = Visibility.Visible;
 
-				acur.awep.Visibility = Visibility.Visible;
+				researchControl.awep.Visibility = Visibility.Visible;
 
 
-				acur.aweq.Visibility = Visibility.Visible;
+				researchControl.aweq.Visibility = Visibility.Visible;
 
-				acur.awer.Visibility = Visibility.Visible;
+				researchControl.awer.Visibility = Visibility.Visible;
 
 
-				acur.awes.Visibility = Visibility.Visible;
+				researchControl.awes.Visibility = Visibility.Visible;
 
 
-				acur.awet.Visibility = Visibility.Visible;
+				researchControl.awet.Visibility = Visibility.Visible;
 
-				acur.aweu.Visibility = Visibility.Visible;
+				researchControl.aweu.Visibility = Visibility.Visible;
 
 
-				acur.awev.Visibility = Visibility.Visible;
+				researchControl.awev.Visibility = Visibility.Visible;
 
-				acur.awew.Visibility = Visibility.Visible;
+				researchControl.awew.Visibility = Visibility.Visible;
 
-				acur.awex.Visibility = Visibility.Visible;
+				researchControl.awex.Visibility = Visibility.Visible;
 
-				acur.awey.Visibility = Visibility.Visible;
+				researchControl.awey.Visibility = Visibility.Visible;
 
-				acur.awez.Visibility = Visibility.Visible;
+				researchControl.awez.Visibility = Visibility.Visible;
 
 
-				acur.awfa.Visibility = Visibility.Visible;
+				researchControl.awfa.Visibility = Visibility.Visible;
 
-				acur.awfb.Visibility = Visibility.Visible;
+				researchControl.awfb.Visibility = Visibility.Visible;
 
 
-				acur.awfc.Visibility = Visibility.Visible;
+				researchControl.awfc.Visibility = Visibility.Visible;
 
-				acur.awfd.Visibility = Visibility.Visible;
+				researchControl.awfd.Visibility = Visibility.Visible;
 
 
-				acur.awfe.Visibility = Visibility.Visible;
+				researchControl.awfe.Visibility = Visibility.Visible;
 
-				acur.awff.Visibility = Visibility.Visible;
+				researchControl.awff.Visibility = Visibility.Visible;
 
-				acur.awfg.Visibility = Visibility.Visible;
+				researchControl.awfg.Visibility = Visibility.Visible;
 
 
-				acur.awfh.Visibility = Visibility.Visible;
+				researchControl.awfh.Visibility = Visibility.Visible;
 
-				acur.awfi.Visibility = Visibility.Visible;
+				researchControl.awfi.Visibility = Visibility.Visible;
 
 
-				acur.awfj.Visibility = Visibility.Visible;
+				researchControl.awfj.Visibility = Visibility.Visible;
 
-				acur.awfk.Visibility = Visibility.Visible;
+				researchControl.awfk.Visibility = Visibility.Visible;
 
-				acur.awfl.Visibility = Visibility.Visible;
+				researchControl.awfl.Visibility = Visibility.Visible;
 
 
-				acur.awfm.Visibility = Visibility.Visible;
+				researchControl.awfm.Visibility = Visibility.Visible;
 
-				acur.awfn.Visibility = Visibility.Visible;
+				researchControl.awfn.Visibility = Visibility.Visible;
 
 
-				acur.awfo.Visibility = Visibility.Visible;
+				researchControl.awfo.Visibility = Visibility.Visible;
 
-				acur.awfp.Visibility = Visibility.Visible;
+				researchControl.awfp.Visibility = Visibility.Visible;
 
 
-				acur.awfq.Visibility = Visibility.Visible;
+				researchControl.awfq.Visibility = Visibility.Visible;
 
-				acur.awfr.Visibility = Visibility.Visible;
+				researchControl.awfr.Visibility = Visibility.Visible;
 
 
-				acur.awfs.Visibility = Visibility.Visible;
+				researchControl.awfs.Visibility = Visibility.Visible;
 
-				acur.awft.Visibility = Visibility.Visible;
+				researchControl.awft.Visibility = Visibility.Visible;
 
 
-				acur.awfu.Visibility = Visibility.Visible;
+				researchControl.awfu.Visibility = Visibility.Visible;
 
-				acur.awfv.Visibility = Visibility.Visible;
+				researchControl.awfv.Visibility = Visibility.Visible;
 
 
-				acur.awfw.Visibility = Visibility.Visible;
+				researchControl.awfw.Visibility = Visibility.Visible;
 
-				acur.awfx.Visibility = Visibility.Visible;
+				researchControl.awfx.Visibility = Visibility.Visible;
 
 
 
-				acur.awfy.Visibility = Visibility.Visible;
+				researchControl.awfy.Visibility = Visibility.Visible;
 
-				acur.awfz.Visibility = Visibility.Visible;
+				researchControl.awfz.Visibility = Visibility.Visible;
 
 
-				acur.awga.Visibility = Visibility.Visible;
+				researchControl.awga.Visibility = Visibility.Visible;
 
-				acur.awgb.Visibility = Visibility.Visible;
+				researchControl.awgb.Visibility = Visibility.Visible;
 
 
-				acur.awgc.Visibility = Visibility.Visible;
+				researchControl.awgc.Visibility = Visibility.Visible;
 
-				acur.awgd.Visibility = Visibility.Visible;
+				researchControl.awgd.Visibility = Visibility.Visible;
 
 
-				acur.awge.Visibility = Visibility.Visible;
+				researchControl.awge.Visibility = Visibility.Visible;
 
-				acur.awgf.Visibility = Visibility.Visible;
+				researchControl.awgf.Visibility = Visibility.Visible;
 
 
-				acur.awem.ItemsSource = items;
+				researchControl.awem.ItemsSource = items;
 
 
-				acur.aweq.ItemsSource = items;
+				researchControl.aweq.ItemsSource = items;
 
-				acur.aweu.ItemsSource = items;
+				researchControl.aweu.ItemsSource = items;
 
-				acur.awey.ItemsSource = items;
+				researchControl.awey.ItemsSource = items;
 
 
 
-				acur.awfc.ItemsSource = items;
+				researchControl.awfc.ItemsSource = items;
 
-				acur.awfg.ItemsSource = items;
+				researchControl.awfg.ItemsSource = items;
 
 
 
-				acur.awfk.ItemsSource = items;
+				researchControl.awfk.ItemsSource = items;
 
 
 
-				acur.awfo.ItemsSource = items;
+				researchControl.awfo.ItemsSource = items;
 
 
-				acur.awfs.ItemsSource = items;
+				researchControl.awfs.ItemsSource = items;
 
 
-				acur.awfw.ItemsSource = items;
+				researchControl.awfw.ItemsSource = items;
 
 
-				acur.awga.ItemsSource = items;
+				researchControl.awga.ItemsSource = items;
 
 
-				acur.awge.ItemsSource = items;
+				researchControl.awge.ItemsSource = items;
 
 
 			}
