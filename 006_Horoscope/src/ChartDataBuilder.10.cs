@@ -97,26 +97,26 @@ public sealed partial class ChartDataBuilder
         // current SqlCache settings. Otherwise they come from the values stored with the formula.
         if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[0]["DataBaseOption"])) == true)
         {
-            GlobalState.ReportCache.Notes = GlobalState.SqlCache.Notes;
-            GlobalState.ReportCache.ProfileText = GlobalState.SqlCache.ProfileText;
-            GlobalState.ReportCache.YearText = GlobalState.SqlCache.YearText;
-            GlobalState.ReportCache.HealthText = GlobalState.SqlCache.HealthText;
-            GlobalState.ReportCache.LoveText = GlobalState.SqlCache.LoveText;
-            GlobalState.ReportCache.Interpretation = GlobalState.SqlCache.Interpretation;
-            GlobalState.ReportCache.Summary = GlobalState.SqlCache.Summary;
-            GlobalState.ReportCache.CareerText = GlobalState.SqlCache.CareerText;
+            GlobalState.ReportCache.DataBaseName = GlobalState.SqlCache.DataBaseName;
+            GlobalState.ReportCache.PathName = GlobalState.SqlCache.PathName;
+            GlobalState.ReportCache.PathArray = GlobalState.SqlCache.PathArray;
+            GlobalState.ReportCache.EventColumnName = GlobalState.SqlCache.EventColumnName;
+            GlobalState.ReportCache.EventName = GlobalState.SqlCache.EventName;
+            GlobalState.ReportCache.GroupName = GlobalState.SqlCache.GroupName;
+            GlobalState.ReportCache.ColumnName = GlobalState.SqlCache.ColumnName;
+            GlobalState.ReportCache.SubGroupName = GlobalState.SqlCache.SubGroupName;
             GlobalState.ReportCache.ColorIndexOne = GlobalState.SqlCache.ColorIndexOne;
         }
         else
         {
-            GlobalState.ReportCache.Notes = formulas.Rows[0]["DatabaseName"].ToString();
-            GlobalState.ReportCache.ProfileText = formulas.Rows[0]["PathName"].ToString();
-            GlobalState.ReportCache.YearText = formulas.Rows[0]["PathArray"].ToString();
-            GlobalState.ReportCache.HealthText = formulas.Rows[0]["EventColumnName"].ToString();
-            GlobalState.ReportCache.LoveText = formulas.Rows[0]["EventName"].ToString();
-            GlobalState.ReportCache.Interpretation = formulas.Rows[0]["GroupName"].ToString();
-            GlobalState.ReportCache.Summary = formulas.Rows[0]["GroupColumnName"].ToString();
-            GlobalState.ReportCache.CareerText = formulas.Rows[0]["SubGroupName"].ToString();
+            GlobalState.ReportCache.DataBaseName = formulas.Rows[0]["DatabaseName"].ToString();
+            GlobalState.ReportCache.PathName = formulas.Rows[0]["PathName"].ToString();
+            GlobalState.ReportCache.PathArray = formulas.Rows[0]["PathArray"].ToString();
+            GlobalState.ReportCache.EventColumnName = formulas.Rows[0]["EventColumnName"].ToString();
+            GlobalState.ReportCache.EventName = formulas.Rows[0]["EventName"].ToString();
+            GlobalState.ReportCache.GroupName = formulas.Rows[0]["GroupName"].ToString();
+            GlobalState.ReportCache.ColumnName = formulas.Rows[0]["GroupColumnName"].ToString();
+            GlobalState.ReportCache.SubGroupName = formulas.Rows[0]["SubGroupName"].ToString();
             GlobalState.ReportCache.ColorIndexOne = Convert.ToByte(formulas.Rows[0]["GroupIndex"]);
         }
         // In the Degree list, element 0 means "use the current setting". Otherwise the remaining
@@ -137,13 +137,13 @@ public sealed partial class ChartDataBuilder
                 }
             }
         }
-        string[] pathParts = GlobalState.ReportCache.YearText.Split(',');
+        string[] pathParts = GlobalState.ReportCache.PathArray.Split(',');
         // The last element of PathArray is read as the path count. For example, "a,b,3" gives 3.
         int pathCount = Convert.ToInt32(pathParts[pathParts.Length - 1]);
-        // The sub-group count is taken here, before CareerText is overwritten inside the loop.
+        // The sub-group count is taken here, before SubGroupName is overwritten inside the loop.
         // Every result row keeps this original count.
-        byte subGroupCount = Convert.ToByte(GlobalState.ReportCache.CareerText.Split(',').Length);
-        GlobalState.ReportCache.ResultTableOne = BuildChartTable(pathCount, GlobalState.ReportCache.Notes, GlobalState.ReportCache.ColorIndexTwo);
+        byte subGroupCount = Convert.ToByte(GlobalState.ReportCache.SubGroupName.Split(',').Length);
+        GlobalState.ReportCache.ResultTableOne = BuildChartTable(pathCount, GlobalState.ReportCache.DataBaseName, GlobalState.ReportCache.ColorIndexTwo);
         GlobalState.ReportCache.ResultTableTwo = new DataTable();
         GlobalState.ReportCache.ResultTableThree = new DataTable();
         // ResultTableTwo and ResultTableThree copy the column names and types of ResultTableOne.
@@ -336,9 +336,9 @@ public sealed partial class ChartDataBuilder
                                 filterLabel = "";
                                 // When an event column is configured, only rows where that column
                                 // is non-null and non-empty are counted.
-                                if (GlobalState.ReportCache.HealthText.Length > 0)
+                                if (GlobalState.ReportCache.EventColumnName.Length > 0)
                                 {
-                                    sqlFilter = GlobalState.ReportCache.HealthText + " IS NOT NULL and " + GlobalState.ReportCache.HealthText + "<>'' ";
+                                    sqlFilter = GlobalState.ReportCache.EventColumnName + " IS NOT NULL and " + GlobalState.ReportCache.EventColumnName + "<>'' ";
                                 }
                                 // filterValue is 0 only in mode 5. In that case no planet
                                 // condition is added and the label becomes "No Filter".
@@ -451,27 +451,27 @@ public sealed partial class ChartDataBuilder
                                 GlobalState.ReportCache.PlanetBlocks.Clear();
                                 GlobalState.ReportCache.AspectBlocks.Clear();
                                 string[] pathArray, subGroups;
-                                pathArray = GlobalState.ReportCache.YearText.Split(',');
-                                subGroups = GlobalState.ReportCache.CareerText.Split(',');
+                                pathArray = GlobalState.ReportCache.PathArray.Split(',');
+                                subGroups = GlobalState.ReportCache.SubGroupName.Split(',');
                                 for (int kc = 0; kc < subGroups.Length; kc++)
                                 {
-                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableTwo, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
+                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableTwo, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
                                 }
-                                // CareerText is rebuilt from the PlanetBlocks produced above, so
+                                // SubGroupName is rebuilt from the PlanetBlocks produced above, so
                                 // later passes split this rebuilt list and not the one stored with
                                 // the formula.
-                                GlobalState.ReportCache.CareerText = "";
+                                GlobalState.ReportCache.SubGroupName = "";
                                 if (GlobalState.ReportCache.PlanetBlocks.Count > 0)
                                 {
                                     foreach (string subGroup in GlobalState.ReportCache.PlanetBlocks)
                                     {
-                                        GlobalState.ReportCache.CareerText += subGroup + ",";
+                                        GlobalState.ReportCache.SubGroupName += subGroup + ",";
                                     }
                                 }
                                 // The trailing comma added by the loop above is removed.
-                                if (GlobalState.ReportCache.CareerText.Length > 0)
+                                if (GlobalState.ReportCache.SubGroupName.Length > 0)
                                 {
-                                    GlobalState.ReportCache.CareerText = GlobalState.ReportCache.CareerText.Substring(0, GlobalState.ReportCache.CareerText.Length - 1);
+                                    GlobalState.ReportCache.SubGroupName = GlobalState.ReportCache.SubGroupName.Substring(0, GlobalState.ReportCache.SubGroupName.Length - 1);
                                 }
                                 GlobalState.ReportCache.ScoreValue = GlobalState.ReportCache.PlanetBlocks.Count;
                                 BuildChartStrengths(GlobalState.ReportCache.ResultTableTwo.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableTwo);
@@ -505,8 +505,8 @@ public sealed partial class ChartDataBuilder
                                         DataRow[] pairRows = GlobalState.ReportCache.ResultTableOne.Select(pairFilter, "Pa_Pair ASC");
                                         CopyMatchingPairRows(pairRows);
                                         string[] subGroupNames;
-                                        pathArray = GlobalState.ReportCache.YearText.Split(',');
-                                        subGroupNames = GlobalState.ReportCache.CareerText.Split(',');
+                                        pathArray = GlobalState.ReportCache.PathArray.Split(',');
+                                        subGroupNames = GlobalState.ReportCache.SubGroupName.Split(',');
                                         // After the join above, ResultTableThree and the SqlCache
                                         // ResultTableFour receive the same ApplyFilterMode call
                                         // for each sub-group.
@@ -514,13 +514,13 @@ public sealed partial class ChartDataBuilder
                                         {
                                             for (int kc = 0; kc < subGroupNames.Length; kc++)
                                             {
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
                                         }
                                     }
                                     BuildMatchTables(GlobalState.ReportCache.ResultTableThree.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableThree);
@@ -558,7 +558,7 @@ public sealed partial class ChartDataBuilder
         if (p == true)
         {
             DallaRa.ResearchFormula researchFormula = new DallaRa.ResearchFormula();
-            researchFormula.SetProbabilityVarsForMatch(GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.HouseCodes.Length, s, GlobalState.ReportCache.HealthText);
+            researchFormula.SetProbabilityVarsForMatch(GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.HouseCodes.Length, s, GlobalState.ReportCache.EventColumnName);
         }
         return resultTable;
     }

@@ -157,12 +157,12 @@ public sealed partial class ChartDataBuilder
             birthDays = astronomy.Days(date, time);
             date = new DtType();
             today = DateTime.Now.ToString("dd/MM/yyyy");
-            // In column mode with a HealthText column named, the periods are taken at the date
+            // In column mode with a EventColumnName column named, the periods are taken at the date
             // stored in that column. Otherwise today's date is used, so results change with the
             // day the report is run.
-            if (GlobalState.ReportCache.ReportMode == ReportModeType.Column && GlobalState.ReportCache.HealthText != "")
+            if (GlobalState.ReportCache.ReportMode == ReportModeType.Column && GlobalState.ReportCache.EventColumnName != "")
             {
-                date.StrToDtType(GlobalState.ReportCache.ResultTableTwo.Rows[row][GlobalState.ReportCache.HealthText].ToString());
+                date.StrToDtType(GlobalState.ReportCache.ResultTableTwo.Rows[row][GlobalState.ReportCache.EventColumnName].ToString());
             }
             else
             {

@@ -473,7 +473,7 @@ public sealed partial class ChartDataBuilder
 
 	/// <summary>
 	/// Builds the WHERE clause text from the filter settings and, alongside it, writes a
-	/// '#'-separated summary of those settings to FinanceText. It returns an empty string when no
+	/// '#'-separated summary of those settings to LagnaRashiFilter. It returns an empty string when no
 	/// filter applies.
 	/// </summary>
 	public string BuildFilterSql()
@@ -495,10 +495,10 @@ public sealed partial class ChartDataBuilder
 			"Ket"
 		};
 		result = "";
-		if (GlobalState.SqlCache.HealthText.Length > 0)
+		if (GlobalState.SqlCache.EventColumnName.Length > 0)
 		{
 			// Requires the chosen column to be neither NULL nor an empty string.
-			result = "(" + GlobalState.SqlCache.HealthText + " IS NOT NULL and " + GlobalState.SqlCache.HealthText + "<>'' )";
+			result = "(" + GlobalState.SqlCache.EventColumnName + " IS NOT NULL and " + GlobalState.SqlCache.EventColumnName + "<>'' )";
 		}
 		if (GlobalState.SqlCache.UseTropical && GlobalState.SqlCache.LabelEight.Length > 0)
 		{
@@ -551,45 +551,45 @@ public sealed partial class ChartDataBuilder
 		}
 		// Rebuilt from empty on every call. Segments have the form "Name:value", for example
 		// "Auto:1#Lagna:3,0,2#Male:0".
-		GlobalState.SqlCache.FinanceText = "";
+		GlobalState.SqlCache.LagnaRashiFilter = "";
 		if (GlobalState.SqlCache.LabelEight.Length > 0)
 		{
 			if (GlobalState.SqlCache.UseWholeSign)
 			{
-				GlobalState.SqlCache.FinanceText += "Auto:1";
+				GlobalState.SqlCache.LagnaRashiFilter += "Auto:1";
 			}
 			if (GlobalState.SqlCache.UseTropical)
 			{
-				if (GlobalState.SqlCache.FinanceText.Length > 0)
+				if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 				{
-					GlobalState.SqlCache.FinanceText += "#";
+					GlobalState.SqlCache.LagnaRashiFilter += "#";
 				}
-				GlobalState.SqlCache.FinanceText = GlobalState.SqlCache.FinanceText + "Lagna:" + GlobalState.SqlCache.ColorIndexThree + "," + GlobalState.SqlCache.ColorIndexFive + "," + GlobalState.SqlCache.ColorIndexFour;
+				GlobalState.SqlCache.LagnaRashiFilter = GlobalState.SqlCache.LagnaRashiFilter + "Lagna:" + GlobalState.SqlCache.ColorIndexThree + "," + GlobalState.SqlCache.ColorIndexFive + "," + GlobalState.SqlCache.ColorIndexFour;
 			}
 		}
 		if (GlobalState.SqlCache.ColorIndexSix == 0)
 		{
-			if (GlobalState.SqlCache.FinanceText.Length > 0)
+			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{
-				GlobalState.SqlCache.FinanceText += "#";
+				GlobalState.SqlCache.LagnaRashiFilter += "#";
 			}
-			GlobalState.SqlCache.FinanceText += "Male:0";
+			GlobalState.SqlCache.LagnaRashiFilter += "Male:0";
 		}
 		if (GlobalState.SqlCache.ColorIndexSix == 1)
 		{
-			if (GlobalState.SqlCache.FinanceText.Length > 0)
+			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{
-				GlobalState.SqlCache.FinanceText += "#";
+				GlobalState.SqlCache.LagnaRashiFilter += "#";
 			}
-			GlobalState.SqlCache.FinanceText += "Female:1";
+			GlobalState.SqlCache.LagnaRashiFilter += "Female:1";
 		}
 		if (GlobalState.SqlCache.ColorIndexSix == 2)
 		{
-			if (GlobalState.SqlCache.FinanceText.Length > 0)
+			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{
-				GlobalState.SqlCache.FinanceText += "#";
+				GlobalState.SqlCache.LagnaRashiFilter += "#";
 			}
-			GlobalState.SqlCache.FinanceText += "Both:2";
+			GlobalState.SqlCache.LagnaRashiFilter += "Both:2";
 		}
 		// If the open table lacks a Pa_Pair column, the option is switched off and the user is
 		// told, so later calls skip this check.
@@ -657,7 +657,7 @@ public sealed partial class ChartDataBuilder
 		// HAVING count=2 keeps only pairs with both records present. ORDER BY keeps the batching
 		// the same from run to run.
 		strQuery = "select count(Pa_Pair), Pa_Pair from LeoPalmData GROUP By Pa_Pair HAVING count(Pa_Pair)=2 ORDER by Pa_Pair";
-		DataTable dataTable = DallaRa.DBModule.GetDataTable(strQuery, "Data\\" + GlobalState.SqlCache.Notes, false);
+		DataTable dataTable = DallaRa.DBModule.GetDataTable(strQuery, "Data\\" + GlobalState.SqlCache.DataBaseName, false);
 		for (int i = 0; i < dataTable.Rows.Count; i++)
 		{
 			if (num3 == 1)

@@ -108,29 +108,29 @@ public sealed partial class ChartDataBuilder
         var graphOption = GlobalState.SqlCache.AspectCount;
         if (dbEnabled)
         {
-            astVars.Notes = GlobalState.SqlCache.Notes;
-            astVars.ProfileText = GlobalState.SqlCache.ProfileText;
-            astVars.YearText = GlobalState.SqlCache.YearText;
-            astVars.HealthText = GlobalState.SqlCache.HealthText;
-            astVars.LoveText = GlobalState.SqlCache.LoveText;
+            astVars.DataBaseName = GlobalState.SqlCache.DataBaseName;
+            astVars.PathName = GlobalState.SqlCache.PathName;
+            astVars.PathArray = GlobalState.SqlCache.PathArray;
+            astVars.EventColumnName = GlobalState.SqlCache.EventColumnName;
+            astVars.EventName = GlobalState.SqlCache.EventName;
 
-            astVars.Interpretation = GlobalState.SqlCache.Interpretation;
-            astVars.Summary = GlobalState.SqlCache.Summary;
-            astVars.CareerText = GlobalState.SqlCache.CareerText;
+            astVars.GroupName = GlobalState.SqlCache.GroupName;
+            astVars.ColumnName = GlobalState.SqlCache.ColumnName;
+            astVars.SubGroupName = GlobalState.SqlCache.SubGroupName;
             astVars.ColorIndexOne = GlobalState.SqlCache.ColorIndexOne;
         }
         else
         { 
 
-        astVars.Notes= dt.Rows[0]["DatabaseName"].ToString();
-        astVars.ProfileText = dt.Rows[0]["PathName"].ToString();
-        astVars.YearText = dt.Rows[0]["PathArray"].ToString();
-        astVars.HealthText = dt.Rows[0]["EventColumnName"].ToString();
-        astVars.LoveText = dt.Rows[0]["EventName"].ToString();
+        astVars.DataBaseName= dt.Rows[0]["DatabaseName"].ToString();
+        astVars.PathName = dt.Rows[0]["PathName"].ToString();
+        astVars.PathArray = dt.Rows[0]["PathArray"].ToString();
+        astVars.EventColumnName = dt.Rows[0]["EventColumnName"].ToString();
+        astVars.EventName = dt.Rows[0]["EventName"].ToString();
 
-        astVars.Interpretation = dt.Rows[0]["GroupName"].ToString();
-        astVars.Summary = dt.Rows[0]["GroupColumnName"].ToString();
-        astVars.CareerText = dt.Rows[0]["SubGroupName"].ToString();
+        astVars.GroupName = dt.Rows[0]["GroupName"].ToString();
+        astVars.ColumnName = dt.Rows[0]["GroupColumnName"].ToString();
+        astVars.SubGroupName = dt.Rows[0]["SubGroupName"].ToString();
         astVars.ColorIndexOne = Convert.ToByte(dt.Rows[0]["GroupIndex"]);
 
         filterOption = 0;
@@ -156,15 +156,15 @@ public sealed partial class ChartDataBuilder
         }
         // The last entry of the path array is taken as the iteration count passed to
         // BuildChartTable, so the list must end in an integer.
-        var yearParts1 = astVars.YearText.Split(',');
+        var yearParts1 = astVars.PathArray.Split(',');
         var arrIter = Convert.ToInt32(yearParts1[yearParts1.Length - 1]);
-        // Counts the comma-separated sub-group names before CareerText is overwritten inside the
+        // Counts the comma-separated sub-group names before SubGroupName is overwritten inside the
         // loop; this original count is what AddResearchRows receives.
-        var arrayLength = Convert.ToByte((astVars.CareerText).Split(',').Length);
+        var arrayLength = Convert.ToByte((astVars.SubGroupName).Split(',').Length);
 
 
 
-        astVars.ResultTableOne = BuildChartTable(arrIter, astVars.Notes, astVars.HealthText,astVars.ColorIndexTwo,filterOption,graphOption);        
+        astVars.ResultTableOne = BuildChartTable(arrIter, astVars.DataBaseName, astVars.EventColumnName,astVars.ColorIndexTwo,filterOption,graphOption);        
 
         astVars.ResultTableTwo = new DataTable(); astVars.ResultTableThree = new DataTable(); astVars.ResultTableFour = new DataTable();
         // The three working tables get the same columns and types as the loaded chart table so
@@ -358,9 +358,9 @@ public sealed partial class ChartDataBuilder
 
                                 // Records whose event column is null or empty are always excluded
                                 // when an event column is set.
-                                if (astVars.HealthText.Length > 0)
+                                if (astVars.EventColumnName.Length > 0)
                                 {
-                                    sqlCalc = astVars.HealthText + " IS NOT NULL and " + astVars.HealthText + "<>'' ";
+                                    sqlCalc = astVars.EventColumnName + " IS NOT NULL and " + astVars.EventColumnName + "<>'' ";
                                 }
 
                                 // The shape of the position condition depends on the filter mode.
@@ -455,30 +455,30 @@ public sealed partial class ChartDataBuilder
                                 astVars.PlanetBlocks.Clear();
                                 astVars.AspectBlocks.Clear();
 
-                                // CareerText is rewritten below from PlanetBlocks, so each later
+                                // SubGroupName is rewritten below from PlanetBlocks, so each later
                                 // pass reads the list built by the pass before it, not the value
                                 // loaded from the rule.
-                                var yearParts = astVars.YearText.Split(',');
-                                var careerParts = astVars.CareerText.Split(',');
+                                var yearParts = astVars.PathArray.Split(',');
+                                var careerParts = astVars.SubGroupName.Split(',');
 
                                 for (var careerIndex = 0; careerIndex < careerParts.Length; careerIndex++)
                                 {
-                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.Summary);
+                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.DataBaseName,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.ColumnName);
                                 }
 
-                                astVars.CareerText = "";
+                                astVars.SubGroupName = "";
 
                                 if (astVars.PlanetBlocks.Count > 0)
                                 {
                                     foreach (string dn in astVars.PlanetBlocks)
                                     {
-                                        astVars.CareerText = astVars.CareerText + dn + ",";
+                                        astVars.SubGroupName = astVars.SubGroupName + dn + ",";
                                     }
                                 }
-                                // Trims the trailing comma. If PlanetBlocks is empty, CareerText
+                                // Trims the trailing comma. If PlanetBlocks is empty, SubGroupName
                                 // stays an empty string.
-                                if (astVars.CareerText.Length > 0)
-                                    astVars.CareerText = astVars.CareerText.Substring(0, astVars.CareerText.Length - 1);
+                                if (astVars.SubGroupName.Length > 0)
+                                    astVars.SubGroupName = astVars.SubGroupName.Substring(0, astVars.SubGroupName.Length - 1);
 
                                 astVars.ScoreValue = astVars.PlanetBlocks.Count;
                                 BuildChartStrengths(astVars.ResultTableTwo.Rows.Count, astVars.ScoreValue, astVars.ResultTableTwo);
@@ -514,20 +514,20 @@ public sealed partial class ChartDataBuilder
                                         var sqlStr2 = AppendPairFilter(sqlCalc);
                                         DataRow[] drs2 = astVars.ResultTableOne.Select(sqlStr2, "Pa_Pair ASC");
                                         CopyMatchingPairRows(drs2);
-                                        var yearParts2 = astVars.YearText.Split(',');
-                                        var careerParts2 = astVars.CareerText.Split(',');
+                                        var yearParts2 = astVars.PathArray.Split(',');
+                                        var careerParts2 = astVars.SubGroupName.Split(',');
                                         if (careerParts2.Length > 0)
                                         {
                                             for (var careerIndex2 = 0; careerIndex2 < careerParts2.Length; careerIndex2++)
                                             {
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.Summary);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.DataBaseName,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.ColumnName);
 
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.ColumnName);
                                         }
                                     }
                                     
@@ -567,7 +567,7 @@ public sealed partial class ChartDataBuilder
         {
             LoadFormulaSettings(RuleName,fn);
             var rf31 = new ResearchFormula();
-            rf31.SetProbabilityVars(astVars.ResultTableTwo, astVars.SignCodes.Length, SaveType, astVars.HealthText);
+            rf31.SetProbabilityVars(astVars.ResultTableTwo, astVars.SignCodes.Length, SaveType, astVars.EventColumnName);
         }
         return  dtresult;
     }

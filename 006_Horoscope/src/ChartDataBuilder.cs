@@ -237,7 +237,7 @@ public sealed partial class ChartDataBuilder
 
     private static int[][] MapTable(int[][] j) => CreateTenRows(j);
 
-    /// <summary>How a report takes its dates: Column reads them from the HealthText column.</summary>
+    /// <summary>How a report takes its dates: Column reads them from the EventColumnName column.</summary>
     public enum ReportModeType { Row, Column }
 
     private sealed partial class DashaLordSetter

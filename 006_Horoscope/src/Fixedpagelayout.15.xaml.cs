@@ -66,10 +66,10 @@ namespace Horoscope
                 chartKey = fileName;
                 // A newly opened file always starts at folder number 0.
                 FileIndex = 0;
-                // The previous Notes value is kept in MonthText before it is overwritten with the
+                // The previous DataBaseName value is kept in MonthText before it is overwritten with the
                 // new key.
-                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.Notes;
-                GlobalState.SqlCache.Notes = chartKey;
+                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.DataBaseName;
+                GlobalState.SqlCache.DataBaseName = chartKey;
                 LoadDirNoData();
                 acwa = @"\\" + chartKey;
                 browseMode = false;
@@ -165,8 +165,8 @@ namespace Horoscope
                 { LoadDirectoryList(); }
 
                 // The trimmed path is saved back so the shared cache matches what is shown.
-                GlobalState.SqlCache.YearText = currentPathArray;
-                GlobalState.SqlCache.ProfileText = currentPath;
+                GlobalState.SqlCache.PathArray = currentPathArray;
+                GlobalState.SqlCache.PathName = currentPath;
 
                 RebuildColumnLists();
                 ApplySelections();
@@ -179,9 +179,9 @@ namespace Horoscope
 
         public void ApplySelections()
         {
-            // FinanceText holds entries of the form "Key:value" joined by '#'. An entry whose key
+            // LagnaRashiFilter holds entries of the form "Key:value" joined by '#'. An entry whose key
             // is Auto or Lagna but has no ':' throws when parts[1] is read.
-            string[] entries = GlobalState.SqlCache.FinanceText.Split('#');
+            string[] entries = GlobalState.SqlCache.LagnaRashiFilter.Split('#');
             query = "";
             // IsConnected stays true only while the saved entries are being applied.
             GlobalState.IsConnected = true;
@@ -227,13 +227,13 @@ namespace Horoscope
             }
             GlobalState.IsConnected = false;
             researchControl.awec.Content = researchControl.awef.Content;
-            researchControl.StateComboBox.SelectedItem = GlobalState.SqlCache.Interpretation;
-            researchControl.DayComboBox.SelectedItem = GlobalState.SqlCache.LoveText;
-            // CareerText is a comma list whose Nth item selects the Nth combo in this fixed order.
+            researchControl.StateComboBox.SelectedItem = GlobalState.SqlCache.GroupName;
+            researchControl.DayComboBox.SelectedItem = GlobalState.SqlCache.EventName;
+            // SubGroupName is a comma list whose Nth item selects the Nth combo in this fixed order.
             // A list longer than 12 matches no case and sets nothing.
-            if (GlobalState.SqlCache.CareerText.Length > 0)
+            if (GlobalState.SqlCache.SubGroupName.Length > 0)
             {
-                string[] CitiesList = GlobalState.SqlCache.CareerText.Split(',');
+                string[] CitiesList = GlobalState.SqlCache.SubGroupName.Split(',');
                 if (CitiesList.Length > 0)
                 {
                     switch (CitiesList.Length)

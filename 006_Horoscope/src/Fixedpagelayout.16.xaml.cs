@@ -18,10 +18,10 @@ namespace Horoscope
         public void ApplySelectedItem()
         {
             if (SuppressEvents || _frmParent.StateComboBox.SelectedItem == null) return;
-            GlobalState.SqlCache.Interpretation = _frmParent.StateComboBox.SelectedItem.ToString();
+            GlobalState.SqlCache.GroupName = _frmParent.StateComboBox.SelectedItem.ToString();
             // DayTexts is read by the combo box index, so it must have at least as many entries as
             // StateComboBox has items.
-            GlobalState.SqlCache.Summary = GlobalState.SqlCache.DayTexts[_frmParent.StateComboBox.SelectedIndex];
+            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.DayTexts[_frmParent.StateComboBox.SelectedIndex];
 
             Label grid_label1 = _frmParent.PlanetTwoLabel, grid_label2 = _frmParent.PlanetFourLabel, grid_label3 = _frmParent.PlanetSixLabel, grid_label4=_frmParent.PlanetEightLabel,
                  grid_label5 = _frmParent.PlanetTenLabel, grid_label6 = _frmParent.PlanetTwelveLabel, grid_label7 = _frmParent.HouseTwoLabel, grid_label8 = _frmParent.HouseFourLabel,
@@ -34,7 +34,7 @@ namespace Horoscope
             grid_label11.Content = grid_label8.Content = grid_label5.Content = grid_label2.Content = grid_label1.Content = Grid_label9;
             grid_label7.Content = grid_label4.Content = grid_label3.Content = grid_label10.Content = grid_label6.Content = Grid_label12;
 
-            // Index 3 and up fills the list from the distinct stored values of the Summary column.
+            // Index 3 and up fills the list from the distinct stored values of the ColumnName column.
             // Index 2 uses subdirectory names, index 1 uses SignNames, and index 0 resets to the
             // "Full" view.
             if (_frmParent.StateComboBox.SelectedIndex > 2)
@@ -60,15 +60,15 @@ namespace Horoscope
                     // subdirectories 7 and 9 gives "4,7,9".
                     subdirno = subdirno.Substring(0, subdirno.Length - 1);
 
-                    // Summary is put into the SQL as a column name, so it must name a column of
+                    // ColumnName is put into the SQL as a column name, so it must name a column of
                     // LeoPalmData. Rows with an empty subdirdetail or an empty or null value are
                     // left out.
-                    query = "Select Distinct " + GlobalState.SqlCache.Summary + " from LeoPalmData  where DirNo in (" + subdirno + ")" + " and subdirdetail<>'' and " + GlobalState.SqlCache.Summary + " IS NOT NULL and " + GlobalState.SqlCache.Summary + " <>'' order by " + GlobalState.SqlCache.Summary;
+                    query = "Select Distinct " + GlobalState.SqlCache.ColumnName + " from LeoPalmData  where DirNo in (" + subdirno + ")" + " and subdirdetail<>'' and " + GlobalState.SqlCache.ColumnName + " IS NOT NULL and " + GlobalState.SqlCache.ColumnName + " <>'' order by " + GlobalState.SqlCache.ColumnName;
                     dt1 = DBModule.GetDataTable(query, @"Data\" + chartKey, false);
                 }
                 else
                 {
-                    dt1 = DBModule.GetDataTable("Select Distinct " + GlobalState.SqlCache.Summary + " from LeoPalmData  where subdirdetail<>'' and " + GlobalState.SqlCache.Summary + " IS NOT NULL and " + GlobalState.SqlCache.Summary + " <>'' order by " + GlobalState.SqlCache.Summary, @"Data\" + chartKey, false);
+                    dt1 = DBModule.GetDataTable("Select Distinct " + GlobalState.SqlCache.ColumnName + " from LeoPalmData  where subdirdetail<>'' and " + GlobalState.SqlCache.ColumnName + " IS NOT NULL and " + GlobalState.SqlCache.ColumnName + " <>'' order by " + GlobalState.SqlCache.ColumnName, @"Data\" + chartKey, false);
                 }
                 // When no rows come back, ApplyLayout is not called and the list keeps its earlier
                 // entries.
@@ -78,7 +78,7 @@ namespace Horoscope
                     string[] str = new string[dt1.Rows.Count + 1];
                     for (int i = 0; i < dt1.Rows.Count; i++)
                     {
-                        str[i] = dt1.Rows[i][GlobalState.SqlCache.Summary].ToString();
+                        str[i] = dt1.Rows[i][GlobalState.SqlCache.ColumnName].ToString();
                     }
                     str[dt1.Rows.Count] = "All";
                     ApplyLayout(str.Length, str);
@@ -127,7 +127,7 @@ namespace Horoscope
                 int CompositeSubChakraOptions = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
                 GlobalState.SqlCache.PlanetBlocks = new ArrayList();
                 GlobalState.SqlCache.AspectBlocks = new ArrayList();
-                GlobalState.SqlCache.CareerText = "";
+                GlobalState.SqlCache.SubGroupName = "";
                 calculator.RecordFilterChoice(1, CompositeSubChakraOptions, "Full", ref GlobalState.SqlCache.PlanetBlocks, ref GlobalState.SqlCache.AspectBlocks);
                 _frmParent.ResultLabel.Content = CompositeSubChakraOptions;
             }            
@@ -140,7 +140,7 @@ namespace Horoscope
             _frmParent.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.blueclr);
             if (_frmParent.DayComboBox.SelectedIndex == 0)
             {
-                GlobalState.SqlCache.LoveText = GlobalState.SqlCache.HealthText = "";
+                GlobalState.SqlCache.EventName = GlobalState.SqlCache.EventColumnName = "";
                 GlobalState.ReportCache.ViewMode = DisplayMode.Off;
                 // Indexes 1 and 2 of FirstComboBox turn the off state black. Otherwise it stays
                 // blue, the colour also set above.
@@ -151,24 +151,24 @@ namespace Horoscope
             }
             else
             {
-                GlobalState.SqlCache.LoveText = _frmParent.DayComboBox.SelectedItem.ToString();
+                GlobalState.SqlCache.EventName = _frmParent.DayComboBox.SelectedItem.ToString();
                 // HourTexts is indexed the same way by DayComboBox, so the two must stay the same
                 // length.
-                GlobalState.SqlCache.HealthText = GlobalState.SqlCache.HourTexts[_frmParent.DayComboBox.SelectedIndex];
+                GlobalState.SqlCache.EventColumnName = GlobalState.SqlCache.HourTexts[_frmParent.DayComboBox.SelectedIndex];
                 GlobalState.ReportCache.ViewMode = DisplayMode.On;
                 SuppressEvents = true;
                 _frmParent.StateComboBox.SelectedIndex = 0;
                 // SuppressEvents stays set only while the index is changed, so the selection
                 // handler does not run from that change; it is then called once below, after
-                // LoveText and HealthText are set.
+                // EventName and EventColumnName are set.
                 SuppressEvents = false;
                 ApplySelectedItem();
             }
-            // An empty filter makes DataTable.Select return every row, so when HealthText is empty
+            // An empty filter makes DataTable.Select return every row, so when EventColumnName is empty
             // ItemLabel shows the full row count of ResultTableOne.
             string strWhereCondition = "";
-            if (GlobalState.SqlCache.HealthText.Length > 0)
-                 strWhereCondition = "(" + GlobalState.SqlCache.HealthText + " IS NOT NULL and " + GlobalState.SqlCache.HealthText + "<>'' )";
+            if (GlobalState.SqlCache.EventColumnName.Length > 0)
+                 strWhereCondition = "(" + GlobalState.SqlCache.EventColumnName + " IS NOT NULL and " + GlobalState.SqlCache.EventColumnName + "<>'' )";
             DataRow[] rw1 = GlobalState.SqlCache.ResultTableOne.Select(strWhereCondition);
             _frmParent.ItemLabel.Content = (rw1).Length;
             BuildFilteredRows();

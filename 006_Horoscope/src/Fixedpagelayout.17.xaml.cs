@@ -122,19 +122,19 @@ namespace Horoscope
             calculator.ApplyRToQSecondary();
             // Only the count from the ResultTableTwo pass is kept. The ResultTableFive pass runs
             // for its ref side effects on the shared block lists.
-            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableTwo, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.Notes, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
-                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.Summary);
-            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFive, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.Notes, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
-                     GlobalState.SqlCache.Summary);
+            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableTwo, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
+                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.ColumnName);
+            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFive, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
+                     GlobalState.SqlCache.ColumnName);
 
             // With the house system on, the count from the ResultTableThree pass replaces the
             // earlier one, so the label shows that table's count.
             if (GlobalState.SqlCache.UseHouseSystem)
             {
-                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableThree, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.Notes, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
-                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.Summary);
-                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFour, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.Notes, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
-                         GlobalState.SqlCache.Summary);
+                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableThree, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
+                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.ColumnName);
+                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFour, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
+                         GlobalState.SqlCache.ColumnName);
             }
 
             calculator.ApplyRToQSecondary();
@@ -199,8 +199,8 @@ namespace Horoscope
             GlobalState.SqlCache.AspectBlocks = new ArrayList();
             // The state combo's SelectedIndex indexes DayTexts, so it must be in range. A
             // selection of -1 throws.
-            GlobalState.SqlCache.Summary = GlobalState.SqlCache.DayTexts[researchControl.StateComboBox.SelectedIndex];
-            GlobalState.SqlCache.Interpretation = researchControl.StateComboBox.Text;
+            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.DayTexts[researchControl.StateComboBox.SelectedIndex];
+            GlobalState.SqlCache.GroupName = researchControl.StateComboBox.Text;
             if (researchControl.PlanetOneComboBox.SelectedItem != null)
             {
                 // Groups are de-duplicated by text. If two selectors hold the same group, only the
@@ -369,18 +369,18 @@ namespace Horoscope
             researchControl.TotalLabel.Content = total;
 
             // Group Collection
-            GlobalState.SqlCache.CareerText = "";
-            // CareerText becomes the distinct groups joined with commas, for example "A,B,All",
+            GlobalState.SqlCache.SubGroupName = "";
+            // SubGroupName becomes the distinct groups joined with commas, for example "A,B,All",
             // with the trailing comma cut off below.
             if (GlobalState.SqlCache.PlanetBlocks.Count > 0)
             {
                 foreach (string l in GlobalState.SqlCache.PlanetBlocks)
                 {
-                    GlobalState.SqlCache.CareerText += l + ",";
+                    GlobalState.SqlCache.SubGroupName += l + ",";
                 }
             }
-            if (GlobalState.SqlCache.CareerText.Length > 0)
-                GlobalState.SqlCache.CareerText = GlobalState.SqlCache.CareerText.Substring(0, GlobalState.SqlCache.CareerText.Length - 1);
+            if (GlobalState.SqlCache.SubGroupName.Length > 0)
+                GlobalState.SqlCache.SubGroupName = GlobalState.SqlCache.SubGroupName.Substring(0, GlobalState.SqlCache.SubGroupName.Length - 1);
             // ScoreValue is the number of distinct group texts, "All" included.
             GlobalState.SqlCache.ScoreValue = GlobalState.SqlCache.PlanetBlocks.Count;
         }
@@ -639,15 +639,15 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Returns the row count from BuildFilteredRows. The number of groups in CareerText decides
+        /// Returns the row count from BuildFilteredRows. The number of groups in SubGroupName decides
         /// which selectors are recomputed: n groups rerun selectors 1..n.
         /// </summary>
         public int ProcessSubGroups(int a)
         {
             int im = BuildFilteredRows();
-            if (GlobalState.SqlCache.CareerText.Length > 0)
+            if (GlobalState.SqlCache.SubGroupName.Length > 0)
             {
-                string[] ik = GlobalState.SqlCache.CareerText.Split(',');
+                string[] ik = GlobalState.SqlCache.SubGroupName.Split(',');
                 for (int l = 0; l < ik.Length; l++)
                 {
                     ApplySelection(l + 1);
@@ -745,16 +745,16 @@ namespace Horoscope
             researchControl.UpdateItemPanel(researchControl.FirstComboBox.SelectedIndex);
         }
         /// <summary>
-        /// Writes the current research settings. Nothing is saved while ChartColors is null. The
+        /// Writes the current research settings. Nothing is saved while SubGroupColors is null. The
         /// update has no WHERE clause, so it applies to every row of ResearchData.
         /// </summary>
         private void SaveResearchData()
         {
             string fastDasaFont = "";
-            if (GlobalState.SqlCache.ChartColors != null)
+            if (GlobalState.SqlCache.SubGroupColors != null)
             {
                 // An empty color array saves a default list of twelve colors.
-                if (GlobalState.SqlCache.ChartColors.Length == 0)
+                if (GlobalState.SqlCache.SubGroupColors.Length == 0)
                 {
                     fastDasaFont = "0,100,0#225,0,0#255,0,255#100,0,150#0,138,255#81,36,12#0,100,0#225,0,0#255,0,255#100,0,150#0,138,255#81,36," +
                                    "12";
@@ -764,10 +764,10 @@ namespace Horoscope
                     // Each color is written as "R,G,B", and colors are separated by '#'. For
                     // example, red and dark green give "255,0,0#0,128,0" once the last '#' is
                     // trimmed.
-                    for (int i = 0; i < GlobalState.SqlCache.ChartColors.Length; i++)
+                    for (int i = 0; i < GlobalState.SqlCache.SubGroupColors.Length; i++)
                     {
                         string s = fastDasaFont;
-                        byte red = GlobalState.SqlCache.ChartColors[i].R, green = GlobalState.SqlCache.ChartColors[i].G, blue = GlobalState.SqlCache.ChartColors[i].B;
+                        byte red = GlobalState.SqlCache.SubGroupColors[i].R, green = GlobalState.SqlCache.SubGroupColors[i].G, blue = GlobalState.SqlCache.SubGroupColors[i].B;
                         fastDasaFont = s + red + "," + green + "," + blue + "#";
                     }
                     fastDasaFont = fastDasaFont.Substring(0, fastDasaFont.Length - 1);
@@ -776,20 +776,20 @@ namespace Horoscope
                 // event fields are saved empty.
                 if (GlobalState.SqlCache.DayTexts.Length == 0)
                 {
-                    GlobalState.SqlCache.Summary = "";
-                    GlobalState.SqlCache.Interpretation = "";
-                    GlobalState.SqlCache.CareerText = "";
+                    GlobalState.SqlCache.ColumnName = "";
+                    GlobalState.SqlCache.GroupName = "";
+                    GlobalState.SqlCache.SubGroupName = "";
                 }
                 if (GlobalState.SqlCache.HourTexts.Length == 0)
                 {
-                    GlobalState.SqlCache.LoveText = "";
-                    GlobalState.SqlCache.HealthText = "";
+                    GlobalState.SqlCache.EventName = "";
+                    GlobalState.SqlCache.EventColumnName = "";
                 }
-                string strUpdateResearchData = "update  ResearchData set DataBaseName='" + SqlQuote(GlobalState.SqlCache.Notes) + "',ColumnName='" + SqlQuote(GlobalState.SqlCache.Summary) +
-                                               "', GroupName='" + SqlQuote(GlobalState.SqlCache.Interpretation) + "', SubGroupName='" + SqlQuote(GlobalState.SqlCache.CareerText) + "', EventName='" +
-                                               SqlQuote(GlobalState.SqlCache.LoveText) + "', EventColumnName='" + SqlQuote(GlobalState.SqlCache.HealthText) + "', LagnaRashiFilter='" + SqlQuote(GlobalState.SqlCache.FinanceText) +
-                                               "', Dasha_House_Rasi='" + SqlQuote(GlobalState.SqlCache.BirthName) + "', PathName='" + SqlQuote(GlobalState.SqlCache.ProfileText) + "', PathArray='" +
-                                               SqlQuote(GlobalState.SqlCache.YearText) + "', SubGroupColors='" + fastDasaFont + "'";
+                string strUpdateResearchData = "update  ResearchData set DataBaseName='" + SqlQuote(GlobalState.SqlCache.DataBaseName) + "',ColumnName='" + SqlQuote(GlobalState.SqlCache.ColumnName) +
+                                               "', GroupName='" + SqlQuote(GlobalState.SqlCache.GroupName) + "', SubGroupName='" + SqlQuote(GlobalState.SqlCache.SubGroupName) + "', EventName='" +
+                                               SqlQuote(GlobalState.SqlCache.EventName) + "', EventColumnName='" + SqlQuote(GlobalState.SqlCache.EventColumnName) + "', LagnaRashiFilter='" + SqlQuote(GlobalState.SqlCache.LagnaRashiFilter) +
+                                               "', Dasha_House_Rasi='" + SqlQuote(GlobalState.SqlCache.DashaHouseRasi) + "', PathName='" + SqlQuote(GlobalState.SqlCache.PathName) + "', PathArray='" +
+                                               SqlQuote(GlobalState.SqlCache.PathArray) + "', SubGroupColors='" + fastDasaFont + "'";
                 DBModule.GetExecuteNonQuery(strUpdateResearchData, "LeoMaster", true);
             }
         }

@@ -553,7 +553,7 @@ namespace Horoscope
             this.researchControl.PageSelectComboBox.ItemsSource = null;
             this.researchControl.PageSelectComboBox.ItemsSource = this.DatabaseFiles;
             // Selection is restored while events are suppressed, so no reload happens here.
-            this.researchControl.PageSelectComboBox.SelectedItem = GlobalState.SqlCache.Notes;
+            this.researchControl.PageSelectComboBox.SelectedItem = GlobalState.SqlCache.DataBaseName;
             this.SuppressEvents = false;
 
             // Browse mode with path "*" and path array "0" marks the root level.
@@ -581,11 +581,11 @@ namespace Horoscope
                 this.researchControl.PageNumberTextBox.Focus();
                 this.researchControl.PageNumberTextBox.SelectionStart = this.researchControl.PageNumberTextBox.Text.Length;
                 this.currentPath = this.acwa;
-                GlobalState.SqlCache.HealthText = "";
-                GlobalState.SqlCache.LoveText = "";
-                GlobalState.SqlCache.Summary = "";
-                GlobalState.SqlCache.Interpretation = "";
-                GlobalState.SqlCache.CareerText = "";
+                GlobalState.SqlCache.EventColumnName = "";
+                GlobalState.SqlCache.EventName = "";
+                GlobalState.SqlCache.ColumnName = "";
+                GlobalState.SqlCache.GroupName = "";
+                GlobalState.SqlCache.SubGroupName = "";
             }
             else
             {
@@ -607,19 +607,19 @@ namespace Horoscope
                     this.currentPathArray = this.currentPathArray + "," + this.FileIndex.ToString();
                 }
             }
-            GlobalState.SqlCache.YearText = this.currentPathArray;
-            GlobalState.SqlCache.ProfileText = this.currentPath;
+            GlobalState.SqlCache.PathArray = this.currentPathArray;
+            GlobalState.SqlCache.PathName = this.currentPath;
 
             // Cached texts are cleared only when the selected database differs from the last one
             // recorded in MonthText.
-            if (GlobalState.SqlCache.Notes != GlobalState.SqlCache.MonthText)
+            if (GlobalState.SqlCache.DataBaseName != GlobalState.SqlCache.MonthText)
             {
-                GlobalState.SqlCache.HealthText = "";
-                GlobalState.SqlCache.LoveText = "";
-                GlobalState.SqlCache.Summary = "";
-                GlobalState.SqlCache.Interpretation = "";
-                GlobalState.SqlCache.CareerText = "";
-                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.Notes;
+                GlobalState.SqlCache.EventColumnName = "";
+                GlobalState.SqlCache.EventName = "";
+                GlobalState.SqlCache.ColumnName = "";
+                GlobalState.SqlCache.GroupName = "";
+                GlobalState.SqlCache.SubGroupName = "";
+                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.DataBaseName;
             }
 
 
@@ -717,9 +717,9 @@ namespace Horoscope
             {
                 if (((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).IsChecked.Value)
                 {
-                    // The event already in LoveText is skipped; when LoveText is "No Event"
+                    // The event already in EventName is skipped; when EventName is "No Event"
                     // nothing is added at all.
-                    if ((((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).Content.ToString() != GlobalState.SqlCache.LoveText) && (GlobalState.SqlCache.LoveText!="No Event"))
+                    if ((((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).Content.ToString() != GlobalState.SqlCache.EventName) && (GlobalState.SqlCache.EventName!="No Event"))
                     {
                         SelEvents += ((System.Windows.Controls.CheckBox)this.researchControl.ItemListBox.Items[i]).Content.ToString() + ",";
                     }
@@ -731,7 +731,7 @@ namespace Horoscope
                 return;
             }
             SelEvents = SelEvents.Substring(0, SelEvents.Length - 1);
-            tmp = this.calculator.BuildGroupedTable(GlobalState.SqlCache.ResultTableOne, SelEvents, GlobalState.SqlCache.LoveText);
+            tmp = this.calculator.BuildGroupedTable(GlobalState.SqlCache.ResultTableOne, SelEvents, GlobalState.SqlCache.EventName);
             // Results are replaced only when grouping produced more rows than before.
             if (tmp.Rows.Count > GlobalState.SqlCache.ResultTableOne.Rows.Count ) 
                 {

@@ -49,7 +49,7 @@ public sealed partial class HoroscopeChart
 
 	public string BirthPlace;
 
-	public string BirthName;
+	public string DashaHouseRasi;
 
 	public bool IsDaylightSaving;
 
@@ -91,23 +91,23 @@ public sealed partial class HoroscopeChart
 
 	public ArrayList EventList;
 
-	public string Notes;
+	public string DataBaseName;
 
-	public string Summary;
+	public string ColumnName;
 
-	public string Interpretation;
+	public string GroupName;
 
-	public string CareerText;
+	public string SubGroupName;
 
-	public string LoveText;
+	public string EventName;
 
-	public string HealthText;
+	public string EventColumnName;
 
-	public string FinanceText;
+	public string LagnaRashiFilter;
 
-	public string ProfileText;
+	public string PathName;
 
-	public string YearText;
+	public string PathArray;
 
 	public string MonthText;
 
@@ -159,7 +159,7 @@ public sealed partial class HoroscopeChart
 
 	public string[] PlanetNames;
 
-	public Color[] ChartColors;
+	public Color[] SubGroupColors;
 
 	public byte ColorIndexOne;
 
@@ -557,16 +557,16 @@ public sealed partial class HoroscopeChart
 	/// no method in this class assigns to it.
 	/// </summary>
 	public void CopyTextFields(ref HoroscopeChart source) {
-		Notes = source.Notes;
-		Summary = source.Summary;
-		Interpretation = source.Interpretation;
-		CareerText = source.CareerText;
-		LoveText = source.LoveText;
-		HealthText = source.HealthText;
-		FinanceText = source.FinanceText;
-		BirthName = source.BirthName;
-		ProfileText = source.ProfileText;
-		YearText = source.YearText;
+		DataBaseName = source.DataBaseName;
+		ColumnName = source.ColumnName;
+		GroupName = source.GroupName;
+		SubGroupName = source.SubGroupName;
+		EventName = source.EventName;
+		EventColumnName = source.EventColumnName;
+		LagnaRashiFilter = source.LagnaRashiFilter;
+		DashaHouseRasi = source.DashaHouseRasi;
+		PathName = source.PathName;
+		PathArray = source.PathArray;
 		MonthText = source.MonthText;
 		// DayTexts and HourTexts are assigned without the Select/ToArray step used elsewhere, so
 		// these arrays stay shared.

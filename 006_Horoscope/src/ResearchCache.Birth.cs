@@ -36,8 +36,8 @@ using System.Data;
         public byte[][] RecordSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
         public int ResearchMode;
         public DataTable ResultTable;
-        // The subgroup names, a comma list (CareerText, at rxd's place in the declaration order).
-        public string rxd { get => CareerText; set => CareerText = value; }
+        // The subgroup names, a comma list (SubGroupName, at rxd's place in the declaration order).
+        public string rxd { get => SubGroupName; set => SubGroupName = value; }
         public byte rxn;
         public int SignDivisionMode;
         public int ryo;
@@ -88,7 +88,7 @@ using System.Data;
         public int[][] sel;
         public float[][] SmoothedAgeValues;
         // The subgroup names ("All" included) and folder lists of a research pass, which
-        // ApplyFilterMode puts in PlanetBlocks and SignBlocks, and the field it groups by (Summary).
+        // ApplyFilterMode puts in PlanetBlocks and SignBlocks, and the field it groups by (ColumnName).
         public ArrayList SubGroupLabels { get => PlanetBlocks; set => PlanetBlocks = value; }
         public ArrayList SubgroupFilters;
         public ArrayList LimitedSubgroups;
@@ -167,7 +167,7 @@ using System.Data;
         public double[][] FirstSeries;
         public double[][] SecondSeries;
         public double[][] ThirdSeries;
-        public string CategoryFieldName { get => Summary; set => Summary = value; }
+        public string CategoryFieldName { get => ColumnName; set => ColumnName = value; }
         public global::ChartDataBuilder.ReportModeType ReportMode;
         public double[][][][] ResearchTallyA;
         public double[][][][] ResearchTallyB;

@@ -83,27 +83,27 @@ public sealed partial class HoroscopeChart
     // Column and field names of the saved charts' tables.
     public string AgeField;
     public string AgeOnDateField;
-    // The research run's event: its date column ("Ev_" + name, HealthText) and its name
-    // (LoveText), the suffix of the "PD_"/"PDHelio_" columns and the grid column of the date.
+    // The research run's event: its date column ("Ev_" + name, EventColumnName) and its name
+    // (EventName), the suffix of the "PD_"/"PDHelio_" columns and the grid column of the date.
     // ChartDataBuilder.9/.10 set them; the record view (Research_Control.5) reads them under
     // these names where Research_Control.9 reads rxf / rxe.
-    public string DashaDateField { get => HealthText; set => HealthText = value; }
+    public string DashaDateField { get => EventColumnName; set => EventColumnName = value; }
     public string DateColumn;
-    public string DateField { get => LoveText; set => LoveText = value; }
+    public string DateField { get => EventName; set => EventName = value; }
     // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
     // the research screen's event choice as R_C.9/.13 read rxe/rxf, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
-    public string GroupEventArray2 { get => LoveText; set => LoveText = value; }
-    public string GroupEventColumn2 { get => HealthText; set => HealthText = value; }
+    public string GroupEventArray2 { get => EventName; set => EventName = value; }
+    public string GroupEventColumn2 { get => EventColumnName; set => EventColumnName = value; }
     public string GroupEventDate;
-    public string groupName { get => ProfileText; set => ProfileText = value; }
-    public string groupPathArray { get => YearText; set => YearText = value; }
-    public string GroupPathArraySel { get => YearText; set => YearText = value; }
-    public string GroupSelName { get => ProfileText; set => ProfileText = value; }
+    public string groupName { get => PathName; set => PathName = value; }
+    public string groupPathArray { get => PathArray; set => PathArray = value; }
+    public string GroupPathArraySel { get => PathArray; set => PathArray = value; }
+    public string GroupSelName { get => PathName; set => PathName = value; }
     // The event's name and date column under the test-record view's names (DateField and
     // DashaDateField in the record view, rxe and rxf in Research_Control.9's test twin).
-    public string REclipseDateColNo { get => LoveText; set => LoveText = value; }
-    public string RYearColName { get => HealthText; set => HealthText = value; }
+    public string REclipseDateColNo { get => EventName; set => EventName = value; }
+    public string RYearColName { get => EventColumnName; set => EventColumnName = value; }
     public string TransitSuffix;
     public string ruleNo;
     public int ruleSetNo;
@@ -175,7 +175,7 @@ public sealed partial class HoroscopeChart
     // The filter of Research_Control.FillResearchFilter: the query (FilterQuery) on the data file
     // (rxa), the record count (FilterRecordCount) and one entry per record.
     public string FilterQuery;
-    public string rxa { get => Notes; set => Notes = value; }
+    public string rxa { get => DataBaseName; set => DataBaseName = value; }
     public int FilterRecordCount;
     public string rwe { get => BirthPlace; set => BirthPlace = value; }
     public int rwj;
@@ -264,26 +264,21 @@ public sealed partial class HoroscopeChart
     // Members that Fixedpagelayout, FrmShow, Home and LeoBarGraph read.
     // The saved research settings: the one row of ResearchData, which Fixedpagelayout.18 reads
     // under these names and Fixedpagelayout.17 (SaveResearchData) writes back from the fields
-    // they stand for (DataBaseName = Notes, ColumnName = Summary, GroupName = Interpretation,
-    // SubGroupName = CareerText, EventName = LoveText, EventColumnName = HealthText,
-    // LagnaRashiFilter = FinanceText, Dasha_House_Rasi = BirthName, PathName = ProfileText,
-    // PathArray = YearText, SubGroupColors = ChartColors).
-    public ref string DefaultDBName => ref Notes;
-    public string DefaultColumnName { get => Summary; set => Summary = value; }
-    public string DefaultGroupName { get => Interpretation; set => Interpretation = value; }
-    public string DefaultSubGroupName { get => CareerText; set => CareerText = value; }
-    public string DefaultEventName { get => LoveText; set => LoveText = value; }
-    public string DefaultEventColumnName { get => HealthText; set => HealthText = value; }
-    public string PathFilter { get => FinanceText; set => FinanceText = value; }
-    public string DefaultDasaName { get => BirthName; set => BirthName = value; }
-    public string PathName { get => ProfileText; set => ProfileText = value; }
-    public string PathArray { get => YearText; set => YearText = value; }
+    // they stand for (each named after its ResearchData column; Dasha_House_Rasi = DashaHouseRasi).
+    public ref string DefaultDBName => ref DataBaseName;
+    public string DefaultColumnName { get => ColumnName; set => ColumnName = value; }
+    public string DefaultGroupName { get => GroupName; set => GroupName = value; }
+    public string DefaultSubGroupName { get => SubGroupName; set => SubGroupName = value; }
+    public string DefaultEventName { get => EventName; set => EventName = value; }
+    public string DefaultEventColumnName { get => EventColumnName; set => EventColumnName = value; }
+    public string PathFilter { get => LagnaRashiFilter; set => LagnaRashiFilter = value; }
+    public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
     // The grouped records of a research run under the names the research control and the tally
     // loops read: ApplyFilterMode / AssignSubGroupToAll put SubGroupNo on ResultTableTwo and fill
     // the selected subgroups (AspectBlocks) and their "All" marks (PlanetBlocks), and
     // ChartDataBuilder.8 tallies over those three as ChartDataBuilder.CountInSetOne does over
-    // rvt/rxp/rxo; the research screen's event choice sets LoveText (name, "" for none) and
-    // HealthText (its column), which ComputeDTResult_OnRecords reads as rxe/rxf.
+    // rvt/rxp/rxo; the research screen's event choice sets EventName (name, "" for none) and
+    // EventColumnName (its column), which ComputeDTResult_OnRecords reads as rxe/rxf.
     public DataTable rvt { get => ResultTableTwo; set => ResultTableTwo = value; }
     // The test share of the records (Fixedpagelayout.15 BuildFilteredRows splits ResultTableOne into
     // ResultTableTwo and ResultTableFive by SignCount/AspectCount; ComputeDTResult_OnTestRecords runs
@@ -297,16 +292,16 @@ public sealed partial class HoroscopeChart
     // EventDate (ResearchFormula.GetResultOnMatchTable) are rxe/rxf's.
     public DataTable FileReader { get => ResultTableThree; set => ResultTableThree = value; }
     public DataTable TestFileReader { get => ResultTableFour; set => ResultTableFour = value; }
-    public string ResearchAltLang { get => LoveText; set => LoveText = value; }
-    public string ResearchAltLangField { get => HealthText; set => HealthText = value; }
+    public string ResearchAltLang { get => EventName; set => EventName = value; }
+    public string ResearchAltLangField { get => EventColumnName; set => EventColumnName = value; }
     public ArrayList rxp { get => AspectBlocks; set => AspectBlocks = value; }
     public ArrayList rxo { get => PlanetBlocks; set => PlanetBlocks = value; }
-    public string rxe { get => LoveText; set => LoveText = value; }
-    public string rxf { get => HealthText; set => HealthText = value; }
+    public string rxe { get => EventName; set => EventName = value; }
+    public string rxf { get => EventColumnName; set => EventColumnName = value; }
     /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
-    public System.Windows.Media.Color[] GrpColor { get => ChartColors; set => ChartColors = value; }
-    public System.Windows.Media.Color[] FillColor { get => ChartColors; set => ChartColors = value; }
-    public System.Windows.Media.Color[] ryi { get => ChartColors; set => ChartColors = value; }
+    public System.Windows.Media.Color[] GrpColor { get => SubGroupColors; set => SubGroupColors = value; }
+    public System.Windows.Media.Color[] FillColor { get => SubGroupColors; set => SubGroupColors = value; }
+    public System.Windows.Media.Color[] ryi { get => SubGroupColors; set => SubGroupColors = value; }
     /// <summary>Whether the report view shows its extra display (DisplayMode.On/Off).</summary>
     public DisplayMode ViewMode { get => ChartDisplayMode; set => ChartDisplayMode = value; }
     /// <summary>The sample count of each subgroup, the divisor of the percentages (as sam in ChartDataBuilder.15).</summary>
