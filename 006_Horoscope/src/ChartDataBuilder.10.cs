@@ -28,8 +28,8 @@ public sealed partial class ChartDataBuilder
         // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
         GlobalState.ReportCache.HouseBlocks = new ArrayList();
         GlobalState.ReportCache.SignBlocks = new ArrayList();
-        GlobalState.ReportCache.PlanetBlocks = new ArrayList();
-        GlobalState.ReportCache.AspectBlocks = new ArrayList();
+        GlobalState.ReportCache.SubGroupNames = new ArrayList();
+        GlobalState.ReportCache.SubGroupNumbers = new ArrayList();
         int[] key = null;
         long serialNo = 1;
         string sexLabel = "";
@@ -105,7 +105,7 @@ public sealed partial class ChartDataBuilder
             GlobalState.ReportCache.GroupName = GlobalState.SqlCache.GroupName;
             GlobalState.ReportCache.ColumnName = GlobalState.SqlCache.ColumnName;
             GlobalState.ReportCache.SubGroupName = GlobalState.SqlCache.SubGroupName;
-            GlobalState.ReportCache.ColorIndexOne = GlobalState.SqlCache.ColorIndexOne;
+            GlobalState.ReportCache.CategoryMode = GlobalState.SqlCache.CategoryMode;
         }
         else
         {
@@ -117,7 +117,7 @@ public sealed partial class ChartDataBuilder
             GlobalState.ReportCache.GroupName = formulas.Rows[0]["GroupName"].ToString();
             GlobalState.ReportCache.ColumnName = formulas.Rows[0]["GroupColumnName"].ToString();
             GlobalState.ReportCache.SubGroupName = formulas.Rows[0]["SubGroupName"].ToString();
-            GlobalState.ReportCache.ColorIndexOne = Convert.ToByte(formulas.Rows[0]["GroupIndex"]);
+            GlobalState.ReportCache.CategoryMode = Convert.ToByte(formulas.Rows[0]["GroupIndex"]);
         }
         // In the Degree list, element 0 means "use the current setting". Otherwise the remaining
         // flags are scanned, and the last one that is set wins. Its index is shifted down by one,
@@ -144,14 +144,14 @@ public sealed partial class ChartDataBuilder
         // Every result row keeps this original count.
         byte subGroupCount = Convert.ToByte(GlobalState.ReportCache.SubGroupName.Split(',').Length);
         GlobalState.ReportCache.ResultTableOne = BuildChartTable(pathCount, GlobalState.ReportCache.DataBaseName, GlobalState.ReportCache.ColorIndexTwo);
-        GlobalState.ReportCache.ResultTableTwo = new DataTable();
-        GlobalState.ReportCache.ResultTableThree = new DataTable();
-        // ResultTableTwo and ResultTableThree copy the column names and types of ResultTableOne.
+        GlobalState.ReportCache.ResearchRecords = new DataTable();
+        GlobalState.ReportCache.MatchRecords = new DataTable();
+        // ResearchRecords and MatchRecords copy the column names and types of ResultTableOne.
         // The row copy below matches columns by name, so the schemas must stay identical.
         for (int i = 0; i < GlobalState.ReportCache.ResultTableOne.Columns.Count; i++)
         {
-            GlobalState.ReportCache.ResultTableTwo.Columns.Add(new DataColumn(GlobalState.ReportCache.ResultTableOne.Columns[i].ColumnName, GlobalState.ReportCache.ResultTableOne.Columns[i].DataType));
-            GlobalState.ReportCache.ResultTableThree.Columns.Add(new DataColumn(GlobalState.ReportCache.ResultTableOne.Columns[i].ColumnName, GlobalState.ReportCache.ResultTableOne.Columns[i].DataType));
+            GlobalState.ReportCache.ResearchRecords.Columns.Add(new DataColumn(GlobalState.ReportCache.ResultTableOne.Columns[i].ColumnName, GlobalState.ReportCache.ResultTableOne.Columns[i].DataType));
+            GlobalState.ReportCache.MatchRecords.Columns.Add(new DataColumn(GlobalState.ReportCache.ResultTableOne.Columns[i].ColumnName, GlobalState.ReportCache.ResultTableOne.Columns[i].DataType));
         }
         GlobalState.ReportCache.FormulaTable = new DallaRa.FormulaTable((byte)formulas.Rows.Count);
         for (byte ruleIndex = 0; ruleIndex < formulas.Rows.Count; ruleIndex++)
@@ -312,7 +312,7 @@ public sealed partial class ChartDataBuilder
                         {
                             if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["ChartType"].ToString().Split(',')[0])))
                             {
-                                GlobalState.ReportCache.ShowAspects = UpdateIfChanged(GlobalState.SqlCache.ScoreLevel, ref GlobalState.ReportCache.ScoreLevel);
+                                GlobalState.ReportCache.ShowAspects = UpdateIfChanged(GlobalState.SqlCache.ChartType, ref GlobalState.ReportCache.ChartType);
                                 if (chartIndex > 0)
                                 {
                                     continue;
@@ -324,7 +324,7 @@ public sealed partial class ChartDataBuilder
                                 // Chart index 5 is passed on as code 12, not 5. Indexes 0 to 4 are
                                 // passed unchanged.
                                 if (chartIndex == 5) chartCode = 12;
-                                GlobalState.ReportCache.ScoreLevel = MapIndexToSignCode(chartCode);
+                                GlobalState.ReportCache.ChartType = MapIndexToSignCode(chartCode);
                             }
                             else
                             {
@@ -434,36 +434,36 @@ public sealed partial class ChartDataBuilder
                                     sqlFilter = sqlFilter + " subdirdetail like '" + sex + ",%'";
                                 }
                                 rows = GlobalState.ReportCache.ResultTableOne.Select(sqlFilter, "SubDirName ASC");
-                                // ResultTableTwo is refilled from scratch on every pass, so it
+                                // ResearchRecords is refilled from scratch on every pass, so it
                                 // holds only the rows of the current filter, sex and chart type.
-                                GlobalState.ReportCache.ResultTableTwo.Clear();
+                                GlobalState.ReportCache.ResearchRecords.Clear();
                                 sexLabel = sexCodes[sex] + "-" + rows.Length.ToString();
                                 foreach (DataRow sourceRow in rows)
                                 {
                                     DataRow newRow;
-                                    newRow = GlobalState.ReportCache.ResultTableTwo.NewRow();
-                                    for (int nc = 0; nc < GlobalState.ReportCache.ResultTableTwo.Columns.Count; nc++)
+                                    newRow = GlobalState.ReportCache.ResearchRecords.NewRow();
+                                    for (int nc = 0; nc < GlobalState.ReportCache.ResearchRecords.Columns.Count; nc++)
                                     {
-                                        newRow[GlobalState.ReportCache.ResultTableTwo.Columns[nc].ColumnName] = sourceRow[GlobalState.ReportCache.ResultTableTwo.Columns[nc].ColumnName];
+                                        newRow[GlobalState.ReportCache.ResearchRecords.Columns[nc].ColumnName] = sourceRow[GlobalState.ReportCache.ResearchRecords.Columns[nc].ColumnName];
                                     }
-                                    GlobalState.ReportCache.ResultTableTwo.Rows.Add(newRow);
+                                    GlobalState.ReportCache.ResearchRecords.Rows.Add(newRow);
                                 }
-                                GlobalState.ReportCache.PlanetBlocks.Clear();
-                                GlobalState.ReportCache.AspectBlocks.Clear();
+                                GlobalState.ReportCache.SubGroupNames.Clear();
+                                GlobalState.ReportCache.SubGroupNumbers.Clear();
                                 string[] pathArray, subGroups;
                                 pathArray = GlobalState.ReportCache.PathArray.Split(',');
                                 subGroups = GlobalState.ReportCache.SubGroupName.Split(',');
                                 for (int kc = 0; kc < subGroups.Length; kc++)
                                 {
-                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableTwo, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
+                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResearchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                 }
-                                // SubGroupName is rebuilt from the PlanetBlocks produced above, so
+                                // SubGroupName is rebuilt from the SubGroupNames produced above, so
                                 // later passes split this rebuilt list and not the one stored with
                                 // the formula.
                                 GlobalState.ReportCache.SubGroupName = "";
-                                if (GlobalState.ReportCache.PlanetBlocks.Count > 0)
+                                if (GlobalState.ReportCache.SubGroupNames.Count > 0)
                                 {
-                                    foreach (string subGroup in GlobalState.ReportCache.PlanetBlocks)
+                                    foreach (string subGroup in GlobalState.ReportCache.SubGroupNames)
                                     {
                                         GlobalState.ReportCache.SubGroupName += subGroup + ",";
                                     }
@@ -473,21 +473,21 @@ public sealed partial class ChartDataBuilder
                                 {
                                     GlobalState.ReportCache.SubGroupName = GlobalState.ReportCache.SubGroupName.Substring(0, GlobalState.ReportCache.SubGroupName.Length - 1);
                                 }
-                                GlobalState.ReportCache.ScoreValue = GlobalState.ReportCache.PlanetBlocks.Count;
-                                BuildChartStrengths(GlobalState.ReportCache.ResultTableTwo.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableTwo);
+                                GlobalState.ReportCache.ScoreValue = GlobalState.ReportCache.SubGroupNames.Count;
+                                BuildChartStrengths(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Transit")
                                 {
-                                    BuildPlanetPositions(GlobalState.ReportCache.ResultTableTwo.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableTwo);
+                                    BuildPlanetPositions(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
                                 }
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Dasha")
                                 {
-                                    BuildChartData2(GlobalState.ReportCache.ResultTableTwo.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableTwo);
+                                    BuildChartData2(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
                                 }
-                                // For Transit and Dasha rules, the result row uses SignCodes. A
-                                // Match rule replaces these values below with HouseCodes.
-                                key = GlobalState.ReportCache.SignCodes;
+                                // For Transit and Dasha rules, the result row uses CategoryCounts. A
+                                // Match rule replaces these values below with SampleCounts.
+                                key = GlobalState.ReportCache.CategoryCounts;
                                 string valueCsv = "";
-                                ArrayHelpers.ForEach<int>(GlobalState.ReportCache.SignCodes, (value, index) =>
+                                ArrayHelpers.ForEach<int>(GlobalState.ReportCache.CategoryCounts, (value, index) =>
                                 {
                                     valueCsv += value + ",";
                                 }
@@ -497,7 +497,7 @@ public sealed partial class ChartDataBuilder
                                     // UseHouseSystem is set to true the first time through and is
                                     // not reset in this method. The pair tables are therefore
                                     // built only once per run, and later Match passes reuse
-                                    // ResultTableThree.
+                                    // MatchRecords.
                                     if (GlobalState.ReportCache.UseHouseSystem == false)
                                     {
                                         GlobalState.ReportCache.UseHouseSystem = true;
@@ -507,33 +507,33 @@ public sealed partial class ChartDataBuilder
                                         string[] subGroupNames;
                                         pathArray = GlobalState.ReportCache.PathArray.Split(',');
                                         subGroupNames = GlobalState.ReportCache.SubGroupName.Split(',');
-                                        // After the join above, ResultTableThree and the SqlCache
+                                        // After the join above, MatchRecords and the SqlCache
                                         // ResultTableFour receive the same ApplyFilterMode call
                                         // for each sub-group.
                                         if (subGroupNames.Length > 0)
                                         {
                                             for (int kc = 0; kc < subGroupNames.Length; kc++)
                                             {
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.ColumnName);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                         }
                                     }
-                                    BuildMatchTables(GlobalState.ReportCache.ResultTableThree.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableThree);
-                                    key = GlobalState.ReportCache.HouseCodes;
+                                    BuildMatchTables(GlobalState.ReportCache.MatchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.MatchRecords);
+                                    key = GlobalState.ReportCache.SampleCounts;
                                     valueCsv = "";
-                                    ArrayHelpers.ForEach<int>(GlobalState.ReportCache.HouseCodes, (value, index) =>
+                                    ArrayHelpers.ForEach<int>(GlobalState.ReportCache.SampleCounts, (value, index) =>
                                     {
                                         valueCsv += value + ",";
                                     }
                                     );
                                     // For Match rules, the count in the sex label is half the
-                                    // number of rows in ResultTableThree.
-                                    sexLabel = sexCodes[sex] + "-" + (GlobalState.ReportCache.ResultTableThree.Rows.Count / 2).ToString();
+                                    // number of rows in MatchRecords.
+                                    sexLabel = sexCodes[sex] + "-" + (GlobalState.ReportCache.MatchRecords.Rows.Count / 2).ToString();
                                 }
                                 // The trailing comma added by the ForEach is removed before the
                                 // values are stored.
@@ -554,11 +554,11 @@ public sealed partial class ChartDataBuilder
             }
         }
         // Match probabilities are saved once, after all rules have run. They use the final
-        // ResultTableThree and the length of HouseCodes.
+        // MatchRecords and the length of SampleCounts.
         if (p == true)
         {
             DallaRa.ResearchFormula researchFormula = new DallaRa.ResearchFormula();
-            researchFormula.SetProbabilityVarsForMatch(GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.HouseCodes.Length, s, GlobalState.ReportCache.EventColumnName);
+            researchFormula.SetProbabilityVarsForMatch(GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.SampleCounts.Length, s, GlobalState.ReportCache.EventColumnName);
         }
         return resultTable;
     }

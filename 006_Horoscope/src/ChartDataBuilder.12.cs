@@ -122,7 +122,7 @@ public sealed partial class ChartDataBuilder
                 }
                 else
                 {
-                    state.Count = GlobalState.ChartData.rxp.Count;
+                    state.Count = GlobalState.ChartData.SubGroupNumbers.Count;
                 }
 
                 // Each flag entry picks an inclusive range of sex values from fromSex to toSex,
@@ -951,10 +951,10 @@ public sealed partial class ChartDataBuilder
                                                     {
                                                         if (IsResearchFlagSet(dashaPlanets[lord], 0))
                                                         {
-                                                            // sar is indexed from 0 for planet 1. Empty entries
+                                                            // AspectOffsets is indexed from 0 for planet 1. Empty entries
                                                             // are skipped because a trailing comma leaves an
                                                             // empty string after Split.
-                                                            string[] aspects = GlobalState.ChartData2.sar[chartInfo.Bytes[state.Kind] - 1].Split(',');
+                                                            string[] aspects = GlobalState.ChartData2.AspectOffsets[chartInfo.Bytes[state.Kind] - 1].Split(',');
                                                             int lordHouse = astronomy.GetHousePosition(chartInfo.Bytes[state.Kind], signs, true);
                                                             for (int a = 0; a < aspects.Length; a++)
                                                             {
@@ -988,7 +988,7 @@ public sealed partial class ChartDataBuilder
                                                     {
                                                         if (IsResearchFlagSet(dashaPlanets[houseVisitor.HouseIndex], 0))
                                                         {
-                                                            string[] aspects = GlobalState.ChartData2.sar[chartInfo.Bytes[state.Kind] - 1].Split(',');
+                                                            string[] aspects = GlobalState.ChartData2.AspectOffsets[chartInfo.Bytes[state.Kind] - 1].Split(',');
                                                             for (int a = 0; a < aspects.Length; a++)
                                                             {
                                                                 // Only period planets below 8 have their aspects
@@ -1020,7 +1020,7 @@ public sealed partial class ChartDataBuilder
                                                     {
                                                         if (IsResearchFlagSet(dashaPlanets[lord], 0))
                                                         {
-                                                            string[] aspects = GlobalState.ChartData2.sar[chartInfo.Bytes[state.Kind] - 1].Split(',');
+                                                            string[] aspects = GlobalState.ChartData2.AspectOffsets[chartInfo.Bytes[state.Kind] - 1].Split(',');
                                                             for (int a = 0; a < aspects.Length; a++)
                                                             {
                                                                 if (aspects[a] != "" && chartInfo.Bytes[state.Kind] < 8)
@@ -1061,7 +1061,7 @@ public sealed partial class ChartDataBuilder
                                                             // sign.
                                                             for (int other = 1; other <= 7; other++)
                                                             {
-                                                                string[] aspects = GlobalState.ChartData2.sar[other - 1].Split(',');
+                                                                string[] aspects = GlobalState.ChartData2.AspectOffsets[other - 1].Split(',');
                                                                 for (int a = 0; a < aspects.Length; a++)
                                                                 {
                                                                     if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a]) - 1))
@@ -1086,7 +1086,7 @@ public sealed partial class ChartDataBuilder
                                                         {
                                                             for (int other = 1; other <= 7; other++)
                                                             {
-                                                                string[] aspects = GlobalState.ChartData2.sar[other - 1].Split(',');
+                                                                string[] aspects = GlobalState.ChartData2.AspectOffsets[other - 1].Split(',');
                                                                 for (int a = 0; a < aspects.Length; a++)
                                                                 {
                                                                     if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a]) - 1))

@@ -131,16 +131,16 @@ public sealed partial class ChartDataBuilder {
 		public int Index;
 
 		public void Count(byte[] values, int row) {
-			// A row is counted once for every matching entry in rxp. If rxp has duplicate subgroup
+			// A row is counted once for every matching entry in SubGroupNumbers. If SubGroupNumbers has duplicate subgroup
 			// numbers, the same chart is counted again for each duplicate.
-			for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++) {
-				// A row matches when its SubGroupNo equals rxp[i], or when rxo[i] is "All" and the
-				// row's subgroup appears anywhere in rxp. Rows whose subgroup is not in rxp are
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++) {
+				// A row matches when its SubGroupNo equals SubGroupNumbers[i], or when SubGroupNames[i] is "All" and the
+				// row's subgroup appears anywhere in SubGroupNumbers. Rows whose subgroup is not in SubGroupNumbers are
 				// never counted.
-				if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))) {
+				if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))) {
 					// Subgroup numbers and position values are 1-based, so both are shifted down
 					// by 1. A position byte of 0 gives index -1 and throws.
-					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][values[this.Index] - 1]++;
+					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][values[this.Index] - 1]++;
 				}
 			}
 		}
@@ -198,12 +198,12 @@ public sealed partial class ChartDataBuilder {
 		public int Index;
 
 		public void Count(byte[] values, int row) {
-			for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++) {
-				if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))) {
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++) {
+				if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))) {
 					// Astronomy.Mod with 12 takes the difference between two sign positions and
 					// maps it into a 0..11 bucket. Counts must therefore have 12 columns for each
 					// subgroup.
-					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[this.Source.Value], 12, false)]++;
+					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[this.Source.Value], 12, false)]++;
 				}
 			}
 		}
@@ -217,11 +217,11 @@ public sealed partial class ChartDataBuilder {
 		public int Index;
 
 		public void Count(byte[] values, int row) {
-			for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++) {
-				if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))) {
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++) {
+				if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))) {
 					// The second sign comes indirectly through sax[row][Source.Value + 1], so sax
 					// must have an entry past Source.Value for every row.
-					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[(int)GlobalState.ChartData2.RecordHouseLords[row][this.Source.Value + 1]], 12, false)]++;
+					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[(int)GlobalState.ChartData2.RecordHouseLords[row][this.Source.Value + 1]], 12, false)]++;
 				}
 			}
 		}
@@ -586,12 +586,12 @@ public sealed partial class ChartDataBuilder {
 
 			public double ToPercent(double value) {
 				// A sample size of zero or less gives 0 instead of dividing by zero.
-				if (GlobalState.ChartData2.sam[this.Index] <= 0) {
+				if (GlobalState.ChartData2.SampleCounts[this.Index] <= 0) {
 					return 0.0;
 				}
-				// The count is taken as a percentage of sam for this sample. For example, 15
+				// The count is taken as a percentage of SampleCounts for this sample. For example, 15
 				// charts out of a sample of 60 gives 25.0.
-				return value / (double)GlobalState.ChartData2.sam[this.Index] * 100.0;
+				return value / (double)GlobalState.ChartData2.SampleCounts[this.Index] * 100.0;
 			}
 		}
 
@@ -601,10 +601,10 @@ public sealed partial class ChartDataBuilder {
 			public int Index;
 
 			public double ToPercent(double value) {
-				if (GlobalState.ChartData2.sam[this.Index] <= 0) {
+				if (GlobalState.ChartData2.SampleCounts[this.Index] <= 0) {
 					return 0.0;
 				}
-				return value / (double)GlobalState.ChartData2.sam[this.Index] * 100.0;
+				return value / (double)GlobalState.ChartData2.SampleCounts[this.Index] * 100.0;
 			}
 		}
 
@@ -614,10 +614,10 @@ public sealed partial class ChartDataBuilder {
 			public int Index;
 
 			public double ToPercent(double value) {
-				if (GlobalState.ChartData2.sam[this.Index] <= 0) {
+				if (GlobalState.ChartData2.SampleCounts[this.Index] <= 0) {
 					return 0.0;
 				}
-				return value / (double)GlobalState.ChartData2.sam[this.Index] * 100.0;
+				return value / (double)GlobalState.ChartData2.SampleCounts[this.Index] * 100.0;
 			}
 		}
 

@@ -39,14 +39,14 @@ public sealed partial class ChartDataBuilder
             public double ComputePercentOne(double value)
             {
                 HouseSampleRatioOne self = this;
-                if (GlobalState.ChartData2.sam[self.Index] <= 0)
+                if (GlobalState.ChartData2.SampleCounts[self.Index] <= 0)
                 {
                     return 0.0;
                 }
 
                 double percent;
                 percent = value;
-                percent /= GlobalState.ChartData2.sam[self.Index];
+                percent /= GlobalState.ChartData2.SampleCounts[self.Index];
                 percent *= 100.0;
                 return percent;
             }
@@ -67,14 +67,14 @@ public sealed partial class ChartDataBuilder
             public double ComputePercentTwo(double value)
             {
                 HouseSampleRatioTwo self = this;
-                if (GlobalState.ChartData2.sam[self.SampleIndex] <= 0)
+                if (GlobalState.ChartData2.SampleCounts[self.SampleIndex] <= 0)
                 {
                     return 0.0;
                 }
 
                 double percent;
                 percent = value;
-                percent /= GlobalState.ChartData2.sam[self.SampleIndex];
+                percent /= GlobalState.ChartData2.SampleCounts[self.SampleIndex];
                 percent *= 100.0;
                 return percent;
             }
@@ -91,14 +91,14 @@ public sealed partial class ChartDataBuilder
             public double ComputePercentThree(double value)
             {
                 HouseSampleRatioThree self = this;
-                if (GlobalState.ChartData2.sam[self.SampleIndex] <= 0)
+                if (GlobalState.ChartData2.SampleCounts[self.SampleIndex] <= 0)
                 {
                     return 0.0;
                 }
 
                 double percent;
                 percent = value;
-                percent /= GlobalState.ChartData2.sam[self.SampleIndex];
+                percent /= GlobalState.ChartData2.SampleCounts[self.SampleIndex];
                 percent *= 100.0;
                 return percent;
             }
@@ -119,14 +119,14 @@ public sealed partial class ChartDataBuilder
             public double ComputePercentFour(double value)
             {
                 HouseSampleRatioFour self = this;
-                if (GlobalState.ChartData2.sam[self.SampleIndex] <= 0)
+                if (GlobalState.ChartData2.SampleCounts[self.SampleIndex] <= 0)
                 {
                     return 0.0;
                 }
 
                 double percent;
                 percent = value;
-                percent /= GlobalState.ChartData2.sam[self.SampleIndex];
+                percent /= GlobalState.ChartData2.SampleCounts[self.SampleIndex];
                 percent *= 100.0;
                 return percent;
             }
@@ -148,32 +148,32 @@ public sealed partial class ChartDataBuilder
         public void CountSubGroupHits(int house, int index)
         {
             PlanetSubGroupCounter self = this;
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i += 1)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i += 1)
             {
                 int subGroup;
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[self.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[self.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                 {
-                    // Subgroup numbers in rxp are 1-based and scj is 0-based. Subgroup 3, for
+                    // Subgroup numbers in SubGroupNumbers are 1-based and scj is 0-based. Subgroup 3, for
                     // example, goes to scj[2]. A number of 0 or less would give a negative index
                     // and throw.
-                    subGroup = Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1;
+                    subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     // Each hit is counted twice. It goes once under the row's own category from
                     // saz[RowIndex][0], and once under category 0, which collects every category.
                     // House is 1-based, so house 1 fills column 0.
                     GlobalState.ChartData2.scj[subGroup][0][(int)GlobalState.ChartData2.saz[self.RowIndex][0]][house - 1]++;
-                    subGroup = Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1;
+                    subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     GlobalState.ChartData2.scj[subGroup][0][0][house - 1]++;
                 }
 
-                // This second test is independent of the first. An "All" entry in rxo counts any
-                // row whose SubGroupNo appears anywhere in rxp, under the subgroup at i. A row can
+                // This second test is independent of the first. An "All" entry in SubGroupNames counts any
+                // row whose SubGroupNo appears anywhere in SubGroupNumbers, under the subgroup at i. A row can
                 // therefore be counted twice in one pass: once for its own subgroup and once for
                 // each "All" entry.
-                if (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[self.RowIndex]["SubGroupNo"])))
+                if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[self.RowIndex]["SubGroupNo"])))
                 {
-                    subGroup = Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1;
+                    subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     GlobalState.ChartData2.scj[subGroup][0][(int)GlobalState.ChartData2.saz[self.RowIndex][0]][house - 1]++;
-                    subGroup = Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1;
+                    subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     GlobalState.ChartData2.scj[subGroup][0][0][house - 1]++;
                 }
             }

@@ -68,16 +68,16 @@ public sealed partial class ChartDataBuilder
         public int SignIndex;
         public void CountSignMatches(byte[] signs, int row)
         {
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
             {
-                // A row counts for entry i when its SubGroupNo equals rxp[i], or when rxo[i] is
-                // "All" and the row's sub-group is anywhere in rxp. Because the two tests are
+                // A row counts for entry i when its SubGroupNo equals SubGroupNumbers[i], or when SubGroupNames[i] is
+                // "All" and the row's sub-group is anywhere in SubGroupNumbers. Because the two tests are
                 // joined with ||, a row is counted at most once per i.
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                 {
-                    // Sub-group numbers are 1-based, so rxp[i] - 1 selects the bucket. The sign is
+                    // Sub-group numbers are 1-based, so SubGroupNumbers[i] - 1 selects the bucket. The sign is
                     // taken relative to the row's reference sign through Mod with base 12.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][this.SignIndex], signs[(int)GlobalState.ChartData2.RecordHouseLords[row][this.MatchContext.Value + 1]], 12, false)]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][this.SignIndex], signs[(int)GlobalState.ChartData2.RecordHouseLords[row][this.MatchContext.Value + 1]], 12, false)]++;
                 }
             }
         }
@@ -95,19 +95,19 @@ public sealed partial class ChartDataBuilder
         /// </summary>
         public void CountPlanetMatches(int value, int index)
         {
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
             {
                 // The two conditions here are separate ifs, not ||. A row that matches its own
                 // sub-group and also an "All" entry is therefore added twice for the same i.
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                 {
-                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][value - 1] += 1.0;
-                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][0][value - 1] += 1.0;
+                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][value - 1] += 1.0;
+                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][value - 1] += 1.0;
                 }
-                if (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"])))
+                if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                 {
-                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][value - 1] += 1.0;
-                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][0][value - 1] += 1.0;
+                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][value - 1] += 1.0;
+                    GlobalState.ChartData2.scj[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][value - 1] += 1.0;
                 }
             }
         }
@@ -277,11 +277,11 @@ public sealed partial class ChartDataBuilder
         /// </summary>
         public void CountModByte(byte[] values, int row)
         {
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
             {
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                 {
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(values[this.ByteIndex], values[0], 12, false)]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][DallaRa.Astronomy.Mod(values[this.ByteIndex], values[0], 12, false)]++;
                 }
             }
         }
@@ -325,11 +325,11 @@ public sealed partial class ChartDataBuilder
         {
             if (value != 0)
             {
-                // Runs over seven entries of sar, each a comma list of offsets. i is 1-based, and
+                // Runs over seven entries of AspectOffsets, each a comma list of offsets. i is 1-based, and
                 // i - 1 is the slot that gets counted.
                 for (int i = 1; i <= 7; i++)
                 {
-                    this.SplitState.Entries = GlobalState.ChartData2.sar[i - 1].Split(new char[]
+                    this.SplitState.Entries = GlobalState.ChartData2.AspectOffsets[i - 1].Split(new char[]
                     {
                         ','
                     });
@@ -339,23 +339,23 @@ public sealed partial class ChartDataBuilder
                         // non-empty entry that is not an integer throws. A match means the
                         // target's sign equals the sign of i shifted by the offset, wrapped to
                         // 1..12 and then made 0-based.
-                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ChartData2.sas[row][(int)GlobalState.ChartData2.saz[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.sas[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
+                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ChartData2.RecordSigns[row][(int)GlobalState.ChartData2.saz[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.RecordSigns[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
                         {
-                            for (int k = 0; k < GlobalState.ChartData2.rxp.Count; k++)
+                            for (int k = 0; k < GlobalState.ChartData2.SubGroupNumbers.Count; k++)
                             {
                                 // These are separate ifs, so a row matching both its own sub-group
                                 // and an "All" entry is counted twice for the same k.
-                                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[k]))
+                                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]))
                                 {
                                     // Adds to the row's own category under SignIndex and also to
                                     // category 0, the all-category total.
-                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
-                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
-                                if (GlobalState.ChartData2.rxo[k].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+                                if (GlobalState.ChartData2.SubGroupNames[k].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                                 {
-                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
-                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
                             }
                         }
@@ -401,18 +401,18 @@ public sealed partial class ChartDataBuilder
             // subtracts 1 below.
             if (GlobalState.ChartData2.sbj[this.RowIndex][index] != 0)
             {
-                for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+                for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
                 {
                     // Separate ifs again, so a row can be counted twice for one i.
-                    if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]))
+                    if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                     {
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                     }
-                    if (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"])))
+                    if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                     {
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.saz[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                     }
                 }
             }
@@ -454,13 +454,13 @@ public sealed partial class ChartDataBuilder
         public int SeedIndex;
         public void CountSeedSubGroups(byte[] values, int row)
         {
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
             {
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                 {
                     // values is indexed by the row's TransitHouseLords entry, and the byte found there is used
                     // as the count slot. It must lie inside the Counts row.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)values[(int)GlobalState.ChartData2.TransitHouseLords[row][this.SeedIndex]]]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][(int)values[(int)GlobalState.ChartData2.TransitHouseLords[row][this.SeedIndex]]]++;
                 }
             }
         }
@@ -513,14 +513,14 @@ public sealed partial class ChartDataBuilder
         public int ByteIndex;
         public void CountLordAstro(byte[] values, int row)
         {
-            for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+            for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
             {
-                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+                if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                 {
                     // RLord takes and returns a 1-based code. The byte cast wraps if
                     // values[ByteIndex] is 255, and the trailing - 1 makes the result a 0-based
                     // slot.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.RLord((byte)(values[this.ByteIndex] + 1)) - 1]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][DallaRa.Astronomy.RLord((byte)(values[this.ByteIndex] + 1)) - 1]++;
                 }
             }
         }
@@ -582,20 +582,20 @@ public sealed partial class ChartDataBuilder
             // Zero marks an empty entry. Nonzero entries are 1-based.
             if (GlobalState.ChartData2.sbd[this.RowIndex][index] != 0)
             {
-                for (int i = 0; i < GlobalState.ChartData2.rxp.Count; i++)
+                for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
                 {
-                    if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]))
+                    if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                     {
                         // Counts go under sign set 0 in the row's category and in the category-0
                         // total.
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][0][(int)GlobalState.ChartData2.saz[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.saz[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                     }
                     // Separate if, so a row matching both conditions adds twice for one i.
-                    if (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[this.RowIndex]["SubGroupNo"])))
+                    if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                     {
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][0][(int)GlobalState.ChartData2.saz[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
-                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.saz[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.scr[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                     }
                 }
             }

@@ -6,9 +6,9 @@ using Horoscope;
 
 public sealed partial class ChartDataBuilder {
     /// <summary>
-    /// Builds the per-chart strength tables for the first b rows of rvt. Each chart s gets planet
+    /// Builds the per-chart strength tables for the first b rows of ResearchRecords. Each chart s gets planet
     /// scores in sdq (slots 1..9), house scores in sdr and sds (slots 1..12), and link counts in
-    /// sdt and sdu. Arrays are sized by b, so b must not exceed the row count of rvt or the row
+    /// sdt and sdu. Arrays are sized by b, so b must not exceed the row count of ResearchRecords or the row
     /// lookup fails.
     /// </summary>
     public void BuildChartStrengths(int b, int e, DataTable p) {
@@ -25,12 +25,12 @@ public sealed partial class ChartDataBuilder {
         GlobalState.ReportCache.sdt = new int[b][][];
         GlobalState.ReportCache.sdu = new int[b][][];
         for (int s = 0; s < b; ++s) {
-            string str = GlobalState.ReportCache.rvt.Rows[s]["SubDirDetail"].ToString();
+            string str = GlobalState.ReportCache.ResearchRecords.Rows[s]["SubDirDetail"].ToString();
             char[] chArray = new char[1] { ',' };
             str.Split(chArray);
             // saq[s] holds 13 degrees per chart; index 0 is the reference point that every sign
             // offset below is measured from.
-            GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.rvt.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.rvt.Rows[s]["HelioDegree"].ToString());
+            GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.ResearchRecords.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[s]["HelioDegree"].ToString());
             GlobalState.ReportCache.sau[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
@@ -269,7 +269,7 @@ public sealed partial class ChartDataBuilder {
     /// </summary>
     public void BuildGroupCounters() {
         for (int index = 0; index < GlobalState.ReportCache.rxm; ++index) {
-            // Index 0..rxm-1 must cover every SubGroupNo - 1 in rxp, or the counts go out of
+            // Index 0..rxm-1 must cover every SubGroupNo - 1 in SubGroupNumbers, or the counts go out of
             // range.
             GlobalState.ReportCache.PrimaryCounters[index] = new int[8][][][];
             GlobalState.ReportCache.SecondaryCounters[index] = new int[8][][][];
@@ -286,8 +286,8 @@ public sealed partial class ChartDataBuilder {
                 }
             }
         }
-        for (int index = 0; index < GlobalState.ReportCache.rvt.Rows.Count; ++index) {
-            string[] strArray = GlobalState.ReportCache.rvt.Rows[index]["SubDirDetail"].ToString().Split(new char[1] { ',' });
+        for (int index = 0; index < GlobalState.ReportCache.ResearchRecords.Rows.Count; ++index) {
+            string[] strArray = GlobalState.ReportCache.ResearchRecords.Rows[index]["SubDirDetail"].ToString().Split(new char[1] { ',' });
             byte[] numArray1 = new byte[13];
             byte[] numArray2 = new byte[13];
             byte[] numArray3 = new byte[13];
@@ -320,7 +320,7 @@ public sealed partial class ChartDataBuilder {
             // call and cleared afterwards.
             GlobalFunction.ActiveSet = setClass;
             GlobalFunction.ActiveSet.Sex = Convert.ToByte(strArray[0]);
-            GlobalFunction.ActiveSet.PlanetDegree = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.rvt.Rows[index]["PlanetDegree"].ToString(), GlobalState.ReportCache.rvt.Rows[index]["HelioDegree"].ToString());
+            GlobalFunction.ActiveSet.PlanetDegree = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.ResearchRecords.Rows[index]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[index]["HelioDegree"].ToString());
             if (degreeToRasiCacheFunc == null)
                 degreeToRasiCacheFunc = new Func<double, byte>(DegreeToRasiCache);
             GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select<double, byte>(degreeToRasiCacheFunc).ToArray();
@@ -332,7 +332,7 @@ public sealed partial class ChartDataBuilder {
             GlobalFunction.ActiveSet = null;
             if (signToSignFunc == null)
                 signToSignFunc = new Func<byte, byte>(SignToSign);
-            GlobalState.ReportCache.sas[index] = numArray1.Select<byte, byte>(signToSignFunc).ToArray();
+            GlobalState.ReportCache.RecordSigns[index] = numArray1.Select<byte, byte>(signToSignFunc).ToArray();
             int num1 = 0;
             byte[] numArray5 = new byte[13];
             numArray5[0] = (byte)1;
@@ -340,25 +340,25 @@ public sealed partial class ChartDataBuilder {
             for (int house = 1; house <= 12; ++house) {
                 // House of each planet counted 1..12 from slot 0's sign; slot 0 always gets house
                 // 1.
-                numArray5[house] = (byte)CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.sas[index][house] - (int)GlobalState.ReportCache.sas[index][0], 12);
-                GlobalState.ReportCache.RecordHouseLords[index][house] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)GlobalState.ReportCache.sas[index][0] + house - 2, 12f) + 1f));
+                numArray5[house] = (byte)CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.RecordSigns[index][house] - (int)GlobalState.ReportCache.RecordSigns[index][0], 12);
+                GlobalState.ReportCache.RecordHouseLords[index][house] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)GlobalState.ReportCache.RecordSigns[index][0] + house - 2, 12f) + 1f));
             }
             for (int planet1 = 1; planet1 < 8; ++planet1) {
                 for (int planet2 = planet1 + 1; planet2 < 9; ++planet2) {
                     // Gap from planet1 to planet2 in the range 0..11. For example, houses 4 and 2
                     // give ModuloOneBased(-2, 12) - 1 = 9.
                     num1 = CalculationHelpers.ModuloOneBased((int)numArray5[planet2] - (int)numArray5[planet1], 12) - 1;
-                    for (int group = 0; group < GlobalState.ReportCache.rxp.Count; ++group) {
-                        if (Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.rxp[group])) {
-                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
-                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
+                    for (int group = 0; group < GlobalState.ReportCache.SubGroupNumbers.Count; ++group) {
+                        if (Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group])) {
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][0][planet2][num1];
                         }
-                        // A chart whose group is listed in rxp is counted again under every group
+                        // A chart whose group is listed in SubGroupNumbers is counted again under every group
                         // named "All". Such a row is counted once more if its own group number
                         // also matches.
-                        if (GlobalState.ReportCache.rxo[group].ToString() == "All" && GlobalState.ReportCache.rxp.Contains(Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]))) {
-                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
-                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
+                        if (GlobalState.ReportCache.SubGroupNames[group].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[index]["SubGroupNo"]))) {
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][0][planet2][num1];
                         }
                     }
                 }
@@ -367,18 +367,18 @@ public sealed partial class ChartDataBuilder {
             int num3 = 0;
             for (int planet1 = 0; planet1 < 8; ++planet1) {
                 for (int planet2 = planet1 + 1; planet2 < 9; ++planet2) {
-                    num3 = (int)GlobalState.ReportCache.sas[index][planet1];
+                    num3 = (int)GlobalState.ReportCache.RecordSigns[index][planet1];
                     // Gap between raw signs. The sign index is shifted by one below so that slot 0
                     // stays the total.
-                    num2 = CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.sas[index][planet2] - (int)GlobalState.ReportCache.sas[index][planet1], 12) - 1;
-                    for (int group = 0; group < GlobalState.ReportCache.rxp.Count; ++group) {
-                        if (Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.rxp[group])) {
-                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
-                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
+                    num2 = CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.RecordSigns[index][planet2] - (int)GlobalState.ReportCache.RecordSigns[index][planet1], 12) - 1;
+                    for (int group = 0; group < GlobalState.ReportCache.SubGroupNumbers.Count; ++group) {
+                        if (Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group])) {
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][num3 + 1][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][0][planet2][num2];
                         }
-                        if (GlobalState.ReportCache.rxo[group].ToString() == "All" && GlobalState.ReportCache.rxp.Contains(Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]))) {
-                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
-                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
+                        if (GlobalState.ReportCache.SubGroupNames[group].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[index]["SubGroupNo"]))) {
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][num3 + 1][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[group]) - 1][planet1][0][planet2][num2];
                         }
                     }
                 }
@@ -387,8 +387,8 @@ public sealed partial class ChartDataBuilder {
     }
 
     /// <summary>
-    /// Builds transit positions for each chart: the event date named by the rxf column, or today
-    /// when rxf is empty.
+    /// Builds transit positions for each chart: the event date named by the EventColumnName column, or today
+    /// when EventColumnName is empty.
     /// </summary>
     public void BuildPlanetPositions(int b, int e, DataTable p) {
         this.CacheFirstTable(p);
@@ -409,7 +409,7 @@ public sealed partial class ChartDataBuilder {
         GlobalState.ReportCache.sek = new double[b];
         GlobalState.ReportCache.sel = new int[b][];
         for (int Nadi = 0; Nadi < b; ++Nadi) {
-            string[] strArray = GlobalState.ReportCache.rvt.Rows[Nadi]["SubDirDetail"].ToString().Split(new char[1] { ',' });
+            string[] strArray = GlobalState.ReportCache.ResearchRecords.Rows[Nadi]["SubDirDetail"].ToString().Split(new char[1] { ',' });
             SetClass setClass = new SetClass();
             LatLongType latitude = new LatLongType();
             latitude.StrToLatLongType(strArray[6]);
@@ -420,8 +420,8 @@ public sealed partial class ChartDataBuilder {
             DallaRa.DtType StrToDtType = new DallaRa.DtType();
             // Uses day/month/year order. StrToDtType is expected to read the same order.
             string s = DateTime.Now.ToString("dd/MM/yyyy");
-            if (GlobalState.ReportCache.rxf != "") {
-                StrToDtType.StrToDtType(GlobalState.ReportCache.rvt.Rows[Nadi][GlobalState.ReportCache.rxf].ToString());
+            if (GlobalState.ReportCache.EventColumnName != "") {
+                StrToDtType.StrToDtType(GlobalState.ReportCache.ResearchRecords.Rows[Nadi][GlobalState.ReportCache.EventColumnName].ToString());
             }
             else {
                 StrToDtType.StrToDtType(s);
@@ -444,8 +444,8 @@ public sealed partial class ChartDataBuilder {
             string PlanetDegree = "";
             string HelioDegree = "";
             // With no event column, positions are computed live. Otherwise they come from the
-            // matching PD_ and PDHelio_ columns, whose names are formed by replacing "Ev_" in rxf.
-            if (GlobalState.ReportCache.rxf == "") {
+            // matching PD_ and PDHelio_ columns, whose names are formed by replacing "Ev_" in EventColumnName.
+            if (GlobalState.ReportCache.EventColumnName == "") {
                 double[] V = new double[4];
                 double days = astronomy.Days(setClass.DOB, setClass.TOB);
                 V = astronomy.CalcPlnDegreeSayan(days, 3);
@@ -455,8 +455,8 @@ public sealed partial class ChartDataBuilder {
                 GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
             }
             else {
-                PlanetDegree = GlobalState.ReportCache.rvt.Rows[Nadi][GlobalState.ReportCache.rxf.Replace("Ev_", "PD_")].ToString();
-                HelioDegree = GlobalState.ReportCache.rvt.Rows[Nadi][GlobalState.ReportCache.rxf.Replace("Ev_", "PDHelio_")].ToString();
+                PlanetDegree = GlobalState.ReportCache.ResearchRecords.Rows[Nadi][GlobalState.ReportCache.EventColumnName.Replace("Ev_", "PD_")].ToString();
+                HelioDegree = GlobalState.ReportCache.ResearchRecords.Rows[Nadi][GlobalState.ReportCache.EventColumnName.Replace("Ev_", "PDHelio_")].ToString();
                 GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
             }
             GlobalFunction.ActiveSet = null;

@@ -11,9 +11,9 @@ using Horoscope;
 public sealed partial class ChartDataBuilder
 {
     /// <summary>
-    /// Builds the per-chart research tables for b rows of ResultTableTwo and e entries of the
+    /// Builds the per-chart research tables for b rows of ResearchRecords and e entries of the
     /// transit, natal and progressed tables. Every row index from 0 to b-1 must exist in
-    /// ResultTableTwo, and each SubDirDetail must split on commas into at least ten fields, or the
+    /// ResearchRecords, and each SubDirDetail must split on commas into at least ten fields, or the
     /// loop throws.
     /// </summary>
     public void BuildChartData2(int b, int e, DataTable p)
@@ -86,7 +86,7 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache.ProgressedMatrixSix = new double[e][][];
         GlobalState.ReportCache.ProgressedMatrixThirteen = new double[e][][];
         GlobalState.ReportCache.SolarMatrixOne = new double[e][][];
-        GlobalState.ReportCache.TextNames = new string[]
+        GlobalState.ReportCache.AspectOffsets = new string[]
         {
             "7",
             "7",
@@ -116,9 +116,9 @@ public sealed partial class ChartDataBuilder
         {
             // The comma-separated detail gives date of birth in field 1, time in 2, latitude in 6,
             // longitude in 7, zone in 8 and the time-correction code in 9.
-            string detail = GlobalState.ReportCache.ResultTableTwo.Rows[row]["SubDirDetail"].ToString();
+            string detail = GlobalState.ReportCache.ResearchRecords.Rows[row]["SubDirDetail"].ToString();
             string[] parts = detail.Split(',');
-            degrees[row] = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.ResultTableTwo.Rows[row]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResultTableTwo.Rows[row]["HelioDegree"].ToString());
+            degrees[row] = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.ResearchRecords.Rows[row]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[row]["HelioDegree"].ToString());
             var astronomy = new Astronomy();
             var settings = new SetClass();
             DtType date;
@@ -162,7 +162,7 @@ public sealed partial class ChartDataBuilder
             // day the report is run.
             if (GlobalState.ReportCache.ReportMode == ReportModeType.Column && GlobalState.ReportCache.EventColumnName != "")
             {
-                date.StrToDtType(GlobalState.ReportCache.ResultTableTwo.Rows[row][GlobalState.ReportCache.EventColumnName].ToString());
+                date.StrToDtType(GlobalState.ReportCache.ResearchRecords.Rows[row][GlobalState.ReportCache.EventColumnName].ToString());
             }
             else
             {

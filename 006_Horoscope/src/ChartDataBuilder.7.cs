@@ -76,9 +76,9 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache.RenderImages = Enumerable.Range(0, groupCount).Select(n => new[] { 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f }).ToArray();
 
         GlobalState.ReportCache.RenderFloats = Enumerable.Range(0, rowCount / 2).Select(n => new[] { 0f, 0f }).ToArray();
-        // HouseCodes counts couples per group and is sized by PlanetBlocks.Count, not groupCount.
+        // SampleCounts counts couples per group and is sized by SubGroupNames.Count, not groupCount.
         // Group indexes must stay below that count.
-        GlobalState.ReportCache.HouseCodes = new int[GlobalState.ReportCache.PlanetBlocks.Count];
+        GlobalState.ReportCache.SampleCounts = new int[GlobalState.ReportCache.SubGroupNames.Count];
 
         for (PairIdx = 0; PairIdx < rowCount / 2; PairIdx++)
         {
@@ -150,11 +150,11 @@ public sealed partial class ChartDataBuilder
         {
             for (rvCase = 0; rvCase < 2; rvCase++)
             {
-                string[] DataArr = GlobalState.ReportCache.ResultTableThree.Rows[KCnt]["SubDirDetail"].ToString().Split(',');
+                string[] DataArr = GlobalState.ReportCache.MatchRecords.Rows[KCnt]["SubDirDetail"].ToString().Split(',');
                 // SubGroupNo is stored 1-based, so group 1 maps to index 0. Only the second row of
                 // a couple decides the group used for that couple's tallies, since GroupIdx is
                 // overwritten on each pass.
-                GroupIdx = (int)((Convert.ToInt32(GlobalState.ReportCache.ResultTableThree.Rows[KCnt]["SubGroupNo"])) - 1);
+                GroupIdx = (int)((Convert.ToInt32(GlobalState.ReportCache.MatchRecords.Rows[KCnt]["SubGroupNo"])) - 1);
                 SetClass SetIn = new SetClass();
                 DtType BirthDate = new DtType();
 
@@ -182,7 +182,7 @@ public sealed partial class ChartDataBuilder
                 GlobalFunction.ActiveSet.Sex = Convert.ToByte(DataArr[0]);
                 Astro = new Astronomy();
                 Astro.SetAstroData();
-                CdLonDegs = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.ResultTableThree.Rows[KCnt]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResultTableThree.Rows[KCnt]["HelioDegree"].ToString());
+                CdLonDegs = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.MatchRecords.Rows[KCnt]["PlanetDegree"].ToString(), GlobalState.ReportCache.MatchRecords.Rows[KCnt]["HelioDegree"].ToString());
 
                 for (Cd = 0; Cd < 13; Cd++)
                 {
@@ -207,7 +207,7 @@ public sealed partial class ChartDataBuilder
                 // takes it by ref and can replace or change it, and the partner's Rasi is then set
                 // from what comes back.
                 BokNavamsa = GlobalFunction.ActiveSet.Rasi;
-                TCPC.ShowChart(GlobalState.ReportCache.ScoreLevel, out BokNavamsa, out CdTableRasi, out CdTableNakshatra, ref IJunk);
+                TCPC.ShowChart(GlobalState.ReportCache.ChartType, out BokNavamsa, out CdTableRasi, out CdTableNakshatra, ref IJunk);
                 // Sex 0 fills slot 0 of each 2x13 table and any other value fills slot 1. If both
                 // rows of a couple carry the same sex, one slot is written twice and the other
                 // keeps the previous couple's values or zeros.
@@ -276,7 +276,7 @@ public sealed partial class ChartDataBuilder
             // stay zero.
             if (GroupIdx >= 0)
             {
-                GlobalState.ReportCache.HouseCodes[GroupIdx]++;
+                GlobalState.ReportCache.SampleCounts[GroupIdx]++;
                 // The cast to byte keeps only group indexes up to 255 intact.
                 GlobalState.ReportCache.ArcCodes[InPtrCnt] = (byte)GroupIdx;
                 GlobalState.ReportCache.ArcMatrixFive[InPtrCnt][0] = (byte)ScoresFirst[0];
@@ -305,7 +305,7 @@ public sealed partial class ChartDataBuilder
                 GlobalState.ReportCache.RenderImages[GroupIdx][8] += Convert.ToSingle(TotalText);
                 // KCnt has already moved past both rows, so KCnt - 2 is the first row of this
                 // couple.
-                GlobalState.ReportCache.RenderFloats[InPtrCnt][0] = Convert.ToInt32(GlobalState.ReportCache.ResultTableThree.Rows[KCnt - 2]["Pa_Pair"]);
+                GlobalState.ReportCache.RenderFloats[InPtrCnt][0] = Convert.ToInt32(GlobalState.ReportCache.MatchRecords.Rows[KCnt - 2]["Pa_Pair"]);
                 GlobalState.ReportCache.RenderFloats[InPtrCnt][1] = Convert.ToSingle(TotalText);
 
                 // The flag chooses which point scales are counted. With flag 0 the six-wide group

@@ -21,7 +21,7 @@ public sealed partial class ChartDataBuilder
 			return;
 		}
 		Astronomy astronomy = new Astronomy();
-		// Subgroup slots are zero-based here, while AspectBlocks holds one-based subgroup numbers,
+		// Subgroup slots are zero-based here, while SubGroupNumbers holds one-based subgroup numbers,
 		// which is why the tally below subtracts 1.
 		for (int i = 0; i < GlobalState.ReportCache.ScoreValue; i++)
 		{
@@ -50,27 +50,27 @@ public sealed partial class ChartDataBuilder
 		}
 		// Counts how many planet codes equal 1 and how many equal 0. Codes with any other value
 		// are left out of both counts.
-		GlobalState.ReportCache.SolarYear = GlobalState.ReportCache.PlanetCodes.Where((byte x) => x == 1).ToArray().Length;
-		GlobalState.ReportCache.SolarMonth = GlobalState.ReportCache.PlanetCodes.Where((byte x) => x == 0).ToArray().Length;
+		GlobalState.ReportCache.SolarYear = GlobalState.ReportCache.RecordGenders.Where((byte x) => x == 1).ToArray().Length;
+		GlobalState.ReportCache.SolarMonth = GlobalState.ReportCache.RecordGenders.Where((byte x) => x == 0).ToArray().Length;
 		HouseCounter houseCounter = new HouseCounter();
-		for (int m = 0; m < GlobalState.ReportCache.ResultTableTwo.Rows.Count; m++)
+		for (int m = 0; m < GlobalState.ReportCache.ResearchRecords.Rows.Count; m++)
 		{
 			houseCounter.PlanetIndex = m;
 			// A copy of the row's first symbol array, so the three house-position and lord calls
 			// below all receive the same input.
-			byte[] array3 = GlobalState.ReportCache.SymbolBytesOne[m].Select((byte x) => x).ToArray();
+			byte[] array3 = GlobalState.ReportCache.RecordSigns[m].Select((byte x) => x).ToArray();
 			GlobalState.ReportCache.SignDegrees[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][0], array3, true);
 			GlobalState.ReportCache.HouseMatrixOne[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][0], array3, true);
-			GlobalState.ReportCache.HouseIndexList[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][0]]) + 1);
-			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
+			GlobalState.ReportCache.HouseIndexList[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][0]]) + 1);
+			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
 			// The value is wrapped by 9 before it indexes PlanetOrder. The same wrapping is
 			// applied for the second and third positions further down.
 			GlobalState.ReportCache.HouseOffsets[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][0]], 9f)];
-			GlobalState.ReportCache.HouseRulers[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][1]]) + 1);
-			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
+			GlobalState.ReportCache.HouseRulers[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][1]]) + 1);
+			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
 			GlobalState.ReportCache.HouseSignList[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][1]], 9f)];
-			GlobalState.ReportCache.AspectOrbs[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][2]]) + 1);
-			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
+			GlobalState.ReportCache.AspectOrbs[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][2]]) + 1);
+			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
 			GlobalState.ReportCache.AspectIndexes[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][2]], 9f)];
 			GlobalState.ReportCache.AspectMatrixOne[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][0]);
 			GlobalState.ReportCache.AspectMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][1]);
@@ -83,32 +83,32 @@ public sealed partial class ChartDataBuilder
 			int num = GlobalState.ReportCache.SignBytes[m][0];
 			int num2 = GlobalState.ReportCache.SignBytes[m][1];
 			int num3 = GlobalState.ReportCache.SignBytes[m][2];
-			for (int j = 0; j < GlobalState.ReportCache.AspectBlocks.Count; j++)
+			for (int j = 0; j < GlobalState.ReportCache.SubGroupNumbers.Count; j++)
 			{
 				// Each hit adds the reciprocal of that position's SecondaryTable entry rather than
 				// 1, so a position with a larger table value counts for less. For example, an
 				// entry of 4 adds 0.25. A pair adds the sum of both reciprocals, and a triple adds
 				// the sum of all three.
-				if (Convert.ToInt32(GlobalState.ReportCache.ResultTableTwo.Rows[m]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]))
+				if (Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[m]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]))
 				{
-					GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num] = GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num] + 1 / (double)CalculationHelpers.SecondaryTable[num];
-					GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2] = GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
-					GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num3] = GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
-					GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2] = GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
-					GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2][num3] = GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
-					GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2][num3] = GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num] = GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num] + 1 / (double)CalculationHelpers.SecondaryTable[num];
+					GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2] = GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
+					GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num3] = GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2] = GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
+					GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2][num3] = GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2][num3] = GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
 				}
 				// If block j is marked "All", the row is also tallied into block j, as long as the
 				// row's own subgroup is one of the selected blocks. A row can therefore be counted
 				// in both its own subgroup and the "All" block.
-				if (GlobalState.ReportCache.PlanetBlocks[j].ToString() == "All" && GlobalState.ReportCache.AspectBlocks.Contains(Convert.ToInt32(GlobalState.ReportCache.ResultTableTwo.Rows[m]["SubGroupNo"])))
+				if (GlobalState.ReportCache.SubGroupNames[j].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ResearchRecords.Rows[m]["SubGroupNo"])))
 				{
-					GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num] = GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num] + 1 / (double)CalculationHelpers.SecondaryTable[num];
-					GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2] = GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
-					GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num3] = GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
-					GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2] = GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
-					GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2][num3] = GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
-					GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2][num3] = GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.AspectBlocks[j]) - 1][num][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num] = GlobalState.ReportCache.TransitDegrees[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num] + 1 / (double)CalculationHelpers.SecondaryTable[num];
+					GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2] = GlobalState.ReportCache.TransitSpeeds[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
+					GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num3] = GlobalState.ReportCache.TransitLatitudes[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2] = GlobalState.ReportCache.TransitTensorOne[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2];
+					GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2][num3] = GlobalState.ReportCache.TransitTensorTwo[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
+					GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2][num3] = GlobalState.ReportCache.TransitTensorThree[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[j]) - 1][num][num2][num3] + 1 / (double)CalculationHelpers.SecondaryTable[num] + 1 / (double)CalculationHelpers.SecondaryTable[num2] + 1 / (double)CalculationHelpers.SecondaryTable[num3];
 				}
 			}
 		}
@@ -640,7 +640,7 @@ public sealed partial class ChartDataBuilder
 
 	/// <summary>
 	/// Splits pairs that have exactly two records between two tables, in alternating batches:
-	/// SignCount pairs go to ResultTableThree, then AspectCount pairs go to ResultTableFour. For
+	/// SignCount pairs go to MatchRecords, then AspectCount pairs go to ResultTableFour. For
 	/// example, with SignCount 2 and AspectCount 1, the pairs go Three, Three, Four, Three, Three,
 	/// Four. If AspectCount is 0, every pair goes to both tables.
 	/// </summary>
@@ -649,10 +649,10 @@ public sealed partial class ChartDataBuilder
 		string strQuery = default(string);
 		int num = 0;
 		int num2 = 0;
-		// num3 is the current batch: 1 means ResultTableThree and 2 means ResultTableFour. num and
+		// num3 is the current batch: 1 means MatchRecords and 2 means ResultTableFour. num and
 		// num2 count the pairs in each batch.
 		int num3 = 1;
-		GlobalState.SqlCache.ResultTableThree.Clear();
+		GlobalState.SqlCache.MatchRecords.Clear();
 		GlobalState.SqlCache.ResultTableFour.Clear();
 		// HAVING count=2 keeps only pairs with both records present. ORDER BY keeps the batching
 		// the same from run to run.
@@ -705,7 +705,7 @@ public sealed partial class ChartDataBuilder
 								GlobalState.SqlCache.ResultTableFour.Rows.Add(dataRow);
 							}
 						}
-						// A pair in a Four batch must not also reach the ResultTableThree copy
+						// A pair in a Four batch must not also reach the MatchRecords copy
 						// below.
 						continue;
 					}
@@ -719,14 +719,14 @@ public sealed partial class ChartDataBuilder
 			{
 				if (Convert.ToInt32(dataTable.Rows[i]["Pa_Pair"]) == Convert.ToInt32(paired[l]["Pa_Pair"]))
 				{
-					DataRow dataRow = GlobalState.SqlCache.ResultTableThree.NewRow();
-					// Columns are copied by name from ResultTableOne, so ResultTableThree and
+					DataRow dataRow = GlobalState.SqlCache.MatchRecords.NewRow();
+					// Columns are copied by name from ResultTableOne, so MatchRecords and
 					// ResultTableFour must contain every column that ResultTableOne has.
 					for (int m = 0; m < GlobalState.SqlCache.ResultTableOne.Columns.Count; m++)
 					{
 						dataRow[GlobalState.SqlCache.ResultTableOne.Columns[m].ColumnName] = paired[l][GlobalState.SqlCache.ResultTableOne.Columns[m].ColumnName];
 					}
-					GlobalState.SqlCache.ResultTableThree.Rows.Add(dataRow);
+					GlobalState.SqlCache.MatchRecords.Rows.Add(dataRow);
 					if (GlobalState.SqlCache.AspectCount == 0)
 					{
 						dataRow = GlobalState.SqlCache.ResultTableFour.NewRow();

@@ -27,8 +27,8 @@ public sealed partial class ChartDataBuilder
         // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
         astVars.HouseBlocks = new ArrayList();
         astVars.SignBlocks = new ArrayList();
-        astVars.PlanetBlocks = new ArrayList();
-        astVars.AspectBlocks = new ArrayList();
+        astVars.SubGroupNames = new ArrayList();
+        astVars.SubGroupNumbers = new ArrayList();
         int[] bitValues = null;           
         long sno = 1;
         var pn2 = "";
@@ -117,7 +117,7 @@ public sealed partial class ChartDataBuilder
             astVars.GroupName = GlobalState.SqlCache.GroupName;
             astVars.ColumnName = GlobalState.SqlCache.ColumnName;
             astVars.SubGroupName = GlobalState.SqlCache.SubGroupName;
-            astVars.ColorIndexOne = GlobalState.SqlCache.ColorIndexOne;
+            astVars.CategoryMode = GlobalState.SqlCache.CategoryMode;
         }
         else
         { 
@@ -131,7 +131,7 @@ public sealed partial class ChartDataBuilder
         astVars.GroupName = dt.Rows[0]["GroupName"].ToString();
         astVars.ColumnName = dt.Rows[0]["GroupColumnName"].ToString();
         astVars.SubGroupName = dt.Rows[0]["SubGroupName"].ToString();
-        astVars.ColorIndexOne = Convert.ToByte(dt.Rows[0]["GroupIndex"]);
+        astVars.CategoryMode = Convert.ToByte(dt.Rows[0]["GroupIndex"]);
 
         filterOption = 0;
         graphOption = 0;
@@ -166,13 +166,13 @@ public sealed partial class ChartDataBuilder
 
         astVars.ResultTableOne = BuildChartTable(arrIter, astVars.DataBaseName, astVars.EventColumnName,astVars.ColorIndexTwo,filterOption,graphOption);        
 
-        astVars.ResultTableTwo = new DataTable(); astVars.ResultTableThree = new DataTable(); astVars.ResultTableFour = new DataTable();
+        astVars.ResearchRecords = new DataTable(); astVars.MatchRecords = new DataTable(); astVars.ResultTableFour = new DataTable();
         // The three working tables get the same columns and types as the loaded chart table so
         // rows can be copied across column by column.
         for (int ff = 0; ff < astVars.ResultTableOne.Columns.Count; ff++)
         {
-            astVars.ResultTableTwo.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
-            astVars.ResultTableThree.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+            astVars.ResearchRecords.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+            astVars.MatchRecords.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
             astVars.ResultTableFour.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
         }
         
@@ -338,15 +338,15 @@ public sealed partial class ChartDataBuilder
                             if (Convert.ToBoolean(Convert.ToByte(arrcharts[0])))
                             {
                                 if (k > 0) continue;
-                                k2 = GlobalState.SqlCache.ScoreLevel;
-                                astVars.ShowAspects = UpdateIfChanged(k2, ref astVars.ScoreLevel);
+                                k2 = GlobalState.SqlCache.ChartType;
+                                astVars.ShowAspects = UpdateIfChanged(k2, ref astVars.ChartType);
                             }
                             else
                             {
                                 if (!Convert.ToBoolean(Convert.ToByte(arrcharts[k + 1]))) continue;
                                 k2 = k;
                                 if (k == 5) k2 = 12;
-                                astVars.ScoreLevel = MapIndexToSignCode(k2); 
+                                astVars.ChartType = MapIndexToSignCode(k2); 
                             }
                                                             
 
@@ -438,24 +438,24 @@ public sealed partial class ChartDataBuilder
                                 drs = astVars.ResultTableOne.Select(sqlCalc, "SubDirName ASC");
                                 // The working table is refilled from scratch for each combination,
                                 // so its contents always reflect only the current filter.
-                                astVars.ResultTableTwo.Clear();
+                                astVars.ResearchRecords.Clear();
 
                                 pn2 = sex[s] + "-" + drs.Length;
                                 
                                 foreach (var d in drs)
                                 {
-                                    var dr1 = astVars.ResultTableTwo.NewRow();
-                                    for (int ff = 0; ff < astVars.ResultTableTwo.Columns.Count; ff++)
+                                    var dr1 = astVars.ResearchRecords.NewRow();
+                                    for (int ff = 0; ff < astVars.ResearchRecords.Columns.Count; ff++)
                                     {
-                                        dr1[astVars.ResultTableTwo.Columns[ff].ColumnName] = d[astVars.ResultTableTwo.Columns[ff].ColumnName];
+                                        dr1[astVars.ResearchRecords.Columns[ff].ColumnName] = d[astVars.ResearchRecords.Columns[ff].ColumnName];
                                     }
-                                    astVars.ResultTableTwo.Rows.Add(dr1);
+                                    astVars.ResearchRecords.Rows.Add(dr1);
                                 }
 
-                                astVars.PlanetBlocks.Clear();
-                                astVars.AspectBlocks.Clear();
+                                astVars.SubGroupNames.Clear();
+                                astVars.SubGroupNumbers.Clear();
 
-                                // SubGroupName is rewritten below from PlanetBlocks, so each later
+                                // SubGroupName is rewritten below from SubGroupNames, so each later
                                 // pass reads the list built by the pass before it, not the value
                                 // loaded from the rule.
                                 var yearParts = astVars.PathArray.Split(',');
@@ -463,43 +463,43 @@ public sealed partial class ChartDataBuilder
 
                                 for (var careerIndex = 0; careerIndex < careerParts.Length; careerIndex++)
                                 {
-                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.DataBaseName,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.ColumnName);
+                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResearchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames,astVars.ColumnName);
                                 }
 
                                 astVars.SubGroupName = "";
 
-                                if (astVars.PlanetBlocks.Count > 0)
+                                if (astVars.SubGroupNames.Count > 0)
                                 {
-                                    foreach (string dn in astVars.PlanetBlocks)
+                                    foreach (string dn in astVars.SubGroupNames)
                                     {
                                         astVars.SubGroupName = astVars.SubGroupName + dn + ",";
                                     }
                                 }
-                                // Trims the trailing comma. If PlanetBlocks is empty, SubGroupName
+                                // Trims the trailing comma. If SubGroupNames is empty, SubGroupName
                                 // stays an empty string.
                                 if (astVars.SubGroupName.Length > 0)
                                     astVars.SubGroupName = astVars.SubGroupName.Substring(0, astVars.SubGroupName.Length - 1);
 
-                                astVars.ScoreValue = astVars.PlanetBlocks.Count;
-                                BuildChartStrengths(astVars.ResultTableTwo.Rows.Count, astVars.ScoreValue, astVars.ResultTableTwo);
+                                astVars.ScoreValue = astVars.SubGroupNames.Count;
+                                BuildChartStrengths(astVars.ResearchRecords.Rows.Count, astVars.ScoreValue, astVars.ResearchRecords);
 
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Transit")
                                 {
-                                    BuildPlanetPositions((astVars.ResultTableTwo.Rows.Count), astVars.ScoreValue, astVars.ResultTableTwo);
+                                    BuildPlanetPositions((astVars.ResearchRecords.Rows.Count), astVars.ScoreValue, astVars.ResearchRecords);
                                 }
 
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Dasha")
                                 {
-                                    BuildChartData2((astVars.ResultTableTwo.Rows.Count), astVars.ScoreValue, astVars.ResultTableTwo);
+                                    BuildChartData2((astVars.ResearchRecords.Rows.Count), astVars.ScoreValue, astVars.ResearchRecords);
                                 }
                                 
                                  // bitValues and strCalc default to sign codes; a Match rule
                                  // replaces both with house codes.
-                                 bitValues = astVars.SignCodes;
+                                 bitValues = astVars.CategoryCounts;
                                 strCalc = "";
-                                ArrayHelpers.ForEach(astVars.SignCodes, (n2, idx) => strCalc = strCalc + n2 + ",");
+                                ArrayHelpers.ForEach(astVars.CategoryCounts, (n2, idx) => strCalc = strCalc + n2 + ",");
 
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Match")
@@ -520,26 +520,26 @@ public sealed partial class ChartDataBuilder
                                         {
                                             for (var careerIndex2 = 0; careerIndex2 < careerParts2.Length; careerIndex2++)
                                             {
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.DataBaseName,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.ColumnName);
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames, astVars.ColumnName);
 
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.ColumnName);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
                                         }
                                     }
                                     
-                                    BuildMatchTables(astVars.ResultTableThree.Rows.Count, astVars.ScoreValue, astVars.ResultTableThree);
+                                    BuildMatchTables(astVars.MatchRecords.Rows.Count, astVars.ScoreValue, astVars.MatchRecords);
 
-                                    bitValues = astVars.HouseCodes;
+                                    bitValues = astVars.SampleCounts;
                                     strCalc = "";
 
-                                    ArrayHelpers.ForEach( astVars.HouseCodes, (n2, idx) => strCalc = strCalc + n2 + ",");
+                                    ArrayHelpers.ForEach( astVars.SampleCounts, (n2, idx) => strCalc = strCalc + n2 + ",");
                                     // For Match rules the record count is halved because each
                                     // match is stored as two rows.
-                                    pn2 = sex[s] + "-" + astVars.ResultTableThree.Rows.Count / 2;
+                                    pn2 = sex[s] + "-" + astVars.MatchRecords.Rows.Count / 2;
                                 }                                                           
                                 // Trims the trailing comma from the code list; it throws if the
                                 // selected code array was empty.
@@ -567,7 +567,7 @@ public sealed partial class ChartDataBuilder
         {
             LoadFormulaSettings(RuleName,fn);
             var rf31 = new ResearchFormula();
-            rf31.SetProbabilityVars(astVars.ResultTableTwo, astVars.SignCodes.Length, SaveType, astVars.EventColumnName);
+            rf31.SetProbabilityVars(astVars.ResearchRecords, astVars.CategoryCounts.Length, SaveType, astVars.EventColumnName);
         }
         return  dtresult;
     }

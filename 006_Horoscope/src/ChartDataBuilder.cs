@@ -212,14 +212,14 @@ public sealed partial class ChartDataBuilder
 
     /// <summary>
     /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
-    /// that copy into SqlCache's ResultTableThree and ResultTableFour (the DB twin reads them as
+    /// that copy into SqlCache's MatchRecords and ResultTableFour (the DB twin reads them as
     /// FileReader and TestFileReader); the research runs of .9/.10, BuildMatchTables and the grand
-    /// total (drm) read the pairs as ReportCache's ResultTableThree, which is then the same table.
+    /// total (drm) read the pairs as ReportCache's MatchRecords, which is then the same table.
     /// </summary>
     public void CopyMatchingPairRows(DataRow[] pairRows)
     {
         FillPairRows(pairRows);
-        Horoscope.GlobalState.ReportCache.ResultTableThree = Horoscope.GlobalState.SqlCache.ResultTableThree;
+        Horoscope.GlobalState.ReportCache.MatchRecords = Horoscope.GlobalState.SqlCache.MatchRecords;
     }
 
     public void GetGroupsAndEvents(int dirNo, string dbName, out string[] groups, out string[] events, out string[] groupColumns, out string[] eventColumns)
@@ -303,17 +303,17 @@ public sealed partial class ChartDataBuilder
     /// </summary>
     private static void CountInSetOne(double[][][][] tally, int row, int value)
     {
-        for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
+        for (int i = 0; i < Horoscope.GlobalState.ChartData2.SubGroupNumbers.Count; i++)
         {
-            if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
+            if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
-            if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+            if (Horoscope.GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
         }
     }

@@ -7,7 +7,7 @@ public sealed partial class ChartDataBuilder {
 	// This is the Compatibility matching result analysis
 	public void ComputeKootaScores() {
 
-		// shares[0] and shares[1] are the two groups being compared. rxp.Count must therefore be
+		// shares[0] and shares[1] are the two groups being compared. SubGroupNumbers.Count must therefore be
 		// at least 2, and sfl[i] must give the group of pair i.
 		double[][] shares = null;
 		int second = 1;
@@ -24,13 +24,13 @@ public sealed partial class ChartDataBuilder {
 		// first category equals that row.
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleRow(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleRow(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.ses.Length; i++)
 			{
 				if (GlobalState.ReportCache.ses[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.ses[i][second]]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowFirst(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowFirst(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				varna[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -43,13 +43,13 @@ public sealed partial class ChartDataBuilder {
 		float[][] vashya = Enumerable.Range(0, state.Length).Select(x => state.NewFloatBuffer(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleBuffer(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleBuffer(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.seu.Length; i++)
 			{
 				if (GlobalState.ReportCache.seu[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.seu[i][second]]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowSecond(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowSecond(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				vashya[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -58,9 +58,9 @@ public sealed partial class ChartDataBuilder {
 		// *** Tara start ***
 		state.Length = 9;
 		float[][] tara = Enumerable.Range(0, state.Length).Select(x => state.NewFloatVector(x)).ToArray();
-		state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleVector(x)).ToArray();
-		double[][][] taraCounts = new double[GlobalState.ReportCache.rxp.Count][][];
-		for (i = 0; i < GlobalState.ReportCache.rxp.Count; i++)
+		state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleVector(x)).ToArray();
+		double[][][] taraCounts = new double[GlobalState.ReportCache.SubGroupNumbers.Count][][];
+		for (i = 0; i < GlobalState.ReportCache.SubGroupNumbers.Count; i++)
 			taraCounts[i] = Enumerable.Range(0, 9).Select(x => state.NewDoubleArray(x)).ToArray();
 
 		byte fromTara, toTara;
@@ -75,10 +75,10 @@ public sealed partial class ChartDataBuilder {
 		for (row = 0; row < state.Length; row++)
 		{
 			// Each count becomes a percentage of its own group's size before subtracting, so
-			// groups of different sizes can be compared. A zero sam entry would give an infinite
+			// groups of different sizes can be compared. A zero SampleCounts entry would give an infinite
 			// or NaN difference.
 			for (col = 0; col < state.Length; col++)
-				tara[row][col] = Convert.ToSingle(taraCounts[0][row][col] / GlobalState.ReportCache.sam[0] * 100d - taraCounts[1][row][col] / GlobalState.ReportCache.sam[1] * 100d);
+				tara[row][col] = Convert.ToSingle(taraCounts[0][row][col] / GlobalState.ReportCache.SampleCounts[0] * 100d - taraCounts[1][row][col] / GlobalState.ReportCache.SampleCounts[1] * 100d);
 		}
 		tara = RankMatrix(tara, "Tara");
 
@@ -87,13 +87,13 @@ public sealed partial class ChartDataBuilder {
 		float[][] yoni = Enumerable.Range(0, state.Length).Select(x => state.NewFloatArray(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleList(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleList(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.sew.Length; i++)
 			{
 				if (GlobalState.ReportCache.sew[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.sew[i][second]]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowThird(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowThird(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				yoni[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -104,7 +104,7 @@ public sealed partial class ChartDataBuilder {
 		float[][] maitri = Enumerable.Range(0, state.Length).Select(x => state.NewFloatList(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleSeries(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleSeries(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.sey.Length; i++)
 			{
 				// Unlike the other factors, Maitri categories are stored 1-based. The row is
@@ -112,7 +112,7 @@ public sealed partial class ChartDataBuilder {
 				if (GlobalState.ReportCache.sey[i][first] == row)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.sey[i][second] - 1]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowFourth(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowFourth(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				maitri[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -123,13 +123,13 @@ public sealed partial class ChartDataBuilder {
 		float[][] gana = Enumerable.Range(0, state.Length).Select(x => state.NewFloatSeries(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleCollection(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleCollection(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.sex.Length; i++)
 			{
 				if (GlobalState.ReportCache.sex[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.sex[i][second]]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowFifth(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowFifth(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				gana[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -140,13 +140,13 @@ public sealed partial class ChartDataBuilder {
 		float[][] bhakoot = Enumerable.Range(0, state.Length).Select(x => state.NewFloatCollection(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleSet(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleSet(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.sez.Length; i++)
 			{
 				if (GlobalState.ReportCache.sez[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][Convert.ToByte(CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.sez[i][second] - GlobalState.ReportCache.sez[i][first], 12f))]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowSixth(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowSixth(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				bhakoot[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -157,13 +157,13 @@ public sealed partial class ChartDataBuilder {
 		float[][] nadi = Enumerable.Range(0, state.Length).Select(x => state.NewFloatSet(x)).ToArray();
 		for (row = 1; row <= state.Length; row++)
 		{
-			state.Values = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select(x => state.NewDoubleBlock(x)).ToArray();
+			state.Values = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(x => state.NewDoubleBlock(x)).ToArray();
 			for (i = 0; i < GlobalState.ReportCache.sfa.Length; i++)
 			{
 				if (GlobalState.ReportCache.sfa[i][first] == row - 1)
 					state.Values[GlobalState.ReportCache.sfl[i]][GlobalState.ReportCache.sfa[i][second]]++;
 			}
-			shares = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((x, n) => state.ProjectRowSeventh(x, n)).ToArray();
+			shares = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((x, n) => state.ProjectRowSeventh(x, n)).ToArray();
 			for (col = 0; col < state.Length; col++)
 				nadi[row - 1][col] = Convert.ToSingle(shares[0][col] - shares[1][col]);
 		}
@@ -245,7 +245,7 @@ public sealed partial class ChartDataBuilder {
 	}
 
 	/// <summary>
-	/// skn runs before skm. ReverseQToROrder runs the same two calls in the opposite order, and
+	/// CopyDateAndArrayFields runs before CopyFlagFields. ReverseQToROrder runs the same two calls in the opposite order, and
 	/// that order is the only difference between them.
 	/// </summary>
 	public void TransferQToR() {
@@ -269,7 +269,7 @@ public sealed partial class ChartDataBuilder {
 	}
 
 	/// <summary>
-	/// This is the same pair as TransferRToQ but with skm run first. Swap the two calls only if
+	/// This is the same pair as TransferRToQ but with CopyFlagFields run first. Swap the two calls only if
 	/// their order has no effect.
 	/// </summary>
 	public void ReverseRToQOrder() {
@@ -287,7 +287,7 @@ public sealed partial class ChartDataBuilder {
 	}
 
 	/// <summary>
-	/// Only skn is applied here, so the skm part of TransferRToQ is not carried over.
+	/// Only CopyDateAndArrayFields is applied here, so the CopyFlagFields part of TransferRToQ is not carried over.
 	/// </summary>
 	public void ApplyRToQSingle() {
 		GlobalState.ReportCache.CopyDateAndArrayFields(ref GlobalState.SqlCache);

@@ -89,18 +89,18 @@ namespace Horoscope
                 // ResultTableOne is rebuilt for the current folder and option index.
                 GlobalState.SqlCache.ResultTableOne = new DataTable();
                 GlobalState.SqlCache.ResultTableOne = calculator.BuildChartTable(FileIndex, chartKey, GlobalState.SqlCache.ColorIndexTwo);
-                GlobalState.SqlCache.ResultTableTwo = new DataTable();
-                GlobalState.SqlCache.ResultTableFive = new DataTable();
-                GlobalState.SqlCache.ResultTableThree = new DataTable();
+                GlobalState.SqlCache.ResearchRecords = new DataTable();
+                GlobalState.SqlCache.TestRecords = new DataTable();
+                GlobalState.SqlCache.MatchRecords = new DataTable();
 
                 GlobalState.SqlCache.ResultTableFour = new DataTable();
                 // The other four tables get the same column names and types as ResultTableOne. The
                 // row copies in BuildFilteredRows address columns by name and depend on this.
                 for (int i = 0; i < GlobalState.SqlCache.ResultTableOne.Columns.Count; i++)
                 {
-                    GlobalState.SqlCache.ResultTableTwo.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
-                    GlobalState.SqlCache.ResultTableFive.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
-                    GlobalState.SqlCache.ResultTableThree.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
+                    GlobalState.SqlCache.ResearchRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
+                    GlobalState.SqlCache.TestRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
+                    GlobalState.SqlCache.MatchRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
                     GlobalState.SqlCache.ResultTableFour.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
                 }
 
@@ -367,9 +367,9 @@ namespace Horoscope
                     }
                 }
             }
-            else if (GlobalState.SqlCache.ColorIndexOne == 3)
+            else if (GlobalState.SqlCache.CategoryMode == 3)
             {
-                researchControl.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
+                researchControl.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResearchRecords);
             }
         }
 
@@ -494,9 +494,9 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Splits the rows of ResultTableOne between ResultTableTwo and ResultTableFive, then
-        /// narrows ResultTableTwo with the filter from BuildFilterSql. Returns the number of rows
-        /// left in ResultTableTwo, which callers show as the match count.
+        /// Splits the rows of ResultTableOne between ResearchRecords and TestRecords, then
+        /// narrows ResearchRecords with the filter from BuildFilterSql. Returns the number of rows
+        /// left in ResearchRecords, which callers show as the match count.
         /// </summary>
         private int BuildFilteredRows()
         {
@@ -506,39 +506,39 @@ namespace Horoscope
             DataRow[] RowsToCopy;
 
             // Both side tables are emptied first so they hold only this pass's rows.
-            // ResultTableThree is left as it is here, because in the house-system branch
+            // MatchRecords is left as it is here, because in the house-system branch
             // FillPairRows supplies it.
-            GlobalState.SqlCache.ResultTableFive.Clear();
+            GlobalState.SqlCache.TestRecords.Clear();
             GlobalState.SqlCache.ResultTableFour.Clear();
 
             // With an empty expression, Select returns every row of ResultTableOne in its current
             // order.
             RowsToCopy = GlobalState.SqlCache.ResultTableOne.Select(temp);
 
-            GlobalState.SqlCache.ResultTableTwo.Rows.Clear();
+            GlobalState.SqlCache.ResearchRecords.Rows.Clear();
 
             int j = 0;
             int k = 0;
             int lft = 1;
 
-            // In the house-system branch, row i of ResultTableTwo is copied from RowsToCopy[i]
-            // once for each row in ResultTableThree. ResultTableThree must therefore never have
+            // In the house-system branch, row i of ResearchRecords is copied from RowsToCopy[i]
+            // once for each row in MatchRecords. MatchRecords must therefore never have
             // more rows than RowsToCopy, or the indexing throws.
             if (GlobalState.SqlCache.UseHouseSystem)
             {
                 calculator.FillPairRows(RowsToCopy);
-                for (int i = 0; i < GlobalState.SqlCache.ResultTableThree.Rows.Count; i++)
+                for (int i = 0; i < GlobalState.SqlCache.MatchRecords.Rows.Count; i++)
                 {
-                    DataRow dr = GlobalState.SqlCache.ResultTableTwo.NewRow();
-                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResultTableTwo.Columns.Count; k1++)
-                        dr[GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName];
-                    GlobalState.SqlCache.ResultTableTwo.Rows.Add(dr);
+                    DataRow dr = GlobalState.SqlCache.ResearchRecords.NewRow();
+                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResearchRecords.Columns.Count; k1++)
+                        dr[GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName];
+                    GlobalState.SqlCache.ResearchRecords.Rows.Add(dr);
                 }
             }
             else
             {
-                // lft switches between two phases. In phase 1 rows go to ResultTableTwo and j
-                // counts them up to SignCount. In phase 2 rows go to ResultTableFive and k counts
+                // lft switches between two phases. In phase 1 rows go to ResearchRecords and j
+                // counts them up to SignCount. In phase 2 rows go to TestRecords and k counts
                 // them up to AspectCount. With SignCount 2 and AspectCount 1 the rows go Two, Two,
                 // Five, Two, Two, Five and so on. The row that ends phase 2 lands in Two and
                 // counts as j = 1 of the next phase 1.
@@ -564,7 +564,7 @@ namespace Horoscope
                     {
                         k++;
                         // When AspectCount is 0, phase 2 hands straight back to phase 1. Each row
-                        // then goes to ResultTableTwo and is also copied into ResultTableFive
+                        // then goes to ResearchRecords and is also copied into TestRecords
                         // below.
                         if (GlobalState.SqlCache.AspectCount > 0)
                         {
@@ -576,31 +576,31 @@ namespace Horoscope
                             }
                             else
                             {
-                                DataRow dr0 = GlobalState.SqlCache.ResultTableFive.NewRow();
-                                for (int k1 = 0; k1 < GlobalState.SqlCache.ResultTableFive.Columns.Count; k1++)
-                                    dr0[GlobalState.SqlCache.ResultTableFive.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResultTableFive.Columns[k1].ColumnName];
-                                GlobalState.SqlCache.ResultTableFive.Rows.Add(dr0);
-                                // Rows taken into ResultTableFive skip the copy into
-                                // ResultTableTwo.
+                                DataRow dr0 = GlobalState.SqlCache.TestRecords.NewRow();
+                                for (int k1 = 0; k1 < GlobalState.SqlCache.TestRecords.Columns.Count; k1++)
+                                    dr0[GlobalState.SqlCache.TestRecords.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.TestRecords.Columns[k1].ColumnName];
+                                GlobalState.SqlCache.TestRecords.Rows.Add(dr0);
+                                // Rows taken into TestRecords skip the copy into
+                                // ResearchRecords.
                                 continue;
                             }
                         }
                         else
                             lft = 1;
                     }
-                    DataRow dr = GlobalState.SqlCache.ResultTableTwo.NewRow();
-                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResultTableTwo.Columns.Count; k1++)
-                        dr[GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName];
-                    GlobalState.SqlCache.ResultTableTwo.Rows.Add(dr);
+                    DataRow dr = GlobalState.SqlCache.ResearchRecords.NewRow();
+                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResearchRecords.Columns.Count; k1++)
+                        dr[GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName];
+                    GlobalState.SqlCache.ResearchRecords.Rows.Add(dr);
 
-                    // With no aspect count set, ResultTableFive mirrors ResultTableTwo row for
+                    // With no aspect count set, TestRecords mirrors ResearchRecords row for
                     // row.
                     if (GlobalState.SqlCache.AspectCount == 0)
                     {
-                        DataRow dr0 = GlobalState.SqlCache.ResultTableFive.NewRow();
-                        for (int k1 = 0; k1 < GlobalState.SqlCache.ResultTableTwo.Columns.Count; k1++)
-                            dr0[GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName];
-                        GlobalState.SqlCache.ResultTableFive.Rows.Add(dr0);
+                        DataRow dr0 = GlobalState.SqlCache.TestRecords.NewRow();
+                        for (int k1 = 0; k1 < GlobalState.SqlCache.ResearchRecords.Columns.Count; k1++)
+                            dr0[GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName];
+                        GlobalState.SqlCache.TestRecords.Rows.Add(dr0);
                     }
                 }
             }
@@ -608,26 +608,26 @@ namespace Horoscope
 
 
 
-            // The filter runs against a copy, because ResultTableTwo is cleared before its rows
+            // The filter runs against a copy, because ResearchRecords is cleared before its rows
             // are refilled. Rows selected from the copy stay readable after the clear. The result
             // is ordered by SubDirName.
             if (whereClause.Length > 0)
             {
                 DataTable dt = new DataTable();
-                dt = GlobalState.SqlCache.ResultTableTwo.Copy();
+                dt = GlobalState.SqlCache.ResearchRecords.Copy();
                 RowsToCopy = dt.Select(whereClause, "SubDirName ASC");
-                GlobalState.SqlCache.ResultTableTwo.Clear();
+                GlobalState.SqlCache.ResearchRecords.Clear();
 
                 for (int i = 0; i < RowsToCopy.Length; i++)
                 {
-                    DataRow dr = GlobalState.SqlCache.ResultTableTwo.NewRow();
-                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResultTableTwo.Columns.Count; k1++)
-                        dr[GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResultTableTwo.Columns[k1].ColumnName];
-                    GlobalState.SqlCache.ResultTableTwo.Rows.Add(dr);
+                    DataRow dr = GlobalState.SqlCache.ResearchRecords.NewRow();
+                    for (int k1 = 0; k1 < GlobalState.SqlCache.ResearchRecords.Columns.Count; k1++)
+                        dr[GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName] = RowsToCopy[i][GlobalState.SqlCache.ResearchRecords.Columns[k1].ColumnName];
+                    GlobalState.SqlCache.ResearchRecords.Rows.Add(dr);
                 }
             }
 
-            return GlobalState.SqlCache.ResultTableTwo.Rows.Count;
+            return GlobalState.SqlCache.ResearchRecords.Rows.Count;
         }
 
         public void ApplyOptionState()

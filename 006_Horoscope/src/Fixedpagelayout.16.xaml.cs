@@ -39,7 +39,7 @@ namespace Horoscope
             // "Full" view.
             if (_frmParent.StateComboBox.SelectedIndex > 2)
             {
-                GlobalState.SqlCache.ColorIndexOne = 2;
+                GlobalState.SqlCache.CategoryMode = 2;
                 DataTable dt1 = new DataTable();
                 // With a directory chosen, the search covers that directory and all of its
                 // subdirectories.
@@ -88,7 +88,7 @@ namespace Horoscope
             {
                 GlobalState.SqlCache.HouseBlocks = new ArrayList();
                 GlobalState.SqlCache.SignBlocks = new ArrayList();
-                GlobalState.SqlCache.ColorIndexOne = 1;
+                GlobalState.SqlCache.CategoryMode = 1;
                 ArrayList SubDirNames = new ArrayList();
                 query = "Select * from LeoPalmData where DirNo=" + SelectedDirectory + " order by SubDirName";
                 DataTable dt2 = DBModule.GetDataTable(query, @"Data\" + chartKey, false);
@@ -110,25 +110,25 @@ namespace Horoscope
             }
             else if (_frmParent.StateComboBox.SelectedIndex == 1)
             {
-                GlobalState.SqlCache.ColorIndexOne = 0;
+                GlobalState.SqlCache.CategoryMode = 0;
                 // The count 3 is passed with SignNames as it is; how many entries are shown
                 // depends on ApplyLayout.
                 ApplyLayout(3, GlobalState.SqlCache.SignNames);
             }
             else
             {
-                GlobalState.SqlCache.ColorIndexOne = 3;
+                GlobalState.SqlCache.CategoryMode = 3;
                 string[] str = new string[1];
                 str[0] = "Full";
                 ApplyLayout(0, str);
                 // The builder is created the first time this runs and reused after that.
                 if (calculator == null)
                     calculator = new ChartDataBuilder();
-                int CompositeSubChakraOptions = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
-                GlobalState.SqlCache.PlanetBlocks = new ArrayList();
-                GlobalState.SqlCache.AspectBlocks = new ArrayList();
+                int CompositeSubChakraOptions = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResearchRecords);
+                GlobalState.SqlCache.SubGroupNames = new ArrayList();
+                GlobalState.SqlCache.SubGroupNumbers = new ArrayList();
                 GlobalState.SqlCache.SubGroupName = "";
-                calculator.RecordFilterChoice(1, CompositeSubChakraOptions, "Full", ref GlobalState.SqlCache.PlanetBlocks, ref GlobalState.SqlCache.AspectBlocks);
+                calculator.RecordFilterChoice(1, CompositeSubChakraOptions, "Full", ref GlobalState.SqlCache.SubGroupNames, ref GlobalState.SqlCache.SubGroupNumbers);
                 _frmParent.ResultLabel.Content = CompositeSubChakraOptions;
             }            
         }

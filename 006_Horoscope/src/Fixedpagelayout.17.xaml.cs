@@ -120,20 +120,20 @@ namespace Horoscope
             // ApplyRToQSecondary is called both before and after the filter passes. Keep the
             // filter calls between the two calls.
             calculator.ApplyRToQSecondary();
-            // Only the count from the ResultTableTwo pass is kept. The ResultTableFive pass runs
+            // Only the count from the ResearchRecords pass is kept. The TestRecords pass runs
             // for its ref side effects on the shared block lists.
-            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableTwo, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
-                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.ColumnName);
-            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFive, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
+            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResearchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers,
+                                 ref GlobalState.SqlCache.SubGroupNames, GlobalState.SqlCache.ColumnName);
+            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
                      GlobalState.SqlCache.ColumnName);
 
-            // With the house system on, the count from the ResultTableThree pass replaces the
+            // With the house system on, the count from the MatchRecords pass replaces the
             // earlier one, so the label shows that table's count.
             if (GlobalState.SqlCache.UseHouseSystem)
             {
-                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableThree, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks,
-                                 ref GlobalState.SqlCache.PlanetBlocks, GlobalState.SqlCache.ColumnName);
-                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFour, GlobalState.SqlCache.ColorIndexOne, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.AspectBlocks, ref GlobalState.SqlCache.PlanetBlocks,
+                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.MatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers,
+                                 ref GlobalState.SqlCache.SubGroupNames, GlobalState.SqlCache.ColumnName);
+                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFour, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
                          GlobalState.SqlCache.ColumnName);
             }
 
@@ -183,7 +183,7 @@ namespace Horoscope
 
             // The summary is rebuilt after the label is written, because it adds up the label
             // contents.
-            RebuildSelectionSummary(GlobalState.SqlCache.ColorIndexOne);
+            RebuildSelectionSummary(GlobalState.SqlCache.CategoryMode);
         }
 
         /// <summary>
@@ -195,8 +195,8 @@ namespace Horoscope
             int total = 0;
             // Both lists are replaced, not cleared, so any earlier reference to the old lists
             // keeps its old contents.
-            GlobalState.SqlCache.PlanetBlocks = new ArrayList();
-            GlobalState.SqlCache.AspectBlocks = new ArrayList();
+            GlobalState.SqlCache.SubGroupNames = new ArrayList();
+            GlobalState.SqlCache.SubGroupNumbers = new ArrayList();
             // The state combo's SelectedIndex indexes DayTexts, so it must be in range. A
             // selection of -1 throws.
             GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.DayTexts[researchControl.StateComboBox.SelectedIndex];
@@ -206,161 +206,161 @@ namespace Horoscope
                 // Groups are de-duplicated by text. If two selectors hold the same group, only the
                 // first one's count goes into the total. For example, A=40 and A=25 give 40, not
                 // 65.
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetOneComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetOneComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetOneComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetOneComboBox.SelectedItem.ToString());
                     // "All" is listed as a group, but its count is left out of the total.
                     if (researchControl.PlanetOneComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetTwoLabel.Content);
                 }
-                // AspectBlocks keeps the selector numbers (1..12) of every selector that has a
+                // SubGroupNumbers keeps the selector numbers (1..12) of every selector that has a
                 // selection, even when its group text was a duplicate.
-                if (GlobalState.SqlCache.AspectBlocks.Contains(1) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(1) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(1);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(1);
                 }
             }
             if (researchControl.PlanetThreeComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetThreeComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetThreeComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetThreeComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetThreeComboBox.SelectedItem.ToString());
                     if (researchControl.PlanetThreeComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetFourLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(2) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(2) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(2);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(2);
                 }
             }
             if (researchControl.PlanetFiveComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetFiveComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetFiveComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetFiveComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetFiveComboBox.SelectedItem.ToString());
                     if (researchControl.PlanetFiveComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetSixLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(3) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(3) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(3);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(3);
                 }
             }
             if (researchControl.PlanetSevenComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetSevenComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetSevenComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetSevenComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetSevenComboBox.SelectedItem.ToString());
                     if (researchControl.PlanetSevenComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetEightLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(4) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(4) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(4);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(4);
                 }
             }
             if (researchControl.PlanetNineComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetNineComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetNineComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetNineComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetNineComboBox.SelectedItem.ToString());
                     if (researchControl.PlanetNineComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetTenLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(5) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(5) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(5);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(5);
                 }
             }
             if (researchControl.PlanetElevenComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.PlanetElevenComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.PlanetElevenComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.PlanetElevenComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.PlanetElevenComboBox.SelectedItem.ToString());
                     if (researchControl.PlanetElevenComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.PlanetTwelveLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(6) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(6) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(6);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(6);
                 }
             }
             if (researchControl.HouseOneComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseOneComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseOneComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseOneComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseOneComboBox.SelectedItem.ToString());
                     if (researchControl.HouseOneComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseTwoLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(7) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(7) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(7);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(7);
                 }
             }
             if (researchControl.HouseThreeComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseThreeComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseThreeComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseThreeComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseThreeComboBox.SelectedItem.ToString());
                     if (researchControl.HouseThreeComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseFourLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(8) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(8) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(8);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(8);
                 }
             }
             if (researchControl.HouseFiveComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseFiveComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseFiveComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseFiveComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseFiveComboBox.SelectedItem.ToString());
                     if (researchControl.HouseFiveComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseSixLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(9) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(9) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(9);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(9);
                 }
             }
             if (researchControl.HouseSevenComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseSevenComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseSevenComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseSevenComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseSevenComboBox.SelectedItem.ToString());
                     if (researchControl.HouseSevenComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseEightLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(10) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(10) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(10);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(10);
                 }
             }
             if (researchControl.HouseNineComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseNineComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseNineComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseNineComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseNineComboBox.SelectedItem.ToString());
                     if (researchControl.HouseNineComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseTenLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(11) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(11) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(11);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(11);
                 }
             }
             if (researchControl.HouseElevenComboBox.SelectedItem != null)
             {
-                if (GlobalState.SqlCache.PlanetBlocks.Contains(researchControl.HouseElevenComboBox.SelectedItem.ToString()) == false)
+                if (GlobalState.SqlCache.SubGroupNames.Contains(researchControl.HouseElevenComboBox.SelectedItem.ToString()) == false)
                 {
-                    GlobalState.SqlCache.PlanetBlocks.Add(researchControl.HouseElevenComboBox.SelectedItem.ToString());
+                    GlobalState.SqlCache.SubGroupNames.Add(researchControl.HouseElevenComboBox.SelectedItem.ToString());
                     if (researchControl.HouseElevenComboBox.SelectedItem.ToString() != "All")
                         total = total + Convert.ToInt32(researchControl.HouseTwelveLabel.Content);
                 }
-                if (GlobalState.SqlCache.AspectBlocks.Contains(12) == false)
+                if (GlobalState.SqlCache.SubGroupNumbers.Contains(12) == false)
                 {
-                    GlobalState.SqlCache.AspectBlocks.Add(12);
+                    GlobalState.SqlCache.SubGroupNumbers.Add(12);
                 }
             }
 
@@ -372,9 +372,9 @@ namespace Horoscope
             GlobalState.SqlCache.SubGroupName = "";
             // SubGroupName becomes the distinct groups joined with commas, for example "A,B,All",
             // with the trailing comma cut off below.
-            if (GlobalState.SqlCache.PlanetBlocks.Count > 0)
+            if (GlobalState.SqlCache.SubGroupNames.Count > 0)
             {
-                foreach (string l in GlobalState.SqlCache.PlanetBlocks)
+                foreach (string l in GlobalState.SqlCache.SubGroupNames)
                 {
                     GlobalState.SqlCache.SubGroupName += l + ",";
                 }
@@ -382,7 +382,7 @@ namespace Horoscope
             if (GlobalState.SqlCache.SubGroupName.Length > 0)
                 GlobalState.SqlCache.SubGroupName = GlobalState.SqlCache.SubGroupName.Substring(0, GlobalState.SqlCache.SubGroupName.Length - 1);
             // ScoreValue is the number of distinct group texts, "All" included.
-            GlobalState.SqlCache.ScoreValue = GlobalState.SqlCache.PlanetBlocks.Count;
+            GlobalState.SqlCache.ScoreValue = GlobalState.SqlCache.SubGroupNames.Count;
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Maps the index to a sign code and lets UpdateIfChanged set ShowAspects and ScoreLevel,
+        /// Maps the index to a sign code and lets UpdateIfChanged set ShowAspects and ChartType,
         /// then redraws the current tab.
         /// </summary>
         public void RefreshChartState(int index)
@@ -592,7 +592,7 @@ namespace Horoscope
             if (calculator == null)
                 calculator = new ChartDataBuilder();
             byte aa = calculator.MapIndexToSignCode(index);
-            GlobalState.SqlCache.ShowAspects = calculator.UpdateIfChanged(aa, ref GlobalState.SqlCache.ScoreLevel);
+            GlobalState.SqlCache.ShowAspects = calculator.UpdateIfChanged(aa, ref GlobalState.SqlCache.ChartType);
             Grid g1 = (((Grid)(((TabItem)MainTabControl.SelectedItem).Content)));
             if (g1 != null)
             {
@@ -653,11 +653,11 @@ namespace Horoscope
                     ApplySelection(l + 1);
                 }
             }
-            else if (GlobalState.SqlCache.ColorIndexOne == 3)
+            else if (GlobalState.SqlCache.CategoryMode == 3)
             {
                 // Only type 3 with no groups resets the sub-group numbers. The calculator must
                 // already exist at this point.
-                researchControl.TotalLabel.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
+                researchControl.TotalLabel.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResearchRecords);
             }
             return im;
         }

@@ -737,17 +737,17 @@ namespace Horoscope
                 {
                 GlobalState.SqlCache.ResultTableOne = new DataTable();
                 GlobalState.SqlCache.ResultTableOne = tmp;
-                GlobalState.SqlCache.ResultTableTwo = new DataTable();
-                GlobalState.SqlCache.ResultTableFive = new DataTable();
-                GlobalState.SqlCache.ResultTableThree = new DataTable();
+                GlobalState.SqlCache.ResearchRecords = new DataTable();
+                GlobalState.SqlCache.TestRecords = new DataTable();
+                GlobalState.SqlCache.MatchRecords = new DataTable();
                 GlobalState.SqlCache.ResultTableFour = new DataTable();
                 // The four other tables get empty copies of the column schema so they match
                 // ResultTableOne.
                 for (int j = 0; j < GlobalState.SqlCache.ResultTableOne.Columns.Count; j++)
                 {
-                    GlobalState.SqlCache.ResultTableTwo.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
-                    GlobalState.SqlCache.ResultTableFive.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
-                    GlobalState.SqlCache.ResultTableThree.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
+                    GlobalState.SqlCache.ResearchRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
+                    GlobalState.SqlCache.TestRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
+                    GlobalState.SqlCache.MatchRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
                     GlobalState.SqlCache.ResultTableFour.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
 
                 }

@@ -23,22 +23,22 @@ namespace Horoscope
     public partial class FrmShow : UserControl
     {
        /// <summary>
-       /// One column per rxo entry and one row per entry of result[0]. value and result are indexed
-       /// [column][row], so each must hold at least rxo.Count arrays, each at least
+       /// One column per SubGroupNames entry and one row per entry of result[0]. value and result are indexed
+       /// [column][row], so each must hold at least SubGroupNames.Count arrays, each at least
        /// result[0].Length long. An empty result throws on result[0].
        /// </summary>
        private void BuildPercentGrid(double[][] value, double[][] result, ref Research_Control Rh, string[] Head)
        {
            DataTable dt = new DataTable();
-           for (int i = 0; i < GlobalState.SqlCache.rxo.Count; i++)
+           for (int i = 0; i < GlobalState.SqlCache.SubGroupNames.Count; i++)
            {
-               dt.Columns.Add((new DataColumn(GlobalState.SqlCache.rxo[i].ToString(), typeof(string))));
+               dt.Columns.Add((new DataColumn(GlobalState.SqlCache.SubGroupNames[i].ToString(), typeof(string))));
            }
 
            for (int j = 0; j < result[0].Length; j++)
            {
                DataRow dr = dt.NewRow();
-               for (int i = 0; i < GlobalState.SqlCache.rxo.Count; i++)
+               for (int i = 0; i < GlobalState.SqlCache.SubGroupNames.Count; i++)
                {
                    // Cell reads "part / column total (pct%)". For example, value[i] = {3, 7} in
                    // row 0 gives "3 / 10 (30%)" when result[i][0] is 30.
@@ -55,15 +55,15 @@ namespace Horoscope
        private void BuildPercentGridWithCounts(double[][] value, double[][] result, ref Research_Control Rh, string[] Head, int[] Count)
        {
            DataTable dt = new DataTable();
-           for (int i = 0; i < GlobalState.SqlCache.rxo.Count; i++)
+           for (int i = 0; i < GlobalState.SqlCache.SubGroupNames.Count; i++)
            {
-               dt.Columns.Add((new DataColumn(GlobalState.SqlCache.rxo[i].ToString(), typeof(string))));
+               dt.Columns.Add((new DataColumn(GlobalState.SqlCache.SubGroupNames[i].ToString(), typeof(string))));
            }
 
            for (int j = 0; j < result[0].Length; j++)
            {
                DataRow dr = dt.NewRow();
-               for (int i = 0; i < GlobalState.SqlCache.rxo.Count; i++)
+               for (int i = 0; i < GlobalState.SqlCache.SubGroupNames.Count; i++)
                {
                    
                    dr[i] = FormatValueOfTotal(j, value[i],Count[i])+ " (" + Math.Round(result[i][j], 2) + "%)";

@@ -17,7 +17,7 @@ namespace Horoscope
 			string[] labels = { "0.0", "0.5", "1.0", "1.5", "2.0", "2.5", "3.0", "3.5", "4.0", "4.5", "5.0", "5.5", "6.0", "6.5", "7.0", "7.5", "8.0", "8.5", "9.0", "9.5", "10.0", "10.5", "11.0", "11.5", "12.0", "12.5", "13.0", "13.5", "14.0", "14.5", "15.0", "15.5", "16.0", "16.5", "17.0", "17.5", "18.0", "18.5", "19.0", "19.5", "20.0", "20.5", "21.0", "21.5", "22.0", "22.5", "23.0", "23.5", "24.0", "24.5", "25.0", "25.5", "26.0", "26.5", "27.0", "27.5", "28.0", "28.5", "29.0", "29.5", "30.0", "30.5", "31.0", "31.5", "32.0", "32.5", "33.0", "33.5", "34.0", "34.5", "35.0", "35.5", "36" };
 			chart.SetXMultiple = 5;
 			// One array per series, each with one cell per label position (0 to 72).
-			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) => new double[labels.Length]).ToArray();
+			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((int group) => new double[labels.Length]).ToArray();
 			for (int row = 0; row < table.Rows.Count; row++) {
 				double[] rowCounts = new double[labels.Length];
 				ArrayHelpers.ForEachWithIndex<string>(labels, (item, index) => {
@@ -47,13 +47,13 @@ namespace Horoscope
 			}
 			// Series are counted from ReportCache here, as the matrix above was sized from
 			// ReportCache.
-			double[][] columnValues = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group, int img) =>
+			double[][] columnValues = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((int group, int img) =>
 			{
 				ColumnIndexer indexer = new ColumnIndexer();
 				indexer.Index = img;
 				return ArrayHelpers.AsSequence(ResultMatrix[indexer.Index].Select<double, double>(indexer.NormalizeByColumn)).ToArray<double>();
 			}).ToArray<double[]>();
-			percentageValues = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) =>
+			percentageValues = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((int group) =>
 			{
 				return new double[ResultMatrix[group].Length];
 			}).ToArray<double[]>();
@@ -145,7 +145,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			GrandTotalState state = new GrandTotalState();
 			state.Denominators = new int[1];
@@ -170,7 +170,7 @@ namespace Horoscope
 				}
 				totalRows = resultTotalsTable.Rows.Count;
 				DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
-				string[] array = GlobalState.ReportCache.rxd.Split(new char[1] { ',' });
+				string[] array = GlobalState.ReportCache.SubGroupName.Split(new char[1] { ',' });
 				// Each comma-separated factor is formatted through the state that holds the
 				// numerators and denominators just computed.
 				string[] array2 = array.Select<string, string>(state.FormatFraction).ToArray();
@@ -195,7 +195,7 @@ namespace Horoscope
 			{
 				return;
 			}
-			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) =>
+			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select((int group) =>
 			{
 				return new double[resultTotalsTable.Rows.Count];
 			}).ToArray<double[]>();
@@ -272,7 +272,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			ScoreFormatter state = new ScoreFormatter();
 			state.Denominators = new int[1];
@@ -294,7 +294,7 @@ namespace Horoscope
 				totalRows = resultTotalsTable.Rows.Count;
 				DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
 
-				string[] array = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
+				string[] array = GlobalState.SqlCache.SubGroupName.Split(new char[1] { ',' });
 				string[] array2 = array.Select<string, string>(state.FormatFraction).ToArray();
 				tab = string.Join(", ", array2);
 
@@ -316,7 +316,7 @@ namespace Horoscope
 			{
 				return;
 			}
-			ResultMatrix = Enumerable.Range(0, GlobalState.SqlCache.rxp.Count).Select((int group) =>
+			ResultMatrix = Enumerable.Range(0, GlobalState.SqlCache.SubGroupNumbers.Count).Select((int group) =>
 			{
 				return new double[resultTotalsTable.Rows.Count];
 			}).ToArray<double[]>();
@@ -540,7 +540,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			DtRecordState state = new DtRecordState();
 			state.Denominators = new int[1];
@@ -561,7 +561,7 @@ namespace Horoscope
 				}
 				totalRows = resultTotalsTable.Rows.Count;
 				BuildChart(ref chartControl, rangeStart, rangeEnd, false, false);
-				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
+				string[] array3 = GlobalState.SqlCache.SubGroupName.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
 				tab = string.Join(", ", array4);
 			}
@@ -583,7 +583,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			DtTestRecordState state = new DtTestRecordState();
 			state.Denominators = new int[1];
@@ -604,7 +604,7 @@ namespace Horoscope
 				}
 				totalRows = resultTotalsTable.Rows.Count;
 				DrawSeriesChart(ref chartControl, rangeStart, rangeEnd, false, false);
-				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
+				string[] array3 = GlobalState.SqlCache.SubGroupName.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
 				tab = string.Join(", ", array4);
 			}
@@ -626,7 +626,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			CountFormatter state = new CountFormatter();
 			state.Denominators = new int[1];
@@ -647,7 +647,7 @@ namespace Horoscope
 				}
 				totalRows = resultTotalsTable.Rows.Count;
 				DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
-				string[] array3 = GlobalState.ReportCache.rxd.Split(new char[1] { ',' });
+				string[] array3 = GlobalState.ReportCache.SubGroupName.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
 				tab = string.Join(", ", array4);
 			}
@@ -666,7 +666,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			// This state holds Part and Whole instead of numerators and denominators, and formats
 			// each factor with FormatPair.
@@ -689,7 +689,7 @@ namespace Horoscope
 				}
 				totalRows = resultTotalsTable.Rows.Count;
 				DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
-				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
+				string[] array3 = GlobalState.SqlCache.SubGroupName.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatPair).ToArray();
 				tab = string.Join(", ", array4);
 			}
@@ -712,7 +712,7 @@ namespace Horoscope
 			chartControl.SetLocalLanguage = LanguageCode;
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
-			chartControl.FillColor = GlobalState.SqlCache.ryi;
+			chartControl.FillColor = GlobalState.SqlCache.SubGroupColors;
 			resultTotalsTable = new DataTable();
 			afms.Visibility = Visibility.Visible;
 			if (DeleteTableList.SelectedItem.ToString() != "Select")

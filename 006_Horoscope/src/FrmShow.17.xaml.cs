@@ -608,19 +608,19 @@ namespace Horoscope
 
 		/// <summary>
 		/// The item argument is ignored. This signature fits Select((item, index) =&gt; ...), so
-		/// only the position picks the entry of sam. An index past the end of sam throws.
+		/// only the position picks the entry of SampleCounts. An index past the end of SampleCounts throws.
 		/// </summary>
 		private static int LookupSamAtA(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsA(int item, int index)
 		{
-			// Each entry of sam is scaled by the number of comma-separated entries in the flag.
+			// Each entry of SampleCounts is scaled by the number of comma-separated entries in the flag.
 			// Split keeps empty entries, so a trailing comma adds one to the count: "1,2," counts
-			// as 3. With sam[index] 4 and flag "1,2,3" the result is 12.
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			// as 3. With SampleCounts[index] 4 and flag "1,2,3" the result is 12.
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private double[] CreateSectorBufferJ(int index)
@@ -630,12 +630,12 @@ namespace Horoscope
 
 		private static int LookupSamAtB(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsB(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private double[] CreateSectorBufferK(int index)
@@ -645,22 +645,22 @@ namespace Horoscope
 
 		private static int LookupSamAtC(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsC(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private static int LookupSamAtD(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsD(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private double[] CreateSectorBufferL(int index)
@@ -670,12 +670,12 @@ namespace Horoscope
 
 		private static int LookupSamAtE(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsE(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private double[] CreateSectorBufferM(int index)
@@ -685,17 +685,17 @@ namespace Horoscope
 
 		private static int LookupSamAtF(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 
 		private static int CountFlagSegmentsF(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
+			return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(new char[] { ',' }).Length;
 		}
 
 		private static int LookupSamAtG(int item, int index)
 		{
-			return GlobalState.ChartData.sam[index];
+			return GlobalState.ChartData.SampleCounts[index];
 		}
 	}
 }

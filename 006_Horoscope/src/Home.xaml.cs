@@ -549,7 +549,7 @@ namespace Horoscope
                 totalRows = dataTable.Rows.Count;
                 BuildChart(ref chartControl, rangeStart, rangeEnd, false, false);
 
-                string[] strData = GlobalState.ReportCache.rxd.Split(',').Select(d => DallaRa.WordTranslator.TranslateLanguageToSelectedLanguage(d, LanguageCode)).ToArray();
+                string[] strData = GlobalState.ReportCache.SubGroupName.Split(',').Select(d => DallaRa.WordTranslator.TranslateLanguageToSelectedLanguage(d, LanguageCode)).ToArray();
                 strMsg = string.Join(", ", strData);
             }
             ContentGrid.Children.Clear();
@@ -671,7 +671,7 @@ namespace Horoscope
                 totalRows = dataTable.Rows.Count;
                 DrawSeriesChart(ref chartControl, rangeStart, rangeEnd, false, false);
 
-                string[] strData = GlobalState.SqlCache.rxd.Split(',').Select(d => DallaRa.WordTranslator.TranslateLanguageToSelectedLanguage(d, LanguageCode)).ToArray();
+                string[] strData = GlobalState.SqlCache.SubGroupName.Split(',').Select(d => DallaRa.WordTranslator.TranslateLanguageToSelectedLanguage(d, LanguageCode)).ToArray();
                 strMsg = string.Join(", ", strData);
 
             }

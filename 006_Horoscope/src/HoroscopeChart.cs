@@ -22,13 +22,13 @@ public sealed partial class HoroscopeChart
 	/// </summary>
 	public DataTable ResultTableOne;
 
-	public DataTable ResultTableTwo;
+	public DataTable ResearchRecords;
 
-	public DataTable ResultTableThree;
+	public DataTable MatchRecords;
 
 	public DataTable ResultTableFour;
 
-	public DataTable ResultTableFive;
+	public DataTable TestRecords;
 
 	public string ChartTitle;
 
@@ -117,11 +117,11 @@ public sealed partial class HoroscopeChart
 
 	public int ScoreValue;
 
-	public byte ScoreLevel;
+	public byte ChartType;
 
-	public ArrayList PlanetBlocks;
+	public ArrayList SubGroupNames;
 
-	public ArrayList AspectBlocks;
+	public ArrayList SubGroupNumbers;
 
 	public ArrayList HouseBlocks;
 
@@ -161,7 +161,7 @@ public sealed partial class HoroscopeChart
 
 	public Color[] SubGroupColors;
 
-	public byte ColorIndexOne;
+	public byte CategoryMode;
 
 	public byte ColorIndexTwo;
 
@@ -267,11 +267,11 @@ public sealed partial class HoroscopeChart
 
 	public string[] PlanetNameList;
 
-	public byte[] PlanetCodes;
+	public byte[] RecordGenders;
 
-	public int[] SignCodes;
+	public int[] CategoryCounts;
 
-	public int[] HouseCodes;
+	public int[] SampleCounts;
 
 	public int[] DegreeCodes;
 
@@ -281,9 +281,9 @@ public sealed partial class HoroscopeChart
 
 	public double[][] DegreeTables;
 
-	public string[] TextNames;
+	public string[] AspectOffsets;
 
-	public byte[][] SymbolBytesOne;
+	public byte[][] RecordSigns;
 
 	public byte[][] SymbolBytesTwo;
 
@@ -551,7 +551,7 @@ public sealed partial class HoroscopeChart
 
 	/// <summary>
 	/// Plain assignments, so strings, string arrays and ArrayLists end up as the same objects the
-	/// source holds. Adding to PlanetBlocks or replacing an element of DayTexts afterwards is
+	/// source holds. Adding to SubGroupNames or replacing an element of DayTexts afterwards is
 	/// visible through both charts. The source must not be null, or the first access throws
 	/// NullReferenceException. The ref modifier lets the caller's variable be passed through, but
 	/// no method in this class assigns to it.
@@ -573,11 +573,11 @@ public sealed partial class HoroscopeChart
 		DayTexts = source.DayTexts;
 		HourTexts = source.HourTexts;
 		ScoreValue = source.ScoreValue;
-		ScoreLevel = source.ScoreLevel;
+		ChartType = source.ChartType;
 		// The ArrayLists are shared and not duplicated. Clearing or sorting one changes what the
 		// other chart sees.
-		PlanetBlocks = source.PlanetBlocks;
-		AspectBlocks = source.AspectBlocks;
+		SubGroupNames = source.SubGroupNames;
+		SubGroupNumbers = source.SubGroupNumbers;
 		HouseBlocks = source.HouseBlocks;
 		SignBlocks = source.SignBlocks;
 		Heading = source.Heading;
@@ -601,7 +601,7 @@ public sealed partial class HoroscopeChart
 	/// shared afterwards.
 	/// </summary>
 	public void CopyByteFields(ref HoroscopeChart source) {
-		ColorIndexOne = source.ColorIndexOne;
+		CategoryMode = source.CategoryMode;
 		ColorIndexTwo = source.ColorIndexTwo;
 		ShowAspects = source.ShowAspects;
 		ShowHouses = source.ShowHouses;
@@ -669,15 +669,15 @@ public sealed partial class HoroscopeChart
 		// This outer array is new, but each inner double[] row stays shared with the source, so
 		// writing DegreeTables[i][j] changes the source chart as well.
 		PlanetNameList = Enumerable.ToArray(Enumerable.Select(source.PlanetNameList, (string _) => _));
-		PlanetCodes = Enumerable.ToArray(Enumerable.Select(source.PlanetCodes, (byte _) => _));
-		SignCodes = Enumerable.ToArray(Enumerable.Select(source.SignCodes, (int _) => _));
+		RecordGenders = Enumerable.ToArray(Enumerable.Select(source.RecordGenders, (byte _) => _));
+		CategoryCounts = Enumerable.ToArray(Enumerable.Select(source.CategoryCounts, (int _) => _));
 		// DateTime is a struct, so this array can be changed without affecting the source.
 		EventDates = Enumerable.ToArray(Enumerable.Select(source.EventDates, (DateTime _) => _));
 		EventNames = Enumerable.ToArray(Enumerable.Select(source.EventNames, (string _) => _));
 		// The same one-level copy applies to every jagged field in this class: only the outermost
 		// array is replaced, and all rows below it stay shared with the source.
 		DegreeTables = Enumerable.ToArray(Enumerable.Select(source.DegreeTables, (double[] _) => _));
-		SymbolBytesOne = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesOne, (byte[] _) => _));
+		RecordSigns = Enumerable.ToArray(Enumerable.Select(source.RecordSigns, (byte[] _) => _));
 		SymbolBytesTwo = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesTwo, (byte[] _) => _));
 		SymbolBytesThree = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesThree, (byte[] _) => _));
 		SymbolBytesFour = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesFour, (byte[] _) => _));
@@ -730,7 +730,7 @@ public sealed partial class HoroscopeChart
 	/// tensor.
 	/// </summary>
 	public void CopyCalculationFields(ref HoroscopeChart source) {
-		TextNames = Enumerable.ToArray(Enumerable.Select(source.TextNames, (string _) => _));
+		AspectOffsets = Enumerable.ToArray(Enumerable.Select(source.AspectOffsets, (string _) => _));
 		SignBytes = Enumerable.ToArray(Enumerable.Select(source.SignBytes, (byte[] _) => _));
 		SignIndexList = Enumerable.ToArray(Enumerable.Select(source.SignIndexList, (int _) => _));
 		SignDegrees = Enumerable.ToArray(Enumerable.Select(source.SignDegrees, (double _) => _));
@@ -809,7 +809,7 @@ public sealed partial class HoroscopeChart
 	/// </summary>
 	public void CopyIntFieldsAndFlags(ref HoroscopeChart source) {
 		IsArcEnabled = source.IsArcEnabled;
-		HouseCodes = Enumerable.ToArray(Enumerable.Select(source.HouseCodes, (int _) => _));
+		SampleCounts = Enumerable.ToArray(Enumerable.Select(source.SampleCounts, (int _) => _));
 		ArcTensorTwo = Enumerable.ToArray(Enumerable.Select(source.ArcTensorTwo, (int[][] _) => _));
 		ArcTensorThree = Enumerable.ToArray(Enumerable.Select(source.ArcTensorThree, (int[][] _) => _));
 		ArcTensorFour = Enumerable.ToArray(Enumerable.Select(source.ArcTensorFour, (int[][] _) => _));

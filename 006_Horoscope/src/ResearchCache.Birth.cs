@@ -10,34 +10,28 @@ using System.Data;
     public sealed partial class HoroscopeChart
     {
         public float[][] AgeValues;
-        // The aspect offsets of each planet, a comma list per planet (BuildChartData2 fills sar).
-        public string[] AspectOffsets { get => TextNames; set => TextNames = value; }
-        // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as sam.
-        public int[] BlockPowers { get => sam; set => sam = value; }
-        // BuildChartData's record count per subgroup, read back as SignCodes by BuildResearchTable
-        // and BuildResearchTable2 in the same pass (as BuildMatchTables counts pairs in HouseCodes),
-        // and its count mode, the grouping that ApplyFilterMode took from ColorIndexOne (0 sex,
+        // The aspect offsets of each planet, a comma list per planet (BuildChartData2 fills AspectOffsets).
+        // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as SampleCounts.
+        public int[] BlockPowers { get => SampleCounts; set => SampleCounts = value; }
+        // BuildChartData's record count per subgroup, read back as CategoryCounts by BuildResearchTable
+        // and BuildResearchTable2 in the same pass (as BuildMatchTables counts pairs in SampleCounts),
+        // and its count mode, the grouping that ApplyFilterMode took from CategoryMode (0 sex,
         // 1 folder, 2 field value, 3 all).
-        public int[] CategoryCounts { get => SignCodes; set => SignCodes = value; }
-        public byte CategoryMode { get => ColorIndexOne; set => ColorIndexOne = value; }
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;
         // BuildChartData makes the counters that BuildGroupCounters fills as PrimaryCounters and SecondaryCounters, and per
-        // record the lists that Research_Control.FillResearchFilter fills as RecordDegrees, sak and sas
+        // record the lists that Research_Control.FillResearchFilter fills as RecordDegrees, RecordGenders and RecordSigns
         // (degrees, sex code, 0-based signs), the nakshatras that BuildPositionTables reads as
         // SymbolBytesTwo and the house lords that BuildGroupCounters refills as RecordHouseLords.
         public System.DateTime[] RecordDates;
-        public byte[] RecordGenders { get => PlanetCodes; set => PlanetCodes = value; }
         public byte[][] RecordNakshatras { get => SymbolBytesTwo; set => SymbolBytesTwo = value; }
         public string[] RecordNames;
         public string[] RecordPlaces;
         public DataTable Records;
-        public byte[][] RecordSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
         public int ResearchMode;
         public DataTable ResultTable;
-        // The subgroup names, a comma list (SubGroupName, at rxd's place in the declaration order).
-        public string rxd { get => SubGroupName; set => SubGroupName = value; }
+        // The subgroup names, a comma list (SubGroupName).
         public byte rxn;
         public int SignDivisionMode;
         public int ryo;
@@ -88,11 +82,11 @@ using System.Data;
         public int[][] sel;
         public float[][] SmoothedAgeValues;
         // The subgroup names ("All" included) and folder lists of a research pass, which
-        // ApplyFilterMode puts in PlanetBlocks and SignBlocks, and the field it groups by (ColumnName).
-        public ArrayList SubGroupLabels { get => PlanetBlocks; set => PlanetBlocks = value; }
+        // ApplyFilterMode puts in SubGroupNames and SignBlocks, and the field it groups by (ColumnName).
+        public ArrayList SubGroupLabels { get => SubGroupNames; set => SubGroupNames = value; }
         public ArrayList SubgroupFilters;
         public ArrayList LimitedSubgroups;
-        public ArrayList CategoryValues { get => PlanetBlocks; set => PlanetBlocks = value; }
+        public ArrayList CategoryValues { get => SubGroupNames; set => SubGroupNames = value; }
         public ArrayList CategoryDirectories { get => SignBlocks; set => SignBlocks = value; }
         public int ryp;
         public int SelectedSlot;

@@ -7,7 +7,7 @@ using System.Data;
 /// The members of the shared research data (GlobalState.ReportCache, SqlCache, ChartData,
 /// ChartData2) that Research_Control, its Research/OutHoro pieces and ResearchCalcSaveControl
 /// read, typed from how those pieces use them. A short name written as { get => X; set => X = value; }
-/// is the HoroscopeChart field X that stands at its place in the declaration order (as rvt and rxe
+/// is the HoroscopeChart field X that stands at its place in the declaration order (as rxm and rxs
 /// below): the pieces set the value under one name and read it under the other.
 /// </summary>
 public sealed partial class HoroscopeChart
@@ -54,17 +54,16 @@ public sealed partial class HoroscopeChart
 
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-    // The chart kind (ScoreLevel, below) under the name that Research_Control.2/.3/.5 read and
+    // The chart kind (ChartType, below) under the name that Research_Control.2/.3/.5 read and
     // pass by ref to UpdateIfChanged.
-    public ref byte ChartType => ref ScoreLevel;
-    // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ScoreLevel, the research
+    // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ChartType, the research
     // control and ChartDataBuilder.5 as ChartTypeToken.
-    public ref byte ChartTypeToken => ref ScoreLevel;
+    public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
     // The degree mode and the chart kind of a rule: Research_Control.11 copies and reads them as
-    // FrmPlace and NVarsh where ChartDataBuilder.10 does as ColorIndexTwo and ScoreLevel.
+    // FrmPlace and NVarsh where ChartDataBuilder.10 does as ColorIndexTwo and ChartType.
     public byte FrmPlace { get => ColorIndexTwo; set => ColorIndexTwo = value; }
-    public ref byte NVarsh => ref ScoreLevel;
+    public ref byte NVarsh => ref ChartType;
     public byte DegreeMode { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
     // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode / ryk (ColorIndexTwo).
@@ -86,12 +85,12 @@ public sealed partial class HoroscopeChart
     // The research run's event: its date column ("Ev_" + name, EventColumnName) and its name
     // (EventName), the suffix of the "PD_"/"PDHelio_" columns and the grid column of the date.
     // ChartDataBuilder.9/.10 set them; the record view (Research_Control.5) reads them under
-    // these names where Research_Control.9 reads rxf / rxe.
+    // these names where Research_Control.9 reads EventColumnName / EventName.
     public string DashaDateField { get => EventColumnName; set => EventColumnName = value; }
     public string DateColumn;
     public string DateField { get => EventName; set => EventName = value; }
     // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
-    // the research screen's event choice as R_C.9/.13 read rxe/rxf, and gives each record the
+    // the research screen's event choice as R_C.9/.13 read EventName/EventColumnName, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
     public string GroupEventArray2 { get => EventName; set => EventName = value; }
     public string GroupEventColumn2 { get => EventColumnName; set => EventColumnName = value; }
@@ -101,7 +100,7 @@ public sealed partial class HoroscopeChart
     public string GroupPathArraySel { get => PathArray; set => PathArray = value; }
     public string GroupSelName { get => PathName; set => PathName = value; }
     // The event's name and date column under the test-record view's names (DateField and
-    // DashaDateField in the record view, rxe and rxf in Research_Control.9's test twin).
+    // DashaDateField in the record view, EventName and EventColumnName in Research_Control.9's test twin).
     public string REclipseDateColNo { get => EventName; set => EventName = value; }
     public string RYearColName { get => EventColumnName; set => EventColumnName = value; }
     public string TransitSuffix;
@@ -110,51 +109,46 @@ public sealed partial class HoroscopeChart
 
     // Tables of saved charts, packets, matches and results.
     public DataTable AgeTable;
-    // The grouped records of a research run (ResultTableTwo, rvt), which Research_Control.4 and .5
-    // select after BuildResearchTable as Research_Control.9 selects rvt.
-    public DataTable ChartRows { get => ResultTableTwo; set => ResultTableTwo = value; }
-    // The records of a research pass (ResultTableTwo, rvt), as the tallies read them.
-    public DataTable ChartTable { get => ResultTableTwo; set => ResultTableTwo = value; }
-    // The pair rows of a Match rule (ResultTableThree, FileReader), which Research_Control.11's
+    // The grouped records of a research run (ResearchRecords), which Research_Control.4 and .5
+    // select after BuildResearchTable as Research_Control.9 selects ResearchRecords.
+    public DataTable ChartRows { get => ResearchRecords; set => ResearchRecords = value; }
+    // The records of a research pass (ResearchRecords), as the tallies read them.
+    public DataTable ChartTable { get => ResearchRecords; set => ResearchRecords = value; }
+    // The pair rows of a Match rule (MatchRecords, FileReader), which Research_Control.11's
     // grand total selects by SubGroupNo and Pa_Pair as Research_Control.13 does FileReader.
-    public DataTable drm { get => ResultTableThree; set => ResultTableThree = value; }
-    // The pair rows of the Match rules (ResultTableThree, FileReader / rvu), against whose Pa_Pair
+    public DataTable drm { get => MatchRecords; set => MatchRecords = value; }
+    // The pair rows of the Match rules (MatchRecords, FileReader), against whose Pa_Pair
     // the record view (Research_Control.5) checks each record.
-    public DataTable MatchRecords { get => ResultTableThree; set => ResultTableThree = value; }
-    // The test share of the records (ResultTableFive, rvw), which the test-record view selects
+    // The test share of the records (TestRecords), which the test-record view selects
     // where the record view selects ResearchRecords.
-    public DataTable PacketTable { get => ResultTableFive; set => ResultTableFive = value; }
+    public DataTable PacketTable { get => TestRecords; set => TestRecords = value; }
     // The same records under the record view's name (as ChartRows above).
-    public DataTable ResearchRecords { get => ResultTableTwo; set => ResultTableTwo = value; }
     public DataTable SearchMatchList;
     public DataTable sfo;
 
     // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
     public ArrayList DatabaseNames;
     public ArrayList FilterStrength;
-    // The subgroup numbers (AspectBlocks), whose count sizes the grand total's per-subgroup sums
-    // (ReportCache, as FrmShow.15 sizes its chart by rxp) and its weight subgroups (SqlCache).
-    public ArrayList grp { get => AspectBlocks; set => AspectBlocks = value; }
-    // The selected subgroups (AspectBlocks, rxp): the record view (Research_Control.5) sizes its
-    // per-subgroup totals by their count as Research_Control.9 does by rxp.Count.
-    public ArrayList PlanetList { get => AspectBlocks; set => AspectBlocks = value; }
-    // The selected subgroups (AspectBlocks, rxp) that size the test-record view's totals, as PlanetList.
-    public ArrayList RPackets { get => AspectBlocks; set => AspectBlocks = value; }
+    // The subgroup numbers (SubGroupNumbers), whose count sizes the grand total's per-subgroup sums
+    // (ReportCache, as FrmShow.15 sizes its chart by SubGroupNumbers) and its weight subgroups (SqlCache).
+    public ArrayList grp { get => SubGroupNumbers; set => SubGroupNumbers = value; }
+    // The selected subgroups (SubGroupNumbers): the record view (Research_Control.5) sizes its
+    // per-subgroup totals by their count as Research_Control.9 does by SubGroupNumbers.Count.
+    public ArrayList PlanetList { get => SubGroupNumbers; set => SubGroupNumbers = value; }
+    // The selected subgroups (SubGroupNumbers) that size the test-record view's totals, as PlanetList.
+    public ArrayList RPackets { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
-    // puts in PlanetBlocks (rxo) and AspectBlocks (rxp).
-    public ArrayList SubGroupNames { get => PlanetBlocks; set => PlanetBlocks = value; }
-    public ArrayList SubGroupNumbers { get => AspectBlocks; set => AspectBlocks = value; }
-    // The selected subgroups, which FrmShow.15's twin charts count as rxp.
-    public ArrayList SubGroups { get => AspectBlocks; set => AspectBlocks = value; }
+    // puts in SubGroupNames and SubGroupNumbers.
+    // The selected subgroups, which FrmShow.15's twin charts count as SubGroupNumbers.
+    public ArrayList SubGroups { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     public ArrayList rwy;
     public ArrayList rwz;
 
     // Aspect offsets of each planet, each a comma list (ChartDataBuilder.BuildChartData2 fills them).
-    public string[] AspectDegrees { get => TextNames; set => TextNames = value; }
-    public string[] AspectRules { get => TextNames; set => TextNames = value; }
-    public string[] LShiftNo { get => TextNames; set => TextNames = value; }
-    public string[] PlanetAspects { get => TextNames; set => TextNames = value; }
-    public string[] sar { get => TextNames; set => TextNames = value; }
+    public string[] AspectDegrees { get => AspectOffsets; set => AspectOffsets = value; }
+    public string[] AspectRules { get => AspectOffsets; set => AspectOffsets = value; }
+    public string[] LShiftNo { get => AspectOffsets; set => AspectOffsets = value; }
+    public string[] PlanetAspects { get => AspectOffsets; set => AspectOffsets = value; }
 
     // The rule's formula table that LoadFormulaSettings fills, which Research_Control.11 reads as RegInfo.
     public DallaRa.FormulaTable RegInfo { get => ResearchVariableSet; set => ResearchVariableSet = value; }
@@ -164,18 +158,16 @@ public sealed partial class HoroscopeChart
 
     public int[] FillAstroResult;
     public int[] PrcResult;
-    public int[] sam { get => HouseCodes; set => HouseCodes = value; }
     public int[][][][][] HouseCounts;
     public int[][][][][] SignCounts;
-    // The sign of each body per record (sas), as ChartDataBuilder.17 (RepeatStateD) reads it.
-    public byte[][] ChartSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
+    // The sign of each body per record (RecordSigns), as ChartDataBuilder.17 (RepeatStateD) reads it.
+    public byte[][] ChartSigns { get => RecordSigns; set => RecordSigns = value; }
     public byte[][] HouseLords;
     public object[][] sfm;
 
     // The filter of Research_Control.FillResearchFilter: the query (FilterQuery) on the data file
-    // (rxa), the record count (FilterRecordCount) and one entry per record.
+    // (DataBaseName), the record count (FilterRecordCount) and one entry per record.
     public string FilterQuery;
-    public string rxa { get => DataBaseName; set => DataBaseName = value; }
     public int FilterRecordCount;
     public string rwe { get => BirthPlace; set => BirthPlace = value; }
     public int rwj;
@@ -193,7 +185,6 @@ public sealed partial class HoroscopeChart
     public string ryc { get => LabelSix; set => LabelSix = value; }
     public string ryd { get => LabelSeven; set => LabelSeven = value; }
     public string rye { get => LabelEight; set => LabelEight = value; }
-    public byte ryj { get => ColorIndexOne; set => ColorIndexOne = value; }
     public bool rzi;
     public bool IsTransitOverHouseLordFilled;
     public bool IsTransitOverPlanetFilled;
@@ -202,11 +193,9 @@ public sealed partial class HoroscopeChart
     public bool rzn { get => UseTropical; set => UseTropical = value; }
     public bool rzo;
     public string[] saj;
-    public byte[] sak { get => PlanetCodes; set => PlanetCodes = value; }
     public DateTime[] sao;
     public string[] sap;
     public double[][] RecordDegrees;
-    public byte[][] sas { get => SymbolBytesOne; set => SymbolBytesOne = value; }
     public byte[][] RecordHouseLords;
     public byte[][] saz { get => SignBytes; set => SignBytes = value; }
     public byte[][] TransitSigns;
@@ -249,10 +238,10 @@ public sealed partial class HoroscopeChart
     public double[][][][] sdm;
 
     // Other names of members above, under which some pieces read them.
-    /// <summary>The row count of each subgroup (CalculationHelpers fills sal).</summary>
-    public int[] Sal { get => sal; set => sal = value; }
-    public int[] SalDivisors { get => sal; set => sal = value; }
-    public int[] SamDivisors { get => sam; set => sam = value; }
+    /// <summary>The row count of each subgroup (CalculationHelpers fills CategoryCounts).</summary>
+    public int[] Sal { get => CategoryCounts; set => CategoryCounts = value; }
+    public int[] SalDivisors { get => CategoryCounts; set => CategoryCounts = value; }
+    public int[] SamDivisors { get => SampleCounts; set => SampleCounts = value; }
     /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
     /// and percentages of the positive bands, lower totals and percentages of the negative
     /// ones, and the last negative band.</summary>
@@ -274,38 +263,29 @@ public sealed partial class HoroscopeChart
     public string PathFilter { get => LagnaRashiFilter; set => LagnaRashiFilter = value; }
     public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
     // The grouped records of a research run under the names the research control and the tally
-    // loops read: ApplyFilterMode / AssignSubGroupToAll put SubGroupNo on ResultTableTwo and fill
-    // the selected subgroups (AspectBlocks) and their "All" marks (PlanetBlocks), and
+    // loops read: ApplyFilterMode / AssignSubGroupToAll put SubGroupNo on ResearchRecords and fill
+    // the selected subgroups (SubGroupNumbers) and their "All" marks (SubGroupNames), and
     // ChartDataBuilder.8 tallies over those three as ChartDataBuilder.CountInSetOne does over
-    // rvt/rxp/rxo; the research screen's event choice sets EventName (name, "" for none) and
-    // EventColumnName (its column), which ComputeDTResult_OnRecords reads as rxe/rxf.
-    public DataTable rvt { get => ResultTableTwo; set => ResultTableTwo = value; }
+    // ResearchRecords/SubGroupNumbers/SubGroupNames; the research screen's event choice sets EventName (name, "" for none) and
+    // EventColumnName (its column), which ComputeDTResult_OnRecords reads as EventName/EventColumnName.
     // The test share of the records (Fixedpagelayout.15 BuildFilteredRows splits ResultTableOne into
-    // ResultTableTwo and ResultTableFive by SignCount/AspectCount; ComputeDTResult_OnTestRecords runs
-    // on rvw) and the pair rows of matching (ChartDataBuilder.10 hands ResultTableThree to
-    // BuildMatchTables where Research_Control.FillResearch_MatchingCode hands rvu).
-    public DataTable rvw { get => ResultTableFive; set => ResultTableFive = value; }
-    public DataTable rvu { get => ResultTableThree; set => ResultTableThree = value; }
+    // ResearchRecords and TestRecords by SignCount/AspectCount; ComputeDTResult_OnTestRecords runs
+    // on TestRecords) and the pair rows of matching (ChartDataBuilder.10 hands MatchRecords to
+    // BuildMatchTables where Research_Control.FillResearch_MatchingCode hands MatchRecords).
     // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
-    // and the test share, which FillPairRows splits into ResultTableThree and ResultTableFour and
+    // and the test share, which FillPairRows splits into MatchRecords and ResultTableFour and
     // Fixedpagelayout.17 groups with ApplyFilterMode; the event name and column they pass on as
-    // EventDate (ResearchFormula.GetResultOnMatchTable) are rxe/rxf's.
-    public DataTable FileReader { get => ResultTableThree; set => ResultTableThree = value; }
+    // EventDate (ResearchFormula.GetResultOnMatchTable) are EventName/EventColumnName's.
+    public DataTable FileReader { get => MatchRecords; set => MatchRecords = value; }
     public DataTable TestFileReader { get => ResultTableFour; set => ResultTableFour = value; }
     public string ResearchAltLang { get => EventName; set => EventName = value; }
     public string ResearchAltLangField { get => EventColumnName; set => EventColumnName = value; }
-    public ArrayList rxp { get => AspectBlocks; set => AspectBlocks = value; }
-    public ArrayList rxo { get => PlanetBlocks; set => PlanetBlocks = value; }
-    public string rxe { get => EventName; set => EventName = value; }
-    public string rxf { get => EventColumnName; set => EventColumnName = value; }
     /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
     public System.Windows.Media.Color[] GrpColor { get => SubGroupColors; set => SubGroupColors = value; }
     public System.Windows.Media.Color[] FillColor { get => SubGroupColors; set => SubGroupColors = value; }
-    public System.Windows.Media.Color[] ryi { get => SubGroupColors; set => SubGroupColors = value; }
     /// <summary>Whether the report view shows its extra display (DisplayMode.On/Off).</summary>
     public DisplayMode ViewMode { get => ChartDisplayMode; set => ChartDisplayMode = value; }
-    /// <summary>The sample count of each subgroup, the divisor of the percentages (as sam in ChartDataBuilder.15).</summary>
-    public int[] SampleCounts { get => sam; set => sam = value; }
+    /// <summary>The sample count of each subgroup, the divisor of the percentages (as SampleCounts in ChartDataBuilder.15).</summary>
     public string msDataBaseName;
     public string DbName;
     public int tmpLngAstrForceGridIndex;

@@ -16,8 +16,7 @@ public sealed partial class HoroscopeChart
     public float[] NegativeBandBounds;
     public int LastBandIndex;
     /// <summary>The row count of each subgroup: the record count per subgroup that ChartDataBuilder.4
-    /// counts as CategoryCounts (SignCodes), which the research controls read as sal.</summary>
-    public int[] sal { get => SignCodes; set => SignCodes = value; }
+    /// counts as CategoryCounts.</summary>
 }
 
 namespace Horoscope

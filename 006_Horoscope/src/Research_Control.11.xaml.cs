@@ -919,12 +919,12 @@ namespace Horoscope {
             // This uses the running per-subgroup sums. Its result subGroupAverages is what
             // ApplyProbabilityBands bands against.
             subGroupAverages = subGroupTotals.Select((val, index) => DivideBySam(val, index)).ToArray();
-            // The test share is banded by its own pair counts (TotalRec), the main pairs by sam.
-            int DColumn = testShare ? TotalRec[0] : GlobalState.ReportCache.sam[0];
+            // The test share is banded by its own pair counts (TotalRec), the main pairs by SampleCounts.
+            int DColumn = testShare ? TotalRec[0] : GlobalState.ReportCache.SampleCounts[0];
             int CSubGrp = 0;
-            // sam[1] is optional. Without it, the subgroup argument stays 0.
-            if (testShare) { CSubGrp = TotalRec[1]; } else if (GlobalState.ReportCache.sam.Length > 1) { CSubGrp = GlobalState.ReportCache.sam[1]; }
-            dtData = CalculationHelpers.ApplyProbabilityBands(dtData, subGroupAverages, GlobalState.ReportCache.sal.Length, DColumn, CSubGrp, AspCnt);
+            // SampleCounts[1] is optional. Without it, the subgroup argument stays 0.
+            if (testShare) { CSubGrp = TotalRec[1]; } else if (GlobalState.ReportCache.SampleCounts.Length > 1) { CSubGrp = GlobalState.ReportCache.SampleCounts[1]; }
+            dtData = CalculationHelpers.ApplyProbabilityBands(dtData, subGroupAverages, GlobalState.ReportCache.CategoryCounts.Length, DColumn, CSubGrp, AspCnt);
             // The snapshot is copied back into the set left by the loop. When no set existed
             // before the call, the global is cleared again instead.
             if (ActiveSetOld != null) {

@@ -393,7 +393,7 @@ namespace Horoscope
         {
             ChartDataBuilder FR_CC = new ChartDataBuilder();
             FR_CC.ApplyRToQSecondary();
-            FR_CC.BuildChartStrengths(DataLength, MaxSubGroupLen, GlobalState.ChartData.rvt);
+            FR_CC.BuildChartStrengths(DataLength, MaxSubGroupLen, GlobalState.ChartData.ResearchRecords);
             FR_CC.TransferQToR();
             FR_CC.ApplyQToRSecondary();
             FR_CC.ReverseQToROrder();
@@ -402,7 +402,7 @@ namespace Horoscope
         {
             ChartDataBuilder FR_CC = new ChartDataBuilder();
             FR_CC.ApplyRToQSecondary();
-            FR_CC.BuildPlanetPositions(DataLength, MaxSubGroupLen, GlobalState.ChartData.rvt);
+            FR_CC.BuildPlanetPositions(DataLength, MaxSubGroupLen, GlobalState.ChartData.ResearchRecords);
             FR_CC.ApplyQToRSingle();
             FR_CC.ApplyQToRSecondary();
         }
@@ -414,7 +414,7 @@ namespace Horoscope
             // The dasha path uses single and partial transfers instead of the secondary ones used
             // by the other fill methods.
             FR_CC.ApplyRToQSingle();
-            FR_CC.BuildChartData2(DataLength, MaxSubGroupLen, GlobalState.ChartData.rvt);
+            FR_CC.BuildChartData2(DataLength, MaxSubGroupLen, GlobalState.ChartData.ResearchRecords);
             FR_CC.TransferQToRPartial();
         }
 
@@ -422,8 +422,8 @@ namespace Horoscope
         public void FillResearch_MatchingCode(int DataLength, int MaxSubGroupLen)
         {
             ChartDataBuilder FR_CC = new ChartDataBuilder();
-            // Matching reads rvu rather than rvt.
-            FR_CC.BuildMatchTables(DataLength, MaxSubGroupLen, GlobalState.ChartData.rvu);
+            // Matching reads MatchRecords rather than ResearchRecords.
+            FR_CC.BuildMatchTables(DataLength, MaxSubGroupLen, GlobalState.ChartData.MatchRecords);
             FR_CC.TransferQToRExtended();
         }
         #endregion
@@ -452,7 +452,7 @@ namespace Horoscope
                                             new DataColumn("Place", typeof(string)),
                                             new DataColumn("SubGroupNo", typeof (int))});
 
-            header_list = (from DataColumn dc in GlobalState.ChartData.rvt.Columns
+            header_list = (from DataColumn dc in GlobalState.ChartData.ResearchRecords.Columns
                            where IsNonPdDataColumn(dc)
                            select GetColumnTitle(dc)).ToList();
 
@@ -463,25 +463,25 @@ namespace Horoscope
                 // Grid column names are the part after the first underscore of each title, so
                 // titles must contain an underscore, and two titles sharing that part would
                 // collide and throw on Add.
-                tableResearchGrid.Columns.Add(new DataColumn(header_list[j].Split('_')[1], GlobalState.ChartData.rvt.Columns[header_list[j].ToString()].DataType));
+                tableResearchGrid.Columns.Add(new DataColumn(header_list[j].Split('_')[1], GlobalState.ChartData.ResearchRecords.Columns[header_list[j].ToString()].DataType));
             }
 
             //If the detailed flag is true then add columns from the DetailedTable
             if (detailedFlag)
             {
-                header_listDetailed = (from DataColumn dc in GlobalState.ChartData.rvt.Columns
+                header_listDetailed = (from DataColumn dc in GlobalState.ChartData.ResearchRecords.Columns
                                        where IsDegreeColumn(dc)
                                        select GetColumnId(dc)).ToList();
                 header_listDetailed.Sort();
 
                 for (int j = 0; j < header_listDetailed.Count; j++)
                 {
-                    tableResearchGrid.Columns.Add(new DataColumn(header_listDetailed[j].ToString(), GlobalState.ChartData.rvt.Columns[header_listDetailed[j].ToString()].DataType));
+                    tableResearchGrid.Columns.Add(new DataColumn(header_listDetailed[j].ToString(), GlobalState.ChartData.ResearchRecords.Columns[header_listDetailed[j].ToString()].DataType));
                 }
             }
 
             DataRow drNew;
-            int RowNr = GlobalState.ChartData.rvt.Rows.Count;
+            int RowNr = GlobalState.ChartData.ResearchRecords.Rows.Count;
             int Sno = 1;
             DateTime dateOfBirth, referenceDate;
             DallaRa.DtType dobData = default(DallaRa.DtType);
@@ -491,26 +491,26 @@ namespace Horoscope
             {
                 // Only rows with a positive SubGroupNo are listed; rows with zero or negative
                 // values are skipped and do not consume a serial number.
-                if (Convert.ToInt32(GlobalState.ChartData.rvt.Rows[iRow]["SubGroupNo"]) > 0)
+                if (Convert.ToInt32(GlobalState.ChartData.ResearchRecords.Rows[iRow]["SubGroupNo"]) > 0)
                 {
                     // SubDirDetail is a comma-separated record: index 0 is the sex code, 1 the
                     // birth date, 2 the birth time, and 3 to 9 the place parts, so it needs at
                     // least ten fields or the indexing below throws.
-                    string[] subDirDetail = GlobalState.ChartData.rvt.Rows[iRow]["SubDirDetail"].ToString().Split(',');
+                    string[] subDirDetail = GlobalState.ChartData.ResearchRecords.Rows[iRow]["SubDirDetail"].ToString().Split(',');
 
                     drNew = tableResearchGrid.NewRow();
                     drNew["SNo"] = Sno++;
-                    drNew["Name"] = GlobalState.ChartData.rvt.Rows[iRow]["SubDirName"].ToString();
+                    drNew["Name"] = GlobalState.ChartData.ResearchRecords.Rows[iRow]["SubDirName"].ToString();
 
                     dobData.StrToDtType(subDirDetail[1]);
                     dateOfBirth = new DateTime(dobData.Year, dobData.Month, dobData.Day);
 
                     string today = DateTime.Now.ToString("dd/MM/yyyy");
-                    // When rxf names a column, each row's own value there is the reference date
+                    // When EventColumnName names a column, each row's own value there is the reference date
                     // for the age; otherwise today's date is used.
-                    if (GlobalState.ChartData.rxf != "")
+                    if (GlobalState.ChartData.EventColumnName != "")
                     {
-                        referenceData.StrToDtType(GlobalState.ChartData.rvt.Rows[iRow][GlobalState.ChartData.rxf].ToString());
+                        referenceData.StrToDtType(GlobalState.ChartData.ResearchRecords.Rows[iRow][GlobalState.ChartData.EventColumnName].ToString());
                     }
                     else
                     {
@@ -544,21 +544,21 @@ namespace Horoscope
                     // throws on text outside 0 to 255.
                     drNew["Sex"] = Convert.ToByte(subDirDetail[0]) == 0 ? "Male" : "Female";
                     drNew["Place"] = subDirDetail[3] + "," + subDirDetail[4] + "," + subDirDetail[5] + "," + subDirDetail[6] + "," + subDirDetail[7] + "," + subDirDetail[8] + "," + subDirDetail[9];
-                    drNew["SubGroupNo"] = Convert.ToInt32(GlobalState.ChartData.rvt.Rows[iRow]["SubGroupNo"]);
+                    drNew["SubGroupNo"] = Convert.ToInt32(GlobalState.ChartData.ResearchRecords.Rows[iRow]["SubGroupNo"]);
 
                     for (int m = 0; m < header_list.Count; m++)
                     {
                         // Values are written as strings into columns typed like the source;
                         // DataRow converts them, so a string that cannot be converted to that type
                         // throws.
-                        drNew[header_list[m].Split('_')[1]] = GlobalState.ChartData.rvt.Rows[iRow][header_list[m].ToString()].ToString();
+                        drNew[header_list[m].Split('_')[1]] = GlobalState.ChartData.ResearchRecords.Rows[iRow][header_list[m].ToString()].ToString();
                     }
 
                     if (detailedFlag)
                     {
                         for (int m = 0; m < header_listDetailed.Count; m++)
                         {
-                            drNew[header_listDetailed[m].ToString()] = GlobalState.ChartData.rvt.Rows[iRow][header_listDetailed[m].ToString()].ToString();
+                            drNew[header_listDetailed[m].ToString()] = GlobalState.ChartData.ResearchRecords.Rows[iRow][header_listDetailed[m].ToString()].ToString();
                         }
                     }
 

@@ -479,7 +479,7 @@ namespace Horoscope
                     }
                 }
             }
-            // Each row e of saz is matched with row e of rvt, TransitSigns and sas, so these must have the
+            // Each row e of saz is matched with row e of ResearchRecords, TransitSigns and RecordSigns, so these must have the
             // same row count and order.
             for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
             {
@@ -487,13 +487,13 @@ namespace Horoscope
                 {
                     for (int aspect = 0; aspect <= 8; aspect++)
                     {
-                        // A row counts for entry s when its SubGroupNo equals rxp[s], or when
-                        // rxo[s] is "All" and the row's SubGroupNo is anywhere in rxp. Group
-                        // numbers in rxp are 1-based, hence the -1 on the first index. If the same
-                        // number appears twice in rxp, matching rows are counted once per entry.
-                        for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
-                            if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                                GlobalState.SqlCache.sdl[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][planetno], 12)]++;
+                        // A row counts for entry s when its SubGroupNo equals SubGroupNumbers[s], or when
+                        // SubGroupNames[s] is "All" and the row's SubGroupNo is anywhere in SubGroupNumbers. Group
+                        // numbers in SubGroupNumbers are 1-based, hence the -1 on the first index. If the same
+                        // number appears twice in SubGroupNumbers, matching rows are counted once per entry.
+                        for (int s = 0; s < GlobalState.SqlCache.SubGroupNumbers.Count; s++)
+                            if (Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) || (GlobalState.SqlCache.SubGroupNames[s].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]))))
+                                GlobalState.SqlCache.sdl[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.RecordSigns[e][planetno], 12)]++;
                     }
                 }
             }
@@ -532,10 +532,10 @@ namespace Horoscope
                     {
                         // Same group rule as in FillTransitOverPlanet. Here the place is measured
                         // from the position of the lord of house planetno+1. sax[e] is read from
-                        // column 1 to 12, and its value selects the column of sas[e].
-                        for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
-                            if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][(int)GlobalState.SqlCache.RecordHouseLords[e][planetno + 1]], 12)]++;
+                        // column 1 to 12, and its value selects the column of RecordSigns[e].
+                        for (int s = 0; s < GlobalState.SqlCache.SubGroupNumbers.Count; s++)
+                            if (Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) || (GlobalState.SqlCache.SubGroupNames[s].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]))))
+                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.RecordSigns[e][(int)GlobalState.SqlCache.RecordHouseLords[e][planetno + 1]], 12)]++;
                     }
                 }
             }
@@ -566,9 +566,9 @@ namespace Horoscope
                 {
                     // The sign value is used directly as an index. It must lie in 0 to 11, or the
                     // increment throws IndexOutOfRangeException.
-                    for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
-                        if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                            GlobalState.SqlCache.sdj[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][(int)GlobalState.SqlCache.TransitSigns[e][aspect + 1]]++;
+                    for (int s = 0; s < GlobalState.SqlCache.SubGroupNumbers.Count; s++)
+                        if (Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) || (GlobalState.SqlCache.SubGroupNames[s].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]))))
+                            GlobalState.SqlCache.sdj[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) - 1][aspect][(int)GlobalState.SqlCache.TransitSigns[e][aspect + 1]]++;
                 }
             }
             GlobalState.SqlCache.IsTransitOverSignFilled = true;
@@ -595,11 +595,11 @@ namespace Horoscope
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
                 {
-                    // Houses are counted relative to sas[e][0], the same column every row uses as
+                    // Houses are counted relative to RecordSigns[e][0], the same column every row uses as
                     // its reference.
-                    for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
-                        if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                            GlobalState.SqlCache.sdk[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][0], 12)]++;
+                    for (int s = 0; s < GlobalState.SqlCache.SubGroupNumbers.Count; s++)
+                        if (Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) || (GlobalState.SqlCache.SubGroupNames[s].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]))))
+                            GlobalState.SqlCache.sdk[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) - 1][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.RecordSigns[e][0], 12)]++;
                 }
             }
             GlobalState.SqlCache.IsTransitOverHouseFilled = true;
