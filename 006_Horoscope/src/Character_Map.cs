@@ -122,27 +122,27 @@ namespace Horoscope
         }
         internal void ApplyTheme()
         {
-            Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-            previewLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-            previewLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-            infoLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-            infoLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
+            Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+            previewLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            previewLabel.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+            infoLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            infoLabel.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
 
-            saveButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            copyButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            okButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            cancelButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+            saveButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            copyButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            okButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            cancelButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
 
-            saveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            copyButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            okButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            cancelButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+            saveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            copyButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            okButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            cancelButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
 
-            outputTextBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-            outputTextBox.Background = new SolidColorBrush(GlobalState.FontScheme.yza);
+            outputTextBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            outputTextBox.Background = new SolidColorBrush(GlobalState.FontScheme.EntryBackground);
 
-            fontComboBox.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-            fontComboBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
+            fontComboBox.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+            fontComboBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
             ApplySymbolColors();
         }
         void SaveAsXps(object sender, RoutedEventArgs e)
@@ -322,8 +322,8 @@ namespace Horoscope
                             SymbolView sv = new SymbolView();
 
                             sv.SymbolText.Text = Char.ConvertFromUtf32(item.Key);
-                            sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-                            sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
+                            sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                            sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
 
                             symbolPanel.Children.Add(sv);
                             i++;
@@ -354,8 +354,8 @@ namespace Horoscope
                 int value = int.Parse(str, System.Globalization.NumberStyles.HexNumber);
                 string hexCharString = Char.ConvertFromUtf32(value).ToString();
                 sv.SymbolText.Text = hexCharString;
-                sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-                sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
+                sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
                 symbolPanel.Children.Add(sv);
             }
             // Same estimate for a block, e.g. 0x0900..0x097F is 128 code points -> ceil(133.33) =
@@ -466,8 +466,8 @@ namespace Horoscope
         {
             foreach (SymbolView item in symbolPanel.Children)
             {
-                item.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-                item.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
+                item.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                item.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
             }
         }
 

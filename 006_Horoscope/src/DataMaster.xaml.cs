@@ -24,72 +24,72 @@ namespace Horoscope
         {
             try
             {
-                this.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-                abes.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+                this.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                abes.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
 
-                abfa.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-                abft.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abfu.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                OptionsGroup.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abes.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-                abet.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                abfa.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+                abft.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abfu.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                OptionsGroup.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abes.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+                abet.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
 
 
-                CategoryTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-                abfo.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-                CategoryTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-                abfo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                CategoryTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+                abfo.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+                CategoryTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+                abfo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
 
-                abfs.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                ProgressLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
+                abfs.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                ProgressLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
 
-                abfr.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                abfe.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                RadioOptionSeven.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                abfi.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                abfg.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                RadioOptionNine.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                ImportRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                abff.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                abfd.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                OnlineSyncRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                OfflineRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                abfr.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                abfe.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                RadioOptionSeven.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                abfi.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                abfg.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                RadioOptionNine.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                ImportRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                abff.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                abfd.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                OnlineSyncRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                OfflineRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 
-                abfr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abfe.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                RadioOptionSeven.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abfi.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abfg.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                RadioOptionNine.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                ImportRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abff.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                abfd.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                OnlineSyncRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                OfflineRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+                abfr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abfe.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                RadioOptionSeven.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abfi.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abfg.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                RadioOptionNine.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                ImportRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abff.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                abfd.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                OnlineSyncRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                OfflineRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
 
-                abfy.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                CloseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                // abfs background was already set to yyv above. This later assignment of yzf is
+                abfy.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                CloseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                // abfs background was already set to TextLabelBackground above. This later assignment of CommandButtonBackground is
                 // the one that stays.
-                abfs.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+                abfs.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
-                abfy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                CloseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abfs.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+                abfy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                CloseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abfs.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 
-                abex.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                abew.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                abez.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                abeu.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                abey.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                abev.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+                abex.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                abew.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                abez.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                abeu.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                abey.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                abev.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
-                abex.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abew.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abez.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abeu.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abey.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                abev.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+                abex.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abew.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abez.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abeu.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abey.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                abev.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
             }
             catch (Exception ex)
             {

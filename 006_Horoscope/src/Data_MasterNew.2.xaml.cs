@@ -496,47 +496,47 @@ namespace Horoscope
 			{
 				// Each control gets its own new brush, except GridData, which shares the control's
 				// background brush.
-				this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-				ablk.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-				abls.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				DetailLabelOne.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-				abmd.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-				ablt.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-				ablw.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-				ablk.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				abll.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				ably.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-				ablx.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-				ablu.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-				ably.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				ablx.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				ablu.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-				abmg.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
-				abma.Background = new SolidColorBrush(GlobalState.FontScheme.yza);
-				abma.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				this.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+				ablk.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+				abls.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				DetailLabelOne.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+				abmd.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+				ablt.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+				ablw.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+				ablk.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				abll.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				ably.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+				ablx.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+				ablu.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+				ably.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				ablx.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				ablu.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+				abmg.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+				abma.Background = new SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+				abma.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
 				GridData.Background = this.Background;
-				GridData.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
-				ButtonStop.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-				abmi.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+				GridData.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+				ButtonStop.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+				abmi.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
 				// abmb is given a background twice, and this later colour is the one that takes
 				// effect.
-				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-				ButtonStop.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-				abmi.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-				abmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                ablp.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                ablo.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                ablr.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                ablm.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                ablq.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                abln.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                ablp.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                ablo.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                ablr.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                ablm.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                ablq.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                abln.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+				ButtonStop.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+				abmi.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+				abmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                ablp.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                ablo.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                ablr.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                ablm.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                ablq.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                abln.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                ablp.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                ablo.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                ablr.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                ablm.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                ablq.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                abln.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
             }
 			catch (Exception ex)
 			{

@@ -35,7 +35,7 @@ namespace Horoscope
             {
                 TreeViewItem item1 = new TreeViewItem();
 
-                item1.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                item1.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
 
                 item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnItemLeftButtonDown);
 
@@ -187,7 +187,7 @@ namespace Horoscope
                             StackPanel itemPanel = new StackPanel();
                             Label itemLabel = new Label();
 
-                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                             itemLabel.Content = strP.Trim().Substring(1);
                             Image img = new Image();
 
@@ -211,7 +211,7 @@ namespace Horoscope
                             StackPanel itemPanel = new StackPanel();
                             Label itemLabel = new Label();
                             itemLabel.Content = strP.Trim();
-                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                             Image img = new Image();
                             byte[] x;
                             // Null, empty and real thumbnails are told apart by array length. The
@@ -290,7 +290,7 @@ namespace Horoscope
                         Label itemLabel = new Label();
 
                         itemLabel.Content = strP.Trim().Substring(1);
-                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                         Image img = new Image();
                         img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\folder.jpg"));
                         itemPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
@@ -306,7 +306,7 @@ namespace Horoscope
                         item1.ContextMenu = ablg;
                         StackPanel itemPanel = new StackPanel();
                         Label itemLabel = new Label();
-                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
 
                         itemLabel.Content = strP.Trim();
                         item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnFileItemLeftButtonDown);
@@ -360,8 +360,8 @@ namespace Horoscope
 
             mnEdit_cut.Header = "Cut";
             mnEdit_cut.Tag = "Cut";
-            mnEdit_cut.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_cut.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_cut.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_cut.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablg.Items.Add(mnEdit_cut);
 
@@ -370,8 +370,8 @@ namespace Horoscope
 
             mnEdit_copy.Header = "Copy";
             mnEdit_copy.Tag = "Copy";
-            mnEdit_copy.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_copy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_copy.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_copy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablg.Items.Add(mnEdit_copy);
 
@@ -380,8 +380,8 @@ namespace Horoscope
 
             mnEdit_paste.Header = "Paste";
             mnEdit_paste.Tag = "Paste";
-            mnEdit_paste.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_paste.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_paste.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_paste.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablg.Items.Add(mnEdit_paste);
 
@@ -390,8 +390,8 @@ namespace Horoscope
 
             mnEdit_delete.Header = "Delete";
             mnEdit_delete.Tag = "Delete";
-            mnEdit_delete.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_delete.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_delete.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_delete.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablg.Items.Add(mnEdit_delete);
         }
@@ -403,8 +403,8 @@ namespace Horoscope
 
             mnEdit_New.Header = "New";
             mnEdit_New.Tag = "New";
-            mnEdit_New.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_New.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_New.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_New.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_New);
 
@@ -413,8 +413,8 @@ namespace Horoscope
 
             mnEdit_Rename.Header = "Rename";
             mnEdit_Rename.Tag = "Rename";
-            mnEdit_Rename.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_Rename.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_Rename.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_Rename.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_Rename);
 
@@ -423,8 +423,8 @@ namespace Horoscope
 
             mnEdit_cut.Header = "Cut";
             mnEdit_cut.Tag = "Cut";
-            mnEdit_cut.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_cut.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_cut.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_cut.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_cut);
 
@@ -433,8 +433,8 @@ namespace Horoscope
 
             mnEdit_copy.Header = "Copy";
             mnEdit_copy.Tag = "Copy";
-            mnEdit_copy.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_copy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_copy.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_copy.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_copy);
 
@@ -443,8 +443,8 @@ namespace Horoscope
 
             mnEdit_paste.Header = "Paste";
             mnEdit_paste.Tag = "Paste";
-            mnEdit_paste.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_paste.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_paste.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_paste.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_paste);
 
@@ -453,8 +453,8 @@ namespace Horoscope
 
             mnEdit_delete.Header = "Delete";
             mnEdit_delete.Tag = "Delete";
-            mnEdit_delete.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            mnEdit_delete.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            mnEdit_delete.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            mnEdit_delete.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
             ablh.Items.Add(mnEdit_delete);
         }

@@ -41,30 +41,30 @@ namespace Horoscope
 		/// </summary>
 		public void ApplyColors()
 		{
-            TitleLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            ToLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            NameLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            EmailLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            SubjectLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            AttachmentLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-            ToTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-            ToTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-            NameTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-            NameTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-            EmailTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-            EmailTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-            SubjectTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-            SubjectTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-            AttachmentsTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-            AttachmentsTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-            BrowseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-            BrowseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-            RemoveAttachmentButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-            RemoveAttachmentButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-            SendButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-            SendButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-            CloseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-            CloseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
+            TitleLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            ToLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            NameLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            EmailLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            SubjectLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            AttachmentLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+            ToTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            ToTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+            NameTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            NameTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+            EmailTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            EmailTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+            SubjectTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            SubjectTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+            AttachmentsTextBox.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+            AttachmentsTextBox.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+            BrowseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            BrowseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            RemoveAttachmentButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            RemoveAttachmentButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            SendButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            SendButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            CloseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            CloseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
         }
 
         public byte GetLanguageIndex()

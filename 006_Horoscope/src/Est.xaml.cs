@@ -40,7 +40,7 @@ namespace Horoscope
             for (int i = 0; i < names.Count; i++)
             {
                 TreeViewItem dbItem = new TreeViewItem();
-                dbItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                dbItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                 dbItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnFolderMouseDown);
                 dbItem.Header = names[i].ToString();
                 abet.Items.Add(dbItem);
@@ -182,7 +182,7 @@ namespace Horoscope
                             childItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnFolderMouseDown);
                             StackPanel panel = new StackPanel();
                             Label label = new Label();
-                            label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                             label.Content = itemName.Trim().Substring(1);
                             Image img = new Image();
                             img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\folder.jpg"));
@@ -203,7 +203,7 @@ namespace Horoscope
                             StackPanel panel = new StackPanel();
                             Label label = new Label();
                             label.Content = itemName.Trim();
-                            label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                             Image img = new Image();
                             byte[] imageBytes;
                             // A missing image becomes 2 placeholder bytes and an empty one becomes
@@ -270,7 +270,7 @@ namespace Horoscope
                         StackPanel panel = new StackPanel();
                         Label label = new Label();
                         label.Content = itemName.Trim().Substring(1);
-                        label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                         Image img = new Image();
                         img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\folder.jpg"));
                         panel.Orientation = Orientation.Horizontal;
@@ -286,7 +286,7 @@ namespace Horoscope
                         childItem.ContextMenu = abel;
                         StackPanel panel = new StackPanel();
                         Label label = new Label();
-                        label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
                         label.Content = itemName.Trim();
                         childItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnFileMouseDown);
                         Image img = new Image();
@@ -332,32 +332,32 @@ namespace Horoscope
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Cut";
             menuItem.Tag = "Cut";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abel.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Copy";
             menuItem.Tag = "Copy";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abel.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Paste";
             menuItem.Tag = "Paste";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abel.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Delete";
             menuItem.Tag = "Delete";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abel.Items.Add(menuItem);
         }
 
@@ -370,48 +370,48 @@ namespace Horoscope
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "New";
             menuItem.Tag = "New";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Rename";
             menuItem.Tag = "Rename";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Cut";
             menuItem.Tag = "Cut";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Copy";
             menuItem.Tag = "Copy";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Paste";
             menuItem.Tag = "Paste";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
 
             menuItem = new MenuItem();
             menuItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnContextMenuItemClick);
             menuItem.Header = "Delete";
             menuItem.Tag = "Delete";
-            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            menuItem.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+            menuItem.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
             abem.Items.Add(menuItem);
         }
 

@@ -66,41 +66,41 @@ namespace Horoscope
         /// </summary>
         public void SetControlsColor()
         {
-            Btn_DeleteGroup.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            SaveGroupButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            Btn_SaveGroupToDB.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            CloseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            Btn_Delete.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            AddButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
-            GroupLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyu);
-            CategoryLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyu);
-            label2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyu);
-            comboBox1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
-            Btn_DeleteGroup.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-            SaveGroupButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-            Btn_SaveGroupToDB.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-            CloseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-            Btn_Delete.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-            AddButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
+            Btn_DeleteGroup.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            SaveGroupButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            Btn_SaveGroupToDB.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            CloseButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            Btn_Delete.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            AddButton.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            GroupLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+            CategoryLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+            label2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+            comboBox1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+            Btn_DeleteGroup.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            SaveGroupButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            Btn_SaveGroupToDB.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            CloseButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            Btn_Delete.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            AddButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
-            GroupLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyt);
-            CategoryLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyt);
-            label2.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyt);
-            comboBox1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+            GroupLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+            CategoryLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+            label2.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+            comboBox1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
 
-            dataGridEvent1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
-            dataGridEvent1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+            dataGridEvent1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+            dataGridEvent1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
             dataGridEvent1.ColumnHeaderStyle = LanguageHelpers.ControlStyle();
             dataGridEvent1.RowHeaderStyle = LanguageHelpers.ControlStyle();
-            dataGridEvent1.VerticalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
-            dataGridEvent1.HorizontalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+            dataGridEvent1.VerticalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+            dataGridEvent1.HorizontalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
 
-            SelectedEventsGrid.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
-            SelectedEventsGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+            SelectedEventsGrid.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+            SelectedEventsGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
             SelectedEventsGrid.ColumnHeaderStyle = LanguageHelpers.ControlStyle();
             SelectedEventsGrid.RowHeaderStyle = LanguageHelpers.ControlStyle();
-            SelectedEventsGrid.VerticalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
-            SelectedEventsGrid.HorizontalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+            SelectedEventsGrid.VerticalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+            SelectedEventsGrid.HorizontalGridLinesBrush = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
         }
         /// <summary>
         /// Doubles apostrophes so a value can sit inside a single-quoted SQL literal, e.g. O'Neil

@@ -65,11 +65,11 @@ namespace Horoscope
 
         internal void ApplyTheme()
         {
-            Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            btnChooseFile.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            btnChooseFile.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            FilePathBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-            FilePathBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+            btnChooseFile.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+            btnChooseFile.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+            FilePathBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+            FilePathBox.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
         }
 
         private void FileUpload_Loaded(object sender, RoutedEventArgs e)

@@ -298,7 +298,7 @@ namespace Horoscope
                     s.Height = acoy;
                     s.HorizontalAlignment = HorizontalAlignment.Stretch;
                     s.VerticalAlignment = VerticalAlignment.Bottom;
-                    s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                    s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(s, j);
                     Grid.SetColumn(s, k);
                     ChartGrid.Children.Add(s);
@@ -310,7 +310,7 @@ namespace Horoscope
                     g.Width = acoy;
                     g.HorizontalAlignment = HorizontalAlignment.Right;
                     g.VerticalAlignment = VerticalAlignment.Stretch;
-                    g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                    g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(g, j);
                     Grid.SetColumn(g, k);
                     ChartGrid.Children.Add(g);
@@ -341,7 +341,7 @@ namespace Horoscope
                         s.Height = acoy;
                         s.HorizontalAlignment = HorizontalAlignment.Stretch;
                         s.VerticalAlignment = VerticalAlignment.Bottom;
-                        s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                        s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(s, j);
                         Grid.SetColumn(s, k);
                         ChartGrid.Children.Add(s);
@@ -353,7 +353,7 @@ namespace Horoscope
                         g.Width = acoy;
                         g.HorizontalAlignment = HorizontalAlignment.Right;
                         g.VerticalAlignment = VerticalAlignment.Stretch;
-                        g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                        g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(g, j);
                         Grid.SetColumn(g, k);
                         ChartGrid.Children.Add(g);

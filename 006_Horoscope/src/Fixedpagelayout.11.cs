@@ -501,7 +501,7 @@ namespace Horoscope
 				gridSplitter.Width = 0.0;
 				gridSplitter.HorizontalAlignment = HorizontalAlignment.Right;
 				gridSplitter.VerticalAlignment = VerticalAlignment.Stretch;
-				gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+				gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
 				Grid.SetRow(gridSplitter, num15);
 				Grid.SetColumn(gridSplitter, Convert.ToInt32(num16 + num18 - 1));
 				Grid.SetRowSpan(gridSplitter, num17);
@@ -511,7 +511,7 @@ namespace Horoscope
 				gridSplitter2.Height = 0.0;
 				gridSplitter2.HorizontalAlignment = HorizontalAlignment.Stretch;
 				gridSplitter2.VerticalAlignment = VerticalAlignment.Bottom;
-				gridSplitter2.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+				gridSplitter2.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
 				Grid.SetRow(gridSplitter2, Convert.ToInt32(num15 + num17 - 1));
 				Grid.SetColumn(gridSplitter2, num16);
 				Grid.SetColumnSpan(gridSplitter2, num18);

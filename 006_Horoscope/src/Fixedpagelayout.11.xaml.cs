@@ -699,7 +699,7 @@ namespace Horoscope
                     // Bottom-aligned with height _GridLine, so it sits on the lower edge of its
                     // cell.
                     _hgridSplit.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                    _hgridSplit.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    _hgridSplit.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(_hgridSplit, rr);
                     Grid.SetColumn(_hgridSplit, _ichartCol + i);
                     _Grid.Children.Add(_hgridSplit);
@@ -716,7 +716,7 @@ namespace Horoscope
                     // cell.
                     _vgridSplit.HorizontalAlignment = HorizontalAlignment.Right;
                     _vgridSplit.VerticalAlignment = VerticalAlignment.Stretch; ;
-                    _vgridSplit.Background= new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    _vgridSplit.Background= new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(_vgridSplit, rr);
                     Grid.SetColumn(_vgridSplit, (_ichartCol + i));
                     _Grid.Children.Add(_vgridSplit);

@@ -492,7 +492,7 @@ namespace Horoscope {
                 gridSplitter.Height = (double)this.acoy;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow((UIElement)gridSplitter, newRow);
                 Grid.SetColumn((UIElement)gridSplitter, startCol + k);
                 this.ChartGrid2.Children.Add(gridSplitter);
@@ -503,7 +503,7 @@ namespace Horoscope {
                 gridSplitter2.Width = (double)this.acoy;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow((UIElement)gridSplitter2, newRow);
                 Grid.SetColumn((UIElement)gridSplitter2, startCol + k);
                 this.ChartGrid2.Children.Add(gridSplitter2);
@@ -588,7 +588,7 @@ namespace Horoscope {
                 gridSplitter.Height = (double)this.acoy;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow((UIElement)gridSplitter, startRow + k);
                 Grid.SetColumn((UIElement)gridSplitter, newCol);
                 this.ChartGrid2.Children.Add(gridSplitter);
@@ -599,7 +599,7 @@ namespace Horoscope {
                 gridSplitter2.Width = (double)this.acoy;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow((UIElement)gridSplitter2, startRow + k);
                 Grid.SetColumn((UIElement)gridSplitter2, newCol);
                 this.ChartGrid2.Children.Add(gridSplitter2);

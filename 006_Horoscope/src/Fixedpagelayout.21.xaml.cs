@@ -547,7 +547,7 @@ namespace Horoscope
                 // Row splitters sit on the bottom edge and column splitters on the right edge of
                 // their cell. The chart's right and bottom margin of acoy leaves room for them.
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(split1, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(split1, CSL + j);
                 this.ChartGrid.Children.Add(split1);
@@ -559,7 +559,7 @@ namespace Horoscope
                 split2.Width = acoy;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(split2, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(split2, CSL + j);
                 this.ChartGrid.Children.Add(split2);
@@ -656,7 +656,7 @@ namespace Horoscope
                 split1.Height = acoy;
                 split1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(split1, rwstLsl + j);
                 Grid.SetColumn(split1, Convert.ToInt32(btmsplterspan));
                 this.ChartGrid.Children.Add(split1);
@@ -668,7 +668,7 @@ namespace Horoscope
                 split2.Width = acoy;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(split2, rwstLsl + j);
                 Grid.SetColumn(split2, Convert.ToInt32(btmsplterspan));
                 this.ChartGrid.Children.Add(split2);

@@ -242,7 +242,7 @@ namespace Horoscope
                     gridrwspliter.Height = spq;
                     gridrwspliter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     gridrwspliter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                    gridrwspliter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    gridrwspliter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(gridrwspliter, row);
                     Grid.SetColumn(gridrwspliter, col);
                     ChartGrid2.Children.Add(gridrwspliter);
@@ -254,7 +254,7 @@ namespace Horoscope
                     gridcolspliter.Width = spq;
                     gridcolspliter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     gridcolspliter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                    gridcolspliter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    gridcolspliter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(gridcolspliter, row);
                     Grid.SetColumn(gridcolspliter, col);
                     ChartGrid2.Children.Add(gridcolspliter);
@@ -285,7 +285,7 @@ namespace Horoscope
                         gridrwspliter.Height = spq;
                         gridrwspliter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         gridrwspliter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                        gridrwspliter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                        gridrwspliter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(gridrwspliter, row);
                         Grid.SetColumn(gridrwspliter, col);
                         ChartGrid2.Children.Add(gridrwspliter);
@@ -297,7 +297,7 @@ namespace Horoscope
                         gridcolspliter.Width = spq;
                         gridcolspliter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         gridcolspliter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                        gridcolspliter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                        gridcolspliter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(gridcolspliter, row);
                         Grid.SetColumn(gridcolspliter, col);
                         ChartGrid2.Children.Add(gridcolspliter);

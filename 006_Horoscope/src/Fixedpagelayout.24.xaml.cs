@@ -243,7 +243,7 @@ namespace Horoscope
                     vgs.Height = acoy;
                     vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                     vgs.VerticalAlignment = VerticalAlignment.Bottom;
-                    vgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    vgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(vgs, rw);
                     Grid.SetColumn(vgs, cl);
                     ChartGrid2.Children.Add(vgs);
@@ -254,7 +254,7 @@ namespace Horoscope
                     hgs.Width = acoy;
                     hgs.HorizontalAlignment = HorizontalAlignment.Right;
                     hgs.VerticalAlignment = VerticalAlignment.Stretch;
-                    hgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                    hgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                     Grid.SetRow(hgs, rw);
                     Grid.SetColumn(hgs, cl);
                     ChartGrid2.Children.Add(hgs);
@@ -282,7 +282,7 @@ namespace Horoscope
                         vgs.Height = acoy;
                         vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                         vgs.VerticalAlignment = VerticalAlignment.Bottom;
-                        vgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                        vgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(vgs, rw);
                         Grid.SetColumn(vgs, cl);
                         ChartGrid2.Children.Add(vgs);
@@ -293,7 +293,7 @@ namespace Horoscope
                         hgs.Width = acoy;
                         hgs.HorizontalAlignment = HorizontalAlignment.Right;
                         hgs.VerticalAlignment = VerticalAlignment.Stretch;
-                        hgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                        hgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                         Grid.SetRow(hgs, rw);
                         Grid.SetColumn(hgs, cl);
                         ChartGrid2.Children.Add(hgs);

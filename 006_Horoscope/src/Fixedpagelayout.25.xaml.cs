@@ -138,7 +138,7 @@ namespace Horoscope
                     columnSplitter.Width = acoy;
                     columnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     columnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                    columnSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    columnSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                     Grid.SetRow(columnSplitter, row);
                     // The column splitter sits in the chart's rightmost column, aligned right, and
                     // spans all of the chart's rows.
@@ -151,7 +151,7 @@ namespace Horoscope
                     rowSplitter.Height = acoy;
                     rowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     rowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                    rowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    rowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                     // The row splitter sits in the chart's bottom row, aligned bottom, and spans
                     // all of the chart's columns.
                     Grid.SetRow(rowSplitter, Convert.ToInt32(row + rowSpan - 1));
@@ -394,7 +394,7 @@ namespace Horoscope
                         col.Width = acoy;
                         col.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         col.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                        col.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        col.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                         Grid.SetRow(col, i);
                         Grid.SetColumn(col, j);
                         ChartGrid2.Children.Add(col);
@@ -404,7 +404,7 @@ namespace Horoscope
                         row.Height = acoy;
                         row.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         row.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                        row.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        row.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                         Grid.SetRow(row, i);
                         Grid.SetColumn(row, j);
                         ChartGrid2.Children.Add(row);

@@ -173,7 +173,7 @@ namespace Horoscope
                 this.StatusLabel.Content = "";
                 this.StatusLabel.FontSize = 15;
                 this.StatusLabel.Margin = new Thickness(20, 0, 0, 0);
-                this.StatusLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+                this.StatusLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
                 this.StatusLabel.Content = this.StatusLabel.Content + GlobalState.SetEntries[Ind].GetLabel() + " - " + GlobalState.SetEntries[Ind].GetCaption();
                 this.StatusLabel.ToolTip = this.StatusLabel.Content;
                 this.StatusLabel.Cursor = System.Windows.Input.Cursors.Hand;
@@ -700,8 +700,8 @@ namespace Horoscope
                     CheckBox chk = new CheckBox();
                     chk.Content = b[i];
                     chk.IsChecked = false;
-                    chk.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
-                    chk.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
+                    chk.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
+                    chk.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
                     this.researchControl.ItemListBox.Items.Add(chk);
                 }
             }

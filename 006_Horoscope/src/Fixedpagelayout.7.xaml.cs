@@ -62,7 +62,7 @@ namespace Horoscope
             FrmShow.OuterCall = false;
             SetPopup.Child = acrn;
             SetPopup.PlacementTarget = PageHostGrid;
-            PageHostGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+            PageHostGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
             // The popup opens only while acrf is false. While it is open, the chart panel HostGrid is
             // disabled, and the report always starts again from page 0.
             if (!acrf)

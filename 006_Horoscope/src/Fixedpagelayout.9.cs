@@ -233,7 +233,7 @@ namespace Horoscope
 					gridSplitter.Height = acoy;
 					gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
 					gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-					gridSplitter.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+					gridSplitter.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
 					Grid.SetRow(gridSplitter, num11);
 					Grid.SetColumn(gridSplitter, num12);
 					ChartGrid.Children.Add(gridSplitter);
@@ -244,7 +244,7 @@ namespace Horoscope
 					gridSplitter2.Width = acoy;
 					gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
 					gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-					gridSplitter2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+					gridSplitter2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
 					Grid.SetRow(gridSplitter2, num11);
 					Grid.SetColumn(gridSplitter2, num12);
 					ChartGrid.Children.Add(gridSplitter2);
@@ -272,7 +272,7 @@ namespace Horoscope
 						gridSplitter3.Height = acoy;
 						gridSplitter3.HorizontalAlignment = HorizontalAlignment.Stretch;
 						gridSplitter3.VerticalAlignment = VerticalAlignment.Bottom;
-						gridSplitter3.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+						gridSplitter3.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
 						Grid.SetRow(gridSplitter3, num11);
 						Grid.SetColumn(gridSplitter3, num12);
 						ChartGrid.Children.Add(gridSplitter3);
@@ -283,7 +283,7 @@ namespace Horoscope
 						gridSplitter4.Width = acoy;
 						gridSplitter4.HorizontalAlignment = HorizontalAlignment.Right;
 						gridSplitter4.VerticalAlignment = VerticalAlignment.Stretch;
-						gridSplitter4.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
+						gridSplitter4.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
 						Grid.SetRow(gridSplitter4, num11);
 						Grid.SetColumn(gridSplitter4, num12);
 						ChartGrid.Children.Add(gridSplitter4);

@@ -209,7 +209,7 @@ namespace Horoscope
                 rowSplitter.Height = acoy;
                 rowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                rowSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                rowSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(rowSplitter, row);
                 Grid.SetColumn(rowSplitter, col);
                 HostGrid.Children.Add(rowSplitter);
@@ -221,7 +221,7 @@ namespace Horoscope
                 colSplitter.Width = acoy;
                 colSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                 colSplitter.VerticalAlignment = VerticalAlignment.Stretch;
-                colSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
+                colSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(colSplitter, row);
                 Grid.SetColumn(colSplitter, col);
                 HostGrid.Children.Add(colSplitter);

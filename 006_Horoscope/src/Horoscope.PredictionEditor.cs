@@ -96,8 +96,8 @@ namespace Horoscope
 
         private void ApplyTheme()
         {
-            Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            SourceDatabaseLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+            Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+            SourceDatabaseLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
 
             Label[] labels =
             {
@@ -107,7 +107,7 @@ namespace Horoscope
             };
             foreach (Label label in labels.Concat(SourceFilterLabels).Concat(TargetFilterLabels))
             {
-                label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+                label.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
             }
 
             ComboBox[] combos =
@@ -117,8 +117,8 @@ namespace Horoscope
             };
             foreach (ComboBox combo in combos.Concat(SourceFilterCombos).Concat(TargetFilterCombos))
             {
-                combo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-                combo.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
+                combo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+                combo.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
             }
 
             Control[] buttons =
@@ -128,8 +128,8 @@ namespace Horoscope
             };
             foreach (Control button in buttons)
             {
-                button.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                button.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+                button.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                button.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
             }
 
             foreach (TextBox textBox in new[] { SourceTextBox, EditorTextBox, TargetTextBox })

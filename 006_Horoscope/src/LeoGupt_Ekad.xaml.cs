@@ -361,7 +361,7 @@ namespace Horoscope
                 fnt += 1;
                 clr = new TextBlock();
                 clr.FontSize = (double)(CellFontSize); clr.FontFamily = Fonts.zdx;
-                clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 Grid.SetRow(clr, fnt);
                 Grid.SetColumn(clr, 0);
                 clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -444,19 +444,19 @@ namespace Horoscope
                         img.FontFamily = Fonts.zdi;
                         img.Text = efi;
                         img.FontSize = (double)(SmallFontSize2 - 3);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         clr.Inlines.Add(img);
                         img = new Run();
                         img.FontFamily = Fonts.zdx;
                         img.Text = LA[0] + " ";
                         img.FontSize = (double)(CellFontSize);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         clr.Inlines.Add(img);
                         img = new Run();
                         img.FontFamily = Fonts.zch;
                         img.Text = LookupMonthName(LA[1]);
                         img.FontSize = (double)(SmallFontSize2);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         clr.Inlines.Add(img);
                         Grid.SetColumn(clr, fks);
                         Grid.SetRow(clr, fnt);
@@ -471,7 +471,7 @@ namespace Horoscope
                         img.FontFamily = Fonts.zdx;
                         img.Text = "----";
                         img.FontSize = (double)(CellFontSize);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         clr.Inlines.Add(img);
                         Grid.SetColumn(clr, fks);
                         Grid.SetRow(clr, fnt);
@@ -528,19 +528,19 @@ namespace Horoscope
                             img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             clr.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zdx;
                             img.Text = LA[0] + " ";
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             clr.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             clr.Inlines.Add(img);
                             Grid.SetColumn(clr, fks);
                             Grid.SetRow(clr, fnt);
@@ -571,19 +571,19 @@ namespace Horoscope
                             img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zdx;
                             img.Text = LA1[0];
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA1[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             var LA2 = dtArya.Rows[0][kk].ToString().Split(' ');
                             var LN2 = dtNaya.Rows[0][kk].ToString().Split(' ');
@@ -611,30 +611,30 @@ namespace Horoscope
                             clr = new TextBlock();
                             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             clr.Margin = new Thickness((double)(1), 0, (double)(1), 0);
-                            clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             img = new Run();
                             img.FontFamily = Fonts.zdx;
                             img.Text = "/";
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zdx;
                             img.Text = LA2[0];
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             img = new Run();
                             img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA2[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                             tbt.Inlines.Add(img);
                             bx.Child = tbt;
                             Grid.SetColumn(bx, fks);
@@ -657,7 +657,7 @@ namespace Horoscope
                         img.FontFamily = Fonts.zdx;
                         img.Text = "----";
                         img.FontSize = (double)(CellFontSize);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         clr.Inlines.Add(img);
                         Grid.SetColumn(clr, fks);
                         Grid.SetRow(clr, fnt);
@@ -674,7 +674,7 @@ namespace Horoscope
                     img.FontFamily = Fonts.zdx;
                     img.Text = "----";
                     img.FontSize = (double)(CellFontSize);
-                    img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                    img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                     clr.Inlines.Add(img);
                     Grid.SetColumn(clr, i);
                     Grid.SetRow(clr, fnt);
@@ -684,7 +684,7 @@ namespace Horoscope
             var bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
             bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // These are the rules under the city line (row 2) and under the month header (row 3).
             Grid.SetRow(bkt, 2);
@@ -694,7 +694,7 @@ namespace Horoscope
             bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
             bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bkt, 3);
             Grid.SetColumn(bkt, 0);
@@ -721,7 +721,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, value);
@@ -732,7 +732,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, value);
@@ -746,7 +746,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, 13);
@@ -754,7 +754,7 @@ namespace Horoscope
                 table.Children.Add(bkt);
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, 0);
@@ -763,7 +763,7 @@ namespace Horoscope
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
                 bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(bkt, fnt);
                 Grid.SetColumn(bkt, 0);
@@ -776,7 +776,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 bl.BorderThickness = new Thickness((double)(1), 1, (double)(1), 1);
-                bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 bl.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             }
             int sd = 14;

@@ -829,7 +829,7 @@ namespace Horoscope {
       TextBlock cell = new System.Windows.Controls.TextBlock();
       cell.FontSize = fontSize;
       cell.FontFamily = family;
-      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.yzb);
+      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.EntryForeground);
       Grid.SetRow(cell, row);
       Grid.SetColumn(cell, column);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

@@ -150,7 +150,7 @@ namespace Horoscope
             tb.FontSize = (double)TitleFontSize;
             tb.FontFamily = Fonts.zch;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.CaptionForeground);
             Grid.SetRow(tb, row - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
@@ -174,7 +174,7 @@ namespace Horoscope
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 1, 0, 0);
             bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -207,7 +207,7 @@ namespace Horoscope
                 tb.FontSize = (double)HeaderFontSize;
                 tb.FontFamily = Fonts.zch;
                 tb.FontWeight = FontWeights.Bold;
-                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.CaptionForeground);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, col);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -227,7 +227,7 @@ namespace Horoscope
             tb.FontSize = (double)HeaderFontSize;
             tb.FontFamily = Fonts.zch;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.CaptionForeground);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -239,7 +239,7 @@ namespace Horoscope
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
             bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -350,7 +350,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -364,7 +364,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.zch;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -394,7 +394,7 @@ namespace Horoscope
                                 // Time cells use the zdx font and the smaller CellFontSize, while
                                 // the other cells use zch.
                                 tb.FontFamily = Fonts.zdx;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -417,7 +417,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.zch;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -449,7 +449,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -464,7 +464,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.zch;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -490,7 +490,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)CellFontSize;
                                 tb.FontFamily = Fonts.zdx;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -513,7 +513,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.zch;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -568,7 +568,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.zch;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -582,7 +582,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -608,7 +608,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.zdx;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -631,7 +631,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -653,7 +653,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.zch;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -667,7 +667,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -693,7 +693,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.zdx;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -716,7 +716,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -742,7 +742,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.zch;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -756,7 +756,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -781,7 +781,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.zdx;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -804,7 +804,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -827,7 +827,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.zch;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -841,7 +841,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -867,7 +867,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.zdx;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -890,7 +890,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -917,7 +917,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -931,7 +931,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -957,7 +957,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
                                     tb.FontFamily = Fonts.zdx;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -980,7 +980,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1006,7 +1006,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.zch;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1020,7 +1020,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1046,7 +1046,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
                                     tb.FontFamily = Fonts.zdx;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1069,7 +1069,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.zch;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1085,7 +1085,7 @@ namespace Horoscope
                     bd = new Border();
                     bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                     bd.CornerRadius = new CornerRadius(BorderRadius);
-                    bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                     bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(bd, row);
@@ -1102,7 +1102,7 @@ namespace Horoscope
                 //vertical
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1114,7 +1114,7 @@ namespace Horoscope
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
             bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -1127,7 +1127,7 @@ namespace Horoscope
             {
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1139,7 +1139,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1151,7 +1151,7 @@ namespace Horoscope
             //divider
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1161,7 +1161,7 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1176,7 +1176,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 bd_main.BorderThickness = new Thickness(1, 1, 1, 1);
-                bd_main.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd_main.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 bd_main.CornerRadius = new CornerRadius(BorderRadius);
             }
 

@@ -1292,7 +1292,7 @@ namespace Horoscope
             vb2.Child = b3;
             tGrid.Children.Add(vb2);
             Page.Children.Add(tGrid);
-            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
+            Page.Background = new SolidColorBrush(ChartData.ChartColors.ScreenBackground);
             GlobalFunction.ActiveSet = null;
 		}
 		#endregion

@@ -684,7 +684,7 @@ namespace Horoscope
                     b1                      = new Border();
                     b1.BorderThickness      = new Thickness(0, 0.5, 0, 0);
                     b1.CornerRadius         = new CornerRadius(BorderRadius);
-                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                     b1.HorizontalAlignment  = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment    = VerticalAlignment.Bottom;
                     Grid.SetRow(b1, k);
@@ -695,7 +695,7 @@ namespace Horoscope
                     {
                         b1                     = new Border();
                         b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                         b1.HorizontalAlignment = HorizontalAlignment.Right;
                         b1.VerticalAlignment   = VerticalAlignment.Stretch;
                         Grid.SetRow(b1, mn);
@@ -728,7 +728,7 @@ namespace Horoscope
                     b1                          = new Border();
                     b1.BorderThickness          = new Thickness(0, 0.5, 0, 0);
                     b1.CornerRadius             = new CornerRadius(BorderRadius);
-                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                     b1.HorizontalAlignment      = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment        = VerticalAlignment.Top;
                     Grid.SetRow(b1, mn);
@@ -744,7 +744,7 @@ namespace Horoscope
                 tx               = new TextBlock();
                 tx.FontSize      = CellFontSize;
                 tx.FontFamily    = Fonts.zdx;
-                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -756,7 +756,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -767,7 +767,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -778,7 +778,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -789,7 +789,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -800,7 +800,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -811,7 +811,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -822,7 +822,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -833,7 +833,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -844,7 +844,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -855,7 +855,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -866,7 +866,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -877,7 +877,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -888,7 +888,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -899,7 +899,7 @@ namespace Horoscope
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
                 tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -913,7 +913,7 @@ namespace Horoscope
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, mn);
@@ -924,7 +924,7 @@ namespace Horoscope
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
             b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Top;
             // These are the top and bottom rules of row 2, the city-name row, which frame the
@@ -936,7 +936,7 @@ namespace Horoscope
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
             b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, 2);
@@ -947,7 +947,7 @@ namespace Horoscope
             // This border is on the last data row k, with VerticalAlignment Bottom.
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0.5);
             b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, k);
@@ -960,7 +960,7 @@ namespace Horoscope
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 b1.HorizontalAlignment = HorizontalAlignment.Left;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -969,7 +969,7 @@ namespace Horoscope
                 gt.Children.Add(b1);
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -981,7 +981,7 @@ namespace Horoscope
             if(BordersEnabled)
             {
                 b2.BorderThickness     = new Thickness(1, 1, 1, 1);
-                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                 b2.CornerRadius        = new CornerRadius(BorderRadius);
             }
             rx = 9;

@@ -477,7 +477,7 @@ namespace Horoscope
                 row++;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize; cell.FontFamily = Fonts.zdx;
-                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                cell.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
@@ -486,7 +486,7 @@ namespace Horoscope
                 row2++;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize; cell.FontFamily = Fonts.zdx;
-                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                cell.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(cell, row2);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
@@ -569,13 +569,13 @@ namespace Horoscope
                             cell.VerticalAlignment = VerticalAlignment.Center;
                             cell.Margin = new Thickness(0, 0, 1, 0);
                             part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             cell.Inlines.Add(part);
                             part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             cell.Inlines.Add(part);
                             part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             cell.Inlines.Add(part);
                             Grid.SetColumn(cell, column);
                             Grid.SetRow(cell, row);
@@ -588,7 +588,7 @@ namespace Horoscope
                             cell.HorizontalAlignment = HorizontalAlignment.Center;
                             cell.VerticalAlignment = VerticalAlignment.Center;
                             part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             cell.Inlines.Add(part);
                             Grid.SetColumn(cell, column);
                             Grid.SetRow(cell, row);
@@ -649,13 +649,13 @@ namespace Horoscope
                                 cell.VerticalAlignment = VerticalAlignment.Center;
                                 cell.Margin = new Thickness(0, 0, 1, 0);
                                 part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 cell.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 cell.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 cell.Inlines.Add(part);
                             }
                             else
@@ -686,13 +686,13 @@ namespace Horoscope
                                 pairBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                 pairBlock.VerticalAlignment = VerticalAlignment.Center;
                                 part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 if (k == 0)
                                 {
@@ -721,18 +721,18 @@ namespace Horoscope
                                 cell.HorizontalAlignment = HorizontalAlignment.Right;
                                 cell.VerticalAlignment = VerticalAlignment.Center;
                                 cell.Margin = new Thickness(1, 0, 1, 0);
-                                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                cell.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "/"; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 pairBlock.Inlines.Add(part);
                                 pairBox.Child = pairBlock;
                                 Grid.SetColumn(pairBox, column);
@@ -751,7 +751,7 @@ namespace Horoscope
                             cell.HorizontalAlignment = HorizontalAlignment.Center;
                             cell.VerticalAlignment = VerticalAlignment.Center;
                             part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             cell.Inlines.Add(part);
                         }
                         // Once the first page's thirteen date columns are used, placement
@@ -785,7 +785,7 @@ namespace Horoscope
                     cell.HorizontalAlignment = HorizontalAlignment.Center;
                     cell.VerticalAlignment = VerticalAlignment.Center;
                     part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
-                    part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                    part.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                     cell.Inlines.Add(part);
                     Grid.SetColumn(cell, j);
                     Grid.SetRow(cell, row2);
@@ -798,7 +798,7 @@ namespace Horoscope
             Border rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -806,7 +806,7 @@ namespace Horoscope
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 3); Grid.SetColumn(rule, 1); Grid.SetColumnSpan(rule, 14);
@@ -814,7 +814,7 @@ namespace Horoscope
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -838,7 +838,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 // This rule starts at row 3 and spans row rows, which runs past the grid's last
@@ -853,7 +853,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row);
@@ -866,7 +866,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 4); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row);
@@ -878,14 +878,14 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 13); Grid.SetRowSpan(rule, row + 1);
                 dataGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 0); Grid.SetRowSpan(rule, row + 1);
@@ -893,7 +893,7 @@ namespace Horoscope
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, row); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -902,7 +902,7 @@ namespace Horoscope
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -910,7 +910,7 @@ namespace Horoscope
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 3); Grid.SetColumn(rule, 1); Grid.SetColumnSpan(rule, 14);
@@ -918,7 +918,7 @@ namespace Horoscope
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
             rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -939,7 +939,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
@@ -953,7 +953,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 4); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
@@ -964,7 +964,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
@@ -974,14 +974,14 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 13); Grid.SetRowSpan(rule, row2 + 1);
                 overflowGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 0); Grid.SetRowSpan(rule, row2 + 1);
@@ -989,7 +989,7 @@ namespace Horoscope
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, row2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -999,7 +999,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 5;
@@ -1050,7 +1050,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             headerRows = 5;

@@ -247,7 +247,7 @@ namespace Horoscope
 
                 tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -266,7 +266,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -291,7 +291,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -301,7 +301,7 @@ namespace Horoscope
                 // with panval[10] to panval[16] in the lists shown.
                 r.Text = GanNames[(int)panval[9]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -319,7 +319,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -337,7 +337,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -360,7 +360,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -369,7 +369,7 @@ namespace Horoscope
                 // panval[10] must be within YoniNames.
                 r.Text = YoniNames[(int)panval[10]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -387,7 +387,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -405,7 +405,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -428,7 +428,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -437,7 +437,7 @@ namespace Horoscope
                 // panval[11] must be within NadiNames.
                 r.Text = NadiNames[(int)panval[11]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -455,7 +455,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -473,7 +473,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -489,7 +489,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                 tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -497,7 +497,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -507,7 +507,7 @@ namespace Horoscope
                 // two lists are not interchangeable.
                 r.Text = PlanetNames3[(int)panval[12]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -525,7 +525,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -543,7 +543,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -566,7 +566,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -575,7 +575,7 @@ namespace Horoscope
                 // panval[13] must be within SignNames2.
                 r.Text = SignNames2[(int)panval[13]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -593,7 +593,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -611,7 +611,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -634,7 +634,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -643,7 +643,7 @@ namespace Horoscope
                 // panval[14] must be within VargaNames.
                 r.Text = VargaNames[(int)panval[14]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -661,7 +661,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -679,7 +679,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -702,7 +702,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -711,7 +711,7 @@ namespace Horoscope
                 // panval[15] must be within YunjaNames.
                 r.Text = YunjaNames[(int)panval[15]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -729,7 +729,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -747,7 +747,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -770,7 +770,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -779,7 +779,7 @@ namespace Horoscope
                 // panval[16] must be within HansakNames.
                 r.Text = HansakNames[(int)panval[16]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -797,7 +797,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -815,7 +815,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -839,7 +839,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -859,7 +859,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zbp;
                 r.Text = Text1;
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -877,7 +877,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -895,7 +895,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -919,7 +919,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -929,7 +929,7 @@ namespace Horoscope
                 // by Separator. Both indices must be within that list.
                 r.Text = PayaNames[(int)panval[18]] + Separator + PayaNames[(int)panval[19]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -952,7 +952,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -970,7 +970,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -993,7 +993,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -1002,7 +1002,7 @@ namespace Horoscope
                 // planetIndex must be within PlanetNames2.
                 r.Text = PlanetNames2[(int)planetIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -1020,7 +1020,7 @@ namespace Horoscope
                 tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -1038,7 +1038,7 @@ namespace Horoscope
                 bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -1062,7 +1062,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextLabelForeground);
 
                 tb.Inlines.Add(r);
 
@@ -1071,7 +1071,7 @@ namespace Horoscope
                 // chaughariaIndex must be within ChaughariaNames.
                 r.Text = ChaughariaNames[(int)chaughariaIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
 
                 tb.Inlines.Add(r);
 
@@ -1084,7 +1084,7 @@ namespace Horoscope
                 if (BordersEnabled == true)
                 {
                     gd3.BorderThickness = new Thickness(1, 1, 1, 1);
-                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                     gd3.CornerRadius = new CornerRadius(BorderRadius);
                 }
 

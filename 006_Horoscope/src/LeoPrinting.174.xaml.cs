@@ -849,7 +849,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
                 Grid.SetColumn(textBlock, 0);
@@ -859,7 +859,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.zch;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = timeText;
                 textBlock.Inlines.Add(run);
@@ -869,7 +869,7 @@ namespace Horoscope
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                 textBlock.FontFamily = Fonts.zdx;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
@@ -901,7 +901,7 @@ namespace Horoscope
                 {
                     textBlock = new TextBlock();
                     textBlock.FontSize = TitleFontSize2;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                     textBlock.FontFamily = Fonts.zch;
                     textBlock.FontWeight = FontWeights.Bold;
                     textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
@@ -1038,7 +1038,7 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                         textBlock.FontFamily = Fonts.zch;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1107,7 +1107,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 // These rules sit on the caption row: one at its top and one at
@@ -1120,7 +1120,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1130,7 +1130,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1145,7 +1145,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1161,7 +1161,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1170,7 +1170,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1180,7 +1180,7 @@ namespace Horoscope
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                     rule.CornerRadius = new CornerRadius(BorderRadius);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1193,7 +1193,7 @@ namespace Horoscope
                                 if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
@@ -1210,7 +1210,7 @@ namespace Horoscope
                                 viewbox.Child = frame;
                                 pageGrid.Children.Add(viewbox);
                                 Page.Children.Add(pageGrid);
-                                Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
+                                Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.ScreenBackground);
                                 // After the fourth page no new page is begun, and AddCurrentPage is
                                 // not called from here for that final page.
                                 if (pageCount < 4)
@@ -1361,7 +1361,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1371,7 +1371,7 @@ namespace Horoscope
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
                                         run.FontFamily = Fonts.zch;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1381,7 +1381,7 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         textBlock.FontFamily = Fonts.zdx;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
@@ -1409,7 +1409,7 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                             textBlock.FontFamily = Fonts.zch;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
@@ -1514,7 +1514,7 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                         textBlock.FontFamily = Fonts.zch;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1550,7 +1550,7 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         textBlock.Margin = new Thickness(3d, 0d, 0d, 0d);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1582,7 +1582,7 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
@@ -1614,7 +1614,7 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.EntryForeground);
                         textBlock.FontFamily = Fonts.zdx;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1684,7 +1684,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 Grid.SetRow(rule, 2);
@@ -1694,7 +1694,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1704,7 +1704,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1716,7 +1716,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1729,7 +1729,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1738,7 +1738,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1748,7 +1748,7 @@ namespace Horoscope
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                     rule.CornerRadius = new CornerRadius(BorderRadius);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1761,7 +1761,7 @@ namespace Horoscope
                                 if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                     frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
@@ -1773,7 +1773,7 @@ namespace Horoscope
                                 viewbox.Child = frame;
                                 pageGrid.Children.Add(viewbox);
                                 Page.Children.Add(pageGrid);
-                                Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
+                                Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.ScreenBackground);
                                 if (pageCount < 4)
                                 {
                                     if (alcy)
@@ -1899,7 +1899,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1909,7 +1909,7 @@ namespace Horoscope
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
                                         run.FontFamily = Fonts.zch;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1919,7 +1919,7 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         textBlock.FontFamily = Fonts.zdx;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
@@ -1947,7 +1947,7 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                             textBlock.FontFamily = Fonts.zch;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
@@ -2097,7 +2097,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                             Grid.SetRow(rule, 2);
@@ -2107,7 +2107,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, 2);
@@ -2117,7 +2117,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, rowIndex - 1);
@@ -2129,7 +2129,7 @@ namespace Horoscope
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2142,7 +2142,7 @@ namespace Horoscope
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2151,7 +2151,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2161,7 +2161,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex);
@@ -2174,7 +2174,7 @@ namespace Horoscope
                             if (BordersEnabled)
                             {
                                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RuleLineColor);
                                 frame.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
@@ -2186,7 +2186,7 @@ namespace Horoscope
                             viewbox.Child = frame;
                             pageGrid.Children.Add(viewbox);
                             Page.Children.Add(pageGrid);
-                            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
+                            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.ScreenBackground);
                             if (pageCount < 4)
                             {
                                 if (alcy)
@@ -2312,7 +2312,7 @@ namespace Horoscope
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
                                     Grid.SetColumn(textBlock, 0);
@@ -2322,7 +2322,7 @@ namespace Horoscope
                                     run = new Run();
                                     run.FontSize = TitleFontSize;
                                     run.FontFamily = Fonts.zch;
-                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                     run.FontWeight = FontWeights.Bold;
                                     run.Text = timeText;
                                     textBlock.Inlines.Add(run);
@@ -2332,7 +2332,7 @@ namespace Horoscope
                                 {
                                     textBlock = new TextBlock();
                                     textBlock.FontSize = TitleFontSize;
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                     textBlock.FontFamily = Fonts.zdx;
                                     textBlock.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(textBlock, rowIndex - 1);
@@ -2360,7 +2360,7 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize2;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.CaptionForeground);
                                         textBlock.FontFamily = Fonts.zch;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);

@@ -461,7 +461,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = TitleFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.CaptionForeground);
                 text.FontFamily = Fonts.zch;
                 text.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(text, rowIndex);
@@ -484,7 +484,7 @@ namespace Horoscope
                 // cells use Fonts.zch and SmallFontSize2, which is needed for the Hindi strings.
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = CellFontSize;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zdx;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -496,7 +496,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -508,7 +508,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -520,7 +520,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -532,7 +532,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -544,7 +544,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -556,7 +556,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -568,7 +568,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -580,7 +580,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -592,7 +592,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.EntryForeground);
                 text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -606,7 +606,7 @@ namespace Horoscope
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -623,7 +623,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -639,7 +639,7 @@ namespace Horoscope
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -653,7 +653,7 @@ namespace Horoscope
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -666,7 +666,7 @@ namespace Horoscope
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
                 rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -681,7 +681,7 @@ namespace Horoscope
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -692,7 +692,7 @@ namespace Horoscope
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -709,7 +709,7 @@ namespace Horoscope
                 if (BordersEnabled)
                 {
                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RuleLineColor);
                     frame.CornerRadius = new CornerRadius(BorderRadius);
                 }
 
@@ -729,7 +729,7 @@ namespace Horoscope
                 Page.Children.Add(outerGrid);
             }
 
-            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
+            Page.Background = new SolidColorBrush(ChartData.ChartColors.ScreenBackground);
             // ActiveSet is cleared after the page is built. It must not be read again for this
             // render.
             GlobalFunction.ActiveSet = null;

@@ -1071,7 +1071,7 @@ namespace Horoscope
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(tbCts, tr);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1083,7 +1083,7 @@ namespace Horoscope
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(tbCts, jra1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1095,7 +1095,7 @@ namespace Horoscope
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(tbCts, jro1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1108,7 +1108,7 @@ namespace Horoscope
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(tbCts, jro2);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1121,7 +1121,7 @@ namespace Horoscope
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
                 Grid.SetRow(tbCts, jro3);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1212,7 +1212,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1224,7 +1224,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1236,7 +1236,7 @@ namespace Horoscope
                         // Empty cells are centred. Date cells are right-aligned with a 2-unit
                         // right margin.
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
@@ -1286,7 +1286,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1295,7 +1295,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1306,7 +1306,7 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
@@ -1353,7 +1353,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1362,7 +1362,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1373,7 +1373,7 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
@@ -1419,7 +1419,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1428,7 +1428,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1439,7 +1439,7 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
@@ -1488,7 +1488,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1497,7 +1497,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1508,7 +1508,7 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.EntryForeground);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
@@ -1537,7 +1537,7 @@ namespace Horoscope
             // on row 9 and separates the headings from the first year row.
             Border brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1545,7 +1545,7 @@ namespace Horoscope
             grLeft.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1572,7 +1572,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1587,7 +1587,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1595,7 +1595,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1603,7 +1603,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, tr);
@@ -1614,7 +1614,7 @@ namespace Horoscope
             // last row.
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1622,7 +1622,7 @@ namespace Horoscope
             grRight1.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1643,7 +1643,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1654,7 +1654,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1662,7 +1662,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1670,7 +1670,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jra1);
@@ -1680,7 +1680,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1688,7 +1688,7 @@ namespace Horoscope
             grRight2.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1709,7 +1709,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1720,7 +1720,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1728,7 +1728,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1736,7 +1736,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro1);
@@ -1745,7 +1745,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1753,7 +1753,7 @@ namespace Horoscope
             grRight3.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1774,7 +1774,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1785,7 +1785,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1793,7 +1793,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1801,7 +1801,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro2);
@@ -1811,7 +1811,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1819,7 +1819,7 @@ namespace Horoscope
             grRight4.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1840,7 +1840,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1851,7 +1851,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1859,7 +1859,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1867,7 +1867,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro3);
@@ -1883,7 +1883,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
 
@@ -1927,7 +1927,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             // a1 is set back to 5 before each use. Each grid passes its own counter as the last
@@ -1962,7 +1962,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, jro1);
@@ -1995,7 +1995,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, jro2);
@@ -2028,7 +2028,7 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, jro3);

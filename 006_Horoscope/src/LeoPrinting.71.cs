@@ -479,7 +479,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -489,7 +489,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -503,7 +503,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -515,7 +515,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -563,7 +563,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -575,7 +575,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -587,7 +587,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.EntryForeground);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;

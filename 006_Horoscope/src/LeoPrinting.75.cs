@@ -647,12 +647,12 @@ namespace Horoscope
                         #region Row 0
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        brdr.Background = new SolidColorBrush(ChartData.ChartColors.yzf);
+                        brdr.Background = new SolidColorBrush(ChartData.ChartColors.CommandButtonBackground);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
                         tx = new TextBlock();
                         tx.FontSize = (this.SmallFontSize2);
-                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.yzg);
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.CommandButtonForeground);
                         tx.FontFamily = this.Fonts.zch;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

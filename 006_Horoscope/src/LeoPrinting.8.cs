@@ -54,9 +54,9 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * s3);
             CalculationHelpers LTOut = new CalculationHelpers();
 
-            Color BlackColour = GlobalState.Palette.yyw;
-            Color LightGray = GlobalState.Palette.yzb;
-            Color BlueColour = GlobalState.Palette.yzw;
+            Color BlackColour = GlobalState.Palette.TextLabelForeground;
+            Color LightGray = GlobalState.Palette.EntryForeground;
+            Color BlueColour = GlobalState.Palette.RuleLineColor;
 
             // Column widths, in unscaled units, for the label and value columns. Both are
             // multiplied by ScaleX, not by the font scale s3.

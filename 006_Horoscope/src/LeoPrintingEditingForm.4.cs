@@ -484,7 +484,7 @@ namespace Horoscope
                             amys.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
                             amys.FontSize = FontSizeLevel;
                             amys.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzs);
-                            amys.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yys);
+                            amys.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ScreenBackground);
                             amyt.IsEnabled = true;
                             }
                         else

@@ -20,46 +20,46 @@ namespace Horoscope
             // back.
             try
             {
-                // The control, SettingsGrid and the sub-panels all use yys, so they read as one
+                // The control, SettingsGrid and the sub-panels all use ScreenBackground, so they read as one
                 // surface. Change them together, or mismatched patches will show between the
                 // panels.
-                this.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                // Foreground and background are drawn from separate theme members, yyu and yyt, so
+                this.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                // Foreground and background are drawn from separate theme members, CaptionForeground and CaptionBackground, so
                 // the contrast between them depends on the theme's values for that pair.
-                FirstDayLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyu);
-                FirstDayLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyt);
+                FirstDayLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+                FirstDayLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
 
-                SettingsGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                CheckBoxGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                FirstPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                CalendarPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                FourthPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
-                SixthPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yys);
+                SettingsGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                CheckBoxGrid.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                FirstPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                CalendarPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                FourthPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+                SixthPanel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
 
-                // Title and item labels use a different pair, yyw on yyv, from FirstDayLabel
+                // Title and item labels use a different pair, TextLabelForeground on TextLabelBackground, from FirstDayLabel
                 // above.
-                FirstTimeLabel.Foreground = SecondTitleLabel.Foreground = FourthTitleLabel.Foreground = ItemLabel4.Foreground = ItemLabel5.Foreground = ItemLabel6.Foreground = ItemLabel7.Foreground = ItemLabel8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyw);
-                FirstTimeLabel.Background = SecondTitleLabel.Background = FourthTitleLabel.Background = ItemLabel4.Background = ItemLabel5.Background = ItemLabel6.Background = ItemLabel7.Background = ItemLabel8.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yyv);
+                FirstTimeLabel.Foreground = SecondTitleLabel.Foreground = FourthTitleLabel.Foreground = ItemLabel4.Foreground = ItemLabel5.Foreground = ItemLabel6.Foreground = ItemLabel7.Foreground = ItemLabel8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                FirstTimeLabel.Background = SecondTitleLabel.Background = FourthTitleLabel.Background = ItemLabel4.Background = ItemLabel5.Background = ItemLabel6.Background = ItemLabel7.Background = ItemLabel8.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
 
-                // Every drop-down list uses the same pair, yzl on yzk: ComboBox1 to ComboBox6 here
+                // Every drop-down list uses the same pair, DropDownForeground on DropDownBackground: ComboBox1 to ComboBox6 here
                 // and the RowCombo, AspectCombo and later ComboBox groups below. Keep these in
                 // step when adding another list.
-                ComboBox1.Foreground = ComboBox2.Foreground = ComboBox3.Foreground = ComboBox4.Foreground = ComboBox5.Foreground = ComboBox6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
-                ComboBox1.Background = ComboBox2.Background = ComboBox3.Background = ComboBox4.Background = ComboBox5.Background = ComboBox6.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+                ComboBox1.Foreground = ComboBox2.Foreground = ComboBox3.Foreground = ComboBox4.Foreground = ComboBox5.Foreground = ComboBox6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+                ComboBox1.Background = ComboBox2.Background = ComboBox3.Background = ComboBox4.Background = ComboBox5.Background = ComboBox6.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
                 // ApplyButton takes the drop-down background rather than the action-button
                 // colours, and its Foreground is not set here.
-                ApplyButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+                ApplyButton.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
                 // C# assignment is right-associative, so the whole chain receives one
                 // SolidColorBrush instance. Changing that brush's Color later would recolour every
                 // control in the chain at once, not just one of them.
                 DirectionRadio1.Foreground = DirectionRadio2.Foreground = DirectionRadio3.Foreground = DirectionRadio4.Foreground = DirectionRadio5.Foreground = Direction8Radio1.Foreground = Direction8Radio2.Foreground = Direction8Radio3.Foreground = Direction8Radio4.Foreground = Direction8Radio5.Foreground = Direction8Radio6.Foreground
-                                                                                                                     = Direction8Radio7.Foreground = Direction8Radio9.Foreground = Direction8Radio8.Foreground = FirstPanelRadioA.Foreground = FirstPanelRadioB.Foreground = FirstPanelRadioC.Foreground = CalendarRadio1.Foreground = CalendarRadio2.Foreground = OptionRadioA.Foreground = OptionRadioB.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzb);
+                                                                                                                     = Direction8Radio7.Foreground = Direction8Radio9.Foreground = Direction8Radio8.Foreground = FirstPanelRadioA.Foreground = FirstPanelRadioB.Foreground = FirstPanelRadioC.Foreground = CalendarRadio1.Foreground = CalendarRadio2.Foreground = OptionRadioA.Foreground = OptionRadioB.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
                 DirectionRadio1.Background = DirectionRadio2.Background = DirectionRadio3.Background = DirectionRadio4.Background = DirectionRadio5.Background = Direction8Radio1.Background = Direction8Radio2.Background = Direction8Radio3.Background = Direction8Radio4.Background = Direction8Radio5.Background = Direction8Radio6.Background
-                                                                                                                            = Direction8Radio7.Background = Direction8Radio9.Background = Direction8Radio8.Background = FirstPanelRadioA.Background = FirstPanelRadioB.Background = FirstPanelRadioC.Background = CalendarRadio1.Background = CalendarRadio2.Background = OptionRadioA.Background = OptionRadioB.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yza);
+                                                                                                                            = Direction8Radio7.Background = Direction8Radio9.Background = Direction8Radio8.Background = FirstPanelRadioA.Background = FirstPanelRadioB.Background = FirstPanelRadioC.Background = CalendarRadio1.Background = CalendarRadio2.Background = OptionRadioA.Background = OptionRadioB.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 
-                // The action buttons use their own pair, yzg on yzf, separate from ApplyButton.
-                ActionButton1.Background = ActionButton2.Background = ActionButton3.Background = ActionButton4.Background = ActionButton5.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzf);
-                ActionButton1.Foreground = ActionButton2.Foreground = ActionButton3.Foreground = ActionButton4.Foreground = ActionButton5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzg);
+                // The action buttons use their own pair, CommandButtonForeground on CommandButtonBackground, separate from ApplyButton.
+                ActionButton1.Background = ActionButton2.Background = ActionButton3.Background = ActionButton4.Background = ActionButton5.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                ActionButton1.Foreground = ActionButton2.Foreground = ActionButton3.Foreground = ActionButton4.Foreground = ActionButton5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 
                 // ColorCheck1 to ColorCheck10 are coloured through their aawd member rather than
                 // the control itself. Any ColorCheck control left out of this chain and of
@@ -68,25 +68,25 @@ namespace Horoscope
                                                                                                                                     = HoraRadio01.Foreground = HoraRadio02.Foreground = HoraRadio03.Foreground = HoraRadio04.Foreground = HoraRadio09.Foreground = HoraRadio10.Foreground = HoraRadio11.Foreground = HoraRadio12.Foreground
                                                                                                                                     = HoraRadio05.Foreground = HoraRadio06.Foreground = HoraRadio07.Foreground = HoraRadio08.Foreground = HoraRadio13.Foreground = HoraRadio14.Foreground = HoraRadio15.Foreground = HoraRadio16.Foreground
                                                                                                                                     = ColorCheck3.aawd.Foreground = ColorCheck4.aawd.Foreground
-                                                                                                                                    = ColorCheck5.aawd.Foreground = ColorCheck6.aawd.Foreground = ColorCheck7.aawd.Foreground = ColorCheck8.aawd.Foreground = ColorCheck9.aawd.Foreground = ColorCheck10.aawd.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzb);
+                                                                                                                                    = ColorCheck5.aawd.Foreground = ColorCheck6.aawd.Foreground = ColorCheck7.aawd.Foreground = ColorCheck8.aawd.Foreground = ColorCheck9.aawd.Foreground = ColorCheck10.aawd.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
 
                 FifthPanelRadioA.Background = FifthPanelRadioB.Background = FifthPanelRadioC.Background = FifthPanelRadioD.Background = FifthPanelRadioE.Background = FifthPanelRadioF.Background = FifthPanelRadioG.Background = FifthPanelRadioH.Background = ColorCheck1.aawd.Background = ColorCheck2.aawd.Background
                                                                                                                                     = HoraRadio01.Background = HoraRadio02.Background = HoraRadio03.Background = HoraRadio04.Background = HoraRadio09.Background = HoraRadio10.Background = HoraRadio11.Background = HoraRadio12.Background
                                                                                                                                     = HoraRadio05.Background = HoraRadio06.Background = HoraRadio07.Background = HoraRadio08.Background = HoraRadio13.Background = HoraRadio14.Background = HoraRadio15.Background = HoraRadio16.Background
                                                                                                                                     = ColorCheck3.aawd.Background = ColorCheck4.aawd.Background
-                                                                                                                                    = ColorCheck5.aawd.Background = ColorCheck6.aawd.Background = ColorCheck7.aawd.Background = ColorCheck8.aawd.Background = ColorCheck9.aawd.Background = ColorCheck10.aawd.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yza);
+                                                                                                                                    = ColorCheck5.aawd.Background = ColorCheck6.aawd.Background = ColorCheck7.aawd.Background = ColorCheck8.aawd.Background = ColorCheck9.aawd.Background = ColorCheck10.aawd.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 
-                RowCombo01.Background = RowCombo02.Background = RowCombo03.Background = RowCombo04.Background = RowCombo05.Background = RowCombo06.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
-                RowCombo01.Foreground = RowCombo02.Foreground = RowCombo03.Foreground = RowCombo04.Foreground = RowCombo05.Foreground = RowCombo06.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
+                RowCombo01.Background = RowCombo02.Background = RowCombo03.Background = RowCombo04.Background = RowCombo05.Background = RowCombo06.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+                RowCombo01.Foreground = RowCombo02.Foreground = RowCombo03.Foreground = RowCombo04.Foreground = RowCombo05.Foreground = RowCombo06.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
-                AspectCombo01.Foreground = AspectCombo03.Foreground = AspectCombo04.Foreground = AspectCombo05.Foreground = AspectCombo06.Foreground = AspectCombo02.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
-                AspectCombo01.Background = AspectCombo03.Background = AspectCombo04.Background = AspectCombo05.Background = AspectCombo06.Background = AspectCombo02.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
+                AspectCombo01.Foreground = AspectCombo03.Foreground = AspectCombo04.Foreground = AspectCombo05.Foreground = AspectCombo06.Foreground = AspectCombo02.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+                AspectCombo01.Background = AspectCombo03.Background = AspectCombo04.Background = AspectCombo05.Background = AspectCombo06.Background = AspectCombo02.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
 
 
                 // Only every third ComboBox from 7 to 22 is set here. Any list between them keeps
                 // its existing brushes.
-                ComboBox7.Background = ComboBox10.Background = ComboBox13.Background = ComboBox16.Background = ComboBox19.Background = ComboBox22.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzk);
-                ComboBox7.Foreground = ComboBox10.Foreground = ComboBox13.Foreground = ComboBox16.Foreground = ComboBox19.Foreground = ComboBox22.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzl);
+                ComboBox7.Background = ComboBox10.Background = ComboBox13.Background = ComboBox16.Background = ComboBox19.Background = ComboBox22.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+                ComboBox7.Foreground = ComboBox10.Foreground = ComboBox13.Foreground = ComboBox16.Foreground = ComboBox19.Foreground = ComboBox22.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
                 // Only direct children of CheckBoxGrid that are ColorCheckBox are picked up; check
                 // boxes nested deeper inside another panel are not found here. ToList takes a

@@ -167,29 +167,29 @@ namespace Horoscope
 					if (item.GetType() == typeof(Label))
 					{
 						Label lab = (Label)item;
-						lab.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-						lab.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
+						lab.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+						lab.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
 						continue;
 					}
 					else if (item.GetType() == typeof(TextBox))
 					{
 						TextBox tb = (TextBox)item;
-						tb.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-						tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+						tb.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+						tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
 						continue;
 					}
 					else if (item.GetType() == typeof(ComboBox))
 					{
 						ComboBox cb = (ComboBox)item;
-						cb.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-						cb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+						cb.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+						cb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 						continue;
 					}
 					else if (item.GetType() == typeof(Button))
 					{
 						Button clr = (Button)item;
-						clr.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-						clr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+						clr.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+						clr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 						continue;
 					}
 					else if (item.GetType() == typeof(Viewbox))
@@ -199,77 +199,77 @@ namespace Horoscope
 						// theming.
 						foreach (Button button in ((StackPanel)((Viewbox)item).Child).Children)
 						{
-							button.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-							button.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+							button.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+							button.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 						}
 					}
 				}
 
-				this.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-				this.ListLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-				this.ListLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-				this.DetailLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-				this.DetailLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-				this.CellLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-				this.CellLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-				this.MarginHeaderLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
-				this.MarginHeaderLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-				this.AlignLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-				this.AlignLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-				this.TitleLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-				this.TitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-				this.NameLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-				this.NameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-				this.ApplyCheckBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-				this.ApplyCheckBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+				this.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
+				this.ListLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+				this.ListLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+				this.DetailLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+				this.DetailLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+				this.CellLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+				this.CellLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+				this.MarginHeaderLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.CaptionBackground);
+				this.MarginHeaderLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CaptionForeground);
+				this.AlignLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+				this.AlignLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+				this.TitleLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+				this.TitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+				this.NameLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+				this.NameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+				this.ApplyCheckBox.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+				this.ApplyCheckBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
 				this.ColumnLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.zab);
 				this.FieldCaption.Background = new SolidColorBrush(GlobalState.ThemeColors.zab);
 
 				this.FoldLayerBorder.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.zab);
 				this.LeftBorder.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.zab);
 
-				this.CountPagesButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-				this.CountPagesButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-				this.AddButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-				this.AddButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-				this.ApplyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-				this.ApplyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-				this.BackButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-				this.BackButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+				this.CountPagesButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+				this.CountPagesButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+				this.AddButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+				this.AddButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+				this.ApplyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+				this.ApplyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+				this.BackButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+				this.BackButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 
-				this.OptionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.OptionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.PageNumberCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.PageNumberCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.AlignBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.AlignBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+				this.OptionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.OptionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.PageNumberCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.PageNumberCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.AlignBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.AlignBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
-				this.pageCountBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-				this.pageCountBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+				this.pageCountBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+				this.pageCountBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
 
-				this.FooterLabel.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-				this.FooterLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+				this.FooterLabel.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+				this.FooterLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
-				this.FirstSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+				this.FirstSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
-				this.BottomSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+				this.BottomSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
 
 				// A single style object is shared by the column and row headers of both sheet
 				// grids.
 				Style columnHeaderStyle = LanguageHelpers.ControlStyle();
-				this.FrontSheetGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-				this.FrontSheetGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-				this.FrontSheetGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-				this.FrontSheetGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-				this.FrontSheetGrid.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+				this.FrontSheetGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+				this.FrontSheetGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+				this.FrontSheetGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+				this.FrontSheetGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+				this.FrontSheetGrid.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 				this.FrontSheetGrid.ColumnHeaderStyle = columnHeaderStyle;
 				this.FrontSheetGrid.RowHeaderStyle = columnHeaderStyle;
 
-				this.BackSheetGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-				this.BackSheetGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-				this.BackSheetGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-				this.BackSheetGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-				this.BackSheetGrid.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+				this.BackSheetGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+				this.BackSheetGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+				this.BackSheetGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+				this.BackSheetGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+				this.BackSheetGrid.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 				this.BackSheetGrid.ColumnHeaderStyle = columnHeaderStyle;
 				this.BackSheetGrid.RowHeaderStyle = columnHeaderStyle;
 			}

@@ -144,39 +144,39 @@ namespace Horoscope {
                     if (ui.GetType() == typeof(System.Windows.Controls.Label)) {
                         System.Windows.Controls.Label lb = (System.Windows.Controls.Label)ui;
                         lbl = lb;
-                        lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                        lbl.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
+                        lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                        lbl.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
                     } else if (ui.GetType() == typeof(System.Windows.Controls.TextBox)) {
                         System.Windows.Controls.TextBox tb = (System.Windows.Controls.TextBox)ui;
                         txt = tb;
-                        txt.Background = new SolidColorBrush(GlobalState.FontScheme.yza);
-                        txt.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+                        txt.Background = new SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+                        txt.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
                     }
                     else if (ui.GetType() == typeof(System.Windows.Controls.ComboBox)) {
                         System.Windows.Controls.ComboBox cmobox = (System.Windows.Controls.ComboBox)ui;
                         cmb = cmobox;
-                        cmb.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                        cmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
+                        cmb.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                        cmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
                     }
                     else if (ui.GetType() == typeof(System.Windows.Controls.Button)) {
                         System.Windows.Controls.Button bt = (System.Windows.Controls.Button)ui;
                         btn = bt;
-                        btn.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                        btn.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                        btn.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                        btn.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
                     }
                     else if (ui.GetType() == typeof(System.Windows.Controls.Viewbox)) {
                         System.Windows.Controls.Viewbox sv = (System.Windows.Controls.Viewbox)ui;
                         var stackpanel = (System.Windows.Controls.StackPanel)sv.Child;
                         foreach (var bts in stackpanel.Children) {
                             System.Windows.Controls.Button bt = (System.Windows.Controls.Button)bts;
-                            bt.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                            bt.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                            bt.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                            bt.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
                         }
                     }
                 }
-                this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                TitleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-                TitleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+                this.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+                TitleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+                TitleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
                 ColorLabel.Background = new SolidColorBrush(GlobalState.FontScheme.zab);
                 DimensionLabel.Background = new SolidColorBrush(GlobalState.FontScheme.zab);
                 PreviewBorder.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.zab);
@@ -187,12 +187,12 @@ namespace Horoscope {
                 PreviewLabel.Background = new SolidColorBrush(GlobalState.FontScheme.zaa);
                 BottomLabel.Background = new SolidColorBrush(GlobalState.FontScheme.zaa);
                 BottomRightLabel.Background = new SolidColorBrush(GlobalState.FontScheme.zaa);
-                CenterLabel.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                CenterLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                RulerLabel.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                RulerLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                LeftSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                RightSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                CenterLabel.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                CenterLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                RulerLabel.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                RulerLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                LeftSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                RightSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);

@@ -267,7 +267,7 @@ namespace Horoscope
                 r.Text = acuy;
                 notesDocument.FontSize = acuz;
                 notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
                 notesDocument.Blocks.Add(new Paragraph(r));
 
                 acuy = sr.ReadLine();
@@ -371,7 +371,7 @@ namespace Horoscope
                             SourceTable.Rows.Add(dr);
                             notesDocument.FontSize = acuz;
                             notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                            notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                            notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
                             notesDocument.Blocks.Add(new Paragraph(r));
                         }
 
@@ -380,7 +380,7 @@ namespace Horoscope
                         r.Text = acuy;
                         notesDocument.FontSize = acuz;
                         notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                        notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                        notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
                         notesDocument.Blocks.Add(new Paragraph(r));
 
                         acuy = acuy.Substring(2).Trim();
@@ -443,7 +443,7 @@ namespace Horoscope
                 ResultBox.Visibility = Visibility.Visible;
                 notesDocument.FontSize = acuz;
                 notesDocument.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzs);
-                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                notesDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
                 notesDocument.Blocks.Add(new Paragraph(r));
                 // The preview is read-only, and changes go in only through the upload step.
                 ResultBox.Focusable = false;

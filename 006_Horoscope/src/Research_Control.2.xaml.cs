@@ -216,51 +216,51 @@ namespace Horoscope
                 // One shared style serves the column and row headers of all six grids.
                 Style Dstyle = LanguageHelpers.ControlStyle();
 
-                asug.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asug.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asug.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asug.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asug.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asug.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asug.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asug.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asug.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asug.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asug.ColumnHeaderStyle = Dstyle;
                 asug.RowHeaderStyle = Dstyle;
 
-                asui.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asui.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asui.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asui.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asui.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asui.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asui.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asui.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asui.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asui.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asui.ColumnHeaderStyle = Dstyle;
                 asui.RowHeaderStyle = Dstyle;
 
-                asud.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asud.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asud.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asud.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asud.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asud.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asud.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asud.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asud.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asud.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asud.ColumnHeaderStyle = Dstyle;
                 asud.RowHeaderStyle = Dstyle;
 
-                asum.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asum.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asum.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asum.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asum.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asum.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asum.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asum.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asum.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asum.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asum.ColumnHeaderStyle = Dstyle;
                 asum.RowHeaderStyle = Dstyle;
 
-                asun.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asun.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asun.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asun.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asun.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asun.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asun.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asun.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asun.ColumnHeaderStyle = Dstyle;
                 asun.RowHeaderStyle = Dstyle;
 
-                asuk.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                asuk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                asuk.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asuk.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-                asuk.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.yza);
+                asuk.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                asuk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                asuk.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asuk.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+                asuk.RowBackground = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
                 asuk.ColumnHeaderStyle = Dstyle;
                 asuk.RowHeaderStyle = Dstyle;
 

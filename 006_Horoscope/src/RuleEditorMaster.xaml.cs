@@ -36,18 +36,18 @@ namespace Horoscope
         }
         public void SetControlsColor()
         {
-            RulesGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-            RulesGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
+            RulesGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+            RulesGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
             RulesGrid.ColumnHeaderStyle = LanguageHelpers.ControlStyle();
             RulesGrid.RowHeaderStyle = LanguageHelpers.ControlStyle();
-            RulesGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-            RulesGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-            SubDirGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-            SubDirGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
+            RulesGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+            RulesGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+            SubDirGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+            SubDirGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
             SubDirGrid.ColumnHeaderStyle = LanguageHelpers.ControlStyle();
             SubDirGrid.RowHeaderStyle = LanguageHelpers.ControlStyle();
-            SubDirGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
-            SubDirGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+            SubDirGrid.VerticalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
+            SubDirGrid.HorizontalGridLinesBrush = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
         }
         public RuleEditorMaster()
         {

@@ -159,8 +159,8 @@ public sealed class InputDialog
 
         // promptLabel
         promptLabel.Name = "lblPrompt";
-        promptLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-        promptLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+        promptLabel.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+        promptLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
         promptLabel.FontFamily = new FontFamily("Microsoft Sans Serif");
         promptLabel.Margin = new Thickness(0, 0, 1, 1);
         promptLabel.FontSize = 11;
@@ -168,8 +168,8 @@ public sealed class InputDialog
 
         // okButton
         okButton.Name = "btnOK";
-        okButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-        okButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+        okButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+        okButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
         okButton.Margin = new Thickness(1, 0, 0, 1);
         okButton.FontSize = 11;
         okButton.Width = 64;
@@ -179,8 +179,8 @@ public sealed class InputDialog
 
         // cancelButton
         cancelButton.Name = "btnCancel";
-        cancelButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-        cancelButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+        cancelButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+        cancelButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
         cancelButton.Margin = new Thickness(1, 1, 0, 1);
         cancelButton.FontSize = 11;
         // Copied from the OK button so both buttons stay the same size.
@@ -191,8 +191,8 @@ public sealed class InputDialog
 
         // inputTextBox
         inputTextBox.Name = "txtInput";
-        inputTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-        inputTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+        inputTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+        inputTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
         inputTextBox.Margin = new Thickness(0, 1, 0, 0);
         inputTextBox.VerticalContentAlignment = System.Windows.VerticalAlignment.Center;
         inputTextBox.FontSize = 11;
@@ -231,7 +231,7 @@ public sealed class InputDialog
         viewbox.Stretch = System.Windows.Media.Stretch.Fill;
         viewbox.Child = layoutGrid;
         viewbox.StretchDirection = StretchDirection.Both;
-        dialogWindow.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+        dialogWindow.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
         // For a 1920 by 1080 screen this gives 640 by about 196.
         dialogWindow.Width = System.Windows.SystemParameters.PrimaryScreenWidth / 3;
         dialogWindow.Height = System.Windows.SystemParameters.PrimaryScreenHeight / 5.5;

@@ -113,42 +113,42 @@ namespace Horoscope
 
             try
             {
-                this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-                TitleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-                TitleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-                lblStyle.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                lblChart.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                DesignLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                lblOptions.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                RectRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                CircleRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                NoneRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                cmbStyle.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
-                cmbStyle.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                ChartCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
-                ChartCombo.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                DesignCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
-                DesignCombo.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                BorderList.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
-                BorderList.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                CopyStyleButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                CopyStyleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                pbtnSave.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                pbtnSave.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                pbtnDelete.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                pbtnDelete.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                DefaultStyleButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                DefaultStyleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                SelectChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                SelectChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                OkButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                OkButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                EditDesignButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                EditDesignButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                EditBorderButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                EditBorderButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-                Splitter.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                Splitter.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                this.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+                TitleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+                TitleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+                lblStyle.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                lblChart.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                DesignLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                lblOptions.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                RectRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                CircleRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                NoneRadio.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                cmbStyle.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
+                cmbStyle.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                ChartCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
+                ChartCombo.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                DesignCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
+                DesignCombo.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                BorderList.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
+                BorderList.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                CopyStyleButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                CopyStyleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                pbtnSave.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                pbtnSave.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                pbtnDelete.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                pbtnDelete.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                DefaultStyleButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                DefaultStyleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                SelectChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                SelectChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                OkButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                OkButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                EditDesignButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                EditDesignButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                EditBorderButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                EditBorderButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                Splitter.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                Splitter.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
             }
 
             catch (Exception Ex)
@@ -550,7 +550,7 @@ namespace Horoscope
                     lbl.Content = _tablechartdetails.Rows[i]["DesignName"].ToString();
                     lbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     lbl.FontSize = 10;
-                    lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
+                    lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
                     p1.Children.Add(lbl);
                     Border b = new Border();
                     // The design name is stored in the Tag of both the Border and the CheckBox.

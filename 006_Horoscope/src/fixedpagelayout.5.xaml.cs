@@ -150,7 +150,7 @@ namespace Horoscope
                     gridColSplitter.Width = acoy;
                     gridColSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                     gridColSplitter.VerticalAlignment = VerticalAlignment.Stretch;
-                    gridColSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    gridColSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                     Grid.SetRow(gridColSplitter, RowNo);
                     Grid.SetColumn(gridColSplitter, Convert.ToInt32((ColumnNo + ColumnSpanNo) - 1));
                     Grid.SetRowSpan(gridColSplitter, RowSpanNo);
@@ -164,7 +164,7 @@ namespace Horoscope
                     gridrowSplitter.Height = acoy;
                     gridrowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                     gridrowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                    gridrowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    gridrowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
                     Grid.SetRow(gridrowSplitter, Convert.ToInt32(RowNo + RowSpanNo - 1));
                     Grid.SetColumn(gridrowSplitter, ColumnNo);
                     Grid.SetColumnSpan(gridrowSplitter, ColumnSpanNo);

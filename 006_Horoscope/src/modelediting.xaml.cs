@@ -64,34 +64,34 @@ namespace Horoscope
         {
             try
             {
-                this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                this.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
                 foreach (UIElement element in ContentGrid.Children)
                 {
-                    if (element.GetType() == typeof(Label)) { Label aniLabel = (Label)element; aniLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw); aniLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyv); }
-                    else if (element.GetType() == typeof(TextBox)) { TextBox aniTextBox = (TextBox)element; aniTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza); aniTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb); }
-                    else if (element.GetType() == typeof(ComboBox)) { ComboBox aniComboBox = (ComboBox)element; aniComboBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzk); aniComboBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzl); }
-                    else if (element.GetType() == typeof(Button)) { Button aniButton = (Button)element; aniButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf); aniButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg); }
-                    else if (element.GetType() == typeof(Viewbox)) { foreach (Button aniButton in (((((Viewbox)element)).Child as StackPanel)).Children) { aniButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf); aniButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg); } }
-                    else if (element.GetType() == typeof(ListBox)) { ListBox aniListBox = (ListBox)element; aniListBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzl); aniListBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzk); }
+                    if (element.GetType() == typeof(Label)) { Label aniLabel = (Label)element; aniLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground); aniLabel.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground); }
+                    else if (element.GetType() == typeof(TextBox)) { TextBox aniTextBox = (TextBox)element; aniTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground); aniTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground); }
+                    else if (element.GetType() == typeof(ComboBox)) { ComboBox aniComboBox = (ComboBox)element; aniComboBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.DropDownBackground); aniComboBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.DropDownForeground); }
+                    else if (element.GetType() == typeof(Button)) { Button aniButton = (Button)element; aniButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground); aniButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground); }
+                    else if (element.GetType() == typeof(Viewbox)) { foreach (Button aniButton in (((((Viewbox)element)).Child as StackPanel)).Children) { aniButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground); aniButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground); } }
+                    else if (element.GetType() == typeof(ListBox)) { ListBox aniListBox = (ListBox)element; aniListBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.DropDownForeground); aniListBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.DropDownBackground); }
 
                 }               
                 LanguageHelpers.ControlStyle();
-                HeaderLabel.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyu);
-                HeaderLabel.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyt);
-                CaptionTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyw);
-                CaptionTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yyv);
-                MoveUpButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-                MoveUpButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-                MoveDownButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-                MoveDownButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-                IndexTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-                IndexTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-                ValueTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzb);
-                ValueTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yza);
-                SetStartPageButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-                SetStartPageButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
-                SetValueButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzg);
-                SetValueButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.yzf);
+                HeaderLabel.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+                HeaderLabel.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+                CaptionTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                CaptionTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                MoveUpButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                MoveUpButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                MoveDownButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                MoveDownButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                IndexTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+                IndexTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+                ValueTextBox.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryForeground);
+                ValueTextBox.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.EntryBackground);
+                SetStartPageButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                SetStartPageButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                SetValueButton.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+                SetValueButton.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
                 if (GlobalState.CalculationMode == "MixMode") { SaveButton.IsEnabled = false; DeleteButton.IsEnabled = false; OkButton.IsEnabled = false; }
             }
             catch (Exception e) { MessageBox.Show(e.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }

@@ -127,75 +127,75 @@ namespace Horoscope
             try
             {
                 #region "Colour Background"
-                this.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+                this.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
                 #endregion
                 #region "Colour Header"
-                TitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                SubtitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+                TitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                SubtitleLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
                 #endregion
                 #region "Colour Left Side Panel"
-                PrinterComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-                PrinterComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-                PrinterNameInput.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
-                PrinterNameInput.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-                PrintTypeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PrintTypeFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                PrintTypeFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PrintTypeSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                PrintTypeSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PagePrintLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PagePrintOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                PagePrintOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PagePrintOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PagePrintOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                StackLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StackOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StackOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                StackOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StackOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                SequencingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                SequenceListView.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                BindingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                BindingComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-                BindingComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
-                OrientationLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                OrientationFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                OrientationFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                OrientationSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                OrientationSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StapplingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StapplingOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                StapplingOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                StapplingOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                StapplingOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                TotalPagesLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                TotalPagesAllRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                TotalPagesAllRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                TotalPagesPartRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                TotalPagesPartRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                PrintingModeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PrintingModeFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PrintingModeFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-                PrintingModeSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-                PrintingModeSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
+                PrinterComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+                PrinterComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+                PrinterNameInput.Background = new SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                PrinterNameInput.Foreground = new SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                PrintTypeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PrintTypeFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                PrintTypeFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PrintTypeSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                PrintTypeSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PagePrintLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PagePrintOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                PagePrintOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PagePrintOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PagePrintOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                StackLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StackOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StackOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                StackOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StackOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                SequencingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                SequenceListView.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                BindingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                BindingComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
+                BindingComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
+                OrientationLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                OrientationFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                OrientationFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                OrientationSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                OrientationSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StapplingLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StapplingOnRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                StapplingOnRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                StapplingOffRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                StapplingOffRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                TotalPagesLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                TotalPagesAllRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                TotalPagesAllRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                TotalPagesPartRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                TotalPagesPartRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                PrintingModeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PrintingModeFirstRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PrintingModeFirstRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
+                PrintingModeSecondRadio.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextLabelForeground);
+                PrintingModeSecondRadio.Background = new SolidColorBrush(GlobalState.ThemeColors.TextLabelBackground);
                 #endregion
                 #region "File Delete,  Reset Options button backgrounddetails"
-                SaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                SaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                ClearButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                ClearButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                DeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                DeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                CloseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                CloseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                SaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                SaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-                ResetButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                ResetButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+                SaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                SaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                ClearButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                ClearButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                DeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                DeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                CloseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                CloseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                SaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                SaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
+                ResetButton.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                ResetButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
                 #endregion
                 #region "Splitter background colour"
-                LeftSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-                RightSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+                LeftSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
+                RightSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
                 #endregion
             }
             catch (Exception ex)
@@ -1048,7 +1048,7 @@ namespace Horoscope
             try
             {
                 #region "Form Background and Header Color and Fonts"
-                this.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+                this.Background = new SolidColorBrush(GlobalState.ThemeColors.ScreenBackground);
                 TitleLabel.FontFamily = GlobalState.ThemeColors.zdl;
                 // The title is drawn at twice the base size, which is 40 with the base of 20.
                 // Every other control uses the base size.

@@ -298,7 +298,7 @@ namespace Horoscope
             try
             {
                 //-------------------- Set the Main Form Color
-                this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+                this.Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
 
                 //-------------------- Getting the Controls in the Main Form and Set Its ColorScheme
                 foreach (UIElement ctrl in colorGrid.Children)
@@ -306,54 +306,54 @@ namespace Horoscope
                     if (ctrl.GetType() == typeof(System.Windows.Controls.Label))
                     {
                         Label lbl = (Label)ctrl;
-                        lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
-                        lbl.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
+                        lbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
+                        lbl.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
                     }
                     else if (ctrl.GetType() == typeof(System.Windows.Controls.TextBox))
                     {
                         //------ Text Box
                         TextBox Tbx = (TextBox)ctrl;
-                        Tbx.Background = new SolidColorBrush(GlobalState.FontScheme.yza);
+                        Tbx.Background = new SolidColorBrush(GlobalState.FontScheme.EntryBackground);
 
-                        Tbx.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+                        Tbx.Foreground = new SolidColorBrush(GlobalState.FontScheme.EntryForeground);
                     }
                     else if (ctrl.GetType() == typeof(System.Windows.Controls.ComboBox))
                     {
                         //------ Combo Box
                         ComboBox cmb = (ComboBox)ctrl;
-                        cmb.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                        cmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
+                        cmb.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                        cmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
                     }
                     else if (ctrl.GetType() == typeof(System.Windows.Controls.Button))
                     {
                         //------ Button
                         Button btn = (Button)ctrl;
-                        btn.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                        btn.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                        btn.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                        btn.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
                     }
                 }
                 //-------------------- Getting the Controls in the Main Form and Set Its ColorScheme
 
-                    newButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                    newButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                    newButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                    newButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
 
-                    btnOK.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                    btnOK.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                    btnOK.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                    btnOK.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
 
-                    saveButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                    saveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                    saveButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                    saveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
 
-                    btnDelete.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-                    btnDelete.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                    btnDelete.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+                    btnDelete.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
 
-                    printableTextLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-                    printableTextLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
+                    printableTextLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+                    printableTextLabel.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
 
-                    chkMakedefault.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-                    chkMakedefault.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
+                    chkMakedefault.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+                    chkMakedefault.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
 
-                    colorPicker.Background = new SolidColorBrush(GlobalState.FontScheme.yzk);
-                    colorPicker.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzl);
+                    colorPicker.Background = new SolidColorBrush(GlobalState.FontScheme.DropDownBackground);
+                    colorPicker.Foreground = new SolidColorBrush(GlobalState.FontScheme.DropDownForeground);
 
 
             }

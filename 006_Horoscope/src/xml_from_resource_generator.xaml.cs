@@ -37,23 +37,23 @@ namespace Horoscope
         }
         internal void ApplyBrushes()
         {
-            Background = new SolidColorBrush(GlobalState.FontScheme.yys);
-            OutputLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-            OutputLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-            BrowseResxButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            BrowseResxButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            ConvertResxButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            ConvertResxButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            BrowseXmlButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            BrowseXmlButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            ConvertXmlButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            ConvertXmlButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            CloseButton.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
-            CloseButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
-            InputLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
-            InputLabel.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
-            LeftSplitter.Background= new SolidColorBrush(GlobalState.FontScheme.yzf);
-            RightSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+            Background = new SolidColorBrush(GlobalState.FontScheme.ScreenBackground);
+            OutputLabel.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+            OutputLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+            BrowseResxButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            BrowseResxButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            ConvertResxButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            ConvertResxButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            BrowseXmlButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            BrowseXmlButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            ConvertXmlButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            ConvertXmlButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            CloseButton.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            CloseButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.CommandButtonForeground);
+            InputLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.CaptionForeground);
+            InputLabel.Background = new SolidColorBrush(GlobalState.FontScheme.CaptionBackground);
+            LeftSplitter.Background= new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
+            RightSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.CommandButtonBackground);
         }
         private void InitializeReplacements()
         {
