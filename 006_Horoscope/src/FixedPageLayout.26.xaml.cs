@@ -54,10 +54,10 @@ namespace Horoscope
                 // built, so the last panel saved leaves its size as the default.
                 GlobalState.DefaultFontSize = b.SetFontSize;
 
-                // PageDesign is a comma list of day label, acoy, font size and scroll flag, e.g.
+                // PageDesign is a comma list of day label, splitterThickness, font size and scroll flag, e.g.
                 // "Day,3,12,True". The load side splits it by position, so the order must stay
                 // fixed.
-                string pageDesign = DaySplitButton.Label + "," + acoy + "," + GlobalState.DefaultFontSize;
+                string pageDesign = DaySplitButton.Label + "," + splitterThickness + "," + GlobalState.DefaultFontSize;
                 pageDesign = pageDesign + "," + b.FlagScroll;
 
                 DataRow dr = acph.NewRow();

@@ -37,7 +37,7 @@ namespace Horoscope
         {
             #region PDF PAGE SETUP
 
-            acto = acth / actt;
+            acto = printWidth / actt;
             actp = acti / acts;
 
             // Divides by actm and actn, which are not set here, so they must be non-zero before
@@ -110,7 +110,7 @@ namespace Horoscope
                 #region Working Area Sizes
                 // Usable width is the paper width minus both side margins, e.g. 800 - (20 + 20) =
                 // 760.
-                acth = Convert.ToSingle(actf - (marginLeft + marginRight));
+                printWidth = Convert.ToSingle(actf - (marginLeft + marginRight));
                 // Usable height is the paper height minus four margins or bands, e.g. 1100 - (20 +
                 // 20 + 30 + 30) = 1000.
                 acti = Convert.ToSingle(actg - (marginTop + marginBottom + actc + acte));
@@ -144,7 +144,7 @@ namespace Horoscope
         {
             #region PDF PAGE SETUP
 
-            acto = acth / actt;
+            acto = printWidth / actt;
 
             actp = acti / acts;
 
@@ -163,7 +163,7 @@ namespace Horoscope
         {
             #region PDF PAGE SETUP
 
-            acto = acth / actt;
+            acto = printWidth / actt;
 
             actp = acti / acts;
 
@@ -773,7 +773,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Draws the two-part title (acuc, then acud) centred 10 units from the top, sized by the
+        /// Draws the two-part title (headerTitle, then headerText) centred 10 units from the top, sized by the
         /// full-page scale.
         /// </summary>
         private void AddHeaderBlock(double width, double height)
@@ -821,7 +821,7 @@ namespace Horoscope
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             textBlock.Margin = new Thickness(0, 0, 10, 0);
-            textBlock.Text = acuc;
+            textBlock.Text = headerTitle;
             headerPanel.Children.Add(textBlock);
 
             textBlock = new System.Windows.Controls.TextBlock();
@@ -840,7 +840,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            textBlock.Text = acud;
+            textBlock.Text = headerText;
             headerPanel.Children.Add(textBlock);
 
             headerGrid.Children.Add(headerPanel);

@@ -290,12 +290,12 @@ namespace Horoscope
                 {
                     GridSplitter s = new GridSplitter();
                     // The horizontal splitter is aligned to the cell bottom and the vertical one
-                    // to the right edge. The chart's right and bottom margin of acoy leaves room
+                    // to the right edge. The chart's right and bottom margin of splitterThickness leaves room
                     // for both.
                     s.Name = "row_" + j.ToString() + "_" + k.ToString();
                     s.MouseDoubleClick += MergeSplitterCells;
                     s.ContextMenu = SplitterContextMenu;
-                    s.Height = acoy;
+                    s.Height = splitterThickness;
                     s.HorizontalAlignment = HorizontalAlignment.Stretch;
                     s.VerticalAlignment = VerticalAlignment.Bottom;
                     s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -307,7 +307,7 @@ namespace Horoscope
                     g.Name = "col_" + j.ToString() + "_" + k.ToString();
                     g.MouseDoubleClick += MergeSplitterCells;
                     g.ContextMenu = SplitterContextMenu;
-                    g.Width = acoy;
+                    g.Width = splitterThickness;
                     g.HorizontalAlignment = HorizontalAlignment.Right;
                     g.VerticalAlignment = VerticalAlignment.Stretch;
                     g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -318,7 +318,7 @@ namespace Horoscope
                     FrmShow img1 = new FrmShow();
                     img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
                     img1.SetLanguageCode = DisplayLanguageCode;
-                    img1.Margin = new Thickness(0, 0, acoy, acoy);
+                    img1.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                     Grid.SetRow(img1, j);
                     Grid.SetColumn(img1, k);
                     img1.MouseLeftButtonDown += BeginChartDrag;
@@ -338,7 +338,7 @@ namespace Horoscope
                         s.Name = "row_" + j.ToString() + "_" + k.ToString();
                         s.MouseDoubleClick += MergeSplitterCells;
                         s.ContextMenu = SplitterContextMenu;
-                        s.Height = acoy;
+                        s.Height = splitterThickness;
                         s.HorizontalAlignment = HorizontalAlignment.Stretch;
                         s.VerticalAlignment = VerticalAlignment.Bottom;
                         s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -350,7 +350,7 @@ namespace Horoscope
                         g.Name = "col_" + j.ToString() + "_" + k.ToString();
                         g.MouseDoubleClick += MergeSplitterCells;
                         g.ContextMenu = SplitterContextMenu;
-                        g.Width = acoy;
+                        g.Width = splitterThickness;
                         g.HorizontalAlignment = HorizontalAlignment.Right;
                         g.VerticalAlignment = VerticalAlignment.Stretch;
                         g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -361,7 +361,7 @@ namespace Horoscope
                         FrmShow img1 = new FrmShow();
                         img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
                         img1.SetLanguageCode = DisplayLanguageCode;
-                        img1.Margin = new Thickness(0, 0, acoy, acoy);
+                        img1.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                         Grid.SetRow(img1, j);
                         Grid.SetColumn(img1, k);
                         img1.MouseLeftButtonDown += BeginChartDrag;

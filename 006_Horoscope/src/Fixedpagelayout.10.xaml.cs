@@ -131,29 +131,29 @@ namespace Horoscope
 			LoadTemplateGrid();
 		}
 		/// <summary>
-		/// Stores the thickness in acoy, which is used later for newly created splitters. Splitters
+		/// Stores the thickness in splitterThickness, which is used later for newly created splitters. Splitters
 		/// with vertical Stretch are column splitters and take it as Width; all others take it as
 		/// Height. Charts get matching right and bottom margins.
 		/// </summary>
 		private void ApplySplitterThickness(int thickness)
 		{
-			acoy = thickness;
+			splitterThickness = thickness;
 			for (int i = 0; i < HostGrid.Children.Count; i++)
 			{
 				if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
 				{
 					if (((GridSplitter)HostGrid.Children[i]).VerticalAlignment == System.Windows.VerticalAlignment.Stretch)
 					{
-						((GridSplitter)HostGrid.Children[i]).Width = acoy;
+						((GridSplitter)HostGrid.Children[i]).Width = splitterThickness;
 					}
 					else
 					{
-						((GridSplitter)HostGrid.Children[i]).Height = acoy;
+						((GridSplitter)HostGrid.Children[i]).Height = splitterThickness;
 					}
 				}
 				if (HostGrid.Children[i].GetType() == typeof(FrmShow))
 				{
-					((FrmShow)HostGrid.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
+					((FrmShow)HostGrid.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, splitterThickness, splitterThickness);
 				}
 			}
 		}
@@ -429,7 +429,7 @@ namespace Horoscope
 					rowSplitter.Name = "row_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					rowSplitter.ContextMenu = SplitterContextMenu;
-					rowSplitter.Height = acoy;
+					rowSplitter.Height = splitterThickness;
 					rowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					rowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -440,7 +440,7 @@ namespace Horoscope
 					columnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					columnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					columnSplitter.ContextMenu = SplitterContextMenu;
-					columnSplitter.Width = acoy;
+					columnSplitter.Width = splitterThickness;
 					columnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					columnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 					columnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -452,7 +452,7 @@ namespace Horoscope
 					chart.SetLanguageCode = DisplayLanguageCode;
 					// The right and bottom margins equal the splitter thickness, so the chart does
 					// not sit under the splitters that share its cell.
-					chart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
+					chart.Margin = new System.Windows.Thickness(0.0, 0.0, splitterThickness, splitterThickness);
 					global::System.Windows.Controls.Grid.SetRow(chart, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(chart, chartColumn);
 					chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
@@ -472,7 +472,7 @@ namespace Horoscope
 					spanRowSplitter.Name = "row_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanRowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					spanRowSplitter.ContextMenu = SplitterContextMenu;
-					spanRowSplitter.Height = acoy;
+					spanRowSplitter.Height = splitterThickness;
 					spanRowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					spanRowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					spanRowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -483,7 +483,7 @@ namespace Horoscope
 					spanColumnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanColumnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					spanColumnSplitter.ContextMenu = SplitterContextMenu;
-					spanColumnSplitter.Width = acoy;
+					spanColumnSplitter.Width = splitterThickness;
 					spanColumnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					spanColumnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 					spanColumnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -493,7 +493,7 @@ namespace Horoscope
 					FrmShow spanChart = new FrmShow();
 					spanChart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanChart.SetLanguageCode = DisplayLanguageCode;
-					spanChart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
+					spanChart.Margin = new System.Windows.Thickness(0.0, 0.0, splitterThickness, splitterThickness);
 					global::System.Windows.Controls.Grid.SetRow(spanChart, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanChart, chartColumn);
 					spanChart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);

@@ -58,7 +58,7 @@ namespace Horoscope
 					{
 						((RibbonMenuButton)this.DaySplitButton).Label,
 						",",
-						this.acoy,
+						this.splitterThickness,
 						",",
 						GlobalState.DefaultFontSize,
 						","
@@ -112,7 +112,7 @@ namespace Horoscope
 					dataRow["OptMain"] = frmShow.optMain;
 					dataRow["OptSub"] = frmShow.optSub;
 					dataRow["OptSubSub"] = frmShow.optSubSub;
-					// PageDesign is "label,acoy,fontsize,flag". The rebuild pass reads field 0 as
+					// PageDesign is "label,splitterThickness,fontsize,flag". The rebuild pass reads field 0 as
 					// an integer minimum header height, field 2 as the font size and field 3 as
 					// the scroll flag. DaySplitButton's label must therefore parse as an integer,
 					// and none of the four parts may contain a comma.
@@ -322,20 +322,20 @@ namespace Horoscope
 			string text = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("Minus"), ref this.resourceManager)[0];
 			string[] array = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("DBPackageTypeNm"), ref this.resourceManager);
 			// Looks up the display name for package code 14, using the code minus one as the index
-			// into DBPackageTypeNm. If 14 is not in InstalledPackageTypes, acuc keeps its earlier
+			// into DBPackageTypeNm. If 14 is not in InstalledPackageTypes, headerTitle keeps its earlier
 			// value before the separator is appended.
 			for (int i = 0; i < GlobalState.InstalledPackageTypes.Length; i++)
 			{
 				if (GlobalState.InstalledPackageTypes[i] == 14)
 				{
-					this.acuc = array[(int)(GlobalState.InstalledPackageTypes[i] - 1)].TrimStart(new char[0]);
+					this.headerTitle = array[(int)(GlobalState.InstalledPackageTypes[i] - 1)].TrimStart(new char[0]);
 					break;
 				}
 			}
-			this.acuc = this.acuc + " " + text + " ";
+			this.headerTitle = this.headerTitle + " " + text + " ";
 			// The header text is built from the two selections in researchControl, joined by the same
 			// separator.
-			this.acud = string.Concat(new string[]
+			this.headerText = string.Concat(new string[]
 			{
 				this.researchControl.awcz.SelectedItem.ToString(),
 				" ",
@@ -345,12 +345,12 @@ namespace Horoscope
 			});
 			// The header is added before the chart grid, and the astrology section after it. This
 			// matches the vertical space reserved in num5.
-			this.AddHeaderBlock(this.acth, 40.0);
+			this.AddHeaderBlock(this.printWidth, 40.0);
 			double num3 = 0.0;
 			num3 = 0.0;
 			double num4 = 0.0;
 			double num5 = 0.0;
-			num4 = this.acth;
+			num4 = this.printWidth;
 			// The chart grid's height is the page height minus actb and scaleFactor, which leaves room
 			// for the header and footer blocks.
 			num5 = this.fixedDocument.DocumentPaginator.PageSize.Height - (this.actb + this.scaleFactor + num3);
@@ -366,9 +366,9 @@ namespace Horoscope
 			// example, 1000 on the page over 900 on screen gives about 1.111, so a 300-pixel
 			// screen row becomes about 333.
 			this.rowScale = this.acpl / this.PageHeight;
-			// Horizontal scale is the header width acth over the window width. Every column width
+			// Horizontal scale is the header width printWidth over the window width. Every column width
 			// recorded from the screen is multiplied by it.
-			this.acpo = this.screenWidth / this.PageWidth;
+			this.columnScale = this.screenWidth / this.PageWidth;
 			Grid grid = new Grid();
 			grid.Width = num4;
 			grid.Height = num5;
@@ -407,9 +407,9 @@ namespace Horoscope
 				ColumnDefinition columnDefinition = new ColumnDefinition();
 				grid.ColumnDefinitions.Add(columnDefinition);
 			}
-			double num11 = this.acpo;
+			double num11 = this.columnScale;
 			double num12 = this.rowScale;
-			double num13 = num6 * this.acpo + this.marginLeft;
+			double num13 = num6 * this.columnScale + this.marginLeft;
 			// The chart grid starts 10 units below actb so it does not touch the header block.
 			double num14 = this.actb + num3 + 10.0;
 			Grid grid2 = new Grid();
@@ -526,7 +526,7 @@ namespace Horoscope
 				{
 					grid.ColumnDefinitions[Convert.ToInt32(dataTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(dataTable.Rows[k]["columnwidth"]) * num11);
 				}
-				frmShow2.optOnOff = this.acui;
+				frmShow2.optOnOff = this.optionOnOff;
 				bool flag = true;
 				if (Convert.ToInt32(dataTable.Rows[k]["packageno"]) > 0)
 				{
@@ -838,7 +838,7 @@ namespace Horoscope
 			}
 			grid2.Children.Add(grid);
 			this.fixedPage.Children.Add(grid2);
-			this.AddAstrologySection(this.acth, 60.0, 1);
+			this.AddAstrologySection(this.printWidth, 60.0, 1);
 			// The page is attached to its PageContent and the document before the document is
 			// handed to the viewer, so documentViewer shows the completed page.
 			this.pageContent.Child = this.fixedPage;

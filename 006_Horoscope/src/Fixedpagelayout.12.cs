@@ -156,7 +156,7 @@ namespace Horoscope
 			GlobalState.SetObjects.Add((object)CurrentTabIndex, (object)setClass);
 			RebuildEntryList();
 			RebuildValueGrid();
-			acrs = Conversions.ToByte(CurrentTabIndex);
+			CurrentFocusedSetNo = Conversions.ToByte(CurrentTabIndex);
 			ResetPageFlags();
 			ApplyTimeToolState();
 		}

@@ -486,10 +486,10 @@ namespace Horoscope {
                 gridSplitter.Name = "row_" + newRow.ToString() + "_" + (startCol + k).ToString();
                 gridSplitter.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter.ContextMenu = this.SplitterContextMenu;
-                // Each new cell gets a bottom splitter of height acoy and a right splitter of
-                // width acoy. The pane margin below leaves the same gap, so the splitters do not
+                // Each new cell gets a bottom splitter of height splitterThickness and a right splitter of
+                // width splitterThickness. The pane margin below leaves the same gap, so the splitters do not
                 // cover the chart.
-                gridSplitter.Height = (double)this.acoy;
+                gridSplitter.Height = (double)this.splitterThickness;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                 gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -500,7 +500,7 @@ namespace Horoscope {
                 gridSplitter2.Name = "col_" + newRow.ToString() + "_" + (startCol + k).ToString();
                 gridSplitter2.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter2.ContextMenu = this.SplitterContextMenu;
-                gridSplitter2.Width = (double)this.acoy;
+                gridSplitter2.Width = (double)this.splitterThickness;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
                 gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -510,7 +510,7 @@ namespace Horoscope {
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + newRow.ToString() + "_" + (startCol + k).ToString();
                 frmShow.SetLanguageCode = this.DisplayLanguageCode;
-                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
+                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.splitterThickness, (double)this.splitterThickness);
                 Grid.SetRow((UIElement)frmShow, newRow);
                 Grid.SetColumn((UIElement)frmShow, startCol + k);
                 frmShow.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag2);
@@ -585,7 +585,7 @@ namespace Horoscope {
                 gridSplitter.Name = "row_" + (startRow + k).ToString() + "_" + newCol.ToString();
                 gridSplitter.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter.ContextMenu = this.SplitterContextMenu;
-                gridSplitter.Height = (double)this.acoy;
+                gridSplitter.Height = (double)this.splitterThickness;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                 gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -596,7 +596,7 @@ namespace Horoscope {
                 gridSplitter2.Name = "col_" + (startRow + k).ToString() + "_" + newCol.ToString();
                 gridSplitter2.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter2.ContextMenu = this.SplitterContextMenu;
-                gridSplitter2.Width = (double)this.acoy;
+                gridSplitter2.Width = (double)this.splitterThickness;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
                 gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -606,7 +606,7 @@ namespace Horoscope {
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + (startRow + k).ToString() + "_" + newCol.ToString();
                 frmShow.SetLanguageCode = this.DisplayLanguageCode;
-                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
+                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.splitterThickness, (double)this.splitterThickness);
                 Grid.SetRow((UIElement)frmShow, startRow + k);
                 Grid.SetColumn((UIElement)frmShow, newCol);
                 frmShow.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag2);

@@ -237,7 +237,7 @@ namespace Horoscope
                 // Scale factors map the saved screen size onto the current page, e.g. a template
                 // saved at 1000 wide shown in a 1500 wide window gives 1.5, so a saved column
                 // width of 200 becomes 300.
-                acpo = PageWidth / screenWidth;
+                columnScale = PageWidth / screenWidth;
                 rowScale = PageHeight / acpl;
 
                 int iRow, iColumn, iRowSpan, iColumnSpan;
@@ -259,7 +259,7 @@ namespace Horoscope
                     // index exception and abort the rest of the layout.
                     cStr = LayoutTable.Rows[i]["Pagedesign"].ToString().Split(new char[] { ',' });
                     counter = Convert.ToInt32(cStr[0]);
-                    acoy = Convert.ToInt32(cStr[1]);
+                    splitterThickness = Convert.ToInt32(cStr[1]);
                     // The global default font size is overwritten on every row, so the last row's
                     // value wins and is the one shown on the font size button.
                     GlobalState.DefaultFontSize = Convert.ToInt32(cStr[2]);
@@ -322,7 +322,7 @@ namespace Horoscope
                     // The vertical splitter sits in the chart's last column, aligned to the right
                     // edge, and spans the chart's rows.
                     hSplitter.Name = "col_" + Convert.ToInt32(iRow + iRowSpan - 1).ToString() + "_" + Convert.ToInt32(iColumn + iColumnSpan - 1).ToString();
-                    hSplitter.Width = acoy;
+                    hSplitter.Width = splitterThickness;
                     hSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                     hSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                     hSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -336,7 +336,7 @@ namespace Horoscope
                     // The horizontal splitter sits in the chart's last row, aligned to the bottom
                     // edge, and spans the chart's columns.
                     horizontal.Name = "row_" + Convert.ToInt32(iRow + iRowSpan - 1).ToString() + "_" + Convert.ToInt32(iColumn + iColumnSpan - 1).ToString();
-                    horizontal.Height = acoy;
+                    horizontal.Height = splitterThickness;
                     horizontal.HorizontalAlignment = HorizontalAlignment.Stretch;
                     horizontal.VerticalAlignment = VerticalAlignment.Bottom;
                     horizontal.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -354,9 +354,9 @@ namespace Horoscope
                     }
                     if (Convert.ToInt32(LayoutTable.Rows[i]["column"]) < ColumnCount - 1)
                     {
-                        this.ChartGrid.ColumnDefinitions[Convert.ToInt32(LayoutTable.Rows[i]["column"])].Width = new GridLength(Convert.ToDouble(LayoutTable.Rows[i]["columnwidth"]) * acpo);
+                        this.ChartGrid.ColumnDefinitions[Convert.ToInt32(LayoutTable.Rows[i]["column"])].Width = new GridLength(Convert.ToDouble(LayoutTable.Rows[i]["columnwidth"]) * columnScale);
                     }
-                    Show.optOnOff = acui;
+                    Show.optOnOff = optionOnOff;
 
                     if (Convert.ToInt32(LayoutTable.Rows[i]["packageno"]) > 0)
                     {
@@ -417,7 +417,7 @@ namespace Horoscope
 
                     // The right and bottom margins equal the splitter thickness, so the chart does
                     // not cover the splitters that share its last column and row.
-                    Show.Margin = new Thickness(0, 0, this.acoy, this.acoy);
+                    Show.Margin = new Thickness(0, 0, this.splitterThickness, this.splitterThickness);
                     Show.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag);
                     Show.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.SwapCharts);
                     this.ChartGrid.Children.Add(Show);
@@ -429,7 +429,7 @@ namespace Horoscope
 
                 FontSizeButton.Label = GlobalState.DefaultFontSize.ToString();
                 DaySplitButton.Label = counter.ToString();
-                this.MonthSplitButton.Label = acoy.ToString();
+                this.MonthSplitButton.Label = splitterThickness.ToString();
 
                 isUpdating = false;
                 RefreshCharts2();

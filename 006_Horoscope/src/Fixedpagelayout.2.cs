@@ -316,9 +316,9 @@ namespace Horoscope
                         GridSplitter colSplitter = new GridSplitter();
                         colSplitter.Name = "col_" + row.ToString() + "_" + col.ToString();
                         colSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
-                        // acoy sets the thickness of both splitters. The row splitter uses it as
+                        // splitterThickness sets the thickness of both splitters. The row splitter uses it as
                         // its height.
-                        colSplitter.Width = acoy;
+                        colSplitter.Width = splitterThickness;
                         colSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                         colSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                         colSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -329,7 +329,7 @@ namespace Horoscope
                         GridSplitter rowSplitter = new GridSplitter();
                         rowSplitter.Name = "row_" + row.ToString() + "_" + col.ToString();
                         rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
-                        rowSplitter.Height = acoy;
+                        rowSplitter.Height = splitterThickness;
                         rowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                         rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);

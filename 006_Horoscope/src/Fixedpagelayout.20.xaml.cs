@@ -55,10 +55,10 @@ namespace Horoscope
                         // "col" so MergeSplitterCells can tell it from a row splitter.
                         gsplt_c.Name = "col_" + i.ToString() + "_" + j.ToString();
                         gsplt_c.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
-                        // Both splitters take their thickness from acoy, which is also saved in
+                        // Both splitters take their thickness from splitterThickness, which is also saved in
                         // the page design string, so a reloaded template keeps the same divider
                         // size.
-                        gsplt_c.Width = (double)acoy;
+                        gsplt_c.Width = (double)splitterThickness;
                         gsplt_c.HorizontalAlignment = HorizontalAlignment.Right;
                         gsplt_c.VerticalAlignment = VerticalAlignment.Stretch;
                         gsplt_c.Background = new SolidColorBrush(GlobalState.ThemeColors.BackColor_0_222_222);
@@ -71,7 +71,7 @@ namespace Horoscope
                         GridSplitter gsplt_r = new GridSplitter();
                         gsplt_r.Name = "row_" + i.ToString() + "_" + j.ToString();
                         gsplt_r.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
-                        gsplt_r.Height = (double)acoy;
+                        gsplt_r.Height = (double)splitterThickness;
                         gsplt_r.HorizontalAlignment = HorizontalAlignment.Stretch;
                         gsplt_r.VerticalAlignment = VerticalAlignment.Bottom;
                         gsplt_r.Background = new SolidColorBrush(GlobalState.ThemeColors.BackColor_0_222_222);
@@ -320,9 +320,9 @@ namespace Horoscope
                     // This changes GlobalState.DefaultFontSize for each chart, so after saving it
                     // holds the font size of the last chart in the Children order.
                     GlobalState.DefaultFontSize = chartctrl.SetFontSize;
-                    object[] x = { DaySplitButton.Label, ",", acoy, ",", GlobalState.DefaultFontSize };
-                    // The result is "label,acoy,fontsize", and FlagScroll is then added as a
-                    // fourth field. For example, with label "Day", acoy 3, size 12 and FlagScroll
+                    object[] x = { DaySplitButton.Label, ",", splitterThickness, ",", GlobalState.DefaultFontSize };
+                    // The result is "label,splitterThickness,fontsize", and FlagScroll is then added as a
+                    // fourth field. For example, with label "Day", splitterThickness 3, size 12 and FlagScroll
                     // True, the text is "Day,3,12,True".
                     string pageDesign = string.Concat(x);
                     pageDesign = pageDesign + "," + chartctrl.FlagScroll;

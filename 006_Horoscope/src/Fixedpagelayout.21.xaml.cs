@@ -542,10 +542,10 @@ namespace Horoscope
                 split1.Name = "row_" + btmsplterspan + "_" + (CSL + j);
                 split1.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split1.ContextMenu = SplitterContextMenu;
-                split1.Height = acoy;
+                split1.Height = splitterThickness;
                 split1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 // Row splitters sit on the bottom edge and column splitters on the right edge of
-                // their cell. The chart's right and bottom margin of acoy leaves room for them.
+                // their cell. The chart's right and bottom margin of splitterThickness leaves room for them.
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
                 Grid.SetRow(split1, Convert.ToInt32(btmsplterspan));
@@ -556,7 +556,7 @@ namespace Horoscope
                 split2.Name = "col_" + btmsplterspan + "_" + (CSL + j);
                 split2.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split2.ContextMenu = SplitterContextMenu;
-                split2.Width = acoy;
+                split2.Width = splitterThickness;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -567,7 +567,7 @@ namespace Horoscope
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + btmsplterspan + "_" + (CSL + j);
                 frm.SetLanguageCode = this.DisplayLanguageCode;
-                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
+                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(splitterThickness), Convert.ToDouble(splitterThickness));
                 Grid.SetRow(frm, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(frm, CSL + j);
                 frm.MouseLeftButtonDown += new MouseButtonEventHandler(BeginChartDrag);
@@ -653,7 +653,7 @@ namespace Horoscope
                 split1.Name = "row_" + (rwstLsl + j) + "_" + btmsplterspan;
                 split1.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split1.ContextMenu = SplitterContextMenu;
-                split1.Height = acoy;
+                split1.Height = splitterThickness;
                 split1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -665,7 +665,7 @@ namespace Horoscope
                 split2.Name = "col_" + (rwstLsl + j) + "_" + btmsplterspan;
                 split2.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split2.ContextMenu = SplitterContextMenu;
-                split2.Width = acoy;
+                split2.Width = splitterThickness;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -676,7 +676,7 @@ namespace Horoscope
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + (rwstLsl + j) + "_" + btmsplterspan;
                 frm.SetLanguageCode = this.DisplayLanguageCode;
-                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
+                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(splitterThickness), Convert.ToDouble(splitterThickness));
                 Grid.SetRow(frm, rwstLsl + j);
                 Grid.SetColumn(frm, Convert.ToInt32(btmsplterspan));
                 frm.MouseLeftButtonDown += new MouseButtonEventHandler(BeginChartDrag);

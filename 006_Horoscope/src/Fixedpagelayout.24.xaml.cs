@@ -238,9 +238,9 @@ namespace Horoscope
                     vgs.Name = "row_" + rw + "_" + cl;
                     vgs.MouseDoubleClick += MergeSplitterSpan;
                     vgs.ContextMenu = SplitterContextMenu;
-                    // acoy is the splitter thickness. The panel's right and bottom margins are
-                    // also acoy, so the splitters sit in that strip and do not cover the chart.
-                    vgs.Height = acoy;
+                    // splitterThickness is the splitter thickness. The panel's right and bottom margins are
+                    // also splitterThickness, so the splitters sit in that strip and do not cover the chart.
+                    vgs.Height = splitterThickness;
                     vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                     vgs.VerticalAlignment = VerticalAlignment.Bottom;
                     vgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -251,7 +251,7 @@ namespace Horoscope
                     hgs.Name = "col_" + rw + "_" + cl;
                     hgs.MouseDoubleClick += MergeSplitterSpan;
                     hgs.ContextMenu = SplitterContextMenu;
-                    hgs.Width = acoy;
+                    hgs.Width = splitterThickness;
                     hgs.HorizontalAlignment = HorizontalAlignment.Right;
                     hgs.VerticalAlignment = VerticalAlignment.Stretch;
                     hgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -261,7 +261,7 @@ namespace Horoscope
                     FrmShow dvshow = new FrmShow();
                     dvshow.Name = "Chart_" + rw + "_" + cl;
                     dvshow.SetLanguageCode = DisplayLanguageCode;
-                    dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
+                    dvshow.Margin = new System.Windows.Thickness(0, 0, splitterThickness, splitterThickness);
                     Grid.SetRow(dvshow, rw);
                     Grid.SetColumn(dvshow, cl);
                     dvshow.MouseLeftButtonDown += BeginChartDrag2;
@@ -279,7 +279,7 @@ namespace Horoscope
                         vgs.Name = "row_" + rw + "_" + cl;
                         vgs.MouseDoubleClick += MergeSplitterSpan;
                         vgs.ContextMenu = SplitterContextMenu;
-                        vgs.Height = acoy;
+                        vgs.Height = splitterThickness;
                         vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                         vgs.VerticalAlignment = VerticalAlignment.Bottom;
                         vgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -290,7 +290,7 @@ namespace Horoscope
                         hgs.Name = "col_" + rw + "_" + cl;
                         hgs.MouseDoubleClick += MergeSplitterSpan;
                         hgs.ContextMenu = SplitterContextMenu;
-                        hgs.Width = acoy;
+                        hgs.Width = splitterThickness;
                         hgs.HorizontalAlignment = HorizontalAlignment.Right;
                         hgs.VerticalAlignment = VerticalAlignment.Stretch;
                         hgs.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -300,7 +300,7 @@ namespace Horoscope
                         FrmShow dvshow = new FrmShow();
                         dvshow.Name = "Chart_" + rw + "_" + cl;
                         dvshow.SetLanguageCode = DisplayLanguageCode;
-                        dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
+                        dvshow.Margin = new System.Windows.Thickness(0, 0, splitterThickness, splitterThickness);
                         Grid.SetRow(dvshow, rw);
                         Grid.SetColumn(dvshow, cl);
                         dvshow.MouseLeftButtonDown += BeginChartDrag2;

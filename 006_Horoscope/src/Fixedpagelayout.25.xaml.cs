@@ -57,11 +57,11 @@ namespace Horoscope
                 // screenheight of 800 gives rowScale 0.75, so a saved rowheight of 200 becomes
                 // 150.
                 rowScale = PageHeight / acpl;
-                acpo = PageWidth / screenWidth;
+                columnScale = PageWidth / screenWidth;
                 String[] pageDesign = new String[4];
                 String[] extraOptions = new String[4];
                 int headerHeight = 0; String scrollMode = ""; int index = 0;
-                // headerHeight, acoy, the font size and the scroll mode are overwritten on every
+                // headerHeight, splitterThickness, the font size and the scroll mode are overwritten on every
                 // row, so after the loop they hold the values from the last template row.
                 for (index = 0; index < templateTable.Rows.Count; index++)
                 {
@@ -76,7 +76,7 @@ namespace Horoscope
                     // error.
                     pageDesign = pageDesignText.Split(',');
                     headerHeight = Convert.ToInt32(pageDesign[0]);
-                    acoy = Convert.ToInt32(pageDesign[1]);
+                    splitterThickness = Convert.ToInt32(pageDesign[1]);
                     GlobalState.DefaultFontSize = Convert.ToInt32(pageDesign[2]);
                     scrollMode = pageDesign[3].ToString();
                     FrmShow chart = new FrmShow();
@@ -135,7 +135,7 @@ namespace Horoscope
                     GridSplitter columnSplitter;
                     columnSplitter = new GridSplitter();
                     columnSplitter.Name = "col_" + (row + rowSpan - 1).ToString() + "_" + (columnSpan + column - 1).ToString();
-                    columnSplitter.Width = acoy;
+                    columnSplitter.Width = splitterThickness;
                     columnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     columnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     columnSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
@@ -148,7 +148,7 @@ namespace Horoscope
                     GridSplitter rowSplitter;
                     rowSplitter = new GridSplitter();
                     rowSplitter.Name = "row_" + (row + rowSpan - 1).ToString() + "_" + (columnSpan + column - 1).ToString();
-                    rowSplitter.Height = acoy;
+                    rowSplitter.Height = splitterThickness;
                     rowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     rowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     rowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
@@ -168,9 +168,9 @@ namespace Horoscope
                     }
                     if (Convert.ToInt32(templateTable.Rows[index]["column"]) < (acxe - 1))
                     {
-                        ChartGrid2.ColumnDefinitions[Convert.ToInt32(templateTable.Rows[index]["column"])].Width = new GridLength(Convert.ToDouble(templateTable.Rows[index]["columnwidth"]) * acpo);
+                        ChartGrid2.ColumnDefinitions[Convert.ToInt32(templateTable.Rows[index]["column"])].Width = new GridLength(Convert.ToDouble(templateTable.Rows[index]["columnwidth"]) * columnScale);
                     }
-                    chart.optOnOff = acui;
+                    chart.optOnOff = optionOnOff;
                     if (Convert.ToInt32(templateTable.Rows[index]["packageno"]) > 0)
                     {
                         FrmShow.OuterCall = true;
@@ -198,7 +198,7 @@ namespace Horoscope
                     // The right and bottom margins equal the splitter thickness. The chart is
                     // added after its splitters and so draws above them, and this margin leaves
                     // their strip uncovered.
-                    chart.Margin = new Thickness(0, 0, acoy, acoy);
+                    chart.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                     chart.MouseLeftButtonDown +=
                     new MouseButtonEventHandler(BeginChartDrag2);
                     chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartPosition);
@@ -208,7 +208,7 @@ namespace Horoscope
                 isUpdating = true;
                 ((RibbonMenuButton)FontSizeButton).Label = GlobalState.DefaultFontSize.ToString();
                 ((RibbonMenuButton)DaySplitButton).Label = headerHeight.ToString();
-                ((RibbonMenuButton)MonthSplitButton).Label = acoy.ToString();
+                ((RibbonMenuButton)MonthSplitButton).Label = splitterThickness.ToString();
                 isUpdating = false;
                 // Charts are rendered only after every chart is in the grid and the sizes are
                 // applied.
@@ -391,7 +391,7 @@ namespace Horoscope
                         // Only the default cells' splitters react to a double-click. Template
                         // splitters get no such handler.
                         col.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterSpan);
-                        col.Width = acoy;
+                        col.Width = splitterThickness;
                         col.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         col.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                         col.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
@@ -401,7 +401,7 @@ namespace Horoscope
                         GridSplitter row = new GridSplitter();
                         row.Name = "row_" + i.ToString() + "_" + j.ToString();
                         row.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterSpan);
-                        row.Height = acoy;
+                        row.Height = splitterThickness;
                         row.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         row.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         row.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);

@@ -564,7 +564,7 @@ namespace Horoscope
             GlobalState.SetObjects.Add(ToSetNo, setClass);
             this.RebuildEntryList();
             this.RebuildValueGrid();
-            this.acrs = Convert.ToByte(ToSetNo);
+            this.CurrentFocusedSetNo = Convert.ToByte(ToSetNo);
             this.ResetPageFlags();
             this.RefreshFormsAfterSetChange(EventDateStr);
             Mouse.OverrideCursor = null;

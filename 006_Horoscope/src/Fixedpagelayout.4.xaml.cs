@@ -26,11 +26,11 @@ namespace Horoscope
                     continue;
                 var tmpPageDesign = (FrmShow)HostGrid.Children[i];
                 GlobalState.DefaultFontSize = tmpPageDesign.SetFontSize;
-                // Every panel writes the day button label, acoy, the font size and its scroll flag
+                // Every panel writes the day button label, splitterThickness, the font size and its scroll flag
                 // into PageDesign. The font size comes from the panel, and the shared default is
                 // overwritten by each panel in turn, so the last FrmShow visited leaves its size
                 // in GlobalState.
-                OptTemplatedDesign = ((RibbonMenuButton)DaySplitButton).Label + "," + acoy + "," + GlobalState.DefaultFontSize;
+                OptTemplatedDesign = ((RibbonMenuButton)DaySplitButton).Label + "," + splitterThickness + "," + GlobalState.DefaultFontSize;
                 OptTemplatedDesign = OptTemplatedDesign + "," + tmpPageDesign.FlagScroll;
 
                 var dr = acph.NewRow();

@@ -44,7 +44,7 @@ namespace Horoscope
             // skips it.
             acrn.SetPackageType = 11;
             acrn.SetLanguageCode = DisplayLanguageCode;
-            acrn.SetCurrentActiveSetNo = acrs;
+            acrn.SetCurrentActiveSetNo = CurrentFocusedSetNo;
             acrn.SetMuPrintFlag = 2;
             acrn.SetDisplayCancelFlag = true;
             acrn.SetDisplayPrintFlag = false;
@@ -54,9 +54,9 @@ namespace Horoscope
             // 0 selected.
             acrn.CallSetOptIndex(0, 0, 0);
             acrn.CallShow();
-            // The right and bottom margins both come from acoy. The left and top margins stay at
+            // The right and bottom margins both come from splitterThickness. The left and top margins stay at
             // zero.
-            acrn.Margin = new Thickness(0, 0, acoy, acoy);
+            acrn.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
             // OuterCall is lowered before the popup opens, so anything the popup does once it is
             // open is not treated as driven by this window.
             FrmShow.OuterCall = false;
@@ -217,7 +217,7 @@ namespace Horoscope
         }
         /// <summary>
         /// Acot values 17 and 14 hand the work to other routines. For all other values, the two
-        /// passes below spread the current set acrs across the forms.
+        /// passes below spread the current set CurrentFocusedSetNo across the forms.
         /// </summary>
         public void ApplyMatchingSets()
         {
@@ -235,7 +235,7 @@ namespace Horoscope
             byte primarySet, secondarySet;
             int primaryFoundAt = 0;
             int currSet = 0;
-            // The first pass finds where acrs is already shown. primaryFoundAt becomes 1 when it
+            // The first pass finds where CurrentFocusedSetNo is already shown. primaryFoundAt becomes 1 when it
             // is a form's first set (the print form, type 11, excluded), and 2 when it is the
             // second set of a matching form. The loop stops at the first hit. If neither is found,
             // currSet keeps the active set of the first non-print form. Button content must be
@@ -244,14 +244,14 @@ namespace Horoscope
             {
                 if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == acrs
+                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == CurrentFocusedSetNo
                         && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
                         primaryFoundAt = 1;
                         break;
                     }
                     else if (((FrmShow)HostGrid.Children[i]).gPackageType == 2 &&
-                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == acrs)
+                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == CurrentFocusedSetNo)
                     {
                         primaryFoundAt = 2;
                         break;
@@ -262,9 +262,9 @@ namespace Horoscope
                     }
                 }
             }
-            // The second pass refreshes forms according to the first pass. When acrs was found as
-            // a second set, matching forms get acrs as their female set. When it was not found,
-            // only the form whose first set equals currSet is moved to acrs. If no form had an
+            // The second pass refreshes forms according to the first pass. When CurrentFocusedSetNo was found as
+            // a second set, matching forms get CurrentFocusedSetNo as their female set. When it was not found,
+            // only the form whose first set equals currSet is moved to CurrentFocusedSetNo. If no form had an
             // active set, currSet stays 0.
             for (int i = 0; i < HostGrid.Children.Count; i++)
             {
@@ -299,7 +299,7 @@ namespace Horoscope
                             if (pk == 2)
                             {
                                 ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
-                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = acrs;
+                                ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = CurrentFocusedSetNo;
                                 ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                             else
@@ -311,8 +311,8 @@ namespace Horoscope
                         {
                             ((FrmShow)HostGrid.Children[i]).settingType = 1;
                             ((FrmShow)HostGrid.Children[i]).NextSet = 0;
-                            ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = acrs;
-                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = acrs;
+                            ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = CurrentFocusedSetNo;
+                            ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = CurrentFocusedSetNo;
                             if (pk == 2)
                             {
                                 ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
@@ -350,20 +350,20 @@ namespace Horoscope
                         if (pktype == 2)
                         {
                             // On a matching form, the first set is checked before the second. A
-                            // form holding acrs on both sides is therefore redrawn once, through
+                            // form holding CurrentFocusedSetNo on both sides is therefore redrawn once, through
                             // the first branch.
-                            if (((FrmShow)HostGrid.Children[i]).SetMaleSetNo == acrs)
+                            if (((FrmShow)HostGrid.Children[i]).SetMaleSetNo == CurrentFocusedSetNo)
                             {
                                 ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
                                 ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
-                            else if (((FrmShow)HostGrid.Children[i]).SetFemaleSetNo == acrs)
+                            else if (((FrmShow)HostGrid.Children[i]).SetFemaleSetNo == CurrentFocusedSetNo)
                             {
                                 ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = secondarySet;
                                 ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                             }
                         }
-                        else if (((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo == acrs)
+                        else if (((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo == CurrentFocusedSetNo)
                         {
                             ((FrmShow)HostGrid.Children[i]).CallOnTimeTool();
                         }
@@ -388,14 +388,14 @@ namespace Horoscope
             {
                 if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == acrs
+                    if (System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).Native1Button.Content) == CurrentFocusedSetNo
                         && ((FrmShow)HostGrid.Children[i]).gPackageType != 11)
                     {
                         primaryFoundAt = 1;
                         break;
                     }
                     else if (((FrmShow)HostGrid.Children[i]).gPackageType == 2 &&
-                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == acrs)
+                        System.Convert.ToInt32(((FrmShow)HostGrid.Children[i]).CloseButton.Content) == CurrentFocusedSetNo)
                     {
                         primaryFoundAt = 2;
                         break;
@@ -439,7 +439,7 @@ namespace Horoscope
                                 if (pktype == 2)
                                 {
                                     ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = primarySet;
-                                    ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = acrs;
+                                    ((FrmShow)HostGrid.Children[i]).SetFemaleSetNo = CurrentFocusedSetNo;
                                     ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();
                                 }
                                 else
@@ -451,8 +451,8 @@ namespace Horoscope
                             {
                                 ((FrmShow)HostGrid.Children[i]).settingType = 1;
                                 ((FrmShow)HostGrid.Children[i]).NextSet = 0;
-                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = acrs;
-                                ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = acrs;
+                                ((FrmShow)HostGrid.Children[i]).SetMaleSetNo = CurrentFocusedSetNo;
+                                ((FrmShow)HostGrid.Children[i]).SetCurrentActiveSetNo = CurrentFocusedSetNo;
                                 if (pktype == 2)
                                 {
                                     ((FrmShow)HostGrid.Children[i]).CallAfterMatchingSetChanged();

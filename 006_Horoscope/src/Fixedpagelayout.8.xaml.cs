@@ -287,9 +287,9 @@ namespace Horoscope
                 PrintingOptions.Name = "lPrint";
                 PrintingOptions.SetLanguageIndex(LanguageCode);
                 PrintingOptions.SetPackageType(packageNumber);
-                PrintingOptions.SetBaseSetNo(acrs);
-                PrintingOptions.SetCurrentSetNo(acrt);
-                PrintingOptions.SetAlternateSetNo(acru);
+                PrintingOptions.SetBaseSetNo(CurrentFocusedSetNo);
+                PrintingOptions.SetCurrentSetNo(PrintSetNo);
+                PrintingOptions.SetAlternateSetNo(PrintAlternateSetNo);
                 PrintingOptions.BirthContextMenu = gridContextMenu;
                 Grid.SetColumn(PrintingOptions, 1);
                 chartHostGrid.Children.Add(PrintingOptions);
@@ -300,17 +300,17 @@ namespace Horoscope
                 if (mode == 1)
                 {
                     PrintingOptions.SetLanguageIndex(LanguageCode);
-                    PrintingOptions.SetBaseSetNo(acrs);
-                    PrintingOptions.SetCurrentSetNo(acrt);
-                    PrintingOptions.SetAlternateSetNo(acru);
+                    PrintingOptions.SetBaseSetNo(CurrentFocusedSetNo);
+                    PrintingOptions.SetCurrentSetNo(PrintSetNo);
+                    PrintingOptions.SetAlternateSetNo(PrintAlternateSetNo);
                     PrintingOptions.BirthContextMenu = gridContextMenu;
                     PrintingOptions.RefreshAllData();
                 }
                 else
                 {
-                    PrintingOptions.SetBaseSetNo(acrs);
-                    PrintingOptions.SetCurrentSetNo(acrt);
-                    PrintingOptions.SetAlternateSetNo(acru);
+                    PrintingOptions.SetBaseSetNo(CurrentFocusedSetNo);
+                    PrintingOptions.SetCurrentSetNo(PrintSetNo);
+                    PrintingOptions.SetAlternateSetNo(PrintAlternateSetNo);
                     PrintingOptions.BirthContextMenu = gridContextMenu;
                     PrintingOptions.UpdateBirthPanels(true);
                 }
@@ -353,7 +353,7 @@ namespace Horoscope
                     Name = "frmPrintBirth",
                     SetPackageType = 11,
                     SetLanguageCode = DisplayLanguageCode,
-                    SetCurrentActiveSetNo = acrs,
+                    SetCurrentActiveSetNo = CurrentFocusedSetNo,
                     SetMuPrintFlag = 1,
 
                     SetDisplayCancelFlag = false,
@@ -367,8 +367,8 @@ namespace Horoscope
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                // The right and bottom margin of acoy leaves a gap between the panels.
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                // The right and bottom margin of splitterThickness leaves a gap between the panels.
+                tempFrmShow.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 FrmShow.OuterCall = false;
 
                 // The birth panel spans rows 0 to 1 and columns 0 to 2. Row 2 is split between the
@@ -385,7 +385,7 @@ namespace Horoscope
                     Name = "frmPrintChart",
                     SetPackageType = 12,
                     SetLanguageCode = DisplayLanguageCode,
-                    SetCurrentActiveSetNo = acrs,
+                    SetCurrentActiveSetNo = CurrentFocusedSetNo,
 
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     lChartNo = 0x41,
@@ -399,7 +399,7 @@ namespace Horoscope
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                tempFrmShow.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
@@ -413,7 +413,7 @@ namespace Horoscope
                     Name = "frmPrintDasha",
                     SetPackageType = 12,
                     SetLanguageCode = DisplayLanguageCode,
-                    SetCurrentActiveSetNo = acrs,
+                    SetCurrentActiveSetNo = CurrentFocusedSetNo,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     DashaLevel = 2,
                     optSub = 0,
@@ -428,7 +428,7 @@ namespace Horoscope
                 tempFrmShow.CallSetOptIndex(1, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                tempFrmShow.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
@@ -466,7 +466,7 @@ namespace Horoscope
                     frm.SetPackageType = 11;
                     frm.SetLanguageCode = DisplayLanguageCode;
 
-                    frm.SetCurrentActiveSetNo = acrs;
+                    frm.SetCurrentActiveSetNo = CurrentFocusedSetNo;
                     // A set number beyond the number of stored sets falls back to the number shown
                     // in RowsButton. That content must convert to a byte.
                     if (frm.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
@@ -485,7 +485,7 @@ namespace Horoscope
                     frm.CallSetOptIndex(0, 0, 0);
                     frm.CallShow();
 
-                    frm.Margin = new Thickness(0, 0, acoy, acoy);
+                    frm.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(frm, 0);
@@ -501,7 +501,7 @@ namespace Horoscope
                 chart.SetPackageType = 12;
                 chart.SetLanguageCode = DisplayLanguageCode;
 
-                chart.SetCurrentActiveSetNo = acrs;
+                chart.SetCurrentActiveSetNo = CurrentFocusedSetNo;
                 if (chart.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
                     chart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
@@ -519,7 +519,7 @@ namespace Horoscope
                 chart.CallSetOptIndex(0, 0, 0);
                 chart.CallShow();
 
-                chart.Margin = new Thickness(0, 0, acoy, acoy);
+                chart.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 FrmShow.OuterCall = false;
 
                 // The grid position is set again to the same cells used when the panel was first
@@ -534,7 +534,7 @@ namespace Horoscope
                 dasha.SetPackageType = 12;
                 dasha.SetLanguageCode = DisplayLanguageCode;
 
-                dasha.SetCurrentActiveSetNo = acrs;
+                dasha.SetCurrentActiveSetNo = CurrentFocusedSetNo;
                 if (dasha.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
                     dasha.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
@@ -551,7 +551,7 @@ namespace Horoscope
                 dasha.CallSetOptIndex(1, 0, 0);
                 dasha.CallShow();
 
-                dasha.Margin = new Thickness(0, 0, acoy, acoy);
+                dasha.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(dasha, 2);
@@ -579,7 +579,7 @@ namespace Horoscope
                     birth.SetPackageType = 11;
                     birth.SetLanguageCode = DisplayLanguageCode;
 
-                    birth.SetCurrentActiveSetNo = acrs;
+                    birth.SetCurrentActiveSetNo = CurrentFocusedSetNo;
 
                     birth.SetMuPrintFlag = 1;
 
@@ -595,7 +595,7 @@ namespace Horoscope
                     birth.CallSetOptIndex(0, 0, 0);
                     birth.CallShow();
 
-                    birth.Margin = new Thickness(0, 0, acoy, acoy);
+                    birth.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(birth, 0);

@@ -225,12 +225,12 @@ namespace Horoscope
 				{
 					// Each new cell is a row splitter at its bottom edge, a column splitter at its
 					// right edge, and the chart itself. The chart's right and bottom margins equal
-					// the splitter thickness acoy, so the splitters stay clickable.
+					// the splitter thickness splitterThickness, so the splitters stay clickable.
 					GridSplitter gridSplitter = new GridSplitter();
 					gridSplitter.Name = "row_" + num11 + "_" + num12;
 					gridSplitter.MouseDoubleClick += MergeSplitterCells;
 					gridSplitter.ContextMenu = SplitterContextMenu;
-					gridSplitter.Height = acoy;
+					gridSplitter.Height = splitterThickness;
 					gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
 					gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
 					gridSplitter.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -241,7 +241,7 @@ namespace Horoscope
 					gridSplitter2.Name = "col_" + num11 + "_" + num12;
 					gridSplitter2.MouseDoubleClick += MergeSplitterCells;
 					gridSplitter2.ContextMenu = SplitterContextMenu;
-					gridSplitter2.Width = acoy;
+					gridSplitter2.Width = splitterThickness;
 					gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
 					gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
 					gridSplitter2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -251,7 +251,7 @@ namespace Horoscope
 					FrmShow frmShow = new FrmShow();
 					frmShow.Name = "Chart_" + num11 + "_" + num12;
 					frmShow.SetLanguageCode = DisplayLanguageCode;
-					frmShow.Margin = new Thickness(0.0, 0.0, acoy, acoy);
+					frmShow.Margin = new Thickness(0.0, 0.0, splitterThickness, splitterThickness);
 					Grid.SetRow(frmShow, num11);
 					Grid.SetColumn(frmShow, num12);
 					frmShow.MouseLeftButtonDown += BeginChartDrag;
@@ -269,7 +269,7 @@ namespace Horoscope
 						gridSplitter3.Name = "row_" + num11 + "_" + num12;
 						gridSplitter3.MouseDoubleClick += MergeSplitterCells;
 						gridSplitter3.ContextMenu = SplitterContextMenu;
-						gridSplitter3.Height = acoy;
+						gridSplitter3.Height = splitterThickness;
 						gridSplitter3.HorizontalAlignment = HorizontalAlignment.Stretch;
 						gridSplitter3.VerticalAlignment = VerticalAlignment.Bottom;
 						gridSplitter3.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -280,7 +280,7 @@ namespace Horoscope
 						gridSplitter4.Name = "col_" + num11 + "_" + num12;
 						gridSplitter4.MouseDoubleClick += MergeSplitterCells;
 						gridSplitter4.ContextMenu = SplitterContextMenu;
-						gridSplitter4.Width = acoy;
+						gridSplitter4.Width = splitterThickness;
 						gridSplitter4.HorizontalAlignment = HorizontalAlignment.Right;
 						gridSplitter4.VerticalAlignment = VerticalAlignment.Stretch;
 						gridSplitter4.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -290,7 +290,7 @@ namespace Horoscope
 						FrmShow frmShow2 = new FrmShow();
 						frmShow2.Name = "Chart_" + num11 + "_" + num12;
 						frmShow2.SetLanguageCode = DisplayLanguageCode;
-						frmShow2.Margin = new Thickness(0.0, 0.0, acoy, acoy);
+						frmShow2.Margin = new Thickness(0.0, 0.0, splitterThickness, splitterThickness);
 						Grid.SetRow(frmShow2, num11);
 						Grid.SetColumn(frmShow2, num12);
 						frmShow2.MouseLeftButtonDown += BeginChartDrag;

@@ -21,12 +21,10 @@ namespace Horoscope
         private bool acoq { get { return stateFlag1; } set { stateFlag1 = value; } }
         private string acor { get { return stateText1; } set { stateText1 = value; } }
         private int acos { get { return stateValue1; } set { stateValue1 = value; } }
-        private int acoy { get { return stateValue2; } set { stateValue2 = value; } }
         private Hashtable acoz { get { return LookupTable1; } set { LookupTable1 = value; } }
         private Hashtable acpa { get { return LookupTable2; } set { LookupTable2 = value; } }
         private DataTable acph { get { return dataTable1; } set { dataTable1 = value; } }
         private double acpl { get { return layoutValue1; } set { layoutValue1 = value; } }
-        private double acpo { get { return layoutValue2; } set { layoutValue2 = value; } }
         private static int acps { get { return DragValue1; } set { DragValue1 = value; } }
         private static int acpt { get { return DragValue2; } set { DragValue2 = value; } }
         private static int acpy { get { return DragValue5; } set { DragValue5 = value; } }
@@ -36,9 +34,6 @@ namespace Horoscope
         private double[] acrh { get { return valueArray; } set { valueArray = value; } }
         private FrmShow acrn { get { return showWindow2; } set { showWindow2 = value; } }
         private int acrp { get { return stateValue5; } set { stateValue5 = value; } }
-        internal byte acrs { get { return DisplayOption2; } set { DisplayOption2 = value; } }
-        internal byte acrt { get { return DisplayOption3; } set { DisplayOption3 = value; } }
-        internal byte acru { get { return DisplayOption4; } set { DisplayOption4 = value; } }
         private bool acrv { get { return stateFlag5; } set { stateFlag5 = value; } }
         private bool acsp { get { return stateFlag12; } set { stateFlag12 = value; } }
         private ArrayList acsu { get { return itemList2; } set { itemList2 = value; } }
@@ -47,7 +42,6 @@ namespace Horoscope
         private double acte { get { return layoutValue5; } set { layoutValue5 = value; } }
         private double actf { get { return layoutValue6; } set { layoutValue6 = value; } }
         private double actg { get { return layoutValue7; } set { layoutValue7 = value; } }
-        private double acth { get { return layoutValue8; } set { layoutValue8 = value; } }
         private double acti { get { return layoutValue9; } set { layoutValue9 = value; } }
         private double actm { get { return layoutValue10; } set { layoutValue10 = value; } }
         private double actn { get { return layoutValue11; } set { layoutValue11 = value; } }
@@ -64,11 +58,8 @@ namespace Horoscope
         private FontDefinition actz { get { return fontDef2; } set { fontDef2 = value; } }
         private FontDefinition acua { get { return fontDef3; } set { fontDef3 = value; } }
         private FontDefinition acub { get { return fontDef4; } set { fontDef4 = value; } }
-        private string acuc { get { return stateText2; } set { stateText2 = value; } }
-        private string acud { get { return stateText3; } set { stateText3 = value; } }
         private int acuf { get { return stateValue7; } set { stateValue7 = value; } }
         private int acug { get { return stateValue8; } set { stateValue8 = value; } }
-        private int acui { get { return stateValue9; } set { stateValue9 = value; } }
         private static int acuk { get { return sharedValue1; } set { sharedValue1 = value; } }
         private static int acul { get { return sharedValue2; } set { sharedValue2 = value; } }
         private static int acum { get { return sharedValue3; } set { sharedValue3 = value; } }
@@ -128,20 +119,19 @@ namespace Horoscope
         private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         // .11.xaml/.23 (row/column pickers, splitter width, chart language), .5, .16, MyFixedpageLayout1:
         // read where .2/.9/.10 read RowComboBox, gridRowCount/gridColumnCount (HostGrid's rows and columns), acxe (ChartGrid2's
-        // columns), acoy (the splitter thickness), DisplayLanguageCode (the charts' language), acpl/acpo, DirNo;
+        // columns), splitterThickness (the splitter thickness), DisplayLanguageCode (the charts' language), acpl/columnScale, DirNo;
         // acuv and previewFontCombo are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
         private ComboBox cmbDelRow { get { return RowComboBox; } set { RowComboBox = value; } }
         private ComboBox cmb_row { get { return RowComboBox; } set { RowComboBox = value; } }
         private int RR { get { return gridRowCount; } set { gridRowCount = value; } }
         private int RC { get { return gridColumnCount; } set { gridColumnCount = value; } }
         private int grid_col { get { return ColumnCount2; } set { ColumnCount2 = value; } }
-        private int spq { get { return stateValue2; } set { stateValue2 = value; } }
-        private int _GridLine { get { return stateValue2; } set { stateValue2 = value; } }
-        private int gSplitter { get { return stateValue2; } set { stateValue2 = value; } }
+        private int spq { get { return splitterThickness; } set { splitterThickness = value; } }
+        private int _GridLine { get { return splitterThickness; } set { splitterThickness = value; } }
+        private int gSplitter { get { return splitterThickness; } set { splitterThickness = value; } }
         private byte lncd { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
         private byte _LanguageCode { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
         private double screenHeight { get { return layoutValue1; } set { layoutValue1 = value; } }
-        private double columnScale { get { return layoutValue2; } set { layoutValue2 = value; } }
         private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
         private string acuv { get { return stateText4; } set { stateText4 = value; } }
         // Multi_Window's names: its template loaders read packageType, TemplateCombo, TemplateListText where
@@ -186,12 +176,9 @@ namespace Horoscope
         // and ColumnsButton, whose Content OnRowsClick/OnColumnsClick read as the set number.
         private Button btnmale { get { return RowsButton; } set { RowsButton = value; } }
         private Button btnfemale { get { return ColumnsButton; } set { ColumnsButton = value; } }
-        // .5's print page builder is .11's (obfuscated) one: the same header (acuc/acud, AddHeaderBlock(acth)),
-        // scales (acpl/acpo), row and column counts (RowCount/ColumnCount) and viewer (documentViewer); its male and
+        // .5's print page builder is .11's (obfuscated) one: the same header (headerTitle/headerText, AddHeaderBlock(printWidth)),
+        // scales (acpl/columnScale), row and column counts (RowCount/ColumnCount) and viewer (documentViewer); its male and
         // female set captions are the set buttons above.
-        private double printWidth { get { return layoutValue8; } set { layoutValue8 = value; } }
-        private string headerTitle { get { return stateText2; } set { stateText2 = value; } }
-        private string headerText { get { return stateText3; } set { stateText3 = value; } }
         private int rowCount { get { return RowCount; } set { RowCount = value; } }
         private int columnCount { get { return ColumnCount; } set { ColumnCount = value; } }
         private DocumentViewer PageViewer { get { return documentViewer; } set { documentViewer = value; } }
@@ -364,7 +351,7 @@ namespace Horoscope
         // template list and package it queries UserTemplate with (as LoadTemplateNames: TemplateComboBox, packageNumber), the row
         // picker (set with ColumnComboBox to the clicked chart's row/column), the package list combo (bound
         // with StyleFilterCombo), the two language combos beside OptionComboBox/LanguageComboBox/layoutComboBox
-        // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (acui, as .11/.19).
+        // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (optionOnOff, as .11/.19).
         private Grid NormalLayoutGrd { get { return HostGrid; } set { HostGrid = value; } }
         private Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1 { get { return MainRibbon; } set { MainRibbon = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizeRed { get { return DayGalleryCategory; } set { DayGalleryCategory = value; } }
@@ -378,18 +365,17 @@ namespace Horoscope
         private ComboBox cboBGColor { get { return ChartLanguageComboBox; } set { ChartLanguageComboBox = value; } }
         private ComboBox cbocolour { get { return TemplateLanguageComboBox; } set { TemplateLanguageComboBox = value; } }
         private byte langindex { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
-        private int showparam { get { return stateValue9; } set { stateValue9 = value; } }
+        private int showparam { get { return optionOnOff; } set { optionOnOff = value; } }
         /// <summary>Where the last chart was clicked (OnChartMouseDown), with its row span and the grid's size.</summary>
         private Point CurrentChartGridClickPoint;
         private int CurChartCurRowSpan, totRowCount, totColCount;
 
-        // .5's print page (as .11's): PageDesign is "label,acoy,fontsize,flag" (.11), so layoutOption is acoy;
-        // the layout type it tests for 14/16 is the package number; the option flag is acui; the header is the
+        // .5's print page (as .11's): PageDesign is "label,splitterThickness,fontsize,flag" (.11), so layoutOption is splitterThickness;
+        // the layout type it tests for 14/16 is the package number; the option flag is optionOnOff; the header is the
         // package's name (.11 takes it from DBPackageTypeNm, the package list's names) and the name text
         // beside the template list.
-        private int layoutOption { get { return stateValue2; } set { stateValue2 = value; } }
+        private int layoutOption { get { return splitterThickness; } set { splitterThickness = value; } }
         private byte layoutType { get { return packageNumber; } set { packageNumber = value; } }
-        private int optionOnOff { get { return stateValue9; } set { stateValue9 = value; } }
         private ComboBox SelectionCombo { get { return PackageComboBox; } set { PackageComboBox = value; } }
         private TextBox SelectionTextBox { get { return NameTextBox; } set { NameTextBox = value; } }
         /// <summary>The set numbers on the print page, each once; the ScreenMaster size the astro grid is drawn at.</summary>
@@ -420,10 +406,9 @@ namespace Horoscope
         private string orderByExpr, predstr;
 
         // .18's names: the focused set (assigned to the charts' SetCurrentActiveSetNo as .7.xaml assigns
-        // acrs), the template package (as packageNumber), the research grid that ToggleGridChartView swaps with
+        // CurrentFocusedSetNo), the template package (as packageNumber), the research grid that ToggleGridChartView swaps with
         // GraphTabs (the package-14 tab control), and the path's last entry, which .17 passes to
         // ApplyFilterMode where ChartDataBuilder passes the path array's last entry (as .18 reads LoadLimit).
-        private byte CurrentFocusedSetNo { get { return DisplayOption2; } set { DisplayOption2 = value; } }
         private byte mPackage { get { return packageNumber; } set { packageNumber = value; } }
         private TabControl grdWindow { get { return TableTabs; } set { TableTabs = value; } }
         private int LoadLimit;

@@ -22,7 +22,7 @@ namespace Horoscope
 		private byte optionByte3 = 0;
 		private byte optionByte4 = 0;
 		private byte optionByte5 = 0;
-		private int stateValue2 = 0;
+		private int splitterThickness = 0;
 		public Hashtable LookupTable1;
 		public Hashtable LookupTable2;
 		public Hashtable ChartStateTable;
@@ -38,7 +38,7 @@ namespace Horoscope
 		private double layoutValue1;
 		private double screenWidth;
 		private double rowScale;
-		private double layoutValue2;
+		private double columnScale;
 		private FrmShow showWindow;
 		private Point DragOrigin;
 		private Point dragLastPoint;
@@ -94,9 +94,9 @@ namespace Horoscope
 		private int stateValue5 = 0;
 		public static int CurrentYear = 0;
 		public LeoPrintingOpt PrintingOptions;
-		public byte DisplayOption2 = (byte)0;
-		public byte DisplayOption3 = (byte)0;
-		public byte DisplayOption4 = (byte)0;
+		public byte CurrentFocusedSetNo = (byte)0;
+		public byte PrintSetNo = (byte)0;
+		public byte PrintAlternateSetNo = (byte)0;
 		private bool stateFlag5 = false;
 		private bool stateFlag6 = false;
 		private YogaOnParticularsUserControl yogaControl;
@@ -135,7 +135,7 @@ namespace Horoscope
 		private double layoutValue5;
 		private double layoutValue6;
 		private double layoutValue7;
-		private double layoutValue8;
+		private double printWidth;
 		private double layoutValue9;
 		private FixedDocument fixedDocument;
 		private PageContent pageContent;
@@ -156,13 +156,13 @@ namespace Horoscope
 		private FontDefinition fontDef2;
 		private FontDefinition fontDef3;
 		private FontDefinition fontDef4;
-		private string stateText2 = "";
-		private string stateText3;
+		private string headerTitle = "";
+		private string headerText;
 		private int languageIndex = 0;
 		private int stateValue7 = 0;
 		private int stateValue8 = 0;
 		private byte previousValue = (byte)1;
-		private int stateValue9 = 0;
+		private int optionOnOff = 0;
 		private ContextMenu SplitterContextMenu;
 		private static int sharedValue1 = 0;
 		private static int sharedValue2 = 0;

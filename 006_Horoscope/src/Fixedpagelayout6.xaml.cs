@@ -198,7 +198,7 @@ namespace Horoscope
             }
 
             // Each cell is a bottom row splitter, a right column splitter and a chart. The chart's
-            // right and bottom margins equal the splitter thickness acoy, so the splitters are not
+            // right and bottom margins equal the splitter thickness splitterThickness, so the splitters are not
             // covered.
             Action<int, int> addCell = (row, col) =>
             {
@@ -206,7 +206,7 @@ namespace Horoscope
                 rowSplitter.Name = "row_" + row + "_" + col;
                 rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
                 rowSplitter.ContextMenu = SplitterContextMenu;
-                rowSplitter.Height = acoy;
+                rowSplitter.Height = splitterThickness;
                 rowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                 rowSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -218,7 +218,7 @@ namespace Horoscope
                 colSplitter.Name = "col_" + row + "_" + col;
                 colSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
                 colSplitter.ContextMenu = SplitterContextMenu;
-                colSplitter.Width = acoy;
+                colSplitter.Width = splitterThickness;
                 colSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                 colSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                 colSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.RuleLineColor);
@@ -229,7 +229,7 @@ namespace Horoscope
                 FrmShow chart = new FrmShow();
                 chart.Name = "Chart_" + row + "_" + col;
                 chart.SetLanguageCode = DisplayLanguageCode;
-                chart.Margin = new Thickness(0, 0, acoy, acoy);
+                chart.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
                 Grid.SetRow(chart, row);
                 Grid.SetColumn(chart, col);
                 chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);

@@ -110,7 +110,7 @@ namespace Horoscope
                 gSplitColGridSplitter_7.Name = ((("row_" + (gridRow + k)) + "_") + num);
                 gSplitColGridSplitter_7.MouseDoubleClick += MergeSpanClick;
                 gSplitColGridSplitter_7.ContextMenu = SplitterContextMenu;
-                gSplitColGridSplitter_7.Height = acoy;
+                gSplitColGridSplitter_7.Height = splitterThickness;
                 gSplitColGridSplitter_7.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gSplitColGridSplitter_7.VerticalAlignment = VerticalAlignment.Bottom;
                 gSplitColGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -121,7 +121,7 @@ namespace Horoscope
                 gSplitRowGridSplitter_7.Name = ((("col_" + (gridRow + k)) + "_") + num);
                 gSplitRowGridSplitter_7.MouseDoubleClick += MergeSpanClick;
                 gSplitRowGridSplitter_7.ContextMenu = SplitterContextMenu;
-                gSplitRowGridSplitter_7.Width = acoy;
+                gSplitRowGridSplitter_7.Width = splitterThickness;
                 gSplitRowGridSplitter_7.HorizontalAlignment = HorizontalAlignment.Right;
                 gSplitRowGridSplitter_7.VerticalAlignment = VerticalAlignment.Stretch;
                 gSplitRowGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -131,9 +131,9 @@ namespace Horoscope
                 FrmShow sumTools = new FrmShow();
                 sumTools.Name = ("Chart_" + (gridRow + k) + "_" + num);
                 sumTools.SetLanguageCode = DisplayLanguageCode;
-                // The right and bottom margins equal the splitter thickness acoy, so the chart
+                // The right and bottom margins equal the splitter thickness splitterThickness, so the chart
                 // does not sit under its own splitters.
-                sumTools.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
+                sumTools.Margin = new System.Windows.Thickness(0, 0, splitterThickness, splitterThickness);
                 System.Windows.Controls.Grid.SetRow(sumTools, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(sumTools, num);
                 sumTools.MouseLeftButtonDown += OnChartMouseDown;

@@ -475,9 +475,9 @@ namespace Horoscope {
                 if (outputMode == 1)
                 {
                     Fixedpagelayout MtvsC = ArrayHelpers.FindAncestor<Fixedpagelayout>(this); 
-                    MtvsC.acrs = (byte)primaryIndex;
-                    MtvsC.acrt = (byte)primaryIndex;
-                    MtvsC.acru = (byte)secondaryIndex;
+                    MtvsC.CurrentFocusedSetNo = (byte)primaryIndex;
+                    MtvsC.PrintSetNo = (byte)primaryIndex;
+                    MtvsC.PrintAlternateSetNo = (byte)secondaryIndex;
                     MtvsC.ShowPrintingOptions(0);
                 }
 

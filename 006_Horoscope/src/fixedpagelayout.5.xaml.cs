@@ -50,7 +50,7 @@ namespace Horoscope
                 // height of 600 against a saved height of 800 gives 0.75, so a stored rowheight of
                 // 200 becomes 150.
                 rowScale = PageHeight / acpl;
-                acpo = PageWidth / screenWidth;
+                columnScale = PageWidth / screenWidth;
                 int tempSpace, atempttempSpace;
                 // strTemp is replaced on every pass through the loop. The labels set after the
                 // loop show the values from the last row.
@@ -79,7 +79,7 @@ namespace Horoscope
                     // than four fields throws at the indexing below.
                     strTemp = strTemp1.Split(',');
                     HeightTemp = Convert.ToInt32(strTemp[0]);
-                    acoy = Convert.ToInt32(strTemp[1]);
+                    splitterThickness = Convert.ToInt32(strTemp[1]);
                     // This changes the global default font size for each row. The last row's value
                     // is the one left after the loop.
                     GlobalState.DefaultFontSize = Convert.ToInt32(strTemp[2]);
@@ -147,7 +147,7 @@ namespace Horoscope
                     // every row of the span.
                     gridColSplitter = new GridSplitter();
                     gridColSplitter.Name = "col_" + (RowNo + RowSpanNo - 1).ToString() + "_" + (ColumnNo + ColumnSpanNo - 1).ToString();
-                    gridColSplitter.Width = acoy;
+                    gridColSplitter.Width = splitterThickness;
                     gridColSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                     gridColSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                     gridColSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
@@ -161,7 +161,7 @@ namespace Horoscope
                     // value as the column splitter's width.
                     gridrowSplitter = new GridSplitter();
                     gridrowSplitter.Name = "row_" + (RowNo + RowSpanNo - 1).ToString() + "_" + (ColumnNo + ColumnSpanNo - 1).ToString();
-                    gridrowSplitter.Height = acoy;
+                    gridrowSplitter.Height = splitterThickness;
                     gridrowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                     gridrowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                     gridrowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.RuleLineColor);
@@ -182,14 +182,14 @@ namespace Horoscope
                     // The same rule applies to columns, using gridColumnCount - 1 and the scaled columnwidth.
                     if (Convert.ToInt32(detailTable.Rows[k]["column"]) < gridColumnCount - 1)
                     {
-                        HostGrid.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo);
+                        HostGrid.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * columnScale);
                     }
 
-                    ctrlMainChart.optOnOff = acui;
+                    ctrlMainChart.optOnOff = optionOnOff;
                     // The starting chart size is the scaled size of the panel's own first cell.
                     // Spanned cells are added below.
                     ctrlMainChart.SetChartHeight = Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale;
-                    ctrlMainChart.SetChartWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo;
+                    ctrlMainChart.SetChartWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * columnScale;
 
 
                     if (ColumnSpanNo > 1)
@@ -202,7 +202,7 @@ namespace Horoscope
                             spandataRow = detailTable.Select("column=" + Convert.ToString(Convert.ToInt32(detailTable.Rows[k]["column"]) + colIterator));
                             if (spandataRow != null && spandataRow.Length > 0)
                             {
-                                ctrlMainChart.SetChartWidth += Convert.ToDouble(spandataRow[0]["columnwidth"]) * acpo;
+                                ctrlMainChart.SetChartWidth += Convert.ToDouble(spandataRow[0]["columnwidth"]) * columnScale;
                             }
 
                         }
@@ -235,7 +235,7 @@ namespace Horoscope
                         // The template width is the scaled column width times the span. For
                         // example, a columnwidth of 300 with a columnspan of 2 and a scale of 0.5
                         // gives 300.
-                        ctrlMainChart.TemplateWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * Convert.ToDouble(detailTable.Rows[k]["columnspan"]) * acpo;
+                        ctrlMainChart.TemplateWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * Convert.ToDouble(detailTable.Rows[k]["columnspan"]) * columnScale;
 
 
                         // The meaning of the extraoptions fields depends on packageno together
@@ -595,7 +595,7 @@ namespace Horoscope
                     // This replaces the margin of 1 set earlier. It leaves space on the right and
                     // bottom equal to the splitter thickness, so the splitters in the same cells
                     // stay uncovered.
-                    ctrlMainChart.Margin = new Thickness(0, 0, acoy, acoy);
+                    ctrlMainChart.Margin = new Thickness(0, 0, splitterThickness, splitterThickness);
 
                     ctrlMainChart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
                     // Clicking selects a panel. Releasing the mouse over another panel swaps the
@@ -612,7 +612,7 @@ namespace Horoscope
 
                 DaySplitButton.Label = HeightTemp.ToString();
 
-                MonthSplitButton.Label = acoy.ToString();
+                MonthSplitButton.Label = splitterThickness.ToString();
                 isUpdating = false;
 
                 // Panels are drawn only after every row has been added. Failures during drawing
