@@ -588,26 +588,26 @@ namespace Horoscope
         {
             try
             {
-                // The default photo is loaded as JPEG bytes into ExtraCodes, then copied into both
+                // The default photo is loaded as JPEG bytes into DefaultPhoto, then copied into both
                 // imageBuffer and originalImageBytes so that each starts with its own copy.
                 Byte[] Nullbuf = null;
-                GlobalState.ExtraCodes = Nullbuf;
+                GlobalState.DefaultPhoto = Nullbuf;
                 using (var ms = new MemoryStream())
                 {
                     using (Bitmap defaultImage = new Bitmap(GlobalFunction.SetDBPath + "\\Images\\Common.jpg"))
                     {
                         defaultImage.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        GlobalState.ExtraCodes = ms.ToArray();
+                        GlobalState.DefaultPhoto = ms.ToArray();
                     }
                 }
 
-                imageBuffer = new byte[(GlobalState.ExtraCodes.Length)];
-                originalImageBytes = new byte[(GlobalState.ExtraCodes.Length)];
+                imageBuffer = new byte[(GlobalState.DefaultPhoto.Length)];
+                originalImageBytes = new byte[(GlobalState.DefaultPhoto.Length)];
 
-                for (long i = 0; i <= (GlobalState.ExtraCodes.Length) - 1; i++)
+                for (long i = 0; i <= (GlobalState.DefaultPhoto.Length) - 1; i++)
                 {
-                    imageBuffer[i] = (GlobalState.ExtraCodes[i]);
-                    originalImageBytes[i] = (GlobalState.ExtraCodes[i]);
+                    imageBuffer[i] = (GlobalState.DefaultPhoto[i]);
+                    originalImageBytes[i] = (GlobalState.DefaultPhoto[i]);
                 }
 
                 entryNo = 1;
@@ -769,7 +769,7 @@ namespace Horoscope
             DetailLine7 = "";
             DetailEight = "";
             DetailLine9 = "";
-            MemoryStream memoryStream = new MemoryStream(GlobalState.ExtraCodes);
+            MemoryStream memoryStream = new MemoryStream(GlobalState.DefaultPhoto);
             Bitmap images;
             using (memoryStream)
             {
@@ -777,12 +777,12 @@ namespace Horoscope
                 BirthImage.Source = ArrayHelpers.BitmapToImageSource(images);
             }
 
-            imageBuffer = new byte[GlobalState.ExtraCodes.Length];
-            originalImageBytes = new byte[GlobalState.ExtraCodes.Length];
-            for (long i = 0; i <= GlobalState.ExtraCodes.Length - 1; i++)
+            imageBuffer = new byte[GlobalState.DefaultPhoto.Length];
+            originalImageBytes = new byte[GlobalState.DefaultPhoto.Length];
+            for (long i = 0; i <= GlobalState.DefaultPhoto.Length - 1; i++)
             {
-                imageBuffer[i] = GlobalState.ExtraCodes[i];
-                originalImageBytes[i] = GlobalState.ExtraCodes[i];
+                imageBuffer[i] = GlobalState.DefaultPhoto[i];
+                originalImageBytes[i] = GlobalState.DefaultPhoto[i];
             }
 
             GlobalState.DataServerInfoValue.Reset("");

@@ -479,7 +479,7 @@ namespace Horoscope
 
 		/// <summary>
 		/// After the image is cleared, the image shown is the bitmap decoded from the bytes held in
-		/// GlobalState.ExtraCodes.
+		/// GlobalState.DefaultPhoto.
 		/// </summary>
 		private void btnDelete_Click(object sender, System.Windows.RoutedEventArgs e)
 		{
@@ -487,7 +487,7 @@ namespace Horoscope
 			{
 				this.imageEditor.ClearImage();
 				this.PaintImage();
-				using (MemoryStream memoryStream = new MemoryStream(GlobalState.ExtraCodes))
+				using (MemoryStream memoryStream = new MemoryStream(GlobalState.DefaultPhoto))
 				{
 					System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream);
 					this.birthImage.Source = ArrayHelpers.BitmapToImageSource(bitmap);

@@ -148,7 +148,7 @@ namespace Horoscope
                 TimeCorrectionCombo.SelectedIndex = DallaRa.GlobalFunction.GetTCorListIndex(Convert.ToChar(ActiveSet.TCorString));
 
                 // With no stored photo, the previous image stays on screen. The load variants
-                // instead show a default image built from GlobalState.ExtraCodes.
+                // instead show a default image built from GlobalState.DefaultPhoto.
                 if (ActiveSet.img!= null)
                 {
                     BirthImage.Source = ArrayHelpers.ToImageSource(ActiveSet.img);
@@ -354,7 +354,7 @@ namespace Horoscope
                 {
                     // The stream is disposed right after conversion. This relies on ToImageSource
                     // not needing the stream afterwards.
-                    using (MemoryStream ImageDataStream = new MemoryStream(GlobalState.ExtraCodes))
+                    using (MemoryStream ImageDataStream = new MemoryStream(GlobalState.DefaultPhoto))
                     {
                         System.Drawing.Bitmap ImageFile = new System.Drawing.Bitmap(ImageDataStream);
                         BirthImage.Source = ArrayHelpers.ToImageSource(ImageFile);
@@ -492,7 +492,7 @@ namespace Horoscope
 
                 if (ActiveSet.img == null)
                 {
-                    using (MemoryStream ImageDataStream = new MemoryStream(GlobalState.ExtraCodes))
+                    using (MemoryStream ImageDataStream = new MemoryStream(GlobalState.DefaultPhoto))
                     {
                         System.Drawing.Bitmap ImageFile = new System.Drawing.Bitmap(ImageDataStream);
                         BirthImage.Source = ArrayHelpers.ToImageSource(ImageFile);

@@ -151,10 +151,10 @@ namespace Horoscope
                             this.DetailEight = "";
                             this.aabr = "";
 
-                            // GlobalState.ExtraCodes must hold a readable bitmap, or the Bitmap
+                            // GlobalState.DefaultPhoto must hold a readable bitmap, or the Bitmap
                             // constructor throws. The stream is disposed whether or not decoding
                             // succeeds.
-                            MemoryStream memoryStream = new MemoryStream(GlobalState.ExtraCodes);
+                            MemoryStream memoryStream = new MemoryStream(GlobalState.DefaultPhoto);
                             try
                             {
                                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream);
@@ -166,13 +166,13 @@ namespace Horoscope
                             }
 
                             // Both buffers get their own element-by-element copy, so later edits
-                            // to either one do not change GlobalState.ExtraCodes.
-                            this.imageBuffer = new byte[GlobalState.ExtraCodes.Length];
-                            this.loadedPhotoBytes = new byte[GlobalState.ExtraCodes.Length];
-                            for (long num = 0L; num < (long)GlobalState.ExtraCodes.Length; num += 1L)
+                            // to either one do not change GlobalState.DefaultPhoto.
+                            this.imageBuffer = new byte[GlobalState.DefaultPhoto.Length];
+                            this.loadedPhotoBytes = new byte[GlobalState.DefaultPhoto.Length];
+                            for (long num = 0L; num < (long)GlobalState.DefaultPhoto.Length; num += 1L)
                             {
-                                this.imageBuffer[(int)num] = GlobalState.ExtraCodes[(int)num];
-                                this.loadedPhotoBytes[(int)num] = GlobalState.ExtraCodes[(int)num];
+                                this.imageBuffer[(int)num] = GlobalState.DefaultPhoto[(int)num];
+                                this.loadedPhotoBytes[(int)num] = GlobalState.DefaultPhoto[(int)num];
                             }
 
                             // This runs only after every control above has been filled, because it

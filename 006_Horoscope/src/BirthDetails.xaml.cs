@@ -220,7 +220,7 @@ namespace Horoscope
             public static ref byte LongitudeDirectionIndex => ref GlobalState.LongitudeDirectionIndex;
             public static ref byte ZoneDirectionIndex => ref GlobalState.ZoneDirectionIndex;
             public static string[] SplitLines(string text, ref System.Resources.ResourceManager resources) => GlobalState.SplitLines(text, ref resources);
-            public static ref byte[] DefaultPhoto => ref GlobalState.ExtraCodes;
+            public static ref byte[] DefaultPhoto => ref GlobalState.DefaultPhoto;
             public static System.Collections.Generic.Dictionary<int, string> DefaultInfoDictionary = new System.Collections.Generic.Dictionary<int, string>();
             public static ref int CloudMode => ref GlobalState.LoginAttempts;
             public static bool LoadDefaultInfo;
@@ -297,11 +297,11 @@ namespace Horoscope
 
         /// <summary>
         /// After the photo is deleted the photo to save is the default one again (the next lines of
-        /// btnDelete_Click show GlobalState.ExtraCodes; the save compares imageBuffer with it).
+        /// btnDelete_Click show GlobalState.DefaultPhoto; the save compares imageBuffer with it).
         /// </summary>
         private void PaintImage()
         {
-            imageBuffer = (byte[])GlobalState.ExtraCodes.Clone();
+            imageBuffer = (byte[])GlobalState.DefaultPhoto.Clone();
         }
 
         /// <summary>The city list of the chosen country (cmbCity_GotFocus, while no state is listed).</summary>

@@ -175,10 +175,10 @@ namespace Horoscope {
 					else {
 						// The photo counts as changed only when a byte differs in buffers of equal
 						// length; with unequal lengths PhotoChanged keeps its earlier value.
-						if (imageBuffer.Length == GlobalState.ExtraCodes.Length) {
+						if (imageBuffer.Length == GlobalState.DefaultPhoto.Length) {
 							PhotoChanged = false;
 							for (long i = 0; i < (long)imageBuffer.Length; i++) {
-								if (imageBuffer[i] != GlobalState.ExtraCodes[i]) {
+								if (imageBuffer[i] != GlobalState.DefaultPhoto[i]) {
 									PhotoChanged = true;
 									break;
 								}
@@ -243,13 +243,13 @@ namespace Horoscope {
 							return;
 						}
 					}
-					// Refills imageBuffer from GlobalState.ExtraCodes after a save, so the next
+					// Refills imageBuffer from GlobalState.DefaultPhoto after a save, so the next
 					// comparison starts from the same bytes.
 					if (PhotoChanged) {
 						PhotoChanged = false;
-						imageBuffer = new byte[GlobalState.ExtraCodes.Length];
-						for (long i = 0; i < (long)GlobalState.ExtraCodes.Length; i++) {
-							imageBuffer[i] = GlobalState.ExtraCodes[i];
+						imageBuffer = new byte[GlobalState.DefaultPhoto.Length];
+						for (long i = 0; i < (long)GlobalState.DefaultPhoto.Length; i++) {
+							imageBuffer[i] = GlobalState.DefaultPhoto[i];
 						}
 					}
 					FileRead_OnCloud(DataFileName);

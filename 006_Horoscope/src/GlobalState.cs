@@ -305,7 +305,7 @@ namespace Horoscope
         public static bool ShowLegend;
         public static bool UseSiderealZodiac;
         public static string[] AyanamsaNames = new string[0];
-        public static string[] FieldNames = new string[0];
+        public static string[] MuhuratNativeNames = new string[0];
         public static string[] OutputFieldNames = new string[0];
         /// <summary>The keys under which ConfigRecord.Serialize/Parse store its 12 fields (indices 0..11 in
         /// their order there); named after the fields, since the sources hold no other names.</summary>
@@ -315,7 +315,7 @@ namespace Horoscope
         /// <summary>Days of each month, by month number (index 0 unused); February is set for the year.</summary>
         public static int[] DaysInMonth = { 0, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
         /// <summary>The default picture (a blank placeholder image) shown where a record has none.</summary>
-        public static byte[] ExtraCodes = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==");
+        public static byte[] DefaultPhoto = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==");
 
         /// <summary>Dash pattern of a stored line style: Solid, Dash, Dot or DashDot.</summary>
         public static DoubleCollection GetDashArray(string style)

@@ -1127,11 +1127,11 @@ namespace Horoscope {
         private void LoadNativeOptions() {
             string separator = GlobalState.ExpandTemplateSegments(resMan.GetString("Separator"), ref resMan)[0];
             nativeLoading = true; this.primaryMuhuratCombo.Items.Clear(); this.secondaryMuhuratCombo.Items.Clear();
-            GlobalState.FieldNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan);
+            GlobalState.MuhuratNativeNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan);
             // Positions 0–2 hold fixed choices in the order field 0, field 2, field 1. The pairs
             // start at position 3, which is why UpdatePrimaryNative subtracts 3.
-            this.primaryMuhuratCombo.Items.Add(GlobalState.FieldNames[0]); this.primaryMuhuratCombo.Items.Add(GlobalState.FieldNames[2]); this.primaryMuhuratCombo.Items.Add(GlobalState.FieldNames[1]);
-            this.secondaryMuhuratCombo.Items.Add(GlobalState.FieldNames[0]); this.secondaryMuhuratCombo.Items.Add(GlobalState.FieldNames[2]); this.secondaryMuhuratCombo.Items.Add(GlobalState.FieldNames[1]);
+            this.primaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[0]); this.primaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[2]); this.primaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[1]);
+            this.secondaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[0]); this.secondaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[2]); this.secondaryMuhuratCombo.Items.Add(GlobalState.MuhuratNativeNames[1]);
             int caI = 0; int natI = 0;
             // 36 rasi–nakshatra pairs: each of the 12 rasis gets 3 entries. For example, i=5 gives
             // rasi 1 and nakshatra 4, i=12 gives rasi 4 and nakshatra 9, and i=35 gives rasi 11
@@ -1149,7 +1149,7 @@ namespace Horoscope {
         /// </summary>
         /// <param name="caIndex"></param>
         private void UpdatePrimaryNative(int caIndex) {
-            GlobalState.FieldNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan); GlobalState.ChartNoteText = caIndex.ToString(); string telugu31nw = string.Empty; int telugu31s = 0;
+            GlobalState.MuhuratNativeNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan); GlobalState.ChartNoteText = caIndex.ToString(); string telugu31nw = string.Empty; int telugu31s = 0;
             switch (caIndex)
             {
                 case 1:
@@ -1160,12 +1160,12 @@ namespace Horoscope {
                     astronomy.SetAstroData();
                     // The chart's Rasi[2] and Nakshatra[2] are one-based. They are shifted to the
                     // zero-based indexes used by the name arrays.
-                    primaryInfoBox.Text = "1" + minus + GlobalState.FieldNames[2] + " " + rasiNames3[primarySet.Rasi[2] - 1] + separator + nakshatraNames3[primarySet.Nakshatra[2] - 1];
+                    primaryInfoBox.Text = "1" + minus + GlobalState.MuhuratNativeNames[2] + " " + rasiNames3[primarySet.Rasi[2] - 1] + separator + nakshatraNames3[primarySet.Nakshatra[2] - 1];
                     primaryRasi = primarySet.Rasi[2] - 1; primaryNakshatra = primarySet.Nakshatra[2] - 1;
                     DallaRa.GlobalFunction.ActiveSet = null;
                     break;
                 case 2:
-                    GetNameRasi(primarySet.Name, ref telugu31nw, out telugu31s); primaryInfoBox.Text = "1" + minus + GlobalState.FieldNames[1] + " " + telugu31nw;
+                    GetNameRasi(primarySet.Name, ref telugu31nw, out telugu31s); primaryInfoBox.Text = "1" + minus + GlobalState.MuhuratNativeNames[1] + " " + telugu31nw;
                     // The name code is split the same way as in GetNameRasi: rasi = code / 9 and
                     // nakshatra = code / 4, both rounded down. For example, 54 gives rasi 6 and
                     // nakshatra 13.
@@ -1173,7 +1173,7 @@ namespace Horoscope {
                     break;
                 case 0:
                     // -1 means no native is used.
-                    primaryInfoBox.Text = "1" + minus + " " + GlobalState.FieldNames[0]; primaryRasi = -1; primaryNakshatra = -1;
+                    primaryInfoBox.Text = "1" + minus + " " + GlobalState.MuhuratNativeNames[0]; primaryRasi = -1; primaryNakshatra = -1;
                     break;
                 default:
                     // This is the same formula as LoadNativeOptions, applied to the combo index
@@ -1191,23 +1191,23 @@ namespace Horoscope {
         /// </summary>
         /// <param name="caIndex"></param>
         private void UpdateSecondaryNative(int caIndex) {
-            GlobalState.FieldNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan); GlobalState.ChartSourceText = caIndex.ToString(); string telugu31nw = string.Empty; int telugu31s = 0;
+            GlobalState.MuhuratNativeNames = GlobalState.ExpandTemplateSegments(resMan.GetString("MuhuratNativeNm"), ref resMan); GlobalState.ChartSourceText = caIndex.ToString(); string telugu31nw = string.Empty; int telugu31s = 0;
             switch (caIndex)
             {
                 case 1:
                     DallaRa.GlobalFunction.ActiveSet = null;
                     DallaRa.GlobalFunction.ActiveSet = secondarySet;
                     astronomy.SetAstroData();
-                    secondaryInfoBox.Text = "2" + minus + GlobalState.FieldNames[2] + " " + rasiNames3[secondarySet.Rasi[2] - 1] + separator + nakshatraNames3[secondarySet.Nakshatra[2] - 1];
+                    secondaryInfoBox.Text = "2" + minus + GlobalState.MuhuratNativeNames[2] + " " + rasiNames3[secondarySet.Rasi[2] - 1] + separator + nakshatraNames3[secondarySet.Nakshatra[2] - 1];
                     secondaryRasi = secondarySet.Rasi[2] - 1; secondaryNakshatra = secondarySet.Nakshatra[2] - 1;
                     DallaRa.GlobalFunction.ActiveSet = null;
                     break;
                 case 2:
-                    GetNameRasi(secondarySet.Name, ref telugu31nw, out telugu31s); secondaryInfoBox.Text = "2" + minus + GlobalState.FieldNames[1] + " " + telugu31nw;
+                    GetNameRasi(secondarySet.Name, ref telugu31nw, out telugu31s); secondaryInfoBox.Text = "2" + minus + GlobalState.MuhuratNativeNames[1] + " " + telugu31nw;
                     secondaryRasi = Convert.ToInt32((telugu31s - telugu31s % 9) / 9); secondaryNakshatra = Convert.ToInt32((telugu31s - telugu31s % 4) / 4);
                     break;
                 case 0:
-                    secondaryInfoBox.Text = "2" + minus + " " + GlobalState.FieldNames[0]; secondaryRasi = -1; secondaryNakshatra = -1;
+                    secondaryInfoBox.Text = "2" + minus + " " + GlobalState.MuhuratNativeNames[0]; secondaryRasi = -1; secondaryNakshatra = -1;
                     break;
                 default:
                     int iTemp = caIndex - 3; secondaryRasi = Convert.ToInt32(iTemp / 3); secondaryNakshatra = iTemp - Convert.ToInt32(iTemp / 3) + Convert.ToInt32(iTemp / 12);
