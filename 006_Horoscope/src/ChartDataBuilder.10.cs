@@ -121,11 +121,11 @@ public sealed partial class ChartDataBuilder
         }
         // In the Degree list, element 0 means "use the current setting". Otherwise the remaining
         // flags are scanned, and the last one that is set wins. Its index is shifted down by one,
-        // so "0,0,1,1" gives ColorIndexTwo = 2.
+        // so "0,0,1,1" gives DegreeMode = 2.
         string[] degreeFlags = formulas.Rows[0]["Degree"].ToString().Split(',');
         if (Convert.ToBoolean(Convert.ToByte(degreeFlags[0])) == true)
         {
-            GlobalState.ReportCache.ColorIndexTwo = GlobalState.SqlCache.ColorIndexTwo;
+            GlobalState.ReportCache.DegreeMode = GlobalState.SqlCache.DegreeMode;
         }
         else
         {
@@ -133,7 +133,7 @@ public sealed partial class ChartDataBuilder
             {
                 if (Convert.ToBoolean(Convert.ToByte(degreeFlags[degreeIndex + 1])) == true)
                 {
-                    GlobalState.ReportCache.ColorIndexTwo = degreeIndex;
+                    GlobalState.ReportCache.DegreeMode = degreeIndex;
                 }
             }
         }
@@ -143,7 +143,7 @@ public sealed partial class ChartDataBuilder
         // The sub-group count is taken here, before SubGroupName is overwritten inside the loop.
         // Every result row keeps this original count.
         byte subGroupCount = Convert.ToByte(GlobalState.ReportCache.SubGroupName.Split(',').Length);
-        GlobalState.ReportCache.ResultTableOne = BuildChartTable(pathCount, GlobalState.ReportCache.DataBaseName, GlobalState.ReportCache.ColorIndexTwo);
+        GlobalState.ReportCache.ResultTableOne = BuildChartTable(pathCount, GlobalState.ReportCache.DataBaseName, GlobalState.ReportCache.DegreeMode);
         GlobalState.ReportCache.ResearchRecords = new DataTable();
         GlobalState.ReportCache.MatchRecords = new DataTable();
         // ResearchRecords and MatchRecords copy the column names and types of ResultTableOne.
@@ -185,96 +185,96 @@ public sealed partial class ChartDataBuilder
                     // set, the range and mode from the previous planet stay in effect.
                     if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[0])) == true)
                     {
-                        if (GlobalState.SqlCache.ColorIndexFive == 0)
+                        if (GlobalState.SqlCache.PositionFilterMode == 0)
                         {
                             rangeEnd = 12;
                             rangeStart = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 1)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 1)
                         {
                             rangeEnd = 27;
                             rangeStart = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 2)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 2)
                         {
                             rangeEnd = 36;
                             rangeStart = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 3)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 3)
                         {
                             rangeEnd = 24;
                             rangeStart = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 4)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 4)
                         {
                             rangeEnd = 36;
                             rangeStart = 1;
                         }
-                        GlobalState.ReportCache.ColorIndexFive = GlobalState.SqlCache.ColorIndexFive;
+                        GlobalState.ReportCache.PositionFilterMode = GlobalState.SqlCache.PositionFilterMode;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[1])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 0;
+                        GlobalState.ReportCache.PositionFilterMode = 0;
                         rangeEnd = 12;
                         rangeStart = 1;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[2])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 1;
+                        GlobalState.ReportCache.PositionFilterMode = 1;
                         rangeEnd = 27;
                         rangeStart = 1;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[3])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 2;
+                        GlobalState.ReportCache.PositionFilterMode = 2;
                         rangeEnd = 36;
                         rangeStart = 1;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[4])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 3;
+                        GlobalState.ReportCache.PositionFilterMode = 3;
                         rangeEnd = 24;
                         rangeStart = 1;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[5])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 4;
+                        GlobalState.ReportCache.PositionFilterMode = 4;
                         rangeEnd = 36;
                         rangeStart = 1;
                     }
                     else if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["FilterOption"].ToString().Split(',')[6])) == true)
                     {
-                        GlobalState.ReportCache.ColorIndexFive = 5;
+                        GlobalState.ReportCache.PositionFilterMode = 5;
                         rangeEnd = 0;
                         rangeStart = 0;
                     }
                     for (byte filterValue = rangeStart; filterValue <= rangeEnd; filterValue++)
                     {
-                        // In the Sex list, element 0 follows the current setting, and UseWholeSign
+                        // In the Sex list, element 0 follows the current setting, and BothSexes
                         // there means a pass for each of M and F. Elements 1 to 4 select M, F, N,
                         // or M and F together. sexOption 3 marks the combined case. If no flag is
                         // set, the previous values are kept.
                         if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["Sex"].ToString().Split(',')[0])) == true)
                         {
-                            if (GlobalState.SqlCache.UseWholeSign == true)
+                            if (GlobalState.SqlCache.BothSexes == true)
                             {
                                 sexFrom = 0;
                                 sexTo = 1;
                                 sexOption = 3;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 0)
+                            else if (GlobalState.SqlCache.SexOption == 0)
                             {
                                 sexFrom = 0;
                                 sexTo = 0;
                                 sexOption = 0;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 1)
+                            else if (GlobalState.SqlCache.SexOption == 1)
                             {
                                 sexFrom = 1;
                                 sexTo = 1;
                                 sexOption = 1;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 2)
+                            else if (GlobalState.SqlCache.SexOption == 2)
                             {
                                 sexFrom = 2;
                                 sexTo = 2;
@@ -345,7 +345,7 @@ public sealed partial class ChartDataBuilder
                                 if (filterValue > 0)
                                 {
                                     filterLabel = planetLabels[planetIndex];
-                                    if (GlobalState.ReportCache.ColorIndexFive == 0)
+                                    if (GlobalState.ReportCache.PositionFilterMode == 0)
                                     {
                                         if (sqlFilter.Length > 0)
                                         {
@@ -357,7 +357,7 @@ public sealed partial class ChartDataBuilder
                                         // label "Sun7".
                                         sqlFilter = sqlFilter + planetColumns[planetIndex] + " in(" + filterValue + ")";
                                     }
-                                    else if (GlobalState.ReportCache.ColorIndexFive == 1)
+                                    else if (GlobalState.ReportCache.PositionFilterMode == 1)
                                     {
                                         if (sqlFilter.Length > 0)
                                         {
@@ -366,7 +366,7 @@ public sealed partial class ChartDataBuilder
                                         filterLabel = "Nx" + planetIndex + "-" + filterValue;
                                         sqlFilter = sqlFilter + "Nx" + planetIndex + " in(" + filterValue + ")";
                                     }
-                                    else if (GlobalState.ReportCache.ColorIndexFive == 2)
+                                    else if (GlobalState.ReportCache.PositionFilterMode == 2)
                                     {
                                         if (sqlFilter.Length > 0)
                                         {
@@ -375,7 +375,7 @@ public sealed partial class ChartDataBuilder
                                         filterLabel = "Case_Nx" + planetIndex + "-" + filterValue;
                                         sqlFilter = sqlFilter + "Case_Nx" + planetIndex + " in(" + filterValue + ")";
                                     }
-                                    else if (GlobalState.ReportCache.ColorIndexFive == 3)
+                                    else if (GlobalState.ReportCache.PositionFilterMode == 3)
                                     {
                                         if (sqlFilter.Length > 0)
                                         {
@@ -391,7 +391,7 @@ public sealed partial class ChartDataBuilder
                                         filterLabel = "Rasi" + planetIndex.ToString() + "Deg2-" + rasiValue;
                                         sqlFilter = sqlFilter + "Rasi" + planetIndex.ToString() + "Deg2='" + rasiValue + "'";
                                     }
-                                    else if (GlobalState.ReportCache.ColorIndexFive == 4)
+                                    else if (GlobalState.ReportCache.PositionFilterMode == 4)
                                     {
                                         if (sqlFilter.Length > 0)
                                         {
@@ -406,7 +406,7 @@ public sealed partial class ChartDataBuilder
                                         filterLabel = "Rasi" + planetIndex.ToString() + "Deg3-" + rasiValue;
                                         sqlFilter = sqlFilter + "Rasi" + planetIndex.ToString() + "Deg3='" + rasiValue + "'";
                                     }
-                                    else if (GlobalState.ReportCache.ColorIndexFive == 5)
+                                    else if (GlobalState.ReportCache.PositionFilterMode == 5)
                                     {
                                         filterLabel = "";
                                     }

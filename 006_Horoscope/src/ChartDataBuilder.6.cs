@@ -118,7 +118,7 @@ public sealed partial class ChartDataBuilder
             // longitude in 7, zone in 8 and the time-correction code in 9.
             string detail = GlobalState.ReportCache.ResearchRecords.Rows[row]["SubDirDetail"].ToString();
             string[] parts = detail.Split(',');
-            degrees[row] = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.ResearchRecords.Rows[row]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[row]["HelioDegree"].ToString());
+            degrees[row] = ParseDegreeValues(GlobalState.ReportCache.DegreeMode, GlobalState.ReportCache.ResearchRecords.Rows[row]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[row]["HelioDegree"].ToString());
             var astronomy = new Astronomy();
             var settings = new SetClass();
             DtType date;

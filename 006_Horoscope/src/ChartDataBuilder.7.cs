@@ -182,7 +182,7 @@ public sealed partial class ChartDataBuilder
                 GlobalFunction.ActiveSet.Sex = Convert.ToByte(DataArr[0]);
                 Astro = new Astronomy();
                 Astro.SetAstroData();
-                CdLonDegs = ParseDegreeValues(GlobalState.ReportCache.ColorIndexTwo, GlobalState.ReportCache.MatchRecords.Rows[KCnt]["PlanetDegree"].ToString(), GlobalState.ReportCache.MatchRecords.Rows[KCnt]["HelioDegree"].ToString());
+                CdLonDegs = ParseDegreeValues(GlobalState.ReportCache.DegreeMode, GlobalState.ReportCache.MatchRecords.Rows[KCnt]["PlanetDegree"].ToString(), GlobalState.ReportCache.MatchRecords.Rows[KCnt]["HelioDegree"].ToString());
 
                 for (Cd = 0; Cd < 13; Cd++)
                 {

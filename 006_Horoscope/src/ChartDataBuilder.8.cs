@@ -480,7 +480,7 @@ public sealed partial class ChartDataBuilder
 	{
 		string result = default(string);
 		// Column names in position order. ColorIndexThree indexes this array directly when
-		// ColorIndexFive is 0, so it must be in 0..9.
+		// PositionFilterMode is 0, so it must be in 0..9.
 		string[] array = new string[10]
 		{
 			"Asc",
@@ -506,34 +506,34 @@ public sealed partial class ChartDataBuilder
 			{
 				result += " and ";
 			}
-			// ColorIndexFive selects the column family. Values outside 0..4 add " and " with no
+			// PositionFilterMode selects the column family. Values outside 0..4 add " and " with no
 			// condition after it.
-			if (GlobalState.SqlCache.ColorIndexFive == 0)
+			if (GlobalState.SqlCache.PositionFilterMode == 0)
 			{
 				result = result + array[GlobalState.SqlCache.ColorIndexThree] + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
 			}
-			else if (GlobalState.SqlCache.ColorIndexFive == 1)
+			else if (GlobalState.SqlCache.PositionFilterMode == 1)
 			{
 				result = result + "Nx" + GlobalState.SqlCache.ColorIndexThree + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
 			}
-			else if (GlobalState.SqlCache.ColorIndexFive == 2)
+			else if (GlobalState.SqlCache.PositionFilterMode == 2)
 			{
 				result = result + "Case_Nx" + GlobalState.SqlCache.ColorIndexThree + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
 			}
-			else if (GlobalState.SqlCache.ColorIndexFive == 3)
+			else if (GlobalState.SqlCache.PositionFilterMode == 3)
 			{
 				// Single quotes in the value are doubled so the value stays one SQL string
 				// literal.
 				result = result + "Rasi" + GlobalState.SqlCache.ColorIndexThree + "Deg2='" + GlobalState.SqlCache.LabelEight.Replace("'", "''") + "'";
 			}
-			else if (GlobalState.SqlCache.ColorIndexFive == 4)
+			else if (GlobalState.SqlCache.PositionFilterMode == 4)
 			{
 				result = result + "Rasi" + GlobalState.SqlCache.ColorIndexThree + "Deg3='" + GlobalState.SqlCache.LabelEight.Replace("'", "''") + "'";
 			}
 		}
-		// A ColorIndexSix of 0 or 1 filters on the leading digit of subdirdetail. Any other value,
+		// A SexOption of 0 or 1 filters on the leading digit of subdirdetail. Any other value,
 		// including 2 ("Both"), adds no condition.
-		if (GlobalState.SqlCache.ColorIndexSix == 0)
+		if (GlobalState.SqlCache.SexOption == 0)
 		{
 			if (result.Length > 0)
 			{
@@ -541,7 +541,7 @@ public sealed partial class ChartDataBuilder
 			}
 			result += "subdirdetail like '0,%'";
 		}
-		else if (GlobalState.SqlCache.ColorIndexSix == 1)
+		else if (GlobalState.SqlCache.SexOption == 1)
 		{
 			if (result.Length > 0)
 			{
@@ -554,7 +554,7 @@ public sealed partial class ChartDataBuilder
 		GlobalState.SqlCache.LagnaRashiFilter = "";
 		if (GlobalState.SqlCache.LabelEight.Length > 0)
 		{
-			if (GlobalState.SqlCache.UseWholeSign)
+			if (GlobalState.SqlCache.BothSexes)
 			{
 				GlobalState.SqlCache.LagnaRashiFilter += "Auto:1";
 			}
@@ -564,10 +564,10 @@ public sealed partial class ChartDataBuilder
 				{
 					GlobalState.SqlCache.LagnaRashiFilter += "#";
 				}
-				GlobalState.SqlCache.LagnaRashiFilter = GlobalState.SqlCache.LagnaRashiFilter + "Lagna:" + GlobalState.SqlCache.ColorIndexThree + "," + GlobalState.SqlCache.ColorIndexFive + "," + GlobalState.SqlCache.ColorIndexFour;
+				GlobalState.SqlCache.LagnaRashiFilter = GlobalState.SqlCache.LagnaRashiFilter + "Lagna:" + GlobalState.SqlCache.ColorIndexThree + "," + GlobalState.SqlCache.PositionFilterMode + "," + GlobalState.SqlCache.ColorIndexFour;
 			}
 		}
-		if (GlobalState.SqlCache.ColorIndexSix == 0)
+		if (GlobalState.SqlCache.SexOption == 0)
 		{
 			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{
@@ -575,7 +575,7 @@ public sealed partial class ChartDataBuilder
 			}
 			GlobalState.SqlCache.LagnaRashiFilter += "Male:0";
 		}
-		if (GlobalState.SqlCache.ColorIndexSix == 1)
+		if (GlobalState.SqlCache.SexOption == 1)
 		{
 			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{
@@ -583,7 +583,7 @@ public sealed partial class ChartDataBuilder
 			}
 			GlobalState.SqlCache.LagnaRashiFilter += "Female:1";
 		}
-		if (GlobalState.SqlCache.ColorIndexSix == 2)
+		if (GlobalState.SqlCache.SexOption == 2)
 		{
 			if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 			{

@@ -142,7 +142,7 @@ public sealed partial class ChartDataBuilder
         var calcdegree = dt.Rows[0]["Degree"].ToString().Split(',');
         if (Convert.ToBoolean(Convert.ToByte(calcdegree[0])))
         {
-            astVars.ColorIndexTwo = GlobalState.SqlCache.ColorIndexTwo;
+            astVars.DegreeMode = GlobalState.SqlCache.DegreeMode;
         }
         else
         {
@@ -150,7 +150,7 @@ public sealed partial class ChartDataBuilder
             {
                 if (Convert.ToBoolean(Convert.ToByte(calcdegree[ii + 1])))
                 {
-                    astVars.ColorIndexTwo = ii;
+                    astVars.DegreeMode = ii;
                 }
             }
         }
@@ -164,7 +164,7 @@ public sealed partial class ChartDataBuilder
 
 
 
-        astVars.ResultTableOne = BuildChartTable(arrIter, astVars.DataBaseName, astVars.EventColumnName,astVars.ColorIndexTwo,filterOption,graphOption);        
+        astVars.ResultTableOne = BuildChartTable(arrIter, astVars.DataBaseName, astVars.EventColumnName,astVars.DegreeMode,filterOption,graphOption);        
 
         astVars.ResearchRecords = new DataTable(); astVars.MatchRecords = new DataTable(); astVars.ResultTableFour = new DataTable();
         // The three working tables get the same columns and types as the loaded chart table so
@@ -217,68 +217,68 @@ public sealed partial class ChartDataBuilder
                     // fltr keep their values from the previous planet or rule row.
                     if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[0])))
                     {
-                        if (GlobalState.SqlCache.ColorIndexFive == 0)
+                        if (GlobalState.SqlCache.PositionFilterMode == 0)
                         {
                             charts = 12;
                             fltr = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 1)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 1)
                         {
                             charts = 27;
                             fltr = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 2)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 2)
                         {
                             charts = 36;
                             fltr = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 3)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 3)
                         {
                             charts = 24;
                             fltr = 1;
                         }
-                        else if (GlobalState.SqlCache.ColorIndexFive == 4)
+                        else if (GlobalState.SqlCache.PositionFilterMode == 4)
                         {
                             charts = 36;
                             fltr = 1;
                         }
-                        astVars.ColorIndexFive = GlobalState.SqlCache.ColorIndexFive;
+                        astVars.PositionFilterMode = GlobalState.SqlCache.PositionFilterMode;
                     }
                     else
                     {
                         if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[1])))
                         {
-                            astVars.ColorIndexFive = 0;
+                            astVars.PositionFilterMode = 0;
                             charts = 12;
                             fltr = 1;
                         }
                         else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[2])))
                         {
-                            astVars.ColorIndexFive = 1;
+                            astVars.PositionFilterMode = 1;
                             charts = 27;
                             fltr = 1;
                         }
                         else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[3])))
                         {
-                            astVars.ColorIndexFive = 2;
+                            astVars.PositionFilterMode = 2;
                             charts = 36;
                             fltr = 1;
                         }
                         else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[4])))
                         {
-                            astVars.ColorIndexFive = 3;
+                            astVars.PositionFilterMode = 3;
                             charts = 24;
                             fltr = 1;                                 
                         }
                         else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[5])))
                         {
-                            astVars.ColorIndexFive = 4;
+                            astVars.PositionFilterMode = 4;
                             charts = 36;
                             fltr = 1;
                         }
                         else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[6])))
                         {
-                            astVars.ColorIndexFive = 5;
+                            astVars.PositionFilterMode = 5;
                             charts = 0;
                             fltr = 0;
                         }
@@ -293,19 +293,19 @@ public sealed partial class ChartDataBuilder
 
                         if (Convert.ToBoolean(Convert.ToByte(sexOptions[0])))
                         {
-                            if (GlobalState.SqlCache.UseWholeSign)
+                            if (GlobalState.SqlCache.BothSexes)
                             {
                                 sexOption =  0; sexloop = 1;  sexloop2 = 3;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 0)
+                            else if (GlobalState.SqlCache.SexOption == 0)
                             {
                                 sexOption = 0; sexloop = 0; sexloop2 = 0;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 1)
+                            else if (GlobalState.SqlCache.SexOption == 1)
                             {
                                 sexOption = 1; sexloop = 1; sexloop2 = 1;
                             }
-                            else if (GlobalState.SqlCache.ColorIndexSix == 2)
+                            else if (GlobalState.SqlCache.SexOption == 2)
                             {
                                 sexOption = 2; sexloop = 2; sexloop2 = 2;
                             }
@@ -369,25 +369,25 @@ public sealed partial class ChartDataBuilder
                                 if (bv > 0)
                                 {
                                     filterNm = plntsNm2[n];
-                                   if (astVars.ColorIndexFive == 0)
+                                   if (astVars.PositionFilterMode == 0)
                                    {
                                         if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
                                         filterNm = plntsNm2[n] + bv;
                                         sqlCalc = sqlCalc + plntsNm[n] + " in(" + bv + ")"; 
                                    }
-                                   else if (astVars.ColorIndexFive == 1)
+                                   else if (astVars.PositionFilterMode == 1)
                                    {
                                         if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
                                         filterNm = "Nx" + n + "-" + bv;
                                         sqlCalc = sqlCalc + "Nx"+n+" in(" + bv + ")";
                                    }
-                                    else if (astVars.ColorIndexFive == 2)
+                                    else if (astVars.PositionFilterMode == 2)
                                     {
                                         if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
                                         filterNm = "Case_Nx" + n + "-" + bv;
                                         sqlCalc = sqlCalc + "Case_Nx" + n + " in(" + bv + ")";
                                     }
-                                    else if (astVars.ColorIndexFive == 3 )
+                                    else if (astVars.PositionFilterMode == 3 )
                                     {
                                         if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
                                         // Two halves per sign: bv = 3 gives sign index floor(1.5 +
@@ -398,7 +398,7 @@ public sealed partial class ChartDataBuilder
                                         filterNm = "Rasi" + n + "Deg2-" + deg2;
                                         sqlCalc = sqlCalc + "Rasi" + n + "Deg2='" + deg2 + "'";
                                     }
-                                    else if (astVars.ColorIndexFive == 4)
+                                    else if (astVars.PositionFilterMode == 4)
                                     {
                                         if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
                                         // Three parts per sign: bv = 4 gives index round(1.733) =
@@ -409,7 +409,7 @@ public sealed partial class ChartDataBuilder
                                         filterNm = "Rasi" + n + "Deg3-" + deg3;
                                         sqlCalc = sqlCalc + "Rasi" + n + "Deg3='" + deg3 + "'";
                                     }
-                                    else if (astVars.ColorIndexFive == 5)
+                                    else if (astVars.PositionFilterMode == 5)
                                     {
                                         filterNm = "";
                                     }

@@ -88,7 +88,7 @@ namespace Horoscope
 
                 // ResultTableOne is rebuilt for the current folder and option index.
                 GlobalState.SqlCache.ResultTableOne = new DataTable();
-                GlobalState.SqlCache.ResultTableOne = calculator.BuildChartTable(FileIndex, chartKey, GlobalState.SqlCache.ColorIndexTwo);
+                GlobalState.SqlCache.ResultTableOne = calculator.BuildChartTable(FileIndex, chartKey, GlobalState.SqlCache.DegreeMode);
                 GlobalState.SqlCache.ResearchRecords = new DataTable();
                 GlobalState.SqlCache.TestRecords = new DataTable();
                 GlobalState.SqlCache.MatchRecords = new DataTable();
@@ -392,9 +392,9 @@ namespace Horoscope
             if (researchControl.awed.IsChecked.Value)
             {
                 GlobalState.SqlCache.UseTropical = true;
-                GlobalState.SqlCache.ColorIndexFive = (byte)researchControl.BirthMonthComboBox.SelectedIndex;
+                GlobalState.SqlCache.PositionFilterMode = (byte)researchControl.BirthMonthComboBox.SelectedIndex;
                 #region Basics
-                if (GlobalState.SqlCache.ColorIndexFive == 0)
+                if (GlobalState.SqlCache.PositionFilterMode == 0)
                 {
                     GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree].ToString();
                     // SuppressEvents is raised around every programmatic index change. The
@@ -405,7 +405,7 @@ namespace Horoscope
                         GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
-                else if (GlobalState.SqlCache.ColorIndexFive == 1)
+                else if (GlobalState.SqlCache.PositionFilterMode == 1)
                 {
                     GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree].ToString();
                     SuppressEvents = true;
@@ -413,7 +413,7 @@ namespace Horoscope
                         GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
-                else if (GlobalState.SqlCache.ColorIndexFive == 2)
+                else if (GlobalState.SqlCache.PositionFilterMode == 2)
                 {
                     // This adds floor(Rasi*3/4) to the nakshatra value. Example: Rasi 5 gives
                     // floor(15/4) = 3, so nakshatra 7 becomes 10.
@@ -425,7 +425,7 @@ namespace Horoscope
                 }
                 #endregion
                 #region Navamsha
-                else if (GlobalState.SqlCache.ColorIndexFive == 3)
+                else if (GlobalState.SqlCache.PositionFilterMode == 3)
                 {
                     // Navamsha halves each sign: degrees 0 to under 15 within the sign give part
                     // 1, and 15 to under 30 give part 2. Example: 47° lies in Tau (Rasi 2) at 17°
@@ -441,7 +441,7 @@ namespace Horoscope
                 }
                 #endregion
                 #region Decanate
-                else if (GlobalState.SqlCache.ColorIndexFive == 4)
+                else if (GlobalState.SqlCache.PositionFilterMode == 4)
                 {
                     // Decanate cuts each sign into thirds: under 10°, 10° to under 20°, and 20°
                     // and above. The index is Rasi*3 minus (3 - part). Example: Rasi 2 at 25°
@@ -634,7 +634,7 @@ namespace Horoscope
         {
             // Turning whole-sign off also turns off equal houses and silently resets aweb to 0. In
             // manual mode, UpdateSelection then clears the filter flag.
-            if (GlobalState.SqlCache.UseWholeSign)
+            if (GlobalState.SqlCache.BothSexes)
                 GlobalState.SqlCache.UseEqualHouses = true;
             else
             {
@@ -649,22 +649,22 @@ namespace Horoscope
         public void ReadCheckboxOption()
         {
             if (researchControl.aweg.IsChecked.Value)
-                GlobalState.SqlCache.UseWholeSign = true;
+                GlobalState.SqlCache.BothSexes = true;
             else
-                GlobalState.SqlCache.UseWholeSign = false;
+                GlobalState.SqlCache.BothSexes = false;
         }
 
         public void RecalculatePlanetSigns()
         {
             double[] PlanetDegrees = null;
             if (researchControl.OptionOneRadio.IsChecked.Value)
-                GlobalState.SqlCache.ColorIndexTwo = 0;
+                GlobalState.SqlCache.DegreeMode = 0;
             else if (researchControl.OptionTwoRadio.IsChecked.Value)
-                GlobalState.SqlCache.ColorIndexTwo = 1;
+                GlobalState.SqlCache.DegreeMode = 1;
             else if (researchControl.OptionThreeRadio.IsChecked.Value)
-                GlobalState.SqlCache.ColorIndexTwo = 2;
+                GlobalState.SqlCache.DegreeMode = 2;
             else if (researchControl.awct.IsChecked.Value)
-                GlobalState.SqlCache.ColorIndexTwo = 3;
+                GlobalState.SqlCache.DegreeMode = 3;
 
             ChartDataBuilder Planet = new ChartDataBuilder();
             // The sign columns are rewritten in place from the degree strings for the chosen mode.
@@ -672,7 +672,7 @@ namespace Horoscope
             // signs.
             for (int count = 0; count < GlobalState.SqlCache.ResultTableOne.Rows.Count; count++)
             {
-                PlanetDegrees = Planet.ParseDegreeValues(GlobalState.SqlCache.ColorIndexTwo, GlobalState.SqlCache.ResultTableOne.Rows[count]["PlanetDegree"].ToString(), GlobalState.SqlCache.ResultTableOne.Rows[count]["HelioDegree"].ToString());
+                PlanetDegrees = Planet.ParseDegreeValues(GlobalState.SqlCache.DegreeMode, GlobalState.SqlCache.ResultTableOne.Rows[count]["PlanetDegree"].ToString(), GlobalState.SqlCache.ResultTableOne.Rows[count]["HelioDegree"].ToString());
                 // Signs are numbered from 1: floor(degrees / 30) + 1. Example: 47.5° gives
                 // floor(1.58) + 1 = 2, and 359.9° gives 12. Degrees are expected to lie in [0,
                 // 360); 360 would give 13.

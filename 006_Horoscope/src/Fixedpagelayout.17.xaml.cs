@@ -611,7 +611,7 @@ namespace Horoscope
             i.FirstIndex = researchControl.BirthMonthComboBox.SelectedIndex;
             i.SecondIndex = researchControl.SubSetComboBox.SelectedIndex;
 
-            if (GlobalState.SqlCache.UseWholeSign)
+            if (GlobalState.SqlCache.BothSexes)
             {
                 i.DateMode = 0;
                 i.TimeMode = 1;

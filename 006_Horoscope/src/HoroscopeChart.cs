@@ -163,15 +163,15 @@ public sealed partial class HoroscopeChart
 
 	public byte CategoryMode;
 
-	public byte ColorIndexTwo;
+	public byte DegreeMode;
 
 	public byte ColorIndexThree;
 
 	public byte ColorIndexFour;
 
-	public byte ColorIndexFive;
+	public byte PositionFilterMode;
 
-	public byte ColorIndexSix;
+	public byte SexOption;
 
 	public byte ColorIndexSeven;
 
@@ -225,7 +225,7 @@ public sealed partial class HoroscopeChart
 
 	public bool UseSidereal;
 
-	public bool UseWholeSign;
+	public bool BothSexes;
 
 	public bool UseEqualHouses;
 
@@ -602,14 +602,14 @@ public sealed partial class HoroscopeChart
 	/// </summary>
 	public void CopyByteFields(ref HoroscopeChart source) {
 		CategoryMode = source.CategoryMode;
-		ColorIndexTwo = source.ColorIndexTwo;
+		DegreeMode = source.DegreeMode;
 		ShowAspects = source.ShowAspects;
 		ShowHouses = source.ShowHouses;
-		ColorIndexSix = source.ColorIndexSix;
+		SexOption = source.SexOption;
 		ColorIndexSeven = source.ColorIndexSeven;
 		UseTropical = source.UseTropical;
 		UseSidereal = source.UseSidereal;
-		UseWholeSign = source.UseWholeSign;
+		BothSexes = source.BothSexes;
 		UseEqualHouses = source.UseEqualHouses;
 	}
 

@@ -232,7 +232,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 			// previous rule's range is kept.
 			if (Convert.ToBoolean(Convert.ToByte(myResearchFormDT.Rows[row.Index]["Sex"].ToString().Split(',')[0])))
 			{
-				if (GlobalState.SqlCache.MultipleSexSampleFreq)
+				if (GlobalState.SqlCache.BothSexes)
 				{
 					SexfilGender1 = 0;
 
@@ -240,19 +240,19 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 				}
 				else
 				{
-					if (GlobalState.SqlCache.CurMSFilterNoBeforeCheckSubgrp == 0)
+					if (GlobalState.SqlCache.SexOption == 0)
 					{
 						SexfilGender1 = 0;
 
 						SexfilGender2 = 0;
 					}
-					else if (GlobalState.SqlCache.CurMSFilterNoBeforeCheckSubgrp == 1)
+					else if (GlobalState.SqlCache.SexOption == 1)
 					{
 						SexfilGender1 = 1;
 
 						SexfilGender2 = 1;
 					}
-					else if (GlobalState.SqlCache.CurMSFilterNoBeforeCheckSubgrp == 2)
+					else if (GlobalState.SqlCache.SexOption == 2)
 					{
 						SexfilGender1 = 2;
 
@@ -299,8 +299,8 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 					//FilterType research loop
 					if (Convert.ToBoolean(Convert.ToByte(myResearchFormDT.Rows[row.Index]["FilterOption"].ToString().Split(',')[0])))
 					{
-						// Flag 0 takes the research screen's filter mode (ColorIndexFive, the record view's RecordType).
-						GlobalState.ReportCache.ChartStyle = GlobalState.SqlCache.RecordType;
+						// Flag 0 takes the research screen's filter mode (PositionFilterMode).
+						GlobalState.ReportCache.ChartStyle = GlobalState.SqlCache.PositionFilterMode;
 					}
 					else if (Convert.ToBoolean(Convert.ToByte(myResearchFormDT.Rows[row.Index]["FilterOption"].ToString().Split(',')[1])))
 					{
@@ -409,7 +409,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 						double ExactDays = astro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
 
-						GlobalFunction.ActiveSet.PlanetDegree = builder.ParseDegreeValues(GlobalState.ReportCache.RFormIndex, rowarray[i]["PlanetDegree"].ToString(), rowarray[i]["HelioDegree"].ToString());
+						GlobalFunction.ActiveSet.PlanetDegree = builder.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, rowarray[i]["PlanetDegree"].ToString(), rowarray[i]["HelioDegree"].ToString());
 
 						GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select(ToSignNumberAlt4).ToArray();
 
@@ -544,7 +544,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 									string Pepx = string.Join<double>(",", tempD);
 
-									Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.RFormIndex, Pep, Pepx);
+									Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, Pep, Pepx);
 								}
 								else
 								{
@@ -553,7 +553,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 									string Helio = rowarray[i]["PDHelio_" + GlobalState.SqlCache.REclipseDateColNo].ToString();
 
-									Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.RFormIndex, PD, Helio);
+									Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, PD, Helio);
 								}
 							}
 							else
@@ -578,7 +578,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 								string Pepx = String.Join<double>(",", DD);
 
-								Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.RFormIndex, Pep, Pepx);
+								Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, Pep, Pepx);
 							}
 
 							for (int j1 = 0; j1 < 13; j1++)

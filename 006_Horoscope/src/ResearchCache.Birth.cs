@@ -99,8 +99,8 @@ using System.Data;
         public int SearchMode;
         public bool SignsCalculated;
         // The research screen's sex choice (0 Male, 1 Female, 2 Both), which ResearchUserControl sets
-        // as SubGroupIndex and ChartDataBuilder.8-10 read (and BuildFilterSql saves) as ColorIndexSix.
-        public byte SubGroupIndex { get => ColorIndexSix; set => ColorIndexSix = value; }
+        // as SubGroupIndex and ChartDataBuilder.8-10 read (and BuildFilterSql saves) as SexOption.
+        public byte SubGroupIndex { get => SexOption; set => SexOption = value; }
         public double[][][][] AspectCounts;
         public double[][][][] DashaTally;
         public double[][][][] HousePositionTally;
@@ -156,8 +156,8 @@ using System.Data;
         public int[][] syx;
         public int[][] syy;
         public int[][] sza;
-        // The degree mode that ChartDataBuilder.6 hands ParseDegreeValues as ColorIndexTwo.
-        public byte ryk { get => ColorIndexTwo; set => ColorIndexTwo = value; }
+        // The degree mode that ChartDataBuilder.6 hands ParseDegreeValues as DegreeMode.
+        public byte ryk { get => DegreeMode; set => DegreeMode = value; }
         public double[][] FirstSeries;
         public double[][] SecondSeries;
         public double[][] ThirdSeries;

@@ -13,40 +13,17 @@ using System.Data;
 public sealed partial class HoroscopeChart
 {
     // The research run's options, each copied from SqlCache to ReportCache per filter.
-    // The filter mode (FilterOption block): Research_Control.11 reads and sets it as
-    // ComputeResearchOption where ChartDataBuilder.10 does the same with ColorIndexFive.
-    public byte ComputeResearchOption { get => ColorIndexFive; set => ColorIndexFive = value; }
-    // The sex choice (ColorIndexSix) that the test-record view (Research.xaml.cs) reads where the
-    // record view reads SexOption.
-    public byte CurMSFilterNoBeforeCheckSubgrp { get => ColorIndexSix; set => ColorIndexSix = value; }
-    // The sex choice: Research_Control.11's sex block reads DefParamOption where
-    // ChartDataBuilder.10's reads ColorIndexSix.
-    public byte DefParamOption { get => ColorIndexSix; set => ColorIndexSix = value; }
     public int FilterFlag;
     public int FilterMode;
     public int FilterOption;
     public int GenderOption;
-    // The record view (Research_Control.5) picks the chart-division mode of each filter as
-    // ChartDataBuilder.9/.10 pick it in ColorIndexFive (the FilterOption block, same codes 0-5).
-    public byte RecordType { get => ColorIndexFive; set => ColorIndexFive = value; }
     public int ResultOption;
     public int SetSex;
     public int SexFlag;
-    // The sex choice of the research screen, which ChartDataBuilder.9/.10 read as ColorIndexSix
-    // where the record view (Research_Control.5) reads SexOption (the Sex block).
-    public byte SexOption { get => ColorIndexSix; set => ColorIndexSix = value; }
     public int SubGroupCount;
     public bool BothGenders;
     public bool CalculationPending;
-    // Both sexes (Fixedpagelayout.15 sets UseWholeSign, which ChartDataBuilder.9/.10 read in the
-    // Sex block that the record view reads as EssentialDasa).
-    public bool EssentialDasa { get => UseWholeSign; set => UseWholeSign = value; }
     public bool LifeI;
-    // Both sexes (UseWholeSign) under the test-record view's name, as EssentialDasa above.
-    public bool MultipleSexSampleFreq { get => UseWholeSign; set => UseWholeSign = value; }
-    // Both sexes in turn: Research_Control.11's sex block reads Option where ChartDataBuilder.10's
-    // reads UseWholeSign.
-    public bool Option { get => UseWholeSign; set => UseWholeSign = value; }
     public bool OptionDayWise;
     public bool SelectBothChartType;
     public bool TransitFileRead;
@@ -54,25 +31,19 @@ public sealed partial class HoroscopeChart
 
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-    // The chart kind (ChartType, below) under the name that Research_Control.2/.3/.5 read and
-    // pass by ref to UpdateIfChanged.
     // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ChartType, the research
     // control and ChartDataBuilder.5 as ChartTypeToken.
     public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
-    // The degree mode and the chart kind of a rule: Research_Control.11 copies and reads them as
-    // FrmPlace and NVarsh where ChartDataBuilder.10 does as ColorIndexTwo and ChartType.
-    public byte FrmPlace { get => ColorIndexTwo; set => ColorIndexTwo = value; }
+    // The chart kind of a rule: Research_Control.11 copies and reads it as NVarsh where
+    // ChartDataBuilder.10 does as ChartType.
     public ref byte NVarsh => ref ChartType;
-    public byte DegreeMode { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
-    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode / ryk (ColorIndexTwo).
-    public byte DegreeOption { get => ColorIndexTwo; set => ColorIndexTwo = value; }
+    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode / ryk.
+    public byte DegreeOption { get => DegreeMode; set => DegreeMode = value; }
     public byte DegreeType;
     public byte GrahaMaanaMode;
     public byte oCalc;
-    // The degree mode (ColorIndexTwo) that the test-record view hands ParseDegreeValues, as DegreeOption.
-    public byte RFormIndex { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     public bool ChartAvailable;
     public bool ChartChanged;
     public bool ChartTypeChanged;

@@ -186,14 +186,14 @@ namespace Horoscope {
                         cCnt= GlobalState.SqlCache.grp.Count;
                     }
                     PVars = dtResearch.Rows[K]["Degree"].ToString().Split(',');
-                    // Flag 0 of Degree means the global FrmPlace is used. Otherwise every later
-                    // flag that is set overwrites FrmPlace with its position, so the last set flag
+                    // Flag 0 of Degree means the global DegreeMode is used. Otherwise every later
+                    // flag that is set overwrites DegreeMode with its position, so the last set flag
                     // wins.
                     if (Convert.ToBoolean(Convert.ToByte(PVars[0]))) {
-                        GlobalState.ReportCache.FrmPlace = GlobalState.SqlCache.FrmPlace;
+                        GlobalState.ReportCache.DegreeMode = GlobalState.SqlCache.DegreeMode;
                     } else {
                         for (j1 = 0; j1 < PVars.Length - 1; j1++) {
-                            if (Convert.ToBoolean(Convert.ToByte(PVars[j1 + 1]))) { GlobalState.ReportCache.FrmPlace = j1; }
+                            if (Convert.ToBoolean(Convert.ToByte(PVars[j1 + 1]))) { GlobalState.ReportCache.DegreeMode = j1; }
                         }
                     }
                     // Sex flag 0 defers to the global options. Flags 1 to 4 are tested in order
@@ -201,16 +201,16 @@ namespace Horoscope {
                     // sexes and 2 means both. When no flag is set, the range from the previous
                     // rule row (or the reset value 0..2) stays in force.
                     if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["Sex"].ToString().Split(',')[0]))) {
-                        if (GlobalState.SqlCache.Option) {
+                        if (GlobalState.SqlCache.BothSexes) {
                             LoopStart = 0;
                             LoopEnd = 1;
-                        } else if (GlobalState.SqlCache.DefParamOption == 0) {
+                        } else if (GlobalState.SqlCache.SexOption == 0) {
                             LoopStart = 0;
                             LoopEnd = 0;
-                        } else if (GlobalState.SqlCache.DefParamOption == 1) {
+                        } else if (GlobalState.SqlCache.SexOption == 1) {
                             LoopStart = 1;
                             LoopEnd = 1;
-                        } else if (GlobalState.SqlCache.DefParamOption == 2) {
+                        } else if (GlobalState.SqlCache.SexOption == 2) {
                             LoopStart = 2;
                             LoopEnd = 2;
                         }
@@ -236,19 +236,19 @@ namespace Horoscope {
                             // FilterOption flag 0 takes the global option. Flags 1 to 6 select
                             // options 0 to 5, and the first set flag wins.
                             if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[0]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = GlobalState.SqlCache.ComputeResearchOption;
+                                GlobalState.ReportCache.PositionFilterMode = GlobalState.SqlCache.PositionFilterMode;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[1]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 0;
+                                GlobalState.ReportCache.PositionFilterMode = 0;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[2]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 1;
+                                GlobalState.ReportCache.PositionFilterMode = 1;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[3]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 2;
+                                GlobalState.ReportCache.PositionFilterMode = 2;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[4]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 3;
+                                GlobalState.ReportCache.PositionFilterMode = 3;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[5]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 4;
+                                GlobalState.ReportCache.PositionFilterMode = 4;
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[6]))) {
-                                GlobalState.ReportCache.ComputeResearchOption = 5;
+                                GlobalState.ReportCache.PositionFilterMode = 5;
                             }
                             // If ChartType flag 0 is set, every j2 takes the global NVarsh path
                             // and charttype ends at 5. Otherwise the last set flag among 1 to 6
@@ -273,7 +273,7 @@ namespace Horoscope {
                     // Chart 1 is computed fully, including ShowChart, before chart 2 overwrites
                     // PlanetDegree, Rasi and Nakshatra on the same ActiveSet. Rasi1 keeps its own
                     // array only because ActiveSet.Rasi is reassigned to a new array for chart 2.
-                    GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.FrmPlace, Pl1Info, V5C);
+                    GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, Pl1Info, V5C);
                     GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToSignNumberAlt5(val)).ToArray();
                     GlobalFunction.ActiveSet.Nakshatra = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToNakshatraNumberAlt5(val)).ToArray();
                     // Degrees of chart 1 are kept in ActualRes. Options 3 and 4 need the position
@@ -285,7 +285,7 @@ namespace Horoscope {
                     // is taken after this call.
                     LC.ShowChart(GlobalState.ReportCache.NVarsh, out Rasi1, out AspSgn, out AspBal, ref SWAstro);
                     NR1 = Rasi1.Select(val => DecrementByteAlt5(val)).ToArray();
-                    GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.FrmPlace, Pl2Info, V5D);
+                    GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, Pl2Info, V5D);
                     GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToSignNumberAlt6(val)).ToArray();
                     GlobalFunction.ActiveSet.Nakshatra = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToNakshatraNumberAlt6(val)).ToArray();
                     // This projection result is not stored, so ActualRes still holds chart 1's
@@ -323,19 +323,19 @@ namespace Horoscope {
                     // Option 2 uses the mansion plus floor(sign*3/4): sign 4 with mansion 10 gives
                     // 13. Options 3 and 4 use half or third divisions of the sign.
                     byte BD1 = 0;
-                    if (GlobalState.ReportCache.ComputeResearchOption == 0) {
+                    if (GlobalState.ReportCache.PositionFilterMode == 0) {
                         BD1 = Rasi1[filter];
-                    } else if (GlobalState.ReportCache.ComputeResearchOption == 1) {
+                    } else if (GlobalState.ReportCache.PositionFilterMode == 1) {
                         BD1 = Rasi1_UnChanged[filter];
-                    } else if (GlobalState.ReportCache.ComputeResearchOption == 2) {
+                    } else if (GlobalState.ReportCache.PositionFilterMode == 2) {
                         BD1 = Convert.ToByte(Rasi1_UnChanged[filter] + Convert.ToInt32(Math.Floor((Rasi1[filter] * 3.0f / 4))));
-                    } else if (GlobalState.ReportCache.ComputeResearchOption == 3) {
+                    } else if (GlobalState.ReportCache.PositionFilterMode == 3) {
                         // The sign is split at 15 degrees. For sign 3 at 20 degrees into the sign,
                         // pD1=2 and nD1=0, so BD1=6. Below 15 degrees it would be 5.
                         int pD1 = CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) < 15d ? 1 : 2;
                         int nD1 = (pD1 == 2) ? 0 : 1;
                         BD1 = Convert.ToByte(Rasi1[filter] * 2 - nD1);
-                    } else if (GlobalState.ReportCache.ComputeResearchOption == 4) {
+                    } else if (GlobalState.ReportCache.PositionFilterMode == 4) {
                         // Under 10 degrees gives rasi*3-2, from 10 to 20 gives rasi*3-1, and
                         // over 20 degrees gives rasi*3. For sign 2: 4, 5 or 6 respectively.
                         int pD1 = CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) < 10d ? 1 : ((CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) > 10d && CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) > 20d) ? 2 : 3);
