@@ -161,6 +161,7 @@ public sealed partial class HoroscopeChart
 
 	public Color[] SubGroupColors;
 
+	// The grouping that ApplyFilterMode counts the records by: 0 sex, 1 folder, 2 field value, 3 all.
 	public byte CategoryMode;
 
 	public byte DegreeMode;

@@ -10,13 +10,8 @@ using System.Data;
     public sealed partial class HoroscopeChart
     {
         public float[][] AgeValues;
-        // The aspect offsets of each planet, a comma list per planet (BuildChartData2 fills AspectOffsets).
         // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as SampleCounts.
         public int[] BlockPowers { get => SampleCounts; set => SampleCounts = value; }
-        // BuildChartData's record count per subgroup, read back as CategoryCounts by BuildResearchTable
-        // and BuildResearchTable2 in the same pass (as BuildMatchTables counts pairs in SampleCounts),
-        // and its count mode, the grouping that ApplyFilterMode took from CategoryMode (0 sex,
-        // 1 folder, 2 field value, 3 all).
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;
@@ -31,7 +26,6 @@ using System.Data;
         public DataTable Records;
         public int ResearchMode;
         public DataTable ResultTable;
-        // The subgroup names, a comma list (SubGroupName).
         public byte rxn;
         public int SignDivisionMode;
         public int ryo;

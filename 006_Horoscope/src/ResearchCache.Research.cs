@@ -88,12 +88,9 @@ public sealed partial class HoroscopeChart
     // The pair rows of a Match rule (MatchRecords, FileReader), which Research_Control.11's
     // grand total selects by SubGroupNo and Pa_Pair as Research_Control.13 does FileReader.
     public DataTable drm { get => MatchRecords; set => MatchRecords = value; }
-    // The pair rows of the Match rules (MatchRecords, FileReader), against whose Pa_Pair
-    // the record view (Research_Control.5) checks each record.
     // The test share of the records (TestRecords), which the test-record view selects
     // where the record view selects ResearchRecords.
     public DataTable PacketTable { get => TestRecords; set => TestRecords = value; }
-    // The same records under the record view's name (as ChartRows above).
     public DataTable SearchMatchList;
     public DataTable sfo;
 
@@ -108,8 +105,6 @@ public sealed partial class HoroscopeChart
     public ArrayList PlanetList { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     // The selected subgroups (SubGroupNumbers) that size the test-record view's totals, as PlanetList.
     public ArrayList RPackets { get => SubGroupNumbers; set => SubGroupNumbers = value; }
-    // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
-    // puts in SubGroupNames and SubGroupNumbers.
     // The selected subgroups, which FrmShow.15's twin charts count as SubGroupNumbers.
     public ArrayList SubGroups { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     public ArrayList rwy;
@@ -233,16 +228,6 @@ public sealed partial class HoroscopeChart
     public string DefaultEventColumnName { get => EventColumnName; set => EventColumnName = value; }
     public string PathFilter { get => LagnaRashiFilter; set => LagnaRashiFilter = value; }
     public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
-    // The grouped records of a research run under the names the research control and the tally
-    // loops read: ApplyFilterMode / AssignSubGroupToAll put SubGroupNo on ResearchRecords and fill
-    // the selected subgroups (SubGroupNumbers) and their "All" marks (SubGroupNames), and
-    // ChartDataBuilder.8 tallies over those three as ChartDataBuilder.CountInSetOne does over
-    // ResearchRecords/SubGroupNumbers/SubGroupNames; the research screen's event choice sets EventName (name, "" for none) and
-    // EventColumnName (its column), which ComputeDTResult_OnRecords reads as EventName/EventColumnName.
-    // The test share of the records (Fixedpagelayout.15 BuildFilteredRows splits ResultTableOne into
-    // ResearchRecords and TestRecords by SignCount/AspectCount; ComputeDTResult_OnTestRecords runs
-    // on TestRecords) and the pair rows of matching (ChartDataBuilder.10 hands MatchRecords to
-    // BuildMatchTables where Research_Control.FillResearch_MatchingCode hands MatchRecords).
     // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
     // and the test share, which FillPairRows splits into MatchRecords and ResultTableFour and
     // Fixedpagelayout.17 groups with ApplyFilterMode; the event name and column they pass on as
@@ -256,7 +241,6 @@ public sealed partial class HoroscopeChart
     public System.Windows.Media.Color[] FillColor { get => SubGroupColors; set => SubGroupColors = value; }
     /// <summary>Whether the report view shows its extra display (DisplayMode.On/Off).</summary>
     public DisplayMode ViewMode { get => ChartDisplayMode; set => ChartDisplayMode = value; }
-    /// <summary>The sample count of each subgroup, the divisor of the percentages (as SampleCounts in ChartDataBuilder.15).</summary>
     public string msDataBaseName;
     public string DbName;
     public int tmpLngAstrForceGridIndex;

@@ -15,8 +15,6 @@ public sealed partial class HoroscopeChart
     public float[] PositiveBandBounds;
     public float[] NegativeBandBounds;
     public int LastBandIndex;
-    /// <summary>The row count of each subgroup: the record count per subgroup that ChartDataBuilder.4
-    /// counts as CategoryCounts.</summary>
 }
 
 namespace Horoscope
