@@ -32,7 +32,7 @@ namespace Horoscope
 
         /// <summary>
         /// Saves every FrmShow panel in ChartGrid2 as one row of the template named in TemplateNameBox, first
-        /// into the acph table and then into UserTemplate in both LeoMaster and LeoUser. Existing
+        /// into the templateSaveTable table and then into UserTemplate in both LeoMaster and LeoUser. Existing
         /// master rows for this name and package are deleted first, so saving under an existing
         /// name replaces that layout.
         /// </summary>
@@ -60,7 +60,7 @@ namespace Horoscope
                 string pageDesign = DaySplitButton.Label + "," + splitterThickness + "," + GlobalState.DefaultFontSize;
                 pageDesign = pageDesign + "," + b.FlagScroll;
 
-                DataRow dr = acph.NewRow();
+                DataRow dr = templateSaveTable.NewRow();
                 dr["templatename"] = TemplateNameBox.Text;
                 dr["row"] = Grid.GetRow(b);
                 dr["column"] = Grid.GetColumn(b);
@@ -183,7 +183,7 @@ namespace Horoscope
                 }
 
                 dr["ExtraOptions"] = extraOptions;
-                acph.Rows.Add(dr);
+                templateSaveTable.Rows.Add(dr);
             }
 
             // Only rows whose template name equals this name exactly are deleted for the package.
@@ -216,7 +216,7 @@ namespace Horoscope
             resultmsg = cdtype.Year + "/" + cdtype.Month + "/" + cdtype.Day + " " + ctime.TimeToStrFull();
 
             int r;
-            for (r = 0; r < acph.Rows.Count; r++)
+            for (r = 0; r < templateSaveTable.Rows.Count; r++)
             {
                 // The stored screen height is the window height minus GlobalState.MaxLineLength
                 // and the height of PageHostGrid, the same for every row.
@@ -228,12 +228,12 @@ namespace Horoscope
                 "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign"+
                 ",DisplayFlag,ModifyDate,Research_Type)" +
                 " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber +
-                    ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
-                    "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
-                    "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
-                    "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
-                    "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
-                    + EscapeSqlText(acph.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "')";
+                    ",'" + EscapeSqlText(templateSaveTable.Rows[r]["templatename"]) + "'," + templateSaveTable.Rows[r]["row"] + "," + Convert.ToString(templateSaveTable.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
+                    "," + templateSaveTable.Rows[r]["column"] + "," + Convert.ToString(templateSaveTable.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[r]["rowspan"] +
+                    "," + templateSaveTable.Rows[r]["columnspan"] + ",'" + EscapeSqlText(templateSaveTable.Rows[r]["setno"]) + "'," + templateSaveTable.Rows[r]["packageno"] +
+                    "," + templateSaveTable.Rows[r]["languagecode"] + "," + templateSaveTable.Rows[r]["optmain"] + "," + templateSaveTable.Rows[r]["optsub"] +
+                    "," + templateSaveTable.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(templateSaveTable.Rows[r]["extraoptions"]) + "','"
+                    + EscapeSqlText(templateSaveTable.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "')";
 
                 // The master copy has no RecordType or NewName columns; the user copy below adds
                 // them.
@@ -245,12 +245,12 @@ namespace Horoscope
                    "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign" +
                    ",DisplayFlag,ModifyDate,Research_Type,RecordType,NewName)" +
                    " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber +
-                       ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
-                       "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
-                       "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
-                       "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
-                       "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
-                       + EscapeSqlText(acph.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "','" + varType + "','" + newName + "')";
+                       ",'" + EscapeSqlText(templateSaveTable.Rows[r]["templatename"]) + "'," + templateSaveTable.Rows[r]["row"] + "," + Convert.ToString(templateSaveTable.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
+                       "," + templateSaveTable.Rows[r]["column"] + "," + Convert.ToString(templateSaveTable.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[r]["rowspan"] +
+                       "," + templateSaveTable.Rows[r]["columnspan"] + ",'" + EscapeSqlText(templateSaveTable.Rows[r]["setno"]) + "'," + templateSaveTable.Rows[r]["packageno"] +
+                       "," + templateSaveTable.Rows[r]["languagecode"] + "," + templateSaveTable.Rows[r]["optmain"] + "," + templateSaveTable.Rows[r]["optsub"] +
+                       "," + templateSaveTable.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(templateSaveTable.Rows[r]["extraoptions"]) + "','"
+                       + EscapeSqlText(templateSaveTable.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "','" + varType + "','" + newName + "')";
 
                 DBModule.GetExecuteNonQuery(query, "LeoUser", true, "LeoStar");
             }

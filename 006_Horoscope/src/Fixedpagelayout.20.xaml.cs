@@ -327,7 +327,7 @@ namespace Horoscope
                     string pageDesign = string.Concat(x);
                     pageDesign = pageDesign + "," + chartctrl.FlagScroll;
 
-                    DataRow dr = acph.NewRow();
+                    DataRow dr = templateSaveTable.NewRow();
                     dr["templatename"] = TemplateNameBox.Text;
                     dr["row"] = Grid.GetRow(chartctrl);
                     dr["column"] = Grid.GetColumn(chartctrl);
@@ -559,7 +559,7 @@ namespace Horoscope
                             break;
                     }
 
-                    acph.Rows.Add(dr);
+                    templateSaveTable.Rows.Add(dr);
                     // Research_Type comes only from package 14 panels. If there are several, the
                     // selection read last is the one used for every inserted row.
                     if (chartctrl.gPackageType == 14)
@@ -594,24 +594,24 @@ namespace Horoscope
             // rather than 03.
             y1 = md_sysdate.Year + "/" + md_sysdate.Month + "/" + md_sysdate.Day + " " + (md_systime.TimeToStrFull());
 
-            for (j = 0; j <= acph.Rows.Count - 1; j++)
+            for (j = 0; j <= templateSaveTable.Rows.Count - 1; j++)
             {
                 // The saved screen height leaves out MaxLineLength and the height of PageHostGrid, which
                 // gives the space actually available to the grid.
                 double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)PageHostGrid.ActualHeight;
                 x1 = "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) ";
-                x1 = x1 + "values("+ Convert.ToString(screenheight, CultureInfo.InvariantCulture) + ","+Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) +","+packageNumber + ",'" + EscapeSql(acph.Rows[j]["templatename"]) 
-                    +"',"+ acph.Rows[j]["row"] +"," + Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture)+"," + acph.Rows[j]["column"] +"," + Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture) 
-                    +"," + acph.Rows[j]["rowspan"] + "," + acph.Rows[j]["columnspan"] + ",'" + EscapeSql(acph.Rows[j]["SetNo"]) 
-                    +"'," + acph.Rows[j]["packageno"] + "," + acph.Rows[j]["languagecode"] +"," + acph.Rows[j]["optMain"] + "," + acph.Rows[j]["optsub"] + "," + acph.Rows[j]["optsubsub"] 
-                    +",'" + EscapeSql(acph.Rows[j]["ExtraOptions"]) + "','" + EscapeSql(acph.Rows[j]["PageDesign"]) 
+                x1 = x1 + "values("+ Convert.ToString(screenheight, CultureInfo.InvariantCulture) + ","+Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) +","+packageNumber + ",'" + EscapeSql(templateSaveTable.Rows[j]["templatename"]) 
+                    +"',"+ templateSaveTable.Rows[j]["row"] +"," + Convert.ToString(templateSaveTable.Rows[j]["rowheight"], CultureInfo.InvariantCulture)+"," + templateSaveTable.Rows[j]["column"] +"," + Convert.ToString(templateSaveTable.Rows[j]["columnwidth"], CultureInfo.InvariantCulture) 
+                    +"," + templateSaveTable.Rows[j]["rowspan"] + "," + templateSaveTable.Rows[j]["columnspan"] + ",'" + EscapeSql(templateSaveTable.Rows[j]["SetNo"]) 
+                    +"'," + templateSaveTable.Rows[j]["packageno"] + "," + templateSaveTable.Rows[j]["languagecode"] +"," + templateSaveTable.Rows[j]["optMain"] + "," + templateSaveTable.Rows[j]["optsub"] + "," + templateSaveTable.Rows[j]["optsubsub"] 
+                    +",'" + EscapeSql(templateSaveTable.Rows[j]["ExtraOptions"]) + "','" + EscapeSql(templateSaveTable.Rows[j]["PageDesign"]) 
                     +"',"+ GlobalState.MinPrintFlag + ",'" + y1 + "','" + EscapeSql(researchType) +"')";
                 // Every panel is written to LeoMaster first and then to LeoUser. No transaction
                 // links the two, so a failure partway can leave the databases out of step.
                 DallaRa.DBModule.GetExecuteNonQuery(x1, "LeoMaster", true);
 
                 //insert into LeoUser
-                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", Convert.ToString(screenheight, CultureInfo.InvariantCulture), ",", Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture), ",", packageNumber, ",'", EscapeSql(acph.Rows[j]["templatename"]), "',", acph.Rows[j]["row"], ",", Convert.ToString(acph.Rows[j]["rowheight"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["column"], ",", Convert.ToString(acph.Rows[j]["columnwidth"], CultureInfo.InvariantCulture), ",", acph.Rows[j]["rowspan"], ",", acph.Rows[j]["columnspan"], ",'", EscapeSql(acph.Rows[j]["SetNo"]), "',", acph.Rows[j]["packageno"], ",", acph.Rows[j]["languagecode"], ",", acph.Rows[j]["optMain"], ",", acph.Rows[j]["optsub"], ",", acph.Rows[j]["optsubsub"], ",'", EscapeSql(acph.Rows[j]["ExtraOptions"]), "','", EscapeSql(acph.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
+                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", Convert.ToString(screenheight, CultureInfo.InvariantCulture), ",", Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture), ",", packageNumber, ",'", EscapeSql(templateSaveTable.Rows[j]["templatename"]), "',", templateSaveTable.Rows[j]["row"], ",", Convert.ToString(templateSaveTable.Rows[j]["rowheight"], CultureInfo.InvariantCulture), ",", templateSaveTable.Rows[j]["column"], ",", Convert.ToString(templateSaveTable.Rows[j]["columnwidth"], CultureInfo.InvariantCulture), ",", templateSaveTable.Rows[j]["rowspan"], ",", templateSaveTable.Rows[j]["columnspan"], ",'", EscapeSql(templateSaveTable.Rows[j]["SetNo"]), "',", templateSaveTable.Rows[j]["packageno"], ",", templateSaveTable.Rows[j]["languagecode"], ",", templateSaveTable.Rows[j]["optMain"], ",", templateSaveTable.Rows[j]["optsub"], ",", templateSaveTable.Rows[j]["optsubsub"], ",'", EscapeSql(templateSaveTable.Rows[j]["ExtraOptions"]), "','", EscapeSql(templateSaveTable.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
                 // The LeoUser row repeats the LeoMaster columns and adds RecordType and NewName.
                 // NewName is always empty here.
                 x1 = string.Concat(leoUserInsert);

@@ -33,7 +33,7 @@ namespace Horoscope
                 OptTemplatedDesign = ((RibbonMenuButton)DaySplitButton).Label + "," + splitterThickness + "," + GlobalState.DefaultFontSize;
                 OptTemplatedDesign = OptTemplatedDesign + "," + tmpPageDesign.FlagScroll;
 
-                var dr = acph.NewRow();
+                var dr = templateSaveTable.NewRow();
                 dr["templatename"] = TemplateNameBox.Text;
                 dr["row"] = Grid.GetRow(tmpPageDesign);
                 dr["column"] = Grid.GetColumn(tmpPageDesign);
@@ -250,7 +250,7 @@ namespace Horoscope
                 }
 
                 dr["ExtraOptions"] = extraOptions;
-                acph.Rows.Add(dr);
+                templateSaveTable.Rows.Add(dr);
 
                 // Only the last package 14 panel's combo selection survives. It is written as
                 // Research_Type on every row of the template, not only on package 14 rows.
@@ -295,7 +295,7 @@ namespace Horoscope
             // reads. The second goes to LeoUser with RecordType and an always-empty NewName, taken
             // from ModifyDate. Sizes are written with the invariant culture, so a decimal comma
             // never enters the statement.
-            for (int i = 0; i < acph.Rows.Count; i++)
+            for (int i = 0; i < templateSaveTable.Rows.Count; i++)
             {
                 // The saved screen height leaves out GlobalState.MaxLineLength and the height of
                 // PageHostGrid, so it is the height left for the grid rather than the window height.
@@ -304,22 +304,22 @@ namespace Horoscope
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) values(" +
 
-                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
-                         Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
-                         acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
-                         acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) +
-                         "','" + EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "')";
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(templateSaveTable.Rows[i]["templatename"]) + "'," + templateSaveTable.Rows[i]["row"] + "," +
+                         Convert.ToString(templateSaveTable.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[i]["column"] + "," + Convert.ToString(templateSaveTable.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[i]["rowspan"] + "," +
+                         templateSaveTable.Rows[i]["columnspan"] + ",'" + EscapeSql(templateSaveTable.Rows[i]["setno"]) + "'," + templateSaveTable.Rows[i]["packageno"] + "," + templateSaveTable.Rows[i]["languagecode"] + "," +
+                         templateSaveTable.Rows[i]["optmain"] + "," + templateSaveTable.Rows[i]["optsub"] + "," + templateSaveTable.Rows[i]["optsubsub"] + ",'" + EscapeSql(templateSaveTable.Rows[i]["extraoptions"]) +
+                         "','" + EscapeSql(templateSaveTable.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "')";
                 DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
                 strSQL = "insert into UserTemplate" +
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) values(" +
 
-                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
-                         Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
-                         acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
-                         acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) + "','" +
-                         EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "','" + RecordType + "','" + ModifyDate + "')";
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + packageNumber + ",'" + EscapeSql(templateSaveTable.Rows[i]["templatename"]) + "'," + templateSaveTable.Rows[i]["row"] + "," +
+                         Convert.ToString(templateSaveTable.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[i]["column"] + "," + Convert.ToString(templateSaveTable.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + templateSaveTable.Rows[i]["rowspan"] + "," +
+                         templateSaveTable.Rows[i]["columnspan"] + ",'" + EscapeSql(templateSaveTable.Rows[i]["setno"]) + "'," + templateSaveTable.Rows[i]["packageno"] + "," + templateSaveTable.Rows[i]["languagecode"] + "," +
+                         templateSaveTable.Rows[i]["optmain"] + "," + templateSaveTable.Rows[i]["optsub"] + "," + templateSaveTable.Rows[i]["optsubsub"] + ",'" + EscapeSql(templateSaveTable.Rows[i]["extraoptions"]) + "','" +
+                         EscapeSql(templateSaveTable.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "','" + RecordType + "','" + ModifyDate + "')";
                 DBModule.GetExecuteNonQuery(strSQL, "LeoUser", true, "LeoStar");
             }
         }
@@ -335,8 +335,8 @@ namespace Horoscope
         /// </summary>
         private void CreateTemplateTable()
         {
-            acph = new DataTable();
-            var col = acph.Columns;
+            templateSaveTable = new DataTable();
+            var col = templateSaveTable.Columns;
             var p = new DataColumn[15];
             p[0] = new DataColumn("templatename", typeof(string));
             p[1] = new DataColumn("rowspan", typeof(int));

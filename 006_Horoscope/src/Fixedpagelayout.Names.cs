@@ -11,7 +11,7 @@ namespace Horoscope
     /// <summary>
     /// The names under which the pieces of Fixedpagelayout read its fields and named elements. The
     /// obfuscator named the members in order (acoq onwards: the fields as Fixedpagelayout.cs declares
-    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at viewModeButton), and some
+    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at adig), and some
     /// pieces keep those names; others name the host grid of the chart windows, the research and
     /// yoga panels and the chart palette otherwise. Each name here stands for the one member that
     /// Fixedpagelayout.cs or Fixedpagelayout.xaml declares.
@@ -23,7 +23,6 @@ namespace Horoscope
         private int acos { get { return stateValue1; } set { stateValue1 = value; } }
         private Hashtable acoz { get { return LookupTable1; } set { LookupTable1 = value; } }
         private Hashtable acpa { get { return LookupTable2; } set { LookupTable2 = value; } }
-        private DataTable acph { get { return dataTable1; } set { dataTable1 = value; } }
         private double acpl { get { return layoutValue1; } set { layoutValue1 = value; } }
         private static int acps { get { return DragValue1; } set { DragValue1 = value; } }
         private static int acpt { get { return DragValue2; } set { DragValue2 = value; } }

@@ -31,7 +31,7 @@ namespace Horoscope
 		private int gridColumnCount = 0;
 		public static string SharedText = "";
 		private string extraOptions = "";
-		private DataTable dataTable1;
+		private DataTable templateSaveTable;
 		private DataTable detailTable;
 		private double PageHeight;
 		private double PageWidth;
