@@ -462,13 +462,7 @@ namespace Horoscope
 			public Color YearBrushColor => palette.ThemeColor03;
 			public Color YearColor => palette.ThemeColor03;
 			public Color colWeekEnd2 => palette.ThemeColor33;
-			public Color yyu => palette.ThemeColor01;
-			public Color yyw => palette.ThemeColor03;
-			public Color yzb => palette.ThemeColor08;
-			public Color yzf => palette.ThemeColor12;
-			public Color yzg => palette.ThemeColor13;
 			public Color yzs => palette.ThemeColor25;
-			public Color yzw => palette.ThemeColor29;
 			public Color zaa => palette.ThemeColor33;
 			public Color zab => palette.ThemeColor34;
 			public FontFamily zbj => palette.TextFamily03;
