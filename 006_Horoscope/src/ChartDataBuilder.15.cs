@@ -219,7 +219,7 @@ public sealed partial class ChartDataBuilder {
 		public void Count(byte[] values, int row) {
 			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++) {
 				if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) || (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))) {
-					// The second sign comes indirectly through sax[row][Source.Value + 1], so sax
+					// The second sign comes indirectly through RecordHouseLords[row][Source.Value + 1], so RecordHouseLords
 					// must have an entry past Source.Value for every row.
 					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[(int)GlobalState.ChartData2.RecordHouseLords[row][this.Source.Value + 1]], 12, false)]++;
 				}

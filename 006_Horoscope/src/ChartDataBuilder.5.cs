@@ -28,7 +28,7 @@ public sealed partial class ChartDataBuilder {
             string str = GlobalState.ReportCache.ResearchRecords.Rows[s]["SubDirDetail"].ToString();
             char[] chArray = new char[1] { ',' };
             str.Split(chArray);
-            // saq[s] holds 13 degrees per chart; index 0 is the reference point that every sign
+            // RecordDegrees[s] holds 13 degrees per chart; index 0 is the reference point that every sign
             // offset below is measured from.
             GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.ResearchRecords.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[s]["HelioDegree"].ToString());
             GlobalState.ReportCache.sau[s] = new byte[13];
@@ -263,8 +263,8 @@ public sealed partial class ChartDataBuilder {
     }
 
     /// <summary>
-    /// Tallies, for each subgroup, how far one planet's sign sits from another's. sbv is keyed by
-    /// chart-relative house and sbw by raw sign. Index [..][..][0] of either table is an all-signs
+    /// Tallies, for each subgroup, how far one planet's sign sits from another's. PrimaryCounters is keyed by
+    /// chart-relative house and SecondaryCounters by raw sign. Index [..][..][0] of either table is an all-signs
     /// total for the same pair.
     /// </summary>
     public void BuildGroupCounters() {

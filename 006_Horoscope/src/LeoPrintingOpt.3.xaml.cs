@@ -129,7 +129,7 @@ namespace Horoscope
         {
             if (updatingControls) { return; }
 
-            // andj and InstalledPackageTypes are parallel by index. If no name matches the selection,
+            // packageTypeNames and InstalledPackageTypes are parallel by index. If no name matches the selection,
             // andd keeps its previous package code.
             for (byte index = 0; index < GlobalState.InstalledPackageTypes.Length; index++)
             {

@@ -303,8 +303,8 @@ namespace Horoscope {
             // Country Zone # Time correction
             string[] cnm = countryDb.CountryData[countryCombo.SelectedIndex].ToString().Split('#');
             cSet.Zone.StrToLatLongType(cnm[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort();
-            // PlanetIconSize is used here as the index of the zone's direction label, not as an
-            // icon size. Latitude and longitude use PageMarginUnit and ChartRotation the same way.
+            // ZoneDirection is the index of the zone's direction label; latitude and longitude use
+            // LatitudeDirection and LongitudeDirection the same way.
             GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);
             zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection];
             cSet.CountryTimeCorr = cnm[1];
@@ -625,7 +625,7 @@ namespace Horoscope {
                     cSet.StateCode = cm[0];
                     stateLoading = false;
                     string ctt1 = stateDb.GetStateData(stateBox.Text);//----reading state time correction
-                    // The zone label is looked up before PlanetIconSize is recomputed, so at this
+                    // The zone label is looked up before ZoneDirection is recomputed, so at this
                     // point it reflects the previous direction. Lines 680–681 set it again from
                     // the new zone.
                     cSet.Zone.StrToLatLongType(ctt1.Split('#')[0]); zoneBox.Text = cSet.Zone.LatLongToStrShort(); zoneDirBox.Text = GlobalState.ExpandTemplateSegments(resMan.GetString("DirectionLabels"), ref resMan)[GlobalState.ZoneDirection]; GlobalState.ZoneDirection = DallaRa.GlobalFunction.DirectionLbl(cSet.Zone.Direction);

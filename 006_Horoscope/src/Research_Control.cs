@@ -531,7 +531,7 @@ namespace Horoscope
                     for (int aspect = 0; aspect <= 8; aspect++)
                     {
                         // Same group rule as in FillTransitOverPlanet. Here the place is measured
-                        // from the position of the lord of house planetno+1. sax[e] is read from
+                        // from the position of the lord of house planetno+1. RecordHouseLords[e] is read from
                         // column 1 to 12, and its value selects the column of RecordSigns[e].
                         for (int s = 0; s < GlobalState.SqlCache.SubGroupNumbers.Count; s++)
                             if (Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[s]) || (GlobalState.SqlCache.SubGroupNames[s].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ResearchRecords.Rows[e]["SubGroupNo"]))))
