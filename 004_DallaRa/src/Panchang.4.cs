@@ -112,7 +112,7 @@ namespace DallaRa
                     rashis[i] = Convert.ToInt32(Math.Floor((degs[i] / 30) + 1d) - 1);
                     Planets[i] = Astronomy.Modulo(degs[i], 30d);
                 }
-                // Each Hashtable is keyed by row index 0..cem-1, and the degree value stored is
+                // Each Hashtable is keyed by row index 0..dayCount-1, and the degree value stored is
                 // the position within its sign, 0..30.
                 pPlanetDegArr.Add(d, Planets);
                 pRashiArr.Add(d, rashis);

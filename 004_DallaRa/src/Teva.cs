@@ -547,7 +547,7 @@ namespace DallaRa
 
 
         /// <summary>
-        /// Same layout as CallAvakhadaCalc, but the entries from adz come from the research point.
+        /// Same layout as CallAvakhadaCalc, but the entries from values come from the research point.
         /// </summary>
         public void CallAvakhadaCalc_Research(out byte[] pAvakhadaArray)
         {

@@ -311,7 +311,7 @@ namespace DrariVo {
                 this.yearlyPredictionWindow.languageCode = this.LanguageCode;
                 this.yearlyPredictionWindow.languageChangeFlag = this.LanguageChangeFlag;
                 this.yearlyPredictionWindow.Prop_Load();
-                // iIndex is the yearly view's current selection, re-rendered after the language
+                // selectedRashi is the yearly view's current selection, re-rendered after the language
                 // change.
                 this.yearlyPredictionWindow.GetMoreDetails(this.yearlyPredictionWindow.selectedRashi);
             }

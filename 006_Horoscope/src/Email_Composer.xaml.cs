@@ -274,7 +274,7 @@ namespace Horoscope
         private void Close_Click(object sender, RoutedEventArgs e)
 		{
 			// HostType 1 means the composer sits in a Fixedpagelayout's documentGrid panel. Any other
-			// value means a LeoPrinting host, where aldf is shown again before the composer is
+			// value means a LeoPrinting host, where DocumentHost is shown again before the composer is
 			// removed.
 			if (this.HostType == 1)
 			{

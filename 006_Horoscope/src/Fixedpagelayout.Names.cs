@@ -11,7 +11,7 @@ namespace Horoscope
     /// <summary>
     /// The names under which the pieces of Fixedpagelayout read its fields and named elements. The
     /// obfuscator named the members in order (acoq onwards: the fields as Fixedpagelayout.cs declares
-    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at adig), and some
+    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at viewModeButton), and some
     /// pieces keep those names; others name the host grid of the chart windows, the research and
     /// yoga panels and the chart palette otherwise. Each name here stands for the one member that
     /// Fixedpagelayout.cs or Fixedpagelayout.xaml declares.

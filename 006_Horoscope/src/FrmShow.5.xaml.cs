@@ -104,7 +104,7 @@ namespace Horoscope
                     ListMenuItem.FontFamily = fontSettings.TextFamily15;
                     ListMenuItem.FontSize = fontSettings.TextSize15;
                 }
-                // With no anfc value the first question is preselected.
+                // With no horaryHouseCodes value the first question is preselected.
                 if (LeoPrintingOpt.horaryHouseCodes==null ||  LeoPrintingOpt.horaryHouseCodes.Length<1)
                 {
                     try
@@ -121,7 +121,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    // anez is a 1-based question number, so its row is anez - 1 (anez 3 reads row
+                    // horaryQuestionNo is a 1-based question number, so its row is horaryQuestionNo - 1 (horaryQuestionNo 3 reads row
                     // 2). It must lie within the loaded rows.
                     Question = MainHRrecords.Rows[(LeoPrintingOpt.horaryQuestionNo) - 1]["Question"].ToString();
                     this.LocalActiveSet.HoraryQuestionNo = LeoPrintingOpt.horaryQuestionNo;

@@ -24,7 +24,7 @@ namespace Horoscope
             var ctTop = ScaleVertical(iTop);
             var ctLeft = ScaleHorizontal(yb);
             // Fonts scale by the smaller of the two axis scales so text fits in both width and
-            // height. For example, mksk 1.2 with msmk 0.9 gives 0.9.
+            // height. For example, ScaleX 1.2 with ScaleY 0.9 gives 0.9.
             var minMKSK = ScaleX;
             if (ScaleX > ScaleY)
                 minMKSK = ScaleY;
@@ -53,7 +53,7 @@ namespace Horoscope
             root.Height = fHeight * HeightScale;
 
             // There are seven columns: a narrow 40-unit column for minute labels and six 100-unit
-            // hour columns. The total is 640 × mksk. Column spans of 7 below rely on this count.
+            // hour columns. The total is 640 × ScaleX. Column spans of 7 below rely on this count.
             ColumnDefinition t = new ColumnDefinition();
             t.Width = new GridLength(40 * ScaleX);
             root.ColumnDefinitions.Add(t);
@@ -163,7 +163,7 @@ namespace Horoscope
             {
                 root.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // The latitude title rows have a fixed height of 16 × msmk, while the table rows
+                // The latitude title rows have a fixed height of 16 × ScaleY, while the table rows
                 // share the remaining height as star rows.
                 root.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
 

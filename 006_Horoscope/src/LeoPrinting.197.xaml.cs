@@ -873,7 +873,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 						{
 							if (!parts[parts.Length - 2].EndsWith("_Header"))
 							{
-								// Fills matchedKeys with the keys for this query; each key's
+								// Fills BuiltQueries with the keys for this query; each key's
 								// prediction is printed in turn.
 								buffer = this.ParsePredictionQuery(fields[fields.Length - 1], out parsedFlag);
 								for (int keyIndex = 0; keyIndex < this.BuiltQueries.Count; keyIndex++)

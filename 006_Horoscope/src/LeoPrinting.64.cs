@@ -32,9 +32,9 @@ namespace Horoscope
             double wLeft = ScaleHorizontal(Left);
             double wTop = ScaleVertical(TopM);
             double lr = ScaleX;
-            // lr is ScaleX capped at cpn. Font sizes stop growing past cpn, while the column
+            // lr is ScaleX capped at ScaleY. Font sizes stop growing past ScaleY, while the column
             // widths below still scale with the uncapped ScaleX. Example: with ScaleX
-            // 1.4 and cpn 1.2, fonts scale by 1.2 but the first column is 170 * 1.4 = 238 wide.
+            // 1.4 and ScaleY 1.2, fonts scale by 1.2 but the first column is 170 * 1.4 = 238 wide.
             if (ScaleX > ScaleY)
                 lr = ScaleY;
             // Each size is (base + Padding) * lr, truncated by the int cast rather than rounded. A

@@ -35,8 +35,8 @@ namespace Horoscope
             double x = ScaleHorizontal(a);
             double y = ScaleVertical(ry);
             double f = ScaleX;
-            // The font scale is capped at max1 so text stops growing on large pages; the column
-            // widths below still use the uncapped ScaleX. For example, with ScaleX 1.5 and max1 1.2,
+            // The font scale is capped at ScaleY so text stops growing on large pages; the column
+            // widths below still use the uncapped ScaleX. For example, with ScaleX 1.5 and ScaleY 1.2,
             // the labels scale by 1.2 but the first column is 195 wide.
             if (ScaleX > ScaleY)
                 f = ScaleY;

@@ -29,7 +29,7 @@ namespace Horoscope
             double wm = ScaleHorizontal(lef);
             double sm = ConvertVertical(lwf);
             double scaleFactor = ScaleX;
-            // The font scale follows fg but never goes above llb. Column widths still use the
+            // The font scale follows fg but never goes above ScaleY. Column widths still use the
             // uncapped fg.
             if (ScaleX > ScaleY)
                 scaleFactor = ScaleY;

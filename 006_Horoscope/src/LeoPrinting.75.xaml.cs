@@ -26,7 +26,7 @@ namespace Horoscope
 			BaseOffset = 0;
 			ComputeScale(meW, meH);
 			double top = ScaleHorizontal(Dxb), lef = ScaleHorizontal(p);
-			// Font sizes use the smaller of limp and ScaleY, while column widths below use limp
+			// Font sizes use the smaller of ScaleX and ScaleY, while column widths below use ScaleX
 			// alone. The two scale factors can differ, so text and columns do not always scale
 			// together.
 			double limf = ScaleX;
@@ -46,7 +46,7 @@ namespace Horoscope
 			ColumnDefinition clD0 = new ColumnDefinition();
 
 			// There are ten equal columns: column 0 holds the planet labels and columns 1-9 the
-			// nine planets. In the compact table the width is 40 * limp instead of 64 * limp.
+			// nine planets. In the compact table the width is 40 * ScaleX instead of 64 * ScaleX.
 			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();

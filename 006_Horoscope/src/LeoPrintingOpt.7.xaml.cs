@@ -475,7 +475,7 @@ namespace Horoscope
             // updatingControls is raised again because the calls above may have lowered it.
             updatingControls = true;
             anim.SelectedItem = GlobalState.EndPageName;
-            // OptChartStyle indexes ando directly, so it must stay within ando's bounds.
+            // OptChartStyle indexes chartStyleNames directly, so it must stay within chartStyleNames's bounds.
             // SelectedTheme is one-based, meaning combo index 0 gives theme 1.
             chartStyleCombo.SelectedItem = chartStyleNames[(int)DallaRa.GlobalFunction.OptChartStyle];
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
