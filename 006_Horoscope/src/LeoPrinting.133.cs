@@ -21,13 +21,13 @@ namespace Horoscope
 			// Mode 1 fills the date table for the per-sign summary. AppendFullReport uses mode 0.
 			dateMode = 1;
 			dateTable = muhurtaProcess.CallFillDates(dateMode);
-			System.Data.DataTable dataTable = new System.Data.DataTable();
-			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref dataTable, (byte)CategoryIndex);
-			// Select returns an empty array when no subcategory has this SubIndex, and array[0]
+			System.Data.DataTable subCategories = new System.Data.DataTable();
+			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref subCategories, (byte)CategoryIndex);
+			// Select returns an empty array when no subcategory has this SubIndex, and subCategoryRows[0]
 			// then throws.
-			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
-			string text = array[0]["SubCategory"].ToString();
-			b.Append(text + "\r\n\r\n");
+			System.Data.DataRow[] subCategoryRows = subCategories.Select("SubIndex=" + subIndex);
+			string cellText = subCategoryRows[0]["SubCategory"].ToString();
+			b.Append(cellText + "\r\n\r\n");
 			// Header for the first list. The second list reuses this array with element [1] of the
 			// AstroSexNm segments.
 			Latitudes = new string[2]
@@ -35,20 +35,20 @@ namespace Horoscope
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0]
 			};
-			for (byte b2 = 0; b2 < Latitudes.Length; b2++)
+			for (byte heading = 0; heading < Latitudes.Length; heading++)
 			{
-				b.Append(Latitudes[b2] + "\t");
+				b.Append(Latitudes[heading] + "\t");
 			}
 			b.Append("\r\n");
-			text = "";
-			string text2 = "";
-			string text3 = "";
-			DallaRa.DtType dtType = new DallaRa.DtType();
-			int num = 0;
-			int num2 = 0;
+			cellText = "";
+			string firstList = "";
+			string secondList = "";
+			DallaRa.DtType date = new DallaRa.DtType();
+			int firstListMonth = 0;
+			int secondListMonth = 0;
 			// For sign i (0-based) this holds the 1-based signs that are 4th and 8th from it,
 			// wrapping past 12. For example, i = 5 gives 6 + 3 = 9 and 6 + 7 = 13 → 1, so "9,1".
-			string[] array2 = new string[12]
+			string[] fourthEighthSigns = new string[12]
 			{
 				"4,8",
 				"5,9",
@@ -65,27 +65,27 @@ namespace Horoscope
 			};
 			// Signs 4th, 8th and 12th from sign i + 1 for i = 0..3. It is indexed by i % 4, so
 			// signs 1, 5 and 9 share "4,8,12".
-			string[] array3 = new string[4]
+			string[] fourthEighthTwelfthSigns = new string[4]
 			{
 				"4,8,12",
 				"5,9,1",
 				"6,10,2",
 				"7,11,3"
 			};
-			bool flag = false;
-			bool flag2 = false;
+			bool inFirstList = false;
+			bool inSecondList = false;
 			for (int i = 0; i < 12; i++)
 			{
 				// Month trackers reset for every sign, so each sign's line starts with its own
 				// month label. Only the month is compared, not the year.
-				num = 0;
-				num2 = 0;
-				text2 = text2 + RasiNames[i] + "\r\n";
-				text3 = text3 + RasiNames[i] + "\r\n";
+				firstListMonth = 0;
+				secondListMonth = 0;
+				firstList = firstList + RasiNames[i] + "\r\n";
+				secondList = secondList + RasiNames[i] + "\r\n";
 				for (int j = 0; j < dateTable.Rows.Count; j++)
 				{
-					flag = false;
-					flag2 = false;
+					inFirstList = false;
+					inSecondList = false;
 					bestTimeIndex = 0;
 					SelectedDateIndex = j;
 					timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
@@ -101,57 +101,57 @@ namespace Horoscope
 						muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 						recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 						// A date goes into the first list when the moon sign (Rasi[2] + 1) is not
-						// in array2[i], and the sign Rasi[1] + 1 is not in array3[i % 4].
-						if (!("," + array2[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !("," + array3[Convert.ToInt32(i % 4)] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1) + ","))
+						// in fourthEighthSigns[i], and the sign Rasi[1] + 1 is not in fourthEighthTwelfthSigns[i % 4].
+						if (!("," + fourthEighthSigns[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !("," + fourthEighthTwelfthSigns[Convert.ToInt32(i % 4)] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1) + ","))
 						{
-							// flag and flag2 let each date appear at most once per sign in each
+							// inFirstList and inSecondList let each date appear at most once per sign in each
 							// list. The date is written at the first window that qualifies.
-							if (!flag)
+							if (!inFirstList)
 							{
-								text = dateTable.Rows[j][0].ToString();
-								dtType.StrToDtType(text);
-								if (dtType.Month != num)
+								cellText = dateTable.Rows[j][0].ToString();
+								date.StrToDtType(cellText);
+								if (date.Month != firstListMonth)
 								{
-									num = dtType.Month;
+									firstListMonth = date.Month;
 									// MonthNames is indexed by Month - 1, so Month must be 1..12.
-									text2 = text2 + MonthNames[num - 1] + Separator;
+									firstList = firstList + MonthNames[firstListMonth - 1] + Separator;
 								}
-								text2 = text2 + dtType.Day + separatorText + " ";
-								flag = true;
+								firstList = firstList + date.Day + separatorText + " ";
+								inFirstList = true;
 							}
 						}
-						// The second list tests only the moon sign against array2[i], so it can
+						// The second list tests only the moon sign against fourthEighthSigns[i], so it can
 						// hold dates that the first list skips.
-						if (!("," + array2[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !flag2)
+						if (!("," + fourthEighthSigns[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !inSecondList)
 						{
-							text = dateTable.Rows[j][0].ToString();
-							dtType.StrToDtType(text);
-							if (dtType.Month != num2)
+							cellText = dateTable.Rows[j][0].ToString();
+							date.StrToDtType(cellText);
+							if (date.Month != secondListMonth)
 							{
-								num2 = dtType.Month;
-								text3 = text3 + MonthNames[num2 - 1] + Separator;
+								secondListMonth = date.Month;
+								secondList = secondList + MonthNames[secondListMonth - 1] + Separator;
 							}
-							text3 = text3 + dtType.Day + separatorText + " ";
-							flag2 = true;
+							secondList = secondList + date.Day + separatorText + " ";
+							inSecondList = true;
 						}
 					}
 				}
-				text2 += "\r\n";
-				text3 += "\r\n";
+				firstList += "\r\n";
+				secondList += "\r\n";
 			}
-			b.Append(text2);
+			b.Append(firstList);
 			Latitudes = new string[2]
 			{
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1]
 			};
 			b.Append("\r\n");
-			for (byte b3 = 0; b3 < Latitudes.Length; b3++)
+			for (byte heading = 0; heading < Latitudes.Length; heading++)
 			{
-				b.Append(Latitudes[b3] + "\t");
+				b.Append(Latitudes[heading] + "\t");
 			}
 			b.Append("\r\n");
-			b.Append(text3);
+			b.Append(secondList);
 		}
 		/// <summary>
 		/// Builds the rekha text as the total, then Separator, then the Rekhaye parts. Three planet
@@ -256,21 +256,21 @@ namespace Horoscope
 			DallaRa.GlobalFunction.ActiveSet = activeSet;
 			dateMode = 0;
 			dateTable = muhurtaProcess.CallFillDates(dateMode);
-			System.Data.DataTable dataTable = new System.Data.DataTable();
-			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref dataTable, (byte)CategoryIndex);
-			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
-			string text = array[0]["SubCategory"].ToString();
-			b.Append(text + "\r\n\r\n");
-			string[] array2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-			string[] array3 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
-			DallaRa.DtType dtType;
-			DallaRa.TmType tmType;
-			int num;
-			int num2;
-			int num3;
+			System.Data.DataTable subCategories = new System.Data.DataTable();
+			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref subCategories, (byte)CategoryIndex);
+			System.Data.DataRow[] subCategoryRows = subCategories.Select("SubIndex=" + subIndex);
+			string cellText = subCategoryRows[0]["SubCategory"].ToString();
+			b.Append(cellText + "\r\n\r\n");
+			string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+			string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+			DallaRa.DtType date;
+			DallaRa.TmType time;
+			int month;
+			int year;
+			int windowCount;
 			int num4;
 			string text2;
-			string text3;
+			string varnaCodes;
 			// CategoryIndex 1 with subIndex 4, and CategoryIndex 20 with subIndex 1, fall through
 			// to the second layout, which adds a rekha-total column. All other combinations use
 			// the layout below and return.
@@ -297,23 +297,23 @@ namespace Horoscope
 						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
 						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
 					};
-					int b2 = 0;
-					byte b3 = 0;
+					int dateRow = 0;
+					byte heading = 0;
 					// All but the last four headings go on the first line. The extra tabs at fixed
 					// positions line the headings up with the data columns, and "%" sits before
 					// heading 3.
-					while (b3 < Latitudes.Length - 4)
+					while (heading < Latitudes.Length - 4)
 					{
-						if (b3 == 1 || b3 == 2 || b3 == 3 || (b3 > 4 && b3 < 10))
+						if (heading == 1 || heading == 2 || heading == 3 || (heading > 4 && heading < 10))
 						{
 							b.Append('\t');
 						}
-						if (b3 == 3)
+						if (heading == 3)
 						{
 							b.Append("%\t");
 						}
-						b.Append(Latitudes[b3] + "\t");
-						b3++;
+						b.Append(Latitudes[heading] + "\t");
+						heading++;
 					}
 					b.Append("\r\n");
 					// The last four headings go on a second header line, padded with tabs so they
@@ -321,101 +321,101 @@ namespace Horoscope
 					b.Append("\t\t\t\t" + Latitudes[12] + "\t" + Latitudes[13] + "\t");
 					b.Append("\t\t\t\t\t\t\t\t\t\t" + Latitudes[14] + "\t\t" + Latitudes[15]);
 					b.Append("\r\n");
-					text = "";
-					dtType = new DallaRa.DtType();
-					tmType = new DallaRa.TmType();
-					num = 0;
-					num2 = 0;
-					num3 = 0;
+					cellText = "";
+					date = new DallaRa.DtType();
+					time = new DallaRa.TmType();
+					month = 0;
+					year = 0;
+					windowCount = 0;
 					num4 = 0;
 					text2 = "";
-					text3 = "";
-					b2 = 0;
-					while (b2 < dateTable.Rows.Count)
+					varnaCodes = "";
+					dateRow = 0;
+					while (dateRow < dateTable.Rows.Count)
 					{
-						text = dateTable.Rows[b2][0].ToString();
-						dtType.StrToDtType(text);
+						cellText = dateTable.Rows[dateRow][0].ToString();
+						date.StrToDtType(cellText);
 						// A month heading is written whenever the month or the year changes, so
 						// the date table is expected in date order.
-						if (dtType.Month != num || dtType.Year != num2)
+						if (date.Month != month || date.Year != year)
 						{
-							num = dtType.Month;
-							num2 = dtType.Year;
-							b.Append(MonthNames[num - 1] + separatorText + num2 + "\r\n");
+							month = date.Month;
+							year = date.Year;
+							b.Append(MonthNames[month - 1] + separatorText + year + "\r\n");
 						}
 						bestTimeIndex = 0;
-						SelectedDateIndex = b2;
+						SelectedDateIndex = dateRow;
 						timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 						recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
-						num3 = 0;
+						windowCount = 0;
 						for (int i = 0; i < timeTable.Rows.Count; i++)
 						{
 							text2 = "";
-							text3 = "";
+							varnaCodes = "";
 							bestTimeIndex = i;
 							muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 							recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
-							text = timeTable.Rows[i][0].ToString();
-							num3++;
+							cellText = timeTable.Rows[i][0].ToString();
+							windowCount++;
 							// Date and weekday are printed only on a date's first window. Later
 							// windows get blank cells in their place.
-							if (num3 == 1)
+							if (windowCount == 1)
 							{
-								b.Append(dateTable.Rows[b2][0].ToString().Replace("/", DateSeparator) + "\t");
-								b.Append(DayNames[Convert.ToInt32(dateTable.Rows[b2][1])] + "\t\t");
+								b.Append(dateTable.Rows[dateRow][0].ToString().Replace("/", DateSeparator) + "\t");
+								b.Append(DayNames[Convert.ToInt32(dateTable.Rows[dateRow][1])] + "\t\t");
 								// The colour code from the date table's last column prefixes only
 								// the first window's marks. Each window then adds its own code
 								// from timeBuffer.
-								text3 += GetVarnaCode(Convert.ToByte(dateTable.Rows[b2][dateTable.Columns.Count - 1]));
+								varnaCodes += GetVarnaCode(Convert.ToByte(dateTable.Rows[dateRow][dateTable.Columns.Count - 1]));
 							}
 							else
 							{
 								b.Append("\t\t\t\t");
 							}
-							text3 += GetVarnaCode(timeBuffer[i]);
+							varnaCodes += GetVarnaCode(timeBuffer[i]);
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
 							{
 								text2 += "1,";
 							}
 							// The window's start is the ToTime of the previous Alf entry, so
 							// CurrentIndex must be at least 1.
-							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
-							text = tmType.TimeToStr().Replace(":", Colon);
-							b.Append(text + "\t");
-							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
-							text = tmType.TimeToStr().Replace(":", Colon);
-							b.Append(text + "\t");
-							text = timeTable.Rows[i][2].ToString() + "%";
-							b.Append(text + "\t");
-							text = "";
+							time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
+							cellText = time.TimeToStr().Replace(":", Colon);
+							b.Append(cellText + "\t");
+							time.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
+							cellText = time.TimeToStr().Replace(":", Colon);
+							b.Append(cellText + "\t");
+							cellText = timeTable.Rows[i][2].ToString() + "%";
+							b.Append(cellText + "\t");
+							cellText = "";
 							// Tithi runs 1..30. The remainder by 15 gives the day within the half.
-							// For example, Tithi 18 prints array2[1] followed by " 3", and Tithi 7
-							// prints array2[0] followed by " 7".
+							// For example, Tithi 18 prints pakshaNames[1] followed by " 3", and Tithi 7
+							// prints pakshaNames[0] followed by " 7".
 							num4 = (byte)CalculationHelpers.FloorRemainderFloat(muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi, 15f);
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi > 15)
 							{
-								// Tithi 30 and Tithi 15 have no number and use array3[15] and
-								// array3[14] instead.
+								// Tithi 30 and Tithi 15 have no number and use tithiNames[15] and
+								// tithiNames[14] instead.
 								if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 30)
 								{
-									text = array3[15];
+									cellText = tithiNames[15];
 								}
 								else
 								{
-									text = array2[1];
-									text = text + " " + num4;
+									cellText = pakshaNames[1];
+									cellText = cellText + " " + num4;
 								}
 							}
 							else if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 15)
 							{
-								text = array3[14];
+								cellText = tithiNames[14];
 							}
 							else
 							{
-								text = array2[0];
-								text = text + " " + num4;
+								cellText = pakshaNames[0];
+								cellText = cellText + " " + num4;
 							}
-							b.Append(text + "\t");
+							b.Append(cellText + "\t");
 							// The rejection codes 1 and 4..10 are collected in column order next
 							// to the values they concern.
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
@@ -464,9 +464,9 @@ namespace Horoscope
 								text2 = text2.Substring(0, text2.Length - 1);
 							}
 							b.Append(text2.Replace(",", separatorText) + "\t");
-							b.Append(text3 + "\r\n");
+							b.Append(varnaCodes + "\r\n");
 						}
-						b2++;
+						dateRow++;
 					}
 					return;
 				}
@@ -491,18 +491,18 @@ namespace Horoscope
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
 				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
 			};
-			int b4 = 0;
-			for (byte b3 = 0; b3 < Latitudes.Length - 4; b3++)
+			int dateIndex = 0;
+			for (byte heading = 0; heading < Latitudes.Length - 4; heading++)
 			{
-				if (b3 == 1 || b3 == 2 || b3 == 3 || (b3 > 4 && b3 < 10))
+				if (heading == 1 || heading == 2 || heading == 3 || (heading > 4 && heading < 10))
 				{
 					b.Append('\t');
 				}
-				if (b3 == 3)
+				if (heading == 3)
 				{
 					b.Append("%\t");
 				}
-				b.Append(Latitudes[b3] + "\t");
+				b.Append(Latitudes[heading] + "\t");
 			}
 			b.Append("\r\n");
 			// With 17 headings the second header line starts at index 13, one later than in the
@@ -510,90 +510,90 @@ namespace Horoscope
 			b.Append("\t\t\t\t" + Latitudes[13] + "\t" + Latitudes[14] + "\t");
 			b.Append("\t\t\t\t\t\t\t\t\t\t" + Latitudes[15] + "\t\t" + Latitudes[16]);
 			b.Append("\r\n");
-			text = "";
-			dtType = new DallaRa.DtType();
-			tmType = new DallaRa.TmType();
-			num = 0;
-			num2 = 0;
-			num3 = 0;
+			cellText = "";
+			date = new DallaRa.DtType();
+			time = new DallaRa.TmType();
+			month = 0;
+			year = 0;
+			windowCount = 0;
 			num4 = 0;
 			// The holder is replaced from VivahArray at CurrentIndex for each window, so its first
 			// value is never printed.
 			_VivahArray _VivahArray = new DallaRa._VivahArray();
 			text2 = "";
-			text3 = "";
-			b4 = 0;
-			while (b4 < dateTable.Rows.Count)
+			varnaCodes = "";
+			dateIndex = 0;
+			while (dateIndex < dateTable.Rows.Count)
 			{
-				text = dateTable.Rows[b4][0].ToString();
-				dtType.StrToDtType(text);
-				if (dtType.Month != num || dtType.Year != num2)
+				cellText = dateTable.Rows[dateIndex][0].ToString();
+				date.StrToDtType(cellText);
+				if (date.Month != month || date.Year != year)
 				{
-					num = dtType.Month;
-					num2 = dtType.Year;
-					b.Append(MonthNames[num - 1] + separatorText + num2 + "\r\n");
+					month = date.Month;
+					year = date.Year;
+					b.Append(MonthNames[month - 1] + separatorText + year + "\r\n");
 				}
 				bestTimeIndex = 0;
-				SelectedDateIndex = b4;
+				SelectedDateIndex = dateIndex;
 				timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 				recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
-				num3 = 0;
+				windowCount = 0;
 				for (int i = 0; i < timeTable.Rows.Count; i++)
 				{
 					text2 = "";
-					text3 = "";
+					varnaCodes = "";
 					bestTimeIndex = i;
 					muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 					recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
-					text = timeTable.Rows[i][0].ToString();
-					num3++;
-					if (num3 == 1)
+					cellText = timeTable.Rows[i][0].ToString();
+					windowCount++;
+					if (windowCount == 1)
 					{
-						b.Append(dateTable.Rows[b4][0].ToString().Replace("/", DateSeparator) + "\t");
-						b.Append(DayNames[Convert.ToInt32(dateTable.Rows[b4][1])] + "\t\t");
-						text3 += GetVarnaCode(Convert.ToByte(dateTable.Rows[b4][dateTable.Columns.Count - 1]));
+						b.Append(dateTable.Rows[dateIndex][0].ToString().Replace("/", DateSeparator) + "\t");
+						b.Append(DayNames[Convert.ToInt32(dateTable.Rows[dateIndex][1])] + "\t\t");
+						varnaCodes += GetVarnaCode(Convert.ToByte(dateTable.Rows[dateIndex][dateTable.Columns.Count - 1]));
 					}
 					else
 					{
 						b.Append("\t\t\t\t");
 					}
-					text3 += GetVarnaCode(timeBuffer[i]);
+					varnaCodes += GetVarnaCode(timeBuffer[i]);
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
 					{
 						text2 += "1,";
 					}
-					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
-					text = tmType.TimeToStr().Replace(":", Colon);
-					b.Append(text + "\t");
-					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
-					text = tmType.TimeToStr().Replace(":", Colon);
-					b.Append(text + "\t");
-					text = timeTable.Rows[i][2].ToString() + "%";
-					b.Append(text + "\t");
-					text = "";
+					time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
+					cellText = time.TimeToStr().Replace(":", Colon);
+					b.Append(cellText + "\t");
+					time.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
+					cellText = time.TimeToStr().Replace(":", Colon);
+					b.Append(cellText + "\t");
+					cellText = timeTable.Rows[i][2].ToString() + "%";
+					b.Append(cellText + "\t");
+					cellText = "";
 					num4 = (byte)CalculationHelpers.FloorRemainderFloat(muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi, 15f);
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi > 15)
 					{
 						if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 30)
 						{
-							text = array3[15];
+							cellText = tithiNames[15];
 						}
 						else
 						{
-							text = array2[1];
-							text = text + " " + num4;
+							cellText = pakshaNames[1];
+							cellText = cellText + " " + num4;
 						}
 					}
 					else if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 15)
 					{
-						text = array3[14];
+						cellText = tithiNames[14];
 					}
 					else
 					{
-						text = array2[0];
-						text = text + " " + num4;
+						cellText = pakshaNames[0];
+						cellText = cellText + " " + num4;
 					}
-					b.Append(text + "\t");
+					b.Append(cellText + "\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
 					{
 						text2 += "4,";
@@ -638,9 +638,9 @@ namespace Horoscope
 						text2 = text2.Substring(0, text2.Length - 1);
 					}
 					b.Append(text2.Replace(",", separatorText) + "\t");
-					b.Append(text3 + "\r\n");
+					b.Append(varnaCodes + "\r\n");
 				}
-				b4++;
+				dateIndex++;
 			}
 		}
 	}

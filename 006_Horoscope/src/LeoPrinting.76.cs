@@ -25,8 +25,8 @@ namespace Horoscope
             {
                 return;
             }
-            DataTable dataTable = new DataTable();
-            dataTable.Columns.AddRange(new DataColumn[]
+            DataTable muhurtaRows = new DataTable();
+            muhurtaRows.Columns.AddRange(new DataColumn[]
             {
                 new DataColumn("SrNo", typeof(int)),
                 new DataColumn("MuhurtaType", typeof(int)),
@@ -36,47 +36,47 @@ namespace Horoscope
                 new DataColumn("Date", typeof(string)),
                 new DataColumn("Time", typeof(string))
             });
-            string text = "";
-            DataRow dataRow;
-            string srno;
-            bool flag = false;
+            string inputSet = "";
+            DataRow muhurtaRow;
+            string cellText;
+            bool slotFound = false;
             string startTime = "";
             string endTime = "";
-            DtType dtType = default(DtType);
-            int n = 0;
-            DateTime dateTime;
-            DateTime value;
+            DtType candidateDate = default(DtType);
+            int serialNo = 0;
+            DateTime rangeStart;
+            DateTime rangeEnd;
             if (GlobalState.CalculationMode == "MixMode")
             {
                 // MixMode narrows the range to 2020. The year loop below runs over 2015 to 2050
                 // and skips the years outside the range.
-                dateTime = new DateTime(2020, 1, 1);
-                value = new DateTime(2020, 12, 31);
+                rangeStart = new DateTime(2020, 1, 1);
+                rangeEnd = new DateTime(2020, 12, 31);
             }
             else
             {
-                dateTime = new DateTime(2015, 1, 1);
-                value = new DateTime(2050, 12, 31);
+                rangeStart = new DateTime(2015, 1, 1);
+                rangeEnd = new DateTime(2050, 12, 31);
             }
-            DtType dtType2 = default(DtType);
-            DtType dtType3 = default(DtType);
-            dtType2.Day = dateTime.Day;
-            dtType2.Month = dateTime.Month;
-            dtType2.Year = dateTime.Year;
-            dtType3.Day = value.Day;
-            dtType3.Month = value.Month;
-            dtType3.Year = value.Year;
+            DtType rangeFrom = default(DtType);
+            DtType rangeTo = default(DtType);
+            rangeFrom.Day = rangeStart.Day;
+            rangeFrom.Month = rangeStart.Month;
+            rangeFrom.Year = rangeStart.Year;
+            rangeTo.Day = rangeEnd.Day;
+            rangeTo.Month = rangeEnd.Month;
+            rangeTo.Year = rangeEnd.Year;
             // Start and end of the whole range, joined with a comma. In MixMode the range is only
             // 2020; otherwise it is 2015 to 2050. The year loop rebuilds it for each single year.
-            string text2 = dtType2.DateToStr() + "," + dtType3.DateToStr();
+            string dateRange = rangeFrom.DateToStr() + "," + rangeTo.DateToStr();
             // Three muhurta types. The loop counter j is stored as MuhurtaType, and the insert
             // loop below reads back types 1 to 3.
-            int num = 3;
-            byte b = 0;
-            byte b2 = 0;
-            byte item = 0;
-            byte item2 = 0;
-            string[] array = new string[]
+            int muhurtaTypeCount = 3;
+            byte categoryIndex = 0;
+            byte subIndex = 0;
+            byte fromSlot = 0;
+            byte toSlot = 0;
+            string[] toTimeLabels = new string[]
             {
                 "SS-8",
                 "SS-7",
@@ -105,7 +105,7 @@ namespace Horoscope
                 "SR-1",
                 "SR"
             };
-            string[] array2 = new string[]
+            string[] fromTimeLabels = new string[]
             {
                 "SR",
                 "SR+1",
@@ -136,154 +136,154 @@ namespace Horoscope
             };
             // Latitude, longitude and zone are always taken from MaleSet, the user's place, in
             // this order.
-            string text3 = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
-            string text4 = "";
+            string placeFields = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
+            string muhurtaName = "";
             // CategoryIndex 20 in MuhurthaAccess is shared by all three house muhurta types; only
             // SubIndex (3, 4 or 5) tells them apart.
-            b = 20;
+            categoryIndex = 20;
             for (int i = 2015; i <= 2050; i++)
             {
-                if (i < dtType2.Year || i > dtType3.Year)
+                if (i < rangeFrom.Year || i > rangeTo.Year)
                 {
                     continue;
                 }
-                dateTime = new DateTime(i, 1, 1);
-                value = new DateTime(i, 12, 31);
+                rangeStart = new DateTime(i, 1, 1);
+                rangeEnd = new DateTime(i, 12, 31);
                 DtType dtTypeFrom = default(DtType);
                 DtType dtTypeTo = default(DtType);
-                dtTypeFrom.Day = dateTime.Day;
-                dtTypeFrom.Month = dateTime.Month;
-                dtTypeFrom.Year = dateTime.Year;
-                dtTypeTo.Day = value.Day;
-                dtTypeTo.Month = value.Month;
-                dtTypeTo.Year = value.Year;
-                text2 = dtTypeFrom.DateToStr() + "," + dtTypeTo.DateToStr();
-                for (int j = 1; j <= num; j++)
+                dtTypeFrom.Day = rangeStart.Day;
+                dtTypeFrom.Month = rangeStart.Month;
+                dtTypeFrom.Year = rangeStart.Year;
+                dtTypeTo.Day = rangeEnd.Day;
+                dtTypeTo.Month = rangeEnd.Month;
+                dtTypeTo.Year = rangeEnd.Year;
+                dateRange = dtTypeFrom.DateToStr() + "," + dtTypeTo.DateToStr();
+                for (int j = 1; j <= muhurtaTypeCount; j++)
                 {
                     if (j == 1)
                     {
-                        b2 = 3;
-                        text = string.Concat(new object[]
+                        subIndex = 3;
+                        inputSet = string.Concat(new object[]
                         {
                             "0,",
-                            b,
+                            categoryIndex,
                             ",",
-                            b2,
+                            subIndex,
                             ",",
-                            text3,
+                            placeFields,
                             ",0,",
-                            text2,
+                            dateRange,
                             ","
                         });
-                        text4 = "Lay Foundation";
+                        muhurtaName = "Lay Foundation";
                     }
                     else if (j == 2)
                     {
-                        b2 = 4;
-                        text = string.Concat(new object[]
+                        subIndex = 4;
+                        inputSet = string.Concat(new object[]
                         {
                             "0,",
-                            b,
+                            categoryIndex,
                             ",",
-                            b2,
+                            subIndex,
                             ",",
-                            text3,
+                            placeFields,
                             ",0,",
-                            text2,
+                            dateRange,
                             ","
                         });
-                        text4 = "House Warming in an old house";
+                        muhurtaName = "House Warming in an old house";
                     }
                     else if (j == 3)
                     {
-                        b2 = 5;
-                        text = string.Concat(new object[]
+                        subIndex = 5;
+                        inputSet = string.Concat(new object[]
                         {
                             "0,",
-                            b,
+                            categoryIndex,
                             ",",
-                            b2,
+                            subIndex,
                             ",",
-                            text3,
+                            placeFields,
                             ",0,",
-                            text2,
+                            dateRange,
                             ","
                         });
-                        text4 = "House Warming in new house";
+                        muhurtaName = "House Warming in new house";
                     }
-                    DataTable dataTable2 = DBModule.GetDataTable(string.Concat(new object[]
+                    DataTable slotTable = DBModule.GetDataTable(string.Concat(new object[]
                     {
                         "Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=",
-                        b,
+                        categoryIndex,
                         " and SubIndex=",
-                        b2
+                        subIndex
                     }), "LeoMaster", true);
-                    // FromTime labels are looked up in array2 and ToTime labels in array, so each
+                    // FromTime labels are looked up in fromTimeLabels and ToTime labels in toTimeLabels, so each
                     // label's position is its index in the list that belongs to that column. If no
                     // label matches, the index keeps its value from the previous pass, which is 0
                     // on the first pass.
-                    for (int k = 0; k < array2.Length; k++)
+                    for (int k = 0; k < fromTimeLabels.Length; k++)
                     {
                         // Rows[0] assumes MuhurthaAccess holds at least one row for this
                         // CategoryIndex and SubIndex. With no row, this throws.
-                        if (dataTable2.Rows[0]["FromTime"].ToString() == array2[k])
+                        if (slotTable.Rows[0]["FromTime"].ToString() == fromTimeLabels[k])
                         {
-                            item = (byte)k;
+                            fromSlot = (byte)k;
                             break;
                         }
                     }
-                    for (int l = 0; l < array.Length; l++)
+                    for (int l = 0; l < toTimeLabels.Length; l++)
                     {
-                        if (dataTable2.Rows[0]["ToTime"].ToString() == array[l])
+                        if (slotTable.Rows[0]["ToTime"].ToString() == toTimeLabels[l])
                         {
-                            item2 = (byte)l;
+                            toSlot = (byte)l;
                             break;
                         }
                     }
                     // The from and to slot indexes go after the date range, and then the fixed
                     // remaining fields and the city.
-                    text = string.Concat(new string[]
+                    inputSet = string.Concat(new string[]
                     {
-                        text,
-                        item.ToString(),
+                        inputSet,
+                        fromSlot.ToString(),
                         ",",
-                        item2.ToString(),
+                        toSlot.ToString(),
                         ","
                     });
-                    text = text + "-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
-                    this.ParseInputSet(text);
+                    inputSet = inputSet + "-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
+                    this.ParseInputSet(inputSet);
                     // Each row of dateTable is one candidate date. Its first column is a date
-                    // string that is parsed into dtType.
+                    // string that is parsed into candidateDate.
                     for (int m = 0; m < this.dateTable.Rows.Count; m++)
                     {
-                        srno = this.dateTable.Rows[m][0].ToString();
-                        dtType.StrToDtType(srno);
+                        cellText = this.dateTable.Rows[m][0].ToString();
+                        candidateDate.StrToDtType(cellText);
                         this.bestTimeIndex = 0;
                         this.SelectedDateIndex = m;
                         this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.SelectedDateIndex, 0);
-                        flag = false;
+                        slotFound = false;
                         startTime = "";
                         endTime = "";
                         // A timeBuffer entry of 0 marks an acceptable slot. The window runs from
                         // the start of the first such slot to the end of the last one, so any
                         // rejected slots in between are inside the reported range.
-                        for (int num2 = 0; num2 < this.timeTable.Rows.Count; num2++)
+                        for (int timeRow = 0; timeRow < this.timeTable.Rows.Count; timeRow++)
                         {
-                            srno = this.timeTable.Rows[num2][0].ToString();
-                            if (this.timeBuffer[num2] == 0)
+                            cellText = this.timeTable.Rows[timeRow][0].ToString();
+                            if (this.timeBuffer[timeRow] == 0)
                             {
-                                if (!flag)
+                                if (!slotFound)
                                 {
-                                    startTime = srno;
-                                    flag = true;
-                                    srno = this.timeTable.Rows[num2][1].ToString();
-                                    endTime = srno;
+                                    startTime = cellText;
+                                    slotFound = true;
+                                    cellText = this.timeTable.Rows[timeRow][1].ToString();
+                                    endTime = cellText;
                                 }
                                 else
                                 {
-                                    srno = this.timeTable.Rows[num2][1].ToString();
-                                    endTime = srno;
+                                    cellText = this.timeTable.Rows[timeRow][1].ToString();
+                                    endTime = cellText;
                                 }
                             }
                         }
@@ -291,59 +291,59 @@ namespace Horoscope
                         // no row.
                         if (startTime != "" && endTime != "")
                         {
-                            // n is never reset, so SrNo keeps counting across all years and all
+                            // serialNo is never reset, so SrNo keeps counting across all years and all
                             // three types rather than restarting for each.
-                            n++;
-                            dataRow = dataTable.NewRow();
-                            dataRow["SrNo"] = n;
-                            dataRow["MuhurtaType"] = j;
-                            dataRow["MuhurtaName"] = text4;
-                            dataRow["Year"] = dtType.Year;
-                            dataRow["MonthNo"] = dtType.Month;
+                            serialNo++;
+                            muhurtaRow = muhurtaRows.NewRow();
+                            muhurtaRow["SrNo"] = serialNo;
+                            muhurtaRow["MuhurtaType"] = j;
+                            muhurtaRow["MuhurtaName"] = muhurtaName;
+                            muhurtaRow["Year"] = candidateDate.Year;
+                            muhurtaRow["MonthNo"] = candidateDate.Month;
                             // Only the text before the first '/' of the date string is kept as
                             // Date. Year and month are stored in their own columns.
-                            dataRow["Date"] = this.dateTable.Rows[m][0].ToString().Split(new char[]
+                            muhurtaRow["Date"] = this.dateTable.Rows[m][0].ToString().Split(new char[]
                             {
                                 '/'
                             })[0];
-                            dataRow["Time"] = string.Concat(new string[]
+                            muhurtaRow["Time"] = string.Concat(new string[]
                             {
                                 startTime,
                                 "-",
                                 endTime
                             });
-                            dataTable.Rows.Add(dataRow);
+                            muhurtaRows.Rows.Add(muhurtaRow);
                         }
                     }
                 }
             }
             // The whole table is cleared before it is refilled, so it ends up holding only this
             // run's results. If an insert fails part way, the table stays partly filled.
-            string text5 = "Delete from PanchangHouseMuhurat";
-            DBModule.GetExecuteNonQuery(text5, "LeoMaster", true);
-            text5 = "Insert Into PanchangHouseMuhurat(SNo,MuhuratType,MuhuratName,Year,Month,Date,Time) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-            object[] array3 = new object[7];
-            string[] array4 = new string[7];
+            string sql = "Delete from PanchangHouseMuhurat";
+            DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+            sql = "Insert Into PanchangHouseMuhurat(SNo,MuhuratType,MuhuratName,Year,Month,Date,Time) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
+            object[] paramValues = new object[7];
+            string[] paramNames = new string[7];
             // The parameter names @p1 to @p7 must follow the column order of the insert statement,
-            // because array3 is filled in that same order.
-            for (int num3 = 0; num3 < 7; num3++)
+            // because paramValues is filled in that same order.
+            for (int paramIndex = 0; paramIndex < 7; paramIndex++)
             {
-                array4[num3] = "@p" + (num3 + 1);
+                paramNames[paramIndex] = "@p" + (paramIndex + 1);
             }
             // Rows are written grouped by type and, within each type, in SrNo order.
             for (int m = 1; m < 4; m++)
             {
-                DataRow[] array5 = dataTable.Select("MuhurtaType=" + m, "SrNo");
-                for (int num4 = 0; num4 < array5.Length; num4++)
+                DataRow[] typeRows = muhurtaRows.Select("MuhurtaType=" + m, "SrNo");
+                for (int rowIndex = 0; rowIndex < typeRows.Length; rowIndex++)
                 {
-                    array3[0] = array5[num4]["SrNo"];
-                    array3[1] = array5[num4]["MuhurtaType"];
-                    array3[2] = array5[num4]["MuhurtaName"];
-                    array3[3] = array5[num4]["Year"];
-                    array3[4] = array5[num4]["MonthNo"];
-                    array3[5] = array5[num4]["Date"];
-                    array3[6] = array5[num4]["Time"];
-                    DBModule.GetExecuteNonQuery(text5, array4, array3, "LeoMaster", true);
+                    paramValues[0] = typeRows[rowIndex]["SrNo"];
+                    paramValues[1] = typeRows[rowIndex]["MuhurtaType"];
+                    paramValues[2] = typeRows[rowIndex]["MuhurtaName"];
+                    paramValues[3] = typeRows[rowIndex]["Year"];
+                    paramValues[4] = typeRows[rowIndex]["MonthNo"];
+                    paramValues[5] = typeRows[rowIndex]["Date"];
+                    paramValues[6] = typeRows[rowIndex]["Time"];
+                    DBModule.GetExecuteNonQuery(sql, paramNames, paramValues, "LeoMaster", true);
                 }
             }
             MessageBox.Show("Data Insert..");
