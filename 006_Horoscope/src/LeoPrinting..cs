@@ -20,410 +20,410 @@ namespace Horoscope
         /// </summary>
         private void BuildFestivalGrid(double mypc44, double my45, double trigtp, double r, double my46, double my47)
         {
-            double mymr44 = mypc44, mymr45 = my45;
-            double mymr46 = r;
+            double left = mypc44, right = my45;
+            double bottom = r;
             BaseOffset = 0;
             ComputeScale(my46, my47);
-            double mymr47 = ScaleHorizontal(mymr44);
-            double mymr48 = ScaleVertical(trigtp);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(trigtp);
             // The scale factor is the smaller of ScaleX and ScaleY, read after ComputeScale has run. Each font
             // size below is (base + Padding) times this factor, truncated to int. For example,
             // base 10, Padding 2 and factor 0.75 give 9.
-            double mymr49 = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
             {
-                mymr49 = ScaleY;
+                fontScale = ScaleY;
             }
-            SmallFontSize2 = (int)((BaseSize + Padding) * mymr49);
-            HeaderFontSize = (int)((HeaderFontBase + Padding) * mymr49);
-            LabelFontSize = (int)((LabelBaseSize + Padding) * mymr49);
-            TitleFontSize2 = (int)((TitleBaseSize + Padding) * mymr49);
-            CellFontSize = (int)((ValueBaseSize + Padding) * mymr49);
-            Panchang m400 = new Panchang();
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
+            CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
+            Panchang panchang = new Panchang();
 
-            DtType m401;
-            m401 = new DtType();
+            DtType yearStart;
+            yearStart = new DtType();
             // This is always day 1, month 1 of StartYear. The DateTime constructor throws
             // ArgumentOutOfRangeException when StartYear is outside 1 to 9999.
-            m401.Day = new DateTime(StartYear, 1, 1).Day;
-            m401.Month = new DateTime(StartYear, 1, 1).Month;
-            m401.Year = new DateTime(StartYear, 1, 1).Year;
-            string st400 = "EphemeriesFestivalReport";
-            System.Collections.Hashtable hs000, hs110, hs202, tt511, mt420;
-            // The return value is the number of festivals. hs000 supplies the names and hs110 the
+            yearStart.Day = new DateTime(StartYear, 1, 1).Day;
+            yearStart.Month = new DateTime(StartYear, 1, 1).Month;
+            yearStart.Year = new DateTime(StartYear, 1, 1).Year;
+            string reportName = "EphemeriesFestivalReport";
+            System.Collections.Hashtable festivalNames, festivalDates, hs202, tt511, mt420;
+            // The return value is the number of festivals. festivalNames supplies the names and festivalDates the
             // dates as strings, both looked up by index 0 up to that count minus one. The other
             // three tables are not read here.
-            int m402 = m400.PanchangYearlyFestivalReport(m401, st400, 2, out hs000, out hs110, out hs202, out tt511, out mt420, ChartType);
+            int festivalCount = panchang.PanchangYearlyFestivalReport(yearStart, reportName, 2, out festivalNames, out festivalDates, out hs202, out tt511, out mt420, ChartType);
 
-            Grid m403 = new Grid();
-            m403.Width = my46 * WidthScale;
-            m403.Height = my47 * HeightScale;
+            Grid table = new Grid();
+            table.Width = my46 * WidthScale;
+            table.Height = my47 * HeightScale;
 
             // Six columns form three name/date pairs. Name columns are 163, 163 and 164 wide and
             // date columns 50, all multiplied by ScaleX.
-            ColumnDefinition m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
+            ColumnDefinition column = new ColumnDefinition();
+            column.Width = new GridLength(163 * ScaleX);
+            table.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition();
+            column.Width = new GridLength(50 * ScaleX);
+            table.ColumnDefinitions.Add(column);
 
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
+            column = new ColumnDefinition();
+            column.Width = new GridLength(163 * ScaleX);
+            table.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition();
+            column.Width = new GridLength(50 * ScaleX);
+            table.ColumnDefinitions.Add(column);
 
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(164 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * ScaleX);
-            m403.ColumnDefinitions.Add(m404);
+            column = new ColumnDefinition();
+            column.Width = new GridLength(164 * ScaleX);
+            table.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition();
+            column.Width = new GridLength(50 * ScaleX);
+            table.ColumnDefinitions.Add(column);
 
-            TextBlock m405;
-            int m406 = -1;
+            TextBlock cell;
+            int row = -1;
             // Row 0 holds the place line, row 1 the column headings, and rows 2 to 16 the
             // festivals, 15 per column pair.
-            m403.RowDefinitions.Add(new RowDefinition());
-            m403.RowDefinitions.Add(new RowDefinition());
-            int m407 = 15;
-            for (int m408 = 0; m408 < m407; m408++)
-                m403.RowDefinitions.Add(new RowDefinition());
+            table.RowDefinitions.Add(new RowDefinition());
+            table.RowDefinitions.Add(new RowDefinition());
+            int rowsPerColumn = 15;
+            for (int rowIndex = 0; rowIndex < rowsPerColumn; rowIndex++)
+                table.RowDefinitions.Add(new RowDefinition());
 
-            Grid m409 = new Grid();
-            m409.RowDefinitions.Add(new RowDefinition());
-            m409.ColumnDefinitions.Add(new ColumnDefinition());
-            Viewbox v400 = new Viewbox();
+            Grid panel = new Grid();
+            panel.RowDefinitions.Add(new RowDefinition());
+            panel.ColumnDefinitions.Add(new ColumnDefinition());
+            Viewbox viewbox = new Viewbox();
 
             // Left and top pass through ScaleHorizontal and ScaleVertical, while right and bottom are used exactly as
             // passed in.
-            m409.Margin = new Thickness(mymr47, mymr48, mymr45, mymr46);
-            m409.Width = my46 * WidthScale;
-            m409.Height = my47 * HeightScale;
-            m409.HorizontalAlignment = HorizontalAlignment.Stretch;
-            Grid.SetRow(v400, 0);
-            Grid.SetColumn(v400, 0);
-            v400.HorizontalAlignment = HorizontalAlignment.Left;
+            panel.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
+            panel.Width = my46 * WidthScale;
+            panel.Height = my47 * HeightScale;
+            panel.HorizontalAlignment = HorizontalAlignment.Stretch;
+            Grid.SetRow(viewbox, 0);
+            Grid.SetColumn(viewbox, 0);
+            viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             // Fill stretches the grid to the panel size on both axes, so its aspect ratio is not
             // kept.
-            v400.Stretch = System.Windows.Media.Stretch.Fill;
+            viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
-            string com1 = string.Empty;
+            string previousMonth = string.Empty;
 
-            string mon1 = "";
-            DtType m410;
-            m410 = new DtType();
+            string dateText = "";
+            DtType festivalDate;
+            festivalDate = new DtType();
 
-            m406 = 0;
+            row = 0;
 
-            m405 = new TextBlock();
-            m405.HorizontalAlignment = HorizontalAlignment.Center;
-            m405.VerticalAlignment = VerticalAlignment.Center;
-            m405.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(m405, m406);
-            Grid.SetColumn(m405, 0);
-            Grid.SetColumnSpan(m405, 6);
-            Run r400 = new Run();
-            r400.FontSize = CellFontSize;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily25;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r400.Text = GlobalFunction.ActiveSet.City + ", ";
-            m405.Inlines.Add(r400);
+            cell = new TextBlock();
+            cell.HorizontalAlignment = HorizontalAlignment.Center;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            Grid.SetRow(cell, row);
+            Grid.SetColumn(cell, 0);
+            Grid.SetColumnSpan(cell, 6);
+            Run run = new Run();
+            run.FontSize = CellFontSize;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily25;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = GlobalFunction.ActiveSet.City + ", ";
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = SmallFontSize2;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily08;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = SmallFontSize2;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily08;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 7 of the birth-details label set follows pelnetix name.
-            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
-            m405.Inlines.Add(r400);
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = CellFontSize;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily25;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r400.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStr1() + " ";
-            m405.Inlines.Add(r400);
+            run = new Run();
+            run.FontSize = CellFontSize;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily25;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStr1() + " ";
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = SmallFontSize2;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily08;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = SmallFontSize2;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily08;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The direction label is chosen by the index DirectionLbl returns for the latitude's
             // direction, followed by segment 8 of the birth-details label set.
-            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
-            m405.Inlines.Add(r400);
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = CellFontSize;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily25;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r400.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStr1() + " ";
-            m405.Inlines.Add(r400);
+            run = new Run();
+            run.FontSize = CellFontSize;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily25;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStr1() + " ";
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = SmallFontSize2;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily08;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = SmallFontSize2;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily08;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // As for latitude, but using the longitude's direction, then separatorText and segment 9 of the
             // birth-details label set.
-            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9];
-            m405.Inlines.Add(r400);
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9];
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = CellFontSize;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily25;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r400.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStr1() + " ";
-            m405.Inlines.Add(r400);
+            run = new Run();
+            run.FontSize = CellFontSize;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily25;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStr1() + " ";
+            cell.Inlines.Add(run);
 
-            r400 = new Run();
-            r400.FontSize = SmallFontSize2;
-            r400.FontWeight = FontWeights.Bold;
-            r400.FontFamily = Fonts.TextFamily08;
-            r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = SmallFontSize2;
+            run.FontWeight = FontWeights.Bold;
+            run.FontFamily = Fonts.TextFamily08;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Unlike the coordinates, the zone line ends with its direction label alone.
-            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            m405.Inlines.Add(r400);
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            cell.Inlines.Add(run);
 
-            m403.Children.Add(m405);
+            table.Children.Add(cell);
 
-            m406 = 1;
+            row = 1;
             for (int i = 0; i < 3; i++)
             {
-                m405 = new TextBlock();
-                m405.FontSize = HeaderFontSize;
-                m405.FontFamily = Fonts.TextFamily08;
-                m405.FontWeight = FontWeights.Bold;
-                m405.HorizontalAlignment = HorizontalAlignment.Left;
-                m405.VerticalAlignment = VerticalAlignment.Center;
-                m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                Grid.SetRow(m405, m406);
-                Grid.SetColumn(m405, i * 2);
+                cell = new TextBlock();
+                cell.FontSize = HeaderFontSize;
+                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontWeight = FontWeights.Bold;
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                Grid.SetRow(cell, row);
+                Grid.SetColumn(cell, i * 2);
                 // All three column pairs get the same heading text, one run per pass of this loop.
-                m405.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesRemark"), ref LanguageResources)[1];
-                m405.Margin = new Thickness(3, 0, 0, 0);
-                m403.Children.Add(m405);
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesRemark"), ref LanguageResources)[1];
+                cell.Margin = new Thickness(3, 0, 0, 0);
+                table.Children.Add(cell);
 
-                m405 = new TextBlock();
-                m405.FontSize = HeaderFontSize;
-                m405.FontFamily = Fonts.TextFamily08;
-                m405.FontWeight = FontWeights.Bold;
-                m405.HorizontalAlignment = HorizontalAlignment.Right;
-                m405.VerticalAlignment = VerticalAlignment.Center;
-                m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                Grid.SetRow(m405, m406);
-                Grid.SetColumn(m405, i * 2 + 1);
-                m405.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
-                m405.Margin = new Thickness(0, 0, 3, 0);
-                m403.Children.Add(m405);
+                cell = new TextBlock();
+                cell.FontSize = HeaderFontSize;
+                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontWeight = FontWeights.Bold;
+                cell.HorizontalAlignment = HorizontalAlignment.Right;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                Grid.SetRow(cell, row);
+                Grid.SetColumn(cell, i * 2 + 1);
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+                cell.Margin = new Thickness(0, 0, 3, 0);
+                table.Children.Add(cell);
             }
 
-            int m4011 = 0;
-            for (int i = 0; i < m402; i++)
+            int columnPair = 0;
+            for (int i = 0; i < festivalCount; i++)
             {
                 // Every 15 entries, move to the next name/date column pair, to match the 15 data
                 // rows added above. Resetting to 1 lets the increment below put the entry on row
                 // 2, just under the headings. The i > 2 test keeps i = 0 in the first pair.
                 // Entries 0 to 14 go in pair 0, 15 to 29 in pair 1 and 30 to 44 in pair 2.
-                if (i % m407 == 0 && i > 2)
+                if (i % rowsPerColumn == 0 && i > 2)
                 {
-                    m406 = 1;
-                    m4011 = m4011 + 1;
+                    row = 1;
+                    columnPair = columnPair + 1;
                 }
-                // hs110 holds dates as strings, and this parses each one into m410 before its
+                // festivalDates holds dates as strings, and this parses each one into festivalDate before its
                 // month is compared with the previous entry.
-                m410.StrToDtType(hs110[i].ToString());
-                m406 = m406 + 1;
+                festivalDate.StrToDtType(festivalDates[i].ToString());
+                row = row + 1;
 
-                // com1 holds the month of the previous entry. Only the first festival of each
-                // month shows the month name, and later ones in that month show just the day. com1
+                // previousMonth holds the month of the previous entry. Only the first festival of each
+                // month shows the month name, and later ones in that month show just the day. previousMonth
                 // starts empty, so the first entry always takes the else branch.
-                if (com1 == (string)(m410.Month.ToString()))
+                if (previousMonth == (string)(festivalDate.Month.ToString()))
                 {
-                    mon1 = m410.Day.ToString();
+                    dateText = festivalDate.Day.ToString();
 
-                    m405 = new TextBlock();
-                    m405.FontSize = SmallFontSize2;
-                    m405.FontFamily = Fonts.TextFamily05;
-                    m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    Grid.SetRow(m405, m406);
-                    Grid.SetColumn(m405, m4011 * 2);
-                    m405.HorizontalAlignment = HorizontalAlignment.Left;
-                    m405.VerticalAlignment = VerticalAlignment.Center;
-                    m405.Margin = new Thickness(3, 0, 0, 0);
+                    cell = new TextBlock();
+                    cell.FontSize = SmallFontSize2;
+                    cell.FontFamily = Fonts.TextFamily05;
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                    Grid.SetRow(cell, row);
+                    Grid.SetColumn(cell, columnPair * 2);
+                    cell.HorizontalAlignment = HorizontalAlignment.Left;
+                    cell.VerticalAlignment = VerticalAlignment.Center;
+                    cell.Margin = new Thickness(3, 0, 0, 0);
 
-                    m405.Text = hs000[i].ToString();
-                    m403.Children.Add(m405);
+                    cell.Text = festivalNames[i].ToString();
+                    table.Children.Add(cell);
 
-                    com1 = m410.Month.ToString();
+                    previousMonth = festivalDate.Month.ToString();
 
-                    m405 = new TextBlock();
-                    m405.FontSize = CellFontSize;
-                    m405.FontFamily = Fonts.TextFamily25;
-                    m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    Grid.SetRow(m405, m406);
-                    Grid.SetColumn(m405, m4011 * 2 + 1);
-                    m405.HorizontalAlignment = HorizontalAlignment.Right;
-                    m405.VerticalAlignment = VerticalAlignment.Center;
-                    m405.Margin = new Thickness(0, 0, 3, 0);
-                    m405.Text = mon1;
-                    m403.Children.Add(m405);
+                    cell = new TextBlock();
+                    cell.FontSize = CellFontSize;
+                    cell.FontFamily = Fonts.TextFamily25;
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                    Grid.SetRow(cell, row);
+                    Grid.SetColumn(cell, columnPair * 2 + 1);
+                    cell.HorizontalAlignment = HorizontalAlignment.Right;
+                    cell.VerticalAlignment = VerticalAlignment.Center;
+                    cell.Margin = new Thickness(0, 0, 3, 0);
+                    cell.Text = dateText;
+                    table.Children.Add(cell);
                 }
                 else
                 {
                     // AlternateMonthNames is indexed by month minus one, so Month must be 1 to 12 here.
-                    mon1 = AlternateMonthNames[m410.Month - 1];
-                    com1 = m410.Month.ToString();
+                    dateText = AlternateMonthNames[festivalDate.Month - 1];
+                    previousMonth = festivalDate.Month.ToString();
 
-                    m405 = new TextBlock();
-                    m405.FontSize = SmallFontSize2;
-                    m405.FontFamily = Fonts.TextFamily05;
-                    m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    Grid.SetRow(m405, m406);
-                    Grid.SetColumn(m405, m4011 * 2 + 0);
-                    m405.HorizontalAlignment = HorizontalAlignment.Left;
-                    m405.VerticalAlignment = VerticalAlignment.Center;
-                    m405.Margin = new Thickness(3, 0, 0, 0);
-                    m405.Text = hs000[i].ToString();
-                    m403.Children.Add(m405);
+                    cell = new TextBlock();
+                    cell.FontSize = SmallFontSize2;
+                    cell.FontFamily = Fonts.TextFamily05;
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                    Grid.SetRow(cell, row);
+                    Grid.SetColumn(cell, columnPair * 2 + 0);
+                    cell.HorizontalAlignment = HorizontalAlignment.Left;
+                    cell.VerticalAlignment = VerticalAlignment.Center;
+                    cell.Margin = new Thickness(3, 0, 0, 0);
+                    cell.Text = festivalNames[i].ToString();
+                    table.Children.Add(cell);
 
-                    m405 = new TextBlock();
-                    Grid.SetRow(m405, m406);
-                    Grid.SetColumn(m405, m4011 * 2 + 1);
-                    m405.HorizontalAlignment = HorizontalAlignment.Right;
-                    m405.VerticalAlignment = VerticalAlignment.Center;
-                    m405.Margin = new Thickness(0, 0, 3, 0);
+                    cell = new TextBlock();
+                    Grid.SetRow(cell, row);
+                    Grid.SetColumn(cell, columnPair * 2 + 1);
+                    cell.HorizontalAlignment = HorizontalAlignment.Right;
+                    cell.VerticalAlignment = VerticalAlignment.Center;
+                    cell.Margin = new Thickness(0, 0, 3, 0);
 
-                    Run r401 = new Run();
-                    r401.FontFamily = Fonts.TextFamily11;
-                    r401.Text = mon1;
-                    r401.FontSize = SmallFontSize2;
-                    r401.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    m405.Inlines.Add(r401);
-                    Run r402 = new Run();
-                    r402.FontFamily = Fonts.TextFamily25;
-                    r402.Text = " " + m410.Day.ToString();
-                    r402.FontSize = CellFontSize;
-                    r402.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    m405.Inlines.Add(r402);
+                    Run monthRun = new Run();
+                    monthRun.FontFamily = Fonts.TextFamily11;
+                    monthRun.Text = dateText;
+                    monthRun.FontSize = SmallFontSize2;
+                    monthRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                    cell.Inlines.Add(monthRun);
+                    Run dayRun = new Run();
+                    dayRun.FontFamily = Fonts.TextFamily25;
+                    dayRun.Text = " " + festivalDate.Day.ToString();
+                    dayRun.FontSize = CellFontSize;
+                    dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                    cell.Inlines.Add(dayRun);
 
-                    m403.Children.Add(m405);
+                    table.Children.Add(cell);
                 }
 
-                mon1 = "";
+                dateText = "";
             }
             // Once entries wrap, the first column pair is full, so its last row is the deepest.
-            if (m402 > m407)
-                m406 = m407 + 1;
+            if (festivalCount > rowsPerColumn)
+                row = rowsPerColumn + 1;
 
-            Border br00 = new Border();
+            Border rule = new Border();
             // These two borders sit under rows 0 and 1 and set the place line and headings apart
             // from the festival rows.
-            br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br00.CornerRadius = new CornerRadius(BorderRadius);
-            br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            br00.HorizontalAlignment = HorizontalAlignment.Stretch;
-            br00.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(br00, 0);
-            Grid.SetColumn(br00, 0);
-            Grid.SetColumnSpan(br00, 6);
-            m403.Children.Add(br00);
-            br00 = new Border();
-            br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br00.CornerRadius = new CornerRadius(BorderRadius);
-            br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            br00.HorizontalAlignment = HorizontalAlignment.Stretch;
-            br00.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(br00, 1);
-            Grid.SetColumn(br00, 0);
-            Grid.SetColumnSpan(br00, 6);
-            m403.Children.Add(br00);
+            rule.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+            rule.HorizontalAlignment = HorizontalAlignment.Stretch;
+            rule.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(rule, 0);
+            Grid.SetColumn(rule, 0);
+            Grid.SetColumnSpan(rule, 6);
+            table.Children.Add(rule);
+            rule = new Border();
+            rule.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+            rule.HorizontalAlignment = HorizontalAlignment.Stretch;
+            rule.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(rule, 1);
+            Grid.SetColumn(rule, 0);
+            Grid.SetColumnSpan(rule, 6);
+            table.Children.Add(rule);
 
-            int[] im500 = new int[] { 1, 3 };
-            for (int i500 = 0; i500 < im500.Length; i500++)
+            int[] ruleColumns = new int[] { 1, 3 };
+            for (int ruleIndex = 0; ruleIndex < ruleColumns.Length; ruleIndex++)
             {
-                br00 = new Border();
-                br00.BorderThickness = new Thickness(1, 0, 0, 0);
-                br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br00.HorizontalAlignment = HorizontalAlignment.Right;
-                br00.VerticalAlignment = VerticalAlignment.Stretch;
-                Grid.SetRow(br00, 1);
-                Grid.SetColumn(br00, im500[i500]);
-                // Each rule runs from the heading row down to m406, which is the deepest row
+                rule = new Border();
+                rule.BorderThickness = new Thickness(1, 0, 0, 0);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                rule.HorizontalAlignment = HorizontalAlignment.Right;
+                rule.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(rule, 1);
+                Grid.SetColumn(rule, ruleColumns[ruleIndex]);
+                // Each rule runs from the heading row down to row, which is the deepest row
                 // holding an entry.
-                Grid.SetRowSpan(br00, m406);
-                m403.Children.Add(br00);
+                Grid.SetRowSpan(rule, row);
+                table.Children.Add(rule);
             }
             // When BordersEnabled is false, the left edge, right edge and bottom rule are drawn as separate
             // borders. When it is true, br999 draws the whole outer box instead.
             if (BordersEnabled == false)
             {
-                br00 = new Border();
-                br00.BorderThickness = new Thickness(1, 0, 0, 0);
-                br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br00.HorizontalAlignment = HorizontalAlignment.Right;
-                br00.VerticalAlignment = VerticalAlignment.Stretch;
-                Grid.SetRow(br00, 1);
-                Grid.SetColumn(br00, 5);
-                Grid.SetRowSpan(br00, m406);
-                m403.Children.Add(br00);
+                rule = new Border();
+                rule.BorderThickness = new Thickness(1, 0, 0, 0);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                rule.HorizontalAlignment = HorizontalAlignment.Right;
+                rule.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(rule, 1);
+                Grid.SetColumn(rule, 5);
+                Grid.SetRowSpan(rule, row);
+                table.Children.Add(rule);
 
-                br00 = new Border();
-                br00.BorderThickness = new Thickness(1, 0, 0, 0);
-                br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br00.HorizontalAlignment = HorizontalAlignment.Left;
-                br00.VerticalAlignment = VerticalAlignment.Stretch;
-                Grid.SetRow(br00, 1);
-                Grid.SetColumn(br00, 0);
-                Grid.SetRowSpan(br00, m406);
-                m403.Children.Add(br00);
+                rule = new Border();
+                rule.BorderThickness = new Thickness(1, 0, 0, 0);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                rule.HorizontalAlignment = HorizontalAlignment.Left;
+                rule.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(rule, 1);
+                Grid.SetColumn(rule, 0);
+                Grid.SetRowSpan(rule, row);
+                table.Children.Add(rule);
 
-                br00 = new Border();
-                br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                br00.CornerRadius = new CornerRadius(BorderRadius);
-                br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br00.HorizontalAlignment = HorizontalAlignment.Stretch;
-                br00.VerticalAlignment = VerticalAlignment.Bottom;
-                Grid.SetRow(br00, m406);
-                Grid.SetColumn(br00, 0);
-                Grid.SetColumnSpan(br00, 6);
-                m403.Children.Add(br00);
+                rule = new Border();
+                rule.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                rule.HorizontalAlignment = HorizontalAlignment.Stretch;
+                rule.VerticalAlignment = VerticalAlignment.Bottom;
+                Grid.SetRow(rule, row);
+                Grid.SetColumn(rule, 0);
+                Grid.SetColumnSpan(rule, 6);
+                table.Children.Add(rule);
             }
 
-            Border br999 = new Border();
+            Border frame = new Border();
 
             if (BordersEnabled == true)
             {
-                br999.BorderThickness = new Thickness(1, 1, 1, 1);
-                br999.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br999.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderThickness = new Thickness(1, 1, 1, 1);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
-            int my9999 = 5;
-            // Row rules start at row 2, the first festival row, and end at m406.
-            AddRangeRowRules(ref m403, 2, my9999 + 1, m406);
+            int lastColumn = 5;
+            // Row rules start at row 2, the first festival row, and end at row.
+            AddRangeRowRules(ref table, 2, lastColumn + 1, row);
 
-            int my10009 = 1;
+            int ruleRow = 1;
             // Index 0 keeps its default of 0, so vertical rules go at columns 0, 2 and 4, the name
             // column of each pair.
-            int[] my1000 = new int[3];
-            my1000[1] = 2;
-            my1000[2] = 4;
-            AddVerticalRulesAt(ref m403, my10009, my1000, m406);
-            br999.Child = m403;
-            v400.Child = br999;
-            m409.Children.Add(v400);
-            Page.Children.Add(m409);
+            int[] nameColumns = new int[3];
+            nameColumns[1] = 2;
+            nameColumns[2] = 4;
+            AddVerticalRulesAt(ref table, ruleRow, nameColumns, row);
+            frame.Child = table;
+            viewbox.Child = frame;
+            panel.Children.Add(viewbox);
+            Page.Children.Add(panel);
         }
         /// <summary>
         /// Builds the centred title line for StartYear with its era year in parentheses and adds it
@@ -431,113 +431,113 @@ namespace Horoscope
         /// </summary>
         private void BuildSamvatPanel(double mypc44, double my45, double trigtp, double r, double my46, double my47)
         {
-            double mymr44 = mypc44, mymr45 = my45;
-            double mymr46 = r;
+            double left = mypc44, right = my45;
+            double bottom = r;
 
             BaseOffset = 0;
             ComputeScale(my46, my47);
-            double mymr49 = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
             {
-                mymr49 = ScaleY;
+                fontScale = ScaleY;
             }
             // Title size follows the same rule as the grid fonts, (HeaderFontBase + Padding) times the
             // smaller of ScaleX and ScaleY, truncated.
-            TitleFontSize = (int)((HeaderFontBase + Padding) * mymr49);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * fontScale);
 
-            double mymr410 = ScaleHorizontal(mymr44);
-            double mymr411 = ScaleVertical(trigtp);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(trigtp);
 
-            StackPanel m403 = new StackPanel();
-            m403.Width = my46 * WidthScale;
-            m403.Height = my47 * HeightScale;
-            m403.Margin = new Thickness(mymr410, mymr411, mymr45, mymr46);
-            m403.HorizontalAlignment = HorizontalAlignment.Center;
+            StackPanel panel = new StackPanel();
+            panel.Width = my46 * WidthScale;
+            panel.Height = my47 * HeightScale;
+            panel.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
+            panel.HorizontalAlignment = HorizontalAlignment.Center;
 
-            Viewbox v400 = new Viewbox();
+            Viewbox viewbox = new Viewbox();
             // Uniform scales the title without distorting it, unlike the Fill used for the
             // festival grid.
-            v400.Stretch = System.Windows.Media.Stretch.Uniform;
+            viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
 
-            Panchang p100 = new Panchang();
-            int p101 = 0;
-            DtType dt100;
-            dt100 = new DtType();
-            dt100.Day = new DateTime(StartYear, 1, 1).Day;
-            dt100.Month = new DateTime(StartYear, 1, 1).Month;
-            dt100.Year = new DateTime(StartYear, 1, 1).Year;
-            // CallForSamvat fills p101 with the era year for 1 January of StartYear, and 0 is only
+            Panchang panchang = new Panchang();
+            int samvatYear = 0;
+            DtType yearStart;
+            yearStart = new DtType();
+            yearStart.Day = new DateTime(StartYear, 1, 1).Day;
+            yearStart.Month = new DateTime(StartYear, 1, 1).Month;
+            yearStart.Year = new DateTime(StartYear, 1, 1).Year;
+            // CallForSamvat fills samvatYear with the era year for 1 January of StartYear, and 0 is only
             // its starting value.
-            p100.CallForSamvat(dt100, out p101);
+            panchang.CallForSamvat(yearStart, out samvatYear);
 
-            Run r110;
-            int p102 = TitleFontSize;
+            Run run;
+            int bracketFontSize = TitleFontSize;
             if (ChartType == 0 || ChartType == 11)
             {
             }
             else
             {
                 // Chart types other than 0 and 11 get parentheses three points smaller than the
-                // title. p102 sizes only the " (" and ")" runs.
-                p102 = TitleFontSize - 3;
+                // title. bracketFontSize sizes only the " (" and ")" runs.
+                bracketFontSize = TitleFontSize - 3;
             }
 
-            TextBlock tb000;
-            StackPanel s400 = new StackPanel();
-            s400.Width = my46 * WidthScale;
-            s400.Height = my47 * HeightScale;
-            s400.HorizontalAlignment = HorizontalAlignment.Center;
+            TextBlock title;
+            StackPanel titlePanel = new StackPanel();
+            titlePanel.Width = my46 * WidthScale;
+            titlePanel.Height = my47 * HeightScale;
+            titlePanel.HorizontalAlignment = HorizontalAlignment.Center;
 
-            tb000 = new TextBlock();
+            title = new TextBlock();
             // Each run below sets its own size and font, so the parentheses can differ from the
             // title text.
-            tb000.FontSize = TitleFontSize;
-            tb000.FontFamily = Fonts.TextFamily09;
-            tb000.FontWeight = FontWeights.Bold;
-            tb000.HorizontalAlignment = HorizontalAlignment.Center;
-            tb000.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            title.FontSize = TitleFontSize;
+            title.FontFamily = Fonts.TextFamily09;
+            title.FontWeight = FontWeights.Bold;
+            title.HorizontalAlignment = HorizontalAlignment.Center;
+            title.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
-            r110 = new Run();
-            r110.FontSize = TitleFontSize;
-            r110.FontFamily = Fonts.TextFamily09;
-            r110.FontWeight = FontWeights.Bold;
-            r110.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = TitleFontSize;
+            run.FontFamily = Fonts.TextFamily09;
+            run.FontWeight = FontWeights.Bold;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 3 of this label set comes before the calendar year.
-            r110.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + StartYear.ToString();
-            tb000.Inlines.Add(r110);
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + StartYear.ToString();
+            title.Inlines.Add(run);
 
-            r110 = new Run();
-            r110.FontSize = p102;
-            r110.FontFamily = Fonts.TextFamily25;
-            r110.FontWeight = FontWeights.Bold;
-            r110.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r110.Text = " (";
-            tb000.Inlines.Add(r110);
+            run = new Run();
+            run.FontSize = bracketFontSize;
+            run.FontFamily = Fonts.TextFamily25;
+            run.FontWeight = FontWeights.Bold;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = " (";
+            title.Inlines.Add(run);
 
-            r110 = new Run();
-            r110.FontSize = TitleFontSize;
-            r110.FontFamily = Fonts.TextFamily09;
-            r110.FontWeight = FontWeights.Bold;
-            r110.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run = new Run();
+            run.FontSize = TitleFontSize;
+            run.FontFamily = Fonts.TextFamily09;
+            run.FontWeight = FontWeights.Bold;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Prints the era year, Separator, and then the next year with its first two characters
-            // removed. With p101 = 2080 the text is 2080, Separator, "81". Substring(2) throws
-            // when p101 + 1 has fewer than two characters.
-            r110.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + p101 + Separator + (p101 + 1).ToString().Substring(2);
-            tb000.Inlines.Add(r110);
+            // removed. With samvatYear = 2080 the text is 2080, Separator, "81". Substring(2) throws
+            // when samvatYear + 1 has fewer than two characters.
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + samvatYear + Separator + (samvatYear + 1).ToString().Substring(2);
+            title.Inlines.Add(run);
 
-            r110 = new Run();
-            r110.FontSize = p102;
-            r110.FontFamily = Fonts.TextFamily25;
-            r110.FontWeight = FontWeights.Bold;
-            r110.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            r110.Text = ")";
-            tb000.Inlines.Add(r110);
+            run = new Run();
+            run.FontSize = bracketFontSize;
+            run.FontFamily = Fonts.TextFamily25;
+            run.FontWeight = FontWeights.Bold;
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Text = ")";
+            title.Inlines.Add(run);
 
-            s400.Children.Add(tb000);
-            v400.Child = s400;
+            titlePanel.Children.Add(title);
+            viewbox.Child = titlePanel;
 
-            m403.Children.Add(v400);
-            Page.Children.Add(m403);
+            panel.Children.Add(viewbox);
+            Page.Children.Add(panel);
         }
     }
 }
