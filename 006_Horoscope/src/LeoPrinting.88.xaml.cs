@@ -18,27 +18,27 @@ namespace Horoscope
     {
         private void BuildHoraryPanel(double b, double e, double p, double s, double @as, double by)
         {
-            double @do = b;
-            double dp = e;
-            double @if = s;
+            double unscaledLeft = b;
+            double right = e;
+            double bottom = s;
             this.BaseOffset = 0;
             this.ComputeScale(@as, by);
-            double left = this.ScaleHorizontal(@do);
+            double left = this.ScaleHorizontal(unscaledLeft);
             double top = this.ScaleVertical(p);
-            double num = this.WidthScale;
+            double fontScale = this.WidthScale;
             // The larger of WidthScale and HeightScale drives font scaling, so a page stretched in only
             // one direction still grows its text.
             if (this.HeightScale > this.WidthScale)
             {
-                num = this.HeightScale;
+                fontScale = this.HeightScale;
             }
             // Averaging with 1.0 halves the effect of scaling: a factor of 2.0 becomes 1.5 and 0.5
             // becomes 0.75, so fonts change more gently than the panel does.
-            num = (num + 1.0) / 2.0;
-            // Casting to int truncates, so with BaseSize + Padding = 13 and num = 1.5 the size is 19,
+            fontScale = (fontScale + 1.0) / 2.0;
+            // Casting to int truncates, so with BaseSize + Padding = 13 and fontScale = 1.5 the size is 19,
             // not 19.5.
-            this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
-            this.TitleFontSize = (int)((double)this.HeaderFontBase * num);
+            this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * fontScale);
+            this.TitleFontSize = (int)((double)this.HeaderFontBase * fontScale);
             // The body size is clamped to 10..26, and the title is then pinned to 14 or 36 instead
             // of keeping its scaled value, so the two sizes stay paired at the limits.
             if (this.SmallFontSize2 < 10)
@@ -55,7 +55,7 @@ namespace Horoscope
             {
                 Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
-                Margin = new Thickness(left, top, dp, @if),
+                Margin = new Thickness(left, top, right, bottom),
                 VerticalAlignment = VerticalAlignment.Top,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -73,30 +73,30 @@ namespace Horoscope
             GlobalFunction.ActiveSet.HoraryPlanet = this.PlanetSet;
             // These seventeen nine-element arrays and the 25-element array are passed by ref only
             // to fill the call's signature; this method reads only the text result.
-            ushort[] array = new ushort[9];
-            ushort[] array2 = new ushort[9];
-            ushort[] array3 = new ushort[9];
-            ushort[] array4 = new ushort[9];
-            ushort[] array5 = new ushort[9];
-            ushort[] array6 = new ushort[9];
-            ushort[] array7 = new ushort[9];
-            ushort[] array8 = new ushort[9];
-            ushort[] array9 = new ushort[9];
-            ushort[] array10 = new ushort[9];
-            ushort[] array11 = new ushort[9];
-            ushort[] array12 = new ushort[9];
-            ushort[] array13 = new ushort[9];
-            ushort[] array14 = new ushort[9];
-            ushort[] array15 = new ushort[9];
-            ushort[] array16 = new ushort[9];
-            ushort[] array17 = new ushort[9];
-            double[] array18 = new double[25];
-            double result2 = 0.0;
-            double result1 = 0.0;
+            ushort[] firstInfo = new ushort[9];
+            ushort[] firstList1 = new ushort[9];
+            ushort[] firstList2 = new ushort[9];
+            ushort[] secondInfo = new ushort[9];
+            ushort[] house1Info = new ushort[9];
+            ushort[] house1List1 = new ushort[9];
+            ushort[] house1List2 = new ushort[9];
+            ushort[] house2Info = new ushort[9];
+            ushort[] house2List1 = new ushort[9];
+            ushort[] house2List2 = new ushort[9];
+            ushort[] house3Info = new ushort[9];
+            ushort[] house3List1 = new ushort[9];
+            ushort[] house3List2 = new ushort[9];
+            ushort[] planet1Info = new ushort[9];
+            ushort[] planet1List = new ushort[9];
+            ushort[] planet2Info = new ushort[9];
+            ushort[] planet2List = new ushort[9];
+            double[] scores = new double[25];
+            double favourable = 0.0;
+            double unfavourable = 0.0;
             Horary horary = new Horary();
-            string text = null;
+            string horaryResult = null;
             // A null text after the call leaves the body TextBlock empty; nothing here checks it.
-            horary.CallHoraryDetailed(ref result1, ref result2, ref array18, ref array, ref array2, ref array3, ref array4, ref array5, ref array6, ref array7, ref array8, ref array9, ref array10, ref array11, ref array12, ref array13, ref array14, ref array15, ref array16, ref array17, ref text, this.ChartType);
+            horary.CallHoraryDetailed(ref unfavourable, ref favourable, ref scores, ref firstInfo, ref firstList1, ref firstList2, ref secondInfo, ref house1Info, ref house1List1, ref house1List2, ref house2Info, ref house2List1, ref house2List2, ref house3Info, ref house3List1, ref house3List2, ref planet1Info, ref planet1List, ref planet2Info, ref planet2List, ref horaryResult, this.ChartType);
             StackPanel headerPanel = new StackPanel();
             string header = DallaRa.GlobalFunction.GetTable_Header("Horary", this.ChartType, (byte)1);
             // The scheme is loaded again after the header so the prediction font is read from a
@@ -133,14 +133,14 @@ namespace Horoscope
                 Height = panel.Height - (double)this.TitleFontSize,
                 TextWrapping = TextWrapping.Wrap,
                 FontSize = (double)this.SmallFontSize2,
-                LineHeight = (double)this.LineSpacing * num,
+                LineHeight = (double)this.LineSpacing * fontScale,
                 FontFamily = this.PredictionFont,
                 FontWeight = this.GetFontWeight(this.Fonts.TextStyle11),
                 FontStyle = this.GetFontStyle(this.Fonts.TextStyle11),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Top,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27),
-                Text = text,
+                Text = horaryResult,
                 TextAlignment = TextAlignment.Justify
             });
             this.Page.Children.Add(panel);
@@ -152,23 +152,23 @@ namespace Horoscope
         /// </summary>
         private void BuildCategoryPanel(double b, double e, double p, double s, double @as, double by)
         {
-            double @do = b;
-            double dp = e;
-            double @if = s;
+            double unscaledLeft = b;
+            double right = e;
+            double bottom = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
             this.ComputeScale(@as, by);
-            double @in = this.ScaleHorizontal(@do);
+            double left = this.ScaleHorizontal(unscaledLeft);
             double top = this.ScaleVertical(p);
             // Here the smaller of ScaleX and ScaleY is used, and no damping or clamping is applied,
             // unlike the horary panel.
-            double num = this.ScaleX;
+            double fontScale = this.ScaleX;
             if (this.ScaleX > this.ScaleY)
             {
-                num = this.ScaleY;
+                fontScale = this.ScaleY;
             }
-            this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
-            this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
+            this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * fontScale);
+            this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * fontScale);
             Grid element = new Grid
             {
                 RowDefinitions =
@@ -180,7 +180,7 @@ namespace Horoscope
 				{
 					new ColumnDefinition()
 				},
-                Margin = new Thickness(@in, top, dp, @if),
+                Margin = new Thickness(left, top, right, bottom),
                 Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
@@ -190,10 +190,10 @@ namespace Horoscope
             Grid.SetColumn(viewbox, 0);
             DataTable muhurtaCategory = new DataTable();
             DallaRa.GlobalFunction.GetCategoryFromMuhurtha(this.ChartType, ref muhurtaCategory);
-            // The query expects exactly one matching row; if CategoryIndex has no row, array[0]
+            // The query expects exactly one matching row; if CategoryIndex has no row, categoryRows[0]
             // throws IndexOutOfRangeException.
-            DataRow[] array = muhurtaCategory.Select("CategoryIndex=" + this.CategoryIndex);
-            string text = array[0]["Category"].ToString();
+            DataRow[] categoryRows = muhurtaCategory.Select("CategoryIndex=" + this.CategoryIndex);
+            string caption = categoryRows[0]["Category"].ToString();
             StackPanel child = new StackPanel
             {
                 Orientation = Orientation.Horizontal,
@@ -207,7 +207,7 @@ namespace Horoscope
             textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Text = text;
+            textBlock.Text = caption;
             child.Children.Add(textBlock);
             stack.Children.Add(child);
             viewbox.Child = stack;
@@ -216,9 +216,9 @@ namespace Horoscope
             // the subcategory rows.
             muhurtaCategory = new DataTable();
             DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(this.ChartType, ref muhurtaCategory, (byte)this.CategoryIndex);
-            // As above, a missing subIndex throws at array[0].
-            array = muhurtaCategory.Select("SubIndex=" + this.subIndex);
-            text = array[0]["SubCategory"].ToString();
+            // As above, a missing subIndex throws at categoryRows[0].
+            categoryRows = muhurtaCategory.Select("SubIndex=" + this.subIndex);
+            caption = categoryRows[0]["SubCategory"].ToString();
             viewbox = new Viewbox();
             Grid.SetRow(viewbox, 1);
             Grid.SetColumn(viewbox, 0);
@@ -236,7 +236,7 @@ namespace Horoscope
             textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock2.VerticalAlignment = VerticalAlignment.Center;
             textBlock2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-            textBlock2.Text = text;
+            textBlock2.Text = caption;
             child2.Children.Add(textBlock2);
             stack.Children.Add(child2);
             viewbox.Child = stack;
