@@ -23,38 +23,38 @@ namespace Horoscope
     /// </summary>
     private void BuildPanchangLayout4(double left, double right, double top, double bottom, double width, double height)
     {
-      double num1 = left;
-      double num2 = right;
-      double num3 = bottom;
+      double leftMargin = left;
+      double rightMargin = right;
+      double bottomMargin = bottom;
       this.StartPage();
       this.BaseOffset = 0;
       this.ComputeScale(width, height);
-      double num4 = this.ScaleLeftMargin(num1);
-      double num5 = this.ScaleTopMargin(top);
+      double scaledLeft = this.ScaleLeftMargin(leftMargin);
+      double scaledTop = this.ScaleTopMargin(top);
       // Both the fonts and the table have to fit the page in both directions, so the smaller of
       // the two scales is used. For example, ColumnScale 1.2 and RowScale 0.9 give 0.9.
-      double val1_1 = this.ColumnScale;
+      double fontScale = this.ColumnScale;
       if (this.ColumnScale > this.RowScale)
-        val1_1 = this.RowScale;
+        fontScale = this.RowScale;
       // The int cast truncates. For example, BaseSize 12 and Padding 1 at scale 0.9 give (13 ×
       // 0.9) = 11.7, which becomes 11.
-      this.SmallFontSize2 = (int) (((double) this.BaseSize + (double) this.Padding) * val1_1);
-      this.TitleFontSize = (int) (((double) this.TitleBaseSize + (double) this.Padding) * val1_1);
-      this.TitleFontSize2 = (int) (((double) this.BaseSize - 1.0) * val1_1);
-      this.CellFontSize = (int) (((double) this.BaseSize - 3.0 + (double) this.Padding) * val1_1);
+      this.SmallFontSize2 = (int) (((double) this.BaseSize + (double) this.Padding) * fontScale);
+      this.TitleFontSize = (int) (((double) this.TitleBaseSize + (double) this.Padding) * fontScale);
+      this.TitleFontSize2 = (int) (((double) this.BaseSize - 1.0) * fontScale);
+      this.CellFontSize = (int) (((double) this.BaseSize - 3.0 + (double) this.Padding) * fontScale);
       new Panchang();
-      DtType dt1 = new DtType();
+      DtType startDate = new DtType();
       // The table always starts on 1 January of StartYear. DateTime throws if StartYear is outside
       // 1 to 9999.
       DateTime dateTime = new DateTime((int) this.StartYear, 1, 1);
       int day1 = dateTime.Day;
-      dt1.Day = day1;
+      startDate.Day = day1;
       dateTime = new DateTime((int) this.StartYear, 1, 1);
       int month = dateTime.Month;
-      dt1.Month = month;
+      startDate.Month = month;
       dateTime = new DateTime((int) this.StartYear, 1, 1);
       int year1 = dateTime.Year;
-      dt1.Year = year1;
+      startDate.Year = year1;
       Grid tableGrid = new Grid();
       tableGrid.Width = width * this.WidthScale;
       tableGrid.Height = height * this.HeightScale;
@@ -104,26 +104,26 @@ namespace Horoscope
       tableGrid.ColumnDefinitions.Add(columnDefinition14);
       // Starts at -1 because each row is added with a pre-increment, so the first row gets index
       // 0.
-      int num6 = -1;
-      Grid grid1 = new Grid();
-      grid1.RowDefinitions.Add(new RowDefinition());
-      grid1.ColumnDefinitions.Add(new ColumnDefinition());
+      int row = -1;
+      Grid panel = new Grid();
+      panel.RowDefinitions.Add(new RowDefinition());
+      panel.ColumnDefinitions.Add(new ColumnDefinition());
       Viewbox viewbox = new Viewbox();
-      grid1.Margin = new Thickness(num4, num5, num2, num3);
-      grid1.Width = width * this.WidthScale;
-      grid1.Height = height * this.HeightScale;
-      grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
+      panel.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
+      panel.Width = width * this.WidthScale;
+      panel.Height = height * this.HeightScale;
+      panel.HorizontalAlignment = HorizontalAlignment.Stretch;
       Grid.SetRow((UIElement) viewbox, 0);
       Grid.SetColumn((UIElement) viewbox, 0);
       viewbox.HorizontalAlignment = HorizontalAlignment.Left;
       viewbox.Stretch = Stretch.Fill;
       tableGrid.RowDefinitions.Add(new RowDefinition());
-      ++num6;
+      ++row;
       TextBlock textBlock1 = new TextBlock();
       textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock1.VerticalAlignment = VerticalAlignment.Bottom;
       textBlock1.Margin = new Thickness(TitleMarginLeft, 0.0, TitleMarginRight, 0.0);
-      Grid.SetRow((UIElement) textBlock1, num6);
+      Grid.SetRow((UIElement) textBlock1, row);
       Grid.SetColumn((UIElement) textBlock1, 0);
       // The title spans all 14 columns of row 0.
       Grid.SetColumnSpan((UIElement) textBlock1, 14);
@@ -153,7 +153,7 @@ namespace Horoscope
         run5.FontWeight = FontWeights.Bold;
         run5.FontFamily = this.Fonts.DigitFont;
         run5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-        run6.Text = string.Format("{0} ", (object) dt1.Year);
+        run6.Text = string.Format("{0} ", (object) startDate.Year);
         textBlock1.Inlines.Add((Inline) run5);
         Run run7;
         Run run8 = run7 = new Run();
@@ -171,8 +171,8 @@ namespace Horoscope
         run9.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         // The range is inclusive, so 50 rows cover StartYear to StartYear + 49. For example, 2000
         // gives 2000 to 2049.
-        int num7 = dt1.Year + 49;
-        run10.Text = num7.ToString() + " ";
+        int lastYear = startDate.Year + 49;
+        run10.Text = lastYear.ToString() + " ";
         textBlock1.Inlines.Add((Inline) run9);
         Run run11;
         Run run12 = run11 = new Run();
@@ -197,22 +197,22 @@ namespace Horoscope
         strArray[1] = " ";
         strArray[2] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3];
         strArray[3] = " ";
-        strArray[4] = dt1.Year.ToString();
+        strArray[4] = startDate.Year.ToString();
         strArray[5] = " ";
         strArray[6] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[9];
         strArray[7] = " ";
-        strArray[8] = (dt1.Year + 49).ToString();
+        strArray[8] = (startDate.Year + 49).ToString();
         run2.Text = string.Concat(strArray);
         textBlock1.Inlines.Add((Inline) run1);
         tableGrid.Children.Add((UIElement) textBlock1);
       }
       tableGrid.RowDefinitions.Add(new RowDefinition());
-      ++num6;
+      ++row;
       TextBlock textBlock2 = new TextBlock();
       textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
       textBlock2.VerticalAlignment = VerticalAlignment.Center;
       textBlock2.Margin = new Thickness(4.0, 0.0, 0.0, 0.0);
-      Grid.SetRow((UIElement) textBlock2, num6);
+      Grid.SetRow((UIElement) textBlock2, row);
       Grid.SetColumn((UIElement) textBlock2, 1);
       Grid.SetColumnSpan((UIElement) textBlock2, 8);
       Run run13;
@@ -260,7 +260,7 @@ namespace Horoscope
       textBlock3.HorizontalAlignment = HorizontalAlignment.Right;
       textBlock3.VerticalAlignment = VerticalAlignment.Center;
       textBlock3.Margin = new Thickness(0.0, 0.0, 4.0, 0.0);
-      Grid.SetRow((UIElement) textBlock3, num6);
+      Grid.SetRow((UIElement) textBlock3, row);
       Grid.SetColumn((UIElement) textBlock3, 8);
       // The legend shows ComparisonSymbols[1], the same symbol the cells use for a later reference
       // date.
@@ -283,7 +283,7 @@ namespace Horoscope
       textBlock3.Inlines.Add((Inline) run25);
       tableGrid.Children.Add((UIElement) textBlock3);
       tableGrid.RowDefinitions.Add(new RowDefinition());
-      ++num6;
+      ++row;
       TextBlock textBlock4 = new TextBlock();
       textBlock4.FontSize = (double) this.SmallFontSize2;
       textBlock4.FontWeight = FontWeights.Bold;
@@ -307,7 +307,7 @@ namespace Horoscope
         textBlock5.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock5.VerticalAlignment = VerticalAlignment.Center;
         textBlock5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-        Grid.SetRow((UIElement) textBlock5, num6);
+        Grid.SetRow((UIElement) textBlock5, row);
         Grid.SetColumn((UIElement) textBlock5, index + 1);
         // Headers start at SignNames3 index 9 and advance by one per column, wrapped with divisor
         // 12. That gives 13 columns whose first and last headers share index 9: index 0 gives 9
@@ -316,26 +316,26 @@ namespace Horoscope
         textBlock5.Text = this.SignNames3[(int) CalculationHelpers.FloorRemainderFloat((float) (9 + index), 12f)];
         tableGrid.Children.Add((UIElement) textBlock5);
       }
-      int num8 = 50;
-      for (int index = 0; index < num8; ++index)
+      int yearCount = 50;
+      for (int index = 0; index < yearCount; ++index)
         tableGrid.RowDefinitions.Add(new RowDefinition());
       // Starts one year early because the loop calls AddYears(1) before using the date, so the
       // first row shows StartYear. The date is always 1 January, so AddYears never has to adjust a
       // 29 February.
-      DateTime dateTime1 = new DateTime(dt1.Year - 1, dt1.Month, dt1.Day);
+      DateTime dateTime1 = new DateTime(startDate.Year - 1, startDate.Month, startDate.Day);
       DtType dt2 = new DtType();
       // Saves the last header row index (2). The data pass restores it and writes into the same
       // rows the year column just labelled.
-      int num10 = num6;
-      for (int index1 = 0; index1 < num8; ++index1)
+      int lastHeaderRow = row;
+      for (int index1 = 0; index1 < yearCount; ++index1)
       {
         dateTime1 = dateTime1.AddYears(1);
-        ++num6;
+        ++row;
         TextBlock textBlock5_1 = new TextBlock();
         textBlock5_1.FontSize = (double) this.CellFontSize;
         textBlock5_1.FontFamily = this.Fonts.DigitFont;
         textBlock5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.YearColor);
-        Grid.SetRow((UIElement) textBlock5_1, num6);
+        Grid.SetRow((UIElement) textBlock5_1, row);
         Grid.SetColumn((UIElement) textBlock5_1, 0);
         textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
@@ -343,39 +343,39 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) textBlock5_1);
       }
       int index2 = 0;
-      DateTime dateTime2 = new DateTime(dt1.Year - 1, dt1.Month, dt1.Day);
-      // The year-label loop advanced num6 to 52, so it is rewound before the data loop increments
+      DateTime dateTime2 = new DateTime(startDate.Year - 1, startDate.Month, startDate.Day);
+      // The year-label loop advanced row to 52, so it is rewound before the data loop increments
       // it again row by row.
-      num6 = num10;
-      string str2 = "_0_K";
-      string str3 = "_0_S";
-      string str4 = string.Empty;
+      row = lastHeaderRow;
+      string firstColumn = "_0_K";
+      string secondColumn = "_0_S";
+      string comparisonSymbol = string.Empty;
       int index3 = 9;
-      for (int index1 = 0; index1 < num8; ++index1)
+      for (int index1 = 0; index1 < yearCount; ++index1)
       {
         // Reset per year because the inner loop advances index3 through all the months. Without
         // the reset, the next row would start on the wrong month.
         index3 = 9;
-        ++num6;
-        int num13 = 0;
+        ++row;
+        int column = 0;
         dateTime2 = dateTime2.AddYears(1);
         dt2.Day = dateTime2.Day;
         dt2.Month = dateTime2.Month;
         dt2.Year = dateTime2.Year;
         // Two queries per year, 100 per page. Only Rows[0] is read, and a year that either table
         // lacks gets no dates.
-        DataTable dataTable1 = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Ujjain where year=" + (object) dateTime2.Year, "LeoMaster", true);
-        DataTable dataTable2 = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Delhi where year=" + (object) dateTime2.Year, "LeoMaster", true);
-        int count = Math.Min(dataTable1.Rows.Count, dataTable2.Rows.Count);
+        DataTable ujjainTable = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Ujjain where year=" + (object) dateTime2.Year, "LeoMaster", true);
+        DataTable delhiTable = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Delhi where year=" + (object) dateTime2.Year, "LeoMaster", true);
+        int count = Math.Min(ujjainTable.Rows.Count, delhiTable.Rows.Count);
         if (count > 0)
         {
           index2 = index3;
           // The first month column uses the plain "_0" key and never reads a second date.
-          str2 = this.MonthKeys[index2] + "_0";
-          string str5 = dataTable1.Rows[0][str2].ToString();
+          firstColumn = this.MonthKeys[index2] + "_0";
+          string str5 = ujjainTable.Rows[0][firstColumn].ToString();
           char[] chArray1 = new char[1]{ ' ' };
           string[] strArray = str5.Split(chArray1);
-          string str6 = dataTable2.Rows[0][str2].ToString();
+          string str6 = delhiTable.Rows[0][firstColumn].ToString();
           char[] chArray2 = new char[1]{ ' ' };
           string[] strArray2 = str6.Split(chArray2);
           // Stored values are expected as "day monthname" with exactly one space. Anything that
@@ -389,25 +389,25 @@ namespace Horoscope
               // day or month name that doesn't fit that year throws.
               DateTime DtU = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray[1]) + 1, Convert.ToInt32((object) strArray[0]));
               DateTime DtD = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray2[1]) + 1, Convert.ToInt32((object) strArray2[0]));
-              str4 = string.Empty;
+              comparisonSymbol = string.Empty;
               // ComparisonSymbols[0] marks a reference date earlier than the other table's date,
               // [1] later, and equal dates get no symbol. When the other table's value doesn't
               // parse, [1] is used.
               if (DtU.CompareTo(DtD) < 0)
-                str4 = this.ComparisonSymbols[0];
+                comparisonSymbol = this.ComparisonSymbols[0];
               else if (DtU.CompareTo(DtD) > 0)
-                str4 = this.ComparisonSymbols[1];
+                comparisonSymbol = this.ComparisonSymbols[1];
             }
             else
-              str4 = this.ComparisonSymbols[1];
-            ++num13;
+              comparisonSymbol = this.ComparisonSymbols[1];
+            ++column;
             TextBlock textBlock5_1 = new TextBlock();
             textBlock5_1.HorizontalAlignment = HorizontalAlignment.Right;
             textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
             textBlock5_1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
             Run run5_1 = new Run();
             run5_1.FontFamily = this.Fonts.SymbolFont;
-            run5_1.Text = str4;
+            run5_1.Text = comparisonSymbol;
             run5_1.FontSize = (double) (this.SmallFontSize2 - 3);
             run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_1);
@@ -423,13 +423,13 @@ namespace Horoscope
             run5_3.FontSize = (double) this.SmallFontSize2;
             run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_3);
-            Grid.SetColumn((UIElement) textBlock5_1, num13);
-            Grid.SetRow((UIElement) textBlock5_1, num6);
+            Grid.SetColumn((UIElement) textBlock5_1, column);
+            Grid.SetRow((UIElement) textBlock5_1, row);
             tableGrid.Children.Add((UIElement) textBlock5_1);
           }
           else
           {
-            ++num13;
+            ++column;
             TextBlock textBlock5_1 = new TextBlock();
             textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
@@ -439,8 +439,8 @@ namespace Horoscope
             run5_1.FontSize = (double) this.CellFontSize;
             run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_1);
-            Grid.SetColumn((UIElement) textBlock5_1, num13);
-            Grid.SetRow((UIElement) textBlock5_1, num6);
+            Grid.SetColumn((UIElement) textBlock5_1, column);
+            Grid.SetRow((UIElement) textBlock5_1, row);
             tableGrid.Children.Add((UIElement) textBlock5_1);
           }
         }
@@ -461,46 +461,46 @@ namespace Horoscope
           // database fields even though the key prefix is the same.
           if (index3 == 9)
           {
-            str2 = this.MonthKeys[index2] + "1_0";
-            str3 = this.MonthKeys[index2] + "1_1";
+            firstColumn = this.MonthKeys[index2] + "1_0";
+            secondColumn = this.MonthKeys[index2] + "1_1";
           }
           else
           {
-            str2 = this.MonthKeys[index2] + "_0";
-            str3 = this.MonthKeys[index2] + "_1";
+            firstColumn = this.MonthKeys[index2] + "_0";
+            secondColumn = this.MonthKeys[index2] + "_1";
           }
-          string str5_1 = dataTable1.Rows[0][str2].ToString();
+          string str5_1 = ujjainTable.Rows[0][firstColumn].ToString();
           char[] chArray = new char[1]{ ' ' };
           string[] strArray1 = str5_1.Split(chArray);
-          string str6 = dataTable2.Rows[0][str2].ToString();
+          string str6 = delhiTable.Rows[0][firstColumn].ToString();
           char[] chArray2 = new char[1]{ ' ' };
           string[] strArray2 = str6.Split(chArray2);
           if (strArray1.Length == 2)
           {
             // An empty "_1" field means the month has a single date for the year. A non-empty one
             // means two dates, shown as "first/second" in the branch below.
-            if (dataTable1.Rows[0][str3].ToString() == "")
+            if (ujjainTable.Rows[0][secondColumn].ToString() == "")
             {
               if (strArray2.Length == 2)
               {
                 DateTime DtU = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray1[1]) + 1, Convert.ToInt32((object) strArray1[0]));
                 DateTime DtD = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray2[1]) + 1, Convert.ToInt32((object) strArray2[0]));
-                str4 = string.Empty;
+                comparisonSymbol = string.Empty;
                 if (DtU.CompareTo(DtD) < 0)
-                  str4 = this.ComparisonSymbols[0];
+                  comparisonSymbol = this.ComparisonSymbols[0];
                 else if (DtU.CompareTo(DtD) > 0)
-                  str4 = this.ComparisonSymbols[1];
+                  comparisonSymbol = this.ComparisonSymbols[1];
               }
               else
-                str4 = this.ComparisonSymbols[1];
-              ++num13;
+                comparisonSymbol = this.ComparisonSymbols[1];
+              ++column;
               TextBlock textBlock5_1 = new TextBlock();
               textBlock5_1.HorizontalAlignment = HorizontalAlignment.Right;
               textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
               textBlock5_1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
               Run run5_1 = new Run();
               run5_1.FontFamily = this.Fonts.SymbolFont;
-              run5_1.Text = str4;
+              run5_1.Text = comparisonSymbol;
               run5_1.FontSize = (double) (this.SmallFontSize2 - 3);
               run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock5_1.Inlines.Add((Inline) run5_1);
@@ -516,8 +516,8 @@ namespace Horoscope
               run5_3.FontSize = (double) this.SmallFontSize2;
               run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock5_1.Inlines.Add((Inline) run5_3);
-              Grid.SetColumn((UIElement) textBlock5_1, num13);
-              Grid.SetRow((UIElement) textBlock5_1, num6);
+              Grid.SetColumn((UIElement) textBlock5_1, column);
+              Grid.SetRow((UIElement) textBlock5_1, row);
               tableGrid.Children.Add((UIElement) textBlock5_1);
             }
             else
@@ -526,21 +526,21 @@ namespace Horoscope
               {
                 DateTime DtU = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray1[1]) + 1, Convert.ToInt32((object) strArray1[0]));
                 DateTime DtD = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray2[1]) + 1, Convert.ToInt32((object) strArray2[0]));
-                str4 = string.Empty;
+                comparisonSymbol = string.Empty;
                 if (DtU.CompareTo(DtD) < 0)
-                  str4 = this.ComparisonSymbols[0];
+                  comparisonSymbol = this.ComparisonSymbols[0];
                 else if (DtU.CompareTo(DtD) > 0)
-                  str4 = this.ComparisonSymbols[1];
+                  comparisonSymbol = this.ComparisonSymbols[1];
               }
               else
-                str4 = this.ComparisonSymbols[1];
-              ++num13;
+                comparisonSymbol = this.ComparisonSymbols[1];
+              ++column;
               TextBlock textBlock1_1 = new TextBlock();
               textBlock1_1.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock1_1.VerticalAlignment = VerticalAlignment.Center;
               Run run5 = new Run();
               run5.FontFamily = this.Fonts.SymbolFont;
-              run5.Text = str4;
+              run5.Text = comparisonSymbol;
               run5.FontSize = (double) (this.SmallFontSize2 - 3);
               run5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5);
@@ -556,24 +556,24 @@ namespace Horoscope
               run7.FontSize = (double) this.SmallFontSize2;
               run7.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run7);
-              string str5_2 = dataTable1.Rows[0][str3].ToString();
+              string str5_2 = ujjainTable.Rows[0][secondColumn].ToString();
               char[] chArray3 = new char[1]{ ' ' };
               string[] strArray3 = str5_2.Split(chArray3);
-              string str5_3 = dataTable2.Rows[0][str3].ToString();
+              string str5_3 = delhiTable.Rows[0][secondColumn].ToString();
               char[] chArray4 = new char[1]{ ' ' };
               string[] strArray4 = str5_3.Split(chArray4);
               if (strArray4.Length == 2)
               {
                 DateTime DtU = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray3[1]) + 1, Convert.ToInt32((object) strArray3[0]));
                 DateTime DtD = new DateTime(Convert.ToInt32(dateTime2.Year), this.IndexOfMonth(strArray4[1]) + 1, Convert.ToInt32((object) strArray4[0]));
-                str4 = string.Empty;
+                comparisonSymbol = string.Empty;
                 if (DtU.CompareTo(DtD) < 0)
-                  str4 = this.ComparisonSymbols[0];
+                  comparisonSymbol = this.ComparisonSymbols[0];
                 else if (DtU.CompareTo(DtD) > 0)
-                  str4 = this.ComparisonSymbols[1];
+                  comparisonSymbol = this.ComparisonSymbols[1];
               }
               else
-                str4 = this.ComparisonSymbols[1];
+                comparisonSymbol = this.ComparisonSymbols[1];
               // A cell with two dates holds both of them and a separator, so it is wrapped in a
               // Fill Viewbox. The text is then scaled to the fixed 46-unit column instead of
               // overflowing into the next one.
@@ -592,7 +592,7 @@ namespace Horoscope
               textBlock1_1.Inlines.Add((Inline) run5_1);
               Run run5_2 = new Run();
               run5_2.FontFamily = this.Fonts.SymbolFont;
-              run5_2.Text = str4;
+              run5_2.Text = comparisonSymbol;
               run5_2.FontSize = (double) (this.SmallFontSize2 - 3);
               run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_2);
@@ -609,20 +609,20 @@ namespace Horoscope
               run5_4.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_4);
               cellViewbox.Child = (UIElement) textBlock1_1;
-              Grid.SetColumn((UIElement) cellViewbox, num13);
-              Grid.SetRow((UIElement) cellViewbox, num6);
+              Grid.SetColumn((UIElement) cellViewbox, column);
+              Grid.SetRow((UIElement) cellViewbox, row);
               // InlineCollection.Add(UIElement) wraps the Viewbox in an InlineUIContainer. The
               // two-date text therefore sits inside this outer TextBlock, and the outer block
               // alone is placed in the grid.
               textBlock5_1.Inlines.Add((UIElement) cellViewbox);
-              Grid.SetColumn((UIElement) textBlock5_1, num13);
-              Grid.SetRow((UIElement) textBlock5_1, num6);
+              Grid.SetColumn((UIElement) textBlock5_1, column);
+              Grid.SetRow((UIElement) textBlock5_1, row);
               tableGrid.Children.Add((UIElement) textBlock5_1);
             }
           }
           else
           {
-            ++num13;
+            ++column;
             TextBlock textBlock5_1 = new TextBlock();
             textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
@@ -632,14 +632,14 @@ namespace Horoscope
             run5_1.FontSize = (double) this.CellFontSize;
             run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_1);
-            Grid.SetColumn((UIElement) textBlock5_1, num13);
-            Grid.SetRow((UIElement) textBlock5_1, num6);
+            Grid.SetColumn((UIElement) textBlock5_1, column);
+            Grid.SetRow((UIElement) textBlock5_1, row);
             tableGrid.Children.Add((UIElement) textBlock5_1);
           }
         }
-        // num13 counts the cells written for this row. Every column from num13 + 1 through 13 gets
+        // column counts the cells written for this row. Every column from column + 1 through 13 gets
         // a "----" placeholder, so rows with fewer parsed dates still fill the grid.
-        for (int index5 = num13 + 1; index5 < 14; ++index5)
+        for (int index5 = column + 1; index5 < 14; ++index5)
         {
           TextBlock textBlock1_1 = new TextBlock();
           textBlock1_1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -651,7 +651,7 @@ namespace Horoscope
           run.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
           textBlock1_1.Inlines.Add((Inline) run);
           Grid.SetColumn((UIElement) textBlock1_1, index5);
-          Grid.SetRow((UIElement) textBlock1_1, num6);
+          Grid.SetRow((UIElement) textBlock1_1, row);
           tableGrid.Children.Add((UIElement) textBlock1_1);
         }
       }
@@ -686,10 +686,10 @@ namespace Horoscope
       Grid.SetColumn((UIElement) border3, 0);
       Grid.SetColumnSpan((UIElement) border3, 14);
       tableGrid.Children.Add((UIElement) border3);
-      // Thin rules mark off groups of five years. After the data loop num6 is 52 (header rows 0 to
+      // Thin rules mark off groups of five years. After the data loop row is 52 (header rows 0 to
       // 2 plus 50 years), so 52 / 5 = 10 and index runs 1 to 9. That draws the top edge of rows 8,
       // 13, … 48, and the first rule falls after the five years in rows 3 to 7.
-      for (int index = 1; index < num6 / 5; ++index)
+      for (int index = 1; index < row / 5; ++index)
       {
         Border border4 = new Border();
         border4.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
@@ -702,8 +702,8 @@ namespace Horoscope
         Grid.SetColumnSpan((UIElement) border4, 14);
         tableGrid.Children.Add((UIElement) border4);
       }
-      // Separates the year column from the months over every row (num6 + 1 = 53 rows).
-      foreach (int num13 in new int[1]{ 0 })
+      // Separates the year column from the months over every row (row + 1 = 53 rows).
+      foreach (int column in new int[1]{ 0 })
       {
         Border border1_1 = new Border();
         border1_1.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -711,13 +711,13 @@ namespace Horoscope
         border1_1.HorizontalAlignment = HorizontalAlignment.Right;
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 0);
-        Grid.SetColumn((UIElement) border1_1, num13);
-        Grid.SetRowSpan((UIElement) border1_1, num6 + 1);
+        Grid.SetColumn((UIElement) border1_1, column);
+        Grid.SetRowSpan((UIElement) border1_1, row + 1);
         tableGrid.Children.Add((UIElement) border1_1);
       }
       // The month separators start at the header row 2, so the title and location rows above them
       // stay unbroken.
-      foreach (int num13 in new int[12]
+      foreach (int column in new int[12]
       {
         1,
         2,
@@ -739,8 +739,8 @@ namespace Horoscope
         border1_1.HorizontalAlignment = HorizontalAlignment.Right;
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 2);
-        Grid.SetColumn((UIElement) border1_1, num13);
-        Grid.SetRowSpan((UIElement) border1_1, num6);
+        Grid.SetColumn((UIElement) border1_1, column);
+        Grid.SetRowSpan((UIElement) border1_1, row);
         tableGrid.Children.Add((UIElement) border1_1);
       }
       // Without the rounded frame, the right, left and bottom edges are drawn as separate borders.
@@ -754,7 +754,7 @@ namespace Horoscope
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 0);
         Grid.SetColumn((UIElement) border1_1, 13);
-        Grid.SetRowSpan((UIElement) border1_1, num6 + 1);
+        Grid.SetRowSpan((UIElement) border1_1, row + 1);
         tableGrid.Children.Add((UIElement) border1_1);
         Border border5 = new Border();
         border5.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -763,7 +763,7 @@ namespace Horoscope
         border5.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border5, 0);
         Grid.SetColumn((UIElement) border5, 0);
-        Grid.SetRowSpan((UIElement) border5, num6 + 1);
+        Grid.SetRowSpan((UIElement) border5, row + 1);
         tableGrid.Children.Add((UIElement) border5);
         Border border6 = new Border();
         border6.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
@@ -771,8 +771,8 @@ namespace Horoscope
         border6.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border6.HorizontalAlignment = HorizontalAlignment.Stretch;
         border6.VerticalAlignment = VerticalAlignment.Bottom;
-        // num6 is the last year row here, so this closes the bottom of the table.
-        Grid.SetRow((UIElement) border6, num6);
+        // row is the last year row here, so this closes the bottom of the table.
+        Grid.SetRow((UIElement) border6, row);
         Grid.SetColumn((UIElement) border6, 0);
         Grid.SetColumnSpan((UIElement) border6, 14);
         tableGrid.Children.Add((UIElement) border6);
@@ -784,19 +784,19 @@ namespace Horoscope
         border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border.CornerRadius = new CornerRadius(BorderRadius);
       }
-      // num14 + 1 passes 15 as an argument, one more than the 14 grid columns.
-      int num14 = 14;
+      // columnCount + 1 passes 15 as an argument, one more than the 14 grid columns.
+      int columnCount = 14;
       int index6 = 2;
-      this.AddRangeRowRules(ref tableGrid, index6, num14 + 1, num6);
+      this.AddRangeRowRules(ref tableGrid, index6, columnCount + 1, row);
       int num5_1 = 1;
       int[] columns = new int[3]{ 0, 2, 4 };
-      this.AddVerticalRulesAt(ref tableGrid, num5_1, columns, num6);
+      this.AddVerticalRulesAt(ref tableGrid, num5_1, columns, row);
       // The nesting order is table, frame border, Viewbox (Fill, so the aspect ratio is not kept),
       // then the margin grid sized to the page area.
       border.Child = (UIElement) tableGrid;
       viewbox.Child = (UIElement) border;
-      grid1.Children.Add((UIElement) viewbox);
-      this.Page.Children.Add((UIElement) grid1);
+      panel.Children.Add((UIElement) viewbox);
+      this.Page.Children.Add((UIElement) panel);
     }
   }
 }
