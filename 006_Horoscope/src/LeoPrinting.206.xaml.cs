@@ -25,15 +25,15 @@ namespace Horoscope
         private void PrintHeader(double left, double right, double top, double bottom, double width,
             double height)
         {
-            string select = default(string);
+            string tableName = default(string);
 
-            select = "Strings";
-            var queryString = "Select Header from " + select +
+            tableName = "Strings";
+            var queryString = "Select Header from " + tableName +
                               " where SelectionType like 'Index'";
             // GetUserPrediction leaves its result in the shared gPredictionText rather than
             // returning it, so the title must be read straight after this call, before any other
             // lookup overwrites it.
-            DallaRa.GlobalFunction.GetUserPrediction(queryString, select,
+            DallaRa.GlobalFunction.GetUserPrediction(queryString, tableName,
                 ChartType);
 
 
@@ -51,11 +51,11 @@ namespace Horoscope
         {
             try
             {
-                double x = left;
+                double unscaledLeft = left;
 
-                double x2 = right;
+                double rightMargin = right;
 
-                double x3 = bottom;
+                double bottomMargin = bottom;
 
                 this.BoxLeft = left;
                 this.BoxTop = right;
@@ -67,8 +67,8 @@ namespace Horoscope
                 // offset left over from the previous block.
                 this.BaseOffset = 0;
                 ComputeScale(width, height);
-                double num = ScaleHorizontal(x);
-                double num2 = ScaleVertical(top);
+                double scaledLeft = ScaleHorizontal(unscaledLeft);
+                double scaledTop = ScaleVertical(top);
                 // The smaller of the two scale factors is used so the text fits in both
                 // directions. For example, scales of 1.2 and 0.9 give 0.9.
                 double scale = this.ScaleX;
@@ -84,7 +84,7 @@ namespace Horoscope
                     this.CellFontSize = (int)((this.BaseSize + this.Padding) * scale);
 
 
-                int num4 = -1;
+                int row = -1;
 
 
                 var grid = new System.Windows.Controls.Grid();
@@ -101,7 +101,7 @@ namespace Horoscope
 
 
                 var viewbox = new System.Windows.Controls.Viewbox();
-                grid.Margin = new Thickness(num, num2, x2, x3);
+                grid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
                 grid.Width = width * this.WidthScale;
                 grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -128,43 +128,43 @@ namespace Horoscope
                 columnDefinition = new ColumnDefinition();
                 columnDefinition.Width = new GridLength(50.0 * this.ScaleX);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
-                int num5 = 0;
-                string text = "";
-                string str = "";
-                string str2 = "DisplayAs";
-                if (this.ChartType == 1) str2 = "DisplayAs_H";
+                int entryNumber = 0;
+                string previousLabel = "";
+                string label = "";
+                string displayColumn = "DisplayAs";
+                if (this.ChartType == 1) displayColumn = "DisplayAs_H";
 
-                string querys1;
-                string text3 = "";
+                string sql;
+                string groupName = "";
                 // The scan starts at the page after the index page, adjusted by Offset. The loop
                 // runs up to and including Count, so PageLabels is indexed from 1 here.
-                var num6 = this.PageIndex2 + 1 - this.Offset;
-                for (int j = num6; j <= this.PageLabels.Count; j++)
+                var firstPage = this.PageIndex2 + 1 - this.Offset;
+                for (int j = firstPage; j <= this.PageLabels.Count; j++)
                 {
-                    str = this.PageLabels[j].ToString();
+                    label = this.PageLabels[j].ToString();
                     // Labels containing '[' are skipped, and so is a label equal to the previous
                     // one, so each run of pages with the same label is looked up once.
-                    if (!str.Contains('[') && !(text == str))
+                    if (!label.Contains('[') && !(previousLabel == label))
                     {
-                        text = this.PageLabels[j].ToString();
+                        previousLabel = this.PageLabels[j].ToString();
                         // A group lists its members as ",a,b,c", so the label is matched with
                         // commas on both sides. This stops "Sun" from matching "Sunrise". Quotes
                         // in the label are doubled by EscapeSql.
-                        querys1 = "Select " + str2 +
-                                  " from TableIndexGroup where GroupMember like '%," + EscapeSql(text) + ",%'";
-                        var executeScalar = DallaRa.DBModule.GetExecuteScalar(querys1, "LeoMaster", true);
+                        sql = "Select " + displayColumn +
+                                  " from TableIndexGroup where GroupMember like '%," + EscapeSql(previousLabel) + ",%'";
+                        var executeScalar = DallaRa.DBModule.GetExecuteScalar(sql, "LeoMaster", true);
                         // A new row is added only when the group name changes. Consecutive labels
                         // from the same group share one entry, and that entry shows the first page
                         // where the group appears. Labels that belong to no group are left out.
-                        if (executeScalar != null && !(text3 == executeScalar.ToString()))
+                        if (executeScalar != null && !(groupName == executeScalar.ToString()))
                         {
-                            text3 = executeScalar.ToString();
-                            num5++;
+                            groupName = executeScalar.ToString();
+                            entryNumber++;
                             nestedGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
-                            num4++;
+                            row++;
                             // Each row has a fixed height of 22; the panel height is computed from
                             // the same value at the end.
-                            nestedGrid.RowDefinitions[num4].Height = new GridLength(22.0);
+                            nestedGrid.RowDefinitions[row].Height = new GridLength(22.0);
 
 
                             TextBlock textBlock;
@@ -178,11 +178,11 @@ namespace Horoscope
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
-                            Grid.SetRow(textBlock, num4);
+                            Grid.SetRow(textBlock, row);
 
                             Grid.SetColumn(textBlock, 0);
 
-                            textBlock.Text = num5 + ".";
+                            textBlock.Text = entryNumber + ".";
 
                             textBlock.Margin = new Thickness(0.0, 0.0, 5.0, 0.0);
                             nestedGrid.Children.Add(textBlock);
@@ -199,7 +199,7 @@ namespace Horoscope
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
-                            Grid.SetRow(textBlock, num4);
+                            Grid.SetRow(textBlock, row);
 
                             Grid.SetColumn(textBlock, 1);
 
@@ -207,7 +207,7 @@ namespace Horoscope
                             // the title only, while the block's size, weight and style still
                             // apply.
                             var run = new Run();
-                            run.Text = text3;
+                            run.Text = groupName;
                             run.FontFamily = Fonts.TextFamily03;
                             textBlock.Inlines.Add(run);
 
@@ -237,7 +237,7 @@ namespace Horoscope
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
-                            Grid.SetRow(textBlock, num4);
+                            Grid.SetRow(textBlock, row);
 
                             Grid.SetColumn(textBlock, 2);
 
@@ -251,9 +251,9 @@ namespace Horoscope
                     }
                 }
 
-                // Twenty-two per row, matching the row height above. With no groups found, num4
+                // Twenty-two per row, matching the row height above. With no groups found, row
                 // stays at -1 and the height is 0.
-                nestedGrid.Height = (num4 + 1) * 22;
+                nestedGrid.Height = (row + 1) * 22;
                 // The Viewbox is set to Fill, so the finished table is stretched to the outer
                 // grid. The table's height therefore decides how tall the rows print.
                 viewbox.Child = nestedGrid;
@@ -278,18 +278,18 @@ namespace Horoscope
         {
             this.SetupColumnLayout(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var systemFontInfo = default(ThemePalette);
-            systemFontInfo = this.Fonts;
-            this.PredictionFont = systemFontInfo.TextFamily05;
-            this.SmallFontSize2 = (int)((systemFontInfo.TextSize05 + this.Padding) *
+            var fontScheme = default(ThemePalette);
+            fontScheme = this.Fonts;
+            this.PredictionFont = fontScheme.TextFamily05;
+            this.SmallFontSize2 = (int)((fontScheme.TextSize05 + this.Padding) *
                                         this.FontScale);
 
-            ThemePalette systemFontInfo2 = GlobalState.DefaultScheme;
-            string querys = "";
-            string @string = "Strings";
-            querys = "Select Header from " + @string +
+            ThemePalette colorScheme = GlobalState.DefaultScheme;
+            string sql = "";
+            string tableName = "Strings";
+            sql = "Select Header from " + tableName +
                      " where SelectionType like 'Blank'";
-            DallaRa.GlobalFunction.GetUserPrediction(querys, @string,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             // Trailing line breaks are removed one pair at a time so the paragraph does not end
             // with empty lines. A lone "\r" or "\n" at the end is kept.
@@ -308,12 +308,12 @@ namespace Horoscope
             // wrapping follows the column.
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor10);
             this.PredictionBlock.FontSize = this.SmallFontSize2;
             this.PredictionBlock.FontFamily = this.PredictionFont;
             this.PredictionBlock.TextAlignment = TextAlignment.Justify;
-            this.PredictionBlock.FontWeight = GetFontWeight(systemFontInfo.TextStyle05);
-            this.PredictionBlock.FontStyle = GetFontStyle(systemFontInfo.TextStyle05);
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle05);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle05);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
             this.SectionStack.Children.Add(this.PredictionBlock);
             this.ContentPanel.Children.Add(this.SectionStack);
@@ -329,55 +329,55 @@ namespace Horoscope
         {
             this.SetupColumnLayoutA(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var result = default(ThemePalette);
+            var fontScheme = default(ThemePalette);
             // The font scheme is named after FontSchemeName with "1" appended and must exist for the current
             // table language. If it does not, the control's own palette is used.
-            var sname = this.FontSchemeName + "1";
+            var schemeName = this.FontSchemeName + "1";
             var dataTable = new System.Data.DataTable();
 
 
-            var dtl = DallaRa.DBModule.GetDataTable(
+            var schemeRows = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
-                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+                EscapeSql(schemeName) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
 
-            if (dtl.Rows.Count > 0)
+            if (schemeRows.Rows.Count > 0)
             {
                 // ApplyFontScheme and BuildControlFontScheme change global font state. Later
                 // blocks in the same run see this scheme, not only this one.
                 GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
-                result = GlobalState.BuildControlFontScheme();
+                fontScheme = GlobalState.BuildControlFontScheme();
             }
             else
             {
-                result = this.Fonts;
+                fontScheme = this.Fonts;
             }
 
 
             // The family comes from slot 04, but the weight and style further down come from slot
             // 09.
-            this.PredictionFont = result.TextFamily04;
+            this.PredictionFont = fontScheme.TextFamily04;
 
-            this.TitleFontSize = (int)((result.TextSize04 + this.Padding) * this.FontScale);
+            this.TitleFontSize = (int)((fontScheme.TextSize04 + this.Padding) * this.FontScale);
 
-            var systemFontInfo2 = GlobalState.DefaultScheme;
-            var sname2 = "Print-spl-color1";
-            var dataTable2 = new System.Data.DataTable();
-            dataTable2 = DallaRa.DBModule.GetDataTable(
+            var colorScheme = GlobalState.DefaultScheme;
+            var colorSchemeName = "Print-spl-color1";
+            var colorRows = new System.Data.DataTable();
+            colorRows = DallaRa.DBModule.GetDataTable(
                 "select schvalue from colormaster where schname like '" +
-                sname2 + "'", "LeoMaster", true);
+                colorSchemeName + "'", "LeoMaster", true);
 
             // The "Print-spl-color1" scheme is used only if a row for it exists in colormaster;
             // otherwise the default scheme's colours apply.
-            if (dataTable2.Rows.Count > 0)
-                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+            if (colorRows.Rows.Count > 0)
+                colorScheme = GlobalState.LoadColorSettings(colorSchemeName);
 
 
-            var str = "";
-            var str2 = "Strings";
-            str = "Select Header from " + str2 +
+            var sql = "";
+            var tableName = "Strings";
+            sql = "Select Header from " + tableName +
                   " where SelectionType like 'Blank'";
-            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 DallaRa.GlobalFunction.gPredictionText =
@@ -390,12 +390,12 @@ namespace Horoscope
 
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor27);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor27);
             this.PredictionBlock.FontSize = this.TitleFontSize;
             this.PredictionBlock.FontFamily = this.PredictionFont;
             this.PredictionBlock.TextAlignment = TextAlignment.Center;
-            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle09);
-            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle09);
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle09);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle09);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
             this.SectionStack.Children.Add(this.PredictionBlock);
             this.ContentPanel.Children.Add(this.SectionStack);
@@ -409,33 +409,33 @@ namespace Horoscope
         private void PrintImageBlock(double b, double e, double p, double s, double @as,
             double by)
         {
-            var x = b;
-            var left = e;
-            var num2 = s;
+            var unscaledLeft = b;
+            var rightMargin = e;
+            var bottomMargin = s;
             this.BaseOffset = 0;
             ComputeScale(@as, by);
-            var num5 = this.ScaleX;
+            var fontScale = this.ScaleX;
             // This uses the same rule as the index: the smaller scale factor keeps the block in
             // proportion.
-            if (this.ScaleX > this.ScaleY) num5 = this.ScaleY;
+            if (this.ScaleX > this.ScaleY) fontScale = this.ScaleY;
 
-            this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
-            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
-            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * num5);
-            var num6 = ScaleHorizontal(x);
+            this.SmallFontSize2 = (int)((double)this.BaseSize * fontScale);
+            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * fontScale);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * fontScale);
+            var scaledLeft = ScaleHorizontal(unscaledLeft);
             var top = ScaleVertical(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
             stackPanel.Width = @as * this.WidthScale;
             stackPanel.Height = by * this.HeightScale;
-            stackPanel.Margin = new Thickness(num6, top, left, num2);
-            var num7 = by * this.HeightScale;
+            stackPanel.Margin = new Thickness(scaledLeft, top, rightMargin, bottomMargin);
+            var boxHeight = by * this.HeightScale;
             var grid = new System.Windows.Controls.Grid();
             var stackPanel2 = new System.Windows.Controls.StackPanel();
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
             border.Width = @as * this.WidthScale;
-            border.Height = num7;
+            border.Height = boxHeight;
             var imageBrush = new ImageBrush();
             // An image is loaded only when alba is 0 and ImagePath is not empty. Otherwise the border
             // stays with no picture.
@@ -469,30 +469,30 @@ namespace Horoscope
         private void PrintBorderedImage(double b, double e, double p, double s, double @as,
             double by)
         {
-            var x = b;
-            var left = e;
-            var num2 = s;
+            var unscaledLeft = b;
+            var rightMargin = e;
+            var bottomMargin = s;
             this.BaseOffset = 0;
             ComputeScale(@as, by);
-            var num5 = this.ScaleX;
-            if (this.ScaleX > this.ScaleY) num5 = this.ScaleY;
+            var fontScale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY) fontScale = this.ScaleY;
 
-            this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
-            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
-            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * num5);
-            var num6 = ScaleHorizontal(x);
+            this.SmallFontSize2 = (int)((double)this.BaseSize * fontScale);
+            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * fontScale);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * fontScale);
+            var scaledLeft = ScaleHorizontal(unscaledLeft);
             var top = ScaleVertical(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
             stackPanel.Width = @as * this.WidthScale;
             stackPanel.Height = by * this.HeightScale;
-            stackPanel.Margin = new Thickness(num6, top, left, num2);
-            var num7 = by * this.HeightScale;
+            stackPanel.Margin = new Thickness(scaledLeft, top, rightMargin, bottomMargin);
+            var boxHeight = by * this.HeightScale;
             var stackPanel2 = new System.Windows.Controls.StackPanel();
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
             border.Width = @as * this.WidthScale;
-            border.Height = num7;
+            border.Height = boxHeight;
             var imageBrush = new ImageBrush();
             if (Horoscope.LeoPrinting.alba == 0 && this.ImagePath != "")
                 try
@@ -525,59 +525,59 @@ namespace Horoscope
             double height)
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var result = default(ThemePalette);
-            string sname = this.FontSchemeName + "1";
-            var dt = new System.Data.DataTable();
+            var fontScheme = default(ThemePalette);
+            string schemeName = this.FontSchemeName + "1";
+            var colorRows = new System.Data.DataTable();
 
             var basefontTable = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
-                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'",
+                EscapeSql(schemeName) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'",
                 "LeoMaster", true);
             if (basefontTable.Rows.Count > 0)
             {
                 GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
-                result = GlobalState.BuildControlFontScheme();
+                fontScheme = GlobalState.BuildControlFontScheme();
             }
             else
             {
-                result = this.Fonts;
+                fontScheme = this.Fonts;
             }
 
             // The font scheme is chosen before the column layout here, while the other text blocks
             // set up the layout first.
             this.SetupColumnLayout(left, right, top, bottom, width, height);
-            this.TitleFontSize = (int)((result.TextSize09 + this.Padding) * this.FontScale);
+            this.TitleFontSize = (int)((fontScheme.TextSize09 + this.Padding) * this.FontScale);
 
-            var cl = GlobalState.DefaultScheme;
-            var cn = "Print-spl-color1";
-            dt = new System.Data.DataTable();
-            dt = DallaRa.DBModule.GetDataTable(
+            var colorScheme = GlobalState.DefaultScheme;
+            var colorSchemeName = "Print-spl-color1";
+            colorRows = new System.Data.DataTable();
+            colorRows = DallaRa.DBModule.GetDataTable(
                 "select schvalue from colormaster where schname like '" +
-                cn + "'", "LeoMaster", true);
-            if (dt.Rows.Count > 0)
-                cl = GlobalState.LoadColorSettings(cn);
+                colorSchemeName + "'", "LeoMaster", true);
+            if (colorRows.Rows.Count > 0)
+                colorScheme = GlobalState.LoadColorSettings(colorSchemeName);
             this.ResetMeasure();
 
             this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.PredictionBlock.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor03);
             this.PredictionBlock.FontSize = this.TitleFontSize;
-            this.PredictionBlock.FontFamily = result.TextFamily09;
+            this.PredictionBlock.FontFamily = fontScheme.TextFamily09;
             this.PredictionBlock.TextAlignment = TextAlignment.Right;
-            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle09);
-            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle09);
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle09);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle09);
             // A line height of 6 is far below the font size, so wrapped lines sit very close
             // together or overlap. Only short, single-line headers print cleanly.
             this.PredictionBlock.LineHeight = 6.0;
 
-            string str = "";
-            string str3 = "Strings";
-            str = "Select Header from " + str3 +
+            string sql = "";
+            string tableName = "Strings";
+            sql = "Select Header from " + tableName +
                   " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
-            DallaRa.GlobalFunction.GetUserPrediction(str, str3,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
             this.ContentPanel.Children.Add(this.PredictionBlock);
@@ -593,41 +593,41 @@ namespace Horoscope
         {
             this.SetupColumnLayout(left, right, top, bottom, width, height);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var result = default(ThemePalette);
-            string sname = this.FontSchemeName + "1";
+            var fontScheme = default(ThemePalette);
+            string schemeName = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
-            var dtl = DallaRa.DBModule.GetDataTable(
+            var schemeRows = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
-                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
-            if (dtl.Rows.Count > 0)
+                EscapeSql(schemeName) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (schemeRows.Rows.Count > 0)
             {
                 GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
-                result = GlobalState.BuildControlFontScheme();
+                fontScheme = GlobalState.BuildControlFontScheme();
             }
             else
             {
-                result = this.Fonts;
+                fontScheme = this.Fonts;
             }
 
-            this.PredictionFont = result.TextFamily06;
-            this.SmallFontSize2 = (int)((result.TextSize06 + this.Padding) * this.FontScale);
+            this.PredictionFont = fontScheme.TextFamily06;
+            this.SmallFontSize2 = (int)((fontScheme.TextSize06 + this.Padding) * this.FontScale);
 
-            var systemFontInfo2 = GlobalState.DefaultScheme;
-            var sname2 = "Print-spl-color1";
-            var dataTable2 = new System.Data.DataTable();
-            dataTable2 = DallaRa.DBModule.GetDataTable(
+            var colorScheme = GlobalState.DefaultScheme;
+            var colorSchemeName = "Print-spl-color1";
+            var colorRows = new System.Data.DataTable();
+            colorRows = DallaRa.DBModule.GetDataTable(
                 "select schvalue from colormaster where schname like '" +
-                sname2 + "'", "LeoMaster", true);
-            if (dataTable2.Rows.Count > 0)
-                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+                colorSchemeName + "'", "LeoMaster", true);
+            if (colorRows.Rows.Count > 0)
+                colorScheme = GlobalState.LoadColorSettings(colorSchemeName);
 
 
-            var str = "";
-            var str2 = "Strings";
-            str = "Select Text from " + str2 + " where SelectionType like '" +
+            var sql = "";
+            var tableName = "Strings";
+            sql = "Select Text from " + tableName + " where SelectionType like '" +
                   EscapeSql(SelectionKey) + "'";
-            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 DallaRa.GlobalFunction.gPredictionText =
@@ -640,13 +640,13 @@ namespace Horoscope
 
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor10);
             this.PredictionBlock.FontSize = this.SmallFontSize2;
             this.PredictionBlock.LineHeight = 30.0;
             this.PredictionBlock.FontFamily = this.PredictionFont;
             this.PredictionBlock.TextAlignment = TextAlignment.Center;
-            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle06);
-            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle06);
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle06);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle06);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
             this.SectionStack.Children.Add(this.PredictionBlock);
             this.ContentPanel.Children.Add(this.SectionStack);
@@ -661,44 +661,44 @@ namespace Horoscope
             double height)
         {
             this.SetupColumnLayout(left, right, top, bottom, width, height);
-            int num = 0;
+            int paragraphIndex = 0;
             
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var result = default(ThemePalette);
-            string sname = this.FontSchemeName + "1";
+            var fontScheme = default(ThemePalette);
+            string schemeName = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
-            var dtl = DallaRa.DBModule.GetDataTable(
+            var schemeRows = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
-                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
-            if (dtl.Rows.Count > 0)
+                EscapeSql(schemeName) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (schemeRows.Rows.Count > 0)
             {
                 GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
-                result = GlobalState.BuildControlFontScheme();
+                fontScheme = GlobalState.BuildControlFontScheme();
             }
             else
             {
-                result = this.Fonts;
+                fontScheme = this.Fonts;
             }
 
-            this.PredictionFont = result.TextFamily03;
-            this.SmallFontSize2 = (int)((result.TextSize03 + this.Padding) * this.FontScale);
+            this.PredictionFont = fontScheme.TextFamily03;
+            this.SmallFontSize2 = (int)((fontScheme.TextSize03 + this.Padding) * this.FontScale);
 
-            var systemFontInfo2 = GlobalState.DefaultScheme;
-            var sname2 = "Print-spl-color1";
-            var dataTable2 = new System.Data.DataTable();
-            dataTable2 = DallaRa.DBModule.GetDataTable(
+            var colorScheme = GlobalState.DefaultScheme;
+            var colorSchemeName = "Print-spl-color1";
+            var colorRows = new System.Data.DataTable();
+            colorRows = DallaRa.DBModule.GetDataTable(
                 "select schvalue from colormaster where schname like '" +
-                sname2 + "'", "LeoMaster", true);
-            if (dataTable2.Rows.Count > 0)
-                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+                colorSchemeName + "'", "LeoMaster", true);
+            if (colorRows.Rows.Count > 0)
+                colorScheme = GlobalState.LoadColorSettings(colorSchemeName);
 
 
-            var str = "";
-            var str2 = "Strings";
-            str = "Select Text from " + str2 + " where SelectionType like '" +
+            var sql = "";
+            var tableName = "Strings";
+            sql = "Select Text from " + tableName + " where SelectionType like '" +
                   EscapeSql(SelectionKey) + "'";
-            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 DallaRa.GlobalFunction.gPredictionText =
@@ -710,46 +710,46 @@ namespace Horoscope
 
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
-            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor10);
             this.PredictionBlock.FontSize = this.SmallFontSize2;
             this.PredictionBlock.FontFamily = this.PredictionFont;
             this.PredictionBlock.TextAlignment = TextAlignment.Justify;
-            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle03);
-            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle03);
-            string str3 = "";
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle03);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle03);
+            string remainingText = "";
             string empty = "";
             // Splitting with None keeps empty entries, so blank lines survive as paragraph breaks
             // and are counted in EmptyLineCount.
-            string[] array = DallaRa.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-            var array2 = array;
-            foreach (string text in array2)
+            string[] paragraphs = DallaRa.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            var array2 = paragraphs;
+            foreach (string paragraph in array2)
             {
-                str3 = text;
-                if (str3.Length == 0) this.EmptyLineCount++;
+                remainingText = paragraph;
+                if (remainingText.Length == 0) this.EmptyLineCount++;
                 do
                 {
-                    if (str3.Length > 0)
-                        this.AppendFittedLine(this.ScaleX * width, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                    if (remainingText.Length > 0)
+                        this.AppendFittedLine(this.ScaleX * width, this.BlockHeight2, remainingText + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, paragraphs.Length);
                     else
                         empty = "";
-                    // qdx returns how many characters of str3 were placed. The placed part is cut
+                    // qdx returns how many characters of remainingText were placed. The placed part is cut
                     // off and the rest is carried to the next page.
-                    var num2 = TextLayout.qdx(empty, str3,
+                    var placedCount = TextLayout.qdx(empty, remainingText,
                         this.PredictionFont.Source, this.SmallFontSize2, 26.0 * this.FontScale,
-                        systemFontInfo2.ThemeColor10, this.PredictionBlock);
-                    str3 = str3.Substring(num2);
+                        colorScheme.ThemeColor10, this.PredictionBlock);
+                    remainingText = remainingText.Substring(placedCount);
                     // The loop stops when the paragraph is used up, unless the block reported
                     // overflow (100) and more paragraphs still follow. In that case a new page is
                     // started even though this paragraph is finished.
-                    if (str3.Length <= 0 &&
-                        (this.OverflowState != 100 || num >= array.Length - 1))
+                    if (remainingText.Length <= 0 &&
+                        (this.OverflowState != 100 || paragraphIndex >= paragraphs.Length - 1))
                         break;
                     // The new page starts with right and bottom margins of zero, unlike the first
                     // page of the block.
                     this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
-                } while (str3.Length > 0);
+                } while (remainingText.Length > 0);
 
-                num++;
+                paragraphIndex++;
             }
 
             this.SectionStack.Children.Add(this.PredictionBlock);
@@ -765,36 +765,36 @@ namespace Horoscope
             double height)
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
-            var result = default(ThemePalette);
-            string sname = this.FontSchemeName + "1";
-            var dt = new System.Data.DataTable();
-            var dtl = DallaRa.DBModule.GetDataTable(
+            var fontScheme = default(ThemePalette);
+            string schemeName = this.FontSchemeName + "1";
+            var colorRows = new System.Data.DataTable();
+            var schemeRows = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
-                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
-            if (dtl.Rows.Count > 0)
+                EscapeSql(schemeName) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (schemeRows.Rows.Count > 0)
             {
                 GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
-                result = GlobalState.BuildControlFontScheme();
+                fontScheme = GlobalState.BuildControlFontScheme();
             }
             else
             {
-                result = this.Fonts;
+                fontScheme = this.Fonts;
             }
 
             // Width and height are passed in swapped order, so the column is laid out for the text
             // before it is rotated.
             this.SetupColumnLayout(left, right, top, bottom, height, width);
-            this.TitleFontSize = (int)((result.TextSize08 + this.Padding) * this.FontScale);
+            this.TitleFontSize = (int)((fontScheme.TextSize08 + this.Padding) * this.FontScale);
             
-            var cl = GlobalState.DefaultScheme;
-            var cn = "Print-spl-color1";
-            dt = new System.Data.DataTable();
-            dt = DallaRa.DBModule.GetDataTable(
+            var colorScheme = GlobalState.DefaultScheme;
+            var colorSchemeName = "Print-spl-color1";
+            colorRows = new System.Data.DataTable();
+            colorRows = DallaRa.DBModule.GetDataTable(
                 "select schvalue from colormaster where schname like '" +
-                cn + "'", "LeoMaster", true);
-            if (dt.Rows.Count > 0)
-                cl = GlobalState.LoadColorSettings(cn);
+                colorSchemeName + "'", "LeoMaster", true);
+            if (colorRows.Rows.Count > 0)
+                colorScheme = GlobalState.LoadColorSettings(colorSchemeName);
             this.ResetMeasure();
 
             this.PredictionBlock = new System.Windows.Controls.TextBlock();
@@ -802,22 +802,22 @@ namespace Horoscope
             this.PredictionBlock.Width = this.ContentPanel.Width;
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
 
-            this.PredictionBlock.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.PredictionBlock.Foreground = new SolidColorBrush(colorScheme.ThemeColor03);
             this.PredictionBlock.FontSize = this.TitleFontSize;
-            this.PredictionBlock.FontFamily = result.TextFamily08;
+            this.PredictionBlock.FontFamily = fontScheme.TextFamily08;
             this.PredictionBlock.TextAlignment = TextAlignment.Right;
-            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle08);
-            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle08);
+            this.PredictionBlock.FontWeight = GetFontWeight(fontScheme.TextStyle08);
+            this.PredictionBlock.FontStyle = GetFontStyle(fontScheme.TextStyle08);
             // A LayoutTransform takes part in layout, unlike a RenderTransform, so the rotated
             // block takes up its turned size in the page.
             this.PredictionBlock.LayoutTransform = new RotateTransform(-90.0);
             this.PredictionBlock.LineHeight = 6.0;
 
-            string str = "";
-            string str3 = "Strings";
-            str = "Select Header from " + str3 +
+            string sql = "";
+            string tableName = "Strings";
+            sql = "Select Header from " + tableName +
                   " where SelectionType like '" + EscapeSql(SelectionKey) + "'";
-            DallaRa.GlobalFunction.GetUserPrediction(str, str3,
+            DallaRa.GlobalFunction.GetUserPrediction(sql, tableName,
                 ChartType);
             this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
             this.ContentPanel.Children.Add(this.PredictionBlock);
