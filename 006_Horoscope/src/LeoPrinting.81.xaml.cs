@@ -19,26 +19,26 @@ namespace Horoscope
     /// </summary>
     private void BuildHoroscopeGrid4(double mleft, double mtop, double mright, double mbottom, double _width, double _height)
     {
-      double num1 = mleft;
-      double num2 = mtop;
-      double num3 = mbottom;
+      double unscaledLeft = mleft;
+      double rightMargin = mtop;
+      double bottomMargin = mbottom;
       this.BaseOffset = 0;
       this.ComputeScale(_width, _height);
-      double num4 = (double) this.GetX(num1);
-      double num5 = (double) this.GetY(mright);
+      double scaledLeft = (double) this.GetX(unscaledLeft);
+      double scaledTop = (double) this.GetY(mright);
       // The font scale is the smaller of ScaleX and ScaleY, so text never exceeds either factor.
       // Column widths below use ScaleX alone, so text and columns can scale by different amounts.
-      double num6 = this.ScaleX;
+      double fontScale = this.ScaleX;
       if (this.ScaleX > this.ScaleY)
-        num6 = this.ScaleY;
+        fontScale = this.ScaleY;
       // Each size is (base + Padding) times the scale, truncated to a whole number. With base 12,
       // Padding 2 and scale 0.8 that gives 11.2, set as 11.
-      this.SmallFontSize2 = (int) ((double) (this.BaseSize + this.Padding) * num6);
-      this.HeaderFontSize = (int) ((double) (this.HeaderFontBase + this.Padding) * num6);
-      this.LabelFontSize = (int) ((double) (this.LabelBaseSize + this.Padding) * num6);
-      this.TitleFontSize2 = (int) ((double) (this.TitleBaseSize + this.Padding) * num6);
-      this.CellFontSize = (int) ((double) (this.ValueBaseSize + this.Padding) * num6);
-      string str = "";
+      this.SmallFontSize2 = (int) ((double) (this.BaseSize + this.Padding) * fontScale);
+      this.HeaderFontSize = (int) ((double) (this.HeaderFontBase + this.Padding) * fontScale);
+      this.LabelFontSize = (int) ((double) (this.LabelBaseSize + this.Padding) * fontScale);
+      this.TitleFontSize2 = (int) ((double) (this.TitleBaseSize + this.Padding) * fontScale);
+      this.CellFontSize = (int) ((double) (this.ValueBaseSize + this.Padding) * fontScale);
+      string timeText = "";
       Grid grid1 = new Grid();
       // The table grid, the Viewbox and the outer grid all get the same width * WidthScale by height *
       // HeightScale box.
@@ -83,7 +83,7 @@ namespace Horoscope
       grid2.RowDefinitions.Add(new RowDefinition());
       grid2.ColumnDefinitions.Add(new ColumnDefinition());
       Viewbox viewbox = new Viewbox();
-      grid2.Margin = new Thickness(num4, num5, num2, num3);
+      grid2.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
       grid2.Width = _width * this.WidthScale;
       grid2.Height = _height * this.HeightScale;
       grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -213,8 +213,8 @@ namespace Horoscope
         Grid.SetColumn((UIElement) textBlock2, 2);
         textBlock2.Text = this.RasiNames[(int) p6[index]];
         grid1.Children.Add((UIElement) textBlock2);
-        // Each call overwrites str, so its starting empty string is never displayed.
-        calculationHelpers.FormatHourMinuteSecondRound(td3[index], out str);
+        // Each call overwrites timeText, so its starting empty string is never displayed.
+        calculationHelpers.FormatHourMinuteSecondRound(td3[index], out timeText);
         TextBlock child3 = new TextBlock();
         child3.FontSize = (double) this.CellFontSize;
         child3.FontFamily = this.Fonts.TextFamily25;
@@ -226,7 +226,7 @@ namespace Horoscope
         child3.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child3, newRow);
         Grid.SetColumn((UIElement) child3, 3);
-        child3.Text = str;
+        child3.Text = timeText;
         grid1.Children.Add((UIElement) child3);
         TextBlock child4 = new TextBlock();
         child4.FontSize = (double) this.CellFontSize;
@@ -311,7 +311,7 @@ namespace Horoscope
       // This fills the same columns as a planet row, read at index 10.
       child9.Text = this.RasiNames[(int) p6[10]];
       grid1.Children.Add((UIElement) child9);
-      calculationHelpers.FormatHourMinuteSecondRound(td3[10], out str);
+      calculationHelpers.FormatHourMinuteSecondRound(td3[10], out timeText);
       TextBlock child10 = new TextBlock();
       child10.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child10.FontSize = (double) this.CellFontSize;
@@ -323,7 +323,7 @@ namespace Horoscope
       child10.HorizontalAlignment = HorizontalAlignment.Left;
       child10.VerticalAlignment = VerticalAlignment.Center;
       child10.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
-      child10.Text = str;
+      child10.Text = timeText;
       grid1.Children.Add((UIElement) child10);
       TextBlock child11 = new TextBlock();
       child11.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
