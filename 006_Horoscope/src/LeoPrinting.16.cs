@@ -13,24 +13,24 @@ namespace Horoscope
         /// Печать пояснения к Йогини-дашам
         /// </summary>
         private void PrintDashaComment(double left, double right, double top, double bottom, double width, double height) {
-            double b1, e1, p1, s1, ss1, st1, st, ss;
-            b1 = left;
-            p1 = top;
-            e1 = right;
-            s1 = bottom;
-            ss1 = width;
-            st1 = height;
+            double unscaledLeft, rightMargin, unscaledTop, bottomMargin, blockWidth, blockHeight, scaledLeft, scaledTop;
+            unscaledLeft = left;
+            unscaledTop = top;
+            rightMargin = right;
+            bottomMargin = bottom;
+            blockWidth = width;
+            blockHeight = height;
             BaseOffset = 0;
-            ComputeScale(ss1, st1);
-            st = ScaleHorizontal(b1);
-            ss = ScaleVertical(p1);
+            ComputeScale(blockWidth, blockHeight);
+            scaledLeft = ScaleHorizontal(unscaledLeft);
+            scaledTop = ScaleVertical(unscaledTop);
 
             // The larger of the width and height scales, averaged with 1; e.g. 1.4 becomes 1.2, so
             // the text grows by half the page scale.
-            double kof = WidthScale;
-            if (HeightScale > WidthScale) kof = HeightScale;
-            kof = (kof + 1) / 2;
-            SmallFontSize2 = (int)((BaseSize + Padding) * kof);
+            double fontScale = WidthScale;
+            if (HeightScale > WidthScale) fontScale = HeightScale;
+            fontScale = (fontScale + 1) / 2;
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             // Limits the body font to 10..26 so the text stays readable on very small or very
             // large pages.
             if (SmallFontSize2 < 10) SmallFontSize2 = 10;
@@ -39,49 +39,49 @@ namespace Horoscope
             if (kof2 > 2) kof2 = 1.8;
             else if (kof2 < 0.6) kof2 = 0.8;
 
-            System.Windows.Controls.StackPanel stackPanelm = new System.Windows.Controls.StackPanel();
-            stackPanelm.Width = ss1 * WidthScale;
-            stackPanelm.Height = st1 * HeightScale;
-            stackPanelm.Margin = new System.Windows.Thickness(st, ss, e1, s1);
-            stackPanelm.HorizontalAlignment = HorizontalAlignment.Center;
-            stackPanelm.VerticalAlignment = VerticalAlignment.Top;
-            stackPanelm.Orientation = Orientation.Vertical;
+            System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
+            panel.Width = blockWidth * WidthScale;
+            panel.Height = blockHeight * HeightScale;
+            panel.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
+            panel.HorizontalAlignment = HorizontalAlignment.Center;
+            panel.VerticalAlignment = VerticalAlignment.Top;
+            panel.Orientation = Orientation.Vertical;
 
             // Expects at least 11 segments: [0] intro text, [1..8] "label:value" pairs for the
             // table, [9] and [10] closing text.
-            string[] strMas = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYoginiDashaComment"), ref LanguageResources);
-            string str1 = strMas[0];
+            string[] segments = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYoginiDashaComment"), ref LanguageResources);
+            string introText = segments[0];
             // The vertical space is split 15% intro, 30% table and 55% closing text.
-            double kof3 = st1 * 0.15;
-            kof3 *= HeightScale;
+            double introHeight = blockHeight * 0.15;
+            introHeight *= HeightScale;
             #region step1
-            TextBlock text22;
-            StackPanel stackPanel22 = new StackPanel();
-            stackPanel22.Width = ss1 * WidthScale;
-            stackPanel22.Height = kof3;
-            stackPanel22.HorizontalAlignment = HorizontalAlignment.Center;
-            text22 = new TextBlock();
-            text22.Height = kof3;
-            text22.Width = stackPanelm.Width;
-            text22.LineHeight = LineSpacing * kof;
-            text22.TextWrapping = TextWrapping.Wrap;
-            text22.FontSize = SmallFontSize2;
-            text22.FontFamily = Fonts.TextFamily01;
-            text22.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            text22.FontStyle = GetFontStyle(Fonts.TextStyle01);
-            text22.HorizontalAlignment = HorizontalAlignment.Center;
-            text22.VerticalAlignment = VerticalAlignment.Top;
-            text22.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-            text22.Text = str1;
-            text22.TextAlignment = TextAlignment.Justify;
-            stackPanel22.Children.Add(text22);
-            stackPanelm.Children.Add(stackPanel22);
+            TextBlock introBlock;
+            StackPanel introPanel = new StackPanel();
+            introPanel.Width = blockWidth * WidthScale;
+            introPanel.Height = introHeight;
+            introPanel.HorizontalAlignment = HorizontalAlignment.Center;
+            introBlock = new TextBlock();
+            introBlock.Height = introHeight;
+            introBlock.Width = panel.Width;
+            introBlock.LineHeight = LineSpacing * fontScale;
+            introBlock.TextWrapping = TextWrapping.Wrap;
+            introBlock.FontSize = SmallFontSize2;
+            introBlock.FontFamily = Fonts.TextFamily01;
+            introBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            introBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            introBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            introBlock.VerticalAlignment = VerticalAlignment.Top;
+            introBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
+            introBlock.Text = introText;
+            introBlock.TextAlignment = TextAlignment.Justify;
+            introPanel.Children.Add(introBlock);
+            panel.Children.Add(introPanel);
             #endregion
             #region step2
             // Columns go in triples of label, colon and value. Extra columns have no content.
             Grid tableAspecta = new Grid();
-            tableAspecta.Width = ss1 * WidthScale;
-            tableAspecta.Height = st1 * 0.3 * HeightScale;
+            tableAspecta.Width = blockWidth * WidthScale;
+            tableAspecta.Height = blockHeight * 0.3 * HeightScale;
             System.Windows.Controls.ColumnDefinition neww0 = new System.Windows.Controls.ColumnDefinition();
             neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
@@ -135,8 +135,8 @@ namespace Horoscope
             Grid tableAspecta16 = new Grid();
             tableAspecta16.RowDefinitions.Add(new RowDefinition());
             tableAspecta16.ColumnDefinitions.Add(new ColumnDefinition());
-            tableAspecta16.Width = ss1 * WidthScale;
-            tableAspecta16.Height = st1 * 0.3 * HeightScale;
+            tableAspecta16.Width = blockWidth * WidthScale;
+            tableAspecta16.Height = blockHeight * 0.3 * HeightScale;
             tableAspecta16.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(tableAspecta, 0);
             Grid.SetColumn(tableAspecta, 0);
@@ -150,10 +150,10 @@ namespace Horoscope
             // begins, giving a 2x4 table.
             for (k = 1; k <= 8; k++)
             {
-                string[] array1;
-                string item = strMas[k];
-                // Each segment needs a ':' in it; without one, array1[1] throws.
-                array1 = item.Split(':');
+                string[] pair;
+                string item = segments[k];
+                // Each segment needs a ':' in it; without one, pair[1] throws.
+                pair = item.Split(':');
 
                 col11++;
                 textBlock = new TextBlock();
@@ -165,7 +165,7 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Text = Convert.ToString(array1[0]);
+                textBlock.Text = Convert.ToString(pair[0]);
                 tableAspecta.Children.Add(textBlock);
                 col11++;
                 textBlock = new TextBlock();
@@ -190,7 +190,7 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Text = Convert.ToString(array1[1]);
+                textBlock.Text = Convert.ToString(pair[1]);
                 tableAspecta.Children.Add(textBlock);
 
                 if (k == 4)
@@ -200,35 +200,35 @@ namespace Horoscope
                 }
             }
             tableAspecta16.Children.Add(tableAspecta);
-            stackPanelm.Children.Add(tableAspecta16);
+            panel.Children.Add(tableAspecta16);
             #endregion
             #region step3
             // The last two segments are joined with a line break into a single justified block.
-            string str2 = strMas[9] + "\r\n" + strMas[10];
-            double kof2Tmp = st1 * 0.55;
-            kof2Tmp *= HeightScale;
-            StackPanel stackPanel23 = new StackPanel();
-            stackPanel23.Width = ss1 * WidthScale;
-            stackPanel23.Height = kof2Tmp;
-            stackPanel23.HorizontalAlignment = HorizontalAlignment.Center;
-            stackPanel23.VerticalAlignment = VerticalAlignment.Top;
+            string closingText = segments[9] + "\r\n" + segments[10];
+            double closingHeight = blockHeight * 0.55;
+            closingHeight *= HeightScale;
+            StackPanel closingPanel = new StackPanel();
+            closingPanel.Width = blockWidth * WidthScale;
+            closingPanel.Height = closingHeight;
+            closingPanel.HorizontalAlignment = HorizontalAlignment.Center;
+            closingPanel.VerticalAlignment = VerticalAlignment.Top;
             ResetMeasure();
-            TextBlock text23 = new TextBlock();
-            text23.Width = stackPanelm.Width;
-            text23.TextWrapping = TextWrapping.Wrap;
-            text23.TextAlignment = TextAlignment.Justify;
-            text23.VerticalAlignment = VerticalAlignment.Top;
-            text23.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            text23.FontStyle = GetFontStyle(Fonts.TextStyle01);
-            text23.FontFamily = Fonts.TextFamily01;
-            text23.FontSize = SmallFontSize2;
-            text23.Margin = new Thickness(0, 2, 0, 0);
-            text23.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-            text23.Text = str2;
-            stackPanel23.Children.Add(text23);
-            stackPanelm.Children.Add(stackPanel23);
+            TextBlock closingBlock = new TextBlock();
+            closingBlock.Width = panel.Width;
+            closingBlock.TextWrapping = TextWrapping.Wrap;
+            closingBlock.TextAlignment = TextAlignment.Justify;
+            closingBlock.VerticalAlignment = VerticalAlignment.Top;
+            closingBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            closingBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            closingBlock.FontFamily = Fonts.TextFamily01;
+            closingBlock.FontSize = SmallFontSize2;
+            closingBlock.Margin = new Thickness(0, 2, 0, 0);
+            closingBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
+            closingBlock.Text = closingText;
+            closingPanel.Children.Add(closingBlock);
+            panel.Children.Add(closingPanel);
             #endregion
-            Page.Children.Add(stackPanelm);
+            Page.Children.Add(panel);
         }
 
         /// <summary>
