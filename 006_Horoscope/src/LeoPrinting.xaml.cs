@@ -1141,21 +1141,21 @@ namespace Horoscope
 		{
 			try
 			{
-				string[] array = new string[5];
+				string[] queryParts = new string[5];
 				// Both names are matched with LIKE after any single quotes are doubled. Any % or _
 				// they contain therefore still act as wildcards.
-				array[0] = "Select distinct PageSize from PageDesign_SetUpMaster where PaperName like '";
-				array[1] = (paperName ?? "").Replace("'", "''");
-				array[2] = "' and PageType like '";
-				array[3] = (pageType ?? "").Replace("'", "''");
-				array[4] = "'";
-				string query = string.Concat(array);
+				queryParts[0] = "Select distinct PageSize from PageDesign_SetUpMaster where PaperName like '";
+				queryParts[1] = (paperName ?? "").Replace("'", "''");
+				queryParts[2] = "' and PageType like '";
+				queryParts[3] = (pageType ?? "").Replace("'", "''");
+				queryParts[4] = "'";
+				string query = string.Concat(queryParts);
 				object executeScalar = DBModule.GetExecuteScalar(query, "LeoMaster", true);
 				// A missing row makes the scalar null, so ToString throws here. The catch below
 				// reports it and leaves every page field unchanged.
-				string text = executeScalar.ToString();
+				string pageSize = executeScalar.ToString();
 				this.PaperName = paperName;
-				string[] parts = text.Split(new char[]
+				string[] parts = pageSize.Split(new char[]
 				{
 					';'
 				});
@@ -1163,30 +1163,30 @@ namespace Horoscope
 				// four margins, and any fields after the sixth are ignored. If the string has
 				// fewer fields, the fields not reached keep whatever values they held before this
 				// call.
-				for (byte b = 1; b < parts.Length; b++)
+				for (byte field = 1; field < parts.Length; field++)
 				{
-					string s = parts[b];
-					switch (b)
+					string value = parts[field];
+					switch (field)
 					{
 					case 1:
 						// Each value goes through Convert.ToSingle, so it is narrowed to float
 						// precision before being stored in a double.
-						this.PageWidth = Convert.ToSingle(s);
+						this.PageWidth = Convert.ToSingle(value);
 						break;
 					case 2:
-						this.PageHeight = Convert.ToSingle(s);
+						this.PageHeight = Convert.ToSingle(value);
 						break;
 					case 3:
-						this.MarginLeft = Convert.ToSingle(s);
+						this.MarginLeft = Convert.ToSingle(value);
 						break;
 					case 4:
-						this.ActiveOffsetY = Convert.ToSingle(s);
+						this.ActiveOffsetY = Convert.ToSingle(value);
 						break;
 					case 5:
-						this.LeftMargin = Convert.ToSingle(s);
+						this.LeftMargin = Convert.ToSingle(value);
 						break;
 					case 6:
-						this.MarginBottom = Convert.ToSingle(s);
+						this.MarginBottom = Convert.ToSingle(value);
 						break;
 					}
 				}
