@@ -180,8 +180,8 @@ namespace Horoscope
             char[] delimiter = new char[1];
 
             int intCntr = 0;
-            int intFirst = 0;
-            int intSecond = 0;
+            int elseIndex = 0;
+            int endIfIndex = 0;
             int intDebtNo = 0;
             int intDebtvalues = 0;
 
@@ -198,38 +198,38 @@ namespace Horoscope
                     // ':' parts throws.
                     for (intCntr = 0; intCntr < strVarList.Length - 2; intCntr++)
                     {
-                        string cnt = strVarList[intCntr];
-                        string[] cn = cnt.Split(':');
+                        string variable = strVarList[intCntr];
+                        string[] parts = variable.Split(':');
 
-                        if (cn[2].Length > 0)
+                        if (parts[2].Length > 0)
                         {
-                            if (cn[0] == "[DebtNo]")
+                            if (parts[0] == "[DebtNo]")
                             {
-                                intDebtNo = Convert.ToInt32(cn[2]);
+                                intDebtNo = Convert.ToInt32(parts[2]);
                             }
                         }
                     }
                     // The debt number picks the column DebtsNo<n>. If no [DebtNo] value is found,
                     // the column is DebtsNo0.
-                    string ist = "select DebtsNo" + intDebtNo + " from [PredictionKeys]";
+                    string sql = "select DebtsNo" + intDebtNo + " from [PredictionKeys]";
 
-                    intDebtvalues = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(ist, "LeoMaster", true));
+                    intDebtvalues = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sql, "LeoMaster", true));
 
-                    // intSecond is still 0 here, so the search for "<Else>" starts at the
+                    // endIfIndex is still 0 here, so the search for "<Else>" starts at the
                     // beginning of the text.
-                    intFirst = strPredictionText.IndexOf("<Else>", intSecond);
+                    elseIndex = strPredictionText.IndexOf("<Else>", endIfIndex);
                     if (intDebtvalues == 1)
                     {
                         // The value 12 is the length of "<If(Rina=1)>". Example: with the opening
                         // tag at 0 and "<Else>" at 40, characters 12 to 39 are kept.
-                        strResult = strPredictionText.Substring(12, intFirst - 12);
+                        strResult = strPredictionText.Substring(12, elseIndex - 12);
                     }
                     else
                     {
-                        intSecond = strPredictionText.IndexOf("<EndIf>", 0);
+                        endIfIndex = strPredictionText.IndexOf("<EndIf>", 0);
                         // The value 6 is the length of "<Else>". The text between "<Else>" and
                         // "<EndIf>" is kept.
-                        strResult = strPredictionText.Substring(intFirst + 6, intSecond - (intFirst + 6));
+                        strResult = strPredictionText.Substring(elseIndex + 6, endIfIndex - (elseIndex + 6));
                     }
                 }
                 else if(strPredictionText.Contains("<Name.1>")||strPredictionText.Contains("<Name.2>"))
@@ -239,25 +239,25 @@ namespace Horoscope
                 else if(strPredictionText.Contains("<Rudraksh>"))
                 {
                     Prediction rudraksh = new Prediction();
-                    System.Collections.ArrayList ar = rudraksh.GetRudrakshReading();
-                    string str = "";
+                    System.Collections.ArrayList readings = rudraksh.GetRudrakshReading();
+                    string readingText = "";
                     // Each reading is followed by "] ". The last two characters are then cut, so
                     // the final reading has no trailing separator.
-                    for (int i = 0; i < ar.Count; i++)
-                        str = str + ar[i].ToString() + "] ";
-                    if (str.Length > 1)
-                        str = str.Substring(0, str.Length - 2);
-                    strResult = strPredictionText.Replace("<Rudraksh>",str);
+                    for (int i = 0; i < readings.Count; i++)
+                        readingText = readingText + readings[i].ToString() + "] ";
+                    if (readingText.Length > 1)
+                        readingText = readingText.Substring(0, readingText.Length - 2);
+                    strResult = strPredictionText.Replace("<Rudraksh>",readingText);
                 }
             }
             else if (strVarType == "PrintVars only" && strPredictionText.Contains("<Bold>"))
             {
-                string b = strPredictionText.Replace("<Bold>", "");
+                string plainText = strPredictionText.Replace("<Bold>", "");
                 // The value 7 is the length of "<Font><". The font name is the text from there up
                 // to the first "/>".
-                string b2 = b.Substring(b.IndexOf("<Font><") + 7, b.IndexOf("/>") - b.IndexOf("<Font><") - 7);
-                b = b.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + b2 + "/>", "");
-                AddFontText(b, dblPlanetpos, fnt, intPgNo, dblWidth, dblAW, dblAH);
+                string fontName = plainText.Substring(plainText.IndexOf("<Font><") + 7, plainText.IndexOf("/>") - plainText.IndexOf("<Font><") - 7);
+                plainText = plainText.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + fontName + "/>", "");
+                AddFontText(plainText, dblPlanetpos, fnt, intPgNo, dblWidth, dblAW, dblAH);
                 strResult = "";
             }
             return strResult;
