@@ -489,13 +489,13 @@ namespace Horoscope
         /// </summary>
         private string ResolveVashyaConditions(string text)
         {
-            string str = text;
-            int num = 0;
-            int num2 = 0;
+            string result = text;
+            int partStart = 0;
+            int partEnd = 0;
             // Chart type 7 gets the text back with its markers untouched.
             if (this.ChartType == 7)
             {
-                return str;
+                return result;
             }
             if ((GlobalFunction.MaleSet.MaleArr[6] == 9) || (GlobalFunction.MaleSet.FemaleArr[6] == 9) || ((GlobalFunction.MaleSet.MaleArr[6] == 10) && (GlobalFunction.MaleSet.FemaleArr[6] == 10)))
             {
@@ -503,52 +503,52 @@ namespace Horoscope
                 {
                     if (GlobalFunction.MaleSet.MaleArr[1] == 1L)
                     {
-                        num = text.IndexOf("<IF(MVASHYA=1)>");
-                        str = text.Substring(0, num);
-                        // 15 is the length of "<IF(MVASHYA=1)>", so num now points at the first
+                        partStart = text.IndexOf("<IF(MVASHYA=1)>");
+                        result = text.Substring(0, partStart);
+                        // 15 is the length of "<IF(MVASHYA=1)>", so partStart now points at the first
                         // character of the IF part.
-                        num += 15;
-                        num2 = text.IndexOf("<ELSE>");
-                        str = str + text.Substring(num, num2 - num);
-                        num2 = text.IndexOf("<ENDIF>");
+                        partStart += 15;
+                        partEnd = text.IndexOf("<ELSE>");
+                        result = result + text.Substring(partStart, partEnd - partStart);
+                        partEnd = text.IndexOf("<ENDIF>");
                         // 7 is the length of "<ENDIF>". The text after the block is joined on, so
                         // the ELSE part is dropped.
-                        str = str + text.Substring(num2 + 7);
+                        result = result + text.Substring(partEnd + 7);
                     }
                     else
                     {
-                        num = text.IndexOf("<IF(MVASHYA=1)>");
-                        str = text.Substring(0, num);
+                        partStart = text.IndexOf("<IF(MVASHYA=1)>");
+                        result = text.Substring(0, partStart);
                         // 6 is the length of "<ELSE>". This part keeps only the ELSE text and
                         // drops the IF text.
-                        num = text.IndexOf("<ELSE>") + 6;
-                        num2 = text.IndexOf("<ENDIF>");
-                        str = str + text.Substring(num, num2 - num);
-                        str = str + text.Substring(num2 + 7);
+                        partStart = text.IndexOf("<ELSE>") + 6;
+                        partEnd = text.IndexOf("<ENDIF>");
+                        result = result + text.Substring(partStart, partEnd - partStart);
+                        result = result + text.Substring(partEnd + 7);
                     }
                 }
                 else if (((GlobalFunction.MaleSet.FemaleArr[6] == 9) && (GlobalFunction.MaleSet.MaleArr[6] != 10)) && (GlobalFunction.MaleSet.MaleArr[6] != 9))
                 {
                     if (GlobalFunction.MaleSet.FemaleArr[1] == 1L)
                     {
-                        num = text.IndexOf("<IF(FVASHYA=1)>");
-                        str = text.Substring(0, num);
+                        partStart = text.IndexOf("<IF(FVASHYA=1)>");
+                        result = text.Substring(0, partStart);
                         // Same offsets as the male block, with the FVASHYA marker, which is also
                         // 15 characters long.
-                        num += 15;
-                        num2 = text.IndexOf("<ELSE>");
-                        str = str + text.Substring(num, num2 - num);
-                        num2 = text.IndexOf("<ENDIF>");
-                        str = str + text.Substring(num2 + 7);
+                        partStart += 15;
+                        partEnd = text.IndexOf("<ELSE>");
+                        result = result + text.Substring(partStart, partEnd - partStart);
+                        partEnd = text.IndexOf("<ENDIF>");
+                        result = result + text.Substring(partEnd + 7);
                     }
                     else
                     {
-                        num = text.IndexOf("<IF(FVASHYA=1)>");
-                        str = text.Substring(0, num);
-                        num = text.IndexOf("<ELSE>") + 6;
-                        num2 = text.IndexOf("<ENDIF>");
-                        str = str + text.Substring(num, num2 - num);
-                        str = str + text.Substring(num2 + 7);
+                        partStart = text.IndexOf("<IF(FVASHYA=1)>");
+                        result = text.Substring(0, partStart);
+                        partStart = text.IndexOf("<ELSE>") + 6;
+                        partEnd = text.IndexOf("<ENDIF>");
+                        result = result + text.Substring(partStart, partEnd - partStart);
+                        result = result + text.Substring(partEnd + 7);
                     }
                 }
                 else if ((((GlobalFunction.MaleSet.MaleArr[6] == 9) && ((GlobalFunction.MaleSet.FemaleArr[6] == 10) || (GlobalFunction.MaleSet.FemaleArr[6] == 9))) || ((GlobalFunction.MaleSet.FemaleArr[6] == 9) && ((GlobalFunction.MaleSet.MaleArr[6] == 10) || (GlobalFunction.MaleSet.MaleArr[6] == 9)))) || ((GlobalFunction.MaleSet.FemaleArr[6] == 10) && (GlobalFunction.MaleSet.MaleArr[6] == 10)))
@@ -557,65 +557,65 @@ namespace Horoscope
                     {
                         if (GlobalFunction.MaleSet.FemaleArr[1] == 1L)
                         {
-                            num = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            str = text.Substring(0, num);
+                            partStart = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            result = text.Substring(0, partStart);
                             // 0x1f = 31 is the length of the combined marker "<IF(MVASHYA=1)>
                             // <IF(FVASHYA=1)>" (15 + 1 + 15). From here text is cut down step by
                             // step, so later offsets count from the shortened string.
-                            text = text.Substring(num + 0x1f);
-                            num2 = text.IndexOf("<ELSE>");
-                            str = str + text.Substring(0, num2);
-                            text = text.Substring(num2 + 6);
-                            num2 = text.IndexOf("<ENDIF><ENDIF>");
+                            text = text.Substring(partStart + 0x1f);
+                            partEnd = text.IndexOf("<ELSE>");
+                            result = result + text.Substring(0, partEnd);
+                            text = text.Substring(partEnd + 6);
+                            partEnd = text.IndexOf("<ENDIF><ENDIF>");
                             // 14 is the length of "<ENDIF><ENDIF>". Everything after the nested
                             // block is kept.
-                            str = str + text.Substring(num2 + 14);
+                            result = result + text.Substring(partEnd + 14);
                         }
                         else
                         {
-                            num = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            str = text.Substring(0, num);
-                            text = text.Substring(num + 0x1f);
-                            num = text.IndexOf("<ELSE>") + 6;
-                            num2 = text.IndexOf("<ENDIF>");
-                            str = str + text.Substring(num, num2 - num);
+                            partStart = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            result = text.Substring(0, partStart);
+                            text = text.Substring(partStart + 0x1f);
+                            partStart = text.IndexOf("<ELSE>") + 6;
+                            partEnd = text.IndexOf("<ENDIF>");
+                            result = result + text.Substring(partStart, partEnd - partStart);
                             // num2 - num + 7 uses offsets from the previous cut. It only lines up
                             // when the inner ELSE part is laid out the way the template gives it.
-                            text = text.Substring(num2 - num + 7);
-                            num2 = text.IndexOf("<ENDIF><ENDIF>");
-                            str = str + text.Substring(num2 + 14);
+                            text = text.Substring(partEnd - partStart + 7);
+                            partEnd = text.IndexOf("<ENDIF><ENDIF>");
+                            result = result + text.Substring(partEnd + 14);
                         }
                     }
                     else if (GlobalFunction.MaleSet.FemaleArr[1] == 1L)
                     {
-                        num = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                        str = text.Substring(0, num);
-                        text = text.Substring(num + 0x1f);
+                        partStart = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                        result = text.Substring(0, partStart);
+                        text = text.Substring(partStart + 0x1f);
                         // After the combined marker is cut off, this looks for a second FVASHYA
                         // marker. That marker must exist further on in the text.
-                        num = text.IndexOf("<IF(FVASHYA=1)>");
-                        text = text.Substring(num + 15);
-                        num2 = text.IndexOf("<ELSE>");
-                        str = str + text.Substring(0, num2);
-                        text = text.Substring(num2 + 6);
-                        num2 = text.IndexOf("<ENDIF><ENDIF>");
-                        str = str + text.Substring(num2 + 14);
+                        partStart = text.IndexOf("<IF(FVASHYA=1)>");
+                        text = text.Substring(partStart + 15);
+                        partEnd = text.IndexOf("<ELSE>");
+                        result = result + text.Substring(0, partEnd);
+                        text = text.Substring(partEnd + 6);
+                        partEnd = text.IndexOf("<ENDIF><ENDIF>");
+                        result = result + text.Substring(partEnd + 14);
                     }
                     else
                     {
-                        num = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                        str = text.Substring(0, num);
-                        text = text.Substring(num + 0x1f);
-                        num = text.IndexOf("<IF(FVASHYA=1)>");
-                        text = text.Substring(num + 15);
-                        num = text.IndexOf("<ELSE>") + 6;
-                        num2 = text.IndexOf("<ENDIF><ENDIF>");
-                        str = str + text.Substring(num, num2 - num);
-                        str = str + text.Substring(num2 + 14);
+                        partStart = text.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                        result = text.Substring(0, partStart);
+                        text = text.Substring(partStart + 0x1f);
+                        partStart = text.IndexOf("<IF(FVASHYA=1)>");
+                        text = text.Substring(partStart + 15);
+                        partStart = text.IndexOf("<ELSE>") + 6;
+                        partEnd = text.IndexOf("<ENDIF><ENDIF>");
+                        result = result + text.Substring(partStart, partEnd - partStart);
+                        result = result + text.Substring(partEnd + 14);
                     }
                 }
             }
-            return str;
+            return result;
         }
     }
 }
