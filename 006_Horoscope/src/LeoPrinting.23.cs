@@ -152,7 +152,7 @@ namespace Horoscope
       grid.Children.Add(tb);
       // The header cells use PlanetNames2 indices 1 to 9, so that array needs at least ten
       // entries.
-      for (byte b = 1; b <= 9; b++)
+      for (byte planet = 1; planet <= 9; planet++)
       {
         tb = new System.Windows.Controls.TextBlock();
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -161,16 +161,16 @@ namespace Horoscope
         tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
         tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
-        System.Windows.Controls.Grid.SetColumn(tb, (int)b);
+        System.Windows.Controls.Grid.SetColumn(tb, (int)planet);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb.Text = PlanetNames2[(int)b];
+        tb.Text = PlanetNames2[(int)planet];
         grid.Children.Add(tb);
       }
 
       // Each planet adds one row. After the loop, rIndex is 11: two title rows, one header row and
       // nine planet rows. rIndex + 1 is therefore the total row count of 12.
-      for (byte b1 = 1; b1 <= 9; b1++)
+      for (byte rowPlanet = 1; rowPlanet <= 9; rowPlanet++)
       {
         rd = new System.Windows.Controls.RowDefinition();
         grid.RowDefinitions.Add(rd);
@@ -186,10 +186,10 @@ namespace Horoscope
         System.Windows.Controls.Grid.SetColumn(tb, 0);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb.Text = PlanetNames2[(int)b1];
+        tb.Text = PlanetNames2[(int)rowPlanet];
         grid.Children.Add(tb);
         // The extra brace block adds no scope rule; each cell is independent.
-        for (byte b2 = 1; b2 <= 9; b2++)
+        for (byte columnPlanet = 1; columnPlanet <= 9; columnPlanet++)
         {
           {
             tb = new System.Windows.Controls.TextBlock();
@@ -199,15 +199,15 @@ namespace Horoscope
             tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
             tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             System.Windows.Controls.Grid.SetRow(tb, rIndex);
-            System.Windows.Controls.Grid.SetColumn(tb, (int)b2);
+            System.Windows.Controls.Grid.SetColumn(tb, (int)columnPlanet);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The value stored for a pair is used directly as an index into sFsNum, so it must lie
             // in 0..6 or this line throws. Values 1 to 3 print the three relationship labels; 0
-            // and 4 to 6 print the triple separator. The outer index is the column planet b2 and
-            // the inner is the row planet b1, so each row reads how the other planets stand toward
+            // and 4 to 6 print the triple separator. The outer index is the column planet columnPlanet and
+            // the inner is the row planet rowPlanet, so each row reads how the other planets stand toward
             // the row planet.
-            tb.Text = sFsNum[(int)frArr[(int)b2][(int)b1]].ToString();
+            tb.Text = sFsNum[(int)frArr[(int)columnPlanet][(int)rowPlanet]].ToString();
             grid.Children.Add(tb);
           }
         }
