@@ -172,12 +172,12 @@ namespace Horoscope
             // The header text is looked up by this field name for the current chart type, with
             // index 0.
             string fieldName = "BirthOnDayTime";
-            string Lebensbeschreibung = DallaRa.GlobalFunction.GetTable_Header(fieldName, ChartType, 0);
-            ThemePalette Nummer0;
-            Nummer0 = GlobalState.LoadFontSchemeWithCount();
+            string headerText = DallaRa.GlobalFunction.GetTable_Header(fieldName, ChartType, 0);
+            ThemePalette fontScheme;
+            fontScheme = GlobalState.LoadFontSchemeWithCount();
             // The header is centered between the given margins, using font 09 of the loaded
             // palette.
-            AddCenteredText(Nummer0.TextFamily09, Lebensbeschreibung, left, right, top, bottom, pageWidth, pageHeight);
+            AddCenteredText(fontScheme.TextFamily09, headerText, left, right, top, bottom, pageWidth, pageHeight);
         }
         void AddReadings(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
@@ -235,7 +235,7 @@ namespace Horoscope
                     {
                         // The text up to the first line break is the section title. The rest after
                         // that break, which is why the offset is +2 for "\r\n", becomes the body.
-                        var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                        var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                         // Trailing line breaks are stripped so that the Split below does not
@@ -244,43 +244,43 @@ namespace Horoscope
                         while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                        ThemePalette Nummer0;
-                        Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                        ThemePalette fontScheme;
+                        fontScheme = GlobalState.LoadFontSchemeWithCount();
                         // PredictionFont changes only for family 1 or 2. For any other value it
                         // keeps whatever a previous reading or caller set, and the fit measurement
                         // below depends on that font.
                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                         {
-                            PredictionFont = Nummer0.TextFamily11;
+                            PredictionFont = fontScheme.TextFamily11;
                         }
                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                         {
-                            PredictionFont = Nummer0.TextFamily16;
+                            PredictionFont = fontScheme.TextFamily16;
                         }
 
                         // The palette is fetched again before the title. LoadFontSchemeWithCount
                         // is called once per use here, so these calls and their order are kept as
                         // they are.
-                        Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                        fontScheme = GlobalState.LoadFontSchemeWithCount();
                         // The title must be added before the body lines so that it appears above
                         // its own text in the layout.
-                        AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                        AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                         allText = DallaRa.GlobalFunction.gPredictionText;
 
                         // StringSplitOptions.None keeps empty entries, so blank lines inside the
                         // body stay as separate paragraphs for the check below.
-                        string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                        string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
-                        for (int iLine = 0; iLine < st.Length; iLine++)
+                        for (int iLine = 0; iLine < lines.Length; iLine++)
                         {
-                            string str = st[iLine];
+                            string remainingLine = lines[iLine];
                             // A blank line is written only while OverflowState is non-zero. In the
                             // normal state, blank lines in the body are dropped instead of adding
                             // vertical space.
-                            if (OverflowState != 0 || str != "")
+                            if (OverflowState != 0 || remainingLine != "")
                             {
-                                if (str.Length == 0)
+                                if (remainingLine.Length == 0)
                                     EmptyLineCount++;
 
                                 // A single body line may need several passes. Each pass writes as
@@ -288,38 +288,38 @@ namespace Horoscope
                                 // fresh page.
                                 do
                                 {
-                                    if (str.Length > 0)
+                                    if (remainingLine.Length > 0)
                                     {
                                         // The line break is appended so that each source line ends
                                         // as its own paragraph in the block. OverflowState is
                                         // passed by ref, so this call can change it for the
                                         // page-break check below.
-                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                     }
                                     else s = "";
 
-                                    // This returns how many characters of str were taken. It is
+                                    // This returns how many characters of remainingLine were taken. It is
                                     // measured with the same font, size and line spacing as the
                                     // block, so the cut matches what is really shown. For an empty
-                                    // s, str is empty too, so 0 characters are consumed.
-                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                    // s, remainingLine is empty too, so 0 characters are consumed.
+                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                                     // Only the part that did not fit is kept. For example, a
                                     // 300-character line of which 180 fit leaves 120 characters
                                     // for the next page.
-                                    str = str.Substring(lastWrittenLen);
+                                    remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                     // A new page is started either when part of the line is still
                                     // left, or when OverflowState is 100 and more lines of this
                                     // reading follow. In the second case the block is full even
                                     // though the current line fit. No page is forced after the
                                     // last line of a reading.
-                                    if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                    if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                     {
                                         FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
 
                                     }
-                                } while (str.Length > 0);
+                                } while (remainingLine.Length > 0);
                             }
                         }
 
@@ -350,59 +350,59 @@ namespace Horoscope
                         {
                             // The same title/body split is used as for kinds 1 to 5. Keep all
                             // branches in step when the text format changes.
-                            var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                            var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                 DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                            ThemePalette Nummer0;
-                            Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                            ThemePalette fontScheme;
+                            fontScheme = GlobalState.LoadFontSchemeWithCount();
                             if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                             {
-                                PredictionFont = Nummer0.TextFamily11;
+                                PredictionFont = fontScheme.TextFamily11;
                             }
                             else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                             {
-                                PredictionFont = Nummer0.TextFamily16;
+                                PredictionFont = fontScheme.TextFamily16;
                             }
 
-                            Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                            AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                            fontScheme = GlobalState.LoadFontSchemeWithCount();
+                            AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                             allText = DallaRa.GlobalFunction.gPredictionText;
-                            string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                            string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                             // The body lines are handled exactly as in the single-reading branch:
                             // blank lines are written only in overflow state, and long lines
                             // continue on new pages.
-                            for (int iLine = 0; iLine < st.Length; iLine++)
+                            for (int iLine = 0; iLine < lines.Length; iLine++)
                             {
-                                string str = st[iLine];
-                                if (OverflowState != 0 || str != "")
+                                string remainingLine = lines[iLine];
+                                if (OverflowState != 0 || remainingLine != "")
                                 {
-                                    if (str.Length == 0)
+                                    if (remainingLine.Length == 0)
                                         EmptyLineCount++;
 
                                     do
                                     {
-                                        if (str.Length > 0)
+                                        if (remainingLine.Length > 0)
                                         {
-                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                         }
                                         else s = "";
 
-                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                        str = str.Substring(lastWrittenLen);
+                                        remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                         // A page break happens on leftover text, or when the block
                                         // is full and lines are still pending.
-                                        if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                        if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                         {
                                             FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                         }
-                                    } while (str.Length > 0);
+                                    } while (remainingLine.Length > 0);
                                 }
                             }
 
@@ -436,57 +436,57 @@ namespace Horoscope
                             {
                                 // The same title/body split is used, and it expects the title to
                                 // end with "\r\n".
-                                var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                                var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                                 DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                                 while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                                ThemePalette Nummer0;
-                                Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                                ThemePalette fontScheme;
+                                fontScheme = GlobalState.LoadFontSchemeWithCount();
                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                 {
-                                    PredictionFont = Nummer0.TextFamily11;
+                                    PredictionFont = fontScheme.TextFamily11;
                                 }
                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                 {
-                                    PredictionFont = Nummer0.TextFamily16;
+                                    PredictionFont = fontScheme.TextFamily16;
                                 }
 
-                                Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                fontScheme = GlobalState.LoadFontSchemeWithCount();
+                                AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                                 allText = DallaRa.GlobalFunction.gPredictionText;
-                                string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                                 // Body lines are wrapped and paged as in the other branches.
-                                for (int iLine = 0; iLine < st.Length; iLine++)
+                                for (int iLine = 0; iLine < lines.Length; iLine++)
                                 {
-                                    string str = st[iLine];
-                                    if (OverflowState != 0 || str != "")
+                                    string remainingLine = lines[iLine];
+                                    if (OverflowState != 0 || remainingLine != "")
                                     {
-                                        if (str.Length == 0)
+                                        if (remainingLine.Length == 0)
                                             EmptyLineCount++;
 
                                         do
                                         {
-                                            if (str.Length > 0)
+                                            if (remainingLine.Length > 0)
                                             {
-                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                             }
                                             else s = "";
 
-                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                            str = str.Substring(lastWrittenLen);
+                                            remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                             // A page break happens on leftover text, or when the
                                             // block is full and lines are still pending.
-                                            if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                            if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                             {
                                                 FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                             }
-                                        } while (str.Length > 0);
+                                        } while (remainingLine.Length > 0);
                                     }
                                 }
 
@@ -520,58 +520,58 @@ namespace Horoscope
                                 {
                                     // The same title/body split is used, and it expects the title
                                     // to end with "\r\n".
-                                    var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                                    var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                                     while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                                    ThemePalette Nummer0;
-                                    Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                                    ThemePalette fontScheme;
+                                    fontScheme = GlobalState.LoadFontSchemeWithCount();
                                     if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                     {
-                                        PredictionFont = Nummer0.TextFamily11;
+                                        PredictionFont = fontScheme.TextFamily11;
                                     }
                                     else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                     {
-                                        PredictionFont = Nummer0.TextFamily16;
+                                        PredictionFont = fontScheme.TextFamily16;
                                     }
 
-                                    Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                    AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                    fontScheme = GlobalState.LoadFontSchemeWithCount();
+                                    AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                                     allText = DallaRa.GlobalFunction.gPredictionText;
 
-                                    string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                    string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                                     // Body lines are wrapped and paged as in the other branches.
-                                    for (int iLine = 0; iLine < st.Length; iLine++)
+                                    for (int iLine = 0; iLine < lines.Length; iLine++)
                                     {
-                                        string str = st[iLine];
-                                        if (OverflowState != 0 || str != "")
+                                        string remainingLine = lines[iLine];
+                                        if (OverflowState != 0 || remainingLine != "")
                                         {
-                                            if (str.Length == 0)
+                                            if (remainingLine.Length == 0)
                                                 EmptyLineCount++;
 
                                             do
                                             {
-                                                if (str.Length > 0)
+                                                if (remainingLine.Length > 0)
                                                 {
-                                                    AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                    AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                                 }
                                                 else s = "";
 
-                                                lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                                lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                                str = str.Substring(lastWrittenLen);
+                                                remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                                 // A page break happens on leftover text, or when the
                                                 // block is full and lines are still pending.
-                                                if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                                if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                                 {
                                                     FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                                 }
-                                            } while (str.Length > 0);
+                                            } while (remainingLine.Length > 0);
                                         }
                                     }
 
@@ -601,59 +601,59 @@ namespace Horoscope
                                     {
                                         // The same title/body split is used, and it expects the
                                         // title to end with "\r\n".
-                                        var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                                        var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                                         while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                                        ThemePalette Nummer0;
-                                        Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                                        ThemePalette fontScheme;
+                                        fontScheme = GlobalState.LoadFontSchemeWithCount();
                                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                         {
-                                            PredictionFont = Nummer0.TextFamily11;
+                                            PredictionFont = fontScheme.TextFamily11;
                                         }
                                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                         {
-                                            PredictionFont = Nummer0.TextFamily16;
+                                            PredictionFont = fontScheme.TextFamily16;
                                         }
 
-                                        Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                        AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                        fontScheme = GlobalState.LoadFontSchemeWithCount();
+                                        AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                                         allText = DallaRa.GlobalFunction.gPredictionText;
 
-                                        string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                        string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                                         // Body lines are wrapped and paged as in the other
                                         // branches.
-                                        for (int iLine = 0; iLine < st.Length; iLine++)
+                                        for (int iLine = 0; iLine < lines.Length; iLine++)
                                         {
-                                            string str = st[iLine];
-                                            if (OverflowState != 0 || str != "")
+                                            string remainingLine = lines[iLine];
+                                            if (OverflowState != 0 || remainingLine != "")
                                             {
-                                                if (str.Length == 0)
+                                                if (remainingLine.Length == 0)
                                                     EmptyLineCount++;
 
                                                 do
                                                 {
-                                                    if (str.Length > 0)
+                                                    if (remainingLine.Length > 0)
                                                     {
-                                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                                     }
                                                     else s = "";
 
-                                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                                    lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                                    str = str.Substring(lastWrittenLen);
+                                                    remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                                     // A page break happens on leftover text, or when the
                                                     // block is full and lines are still pending.
-                                                    if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                                    if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                                     {
                                                         FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                                     }
-                                                } while (str.Length > 0);
+                                                } while (remainingLine.Length > 0);
                                             }
                                         }
 
@@ -684,59 +684,59 @@ namespace Horoscope
                                         {
                                             // The same title/body split is used, and it expects
                                             // the title to end with "\r\n".
-                                            var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                                            var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                                             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                                 DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                                            ThemePalette Nummer0;
-                                            Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                                            ThemePalette fontScheme;
+                                            fontScheme = GlobalState.LoadFontSchemeWithCount();
                                             if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                             {
-                                                PredictionFont = Nummer0.TextFamily11;
+                                                PredictionFont = fontScheme.TextFamily11;
                                             }
                                             else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                             {
-                                                PredictionFont = Nummer0.TextFamily16;
+                                                PredictionFont = fontScheme.TextFamily16;
                                             }
 
-                                            Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                            AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                            fontScheme = GlobalState.LoadFontSchemeWithCount();
+                                            AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                                             allText = DallaRa.GlobalFunction.gPredictionText;
 
-                                            string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                            string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                                             // Body lines are wrapped and paged as in the other
                                             // branches.
-                                            for (int iLine = 0; iLine < st.Length; iLine++)
+                                            for (int iLine = 0; iLine < lines.Length; iLine++)
                                             {
-                                                string str = st[iLine];
-                                                if (OverflowState != 0 || str != "")
+                                                string remainingLine = lines[iLine];
+                                                if (OverflowState != 0 || remainingLine != "")
                                                 {
-                                                    if (str.Length == 0)
+                                                    if (remainingLine.Length == 0)
                                                         EmptyLineCount++;
 
                                                     do
                                                     {
-                                                        if (str.Length > 0)
+                                                        if (remainingLine.Length > 0)
                                                         {
-                                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                                         }
                                                         else s = "";
 
-                                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                                        lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                                        str = str.Substring(lastWrittenLen);
+                                                        remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                                         // A page break happens on leftover text, or when the
                                                         // block is full and lines are still pending.
-                                                        if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                                        if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                                         {
                                                             FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                                         }
-                                                    } while (str.Length > 0);
+                                                    } while (remainingLine.Length > 0);
                                                 }
                                             }
 
@@ -768,59 +768,59 @@ namespace Horoscope
                                             {
                                                 // The same title/body split is used, and it expects
                                                 // the title to end with "\r\n".
-                                                var text = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
+                                                var title = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n"));
                                                 DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(DallaRa.GlobalFunction.gPredictionText.IndexOf("\r\n") + 2);
 
                                                 while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 
-                                                ThemePalette Nummer0;
-                                                Nummer0 = GlobalState.LoadFontSchemeWithCount();
+                                                ThemePalette fontScheme;
+                                                fontScheme = GlobalState.LoadFontSchemeWithCount();
                                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                                 {
-                                                    PredictionFont = Nummer0.TextFamily11;
+                                                    PredictionFont = fontScheme.TextFamily11;
                                                 }
                                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                                 {
-                                                    PredictionFont = Nummer0.TextFamily16;
+                                                    PredictionFont = fontScheme.TextFamily16;
                                                 }
 
-                                                Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                                AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                                fontScheme = GlobalState.LoadFontSchemeWithCount();
+                                                AddCenteredSection(title, pageWidth * ScaleX, fontScheme.TextFamily04, left, top, pageWidth, pageHeight);
 
                                                 allText = DallaRa.GlobalFunction.gPredictionText;
 
-                                                string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                                string[] lines = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                                                 // Body lines are wrapped and paged as in the other
                                                 // branches.
-                                                for (int iLine = 0; iLine < st.Length; iLine++)
+                                                for (int iLine = 0; iLine < lines.Length; iLine++)
                                                 {
-                                                    string str = st[iLine];
-                                                    if (OverflowState != 0 || str != "")
+                                                    string remainingLine = lines[iLine];
+                                                    if (OverflowState != 0 || remainingLine != "")
                                                     {
-                                                        if (str.Length == 0)
+                                                        if (remainingLine.Length == 0)
                                                             EmptyLineCount++;
 
                                                         do
                                                         {
-                                                            if (str.Length > 0)
+                                                            if (remainingLine.Length > 0)
                                                             {
-                                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, remainingLine + "\r\n", LineSpacing2, out s, ref OverflowState, lines.Length);
                                                             }
                                                             else s = "";
 
-                                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, str, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                                            lastWrittenLen = TextLayout.WieVielPasstRein(s, remainingLine, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
-                                                            str = str.Substring(lastWrittenLen);
+                                                            remainingLine = remainingLine.Substring(lastWrittenLen);
 
                                                             // A page break happens on leftover text, or when the
                                                             // block is full and lines are still pending.
-                                                            if (str.Length > 0 || (OverflowState == 100 && iLine < st.Length - 1))
+                                                            if (remainingLine.Length > 0 || (OverflowState == 100 && iLine < lines.Length - 1))
                                                             {
                                                                 FinishPageAndStart(left, 0, top, 0, pageWidth, pageHeight);
                                                             }
-                                                        } while (str.Length > 0);
+                                                        } while (remainingLine.Length > 0);
                                                     }
                                                 }
 
