@@ -46,7 +46,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 			int consumed = 0;
 			this.ResetMeasure();
 			string[] lines = null;
-			string text = "";
+			string lineText = "";
 			this.SectionStack = new StackPanel();
 			this.PredictionBlock = new TextBlock();
 			this.PredictionBlock.Width = this.ContentPanel.Width;
@@ -408,21 +408,21 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													}
 													if (alignment == TextAlignment.Center)
 													{
-														text = DallaRa.GlobalFunction.gPredictionText;
+														lineText = DallaRa.GlobalFunction.gPredictionText;
 														lineLimit = 0;
 														// A value of 100 in OverflowState means the text did
 														// not fit on the current page. The text is then
 														// measured again on a new page. A lineLimit of 100
 														// from GetVisibleLineLimitShort is handled the same
 														// way.
-														this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+														this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 														if (this.OverflowState == 100)
 														{
 															this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 															this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 															this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 															this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 														}
 														else
 														{
@@ -433,7 +433,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 																this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 																this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-																this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+																this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 															}
 														}
 														block = new TextBlock();
@@ -445,7 +445,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														block.LineHeight = this.LineSpacing * this.FontScale;
 														block.HorizontalAlignment = HorizontalAlignment.Center;
 														block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-														block.Text = text;
+														block.Text = lineText;
 														block.TextAlignment = alignment;
 														this.PredictionBlock.Inlines.Add(block);
 														// Centred text is followed by a half-height empty
@@ -474,22 +474,22 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														}, StringSplitOptions.None);
 														for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
 														{
-															text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], dataTable.Rows[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
+															lineText = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], dataTable.Rows[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
 															// An empty source line is dropped unless
 															// OverflowState is non-zero. A line that becomes
 															// empty only after tag replacement is still counted
 															// as an empty line.
 															if (this.OverflowState != 0 || !(lines[lineIndex] == ""))
 															{
-																if (text.Length == 0)
+																if (lineText.Length == 0)
 																{
 																	this.EmptyLineCount++;
 																}
 																do
 																{
-																	if (text.Length > 0)
+																	if (lineText.Length > 0)
 																	{
-																		this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
+																		this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
 																	}
 																	else
 																	{
@@ -498,13 +498,13 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																	// Returns how many characters of text went onto the
 																	// page. The remainder is carried to a new page and
 																	// the loop repeats until nothing is left.
-																	consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
-																	text = text.Substring(consumed);
+																	consumed = TextLayout.AppendWrappedText(buffer, lineText, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+																	lineText = lineText.Substring(consumed);
 																	// The loop stops once the line is used up. The
 																	// exception is a page that has just filled before
 																	// the last line, in which case a new page is opened
 																	// first.
-																	if (text.Length <= 0 && (this.OverflowState != 100 || lineIndex >= lines.Length - 1))
+																	if (lineText.Length <= 0 && (this.OverflowState != 100 || lineIndex >= lines.Length - 1))
 																	{
 																		break;
 																	}
@@ -513,7 +513,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																	this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 																	this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 																}
-																while (text.Length > 0);
+																while (lineText.Length > 0);
 															}
 														}
 														// Whether a gap is added after the prediction
@@ -566,8 +566,8 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											tableInfo = array[0];
 											// Single quotes are doubled because this string is a
 											// DataTable filter expression.
-											DataRow[] array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='" + tableInfo.Replace("'", "''") + "'");
-											text = array2[0][columnName].ToString();
+											DataRow[] headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='" + tableInfo.Replace("'", "''") + "'");
+											lineText = headerRows[0][columnName].ToString();
 											// The header's language resources are loaded before
 											// the planet names are substituted.
 											// SelectResourceByLanguage then switches back before
@@ -575,39 +575,39 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											DallaRa.GlobalFunction.TableLangName = GlobalState.IntToLanguageName((int)language);
 											this.LanguageResources = GlobalState.GetCurrentResourceManager();
 											this.LoadResourceStrings();
-											if (text.Contains("<Planet"))
+											if (lineText.Contains("<Planet"))
 											{
 												// Planet names are indexed by the planet codes of
 												// the current period and sub-period.
-												text = this.ReplacePlanetAndDateTags(text, this.PlanetNames[(int)dashaPlanets[dashaIndex]], this.PlanetNames[(int)subPlanets[subIndex]]);
+												lineText = this.ReplacePlanetAndDateTags(lineText, this.PlanetNames[(int)dashaPlanets[dashaIndex]], this.PlanetNames[(int)subPlanets[subIndex]]);
 											}
 											else
 											{
-												if (text.Contains("<Date"))
+												if (lineText.Contains("<Date"))
 												{
 													if (!inSubLoop)
 													{
 														// Date tags get the start and end of the current
 														// period, or of the sub-period inside the sub loop.
-														text = this.ReplacePlanetAndDateTags(text, dashaDates[dashaIndex], dashaDates[dashaIndex + 1]);
+														lineText = this.ReplacePlanetAndDateTags(lineText, dashaDates[dashaIndex], dashaDates[dashaIndex + 1]);
 													}
 													else
 													{
-														text = this.ReplacePlanetAndDateTags(text, subDates[subIndex], subDates[subIndex + 1]);
+														lineText = this.ReplacePlanetAndDateTags(lineText, subDates[subIndex], subDates[subIndex + 1]);
 													}
 												}
 											}
 											this.SelectResourceByLanguage();
 											buffer = "";
 											lineLimit = 0;
-											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											if (this.OverflowState == 100)
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
 											{
@@ -618,11 +618,11 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
-											array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
-											buffer = array2[0][columnName].ToString();
+											headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
+											buffer = headerRows[0][columnName].ToString();
 											block = new TextBlock();
 											block.Width = this.ContentPanel.Width;
 											block.FontSize = (double)this.TitleFontSize2;
@@ -632,7 +632,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											block.LineHeight = this.LineSpacing * this.FontScale;
 											block.HorizontalAlignment = HorizontalAlignment.Center;
 											block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-											block.Text = text;
+											block.Text = lineText;
 											block.TextAlignment = alignment;
 											this.PredictionBlock.Inlines.Add(block);
 										}
@@ -907,16 +907,16 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 										}
 										if (alignment == TextAlignment.Center)
 										{
-											text = DallaRa.GlobalFunction.gPredictionText;
+											lineText = DallaRa.GlobalFunction.gPredictionText;
 											lineLimit = 0;
-											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											if (this.OverflowState == 100)
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
 											{
@@ -927,7 +927,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
 											block = new TextBlock();
@@ -939,7 +939,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											block.LineHeight = this.LineSpacing * this.FontScale;
 											block.HorizontalAlignment = HorizontalAlignment.Center;
 											block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-											block.Text = text;
+											block.Text = lineText;
 											block.TextAlignment = alignment;
 											this.PredictionBlock.Inlines.Add(block);
 											this.EmptyLineCount++;
@@ -956,33 +956,33 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											// The "Vars" row comes from the in-memory header table
 											// here, not from the language database as in the
 											// period path.
-											DataRow[] array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='Vars'");
+											DataRow[] headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='Vars'");
 											lines = DallaRa.GlobalFunction.gPredictionText.Split(new string[]
 											{
 												"\r\n"
 											}, StringSplitOptions.None);
 											for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
 											{
-												text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], array2[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
+												lineText = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], headerRows[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
 												if (this.OverflowState != 0 || !(lines[lineIndex] == ""))
 												{
-													if (text.Length == 0)
+													if (lineText.Length == 0)
 													{
 														this.EmptyLineCount++;
 													}
 													do
 													{
-														if (text.Length > 0)
+														if (lineText.Length > 0)
 														{
-															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
+															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
 														}
 														else
 														{
 															buffer = "";
 														}
-														consumed = TextLayout.AppendWrappedText(buffer, text, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
-														text = text.Substring(consumed);
-														if (text.Length <= 0 && (this.OverflowState != 100 || lineIndex >= lines.Length - 1))
+														consumed = TextLayout.AppendWrappedText(buffer, lineText, this.PredictionFont.Source, this.SmallFontSize2, this.LineSpacing * this.FontScale, GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+														lineText = lineText.Substring(consumed);
+														if (lineText.Length <= 0 && (this.OverflowState != 100 || lineIndex >= lines.Length - 1))
 														{
 															break;
 														}
@@ -991,7 +991,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 														this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 													}
-													while (text.Length > 0);
+													while (lineText.Length > 0);
 												}
 											}
 											// A half-height gap follows each prediction except on
@@ -1023,18 +1023,18 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 									':'
 								});
 								tableInfo = array[0];
-								DataRow[] array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='" + tableInfo.Replace("'", "''") + "'");
-								text = array2[0][columnName].ToString();
+								DataRow[] headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='" + tableInfo.Replace("'", "''") + "'");
+								lineText = headerRows[0][columnName].ToString();
 								buffer = "";
 								lineLimit = 0;
-								this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+								this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 								if (this.OverflowState == 100)
 								{
 									this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 									this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 									this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 									this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-									this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+									this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 								}
 								else
 								{
@@ -1045,11 +1045,11 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 										this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 										this.TitleFontSize = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
 										this.TitleFontSize2 = (int)(((double)this.TitleFontBase + (double)sizeIncrement) * scale);
-										this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+										this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, lineText + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 									}
 								}
-								array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
-								buffer = array2[0][columnName].ToString();
+								headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
+								buffer = headerRows[0][columnName].ToString();
 								block = new TextBlock();
 								block.Width = this.ContentPanel.Width;
 								block.FontSize = (double)this.TitleFontSize2;
@@ -1059,7 +1059,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 								block.LineHeight = this.LineSpacing * this.FontScale;
 								block.HorizontalAlignment = HorizontalAlignment.Center;
 								block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-								block.Text = text;
+								block.Text = lineText;
 								block.TextAlignment = alignment;
 								this.PredictionBlock.Inlines.Add(block);
 							}
