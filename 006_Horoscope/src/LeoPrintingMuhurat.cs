@@ -261,9 +261,9 @@ namespace Horoscope
             }
             bg = "";
             DtType dt1 = new DtType();
-            int m1 = 0, m2 = 0;
-            DataTable tt = new DataTable();
-            tt.Columns.AddRange(
+            int firstCellMonth = 0, secondCellMonth = 0;
+            DataTable dateSigns = new DataTable();
+            dateSigns.Columns.AddRange(
                             new DataColumn[] 
                     { 
                         new DataColumn("Date", typeof(string)),
@@ -279,10 +279,10 @@ namespace Horoscope
             // For each date, r1 and r2 hold the first sign seen and rr1 and rr2 the last sign
             // seen, for Rasi[1] and Rasi[2] respectively.
             int r1 = -1, rr1 = -1;int r2 = -1,rr2 = -1;
-            string str1 = "", str2 = "";
+            string changeTimeS = "", changeTimeM = "";
             TmType tmt1 = new TmType();
 
-            // Pass 1 reduces every date to one row of tt. Each row holds the sign at the start and
+            // Pass 1 reduces every date to one row of dateSigns. Each row holds the sign at the start and
             // end of the usable slots, plus the time of the first sign change. All twelve sign
             // rows later reuse this table.
             for (int i = 0; i < dateTable.Rows.Count; i++)
@@ -290,7 +290,7 @@ namespace Horoscope
                 chk1 = false;
                  r1 = -1;
                  rr1 = -1; r2 = -1; rr2 = -1;
-                 str1 = ""; str2 = "";
+                 changeTimeS = ""; changeTimeM = "";
 
                 bestTimeIndex = 0;
                 dateIndex = i; 
@@ -298,7 +298,7 @@ namespace Horoscope
                 for (int j = 0; j < timeIndexes.Length; j++)
                 {
                     // Only slots whose timeBuffer entry is 0 count. A date with no such slot adds
-                    // no row to tt.
+                    // no row to dateSigns.
                     if (timeBuffer[j] == 0)
                     {
                         
@@ -312,9 +312,9 @@ namespace Horoscope
                         else
                         {
                             rr1 = muhurtaProcess.Alf[recordResult].MuArr.Rasi[1];
-                            // Only the first change in a day is timed. Once str1 is set, later
+                            // Only the first change in a day is timed. Once changeTimeS is set, later
                             // changes still update rr1 but not the time.
-                            if (r1 != rr1 && str1 == "")
+                            if (r1 != rr1 && changeTimeS == "")
                             {
                                 bestTimeIndex = recordResult;
                                 // The walk goes backward from the first record already in the new
@@ -325,7 +325,7 @@ namespace Horoscope
                                     bestTimeIndex--;
                                 }
                                 tmt1.NumToTmType(muhurtaProcess.Alf[bestTimeIndex].ToTime);
-                                str1 = tmt1.TimeToStr();
+                                changeTimeS = tmt1.TimeToStr();
                             }
                         }
 
@@ -339,7 +339,7 @@ namespace Horoscope
                         else
                         {
                             rr2 = muhurtaProcess.Alf[recordResult].MuArr.Rasi[2];
-                            if (r2 != rr2 && str2 == "")
+                            if (r2 != rr2 && changeTimeM == "")
                             {
                                 bestTimeIndex = recordResult;
                                 while (muhurtaProcess.Alf[bestTimeIndex].MuArr.Rasi[2] == rr2)
@@ -347,7 +347,7 @@ namespace Horoscope
                                     bestTimeIndex--;
                                 }
                                 tmt1.NumToTmType(muhurtaProcess.Alf[bestTimeIndex].ToTime);
-                                str2 = tmt1.TimeToStr();
+                                changeTimeM = tmt1.TimeToStr();
                             }
                         }
 
@@ -360,17 +360,17 @@ namespace Horoscope
                 if (chk1 == true)
                 {
                     DataRow dr;
-                    dr = tt.NewRow();
+                    dr = dateSigns.NewRow();
                     dr["Date"] = dateTable.Rows[i][0].ToString();
                     dr["RasiS1"] = r1;
                     dr["RasiS2"] = rr1;
-                    dr["TimeS"] = str1;
+                    dr["TimeS"] = changeTimeS;
 
                     dr["RasiM1"] = r2;
                     dr["RasiM2"] = rr2;
-                    dr["TimeM"] = str2;
+                    dr["TimeM"] = changeTimeM;
 
-                    tt.Rows.Add(dr);
+                    dateSigns.Rows.Add(dr);
                 }
 
 
@@ -382,7 +382,7 @@ namespace Horoscope
             // Each entry lists 1-based sign numbers for the matching moon-sign row. The code
             // subtracts 1 before indexing SignNames3.
             string[] Rasi = { "3,8", "3,4,7,11", "4,8,12", "11", "7,12", "3,7,8,11", "4,8,12", "3", "4,11", "3,7,11,12", "4,8,12", "7" };
-            string str3 = "";
+            string sql = "";
             double rd1 = 0.0d,rd2=0.0d;
             dt1 = new DtType();
             dt1.Day = StartDate.Day;
@@ -405,14 +405,14 @@ namespace Horoscope
             // This fetches the first transit record after the end date's sunrise, so the range
             // query below includes the record that is still in force at the end. If no such record
             // exists, Rows[0] throws.
-            str3 = "Select * from TransitMasterRec3_2000  where Date>" + rd2.ToString(CultureInfo.InvariantCulture) + " Order By Sno limit (1)";
-            DataTable ldtt4 = DBModule.GetDataTable(str3, "LeoMaster", true);
+            sql = "Select * from TransitMasterRec3_2000  where Date>" + rd2.ToString(CultureInfo.InvariantCulture) + " Order By Sno limit (1)";
+            DataTable ldtt4 = DBModule.GetDataTable(sql, "LeoMaster", true);
             // The tiny offset keeps the "<=" comparison from dropping that record due to
             // floating-point rounding of the stored date.
             rd2 = Convert.ToDouble(ldtt4.Rows[0]["Date"]) + 0.000000001;
 
-            str3 = "Select * from TransitMasterRec3_2000  where Date>=" + rd1.ToString(CultureInfo.InvariantCulture) + "  and Date<=" + rd2.ToString(CultureInfo.InvariantCulture) + " Order By Sno";
-            DataTable ldt3 = DBModule.GetDataTable(str3, "LeoMaster", true);
+            sql = "Select * from TransitMasterRec3_2000  where Date>=" + rd1.ToString(CultureInfo.InvariantCulture) + "  and Date<=" + rd2.ToString(CultureInfo.InvariantCulture) + " Order By Sno";
+            DataTable ldt3 = DBModule.GetDataTable(sql, "LeoMaster", true);
 
             
             
@@ -465,11 +465,11 @@ namespace Horoscope
                 mextra = "ckn";
                 mextra1 = "rd";
             }
-            // Pass 2 builds one row per moon sign. m1 and m2 track the last month printed in each
+            // Pass 2 builds one row per moon sign. firstCellMonth and secondCellMonth track the last month printed in each
             // cell, so a month name appears once before its days.
             for (int rcycl = 0; rcycl < 12; rcycl++)
             {
-                m1 = 0; m2 = 0; 
+                firstCellMonth = 0; secondCellMonth = 0; 
 
                 blt.RowDefinitions.Add(new RowDefinition());
                 idx++;
@@ -613,89 +613,89 @@ namespace Horoscope
                 
 
 
-                for (int ti = 0; ti < tt.Rows.Count; ti++)
+                for (int ti = 0; ti < dateSigns.Rows.Count; ti++)
                 {
                     mteml = "";
                     // FloorRemainderFloat(sign - rcycl, 12) is the sign's offset from this row's
                     // sign, always in 0 to 11. For example, sign 1 on row 6 gives (1 - 6) mod 12 =
                     // 7. A date is dropped from the left cell when the Rasi[2] sign stays all day
                     // at offset 3 or 7.
-                    if (Convert.ToInt32(tt.Rows[ti]["RasiM1"]) != Convert.ToInt32(tt.Rows[ti]["RasiM2"]) ||
-                        (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) != 3 &&
-                        CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) != 7))
+                    if (Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) ||
+                        (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) != 3 &&
+                        CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) != 7))
                     {
                         // The Rasi[1] sign is checked against offsets 3, 7 and 11, one more than
                         // the Rasi[2] test. A day whose sign changes always passes and is instead
                         // shown with a From or Upto time.
-                        if (Convert.ToInt32(tt.Rows[ti]["RasiS1"]) != Convert.ToInt32(tt.Rows[ti]["RasiS2"]) ||
-                            (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) != 3 &&
-                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) != 7 &&
-                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) != 11))
+                        if (Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiS2"]) ||
+                            (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) != 3 &&
+                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) != 7 &&
+                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) != 11))
                         {
-                            if (Convert.ToInt32(tt.Rows[ti]["RasiM1"]) != Convert.ToInt32(tt.Rows[ti]["RasiM2"]))
+                            if (Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]))
                             {
 
                                 // If the day starts in a barred sign, it qualifies only after the
                                 // change, so it is shown with "From" and the change time.
-                                if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) == 3 ||
-                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) == 7)
+                                if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) == 3 ||
+                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) == 7)
                                 {
                                     mteml = mextra;
-                                    mtemp = tt.Rows[ti]["TimeM"].ToString();
+                                    mtemp = dateSigns.Rows[ti]["TimeM"].ToString();
                                 }
 
                                 // If the day ends in a barred sign, it qualifies only before the
                                 // change, so it is shown with "Upto". This applies only when
                                 // "From" was not already chosen.
-                                if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM2"]) - rcycl), 12) == 3 ||
-                                    CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM2"]) - rcycl), 12) == 7)
+                                if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) - rcycl), 12) == 3 ||
+                                    CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) - rcycl), 12) == 7)
                                 {
                                     if (mteml == "")
                                     {
                                         mteml = mextra1;
-                                        mtemp = tt.Rows[ti]["TimeM"].ToString();
+                                        mtemp = dateSigns.Rows[ti]["TimeM"].ToString();
                                     }
                                 }
                             }
                             // The Rasi[1] check runs second, so its "From" overwrites a label
                             // chosen from Rasi[2].
-                            if (Convert.ToInt32(tt.Rows[ti]["RasiS1"]) != Convert.ToInt32(tt.Rows[ti]["RasiS2"]))
+                            if (Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiS2"]))
                             {
 
-                                if ((CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) == 3 ||
-                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) == 7) ||
-                                (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS1"]) - rcycl), 12) == 11))
+                                if ((CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) == 3 ||
+                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) == 7) ||
+                                (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS1"]) - rcycl), 12) == 11))
                                 {
                                     mteml = mextra;
-                                    mtemp = tt.Rows[ti]["TimeS"].ToString();
+                                    mtemp = dateSigns.Rows[ti]["TimeS"].ToString();
                                 }
 
-                                if ((CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS2"]) - rcycl), 12) == 3 ||
-                                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS2"]) - rcycl), 12) == 7) ||
-                                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiS2"]) - rcycl), 12) == 11)))
+                                if ((CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS2"]) - rcycl), 12) == 3 ||
+                                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS2"]) - rcycl), 12) == 7) ||
+                                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiS2"]) - rcycl), 12) == 11)))
                                 {
                                     if (mteml == "")
                                     {
                                         mteml = mextra1;
-                                        mtemp = tt.Rows[ti]["TimeS"].ToString();
+                                        mtemp = dateSigns.Rows[ti]["TimeS"].ToString();
                                     }
                                 }
                             }
-                            // Column 0 of tt is the date string. Days are grouped by month on the
-                            // assumption that tt rows are in date order; an out-of-order month
+                            // Column 0 of dateSigns is the date string. Days are grouped by month on the
+                            // assumption that dateSigns rows are in date order; an out-of-order month
                             // would get a second heading.
-                            bg = tt.Rows[ti][0].ToString();
+                            bg = dateSigns.Rows[ti][0].ToString();
                             dt1.StrToDtType(bg);
 
-                            if (dt1.Month != m1)
+                            if (dt1.Month != firstCellMonth)
                             {
-                                m1 = dt1.Month;
+                                firstCellMonth = dt1.Month;
 
                                 runtitle1 = new Run();
                                 runtitle1.FontSize = SmallFontSize2;
                                 runtitle1.FontFamily = Fonts.HindiFont;
                                 runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
-                                runtitle1.Text = this.MonthNames[m1 - 1];
+                                runtitle1.Text = this.MonthNames[firstCellMonth - 1];
                                 bga.Inlines.Add(runtitle1);
 
                                 runtitle1 = new Run();
@@ -744,42 +744,42 @@ namespace Horoscope
                     // The right cell repeats the Rasi[2] test only. The Rasi[1] sign plays no part
                     // in which days appear here.
                     mteml = "";
-                    if (Convert.ToInt32(tt.Rows[ti]["RasiM1"]) != Convert.ToInt32(tt.Rows[ti]["RasiM2"]) ||
-                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) != 3 &&
-                    CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) != 7))
+                    if (Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) ||
+                    (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) != 3 &&
+                    CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) != 7))
                     {
-                        if (Convert.ToInt32(tt.Rows[ti]["RasiM1"]) != Convert.ToInt32(tt.Rows[ti]["RasiM2"]))
+                        if (Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) != Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]))
                         {
 
-                            if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) == 3 ||
-                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM1"]) - rcycl), 12) == 7)
+                            if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) == 3 ||
+                            CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM1"]) - rcycl), 12) == 7)
                             {
                                 mteml = mextra;
-                                mtemp = tt.Rows[ti]["TimeM"].ToString();
+                                mtemp = dateSigns.Rows[ti]["TimeM"].ToString();
                             }
 
-                            if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM2"]) - rcycl), 12) == 3 ||
-                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(tt.Rows[ti]["RasiM2"]) - rcycl), 12) == 7)
+                            if (CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) - rcycl), 12) == 3 ||
+                                CalculationHelpers.FloorRemainderFloat((Convert.ToInt32(dateSigns.Rows[ti]["RasiM2"]) - rcycl), 12) == 7)
                             {
                                 if (mteml == "")
                                 {
                                     mteml = mextra1;
-                                    mtemp = tt.Rows[ti]["TimeM"].ToString();
+                                    mtemp = dateSigns.Rows[ti]["TimeM"].ToString();
                                 }
                             }
                         }
-                        bg = tt.Rows[ti][0].ToString();
+                        bg = dateSigns.Rows[ti][0].ToString();
                         dt1.StrToDtType(bg);
 
-                        if (dt1.Month != m2)
+                        if (dt1.Month != secondCellMonth)
                         {
-                            m2 = dt1.Month;
+                            secondCellMonth = dt1.Month;
 
                             runtitle1 = new Run();
                             runtitle1.FontSize = SmallFontSize2;
                             runtitle1.FontFamily = Fonts.HindiFont;
                             runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
-                            runtitle1.Text = this.MonthNames[m2 - 1];
+                            runtitle1.Text = this.MonthNames[secondCellMonth - 1];
                             bga1.Inlines.Add(runtitle1);
 
                             runtitle1 = new Run();
