@@ -28,14 +28,14 @@ namespace Horoscope
         /// </summary>
         private void PrintPlanetDegrees(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
 
             ComputeScale(w, h);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
@@ -142,7 +142,7 @@ namespace Horoscope
 
             // Thickness order is left, top, right, bottom, so y becomes the right margin and l the
             // bottom margin.
-            g.Margin = new Thickness(left, top, vv, l);
+            g.Margin = new Thickness(left, top, rightMargin, l);
 
             // The outer grid and the inner table share the same scaled size. The Viewbox between
             // them shrinks the table to fit and keeps it in the top-left corner.
@@ -320,8 +320,8 @@ namespace Horoscope
         /// </summary>
         private void PrintAddImage(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -336,17 +336,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
 
             Grid midGrid = new Grid();
@@ -356,7 +356,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
 
 
@@ -487,8 +487,8 @@ namespace Horoscope
 
                 midGrid.Children.Add(dp);
 
-                fm.Children.Add(midGrid);
-                Page.Children.Add(fm);
+                panel.Children.Add(midGrid);
+                Page.Children.Add(panel);
             }
         }
 
@@ -499,8 +499,8 @@ namespace Horoscope
         /// </summary>
         private void PrintFrameImage(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -515,17 +515,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
 
             Grid midGrid = new Grid();
@@ -535,7 +535,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
 
 
@@ -650,8 +650,8 @@ namespace Horoscope
 
                 midGrid.Children.Add(dp);
 
-                fm.Children.Add(midGrid);
-                Page.Children.Add(fm);
+                panel.Children.Add(midGrid);
+                Page.Children.Add(panel);
             }
         }
 
@@ -661,8 +661,8 @@ namespace Horoscope
         /// </summary>
         private void PrintBottomRuleWide(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -677,17 +677,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
             Grid midGrid = new Grid();
             midGrid.Width = w * WidthScale;
@@ -698,7 +698,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -714,9 +714,9 @@ namespace Horoscope
             midGrid.Children.Add(b);
 
             dp.Child = midGrid;
-            fm.Children.Add(dp);
+            panel.Children.Add(dp);
 
-            Page.Children.Add(fm);
+            Page.Children.Add(panel);
         }
 
         /// <summary>
@@ -725,8 +725,8 @@ namespace Horoscope
         /// </summary>
         private void PrintTopRule(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -741,17 +741,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
             Grid midGrid = new Grid();
             midGrid.Width = w * WidthScale;
@@ -762,7 +762,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -776,9 +776,9 @@ namespace Horoscope
             midGrid.Children.Add(b);
 
             dp.Child = midGrid;
-            fm.Children.Add(dp);
+            panel.Children.Add(dp);
 
-            Page.Children.Add(fm);
+            Page.Children.Add(panel);
         }
 
         /// <summary>
@@ -787,8 +787,8 @@ namespace Horoscope
         /// </summary>
         private void PrintLeftRule(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -803,17 +803,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
             Grid midGrid = new Grid();
             midGrid.Width = w * WidthScale;
@@ -824,7 +824,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -838,9 +838,9 @@ namespace Horoscope
             midGrid.Children.Add(b);
 
             dp.Child = midGrid;
-            fm.Children.Add(dp);
+            panel.Children.Add(dp);
 
-            Page.Children.Add(fm);
+            Page.Children.Add(panel);
         }
 
         /// <summary>
@@ -849,8 +849,8 @@ namespace Horoscope
         /// </summary>
         private void PrintBottomRule(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -865,17 +865,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
             Grid midGrid = new Grid();
             midGrid.Width = w * WidthScale;
@@ -886,7 +886,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
@@ -900,9 +900,9 @@ namespace Horoscope
             midGrid.Children.Add(b);
 
             dp.Child = midGrid;
-            fm.Children.Add(dp);
+            panel.Children.Add(dp);
 
-            Page.Children.Add(fm);
+            Page.Children.Add(panel);
         }
 
         /// <summary>
@@ -912,8 +912,8 @@ namespace Horoscope
         /// </summary>
         private void PrintRoundedFrame(double x, double y, double t, double l, double w, double h)
         {
-            double hh = x;
-            double vv = y;
+            double unscaledLeft = x;
+            double rightMargin = y;
 
             BaseOffset = 0;
             ComputeScale(w, h);
@@ -928,17 +928,17 @@ namespace Horoscope
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((HeaderFontBase2 + Padding) * scale);
 
-            double left = ScaleHorizontal(hh);
+            double left = ScaleHorizontal(unscaledLeft);
 
             double top = ScaleVertical(t);
 
 
-            StackPanel fm = new StackPanel();
-            fm.Width = w * WidthScale;
-            fm.Height = h * HeightScale;
-            fm.Margin = new Thickness(left, top, vv, l);
+            StackPanel panel = new StackPanel();
+            panel.Width = w * WidthScale;
+            panel.Height = h * HeightScale;
+            panel.Margin = new Thickness(left, top, rightMargin, l);
 
-            double lh = h * HeightScale;
+            double boxHeight = h * HeightScale;
 
             Grid midGrid = new Grid();
             midGrid.Width = w * WidthScale;
@@ -949,7 +949,7 @@ namespace Horoscope
 
             Border b = new Border();
             b.Width = w * WidthScale;
-            b.Height = lh;
+            b.Height = boxHeight;
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(1);
@@ -962,9 +962,9 @@ namespace Horoscope
 
 
             dp.Child = midGrid;
-            fm.Children.Add(dp);
+            panel.Children.Add(dp);
 
-            Page.Children.Add(fm);
+            Page.Children.Add(panel);
         }
     }
 }
