@@ -19,29 +19,29 @@ namespace Horoscope
         /// </summary>
         private void BuildFullAspectGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double bl = left;
-            double ed = right;
-            double sd = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             // BaseOffset is zeroed before ComputeScale(@as, by) runs, and the left and top margins below
             // come from ScaleHorizontal and ScaleVertical after that call.
             BaseOffset = 0;
             ComputeScale(width, height);
-            double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
             // factor. Column widths below still use ScaleX alone.
-            double nw = this.ScaleX;
+            double fontScale = this.ScaleX;
             if (this.ScaleX > this.ScaleY)
             {
-                nw = this.ScaleY;
+                fontScale = this.ScaleY;
             }
-            // The cast to int truncates. For example, with a base of 10, a Padding of 1 and nw =
+            // The cast to int truncates. For example, with a base of 10, a Padding of 1 and fontScale =
             // 0.75, 11 * 0.75 = 8.25 gives a font size of 8.
-            this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
-            this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
-            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * nw);
-            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * nw);
-            this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
+            this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * fontScale);
+            this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * fontScale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * fontScale);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * fontScale);
+            this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * fontScale);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
             gd.Width = width * this.WidthScale;
@@ -107,7 +107,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox img = new System.Windows.Controls.Viewbox();
             // Only the left and top margins pass through ScaleHorizontal and ScaleVertical. The right and bottom
             // margins use e and s as they were given.
-            grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
+            grd.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             grd.Width = width * this.WidthScale;
             grd.Height = height * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -316,24 +316,24 @@ namespace Horoscope
         /// </summary>
         private void BuildHalfAspectGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double bl = left;
-            double ed = right;
-            double sd = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and ScaleY, the same as in the full table.
-            double nw = this.ScaleX;
+            double fontScale = this.ScaleX;
             if (this.ScaleX > this.ScaleY)
             {
-                nw = this.ScaleY;
+                fontScale = this.ScaleY;
             }
-            this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
-            this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
-            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * nw);
-            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * nw);
-            this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
+            this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * fontScale);
+            this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * fontScale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * fontScale);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * fontScale);
+            this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * fontScale);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
             gd.Width = width * this.WidthScale;
@@ -381,7 +381,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox img = new System.Windows.Controls.Viewbox();
             // Only the left and top margins go through ScaleHorizontal and ScaleVertical. The right and bottom margins
             // use e and s unchanged.
-            grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
+            grd.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             grd.Width = width * this.WidthScale;
             grd.Height = height * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;

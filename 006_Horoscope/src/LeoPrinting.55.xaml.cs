@@ -11,13 +11,13 @@ namespace Horoscope
     {
         private void BuildPlanetTable(double left, double right, double top, double bottom, double width, double height)
         {
-            double d5 = left;
-            double d6 = right;
-            double d7 = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double d8 = ScaleHorizontal(d5);
-            double d9 = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // Every font size is scaled by the smaller of ScaleX and ScaleY, so text never grows past
             // what the tighter direction allows.
             double smallValueAsIs = ScaleX;
@@ -92,7 +92,7 @@ namespace Horoscope
             // page box whatever its natural size.
             Viewbox boxAll = new Viewbox();
 
-            alpa.Margin = new Thickness(d8, d9, right, d7);
+            alpa.Margin = new Thickness(scaledLeft, scaledTop, right, bottomMargin);
             alpa.Width = width * WidthScale;
             alpa.Height = height * HeightScale;
             alpa.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -368,13 +368,13 @@ namespace Horoscope
         /// </summary>
         private void BuildAshtakootRow(double left, double right, double top, double bottom, double width, double height)
         {
-            double d5 = left;
-            double d6 = right;
-            double d7 = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double d8 = ScaleHorizontal(d5);
-            double d9 = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             double smallValueAsIs = ScaleX;
             if (ScaleX > ScaleY)
             {
@@ -412,7 +412,7 @@ namespace Horoscope
 
             Viewbox boxRasi = new Viewbox();
 
-            grdRasi.Margin = new Thickness(d8, d9, d6, d7);
+            grdRasi.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             grdRasi.Width = width * WidthScale;
             grdRasi.Height = height * HeightScale;
             grdRasi.HorizontalAlignment = HorizontalAlignment.Center;
