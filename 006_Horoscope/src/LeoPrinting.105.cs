@@ -12,25 +12,25 @@ namespace Horoscope
     {
         private void BuildEphemerisGrid3(double left, double right, double top, double bottom, double pw, double ph)
         {
-            double l = left;
-            double r = right;
-            double t = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             int ruleindex;
             BaseOffset = 0;
             ComputeScale(pw, ph);
-            double wc = ScaleHorizontal(l);
-            double hc = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // Fonts scale by the smaller of the two factors, so text still fits along the tighter
             // axis.
-            double z = ScaleX;
-            if (ScaleX > ScaleY) z = ScaleY;
-            // The casts truncate. For example, BaseSize 12, Padding 0 and z 0.75 give 7.5, which
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY) fontScale = ScaleY;
+            // The casts truncate. For example, BaseSize 12, Padding 0 and fontScale 0.75 give 7.5, which
             // becomes 7.
-            SmallFontSize2 = (int)((BaseSize - 2 + Padding) * z);
-            TitleFontSize = (int)((TitleFontBase - 2 + Padding) * z);
-            HeaderFontSize = (int)((HeaderFontBase + Padding) * z);
-            TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * z);
-            CellFontSize = (int)((ValueBaseSize - 3 + Padding) * z);
+            SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fontScale);
+            TitleFontSize = (int)((TitleFontBase - 2 + Padding) * fontScale);
+            HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * fontScale);
+            CellFontSize = (int)((ValueBaseSize - 3 + Padding) * fontScale);
             Panchang pchart = new Panchang();
             DtType WeekdayLordDt = new DtType();
             Hashtable tabled = null;
@@ -88,7 +88,7 @@ namespace Horoscope
             gx.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             // Only left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are passed on as given.
-            gx.Margin = new Thickness(wc, hc, r, t);
+            gx.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             gx.Width = pw * WidthScale;
             gx.Height = (double)ph * HeightScale;
             gx.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;

@@ -12,35 +12,35 @@ namespace Horoscope
         #region BuildReportPage
         void BuildReportPage(double left, double right, double top, double bottom, double w, double h)
         {
-            double l = left;
-            double r = right;
-            double b = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
 
             BaseOffset = 0;
             ComputeScale(w, h);
-            double il = ScaleHorizontal(l);
-            double it = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
 
             // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in both directions.
-            double m = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
-                m = ScaleY;
+                fontScale = ScaleY;
 
             // ChartType 0 and 11 share one set of base sizes, and every other type uses the other
             // set.
             if (ChartType != 0 && ChartType != 11)
             {
-                SmallFontSize2 = (int)(((BaseSize - 1) + Padding) * m);
-                TitleFontSize = (int)(((TitleFontBase) + Padding) * m);
-                TitleFontSize2 = (int)(((TitleBaseSize - 2) + Padding) * m);
-                CellFontSize = (int)(((BaseSize - 5) + Padding) * m);
+                SmallFontSize2 = (int)(((BaseSize - 1) + Padding) * fontScale);
+                TitleFontSize = (int)(((TitleFontBase) + Padding) * fontScale);
+                TitleFontSize2 = (int)(((TitleBaseSize - 2) + Padding) * fontScale);
+                CellFontSize = (int)(((BaseSize - 5) + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)(((BaseSize) + Padding) * m);
-                TitleFontSize = (int)(((HeaderFontBase) + Padding) * m);
-                TitleFontSize2 = (int)(((BaseSize + 1) + Padding) * m);
-                CellFontSize = (int)(((ValueBaseSize) + Padding) * m);
+                SmallFontSize2 = (int)(((BaseSize) + Padding) * fontScale);
+                TitleFontSize = (int)(((HeaderFontBase) + Padding) * fontScale);
+                TitleFontSize2 = (int)(((BaseSize + 1) + Padding) * fontScale);
+                CellFontSize = (int)(((ValueBaseSize) + Padding) * fontScale);
             }
 
             CalculationHelpers calc = new CalculationHelpers();
@@ -69,7 +69,7 @@ namespace Horoscope
             outer.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox v = new Viewbox();
 
-            outer.Margin = new Thickness(il, it, r, b);
+            outer.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             outer.Width = w * WidthScale;
             outer.Height = h * HeightScale;
             outer.HorizontalAlignment = HorizontalAlignment.Stretch;

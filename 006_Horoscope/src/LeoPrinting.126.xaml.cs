@@ -24,36 +24,36 @@ namespace Horoscope
         /// </summary>
         private void BuildSunTimesGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = left;
-            double r = right;
-            double q = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             StartPage();
             BaseOffset      = 0;
             ComputeScale(width, height);
-            double x = ScaleHorizontal(l);
-            double y = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and ScaleY, so text fits whichever direction is
             // the tighter one.
-            double m = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
             {
-                m = ScaleY;
+                fontScale = ScaleY;
             }
             // Chart types 0 and 11 use the base sizes. Every other type uses a slightly larger
-            // small font and a smaller title and cell font, all multiplied by the same scale m.
+            // small font and a smaller title and cell font, all multiplied by the same scale fontScale.
             if (ChartType != 0 & ChartType != 11)
             {
-                SmallFontSize2 = (int)((BaseSize + 2 + Padding) * m);
-                TitleFontSize = (int)((TitleFontBase + Padding) * m);
-                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * m);
-                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * m);
+                SmallFontSize2 = (int)((BaseSize + 2 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize + Padding) * m);
-                TitleFontSize = (int)((TitleFontBase + Padding) * m);
-                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * m);
-                CellFontSize = (int)((ValueBaseSize + Padding) * m);
+                SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             }
             new CalculationHelpers();
             Grid gt = new Grid();
@@ -116,7 +116,7 @@ namespace Horoscope
             gv.RowDefinitions.Add(new RowDefinition());
             gv.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
-            gv.Margin              = new Thickness(x, y, r, q);
+            gv.Margin              = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             gv.Width               = width * WidthScale;
             gv.Height              = height * HeightScale;
             gv.HorizontalAlignment = HorizontalAlignment.Stretch;

@@ -22,14 +22,14 @@ namespace Horoscope
     {
         private void BuildTablePage2(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = left;
-            double t = right;
-            double b1 = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
             ComputeScale(width, height);
-            double l1 = ScaleHorizontal(l);
-            double t1 = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             
             // The scale factor follows ScaleX but never exceeds ScaleY.
             double fontratio = ScaleX;
@@ -98,7 +98,7 @@ namespace Horoscope
             pGrid.ColumnDefinitions.Add(new ColumnDefinition());
             
             Viewbox viewbox = new Viewbox();            
-            pGrid.Margin = new Thickness(l1, t1, t, b1);
+            pGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             pGrid.Width = width * WidthScale;
             pGrid.Height = height * HeightScale;
             pGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;

@@ -24,42 +24,42 @@ namespace Horoscope
         /// </summary>
         private void BuildPrintLayout24(double left, double right, double top, double bottom, double width, double height)
         {
-            double l1 = left;
-            double r1 = right;
-            double b1 = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             StartPage();
 
             BaseOffset = 0;
 
             ComputeScale(width, height);
 
-            double Left = ScaleHorizontal(l1);
+            double Left = ScaleHorizontal(unscaledLeft);
             double Top = ScaleVertical(top);
-            double dL = ScaleX;
+            double fontScale = ScaleX;
             // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in whichever
             // direction is tighter. Take ScaleX 1.2, ScaleY 1.0, BaseSize 10 and Padding 0:
-            // dL is 1.0, and CellFontSize for a chart type other than 0 or 11 is (int)(11 × 1.0) =
+            // fontScale is 1.0, and CellFontSize for a chart type other than 0 or 11 is (int)(11 × 1.0) =
             // 11. The cast truncates, so 11.9 would also become 11.
             if (ScaleX > ScaleY)
             {
-                dL = ScaleY;
+                fontScale = ScaleY;
             }
 
             // Chart types 0 and 11 share one set of font sizes, though only type 0 gets the
             // English title and the literal unit row below.
             if ((ChartType != 0) && (ChartType != 11))
             {
-                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * dL);
-                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dL);
-                TitleFontSize2 = (int)((SubtitleFontBase + 1 + Padding) * dL);
-                CellFontSize = (int)((BaseSize + 1 + Padding) * dL);
+                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+                TitleFontSize2 = (int)((SubtitleFontBase + 1 + Padding) * fontScale);
+                CellFontSize = (int)((BaseSize + 1 + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize + 3 + Padding) * dL);
-                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dL);
-                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * dL);
-                CellFontSize = (int)((BaseSize + 3 + Padding) * dL);
+                SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                CellFontSize = (int)((BaseSize + 3 + Padding) * fontScale);
             }
 
             DegreeFormatter formatter = new DegreeFormatter();
@@ -87,7 +87,7 @@ namespace Horoscope
             gridMain.RowDefinitions.Add(new RowDefinition());
             gridMain.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewboxTable = new Viewbox();
-            gridMain.Margin = new Thickness(Left, Top, r1, b1);
+            gridMain.Margin = new Thickness(Left, Top, rightMargin, bottomMargin);
             gridMain.Width = width * WidthScale;
             gridMain.Height = height * HeightScale;
             gridMain.HorizontalAlignment = HorizontalAlignment.Stretch;

@@ -23,34 +23,34 @@ namespace Horoscope
         /// </summary>
         private void BuildPanchangLayout3(double left, double right, double top, double bottom, double width, double height)
         {
-            double lf = left;
-            // tp holds the right parameter and rt the bottom one. They fill the third and fourth
+            double unscaledLeft = left;
+            // rightMargin holds the right parameter and bottomMargin the bottom one. They fill the third and fourth
             // slots of the Thickness used for each page's outer grid.
-            double tp = right;
-            double rt = bottom;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             // StartPage comes before anything is added to the page. The same StartPage, BaseOffset
             // and ComputeScale sequence is repeated for each later page with the same width and height.
             StartPage(); BaseOffset = 0; ComputeScale(width, height);
             // Only left and top pass through ScaleHorizontal and ScaleVertical; right and bottom go into the margin as
             // given.
-            double lf1 = ScaleHorizontal(lf); double tp1 = ScaleVertical(top);
-            double fc = ScaleX;
-            // fc is the smaller of ScaleX and ScaleY. Fonts stop growing once ScaleX
+            double scaledLeft = ScaleHorizontal(unscaledLeft); double scaledTop = ScaleVertical(top);
+            double fontScale = ScaleX;
+            // fontScale is the smaller of ScaleX and ScaleY. Fonts stop growing once ScaleX
             // passes ScaleY, while the column widths keep using ScaleX itself.
-            if (ScaleX > ScaleY) { fc = ScaleY; }
+            if (ScaleX > ScaleY) { fontScale = ScaleY; }
             // Chart types 0 and 11 share one set of font sizes and the "Delhi" place label. Every
             // other type uses the other sizes and the other label string.
             if (ChartType != 0 && ChartType != 11)
             {
-                // The int casts truncate. With BaseSize + Padding at 11 and fc at 0.95,
+                // The int casts truncate. With BaseSize + Padding at 11 and fontScale at 0.95,
                 // SmallFontSize2 becomes 10, not 10.45.
-                SmallFontSize2 = (int)((BaseSize + Padding) * fc); TitleFontSize = (int)((TitleFontBase + Padding) * fc);
-                TitleFontSize2 = (int)((BaseSize - 1) * fc); CellFontSize = (int)((BaseSize - 3 + Padding) * fc);
+                SmallFontSize2 = (int)((BaseSize + Padding) * fontScale); TitleFontSize = (int)((TitleFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize - 1) * fontScale); CellFontSize = (int)((BaseSize - 3 + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fc); TitleFontSize = (int)((HeaderFontBase - 1) * fc);
-                TitleFontSize2 = (int)((BaseSize + 1) * fc); CellFontSize = (int)((ValueBaseSize - 2 + Padding) * fc);
+                SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fontScale); TitleFontSize = (int)((HeaderFontBase - 1) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1) * fontScale); CellFontSize = (int)((ValueBaseSize - 2 + Padding) * fontScale);
             }
             // The occasion list is requested for a fixed date, 01/01/2001. The headings and column
             // names therefore stay the same for every StartYear; only the year rows below depend
@@ -166,7 +166,7 @@ namespace Horoscope
             // grtital11 is the outer container of the first page. The table grid goes inside a
             // Viewbox inside it, and Stretch.Fill scales the table to this size without keeping
             // its aspect ratio.
-            grtital11.Margin = new Thickness(lf1, tp1, tp, rt); grtital11.Width = width * WidthScale; grtital11.Height = height * HeightScale;
+            grtital11.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grtital11.Width = width * WidthScale; grtital11.Height = height * HeightScale;
             grtital11.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1918,7 +1918,7 @@ namespace Horoscope
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1953,7 +1953,7 @@ namespace Horoscope
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1986,7 +1986,7 @@ namespace Horoscope
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -2019,7 +2019,7 @@ namespace Horoscope
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

@@ -69,7 +69,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPlanetPosition(double left, double right, double top, double bottom, double width, double height)
         {
-            double ml = left, mr = right, mb = bottom;
+            double unscaledLeft = left, rightMargin = right, bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
             double cal_Ratio = ScaleX;
@@ -85,7 +85,7 @@ namespace Horoscope
             {
                 CellFontSize = (int)((BaseSize + Padding) * cal_Ratio);
             }
-            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft), scaledTop = ScaleVertical(top);
 
             Grid g_Rah_Ret_Sts = new Grid();
             g_Rah_Ret_Sts.RowDefinitions.Add(new RowDefinition());
@@ -93,7 +93,7 @@ namespace Horoscope
 
             Viewbox v_Rah_Ret_Sts = new Viewbox();
 
-            g_Rah_Ret_Sts.Margin = new Thickness(mx, my, mr, mb);
+            g_Rah_Ret_Sts.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             g_Rah_Ret_Sts.Width = width * WidthScale;
             g_Rah_Ret_Sts.Height = height * HeightScale;
             g_Rah_Ret_Sts.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;

@@ -28,30 +28,30 @@ namespace Horoscope
         /// </summary>
         private void BuildDetailsPanel(double left, double right, double top, double bottom, double s, double s2)
         {
-            double m1 = left;
-            double m2 = right;
-            double m3 = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
 
             // BaseOffset is cleared before ComputeScale and the margin helpers run, so they see a
             // zero offset on every call.
             BaseOffset = 0;
             ComputeScale(s, s2);
-            double Page_Marging_Left = ScaleHorizontal(m1);
+            double Page_Marging_Left = ScaleHorizontal(unscaledLeft);
             double Page_Marging_Top = ScaleVertical(top);
 
             // Font scale is the smaller of ScaleX and ScaleY, so text keeps its proportions when the
             // page is stretched more one way than the other. For example, ScaleX 1.2 and ScaleY 0.9
-            // give s3 = 0.9.
-            double s3 = ScaleX;
+            // give fontScale = 0.9.
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)//to prevent un-proportionate resizing
             {
-                s3 = ScaleY;
+                fontScale = ScaleY;
             }
             // The casts truncate toward zero. For example, (10 + 2) * 0.9 = 10.8 gives a font size
             // of 10.
-            SmallFontSize2 = (int)((BaseSize + Padding) * s3);
-            LabelFontSize = (int)((LabelBaseSize + Padding) * s3);
-            CellFontSize = (int)((ValueBaseSize + Padding) * s3);
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontScale);
+            CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             CalculationHelpers LTOut = new CalculationHelpers();
 
             Color BlackColour = GlobalState.Palette.TextLabelForeground;
@@ -59,7 +59,7 @@ namespace Horoscope
             Color BlueColour = GlobalState.Palette.RuleLineColor;
 
             // Column widths, in unscaled units, for the label and value columns. Both are
-            // multiplied by ScaleX, not by the font scale s3.
+            // multiplied by ScaleX, not by the font scale fontScale.
             const double upar = 125d;
             const double lpar = 135d;
             double fncr;
@@ -141,7 +141,7 @@ namespace Horoscope
             ModuloLabel_Grid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox datagridviewbox = new Viewbox();
 
-            ModuloLabel_Grid.Margin = new Thickness(Page_Marging_Left, Page_Marging_Top, m2, m3);
+            ModuloLabel_Grid.Margin = new Thickness(Page_Marging_Left, Page_Marging_Top, rightMargin, bottomMargin);
             ModuloLabel_Grid.Width = s * ScaleX;
             ModuloLabel_Grid.Height = s2 * HeightScale;
             ModuloLabel_Grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
