@@ -17,31 +17,31 @@ namespace Horoscope
         /// </summary>
         void DrawHeaderBlock(double left, double right, double top, double bottom, double width, double height)
         {
-            double b1 = left, e1 = right, s1 = bottom; 
+            double unscaledLeft = left, rightMargin = right, bottomMargin = bottom; 
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Must run before the font sizes and positions below, because it sets the width and
             // height scales and units they read.
             ComputeScale(width, height);
             // Fonts scale by the smaller of the two unit sizes so text stays in proportion
             // whichever page axis is stretched more. For example, ScaleX 1.2 and ScaleY 0.9
-            // give divby 0.9.
-            double divby = ScaleX;
+            // give fontScale 0.9.
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
-                divby = ScaleY;
-            // The casts truncate toward zero. A base plus padding of 11 at divby 0.9 gives 9.9,
+                fontScale = ScaleY;
+            // The casts truncate toward zero. A base plus padding of 11 at fontScale 0.9 gives 9.9,
             // which becomes 9, not 10.
-            SmallFontSize2 = (int)((BaseSize + Padding) * divby);
-            TitleFontSize = (int)((TitleFontBase + Padding) * divby);
-            TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
-            double ff, ff1;
-            ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(top);
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            TitleFontSize = (int)((TitleFontBase + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleFontBase2 + Padding) * fontScale);
+            double scaledLeft, scaledTop;
+            scaledLeft = ScaleHorizontal(unscaledLeft);
+            scaledTop = ScaleVertical(top);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = width * WidthScale;
             stackOuterPanel.Height = height * HeightScale;
             // Only the left and top margins come from the page position helpers. Right and bottom
             // use the raw arguments as given.
-            stackOuterPanel.Margin = new Thickness(ff, ff1, e1, s1);
+            stackOuterPanel.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             Border outerRectangular = new Border();
             outerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             outerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -115,24 +115,24 @@ namespace Horoscope
         /// </summary>
         void DrawMonthHeaderBlock(double left, double right, double top, double bottom, double width, double height)
         {
-            double b1 = left, e1 = right, s1 = bottom;
+            double unscaledLeft = left, rightMargin = right, bottomMargin = bottom;
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Uses the header page sizing and header position helpers, not the graph ones, so this
             // block is placed on a different grid from the full header.
             ComputeScale(width, height);
-            double divby = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
-                divby = ScaleY;
-            SmallFontSize2 = (int)((BaseSize + Padding) * divby);
-            TitleFontSize = (int)((HeaderFontBase + Padding) * divby);
-            TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
-            double ff, ff1;
-            ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(top);
+                fontScale = ScaleY;
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleFontBase2 + Padding) * fontScale);
+            double scaledLeft, scaledTop;
+            scaledLeft = ScaleHorizontal(unscaledLeft);
+            scaledTop = ScaleVertical(top);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = width * WidthScale;
             stackOuterPanel.Height = height * HeightScale;
-            stackOuterPanel.Margin = new Thickness(ff, ff1, e1, s1);
+            stackOuterPanel.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             Border outerRectangular = new Border();
             outerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             outerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -207,20 +207,20 @@ namespace Horoscope
         //GRAPHS----------------------------------------------GRAPHS
         void DrawMonthGraph(byte b, byte e, double p, double s, double asw, double by, double awss, double aqsd)
         {
-            double mastf = p, mast = s, mat1 = by;
+            double unscaledLeft = p, rightMargin = s, bottomMargin = by;
             // When the control is disabled nothing is added to the page, and the shared sizing
             // fields keep their previous values.
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
             ComputeScale(awss, aqsd);
-            double apd = ScaleHorizontal(mastf);
-            double p1 = ScaleVertical(asw);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(asw);
             // Unlike the header blocks, graph fonts scale by the larger of the two scales.
-            double divby = WidthScale;
+            double fontScale = WidthScale;
             if (HeightScale > WidthScale)
-                divby = HeightScale;
-            SmallFontSize2 = (int)((BaseSize + Padding) * divby);
+                fontScale = HeightScale;
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             Grid g = new Grid();
             g.RowDefinitions.Add(new RowDefinition());
             g.ColumnDefinitions.Add(new ColumnDefinition());
@@ -231,7 +231,7 @@ namespace Horoscope
             glow.RowDefinitions.Add(new RowDefinition());
             glow.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb;
-            glow.Margin = new Thickness(apd, p1, mast, mat1);
+            glow.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             glow.Width = (awss * WidthScale);
             glow.Height = (aqsd * HeightScale);
             glow.HorizontalAlignment = HorizontalAlignment.Left;
@@ -300,17 +300,17 @@ namespace Horoscope
         /// </summary>
         void DrawHalfMonthGraph(byte b, byte e, double p, double s, double asw, double by, double awss, double aqsd)
         {
-            double f = p, f1 = s, cl = by;
+            double unscaledLeft = p, rightMargin = s, bottomMargin = by;
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
             ComputeScale(awss, aqsd);
-            double er = ScaleHorizontal(f);
-            double er1 = ScaleVertical(asw);
-            double divby = WidthScale;
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(asw);
+            double fontScale = WidthScale;
             if (HeightScale > WidthScale)
-                divby = HeightScale;
-            SmallFontSize2 = (int)((BaseSize + Padding) * divby);
+                fontScale = HeightScale;
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             Grid g = new Grid();
             g.RowDefinitions.Add(new RowDefinition());
             g.ColumnDefinitions.Add(new ColumnDefinition());
@@ -321,7 +321,7 @@ namespace Horoscope
             glow.RowDefinitions.Add(new RowDefinition());
             glow.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb;
-            glow.Margin = new Thickness(er, er1, f1, cl);
+            glow.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             glow.Width = (awss * WidthScale);
             glow.Height = (aqsd * HeightScale);
             glow.HorizontalAlignment = HorizontalAlignment.Left;

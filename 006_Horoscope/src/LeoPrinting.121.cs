@@ -15,38 +15,38 @@ namespace Horoscope
 		/// </summary>
 		private void BuildChartLayout(double t, double l, double r, double b, double w, double h)
 		{
-			double tgn = t;
-			double lgn = l;
-			double bgn = b;
+			double unscaledLeft = t;
+			double rightMargin = l;
+			double bottomMargin = b;
 			StartPage();
 
 			BaseOffset = 0;
 			ComputeScale(w, h);
-			double gkl1 = ScaleHorizontal(tgn);
-			double gkt1 = ScaleVertical(r);
-			double tSz = ScaleX;
+			double scaledLeft = ScaleHorizontal(unscaledLeft);
+			double scaledTop = ScaleVertical(r);
+			double fontScale = ScaleX;
 			if (ScaleX > RowScale)
-				tSz = RowScale;
+				fontScale = RowScale;
 
 			// Chart types 0 and 11 use their own font scaling; all other types use the other set
-			// of sizes. tSz caps the scale at RowScale so text cannot grow larger than the rows.
+			// of sizes. fontScale caps the scale at RowScale so text cannot grow larger than the rows.
 			if (ChartType != 0 && ChartType != 11)
 			{
-				SmallFontSize2 = (int)((BaseSize + 5 + Padding) * tSz);
-				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * tSz);
-				TitleFontSize2 = (int)((SubtitleSize + 1 + Padding) * tSz);
-				CellFontSize = (int)((BaseSize + 1 + Padding) * tSz);
+				SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontScale);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+				TitleFontSize2 = (int)((SubtitleSize + 1 + Padding) * fontScale);
+				CellFontSize = (int)((BaseSize + 1 + Padding) * fontScale);
 			}
 			else
 			{
-				SmallFontSize2 = (int)((BaseSize + 3 + Padding) * tSz);
-				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * tSz);
-				TitleFontSize2 = (int)((BaseSize + 1 + Padding) * tSz);
-				CellFontSize = (int)((BaseSize + 3 + Padding) * tSz);
+				SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontScale);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+				TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+				CellFontSize = (int)((BaseSize + 3 + Padding) * fontScale);
 			}
 
 			//Adding Graph Structure container to PPC Surface
-			CalculationHelpers mx = new CalculationHelpers();
+			CalculationHelpers formatter = new CalculationHelpers();
 			Grid f1 = new Grid();
 			f1.Width = w * WidthScale;
 			f1.Height = h * HeightScale;
@@ -88,7 +88,7 @@ namespace Horoscope
 			f2.RowDefinitions.Add(new RowDefinition());
 			f2.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox v = new Viewbox();
-			f2.Margin = new Thickness(gkl1, gkt1, lgn, bgn);
+			f2.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
 			f2.Width = w * WidthScale;
 			f2.Height = h * HeightScale;
 			f2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -297,7 +297,7 @@ namespace Horoscope
 
 						// Only the hour part of the rounded time is printed as the column heading,
 						// followed by the hour unit label.
-						tstr = mx.FormatMinuteSecondRounded(arrAys[vl2]);
+						tstr = formatter.FormatMinuteSecondRounded(arrAys[vl2]);
 						ut.StrToTmType(tstr);
 						ro = new System.Windows.Documents.Run(ut.Hour.ToString() + " ");
 						ro.FontSize = CellFontSize; ro.FontWeight = FontWeights.Bold; ro.FontFamily = Fonts.TextFamily25;
@@ -407,7 +407,7 @@ namespace Horoscope
                                 hd1.Text = string.Format("{0:D2}", l1 * 10);
                                 f1.Children.Add(hd1);
 							}
-							tg = mx.FormatZodiacPosition(arrAyns[vl2]);
+							tg = formatter.FormatZodiacPosition(arrAyns[vl2]);
 							// vl2 advances once per ascendant cell and never resets between bands.
 							// Values therefore run column by column, then band by band.
 							vl2++;
