@@ -19,15 +19,15 @@ namespace Horoscope
             double bottom = bottomMargin;
             BaseOffset = 0;
             SetupScale(panelWidth, panelHeight);
-            double x = ScaleLeft(left);
-            double y = ScaleTop(topMargin);
-            double x1 = WidthScale;
+            double scaledLeft = ScaleLeft(left);
+            double scaledTop = ScaleTop(topMargin);
+            double fontScale = WidthScale;
             // The larger of the two scales drives the font size, so text follows the
             // more-stretched dimension.
             if (HeightScale > WidthScale)
-                x1 = HeightScale;
-            SmallFontSize2 = (int)((19 + Padding) * x1);
-            TitleFontSize2 = (int)(22 * x1);
+                fontScale = HeightScale;
+            SmallFontSize2 = (int)((19 + Padding) * fontScale);
+            TitleFontSize2 = (int)(22 * fontScale);
             // The small font is clamped to the range 10..26. TitleFontSize is set only at the
             // clamps; otherwise it keeps its previous value. For example, a scale of 1.0 with no
             // Padding gives 19, which is left unclamped.
@@ -49,7 +49,7 @@ namespace Horoscope
             StackPanel rc = new StackPanel();
             rc.Width = panelWidth * WidthScale;
             rc.Height = panelHeight * HeightScale;
-            rc.Margin = new Thickness(x, y, right, bottom);
+            rc.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
             rc.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             rc.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

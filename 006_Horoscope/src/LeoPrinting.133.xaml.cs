@@ -17,33 +17,33 @@ namespace Horoscope
         private void BuildAscendantPage(double APaperHeight, double APaperWidth, 
               double APaperVerticalMargin, double APaperHorizontalMargin, double AssignedPgW, double AssignedPgH)
         {
-            double NP_Height = APaperHeight; double NP_Width = APaperWidth; double NP_VM = APaperVerticalMargin;
-            double NP_HM = APaperHorizontalMargin;
+            double unscaledLeft = APaperHeight; double unscaledRight = APaperWidth; double unscaledTop = APaperVerticalMargin;
+            double unscaledBottom = APaperHorizontalMargin;
             
             StartPage();
             BaseOffset = 0;
             ComputeScale((double)AssignedPgW, (double)AssignedPgH);
-            double m_Left = ScaleHorizontal(NP_Height);
-            double m_Right = NP_Width;
-            double m_Top = ScaleVertical(NP_VM); 
-            double m_Bottom = NP_HM;
+            double m_Left = ScaleHorizontal(unscaledLeft);
+            double m_Right = unscaledRight;
+            double m_Top = ScaleVertical(unscaledTop); 
+            double m_Bottom = unscaledBottom;
             double m_usefulwidth = (AssignedPgW * WidthScale);
             double m_usefulheight = (AssignedPgH * HeightScale);
-            double tfs = ScaleX;
+            double fontScale = ScaleX;
 
             // The scale factor is capped at ScaleY so fonts do not grow past that multiple of their
             // base sizes.
-            if (tfs > ScaleY) { tfs = ScaleY; }
+            if (fontScale > ScaleY) { fontScale = ScaleY; }
             // Chart types other than 0 and 11 use the landscape base sizes for the title and for
             // the small font. Only CellFontSize is the same in both branches.
-            if (ChartType != 0 && ChartType != 11) { SmallFontSize2 = (int)((BaseSize + 1 + Padding) * tfs);
-                TitleFontSize = (int)((LandscapeHeaderFontBase + Padding) * tfs);
-                TitleFontSize2 = (int)((LandscapeBaseSize - 2 + Padding) * tfs);
-                CellFontSize = (int)((ValueBaseSize + Padding) * tfs); } 
-            else { SmallFontSize2 = (int)((BaseSize + Padding) * tfs);
-                TitleFontSize = (int)((HeaderFontBase + Padding) * tfs);
-                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * tfs);
-                CellFontSize = (int)((ValueBaseSize + Padding) * tfs);
+            if (ChartType != 0 && ChartType != 11) { SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                TitleFontSize = (int)((LandscapeHeaderFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((LandscapeBaseSize - 2 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale); } 
+            else { SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+                TitleFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             }
             CalculationHelpers mAstroConverter = new CalculationHelpers();
             Grid mainGrid = new Grid();

@@ -28,29 +28,29 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             SetPageScale(width, height);
-            double txm = ToLeftMargin(leftMargin);
-            double txp = ToTopMargin(top);
+            double scaledLeft = ToLeftMargin(leftMargin);
+            double scaledTop = ToTopMargin(top);
             // The font sizes use ScaleX capped at ScaleY, but the column widths further
             // down use the uncapped ScaleX. On large pages the text therefore stops growing
             // while the grid keeps widening.
-            double orig = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
-                orig = ScaleY;
+                fontScale = ScaleY;
             // ChartType 0 and 11 share one set of font sizes. The choice of language further down
             // checks only ChartType == 0, so type 11 gets these sizes but the non-English text.
             if (ChartType != 0 && ChartType != 11)
             {
-                SmallFontSize2 = (int)((BaseSize + 1 + Padding) * orig);
-                TitleFontSize = (int)((TitleFontBase + Padding) * orig);
-                TitleFontSize2 = (int)((SubTitleBase - 2 + Padding) * orig);
-                CellFontSize = (int)((ValueBaseSize + Padding) * orig);
+                SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((SubTitleBase - 2 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize + Padding) * orig);
-                TitleFontSize = (int)((HeaderFontBase + Padding) * orig);
-                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * orig);
-                CellFontSize = (int)((ValueBaseSize + Padding) * orig);
+                SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+                TitleFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             }
             CalculationHelpers lin = new CalculationHelpers();
             var grids = new System.Windows.Controls.Grid();
@@ -86,7 +86,7 @@ namespace Horoscope
             mst.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             mst.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             var bg = new System.Windows.Controls.Viewbox();
-            mst.Margin = new Thickness(txm, txp, rightMargin, bottomMargin);
+            mst.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             mst.Width = width * WidthScale;
             mst.Height = height * HeightScale;
             mst.HorizontalAlignment = HorizontalAlignment.Stretch;

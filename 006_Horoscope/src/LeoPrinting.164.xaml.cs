@@ -26,8 +26,8 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ComputeScale(width, height);
-            double x = ScaleHorizontal(leftMargin);
-            double y = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
             // Every font is sized by the smaller of the two scale factors. Example for chart type
             // 0: ScaleX 1.2, ScaleY 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
             // 11.7, which the int cast cuts to 11.
@@ -83,7 +83,7 @@ namespace Horoscope
             gb.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             gb.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             Viewbox vb = new Viewbox();
-            gb.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
+            gb.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             gb.Width = width * WidthScale;
             gb.Height = height * HeightScale;
             gb.HorizontalAlignment = HorizontalAlignment.Stretch;
