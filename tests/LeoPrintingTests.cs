@@ -25,7 +25,7 @@ namespace Tests
 
         /// <summary>
         /// A print job logged as LogPrintAccount logs it: the options that LeoPrintingOpt stored
-        /// under Line01..Line08 are read back under the log's names (zil..zis) and land in the
+        /// under Line01..Line08 are read back in that order and land in the
         /// PrintAccount columns Name1 .. User of the table DBModule.CreateTableAccount makes,
         /// a quote in a value included.
         /// </summary>
@@ -48,15 +48,15 @@ namespace Tests
                 GlobalFunction.SetDBPath = folder;
                 string query = "Insert into [PrintAccount](SrNo,Name1,Name2,PrintPages,OtherInfo,PrintDate,Astrologer,Model,Language,User,FileType) values("
                     + 7 + ",'"
-                    + SqlText(options.zil) + "','"
-                    + SqlText(options.zim) + "','"
-                    + SqlText(options.zin) + "','"
-                    + SqlText(options.zio) + "','"
+                    + SqlText(options.Line01) + "','"
+                    + SqlText(options.Line02) + "','"
+                    + SqlText(options.Line03) + "','"
+                    + SqlText(options.Line04) + "','"
                     + "2024-3-7" + "','"
-                    + SqlText(options.zip) + "','"
-                    + SqlText(options.ziq) + "','"
-                    + SqlText(options.zir) + "','"
-                    + SqlText(options.zis) + "','"
+                    + SqlText(options.Line05) + "','"
+                    + SqlText(options.Line06) + "','"
+                    + SqlText(options.Line07) + "','"
+                    + SqlText(options.Line08) + "','"
                     + SqlText("PDF") + "')";
                 DBModule.CreateTableAccount("PrintAccount");
                 DBModule.GetExecuteNonQuery(query, "LeoAccounting", false);

@@ -545,19 +545,19 @@ namespace Horoscope
          string dateText = printDate.Year + "-" + printDate.Month + "-" + printDate.Day;
          if (GlobalState.nav != "")
          {
-            GlobalState.CurrentOptions.zin = GlobalState.nav;
+            GlobalState.CurrentOptions.Line03 = GlobalState.nav;
          }
          string query = "Insert into [PrintAccount](SrNo,Name1,Name2,PrintPages,OtherInfo,PrintDate,Astrologer,Model,Language,User,FileType) values("
             + PageNumber3 + ",'"
-            + SqlText(GlobalState.CurrentOptions.zil) + "','"
-            + SqlText(GlobalState.CurrentOptions.zim) + "','"
-            + SqlText(GlobalState.CurrentOptions.zin) + "','"
-            + SqlText(GlobalState.CurrentOptions.zio) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line01) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line02) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line03) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line04) + "','"
             + dateText + "','"
-            + SqlText(GlobalState.CurrentOptions.zip) + "','"
-            + SqlText(GlobalState.CurrentOptions.ziq) + "','"
-            + SqlText(GlobalState.CurrentOptions.zir) + "','"
-            + SqlText(GlobalState.CurrentOptions.zis) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line05) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line06) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line07) + "','"
+            + SqlText(GlobalState.CurrentOptions.Line08) + "','"
             + SqlText(fileType) + "')";
          // The table is ensured before the insert so the first log on a new database succeeds.
          DBModule.CreateTableAccount("PrintAccount");

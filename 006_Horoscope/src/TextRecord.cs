@@ -31,14 +31,6 @@ public struct TextRecord {
 	public string Line06;
 	public string Line07;
 	public string Line08;
-	// The names the PrintAccount log reads (Name1, Name2, PrintPages, OtherInfo, Astrologer,
-	// Model, Language, User), in field order.
-	public string zil { get => Line01; set => Line01 = value; }
-	public string zim { get => Line02; set => Line02 = value; }
-	public string zin { get => Line03; set => Line03 = value; }
-	public string zio { get => Line04; set => Line04 = value; }
-	public string zip { get => Line05; set => Line05 = value; }
-	public string ziq { get => Line06; set => Line06 = value; }
-	public string zir { get => Line07; set => Line07 = value; }
-	public string zis { get => Line08; set => Line08 = value; }
+	// The PrintAccount log stores them, in field order, as Name1, Name2, PrintPages, OtherInfo, Astrologer,
+	// Model, Language, User.
 }
