@@ -34,8 +34,7 @@ public sealed class ChartSeriesStyle
 /// The series of a graph and their drawing onto the plot area of a PlotMapper (ChartAxisRenderer).
 /// A point (x, y) stands in the category slot from x - 1 to x: DrawBars draws a bar of the series'
 /// scale of that slot, centred in it, up to y (HorizontalBar: across to y, slots counted upward);
-/// DrawLines joins the points as given (the graphs pass slot centres, x - 0.5). The names vqv, xnv,
-/// vqx and xnx are LeoBarPrintGraph's for SetChartKind, GetSeries, DrawBars and DrawLines.
+/// DrawLines joins the points as given (the graphs pass slot centres, x - 0.5).
 /// </summary>
 public sealed class ChartModel
 {
@@ -56,11 +55,6 @@ public sealed class ChartModel
 
 	/// <summary>Texts shown over the bars or points, by point index.</summary>
 	public void SetToolTips(string[] texts) { toolTips = texts; }
-
-	public void vqv(ChartKind value) { SetChartKind(value); }
-	public List<ChartSeriesStyle> xnv() { return GetSeries(); }
-	public void vqx(PlotMapper plot) { DrawBars(plot); }
-	public void xnx(PlotMapper plot) { DrawLines(plot); }
 
 	/// <summary>The corners of the bar of one point, in data units: left, bottom, right, top.</summary>
 	public Rect BarBounds(Point pt, double scale, double minX, double minY)

@@ -190,7 +190,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			labelGrid.RowDefinitions[0].Height = new GridLength(25.0);
@@ -209,7 +209,7 @@ namespace Horoscope
 			leoGraph.SetLabelBrush(new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
 			leoGraph.SetCategoryLabelBrush(new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
 			leoGraph.DrawLabeledAxesWithFonts(titleText, footerText, subtitleText, vsgVarstaTable, vLeoFont.TextFamily09, (int)vLeoFont.TextSize09, vLeoFont.TextFamily25);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -220,12 +220,12 @@ namespace Horoscope
 				{
 					lineLeo.GetLine().Points.Add(new Point(i + 1, barValues[i]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
-			// displayMode 1 draws bars at whole x positions with vqx. displayMode 2 draws points
-			// at half positions with xnx, centring each value in its slot. Any other mode draws
+			// displayMode 1 draws bars at whole x positions with DrawBars. displayMode 2 draws points
+			// at half positions with DrawLines, centring each value in its slot. Any other mode draws
 			// axes only.
 			if (displayMode == 2)
 			{
@@ -235,8 +235,8 @@ namespace Horoscope
 					lineLeo.SetPrimaryBrush(AxisBrush);
 					lineLeo.GetLine().Points.Add(new Point(j + 0.5, barValues[j]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -710,7 +710,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle(BuildTitleText());
@@ -764,7 +764,7 @@ namespace Horoscope
 			{
 				leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
 			}
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -773,7 +773,7 @@ namespace Horoscope
 			{
 				lineLeo.GetLine().Points.Add(new Point(i + 1, primaryValues[i]));
 			}
-			controlLeo.xnv().Add(lineLeo);
+			controlLeo.GetSeries().Add(lineLeo);
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush1);
 			lineLeo.SetPrimaryBrush(BarBrush1);
@@ -784,8 +784,8 @@ namespace Horoscope
 				// side instead of drawing over each other.
 				lineLeo.GetLine().Points.Add(new Point(j + 1 + 0.2, secondaryValues[j]));
 			}
-			controlLeo.xnv().Add(lineLeo);
-			controlLeo.vqx(leoGraph);
+			controlLeo.GetSeries().Add(lineLeo);
+			controlLeo.DrawBars(leoGraph);
 		}
 
 		private void LoadCategorySeries()
@@ -889,7 +889,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle(BuildPeriodText(chartType));
@@ -929,7 +929,7 @@ namespace Horoscope
 			{
 				leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
 			}
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush1);
 			lineLeo.SetPrimaryBrush(BarBrush1);
@@ -938,8 +938,8 @@ namespace Horoscope
 			{
 				lineLeo.GetLine().Points.Add(new Point(i + 1, primaryValues[i]));
 			}
-			controlLeo.xnv().Add(lineLeo);
-			controlLeo.vqx(leoGraph);
+			controlLeo.GetSeries().Add(lineLeo);
+			controlLeo.DrawBars(leoGraph);
 		}
 
 		public void ShowNumerologyGraph(double width, double height, int fontSize, double widthScale, double heightScale)
@@ -988,7 +988,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1013,7 +1013,7 @@ namespace Horoscope
 			subtitleText.Visibility = Visibility.Visible;
 			footerText.Visibility = Visibility.Visible;
 			leoGraph.DrawOffsetRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize, nWidthScale);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1025,8 +1025,8 @@ namespace Horoscope
 				{
 					lineLeo.GetLine().Points.Add(new Point(i + 1, barValues[i]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1035,8 +1035,8 @@ namespace Horoscope
 				{
 					lineLeo.GetLine().Points.Add(new Point(j + 0.5, barValues[j]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1065,7 +1065,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1094,7 +1094,7 @@ namespace Horoscope
 			txt.Text = " " + totalScore.ToString() + " / 36";
 			titleText.Inlines.Add(txt);
 			leoGraph.DrawLabeledAxesWithFonts(titleText, footerText, subtitleText, vsgVarstaTable, vLeoFont.TextFamily08, (int)vLeoFont.TextSize16, vLeoFont.TextFamily25);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1110,7 +1110,7 @@ namespace Horoscope
 					lineLeo.SetScale(0.25);
 					lineLeo.GetLine().Points.Add(new Point(i + 1, scoreValues[i]));
 				}
-				controlLeo.xnv().Add(lineLeo);
+				controlLeo.GetSeries().Add(lineLeo);
 				lineLeo = new ChartSeriesStyle();
 				// The second pass fills a separate series with the maximum marks, and both series
 				// are drawn together once below.
@@ -1121,8 +1121,8 @@ namespace Horoscope
 					lineLeo.SetScale(0.2);
 					lineLeo.GetLine().Points.Add(new Point(j + 1, j + 1));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1134,8 +1134,8 @@ namespace Horoscope
 					// displayMode 2 plots the same eight match scores as displayMode 1.
 					lineLeo.GetLine().Points.Add(new Point(k + 0.5, scoreValues[k]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1447,7 +1447,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1482,7 +1482,7 @@ namespace Horoscope
 			secondaryColorBox.Background = BarBrush1;
 			tertiaryColorBox.Background = AxisBrush;
 			leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush1);
 			lineLeo.SetPrimaryBrush(BarBrush1);
@@ -1511,10 +1511,10 @@ namespace Horoscope
 				{
 					thirdLine.GetLine().Points.Add(new Point(k + 1, GetRatingPoints()[k + 1]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnv().Add(secondLine);
-				controlLeo.xnv().Add(thirdLine);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.GetSeries().Add(secondLine);
+				controlLeo.GetSeries().Add(thirdLine);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1525,8 +1525,8 @@ namespace Horoscope
 					lineLeo.SetPrimaryBrush(BarBrush1);
 					lineLeo.GetLine().Points.Add(new Point(l + 0.5, plotValues[l]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1546,7 +1546,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1577,7 +1577,7 @@ namespace Horoscope
 			primaryColorBox.Background = BarBrush1;
 			secondaryColorBox.Background = BarBrush2;
 			leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1596,9 +1596,9 @@ namespace Horoscope
 				{
 					secondLine.GetLine().Points.Add(new Point(j + 1, matrixValues[1][j]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnv().Add(secondLine);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.GetSeries().Add(secondLine);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1609,8 +1609,8 @@ namespace Horoscope
 					lineLeo.SetPrimaryBrush(AxisBrush);
 					lineLeo.GetLine().Points.Add(new Point(k + 0.5, plotValues[k]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1632,7 +1632,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1648,7 +1648,7 @@ namespace Horoscope
 			leoGraph.SetLabelBrush(new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
 			leoGraph.SetCategoryLabelBrush(new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
 			leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1659,8 +1659,8 @@ namespace Horoscope
 				{
 					lineLeo.GetLine().Points.Add(new Point(i + 1, plotValues[i]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1671,8 +1671,8 @@ namespace Horoscope
 					lineLeo.SetPrimaryBrush(AxisBrush);
 					lineLeo.GetLine().Points.Add(new Point(j + 0.5, plotValues[j]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1692,7 +1692,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1710,7 +1710,7 @@ namespace Horoscope
 			// The monthly chart uses labelFontSize and the symbol font for both label sets, in
 			// place of gFontMat.
 			leoGraph.DrawRotatedScaleAxes(titleText, footerText, subtitleText, vsgVarstaTable, labelFontSize, vLeoFont.TextFamily25, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1721,8 +1721,8 @@ namespace Horoscope
 				{
 					lineLeo.GetLine().Points.Add(new Point(i + 1, plotValues[i]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawBars(leoGraph);
 				return;
 			}
 			if (displayMode == 2)
@@ -1733,8 +1733,8 @@ namespace Horoscope
 					lineLeo.SetPrimaryBrush(AxisBrush);
 					lineLeo.GetLine().Points.Add(new Point(j + 0.5, plotValues[j]));
 				}
-				controlLeo.xnv().Add(lineLeo);
-				controlLeo.xnx(leoGraph);
+				controlLeo.GetSeries().Add(lineLeo);
+				controlLeo.DrawLines(leoGraph);
 			}
 		}
 
@@ -1859,7 +1859,7 @@ namespace Horoscope
 			leoGraph = new ChartAxisRenderer();
 			controlLeo = new ChartModel();
 			lineLeo = new ChartSeriesStyle();
-			controlLeo.vqv(ChartModel.ChartKind.VerticalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.VerticalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle("");
@@ -1907,7 +1907,7 @@ namespace Horoscope
 			txt.FontFamily = vLeoFont.TextFamily25;
 			titleText.Inlines.Add(txt);
 			leoGraph.DrawBarChartAxes(footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1916,8 +1916,8 @@ namespace Horoscope
 			{
 				lineLeo.GetLine().Points.Add(new Point(i + 1, barValues[i]));
 			}
-			controlLeo.xnv().Add(lineLeo);
-			controlLeo.vqx(leoGraph);
+			controlLeo.GetSeries().Add(lineLeo);
+			controlLeo.DrawBars(leoGraph);
 		}
 
 		private void DrawHorizontalChart(string title, bool showHeaders)
@@ -1938,7 +1938,7 @@ namespace Horoscope
 			lineLeo = new ChartSeriesStyle();
 			// The axes are swapped to match the horizontal bars: x now covers 0 to 100 and y
 			// covers the bar count.
-			controlLeo.vqv(ChartModel.ChartKind.HorizontalBar);
+			controlLeo.SetChartKind(ChartModel.ChartKind.HorizontalBar);
 			leoGraph.SetCanvas(plotCanvas);
 			leoGraph.SetPlotCanvas(chartCanvas);
 			leoGraph.SetTitle(title);
@@ -1966,7 +1966,7 @@ namespace Horoscope
 				footerText.Visibility = Visibility.Visible;
 			}
 			leoGraph.DrawTickLabelAxes(titleText, footerText, subtitleText, vsgVarstaTable, gFontMat, vLeoFont.TextFamily08, vLeoFont.TextFamily25, labelFontSize);
-			controlLeo.xnv().Clear();
+			controlLeo.GetSeries().Clear();
 			lineLeo = new ChartSeriesStyle();
 			lineLeo.SetSecondaryBrush(BarBrush2);
 			lineLeo.SetPrimaryBrush(BarBrush2);
@@ -1977,8 +1977,8 @@ namespace Horoscope
 				// along y, so the point coordinates are swapped compared with the vertical charts.
 				lineLeo.GetLine().Points.Add(new Point(barValues[i], i + 1));
 			}
-			controlLeo.xnv().Add(lineLeo);
-			controlLeo.vqx(leoGraph);
+			controlLeo.GetSeries().Add(lineLeo);
+			controlLeo.DrawBars(leoGraph);
 		}
 	}
 }
