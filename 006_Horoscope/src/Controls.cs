@@ -181,9 +181,6 @@ public struct FontSpec {
 	public FontStyle styleFace { get { return Style; } set { Style = value; } }
 	public FontWeight styleWeight { get { return Weight; } set { Weight = value; } }
 	public TextDecorationCollection styleDecoration { get { return Decorations; } set { Decorations = value; } }
-	public FontStyle xny { get { return Style; } set { Style = value; } }
-	public FontWeight xnz { get { return Weight; } set { Weight = value; } }
-	public TextDecorationCollection xoa { get { return Decorations; } set { Decorations = value; } }
 }
 
 /// <summary>

@@ -446,7 +446,7 @@ namespace Horoscope
                                 lineBlock = new TextBlock();
                                 lineBlock.FontSize = ChoicePanelC.Size;
                                 lineBlock.FontFamily = ChoicePanelC.Family;
-                                lineBlock.FontWeight = ChoicePanelC.Spec.xnz;
+                                lineBlock.FontWeight = ChoicePanelC.Spec.Weight;
                                 lineBlock.Foreground = new SolidColorBrush(AccentColor);
                                 lineBlock.Text = lines[i];
                                 // alignments must have an entry for each section index used. Each
@@ -468,7 +468,7 @@ namespace Horoscope
                                 lineBlock = new TextBlock();
                                 lineBlock.FontSize = ChoicePanelA.Size;
                                 lineBlock.FontFamily = ChoicePanelA.Family;
-                                lineBlock.FontWeight = ChoicePanelA.Spec.xnz;
+                                lineBlock.FontWeight = ChoicePanelA.Spec.Weight;
                                 lineBlock.Foreground = new SolidColorBrush(FirstLineColor);
                                 lineBlock.Text = lines[i];
                                 lineBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[1]));
@@ -488,7 +488,7 @@ namespace Horoscope
                                 lineBlock = new TextBlock();
                                 lineBlock.FontSize = ChoicePanelB.Size;
                                 lineBlock.FontFamily = ChoicePanelB.Family;
-                                lineBlock.FontWeight = ChoicePanelB.Spec.xnz;
+                                lineBlock.FontWeight = ChoicePanelB.Spec.Weight;
                                 lineBlock.Foreground = new SolidColorBrush(TextColor);
                                 lineBlock.Text = lines[i];
                                 lineBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[2]));
@@ -508,7 +508,7 @@ namespace Horoscope
                                 lineBlock = new TextBlock();
                                 lineBlock.FontSize = ChoicePanelD.Size;
                                 lineBlock.FontFamily = ChoicePanelD.Family;
-                                lineBlock.FontWeight = ChoicePanelD.Spec.xnz;
+                                lineBlock.FontWeight = ChoicePanelD.Spec.Weight;
                                 lineBlock.Foreground = new SolidColorBrush(BackColor);
                                 lineBlock.Text = lines[i];
                                 lineBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));

@@ -159,7 +159,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelC.Size;
                             textBlock.FontFamily = ChoicePanelC.Family;
-                            textBlock.FontWeight = ChoicePanelC.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelC.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(AccentColor);
                             textBlock.Text = lines[j];
                             // The alignment string must hold at least as many comma-separated
@@ -182,7 +182,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelA.Size;
                             textBlock.FontFamily = ChoicePanelA.Family;
-                            textBlock.FontWeight = ChoicePanelA.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelA.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(FirstLineColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[1]));
@@ -203,7 +203,7 @@ namespace Horoscope
                             textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelB.Size;
                             textBlock.FontFamily = ChoicePanelB.Family;
-                            textBlock.FontWeight = ChoicePanelB.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelB.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(TextColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[2]));
@@ -223,7 +223,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelD.Size;
                             textBlock.FontFamily = ChoicePanelD.Family;
-                            textBlock.FontWeight = ChoicePanelD.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelD.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(BackColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));
@@ -363,7 +363,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelC.Size;
                             textBlock.FontFamily = ChoicePanelC.Family;
-                            textBlock.FontWeight = ChoicePanelC.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelC.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(AccentColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[0]));
@@ -384,7 +384,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelA.Size;
                             textBlock.FontFamily = ChoicePanelA.Family;
-                            textBlock.FontWeight = ChoicePanelA.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelA.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(FirstLineColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[1]));
@@ -406,7 +406,7 @@ namespace Horoscope
                             textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelB.Size;
                             textBlock.FontFamily = ChoicePanelB.Family;
-                            textBlock.FontWeight = ChoicePanelB.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelB.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(TextColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[2]));
@@ -427,7 +427,7 @@ namespace Horoscope
                             TextBlock textBlock = new TextBlock();
                             textBlock.FontSize = ChoicePanelD.Size;
                             textBlock.FontFamily = ChoicePanelD.Family;
-                            textBlock.FontWeight = ChoicePanelD.Spec.xnz;
+                            textBlock.FontWeight = ChoicePanelD.Spec.Weight;
                             textBlock.Foreground = new SolidColorBrush(BackColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));

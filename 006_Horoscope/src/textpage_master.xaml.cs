@@ -711,7 +711,7 @@ namespace Horoscope
             {
                 txt.FontFamily = fontItem.Family;
                 txt.FontSize = fontItem.Size;
-                txt.FontWeight = fontItem.Spec.xnz;
+                txt.FontWeight = fontItem.Spec.Weight;
             }
 
             catch (Exception ex)
@@ -740,9 +740,9 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(BackColor);
                     text.FontFamily = line_FontItem.Family;
                     text.FontSize = line_FontItem.Size;
-                    text.FontStyle = line_FontItem.Spec.xny;
-                    text.FontWeight = line_FontItem.Spec.xnz;
-                    text.TextDecorations = line_FontItem.Spec.xoa;
+                    text.FontStyle = line_FontItem.Spec.Style;
+                    text.FontWeight = line_FontItem.Spec.Weight;
+                    text.TextDecorations = line_FontItem.Spec.Decorations;
 
                     Grid.SetRow(text, index);
 
@@ -759,9 +759,9 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(ForeColor);
                     text.FontFamily = line_FontItem2.Family;
                     text.FontSize = line_FontItem2.Size;
-                    text.FontStyle = line_FontItem2.Spec.xny;
-                    text.FontWeight = line_FontItem2.Spec.xnz;
-                    text.TextDecorations = line_FontItem2.Spec.xoa;
+                    text.FontStyle = line_FontItem2.Spec.Style;
+                    text.FontWeight = line_FontItem2.Spec.Weight;
+                    text.TextDecorations = line_FontItem2.Spec.Decorations;
                     Grid.SetRow(text, index);
                     mygrid.Children.Add(text);
                     index++;
@@ -776,9 +776,9 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(right_BackColor);
                     text.FontFamily = right_FontItem.Family;
                     text.FontSize = right_FontItem.Size;
-                    text.FontStyle = right_FontItem.Spec.xny;
-                    text.FontWeight = right_FontItem.Spec.xnz;
-                    text.TextDecorations = right_FontItem.Spec.xoa;
+                    text.FontStyle = right_FontItem.Spec.Style;
+                    text.FontWeight = right_FontItem.Spec.Weight;
+                    text.TextDecorations = right_FontItem.Spec.Decorations;
                     Grid.SetRow(text, index);
                     mygrid.Children.Add(text);
                     index++;
@@ -794,9 +794,9 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(right_ForeColor);
                     text.FontFamily = right_FontItem2.Family;
                     text.FontSize = right_FontItem2.Size;
-                    text.FontStyle = right_FontItem2.Spec.xny;
-                    text.FontWeight = right_FontItem2.Spec.xnz;
-                    text.TextDecorations = right_FontItem2.Spec.xoa;
+                    text.FontStyle = right_FontItem2.Spec.Style;
+                    text.FontWeight = right_FontItem2.Spec.Weight;
+                    text.TextDecorations = right_FontItem2.Spec.Decorations;
                     Grid.SetRow(text, index);
                     mygrid.Children.Add(text);
                 }
