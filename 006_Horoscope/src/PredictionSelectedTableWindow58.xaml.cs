@@ -29,7 +29,7 @@ namespace Horoscope
             {
                 if (MessageBox.Show("Update this record?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
                 {
-                    string t = masterControl.asct.SelectedItem.ToString();
+                    string t = masterControl.PredictionTableComboBox.SelectedItem.ToString();
                     byte z;
 
                     string gg = "";
@@ -49,7 +49,7 @@ namespace Horoscope
                                 // before the next column's name replaces it.
                                 DallaRa.GlobalFunction.PredictionUpdateQueryStr = "Update [" + t + "] set [" + s + "]=@p1 where " + BuildFilterClause();
                                 // The database name is passed without its first three characters.
-                                DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.ascp.SelectedItem.ToString().Substring(3));
+                                DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString().Substring(3));
                                 // The header table's row with TableInfo 'Encoding' holds one value
                                 // per text column, and that value picks the mode passed on:
                                 // "Encoded" gives 1, "Encoding+Compression" gives 2, and anything
@@ -85,7 +85,7 @@ namespace Horoscope
                     {
                         z = 0;
                         DallaRa.GlobalFunction.PredictionUpdateQueryStr = "Update [" + t + "] set [" + s + "]=@p1 where " + BuildFilterClause();
-                        DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.ascp.SelectedItem.ToString().Substring(3));
+                        DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString().Substring(3));
                         drrr = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='Encoding'");
                         if (drrr[0][s].ToString() == "Encoded")
                         { z = 1; }
@@ -100,7 +100,7 @@ namespace Horoscope
                     {
                         z = 0;
                         DallaRa.GlobalFunction.PredictionUpdateQueryStr = "Update [" + t + "] set [" + columnCombo.SelectedItem.ToString() + "]=@p1 where " + BuildFilterClause();
-                        DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.ascp.SelectedItem.ToString().Substring(3));
+                        DallaRa.GlobalFunction.GetConnectionForTable(t, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString().Substring(3));
                         drr = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='Encoding'");
                         if (drr[0][columnCombo.SelectedItem.ToString()].ToString() == "Encoded")
                         { z = 1; }
@@ -142,61 +142,61 @@ namespace Horoscope
                 // content is read, so ReadPageContent sees that row.
                 currentRow = 0;
 
-                sb.Append(masterControl.asct.SelectedItem.ToString() + "\r\n\r\n");
+                sb.Append(masterControl.PredictionTableComboBox.SelectedItem.ToString() + "\r\n\r\n");
                 Mouse.OverrideCursor = Cursors.AppStarting;
-                DataRow[] drr = acut.Select("TABLE_NAME='" + masterControl.asct.SelectedItem.ToString() + "'");
+                DataRow[] drr = acut.Select("TABLE_NAME='" + masterControl.PredictionTableComboBox.SelectedItem.ToString() + "'");
 
 
                 for (int i = 0; i < pageRows.Rows.Count; i++)
                 {
-                    masterControl.ascu.Content = (currentRow + 1).ToString();
+                    masterControl.FourthLabel.Content = (currentRow + 1).ToString();
                     // The flag stays raised only while the selection is set from code, and is
                     // cleared right after.
                     isUpdating = true;
-                    masterControl.SeventhCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.ascy.Content.ToString()];
+                    masterControl.SeventhCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.SeventhLabel.Content.ToString()];
                     isUpdating = false;
 
                     if (masterControl.EighthCombo.Visibility == Visibility.Visible)
                     {
                         isUpdating = true;
-                        masterControl.EighthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.asda.Content.ToString()];
+                        masterControl.EighthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.EighthLabel.Content.ToString()];
                         isUpdating = false;
                     }
-                    if (masterControl.asdd.Visibility == Visibility.Visible)
+                    if (masterControl.NinthCombo.Visibility == Visibility.Visible)
                     {
                         isUpdating = true;
-                        masterControl.asdd.SelectedValue = pageRows.Rows[currentRow][masterControl.NinthLabel.Content.ToString()];
+                        masterControl.NinthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.NinthLabel.Content.ToString()];
                         isUpdating = false;
                     }
                     if (masterControl.TenthCombo.Visibility == Visibility.Visible)
                     {
                         isUpdating = true;
-                        masterControl.TenthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.asde.Content.ToString()];
+                        masterControl.TenthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.TenthLabel.Content.ToString()];
                         isUpdating = false;
                     }
                     if (masterControl.EleventhCombo.Visibility == Visibility.Visible)
                     {
                         isUpdating = true;
-                        masterControl.EleventhCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.asdg.Content.ToString()];
+                        masterControl.EleventhCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.EleventhLabel.Content.ToString()];
                         isUpdating = false;
                     }
                     if (masterControl.TwelfthCombo.Visibility == Visibility.Visible)
                     {
                         isUpdating = true;
-                        masterControl.TwelfthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.asdi.Content.ToString()];
+                        masterControl.TwelfthCombo.SelectedValue = pageRows.Rows[currentRow][masterControl.TwelfthLabel.Content.ToString()];
                         isUpdating = false;
                     }
 
                     // Builds the key line from the visible filter combos only. For example, two
                     // visible combos give " A=3,B=7", which becomes "#* A=3,B=7".
                     if (masterControl.SeventhCombo.Visibility == Visibility.Visible)
-                        s = " " + masterControl.ascy.Content + "=" + masterControl.SeventhCombo.SelectedValue.ToString();
+                        s = " " + masterControl.SeventhLabel.Content + "=" + masterControl.SeventhCombo.SelectedValue.ToString();
 
-                    if (masterControl.EighthCombo.Visibility == Visibility.Visible) s += "," + masterControl.asda.Content + "=" + masterControl.EighthCombo.SelectedValue.ToString();
-                    if (masterControl.asdd.Visibility == Visibility.Visible) s += "," + masterControl.NinthLabel.Content + "=" + masterControl.asdd.SelectedValue.ToString();
-                    if (masterControl.TenthCombo.Visibility == Visibility.Visible) s += "," + masterControl.asde.Content + "=" + masterControl.TenthCombo.SelectedValue.ToString();
-                    if (masterControl.EleventhCombo.Visibility == Visibility.Visible) s += "," + masterControl.asdg.Content + "=" + masterControl.EleventhCombo.SelectedValue.ToString();
-                    if (masterControl.TwelfthCombo.Visibility == Visibility.Visible) s += "," + masterControl.asdi.Content + "=" + masterControl.TwelfthCombo.SelectedValue.ToString();
+                    if (masterControl.EighthCombo.Visibility == Visibility.Visible) s += "," + masterControl.EighthLabel.Content + "=" + masterControl.EighthCombo.SelectedValue.ToString();
+                    if (masterControl.NinthCombo.Visibility == Visibility.Visible) s += "," + masterControl.NinthLabel.Content + "=" + masterControl.NinthCombo.SelectedValue.ToString();
+                    if (masterControl.TenthCombo.Visibility == Visibility.Visible) s += "," + masterControl.TenthLabel.Content + "=" + masterControl.TenthCombo.SelectedValue.ToString();
+                    if (masterControl.EleventhCombo.Visibility == Visibility.Visible) s += "," + masterControl.EleventhLabel.Content + "=" + masterControl.EleventhCombo.SelectedValue.ToString();
+                    if (masterControl.TwelfthCombo.Visibility == Visibility.Visible) s += "," + masterControl.TwelfthLabel.Content + "=" + masterControl.TwelfthCombo.SelectedValue.ToString();
 
                     sb.Append("#*" + s + "\r\n");
 
@@ -207,7 +207,7 @@ namespace Horoscope
                         // while the key columns appear only in the "#*" line.
                         if (drr[j]["DATA_TYPE"].ToString().ToLower().StartsWith("blob"))
                         {
-                            acuy = ReadPageContent(masterControl.ascp.SelectedItem.ToString(), drr[j]["COLUMN_NAME"].ToString(), out g);
+                            acuy = ReadPageContent(masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), drr[j]["COLUMN_NAME"].ToString(), out g);
                             s += "##*" + drr[j]["COLUMN_NAME"].ToString() + "\r\n" + acuy + "\r\n";
                         }
                     }
@@ -219,12 +219,12 @@ namespace Horoscope
                 acuy = sb.ToString();
 
                 // Write the string to a file.
-                System.IO.StreamWriter file = new System.IO.StreamWriter(GlobalState.InstallFolder + @"\DataBase\" + masterControl.asct.SelectedItem.ToString() + ".txt", false, Encoding.Unicode);
+                System.IO.StreamWriter file = new System.IO.StreamWriter(GlobalState.InstallFolder + @"\DataBase\" + masterControl.PredictionTableComboBox.SelectedItem.ToString() + ".txt", false, Encoding.Unicode);
                 // WriteLine adds one more "\r\n" after the built text.
                 file.WriteLine(sb);
                 file.Close();
                 Mouse.OverrideCursor = null;
-                MessageBox.Show(GlobalState.InstallFolder + @"\DataBase\" + masterControl.asct.SelectedItem.ToString() + ".txt file is completed!!!!");
+                MessageBox.Show(GlobalState.InstallFolder + @"\DataBase\" + masterControl.PredictionTableComboBox.SelectedItem.ToString() + ".txt file is completed!!!!");
             }
         }
 
@@ -468,7 +468,7 @@ namespace Horoscope
 
             #region [TableHeader]
 
-            acut = DallaRa.DBModule.GetDataTableSchema("Columns", masterControl.ascp.SelectedItem.ToString(), true);
+            acut = DallaRa.DBModule.GetDataTableSchema("Columns", masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), true);
             DataRow[] drr = acut.Select("TABLE_NAME='" + tableName + "'");
             t = "TEXT";
             s = s + "[TableInfo] " + t + ",";
@@ -485,7 +485,7 @@ namespace Horoscope
             // Removes the trailing comma left by the loop.
             s = s.Substring(0, s.Length - 1);
             query = "Create Table if not exists [" + tableName + "_Header](" + s + ")";
-            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
+            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), true);
 
             #endregion
 
@@ -524,16 +524,16 @@ namespace Horoscope
             // Single quotes are doubled so the font name stays inside its SQL string literal.
             // The same value goes into every text column.
             query = "Insert Into [" + tableName + "_Header](" + s + ") values('TableFont','" + (acuv ?? "").Replace("'", "''") + "'" + sssss.Replace("''", "'" + (acuv ?? "").Replace("'", "''") + "'") + ")";
-            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
+            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), true);
 
             // Only the first entry of encodingList is stored, for every text column.
             query = "Insert Into [" + tableName + "_Header](" + s + ") values('Encoding','" + (encodingList[0] ?? "").Replace("'", "''") + "'" + sssss.Replace("''", "'" + (encodingList[0] ?? "").Replace("'", "''") + "'") + ")";
-            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
+            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), true);
 
             // "Create Table if not exists" does not stop these inserts, so running this again for
             // the same table adds the three rows again.
             query = "Insert Into [" + tableName + "_Header](" + s + ") values('Vars','No'" + sssss.Replace("''", "'No'") + ")";
-            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
+            DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.PredictionTableTypeComboBox.SelectedItem.ToString(), true);
 
             #endregion
 
@@ -542,7 +542,7 @@ namespace Horoscope
         public void CreateNewTable() //CreateBlankTableStructure
         {
             FrmTableCreate F = new FrmTableCreate();
-            F.DatabaseName = masterControl.ascp.SelectedItem.ToString();
+            F.DatabaseName = masterControl.PredictionTableTypeComboBox.SelectedItem.ToString();
             F.ButtonViewbox.Visibility = Visibility.Collapsed;
             F.FooterViewbox.Visibility = Visibility.Collapsed;
             F.ScaleViewbox.Visibility = Visibility.Visible;
@@ -557,7 +557,7 @@ namespace Horoscope
 
             // The group names and the language table are reloaded even when the dialog created
             // nothing.
-            LoadGroupNames(masterControl.ascp.SelectedItem.ToString().Substring(3));
+            LoadGroupNames(masterControl.PredictionTableTypeComboBox.SelectedItem.ToString().Substring(3));
             ResolveLanguageTable();
         }
     }

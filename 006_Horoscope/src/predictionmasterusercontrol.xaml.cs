@@ -467,10 +467,8 @@ namespace Horoscope
 {
     /// <summary>
     /// The names under which Fixedpagelayout's pieces and PredictionSelectedTableWindow58 read the
-    /// named elements and fields of PredictionMasterUserControl. The obfuscator named the elements in
-    /// the order of the XAML (ascp is PredictionTableTypeComboBox, asct PredictionTableComboBox, ascu
-    /// FourthLabel, ascy..asdi the column labels and combos of SecondGroup); other pieces name the
-    /// database, group and table combos and the six column label/combo pairs otherwise. Each name
+    /// named elements and fields of PredictionMasterUserControl: the database, group and table combos,
+    /// the record counter and the six column label/combo pairs. Each name
     /// here stands for the one element or field that this class declares.
     /// </summary>
     public sealed partial class PredictionMasterUserControl
@@ -479,7 +477,6 @@ namespace Horoscope
 
         // The prediction database (its item is the connection name; from the fourth character on,
         // the language).
-        internal ComboBox ascp { get { return PredictionTableTypeComboBox; } }
         internal ComboBox cmbDataBaseNames { get { return PredictionTableTypeComboBox; } }
         internal ComboBox FontName { get { return PredictionTableTypeComboBox; } }
         internal ComboBox cbe_Databases { get { return PredictionTableTypeComboBox; } }
@@ -489,35 +486,27 @@ namespace Horoscope
         // The table group and the table.
         internal ComboBox GroupNames { get { return SecondCombo; } }
         internal ComboBox cmbQuotaGroups { get { return SecondCombo; } }
-        internal ComboBox asct { get { return PredictionTableComboBox; } }
         internal ComboBox TableName { get { return PredictionTableComboBox; } }
         internal ComboBox cbe_Tables { get { return PredictionTableComboBox; } }
         internal ComboBox cmbTableName { get { return PredictionTableComboBox; } }
         internal ComboBox cmbQuotaNames { get { return PredictionTableComboBox; } }
 
         // The record counter.
-        internal Label ascu { get { return FourthLabel; } }
         internal Label CurrentRec { get { return FourthLabel; } }
         internal Label lblCounter { get { return FourthLabel; } }
 
         // The six key columns: the label holds the column name, the combo its value.
-        internal Label ascy { get { return SeventhLabel; } }
         internal Label lblCol1 { get { return SeventhLabel; } }
         internal Label pred_Label_1 { get { return SeventhLabel; } }
-        internal Label asda { get { return EighthLabel; } }
         internal Label lblCol2 { get { return EighthLabel; } }
         internal Label pred_Label_2 { get { return EighthLabel; } }
-        internal ComboBox asdd { get { return NinthCombo; } }
         internal ComboBox cmbCol3 { get { return NinthCombo; } }
         // A field, not a property: Fixedpagelayout.12 passes it by ref (the constructor sets it).
         internal ComboBox pred_Combo_3;
-        internal Label asde { get { return TenthLabel; } }
         internal Label lblCol4 { get { return TenthLabel; } }
         internal Label pred_Label_4 { get { return TenthLabel; } }
-        internal Label asdg { get { return EleventhLabel; } }
         internal Label lblCol5 { get { return EleventhLabel; } }
         internal Label pred_Label_5 { get { return EleventhLabel; } }
-        internal Label asdi { get { return TwelfthLabel; } }
         internal Label lblCol6 { get { return TwelfthLabel; } }
         internal Label pred_Label_6 { get { return TwelfthLabel; } }
     }
