@@ -496,10 +496,10 @@ namespace Horoscope
         private string TranslateText(string text)
         {
             FontMapper.FontMapping mapping;
-            string sourceCategory = translator.brm(fontTextBox.Text.Trim());
-            string targetCategory = translator.brm(fontCombo.SelectedItem.ToString().Trim());
-            mapping = translator.bry(sourceCategory, targetCategory);
-            string mapList = mapping.btj;
+            string sourceCategory = translator.Get_Font_Name(fontTextBox.Text.Trim());
+            string targetCategory = translator.Get_Font_Name(fontCombo.SelectedItem.ToString().Trim());
+            mapping = translator.Fetch_Font(sourceCategory, targetCategory);
+            string mapList = mapping.Font_Subst;
             // The mapping list alternates source and target strings separated by "*#*";
             // "a*#*b*#*c*#*d" replaces a with b and then c with d, in that order, so earlier pairs
             // can affect later ones.
@@ -515,7 +515,7 @@ namespace Horoscope
                 {
                     string from = pairs[i];
                     string to = pairs[i + 1];
-                    converted = translator.bsa(from, to, converted);
+                    converted = translator.ReplaceFontSymbol(from, to, converted);
                 }
                 result = converted;
             }

@@ -9,8 +9,7 @@ using DallaRa;
 /// destination number) and converts text from one font's symbols to another's. A stored font name
 /// may be a chain of several fonts joined by "*#*". It is used by the screens
 /// (Language_Translator, ResourceEditor, PredictionEditor, PredictionTableCreatorMaster,
-/// Fixedpagelayout), which name its members in two forms (brm = Get_Font_Name, bro =
-/// Split_Font_Chain, brt = Get_Mapped_Font, bry = Fetch_Font, bsa = ReplaceFontSymbol).
+/// Fixedpagelayout); ResourceEditor names four of its members otherwise.
 /// </summary>
 public sealed class FontMapper
 {
@@ -27,7 +26,6 @@ public sealed class FontMapper
 
 		public int totalFonts { get { return Font_Status; } }
 		public string fontNames { get { return Font_Subst; } }
-		public string btj { get { return Font_Subst; } }
 	}
 
 	private static DataTable Translations()
@@ -106,10 +104,4 @@ public sealed class FontMapper
 	public string[] LangFileFonts(string sourceFont) { return Get_Mapped_Font(sourceFont); }
 	public string[] SplitValuesForFontNames(string fontChain) { return Split_Font_Chain(fontChain); }
 	public string ReplaceFontSymbols(string source, string destination, string text) { return ReplaceFontSymbol(source, destination, text); }
-
-	public string brm(string fontName) { return Get_Font_Name(fontName); }
-	public string[] bro(string fontChain) { return Split_Font_Chain(fontChain); }
-	public string[] brt(string sourceFont) { return Get_Mapped_Font(sourceFont); }
-	public FontMapping bry(string sourceFont, string destinationFont) { return Fetch_Font(sourceFont, destinationFont); }
-	public string bsa(string source, string destination, string text) { return ReplaceFontSymbol(source, destination, text); }
 }

@@ -836,7 +836,7 @@ namespace Horoscope
                 for (int i = 0; i < fonts.Rows.Count; i++)
                 {
                     string fontName = Convert.ToString(fonts.Rows[i]["Source_font_name"]);
-                    foreach (string familyName in fontMapper.bro(fontName))
+                    foreach (string familyName in fontMapper.Split_Font_Chain(fontName))
                     {
                         foreach (FontFamily family in Fonts.SystemFontFamilies.OrderBy(f => f.Source))
                         {
@@ -869,13 +869,13 @@ namespace Horoscope
             try
             {
                 TargetTextFontCombo.Items.Clear();
-                string mappedFont = fontMapper.brm(EditorFontCombo.SelectedItem.ToString());
-                string[] sourceFonts = fontMapper.brt(mappedFont);
+                string mappedFont = fontMapper.Get_Font_Name(EditorFontCombo.SelectedItem.ToString());
+                string[] sourceFonts = fontMapper.Get_Mapped_Font(mappedFont);
                 if (sourceFonts.Length > 0)
                 {
                     foreach (string sourceFont in sourceFonts)
                     {
-                        foreach (string familyName in fontMapper.bro(sourceFont))
+                        foreach (string familyName in fontMapper.Split_Font_Chain(sourceFont))
                         {
                             foreach (FontFamily family in Fonts.SystemFontFamilies.OrderBy(f => f.Source))
                             {
@@ -1169,8 +1169,8 @@ namespace Horoscope
         /// </summary>
         private string[] GetConversionPairs(string fromFont, string toFont)
         {
-            FontMapper.FontMapping mapping = fontMapper.bry(fontMapper.brm(fromFont), fontMapper.brm(toFont));
-            return mapping.btj.Split(new[] { "*#*" }, StringSplitOptions.None);
+            FontMapper.FontMapping mapping = fontMapper.Fetch_Font(fontMapper.Get_Font_Name(fromFont), fontMapper.Get_Font_Name(toFont));
+            return mapping.Font_Subst.Split(new[] { "*#*" }, StringSplitOptions.None);
         }
 
         /// <summary>
@@ -1186,7 +1186,7 @@ namespace Horoscope
             }
             for (int i = 0; i < pairs.Length; i += 2)
             {
-                text = fontMapper.bsa(pairs[i], pairs[i + 1], text);
+                text = fontMapper.ReplaceFontSymbol(pairs[i], pairs[i + 1], text);
             }
             return text;
         }
