@@ -77,7 +77,7 @@ namespace Horoscope
                          System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                     if (res == System.Windows.Forms.DialogResult.Yes)
                     {
-                        string buffer = ChartData.IdGenerator.sqh();
+                        string buffer = ChartData.IdGenerator.Serialize();
                         // The "like" comparison matches case-insensitively for ASCII letters in
                         // SQLite, so the update reaches the same row the combo-box check found. A
                         // name containing % or _ acts as a wildcard and can match more than one
@@ -291,7 +291,7 @@ namespace Horoscope
                             if (res == System.Windows.Forms.DialogResult.OK)
                             {
                                 string buffer;
-                                buffer = ChartData.IdGenerator.sqh();
+                                buffer = ChartData.IdGenerator.Serialize();
                                 // An unchanged photo is stored as a one-byte placeholder instead
                                 // of a copy of the default image.
                                 if (PhotoChanged == false) { imageBuffer = new byte[1]; }
@@ -314,7 +314,7 @@ namespace Horoscope
                         if (res1 == System.Windows.Forms.DialogResult.Yes)
                         {
                             string buffer;
-                            buffer = ChartData.IdGenerator.sqh();
+                            buffer = ChartData.IdGenerator.Serialize();
                             if (PhotoChanged == false) { imageBuffer = new byte[1]; }
                             SaveBirthDetails(DirNo, strRecordName, 0, subDirDetail, buffer, imageBuffer);
                             researchUpdatePending = true;
@@ -471,7 +471,7 @@ namespace Horoscope
             string recordName = nameTextBox.Text;
             if (nameTextBox.Text.StartsWith(@"\") == false)
             {
-                string buffer = ChartData.IdGenerator.sqh();
+                string buffer = ChartData.IdGenerator.Serialize();
                 sql = "Update LeoPalmData set buffer=@p3 where DirNo=@p1 and SubDirName like @p2";
                 string[] spar = new string[] { "@p1", "@p2", "@p3" };
                 Object[] ob = new Object[] { DirNo, recordName, buffer };

@@ -239,11 +239,11 @@ namespace Horoscope
                             // The buffer for this entry is refreshed on every save.
                             if (GlobalState.SetBuffers.ContainsKey((int) entryNo))
                             {
-                                GlobalState.SetBuffers[(int) entryNo] = GlobalState.DataServerInfoValue.sqh();
+                                GlobalState.SetBuffers[(int) entryNo] = GlobalState.DataServerInfoValue.Serialize();
                             }
                             else
                             {
-                                GlobalState.SetBuffers.Add((int) entryNo, GlobalState.DataServerInfoValue.sqh());
+                                GlobalState.SetBuffers.Add((int) entryNo, GlobalState.DataServerInfoValue.Serialize());
                             }
 
                             string strBD2 = "";
@@ -622,11 +622,11 @@ namespace Horoscope
 
                     if (GlobalState.SetBuffers.ContainsKey((int) entryNo))
                     {
-                        GlobalState.SetBuffers[(int) entryNo] = GlobalState.DataServerInfoValue.sqh();
+                        GlobalState.SetBuffers[(int) entryNo] = GlobalState.DataServerInfoValue.Serialize();
                     }
                     else
                     {
-                        GlobalState.SetBuffers.Add((int) entryNo, GlobalState.DataServerInfoValue.sqh());
+                        GlobalState.SetBuffers.Add((int) entryNo, GlobalState.DataServerInfoValue.Serialize());
                     }
 
 

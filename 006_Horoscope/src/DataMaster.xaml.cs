@@ -358,9 +358,9 @@ namespace Horoscope
                             // A file row is counted before it is written, so the progress figure
                             // includes the current record.
                             processedCount += 1;
-                            // sqg fills spu and spv from the stored Buffer text, and both are
+                            // Parse fills Artist and Album from the stored Buffer text, and both are
                             // written into this record's line.
-                            GlobalState.IdGenerator.sqg(dra[0]["Buffer"].ToString());
+                            GlobalState.IdGenerator.Parse(dra[0]["Buffer"].ToString());
 
                             // This makes the detail part end in exactly one comma. "x" becomes
                             // "-name,x," and "x," becomes "-name,x,".
@@ -372,7 +372,7 @@ namespace Horoscope
                             // The line starts with the comma-joined directory path, followed by
                             // the file part.
                             FilesDirPath = SubDirSpec + FilesDirPath;
-                            recordLines.Add(GlobalState.IdGenerator.spu);
+                            recordLines.Add(GlobalState.IdGenerator.Artist);
                             recordLines.Add(",");
                             recordLines.Add(dra[0]["ModifyDate"].ToString());
                             recordLines.Add(",");
@@ -404,7 +404,7 @@ namespace Horoscope
                             }
 
                             recordLines.Add(",");
-                            recordLines.Add(GlobalState.IdGenerator.spv);
+                            recordLines.Add(GlobalState.IdGenerator.Album);
                             recordLines.Add(",");
 
                             DataFileWriter.Write(FilesDirPath);

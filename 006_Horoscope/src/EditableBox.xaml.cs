@@ -126,18 +126,18 @@ namespace Horoscope
 				// Every part is written back into the shared buffer object before it is
 				// serialized. The parts kept from LoadRemark therefore survive this update, and
 				// only the remark changes.
-				GlobalState.DataServerInfoValue.spt = remarkText;
-				GlobalState.DataServerInfoValue.spu = bufferPart2;
-				GlobalState.DataServerInfoValue.spv = bufferPart3;
-				GlobalState.DataServerInfoValue.spw = bufferPart4;
+				GlobalState.DataServerInfoValue.Title = remarkText;
+				GlobalState.DataServerInfoValue.Artist = bufferPart2;
+				GlobalState.DataServerInfoValue.Album = bufferPart3;
+				GlobalState.DataServerInfoValue.Genre = bufferPart4;
 
-				GlobalState.DataServerInfoValue.sqb = bufferPart5;
-				GlobalState.DataServerInfoValue.sqc = bufferPart6;
-				GlobalState.DataServerInfoValue.sqd = bufferPart7;
-				GlobalState.DataServerInfoValue.sqe = bufferPart8;
-				GlobalState.DataServerInfoValue.sqf = bufferPart9;
+				GlobalState.DataServerInfoValue.Source = bufferPart5;
+				GlobalState.DataServerInfoValue.Target = bufferPart6;
+				GlobalState.DataServerInfoValue.Owner = bufferPart7;
+				GlobalState.DataServerInfoValue.Region = bufferPart8;
+				GlobalState.DataServerInfoValue.Label = bufferPart9;
 
-				string buffer = GlobalState.DataServerInfoValue.sqh();
+				string buffer = GlobalState.DataServerInfoValue.Serialize();
 
 				// Single quotes are doubled so that the buffer and name can sit inside SQL string
 				// literals.
@@ -215,21 +215,21 @@ namespace Horoscope
 
 					// Parses the stored buffer into the shared object, then copies its parts into
 					// fields so a later save can write them back.
-					GlobalState.DataServerInfoValue.sqg(bufferTable.Rows[0]["Buffer"].ToString());
+					GlobalState.DataServerInfoValue.Parse(bufferTable.Rows[0]["Buffer"].ToString());
 
-					bufferPart2 = GlobalState.DataServerInfoValue.spu;
-					bufferPart3 = GlobalState.DataServerInfoValue.spv;
-					bufferPart4 = GlobalState.DataServerInfoValue.spw;
+					bufferPart2 = GlobalState.DataServerInfoValue.Artist;
+					bufferPart3 = GlobalState.DataServerInfoValue.Album;
+					bufferPart4 = GlobalState.DataServerInfoValue.Genre;
 
-					remarkText = GlobalState.DataServerInfoValue.spt;
+					remarkText = GlobalState.DataServerInfoValue.Title;
 
-					bufferPart5 = GlobalState.DataServerInfoValue.sqb;
-					bufferPart6 = GlobalState.DataServerInfoValue.sqc;
-					bufferPart7 = GlobalState.DataServerInfoValue.sqd;
-					bufferPart8 = GlobalState.DataServerInfoValue.sqe;
-					bufferPart9 = GlobalState.DataServerInfoValue.sqf;
+					bufferPart5 = GlobalState.DataServerInfoValue.Source;
+					bufferPart6 = GlobalState.DataServerInfoValue.Target;
+					bufferPart7 = GlobalState.DataServerInfoValue.Owner;
+					bufferPart8 = GlobalState.DataServerInfoValue.Region;
+					bufferPart9 = GlobalState.DataServerInfoValue.Label;
 
-					remark = GlobalState.DataServerInfoValue.spt;
+					remark = GlobalState.DataServerInfoValue.Title;
 
 					contentEditor.Document.Blocks.Clear();
 					// An empty remark leaves the editor blank instead of loading empty RTF.
@@ -352,15 +352,15 @@ namespace Horoscope
 			// record are not serialized under this set.
 			if (GlobalState.SetBuffers.ContainsKey(setNo))
 			{
-				GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[setNo].ToString());
+				GlobalState.DataServerInfoValue.Parse(GlobalState.SetBuffers[setNo].ToString());
 			}
-			GlobalState.DataServerInfoValue.spt = currentFormat;
+			GlobalState.DataServerInfoValue.Title = currentFormat;
 			// Each set number keeps one serialized buffer, replaced on every change.
 			if (GlobalState.SetBuffers.ContainsKey(setNo))
 			{
-				GlobalState.SetBuffers[setNo] = GlobalState.DataServerInfoValue.sqh();
+				GlobalState.SetBuffers[setNo] = GlobalState.DataServerInfoValue.Serialize();
 			}
-			else GlobalState.SetBuffers.Add(setNo, GlobalState.DataServerInfoValue.sqh());
+			else GlobalState.SetBuffers.Add(setNo, GlobalState.DataServerInfoValue.Serialize());
 		}
 
 		private void SaveSetBuffer()
@@ -383,7 +383,7 @@ namespace Horoscope
 
 			// Loads this set's buffer into the shared object before any StoreFormat call
 			// serializes it.
-			GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[setNo].ToString());
+			GlobalState.DataServerInfoValue.Parse(GlobalState.SetBuffers[setNo].ToString());
 
 			string[] parts = savedFormat.Split(new string[] { separator }, StringSplitOptions.None);
 			if (parts.Length > 1)

@@ -346,10 +346,10 @@ namespace Horoscope
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
 
-            // The order of this array is the order qdw receives the values.
+            // The order of this array is the order WrapJustifiedText receives the values.
             string[] names = new string[] { akur.Name, GlobalFunction.ActiveSet.City };
             // Names and city are substituted only after fitting. The spacing was therefore chosen
-            // on the placeholder text, and the real values are passed to qdw in the names array.
+            // on the placeholder text, and the real values are passed to WrapJustifiedText in the names array.
             text = text.Replace("<MaleName>", akur.Name);
             text = text.Replace("<MuCity>", GlobalFunction.ActiveSet.City);
 
@@ -394,9 +394,9 @@ namespace Horoscope
                         fitted = fitted.Substring(0, fitted.Length - 2);
                     }
 
-                    // qdw draws the fitted line into PredictionBlock, highlighting any of the names. It
+                    // WrapJustifiedText draws the fitted line into PredictionBlock, highlighting any of the names. It
                     // returns the number of characters it consumed.
-                    consumed = TextLayout.qdw(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
+                    consumed = TextLayout.WrapJustifiedText(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
                         Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                     line = line.Substring(consumed);
@@ -575,14 +575,14 @@ namespace Horoscope
 
             text = text.Replace("<MuTithiAtSunrise>", Convert.ToString(panchangValues[4]));
 
-            // sqg overwrites sqb and sqc on each call. The female set is therefore loaded first
-            // and its two values are saved. After the second call, sqb and sqc hold the values for
+            // Parse overwrites Source and Target on each call. The female set is therefore loaded first
+            // and its two values are saved. After the second call, Source and Target hold the values for
             // the MaleSetIndex set.
-            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[FemaleSetIndex].ToString());
-            string femaleGrandFather = GlobalState.DataServerInfoValue.sqb;
-            string femaleFather = GlobalState.DataServerInfoValue.sqc;
+            GlobalState.DataServerInfoValue.Parse(GlobalState.SetBuffers[FemaleSetIndex].ToString());
+            string femaleGrandFather = GlobalState.DataServerInfoValue.Source;
+            string femaleFather = GlobalState.DataServerInfoValue.Target;
 
-            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[MaleSetIndex].ToString());
+            GlobalState.DataServerInfoValue.Parse(GlobalState.SetBuffers[MaleSetIndex].ToString());
 
             SetupColumnLayout(left, top, right, bottom, width, height);
 
@@ -624,10 +624,10 @@ namespace Horoscope
                             fitted = "";
                         }
 
-                        // During measurement, qdx reports how much of the line it placed. Any
+                        // During measurement, AppendLines reports how much of the line it placed. Any
                         // remainder means the line did not fit, which triggers the same
                         // shrink-and-restart rule as in the main patrika.
-                        consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale,
+                        consumed = TextLayout.AppendLines(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale,
                             GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         line = line.Substring(consumed);
@@ -669,19 +669,19 @@ namespace Horoscope
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
 
-            // This array is built before the substitutions and passed to qdw so the names can be
-            // styled. The order of its six values matches what qdw receives.
+            // This array is built before the substitutions and passed to WrapJustifiedText so the names can be
+            // styled. The order of its six values matches what WrapJustifiedText receives.
             string[] names = new string[] { akur.City, akut.City,
-                GlobalState.DataServerInfoValue.sqb, femaleGrandFather, GlobalState.DataServerInfoValue.sqc, femaleFather };
+                GlobalState.DataServerInfoValue.Source, femaleGrandFather, GlobalState.DataServerInfoValue.Target, femaleFather };
 
             text = text.Replace("<MaleCity>", akur.City);
             text = text.Replace("<FemaleCity>", akut.City);
 
             // An empty name is printed as a dash line so the template never shows a raw
             // placeholder. The same rule applies to each of the four names.
-            if (GlobalState.DataServerInfoValue.sqb.Length > 0)
+            if (GlobalState.DataServerInfoValue.Source.Length > 0)
             {
-                text = text.Replace("<MaleGrandFather>", GlobalState.DataServerInfoValue.sqb);
+                text = text.Replace("<MaleGrandFather>", GlobalState.DataServerInfoValue.Source);
             }
             else
             {
@@ -695,9 +695,9 @@ namespace Horoscope
             {
                 text = text.Replace("<FemaleGrandFather>", "---------------------");
             }
-            if (GlobalState.DataServerInfoValue.sqc.Length > 0)
+            if (GlobalState.DataServerInfoValue.Target.Length > 0)
             {
-                text = text.Replace("<MaleFather>", GlobalState.DataServerInfoValue.sqc);
+                text = text.Replace("<MaleFather>", GlobalState.DataServerInfoValue.Target);
             }
             else
             {
@@ -738,7 +738,7 @@ namespace Horoscope
                         fitted = fitted.Substring(0, fitted.Length - 2);
                     }
 
-                    consumed = TextLayout.qdw(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
+                    consumed = TextLayout.WrapJustifiedText(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
                         Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                     line = line.Substring(consumed);

@@ -121,29 +121,6 @@ public struct ConfigRecord
         }
     }
 
-    // The names under which EditableBox reads the same fields and methods (in declaration order:
-    // Title spt, Artist spu, Album spv, Genre spw, ..., Source sqb, Target sqc, Owner sqd,
-    // Region sqe, Label sqf; Parse sqg, Serialize sqh).
-    public string spt { get { return Title; } set { Title = value; } }
-    public string spu { get { return Artist; } set { Artist = value; } }
-    public string spv { get { return Album; } set { Album = value; } }
-    public string spw { get { return Genre; } set { Genre = value; } }
-    public string sqb { get { return Source; } set { Source = value; } }
-    public string sqc { get { return Target; } set { Target = value; } }
-    public string sqd { get { return Owner; } set { Owner = value; } }
-    public string sqe { get { return Region; } set { Region = value; } }
-    public string sqf { get { return Label; } set { Label = value; } }
-
-    public void sqg(string val)
-    {
-        Parse(val);
-    }
-
-    public string sqh()
-    {
-        return Serialize();
-    }
-
     private static string AppendEntry(string rc, int keyIndex, string value)
     {
         return String.Concat(rc, "$#%", GlobalState.PrintTemplateNames[keyIndex], "#:@", value);
@@ -187,9 +164,9 @@ public struct ConfigRecord
     }
 
     // The record (a set's buffer, SetBuffers / LeoPalmData.Buffer) under the names other screens
-    // give its fields: EditableBox keeps the remark in Title (spt), Data_Master the phone in Artist
-    // and the e-mail in Album, LeoPrinting.93 the grandfather in Source (sqb) and the father in
-    // Target (sqc), which the print pieces read as GrandFatherName and FatherName. Reading the text
+    // give its fields: EditableBox keeps the remark in Title, Data_Master the phone in Artist
+    // and the e-mail in Album, LeoPrinting.93 the grandfather in Source and the father in
+    // Target, which the print pieces read as GrandFatherName and FatherName. Reading the text
     // is Parse, writing it Serialize.
     public string GrandFatherName { get { return Source; } set { Source = value; } }
     public string FatherName { get { return Target; } set { Target = value; } }
