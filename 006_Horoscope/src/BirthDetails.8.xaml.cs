@@ -97,8 +97,8 @@ namespace Horoscope
                     // The ancestor's visibility is reset before its labels are filled and the
                     // transit chart is drawn from them.
                     tt.ControlVisibilityManager();
-                    tt.aofh.Content = this.calendarDate.DateToStr();
-                    tt.aofi.Content = displayTime.TimeToStrFull();
+                    tt.BTN_Date.Content = this.calendarDate.DateToStr();
+                    tt.BTN_Time.Content = displayTime.TimeToStrFull();
                     tt.DrawTransitChart();
                 }
             }

@@ -150,7 +150,7 @@ namespace Horoscope
 			}
 			// Sending only goes ahead when this check returns true. The user also has to confirm;
 			// the dialog defaults to No.
-			if (ConnectionChecker.ipq())
+			if (ConnectionChecker.IsNetworkAvailable())
 			{
 				if (MessageBoxResult.Yes == MessageBox.Show("Are you sure you want to send this email", "Send Email", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No))
 				{
@@ -416,14 +416,5 @@ namespace Horoscope
 			}
 			return match.Groups[1].Value + domainName;
 		}
-	}
-}
-
-namespace Horoscope
-{
-	public sealed partial class Email_Composer
-	{
-		/// <summary>Fixedpagelayout's name for HostType (the obfuscator's name, after _languageIndex).</summary>
-		public byte acat { get { return HostType; } set { HostType = value; } }
 	}
 }

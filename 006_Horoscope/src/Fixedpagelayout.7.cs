@@ -356,7 +356,7 @@ namespace Horoscope
             // If the save was cancelled, this is whatever file was saved last, or empty.
             this.emailComposer.AttachmentsTextBox.Text = this.lastSavedFile;
             this.emailComposer.RemoveAttachmentButton.IsEnabled = true;
-            this.emailComposer.acat = 1;
+            this.emailComposer.HostType = 1;
             this.emailComposer.SetLanguage(this.LanguageCode);
             this.documentGrid.Children.Add(this.emailComposer);
         }

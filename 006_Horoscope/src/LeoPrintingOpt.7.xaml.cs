@@ -93,9 +93,9 @@ namespace Horoscope
                 plview.SetModelName(anib.Text);
                 // chartTypeCombo must have a selection here, or ToString throws.
                 plview.SetSelectedModel(chartTypeCombo.SelectedItem.ToString());
-                plview.arml = LangCode;
+                plview._language = LangCode;
                 plview.printingOptions = this;
-                plview.armq = true;
+                plview.editing_flag = true;
                 plview.ShowDialog();
             }
             else

@@ -1662,16 +1662,3 @@ namespace Horoscope
         #endregion
     }
 }
-
-namespace Horoscope
-{
-    /// <summary>
-    /// The names under which BirthDetails sets the date and time buttons of LeoTimeControl (the
-    /// obfuscator's names of BTN_Date and BTN_Time, which this control fills the same way).
-    /// </summary>
-    public partial class LeoTimeControl
-    {
-        internal Button aofh { get { return BTN_Date; } }
-        internal Button aofi { get { return BTN_Time; } }
-    }
-}

@@ -267,16 +267,3 @@ namespace Horoscope
 
 }
 
-namespace Horoscope
-{
-    /// <summary>
-    /// The names under which ModelEditing and LeoPrintingOpt set PageList's fields (the obfuscator
-    /// named them in declaration order: armk _prtmode, arml _language, armq editing_flag).
-    /// </summary>
-    public sealed partial class PageList
-    {
-        public byte armk { get { return _prtmode; } set { _prtmode = value; } }
-        public byte arml { get { return _language; } set { _language = value; } }
-        public bool armq { get { return editing_flag; } set { editing_flag = value; } }
-    }
-}

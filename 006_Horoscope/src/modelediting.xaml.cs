@@ -390,7 +390,7 @@ namespace Horoscope
                         FillAvailablePages(packno);
                         aniUserControl.LookupModelValues(selectedModel);
                     }
-                    else { PageList aniUserControl1 = ArrayHelpers.FindAncestor<PageList>(this); aniUserControl1.armk = 2; aniUserControl1.CloseAndApply(); }
+                    else { PageList aniUserControl1 = ArrayHelpers.FindAncestor<PageList>(this); aniUserControl1._prtmode = 2; aniUserControl1.CloseAndApply(); }
                 }
             }
             catch (Exception ye) { MessageBox.Show(ye.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
@@ -661,7 +661,7 @@ namespace Horoscope
                     }
                     PageList aniUserControl1 = ArrayHelpers.FindAncestor<PageList>(this);
                     aniUserControl1.SetModelName(tempvalue);
-                    aniUserControl1.armk = 1;
+                    aniUserControl1._prtmode = 1;
                     aniUserControl1.CloseAndApply();
                 }
                 else { MessageBox.Show("Add atleast 1 Page in the Model"); }
@@ -758,7 +758,7 @@ namespace Horoscope
         private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             try { PageList aniUserControl = ArrayHelpers.FindAncestor<PageList>(this);
-                ((PageList)aniUserControl).armk = 0;
+                ((PageList)aniUserControl)._prtmode = 0;
                 aniUserControl.CloseAndApply(); return;
             }
             catch (Exception ype) { MessageBox.Show(ype.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
