@@ -485,7 +485,7 @@ namespace Horoscope
                                 tot = tot + 60;
                             }
                             string tim;
-                            locationStore.xdv(tot, out tim);
+                            locationStore.FormatHourMinuteSecondFloor(tot, out tim);
                             GhatiTime.StrToTmType(tim);
                         }
                     }
@@ -510,7 +510,7 @@ namespace Horoscope
                             p = p - 24;
                         }
                         string tim;
-                        locationStore.xdv(p, out tim);
+                        locationStore.FormatHourMinuteSecondFloor(p, out tim);
                         m_TOBTA.StrToTmType(tim);
                     }
                 }

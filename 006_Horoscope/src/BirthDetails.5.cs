@@ -536,13 +536,13 @@ namespace Horoscope
 				{
 					System.Windows.Controls.MenuItem menuItem = new System.Windows.Controls.MenuItem()
 					{
-						Header = string.Concat(new string[] { GlobalState.SetEntries[j].abp(), " - ", ((DallaRa.SetClass)GlobalState.SetObjects[j + 1]).GroupName, "- ", ((DallaRa.SetClass)GlobalState.SetObjects[j + 1]).Name }),
+						Header = string.Concat(new string[] { GlobalState.SetEntries[j].GetLabel(), " - ", ((DallaRa.SetClass)GlobalState.SetObjects[j + 1]).GroupName, "- ", ((DallaRa.SetClass)GlobalState.SetObjects[j + 1]).Name }),
 						Name = string.Concat("lbl", i.ToString()),
 						Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03),
 						Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor02),
 						FontFamily = this.theme.TextFamily25,
 						FontSize = 15,
-						Tag = GlobalState.SetEntries[j].abp()
+						Tag = GlobalState.SetEntries[j].GetLabel()
 					};
 					menuItem.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.birthItemnew_PreviewMouseLeftButtonDown);
 					this.pathContextMenu.Items.Add(menuItem);

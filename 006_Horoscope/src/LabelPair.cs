@@ -14,7 +14,5 @@ namespace Horoscope
         public void SetLabel(string value) { label = value; }
         public string GetCaption() { return caption; }
         public void SetCaption(string value) { caption = value; }
-        // BirthDetails.5's set menu reads the label under this name (Fixedpagelayout.6 builds the same menu with GetLabel).
-        public string abp() { return GetLabel(); }
     }
 }

@@ -161,9 +161,9 @@ namespace Horoscope
                 // secondSigns with the same names.
                 cell.Text = this.SignNames[firstSigns[house]];
                 table.Children.Add(cell);
-                // xdu writes the formatted degree into degreeText. The variable is reused for the
+                // FormatHourMinuteSecondRound writes the formatted degree into degreeText. The variable is reused for the
                 // second pair, so each call must come right before the cell that shows its result.
-                formatter.xdu(firstDegrees[house], out degreeText);
+                formatter.FormatHourMinuteSecondRound(firstDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
@@ -191,7 +191,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = this.SignNames[secondSigns[house]];
                 table.Children.Add(cell);
-                formatter.xdu(secondDegrees[house], out degreeText);
+                formatter.FormatHourMinuteSecondRound(secondDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
@@ -385,7 +385,7 @@ namespace Horoscope
                 // table. The byte in signs must be a valid index into it.
                 cell.Text = this.RasiNames[signs[house]];
                 table.Children.Add(cell);
-                formatter.xdu(degrees[house], out string degreeText);
+                formatter.FormatHourMinuteSecondRound(degrees[house], out string degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;

@@ -408,7 +408,7 @@ public sealed class DragCanvas : Canvas
 /// </summary>
 public static class ConnectionChecker
 {
-	public static bool ipq()
+	public static bool IsNetworkAvailable()
 	{
 		return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
 	}
@@ -446,13 +446,6 @@ public sealed class DegreeFormatter
 	}
 
 	public void FormatHourMinuteSecondRound(double value, out string result)
-	{
-		helpers.FormatHourMinuteSecondRound(value, out result);
-	}
-
-	// LeoPrinting.13's name for it: the obfuscator's name just before xdv (FormatHourMinuteSecondFloor),
-	// which is how CalculationHelpers declares the two.
-	public void xdu(double value, out string result)
 	{
 		helpers.FormatHourMinuteSecondRound(value, out result);
 	}
