@@ -173,7 +173,7 @@ namespace Horoscope
 
         /// <summary>
         /// MatchingIndex 6 renders all six matching sections; 0 to 5 renders one section as runs
-        /// built by TextLayout.qdy. GetMatchingPred leaves its result in
+        /// built by TextLayout.SplitRunsByPattern. GetMatchingPred leaves its result in
         /// GlobalFunction.gPredictionText, which is read right after each call.
         /// </summary>
         private void RenderMatchingPrediction()
@@ -297,7 +297,7 @@ namespace Horoscope
                 int fontSize = aken;
                 // Both partners' names and a second font source are passed with the text, so the
                 // runs are built after names are in place.
-                List<Run> newRun = TextLayout.qdy(
+                List<Run> newRun = TextLayout.SplitRunsByPattern(
                     fontPath,
                     fontName,
                     fontSize,
@@ -592,7 +592,7 @@ namespace Horoscope
             string fontPath = strSentence;
             string fontName = PredictionDocument.FontFamily.Source;
             int fontSize = aken;
-            List<Run> newRun = TextLayout.qdy(
+            List<Run> newRun = TextLayout.SplitRunsByPattern(
                 fontPath,
                 fontName,
                 fontSize,

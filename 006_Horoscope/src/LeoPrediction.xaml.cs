@@ -517,7 +517,7 @@ namespace Horoscope
                     new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
                 PredictionDocument.FontSize = aken;
                 PredictionDocument.TextAlignment = System.Windows.TextAlignment.Justify;
-                TextLayout.qdz(tx, PredictionDocument.FontFamily.Source,
+                TextLayout.MakeColouredText(tx, PredictionDocument.FontFamily.Source,
                     aken,
             GlobalState.FontScheme.ThemeColor03, GlobalState.FontScheme.ThemeColor27, PredictionDocument);
             }

@@ -530,8 +530,8 @@ namespace Horoscope
                         {
                             strGemR = "";
                         }
-                        i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
-                        // qdx returns how many characters were placed; any remainder means the
+                        i = TextLayout.AppendLines(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        // AppendLines returns how many characters were placed; any remainder means the
                         // line did not fit in the block.
                         strLine = strLine.Substring(i);
                         if (strLine.Length > 0)
@@ -606,7 +606,7 @@ namespace Horoscope
                     {
                         strGemR = "";
                     }
-                    i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    i = TextLayout.AppendLines(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     strLine = strLine.Substring(i);
                 }
             }

@@ -653,10 +653,10 @@ namespace Horoscope
                             strTempvalue = "";
                         }
 
-                        // The return value is the number of characters of the line that qdx
+                        // The return value is the number of characters of the line that AppendLines
                         // placed, and the rest is cut off below. Any text left over means the line
                         // did not fit.
-                        i = TextLayout.qdx(strTempvalue, strValues111, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        i = TextLayout.AppendLines(strTempvalue, strValues111, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         strValues111 = strValues111.Substring(i);
 
@@ -744,7 +744,7 @@ namespace Horoscope
                         strTempvalue = "";
                     }
 
-                    outJTxt = TextLayout.qdx(strTempvalue, strValuesJ, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    outJTxt = TextLayout.AppendLines(strTempvalue, strValuesJ, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                     strValuesJ = strValuesJ.Substring(outJTxt);
                 }

@@ -732,9 +732,9 @@ namespace Horoscope
                         this.AppendFittedLine(this.ScaleX * width, this.BlockHeight2, remainingText + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, paragraphs.Length);
                     else
                         empty = "";
-                    // qdx returns how many characters of remainingText were placed. The placed part is cut
+                    // AppendLines returns how many characters of remainingText were placed. The placed part is cut
                     // off and the rest is carried to the next page.
-                    var placedCount = TextLayout.qdx(empty, remainingText,
+                    var placedCount = TextLayout.AppendLines(empty, remainingText,
                         this.PredictionFont.Source, this.SmallFontSize2, 26.0 * this.FontScale,
                         colorScheme.ThemeColor10, this.PredictionBlock);
                     remainingText = remainingText.Substring(placedCount);

@@ -592,7 +592,7 @@ namespace Horoscope
                     EmptyLineCount += 1.0;
                 }
 
-                // A do-while is used so that an empty line still makes one pass through qdx.
+                // A do-while is used so that an empty line still makes one pass through AppendLines.
                 do
                 {
                     if (line.Length > 0)
@@ -603,15 +603,15 @@ namespace Horoscope
                     }
                     else
                     {
-                        // An empty line places nothing. It is still handed to qdx below with an
+                        // An empty line places nothing. It is still handed to AppendLines below with an
                         // empty fitted text, and the blank line is counted in EmptyLineCount.
                         fittedText = "";
                     }
 
-                    // TextLayout.qdx returns how many characters of the source line it placed. The
+                    // TextLayout.AppendLines returns how many characters of the source line it placed. The
                     // rest of the line is carried into the next pass of this loop, so a long line
                     // can be split across pages.
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, 26.0 * FontScale, colors.ThemeColor10, PredictionBlock);
+                    consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, SmallFontSize2, 26.0 * FontScale, colors.ThemeColor10, PredictionBlock);
                     line = line.Substring(consumed);
                     // Stop working on this line once it is fully placed, unless the fitter set
                     // OverflowState to 100 and more lines follow. In that case the page is

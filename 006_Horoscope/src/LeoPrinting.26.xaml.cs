@@ -89,7 +89,7 @@ namespace Horoscope
                                 {
                                     fittedText = "";
                                 }
-                                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0)
                                 {
@@ -177,7 +177,7 @@ namespace Horoscope
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(consumed);
                     }
                 }
@@ -245,7 +245,7 @@ namespace Horoscope
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(consumed);
                         // Leftover text means this line did not fit. Shrink the spacing and rescan
                         // from line 0. The continue skips the increment, so the scan truly
@@ -312,7 +312,7 @@ namespace Horoscope
                     {
                         fittedText = "";
                     }
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     line = line.Substring(consumed);
                 }
             }

@@ -450,9 +450,9 @@ namespace Horoscope
                             {
                                 fitted = "";
                             }
-                            // qdx returns how many characters of the paragraph were placed. That
+                            // AppendLines returns how many characters of the paragraph were placed. That
                             // count decides what is carried over.
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                            consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             // The loop stops once the paragraph is fully placed, unless an
                             // overflow (100) is pending and more lines follow. In that case a new
@@ -549,7 +549,7 @@ namespace Horoscope
                             {
                                 fitted = "";
                             }
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                            consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                             {
@@ -628,7 +628,7 @@ namespace Horoscope
             this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
             this.PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Unlike the planet block, no foreground or font family is set here. The text colour
-            // comes from the ThemeColor27 passed to qdx.
+            // comes from the ThemeColor27 passed to AppendLines.
             this.PredictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
             this.PredictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             string fitted;
@@ -651,7 +651,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                        consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                         {
@@ -747,7 +747,7 @@ namespace Horoscope
                             {
                                 fitted = "";
                             }
-                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                            consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                             remaining = remaining.Substring(consumed);
                             if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
                             {
@@ -809,7 +809,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                        consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
                         {
@@ -890,7 +890,7 @@ namespace Horoscope
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
+                        consumed = TextLayout.AppendLines(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.PredictionBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (this.OverflowState != 100 || i >= lines.Length - 1))
                         {

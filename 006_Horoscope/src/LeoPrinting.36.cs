@@ -96,8 +96,8 @@ namespace Horoscope
 												else {
 													text = "";
 												}
-												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
-												// qdx returns how many characters it placed, and the
+												consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+												// AppendLines returns how many characters it placed, and the
 												// rest is carried into the next pass. A return of 0
 												// on a non-empty line leaves the line unchanged.
 												line = line.Substring(consumed);
@@ -202,7 +202,7 @@ namespace Horoscope
 												else {
 													text = "";
 												}
-												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+												consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 												line = line.Substring(consumed);
 												if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 													break;											
@@ -270,7 +270,7 @@ namespace Horoscope
 							else {
 									text = "";
 								}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+							consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || weekLineIndex >= lines.Length - 1))
 								break;
@@ -388,7 +388,7 @@ namespace Horoscope
 							{
 								text = "";
 							}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+							consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 								break;											
@@ -488,7 +488,7 @@ namespace Horoscope
 						{
 							text = "";
 						}
-						consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+						consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 						line = line.Substring(consumed);
 						if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 							break;											
@@ -553,7 +553,7 @@ namespace Horoscope
 							else {
 								text = "";
 							}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+							consumed = TextLayout.AppendLines(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || monthLineIndex >= lines.Length - 1))
 								break;

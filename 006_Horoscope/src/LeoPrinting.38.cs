@@ -401,10 +401,10 @@ namespace Horoscope
                                 int fontsize = this.SmallFontSize2;
                                 double valHeight = this.LineSpacing * this.FontScale;
                                 string[] replaceText = new string[] { GlobalFunction.MaleSet.Name, GlobalFunction.FemaleSet.Name };
-                                // qdw lays out the fitted text, highlighting both partner names,
+                                // WrapJustifiedText lays out the fitted text, highlighting both partner names,
                                 // and returns how many characters it used. Those characters are
                                 // cut from remaining.
-                                consumed = TextLayout.qdw(strPdkaTitle, fontsource, fontsize, valHeight, replaceText, this.Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, this.ChartType, this.PredictionBlock);
+                                consumed = TextLayout.WrapJustifiedText(strPdkaTitle, fontsource, fontsize, valHeight, replaceText, this.Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, this.ChartType, this.PredictionBlock);
                                 remaining = remaining.Substring(consumed);
                                 // The loop stops once the line is used up, unless OverflowState is
                                 // 100 and this is not the last line. Otherwise a new page is

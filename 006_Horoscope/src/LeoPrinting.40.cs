@@ -233,10 +233,10 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         // qdw lays out fittedLine into PredictionBlock, with both partners' names
+                         // WrapJustifiedText lays out fittedLine into PredictionBlock, with both partners' names
                          // as the strings it treats specially, and returns how many characters of
                          // it were used. That count is what moves "remaining" forward.
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
+                         consumed=TextLayout.WrapJustifiedText (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          
@@ -1132,7 +1132,7 @@ namespace Horoscope {
                                      
                                      if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                                      
-                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
+                                     consumed=TextLayout.WrapJustifiedText (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                                      
                                      remaining=remaining.Substring (consumed);
                                      
@@ -1220,7 +1220,7 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
+                         consumed=TextLayout.WrapJustifiedText (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, PredictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          

@@ -347,7 +347,7 @@ namespace Horoscope
           {
             if (line.Length == 0)
               EmptyLineCount++;
-            // Each pass fits as much of the line as the current page holds. qdx returns how many
+            // Each pass fits as much of the line as the current page holds. AppendLines returns how many
             // characters it placed, and the rest carries over to a fresh page. An empty line still
             // makes one pass, which adds an empty run.
             do
@@ -356,7 +356,7 @@ namespace Horoscope
                 AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
-              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+              consumed = TextLayout.AppendLines(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
               line = line.Substring(consumed);
               // The loop stops once the line is used up, unless OverflowState is 100 and more
               // source lines follow. In that case a new page is started even though the line has
@@ -422,7 +422,7 @@ namespace Horoscope
                   AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                 else
                   fitted = "";
-                consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                consumed = TextLayout.AppendLines(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 line = line.Substring(consumed);
                 if (line.Length <= 0 && (OverflowState != 100 || m >= lines.Length - 1))
                   break;
@@ -516,7 +516,7 @@ namespace Horoscope
                     AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                   else
                     fitted = "";
-                  consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                  consumed = TextLayout.AppendLines(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                   line = line.Substring(consumed);
                   if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                     break;
@@ -600,7 +600,7 @@ namespace Horoscope
                 AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
-              consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+              consumed = TextLayout.AppendLines(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
               line = line.Substring(consumed);
               if (line.Length <= 0 && (OverflowState != 100 || l >= lines.Length - 1))
                 break;

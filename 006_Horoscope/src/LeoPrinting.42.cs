@@ -187,9 +187,9 @@ namespace Horoscope
 								{
 									outputText = "";
 								}
-								// qdx returns how many characters of the line fit. Only those
+								// AppendLines returns how many characters of the line fit. Only those
 								// characters are removed, and the rest goes on to a new page.
-								int consumed = TextLayout.qdx(outputText, remainingText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+								int consumed = TextLayout.AppendLines(outputText, remainingText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 								remainingText = remainingText.Substring(consumed);
 								// The loop stops when the line is used up. It also moves to a new
 								// page when OverflowState is 100 and this is not the last line.

@@ -548,7 +548,7 @@ namespace Horoscope
 				line = lines[index];
 				// The line spacing is reduced by 4 before scaling. For example, with LineSpacing
 				// 20 and FontScale 0.8 it becomes 12.8.
-				TextLayout.qdx(line, line, Fonts.TextFamily01.Source, SmallFontSize2, (LineSpacing - 4) * FontScale,
+				TextLayout.AppendLines(line, line, Fonts.TextFamily01.Source, SmallFontSize2, (LineSpacing - 4) * FontScale,
 				 GlobalState.DefaultScheme.ThemeColor27, text);
 			}
 			commentPanel.Children.Add(text);

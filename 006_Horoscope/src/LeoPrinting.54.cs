@@ -335,8 +335,8 @@ namespace Horoscope
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
-                        // qdx returns how many characters of the line it placed in PredictionBlock; the rest
+                        consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        // AppendLines returns how many characters of the line it placed in PredictionBlock; the rest
                         // is carried to the next page. If it returns 0 for a non-empty line while
                         // the page keeps overflowing, this loop restarts pages without progress.
                         line = line.Substring(consumed);
@@ -459,7 +459,7 @@ namespace Horoscope
                             {
                                 fittedText = "";
                             }
-                            consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                            consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             bool done = line.Length <= 0 && (OverflowState != 100 || index >= lines.Length - 1);
                             if (done)

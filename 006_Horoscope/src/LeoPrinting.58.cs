@@ -400,8 +400,8 @@ namespace Horoscope
           {
             EmptyLineCount = EmptyLineCount + 1;
             usedHeight = AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
-            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
-            // Consumed is how much of the line qdx placed. Anything left means the line did not
+            consumed = TextLayout.AppendLines(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+            // Consumed is how much of the line AppendLines placed. Anything left means the line did not
             // fit at the current spacing.
             line = line.Substring(consumed);
             if (line.Length > 0)
@@ -458,7 +458,7 @@ namespace Horoscope
             AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
           else
             fittedLine = "";
-          consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+          consumed = TextLayout.AppendLines(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
           line = line.Substring(consumed);
         }
       }

@@ -574,9 +574,9 @@ namespace Horoscope
                     {
                         fitted = "";
                     }
-                    // qdx returns how many characters of the remaining text it placed, and the
+                    // AppendLines returns how many characters of the remaining text it placed, and the
                     // rest carries over to the next page.
-                    int consumed = TextLayout.qdx(fitted, remaining, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    int consumed = TextLayout.AppendLines(fitted, remaining, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     remaining = remaining.Substring(consumed);
                     // The loop stops once the line is used up, unless an overflow (state 100) is
                     // pending on a line that is not the last. In that case the page is still

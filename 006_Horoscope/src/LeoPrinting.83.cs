@@ -75,7 +75,7 @@ namespace Horoscope
                                 no2 = AppendFittedLine(l * ScaleX, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                             else
                                 kjml2 = "";
-                            int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                            int cvvv = TextLayout.AppendLines(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             txt = txt.Substring(cvvv);
                             if (txt.Length > 0)
                             {
@@ -156,7 +156,7 @@ namespace Horoscope
                         no2 = AppendFittedLine(l * ScaleX, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     else
                         kjml2 = "";
-                    int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    int cvvv = TextLayout.AppendLines(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     txt = txt.Substring(cvvv);
                 }
             }

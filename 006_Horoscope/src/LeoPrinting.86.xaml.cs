@@ -208,9 +208,9 @@ namespace Horoscope
                             {
                                 ModString = "";
                             }
-                            // qdx reports how many characters of ltr were placed on the current
+                            // AppendLines reports how many characters of ltr were placed on the current
                             // page. The rest stays in ltr for the next page.
-                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                            limit = TextLayout.AppendLines(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             ltr = ltr.Substring(limit);
                             if (ltr.Length <= 0)
                             {
@@ -313,7 +313,7 @@ namespace Horoscope
                         {
                             ModString = "";
                         }
-                        limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        limit = TextLayout.AppendLines(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         ltr = ltr.Substring(limit);
                         // The text did not fit, so the spacing is tightened and every line is
                         // measured again from the start.
@@ -379,7 +379,7 @@ namespace Horoscope
                     {
                         ModString = "";
                     }
-                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    limit = TextLayout.AppendLines(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     ltr = ltr.Substring(limit);
                 }
             }
@@ -719,7 +719,7 @@ namespace Horoscope
                                     {
                                         ModString = "";
                                     }
-                                    limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                                    limit = TextLayout.AppendLines(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                     ltr = ltr.Substring(limit);
                                     if (ltr.Length <= 0)
                                     {
@@ -833,7 +833,7 @@ namespace Horoscope
                             {
                                 ModString = "";
                             }
-                            limit = TextLayout.qdx(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                            limit = TextLayout.AppendLines(ModString, ltr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             ltr = ltr.Substring(limit);
                             if (ltr.Length <= 0)
                             {

@@ -478,18 +478,18 @@ namespace Horoscope {
                         EmptyLineCount++;
 
                     // Only non-empty lines are measured. A blank line passes an empty fitted text,
-                    // so qdx adds nothing measured for it.
+                    // so AppendLines adds nothing measured for it.
                     if (line.Length > 0)
                         measuredHeight = AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     else
                         fittedText = "";
 
-                    // qdx returns how many characters of line it placed. The rest, if any, is what
+                    // AppendLines returns how many characters of line it placed. The rest, if any, is what
                     // failed to fit.
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                    consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     line = line.Substring(consumed);
 
-                    // Text was left over after qdx consumed what fit, so the current settings do
+                    // Text was left over after AppendLines consumed what fit, so the current settings do
                     // not fit the box.
                     if (line.Length > 0) {
                         // Once the height check has already asked for a rerun, overflow shrinks
@@ -563,7 +563,7 @@ namespace Horoscope {
                 else
                     fittedText = "";
 
-                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                consumed = TextLayout.AppendLines(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 line = line.Substring(consumed);
             }
             #endregion

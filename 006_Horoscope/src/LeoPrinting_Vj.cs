@@ -436,9 +436,9 @@ namespace Horoscope
                             {
                                 fittedLine = "";
                             }
-                            // qdx returns how many characters of line were placed. The rest is
+                            // AppendLines returns how many characters of line were placed. The rest is
                             // carried onto a fresh page by FinishPageAndStart.
-                            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                            consumed = TextLayout.AppendLines(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             // The loop stops once the line is used up, unless OverflowState is 100
                             // and this is not the last line. In that case a page break is forced

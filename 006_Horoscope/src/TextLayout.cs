@@ -392,13 +392,10 @@ internal sealed class TextLayout
   }
 
   // The names under which the report pieces call the five methods above (one job, several names).
-  public static TextBlock qdv(string text, FontFamily engFont, int size, FontFamily font, Color fontColor, Color engColor, TextBlock target) => AppendFormattedRuns(text, engFont, size, font, fontColor, engColor, target);
   public static TextBlock RenderFormattedText(string text, FontFamily engFont, int size, FontFamily font, Color fontColor, Color engColor, TextBlock target) => AppendFormattedRuns(text, engFont, size, font, fontColor, engColor, target);
-  public static int qdw(string text, string fontName, int size, double lineHeight, string[] aspects, string symbolFont, Color fontColor, Color textColor, byte aspect, TextBlock target) => WrapJustifiedText(text, fontName, size, lineHeight, aspects, symbolFont, fontColor, textColor, aspect, target);
   public static int AppendNamedText(string text, string fontName, int size, double lineHeight, string[] aspects, string symbolFont, Color fontColor, Color textColor, byte aspect, TextBlock target) => WrapJustifiedText(text, fontName, size, lineHeight, aspects, symbolFont, fontColor, textColor, aspect, target);
   public static int AddFormattedText(string text, string fontName, int size, double lineHeight, string[] aspects, string symbolFont, Color fontColor, Color textColor, byte aspect, TextBlock target) => WrapJustifiedText(text, fontName, size, lineHeight, aspects, symbolFont, fontColor, textColor, aspect, target);
   public static int QueText_Put(string text, string fontName, int size, double lineHeight, string[] aspects, string symbolFont, Color fontColor, Color textColor, byte aspect, TextBlock target) => WrapJustifiedText(text, fontName, size, lineHeight, aspects, symbolFont, fontColor, textColor, aspect, target);
-  public static int qdx(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
   public static int AppendText(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
   public static int AddFittedText(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
   public static int FillTextBlock(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
@@ -421,10 +418,8 @@ internal sealed class TextLayout
   public static int FillParagraph(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
   public static int GetLoc(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
   public static int RenderFittedText(string visibleText, string text, string fontName, int size, double lineHeight, Color fontColor, TextBlock target) => AppendLines(visibleText, text, fontName, size, lineHeight, fontColor, target);
-  public static List<Run> qdy(string text, string fontName, int size, string[] symbols, string symbolFont) => SplitRunsByPattern(text, fontName, size, symbols, symbolFont);
   public static List<Run> FillRunObjects(string text, string fontName, int size, string[] symbols, string symbolFont) => SplitRunsByPattern(text, fontName, size, symbols, symbolFont);
   public static List<Run> FormatRuns(string text, string fontName, double size, string[] symbols, string symbolFont) => SplitRunsByPattern(text, fontName, (int)size, symbols, symbolFont);
-  public static FlowDocument qdz(string text, string fontName, double size, Color headingColor, Color textColor, FlowDocument document) => BuildFlowDocument(text, fontName, (int)size, headingColor, textColor, document);
   public static FlowDocument MakeColouredText(string text, string fontName, double size, Color headingColor, Color textColor, FlowDocument document) => BuildFlowDocument(text, fontName, (int)size, headingColor, textColor, document);
   public static FlowDocument RTFText(string text, string fontName, double size, Color headingColor, Color textColor, FlowDocument document) => BuildFlowDocument(text, fontName, (int)size, headingColor, textColor, document);
   public static FlowDocument AddParagraphToFlowDocument(string text, string fontName, double size, Color headingColor, Color textColor, FlowDocument document) => BuildFlowDocument(text, fontName, (int)size, headingColor, textColor, document);
