@@ -337,11 +337,11 @@ namespace Horoscope
 			// separator.
 			this.headerText = string.Concat(new string[]
 			{
-				this.researchControl.awcz.SelectedItem.ToString(),
+				this.researchControl.FirstComboBox.SelectedItem.ToString(),
 				" ",
 				text,
 				" ",
-				this.researchControl.awdb.SelectedItem.ToString()
+				this.researchControl.PageComboBox.SelectedItem.ToString()
 			});
 			// The header is added before the chart grid, and the astrology section after it. This
 			// matches the vertical space reserved in num5.

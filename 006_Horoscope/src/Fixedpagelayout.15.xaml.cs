@@ -24,10 +24,10 @@ namespace Horoscope
             // isUpdating is raised only while the item sources are cleared and is lowered before
             // the labels are set.
             isUpdating = true;
-            researchControl.awem.ItemsSource = null;
-            researchControl.aweq.ItemsSource = null;
+            researchControl.PlanetOneComboBox.ItemsSource = null;
+            researchControl.PlanetThreeComboBox.ItemsSource = null;
             researchControl.PlanetFiveComboBox.ItemsSource = null;
-            researchControl.awey.ItemsSource = null;
+            researchControl.PlanetSevenComboBox.ItemsSource = null;
             researchControl.PlanetNineComboBox.ItemsSource = null;
             researchControl.PlanetElevenComboBox.ItemsSource = null;
             researchControl.HouseOneComboBox.ItemsSource = null;
@@ -35,12 +35,12 @@ namespace Horoscope
             researchControl.HouseFiveComboBox.ItemsSource = null;
             researchControl.HouseSevenComboBox.ItemsSource = null;
             researchControl.HouseNineComboBox.ItemsSource = null;
-            researchControl.awge.ItemsSource = null;
+            researchControl.HouseElevenComboBox.ItemsSource = null;
             isUpdating = false;
-            Label subGroupLabel = researchControl.awgg;
-            Label firstLabel = researchControl.awen;
-            Label secondLabel = researchControl.awer;
-            Label thirdLabel = researchControl.awev;
+            Label subGroupLabel = researchControl.ExtraOneLabel;
+            Label firstLabel = researchControl.PlanetTwoLabel;
+            Label secondLabel = researchControl.PlanetFourLabel;
+            Label thirdLabel = researchControl.PlanetSixLabel;
             Label planetEightLabel = researchControl.PlanetEightLabel;
             Label planetTenLabel = researchControl.PlanetTenLabel;
             Label planetTwelveLabel = researchControl.PlanetTwelveLabel;
@@ -189,44 +189,44 @@ namespace Horoscope
             {
                 string[] parts = entry.Split(':');
                 if (parts[0] == "Auto")
-                    researchControl.awed.IsChecked = (parts[1] == "1" ? true : false);
+                    researchControl.BirthOptionCheckBox.IsChecked = (parts[1] == "1" ? true : false);
 
                 if (parts[0] == "Lagna")
                 {
                     GlobalState.SqlCache.UseTropical = true;
                     researchControl.BirthYearComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[0]);
-                    // A Lagna value with three or more numbers sets year, month and aweb in that
+                    // A Lagna value with three or more numbers sets year, month and BirthDayComboBox in that
                     // order. With two numbers, month is forced to 0 and the second number goes to
-                    // aweb.
+                    // BirthDayComboBox.
                     if (parts[1].Split(',').Length > 2)
                     {
                         researchControl.BirthMonthComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
-                        researchControl.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[2]);
+                        researchControl.BirthDayComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[2]);
                     }
                     else
                     {
                         researchControl.BirthMonthComboBox.SelectedIndex = 0;
-                        researchControl.aweb.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
+                        researchControl.BirthDayComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[1]);
                     }
                 }
                 if (parts[0] == "Male")
                 {
-                    researchControl.awee.SelectedIndex = 0;
-                    researchControl.awef.Content = ProcessSubGroups(0);
+                    researchControl.SubGroupComboBox.SelectedIndex = 0;
+                    researchControl.SubGroupLabel.Content = ProcessSubGroups(0);
                 }
                 if (parts[0] == "Female")
                 {
-                    researchControl.awee.SelectedIndex = 1;
-                    researchControl.awef.Content = ProcessSubGroups(1);
+                    researchControl.SubGroupComboBox.SelectedIndex = 1;
+                    researchControl.SubGroupLabel.Content = ProcessSubGroups(1);
                 }
                 if (parts[0] == "Both")
                 {
-                    researchControl.awee.SelectedIndex = 2;
-                    researchControl.awef.Content = ProcessSubGroups(2);
+                    researchControl.SubGroupComboBox.SelectedIndex = 2;
+                    researchControl.SubGroupLabel.Content = ProcessSubGroups(2);
                 }
             }
             GlobalState.IsConnected = false;
-            researchControl.awec.Content = researchControl.awef.Content;
+            researchControl.BirthOptionLabel.Content = researchControl.SubGroupLabel.Content;
             researchControl.StateComboBox.SelectedItem = GlobalState.SqlCache.GroupName;
             researchControl.DayComboBox.SelectedItem = GlobalState.SqlCache.EventName;
             // SubGroupName is a comma list whose Nth item selects the Nth combo in this fixed order.
@@ -240,55 +240,55 @@ namespace Horoscope
                     {
                         case 1:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
                                 break;
                             }
                         case 2:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 break;
                             }
                         case 3:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
                                 break;
                             }
                         case 4:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 break;
                             }
                         case 5:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 break;
                             }
                         case 6:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 break;
                             }
                         case 7:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -296,10 +296,10 @@ namespace Horoscope
                             }
                         case 8:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -308,10 +308,10 @@ namespace Horoscope
                             }
                         case 9:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -321,10 +321,10 @@ namespace Horoscope
                             }
                         case 10:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -335,10 +335,10 @@ namespace Horoscope
                             }
                         case 11:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -350,10 +350,10 @@ namespace Horoscope
                             }
                         case 12:
                             {
-                                researchControl.awem.SelectedItem = CitiesList[0];
-                                researchControl.aweq.SelectedItem = CitiesList[1];
+                                researchControl.PlanetOneComboBox.SelectedItem = CitiesList[0];
+                                researchControl.PlanetThreeComboBox.SelectedItem = CitiesList[1];
                                 researchControl.PlanetFiveComboBox.SelectedItem = CitiesList[2];
-                                researchControl.awey.SelectedItem = CitiesList[3];
+                                researchControl.PlanetSevenComboBox.SelectedItem = CitiesList[3];
                                 researchControl.PlanetNineComboBox.SelectedItem = CitiesList[4];
                                 researchControl.PlanetElevenComboBox.SelectedItem = CitiesList[5];
                                 researchControl.HouseOneComboBox.SelectedItem = CitiesList[6];
@@ -361,7 +361,7 @@ namespace Horoscope
                                 researchControl.HouseFiveComboBox.SelectedItem = CitiesList[8];
                                 researchControl.HouseSevenComboBox.SelectedItem = CitiesList[9];
                                 researchControl.HouseNineComboBox.SelectedItem = CitiesList[10];
-                                researchControl.awge.SelectedItem = CitiesList[11];
+                                researchControl.HouseElevenComboBox.SelectedItem = CitiesList[11];
                                 break;
                             }
                     }
@@ -369,7 +369,7 @@ namespace Horoscope
             }
             else if (GlobalState.SqlCache.CategoryMode == 3)
             {
-                researchControl.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResearchRecords);
+                researchControl.ExtraOneLabel.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResearchRecords);
             }
         }
 
@@ -387,9 +387,9 @@ namespace Horoscope
             GlobalState.SqlCache.ColorIndexThree = (byte)researchControl.BirthYearComboBox.SelectedIndex;
             int value;
             // In auto mode the sign, nakshatra or division index is worked out from the current
-            // chart set for the chosen planet and pushed into aweb. In manual mode the user's aweb
+            // chart set for the chosen planet and pushed into BirthDayComboBox. In manual mode the user's BirthDayComboBox
             // choice is taken as it stands.
-            if (researchControl.awed.IsChecked.Value)
+            if (researchControl.BirthOptionCheckBox.IsChecked.Value)
             {
                 GlobalState.SqlCache.UseTropical = true;
                 GlobalState.SqlCache.PositionFilterMode = (byte)researchControl.BirthMonthComboBox.SelectedIndex;
@@ -401,7 +401,7 @@ namespace Horoscope
                     // resulting selection event then returns at once from OnSelectionChanged
                     // instead of running UpdateSelection again.
                     SuppressEvents = true;
-                    researchControl.aweb.SelectedIndex =
+                    researchControl.BirthDayComboBox.SelectedIndex =
                         GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
@@ -409,7 +409,7 @@ namespace Horoscope
                 {
                     GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree].ToString();
                     SuppressEvents = true;
-                    researchControl.aweb.SelectedIndex =
+                    researchControl.BirthDayComboBox.SelectedIndex =
                         GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree];
                     SuppressEvents = false;
                 }
@@ -420,7 +420,7 @@ namespace Horoscope
                     num = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree] + Convert.ToInt32(Math.Floor((double)((GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) / 4f)));
                     GlobalState.SqlCache.LabelEight = num.ToString();
                     SuppressEvents = true;
-                    researchControl.aweb.SelectedIndex = num;
+                    researchControl.BirthDayComboBox.SelectedIndex = num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -436,7 +436,7 @@ namespace Horoscope
                     GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + PdMod30.ToString();
                     num = PdMod30 == 2 ? 0 : 1;
                     SuppressEvents = true;
-                    researchControl.aweb.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 2) - num;
+                    researchControl.BirthDayComboBox.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 2) - num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -453,35 +453,35 @@ namespace Horoscope
                     GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + value.ToString();
                     num = value == 3 ? 0 : (value == 2 ? 1 : 2);
                     SuppressEvents = true;
-                    researchControl.aweb.SelectedIndex =
+                    researchControl.BirthDayComboBox.SelectedIndex =
                         (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) - num;
                     SuppressEvents = false;
                 }
                 #endregion
-                // This is read after aweb has been set, so it stores the computed index and not
+                // This is read after BirthDayComboBox has been set, so it stores the computed index and not
                 // the previous choice.
-                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.aweb.SelectedIndex;
+                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.BirthDayComboBox.SelectedIndex;
             }
             else
             {
-                // Index 0 in aweb means no criterion is chosen, so the filter flag is turned off.
-                if (researchControl.aweb.SelectedIndex > 0)
+                // Index 0 in BirthDayComboBox means no criterion is chosen, so the filter flag is turned off.
+                if (researchControl.BirthDayComboBox.SelectedIndex > 0)
                 {
                     GlobalState.SqlCache.UseTropical = true;
                     // For the first three modes the numeric index is the label; for the division
                     // modes the item text is used, such as "Tau-2".
                     if (researchControl.BirthMonthComboBox.SelectedIndex < 3)
-                        GlobalState.SqlCache.LabelEight = researchControl.aweb.SelectedIndex.ToString();
+                        GlobalState.SqlCache.LabelEight = researchControl.BirthDayComboBox.SelectedIndex.ToString();
                     else
-                        GlobalState.SqlCache.LabelEight = researchControl.aweb.SelectedItem.ToString();
+                        GlobalState.SqlCache.LabelEight = researchControl.BirthDayComboBox.SelectedItem.ToString();
                 }
                 else
                     GlobalState.SqlCache.UseTropical = false;
 
-                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.aweb.SelectedIndex;
+                GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.BirthDayComboBox.SelectedIndex;
             }
 
-            researchControl.awec.Content = BuildFilteredRows();
+            researchControl.BirthOptionLabel.Content = BuildFilteredRows();
             ApplySelections();
         }
 
@@ -632,7 +632,7 @@ namespace Horoscope
 
         public void ApplyOptionState()
         {
-            // Turning whole-sign off also turns off equal houses and silently resets aweb to 0. In
+            // Turning whole-sign off also turns off equal houses and silently resets BirthDayComboBox to 0. In
             // manual mode, UpdateSelection then clears the filter flag.
             if (GlobalState.SqlCache.BothSexes)
                 GlobalState.SqlCache.UseEqualHouses = true;
@@ -640,7 +640,7 @@ namespace Horoscope
             {
                 GlobalState.SqlCache.UseEqualHouses = false;
                 SuppressEvents = true;
-                researchControl.aweb.SelectedIndex = 0;
+                researchControl.BirthDayComboBox.SelectedIndex = 0;
                 SuppressEvents = false;
             }
             UpdateSelection();
@@ -648,7 +648,7 @@ namespace Horoscope
 
         public void ReadCheckboxOption()
         {
-            if (researchControl.aweg.IsChecked.Value)
+            if (researchControl.BirthFlagCheckBox.IsChecked.Value)
                 GlobalState.SqlCache.BothSexes = true;
             else
                 GlobalState.SqlCache.BothSexes = false;
@@ -663,7 +663,7 @@ namespace Horoscope
                 GlobalState.SqlCache.DegreeMode = 1;
             else if (researchControl.OptionThreeRadio.IsChecked.Value)
                 GlobalState.SqlCache.DegreeMode = 2;
-            else if (researchControl.awct.IsChecked.Value)
+            else if (researchControl.OptionFourRadio.IsChecked.Value)
                 GlobalState.SqlCache.DegreeMode = 3;
 
             ChartDataBuilder Planet = new ChartDataBuilder();

@@ -900,84 +900,22 @@ namespace Horoscope
 {
     /// <summary>
     /// The names under which Fixedpagelayout's pieces and Multi_Window read the named elements of
-    /// ResearchUserControl.xaml. The obfuscator named the elements in the order of the XAML (awct is
-    /// OptionFourRadio, awcz FirstComboBox, ..., aweb BirthDayComboBox, ..., awek..awgf the twelve
-    /// rows of four in AreaGroup, awgg ExtraOneLabel); other pieces name a few of them otherwise.
+    /// ResearchUserControl.xaml by names other than its own.
     /// Each name here stands for the one element that ResearchUserControl.xaml declares.
     /// </summary>
     public sealed partial class ResearchUserControl
     {
-        internal RadioButton awct { get { return OptionFourRadio; } }
-        internal ComboBox awcz { get { return FirstComboBox; } }
         internal ComboBox ResearchTypeCombo { get { return FirstComboBox; } }
-        internal ComboBox awdb { get { return PageComboBox; } }
         internal ComboBox TemplateCombo { get { return PageComboBox; } }
         internal ComboBox TemplateComboBox { get { return PageComboBox; } }
         internal TextBox TemplateNameText { get { return PageTextBox; } }
         internal TextBox TemplateNameTextBox { get { return PageTextBox; } }
-        internal ComboBox aweb { get { return BirthDayComboBox; } }
         internal ComboBox SubSetComboBox { get { return BirthDayComboBox; } }
-        internal Label awec { get { return BirthOptionLabel; } }
-        internal CheckBox awed { get { return BirthOptionCheckBox; } }
         internal CheckBox FilterCheckBox { get { return BirthOptionCheckBox; } }
-        internal ComboBox awee { get { return SubGroupComboBox; } }
         internal ComboBox GenderComboBox { get { return SubGroupComboBox; } }
         internal ComboBox DateTypeComboBox { get { return SubGroupComboBox; } }
-        internal Label awef { get { return SubGroupLabel; } }
-        internal CheckBox aweg { get { return BirthFlagCheckBox; } }
-        internal Label awgg { get { return ExtraOneLabel; } }
         internal Label TotalLabel { get { return ExtraOneLabel; } }
         internal Label ResultLabel { get { return ExtraOneLabel; } }
         internal Label PlanetOneLinkLabel { get { return AreaLinkLabel; } }
-
-        // AreaGroup, row by row: link label, caption, combo, second label.
-        internal Label awek { get { return AreaLinkLabel; } }
-        internal Label awel { get { return PlanetOneLabel; } }
-        internal ComboBox awem { get { return PlanetOneComboBox; } }
-        internal Label awen { get { return PlanetTwoLabel; } }
-        internal Label aweo { get { return PlanetTwoLinkLabel; } }
-        internal Label awep { get { return PlanetThreeLabel; } }
-        internal ComboBox aweq { get { return PlanetThreeComboBox; } }
-        internal Label awer { get { return PlanetFourLabel; } }
-        internal Label awes { get { return PlanetFourLinkLabel; } }
-        internal Label awet { get { return PlanetFiveLabel; } }
-        internal ComboBox aweu { get { return PlanetFiveComboBox; } }
-        internal Label awev { get { return PlanetSixLabel; } }
-        internal Label awew { get { return PlanetSixLinkLabel; } }
-        internal Label awex { get { return PlanetSevenLabel; } }
-        internal ComboBox awey { get { return PlanetSevenComboBox; } }
-        internal Label awez { get { return PlanetEightLabel; } }
-        internal Label awfa { get { return PlanetEightLinkLabel; } }
-        internal Label awfb { get { return PlanetNineLabel; } }
-        internal ComboBox awfc { get { return PlanetNineComboBox; } }
-        internal Label awfd { get { return PlanetTenLabel; } }
-        internal Label awfe { get { return PlanetTenLinkLabel; } }
-        internal Label awff { get { return PlanetElevenLabel; } }
-        internal ComboBox awfg { get { return PlanetElevenComboBox; } }
-        internal Label awfh { get { return PlanetTwelveLabel; } }
-        internal Label awfi { get { return PlanetTwelveLinkLabel; } }
-        internal Label awfj { get { return HouseOneLabel; } }
-        internal ComboBox awfk { get { return HouseOneComboBox; } }
-        internal Label awfl { get { return HouseTwoLabel; } }
-        internal Label awfm { get { return HouseTwoLinkLabel; } }
-        internal Label awfn { get { return HouseThreeLabel; } }
-        internal ComboBox awfo { get { return HouseThreeComboBox; } }
-        internal Label awfp { get { return HouseFourLabel; } }
-        internal Label awfq { get { return HouseFourLinkLabel; } }
-        internal Label awfr { get { return HouseFiveLabel; } }
-        internal ComboBox awfs { get { return HouseFiveComboBox; } }
-        internal Label awft { get { return HouseSixLabel; } }
-        internal Label awfu { get { return HouseSixLinkLabel; } }
-        internal Label awfv { get { return HouseSevenLabel; } }
-        internal ComboBox awfw { get { return HouseSevenComboBox; } }
-        internal Label awfx { get { return HouseEightLabel; } }
-        internal Label awfy { get { return HouseEightLinkLabel; } }
-        internal Label awfz { get { return HouseNineLabel; } }
-        internal ComboBox awga { get { return HouseNineComboBox; } }
-        internal Label awgb { get { return HouseTenLabel; } }
-        internal Label awgc { get { return HouseTenLinkLabel; } }
-        internal Label awgd { get { return HouseElevenLabel; } }
-        internal ComboBox awge { get { return HouseElevenComboBox; } }
-        internal Label awgf { get { return HouseTwelveLabel; } }
     }
 }

@@ -23,10 +23,10 @@ namespace Horoscope
 	{
 		/// <summary>
 		/// Shows the first "mode" panels of a fixed page and fills each one with the same items.
-		/// Every panel is a run of four controls: awek..awen is panel 1, aweo..awer is panel 2, and
-		/// so on up to awgc..awgf for panel 12. The third control of each run is the list that gets
+		/// Every panel is a run of four controls: AreaLinkLabel..PlanetTwoLabel is panel 1, PlanetTwoLinkLabel..PlanetFourLabel is panel 2, and
+		/// so on up to HouseTenLinkLabel..HouseTwelveLabel for panel 12. The third control of each run is the list that gets
 		/// the items. Modes are cumulative, so mode n shows panels 1 to n. For example, mode 3
-		/// makes 12 controls visible (awek..awev) and fills 3 lists (awem, aweq, aweu). Any mode
+		/// makes 12 controls visible (AreaLinkLabel..PlanetSixLabel) and fills 3 lists (PlanetOneComboBox, PlanetThreeComboBox, PlanetFiveComboBox). Any mode
 		/// outside 1 to 12 leaves the whole page hidden and every list empty.
 		/// </summary>
 		void ApplyLayout(int mode, string[] items)
@@ -34,139 +34,139 @@ namespace Horoscope
 			// Every one of the 48 controls is hidden first, so a smaller mode never leaves panels
 			// from an earlier, larger mode on screen. The mode blocks below only ever set Visible,
 			// so they rely on this reset.
-			researchControl.awek.Visibility = Visibility.Hidden;
+			researchControl.AreaLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awel.Visibility = Visibility.Hidden;
+			researchControl.PlanetOneLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awem.Visibility = Visibility.Hidden;
+			researchControl.PlanetOneComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awen.Visibility = Visibility.Hidden;
+			researchControl.PlanetTwoLabel.Visibility = Visibility.Hidden;
 
-			researchControl.aweo.Visibility = Visibility.Hidden;
+			researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awep.Visibility = Visibility.Hidden;
-
-
-			researchControl.aweq.Visibility = Visibility.Hidden;
-
-			researchControl.awer.Visibility = Visibility.Hidden;
-
-			researchControl.awes.Visibility = Visibility.Hidden;
-
-			researchControl.awet.Visibility = Visibility.Hidden;
-
-			researchControl.aweu.Visibility = Visibility.Hidden;
-
-			researchControl.awev.Visibility = Visibility.Hidden;
+			researchControl.PlanetThreeLabel.Visibility = Visibility.Hidden;
 
 
-			researchControl.awew.Visibility = Visibility.Hidden;
+			researchControl.PlanetThreeComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awex.Visibility = Visibility.Hidden;
+			researchControl.PlanetFourLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awey.Visibility = Visibility.Hidden;
+			researchControl.PlanetFourLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awez.Visibility = Visibility.Hidden;
+			researchControl.PlanetFiveLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfa.Visibility = Visibility.Hidden;
+			researchControl.PlanetFiveComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awfb.Visibility = Visibility.Hidden;
-
-
-			researchControl.awfc.Visibility = Visibility.Hidden;
-
-			researchControl.awfd.Visibility = Visibility.Hidden;
-
-			researchControl.awfe.Visibility = Visibility.Hidden;
-
-			researchControl.awff.Visibility = Visibility.Hidden;
-
-			researchControl.awfg.Visibility = Visibility.Hidden;
-
-			researchControl.awfh.Visibility = Visibility.Hidden;
+			researchControl.PlanetSixLabel.Visibility = Visibility.Hidden;
 
 
-			researchControl.awfi.Visibility = Visibility.Hidden;
+			researchControl.PlanetSixLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfj.Visibility = Visibility.Hidden;
+			researchControl.PlanetSevenLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfk.Visibility = Visibility.Hidden;
+			researchControl.PlanetSevenComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awfl.Visibility = Visibility.Hidden;
+			researchControl.PlanetEightLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfm.Visibility = Visibility.Hidden;
+			researchControl.PlanetEightLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfn.Visibility = Visibility.Hidden;
-
-
-			researchControl.awfo.Visibility = Visibility.Hidden;
-
-			researchControl.awfp.Visibility = Visibility.Hidden;
-
-			researchControl.awfq.Visibility = Visibility.Hidden;
-
-			researchControl.awfr.Visibility = Visibility.Hidden;
-
-			researchControl.awfs.Visibility = Visibility.Hidden;
-
-			researchControl.awft.Visibility = Visibility.Hidden;
+			researchControl.PlanetNineLabel.Visibility = Visibility.Hidden;
 
 
-			researchControl.awfu.Visibility = Visibility.Hidden;
+			researchControl.PlanetNineComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awfv.Visibility = Visibility.Hidden;
+			researchControl.PlanetTenLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfw.Visibility = Visibility.Hidden;
+			researchControl.PlanetTenLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfx.Visibility = Visibility.Hidden;
+			researchControl.PlanetElevenLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awfy.Visibility = Visibility.Hidden;
+			researchControl.PlanetElevenComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awfz.Visibility = Visibility.Hidden;
+			researchControl.PlanetTwelveLabel.Visibility = Visibility.Hidden;
 
 
-			researchControl.awga.Visibility = Visibility.Hidden;
+			researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awgb.Visibility = Visibility.Hidden;
+			researchControl.HouseOneLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awgc.Visibility = Visibility.Hidden;
+			researchControl.HouseOneComboBox.Visibility = Visibility.Hidden;
 
-			researchControl.awgd.Visibility = Visibility.Hidden;
+			researchControl.HouseTwoLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awge.Visibility = Visibility.Hidden;
+			researchControl.HouseTwoLinkLabel.Visibility = Visibility.Hidden;
 
-			researchControl.awgf.Visibility = Visibility.Hidden;
+			researchControl.HouseThreeLabel.Visibility = Visibility.Hidden;
+
+
+			researchControl.HouseThreeComboBox.Visibility = Visibility.Hidden;
+
+			researchControl.HouseFourLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseFourLinkLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseFiveLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseFiveComboBox.Visibility = Visibility.Hidden;
+
+			researchControl.HouseSixLabel.Visibility = Visibility.Hidden;
+
+
+			researchControl.HouseSixLinkLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseSevenLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseSevenComboBox.Visibility = Visibility.Hidden;
+
+			researchControl.HouseEightLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseEightLinkLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseNineLabel.Visibility = Visibility.Hidden;
+
+
+			researchControl.HouseNineComboBox.Visibility = Visibility.Hidden;
+
+			researchControl.HouseTenLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseTenLinkLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseElevenLabel.Visibility = Visibility.Hidden;
+
+			researchControl.HouseElevenComboBox.Visibility = Visibility.Hidden;
+
+			researchControl.HouseTwelveLabel.Visibility = Visibility.Hidden;
 
 			// The flag stays true while the lists are cleared and refilled. It is set only after
 			// the hiding pass and is reset only at the end of this method.
 			isUpdating = true;
 			//delete prvious data filled
 
-			researchControl.awem.ItemsSource = null;
+			researchControl.PlanetOneComboBox.ItemsSource = null;
 
 			// Only the third control of each four-control panel is a list. These twelve are the
 			// controls that are ever given an ItemsSource in this method.
-			researchControl.aweq.ItemsSource = null;
+			researchControl.PlanetThreeComboBox.ItemsSource = null;
 
-			researchControl.aweu.ItemsSource = null;
+			researchControl.PlanetFiveComboBox.ItemsSource = null;
 
-			researchControl.awey.ItemsSource = null;
+			researchControl.PlanetSevenComboBox.ItemsSource = null;
 
-			researchControl.awfc.ItemsSource = null;
+			researchControl.PlanetNineComboBox.ItemsSource = null;
 
-			researchControl.awfg.ItemsSource = null;
+			researchControl.PlanetElevenComboBox.ItemsSource = null;
 
-			researchControl.awfk.ItemsSource = null;
+			researchControl.HouseOneComboBox.ItemsSource = null;
 
-			researchControl.awfo.ItemsSource = null;
+			researchControl.HouseThreeComboBox.ItemsSource = null;
 
-			researchControl.awfs.ItemsSource = null;
+			researchControl.HouseFiveComboBox.ItemsSource = null;
 
-			researchControl.awfw.ItemsSource = null;
+			researchControl.HouseSevenComboBox.ItemsSource = null;
 
-			researchControl.awga.ItemsSource = null;
+			researchControl.HouseNineComboBox.ItemsSource = null;
 
-			researchControl.awge.ItemsSource = null;
+			researchControl.HouseElevenComboBox.ItemsSource = null;
 			////delete prvious data filled
 
 			HoroscopeChart chart = GlobalState.SqlCache;
@@ -184,20 +184,20 @@ namespace Horoscope
 			// settings of the blocks before it, plus its own new panel.
 			if (mode == 1)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
 				// All panels get the same array reference, not a copy. A change made to the array
 				// elsewhere therefore shows up in every visible list once its view refreshes. A
 				// null items array simply leaves the lists empty.
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
 
@@ -205,27 +205,27 @@ namespace Horoscope
 
 			}
 
-			// Mode 2 is mode 1 plus panel 2 (aweo..awer), with list aweq filled.
+			// Mode 2 is mode 1 plus panel 2 (PlanetTwoLinkLabel..PlanetFourLabel), with list PlanetThreeComboBox filled.
 			if (mode == 2)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
 
@@ -233,9 +233,9 @@ namespace Horoscope
 
 				// The number of lists filled always equals the mode number. Here 2 lists are
 				// filled and 8 controls are visible.
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
 
 
@@ -243,864 +243,864 @@ namespace Horoscope
 			}
 
 
-			// Mode 3 adds panel 3 (awes..awev), with list aweu filled.
+			// Mode 3 adds panel 3 (PlanetFourLinkLabel..PlanetSixLabel), with list PlanetFiveComboBox filled.
 			if (mode == 3)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.ItemsSource = items;
+
+
+
+				researchControl.PlanetOneComboBox.ItemsSource = items;
+
+
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
+
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
 
 
 
 			}
 
-			// Mode 4 adds panel 4 (awew..awez), with list awey filled.
+			// Mode 4 adds panel 4 (PlanetSixLinkLabel..PlanetEightLabel), with list PlanetSevenComboBox filled.
 			if (mode == 4)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
-
-				researchControl.awew.Visibility = Visibility.Visible;
-
-				researchControl.awex.Visibility = Visibility.Visible;
-
-				researchControl.awey.Visibility = Visibility.Visible;
-
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
+
+
+
+
+				researchControl.PlanetOneComboBox.ItemsSource = items;
+
+
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
+
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
+
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 			}
 
 
-			// Mode 5 adds panel 5 (awfa..awfd), with list awfc filled.
+			// Mode 5 adds panel 5 (PlanetEightLinkLabel..PlanetTenLabel), with list PlanetNineComboBox filled.
 			if (mode == 5)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
-
-				researchControl.awew.Visibility = Visibility.Visible;
-
-				researchControl.awex.Visibility = Visibility.Visible;
-
-				researchControl.awey.Visibility = Visibility.Visible;
-
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
-
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
-
-
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.ItemsSource = items;
-
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
+
+
+
+
+				researchControl.PlanetOneComboBox.ItemsSource = items;
+
+
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
+
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
+
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
+
+
+				researchControl.PlanetNineComboBox.ItemsSource = items;
 
 			}
 
-			// Mode 6 adds panel 6 (awfe..awfh), with list awfg filled.
+			// Mode 6 adds panel 6 (PlanetTenLinkLabel..PlanetTwelveLabel), with list PlanetElevenComboBox filled.
 			if (mode == 6)
 			{
 
 
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
-
-				researchControl.awew.Visibility = Visibility.Visible;
-
-				researchControl.awex.Visibility = Visibility.Visible;
-
-				researchControl.awey.Visibility = Visibility.Visible;
-
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
-
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
-
-
-				researchControl.awfe.Visibility = Visibility.Visible;
-
-				researchControl.awff.Visibility = Visibility.Visible;
-
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
+
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
 
 
 
 
-				researchControl.awem.ItemsSource = items;
 
 
-				researchControl.aweq.ItemsSource = items;
-
-				researchControl.aweu.ItemsSource = items;
-
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
+
+
+
+				researchControl.PlanetNineComboBox.ItemsSource = items;
+
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
 			}
-			// Mode 7 adds panel 7 (awfi..awfl), with list awfk filled.
+			// Mode 7 adds panel 7 (PlanetTwelveLinkLabel..HouseTwoLabel), with list HouseOneComboBox filled.
 			if (mode == 7)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
-
-				researchControl.awew.Visibility = Visibility.Visible;
-
-				researchControl.awex.Visibility = Visibility.Visible;
-
-				researchControl.awey.Visibility = Visibility.Visible;
-
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
-
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
-
-
-				researchControl.awfe.Visibility = Visibility.Visible;
-
-				researchControl.awff.Visibility = Visibility.Visible;
-
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
-
-				researchControl.awfl.Visibility = Visibility.Visible;
-
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.ItemsSource = items;
+
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
+
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
+
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
 
 
 
-				researchControl.awfc.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
-
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
+
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
+
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
+
+
+
+				researchControl.PlanetNineComboBox.ItemsSource = items;
+
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
+
+
+
+				researchControl.HouseOneComboBox.ItemsSource = items;
 
 			}
 
-			// Mode 8 adds panel 8 (awfm..awfp), with list awfo filled.
+			// Mode 8 adds panel 8 (HouseTwoLinkLabel..HouseFourLabel), with list HouseThreeComboBox filled.
 			if (mode == 8)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.Visibility = Visibility.Visible;
-
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
-
-
-				researchControl.aweq.Visibility = Visibility.Visible;
-
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
-
-
-				researchControl.awev.Visibility = Visibility.Visible;
-
-				researchControl.awew.Visibility = Visibility.Visible;
-
-				researchControl.awex.Visibility = Visibility.Visible;
-
-				researchControl.awey.Visibility = Visibility.Visible;
-
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
-
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
-
-
-				researchControl.awfe.Visibility = Visibility.Visible;
-
-				researchControl.awff.Visibility = Visibility.Visible;
-
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
-
-				researchControl.awfl.Visibility = Visibility.Visible;
-
-
-				researchControl.awfm.Visibility = Visibility.Visible;
-
-				researchControl.awfn.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfo.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfp.Visibility = Visibility.Visible;
-
-
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.aweu.ItemsSource = items;
-
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
 
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
+
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
+
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
+
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.HouseTwoLinkLabel.Visibility = Visibility.Visible;
+
+				researchControl.HouseThreeLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.HouseThreeComboBox.Visibility = Visibility.Visible;
+
+				researchControl.HouseFourLabel.Visibility = Visibility.Visible;
+
+
+				researchControl.PlanetOneComboBox.ItemsSource = items;
+
+
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
+
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
+
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.PlanetNineComboBox.ItemsSource = items;
+
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfo.ItemsSource = items;
+				researchControl.HouseOneComboBox.ItemsSource = items;
+
+
+
+				researchControl.HouseThreeComboBox.ItemsSource = items;
 
 			}
 
-			// Mode 9 adds panel 9 (awfq..awft), with list awfs filled.
+			// Mode 9 adds panel 9 (HouseFourLinkLabel..HouseSixLabel), with list HouseFiveComboBox filled.
 			if (mode == 9)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awev.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awew.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awex.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfe.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awff.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfl.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfm.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfn.Visibility = Visibility.Visible;
+				researchControl.HouseThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfo.Visibility = Visibility.Visible;
+				researchControl.HouseThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfp.Visibility = Visibility.Visible;
+				researchControl.HouseFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfq.Visibility = Visibility.Visible;
+				researchControl.HouseFourLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfr.Visibility = Visibility.Visible;
+				researchControl.HouseFiveLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfs.Visibility = Visibility.Visible;
+				researchControl.HouseFiveComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awft.Visibility = Visibility.Visible;
+				researchControl.HouseSixLabel.Visibility = Visibility.Visible;
 
 
 
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetNineComboBox.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.HouseOneComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfo.ItemsSource = items;
+				researchControl.HouseThreeComboBox.ItemsSource = items;
 
 
-				researchControl.awfs.ItemsSource = items;
+				researchControl.HouseFiveComboBox.ItemsSource = items;
 
 			}
 
-			// Mode 10 adds panel 10 (awfu..awfx), with list awfw filled.
+			// Mode 10 adds panel 10 (HouseSixLinkLabel..HouseEightLabel), with list HouseSevenComboBox filled.
 			if (mode == 10)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awev.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awew.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awex.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfe.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awff.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfl.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfm.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfn.Visibility = Visibility.Visible;
+				researchControl.HouseThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfo.Visibility = Visibility.Visible;
+				researchControl.HouseThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfp.Visibility = Visibility.Visible;
+				researchControl.HouseFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfq.Visibility = Visibility.Visible;
+				researchControl.HouseFourLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfr.Visibility = Visibility.Visible;
+				researchControl.HouseFiveLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfs.Visibility = Visibility.Visible;
+				researchControl.HouseFiveComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awft.Visibility = Visibility.Visible;
+				researchControl.HouseSixLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfu.Visibility = Visibility.Visible;
+				researchControl.HouseSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfv.Visibility = Visibility.Visible;
+				researchControl.HouseSevenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfw.Visibility = Visibility.Visible;
+				researchControl.HouseSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfx.Visibility = Visibility.Visible;
+				researchControl.HouseEightLabel.Visibility = Visibility.Visible;
 
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetNineComboBox.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.HouseOneComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfo.ItemsSource = items;
+				researchControl.HouseThreeComboBox.ItemsSource = items;
 
 
-				researchControl.awfs.ItemsSource = items;
+				researchControl.HouseFiveComboBox.ItemsSource = items;
 
 
-				researchControl.awfw.ItemsSource = items;
+				researchControl.HouseSevenComboBox.ItemsSource = items;
 
 			}
 
-			// Mode 11 adds panel 11 (awfy..awgb), with list awga filled.
+			// Mode 11 adds panel 11 (HouseEightLinkLabel..HouseTenLabel), with list HouseNineComboBox filled.
 			if (mode == 11)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awev.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awew.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awex.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfe.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awff.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfl.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfm.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfn.Visibility = Visibility.Visible;
+				researchControl.HouseThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfo.Visibility = Visibility.Visible;
+				researchControl.HouseThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfp.Visibility = Visibility.Visible;
+				researchControl.HouseFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfq.Visibility = Visibility.Visible;
+				researchControl.HouseFourLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfr.Visibility = Visibility.Visible;
+				researchControl.HouseFiveLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfs.Visibility = Visibility.Visible;
+				researchControl.HouseFiveComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awft.Visibility = Visibility.Visible;
+				researchControl.HouseSixLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfu.Visibility = Visibility.Visible;
+				researchControl.HouseSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfv.Visibility = Visibility.Visible;
+				researchControl.HouseSevenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfw.Visibility = Visibility.Visible;
+				researchControl.HouseSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfx.Visibility = Visibility.Visible;
+				researchControl.HouseEightLabel.Visibility = Visibility.Visible;
 
 
 
-				researchControl.awfy.Visibility = Visibility.Visible;
+				researchControl.HouseEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfz.Visibility = Visibility.Visible;
+				researchControl.HouseNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awga.Visibility = Visibility.Visible;
+				researchControl.HouseNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awgb.Visibility = Visibility.Visible;
+				researchControl.HouseTenLabel.Visibility = Visibility.Visible;
 
 
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetNineComboBox.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.HouseOneComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfo.ItemsSource = items;
+				researchControl.HouseThreeComboBox.ItemsSource = items;
 
 
-				researchControl.awfs.ItemsSource = items;
+				researchControl.HouseFiveComboBox.ItemsSource = items;
 
 
-				researchControl.awfw.ItemsSource = items;
+				researchControl.HouseSevenComboBox.ItemsSource = items;
 
 
-				researchControl.awga.ItemsSource = items;
+				researchControl.HouseNineComboBox.ItemsSource = items;
 
 			}
 
@@ -1108,159 +1108,159 @@ namespace Horoscope
 			// items.
 			if (mode == 12)
 			{
-				researchControl.awek.Visibility = Visibility.Visible;
+				researchControl.AreaLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awel.Visibility = Visibility.Visible;
+				researchControl.PlanetOneLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.Visibility = Visibility.Visible;
+				researchControl.PlanetOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awen.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweo.Visibility = Visibility.Visible;
+				researchControl.PlanetTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awep.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.aweq.Visibility = Visibility.Visible;
+				researchControl.PlanetThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awer.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awes.Visibility = Visibility.Visible;
+				researchControl.PlanetFourLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awet.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveLabel.Visibility = Visibility.Visible;
 
-				researchControl.aweu.Visibility = Visibility.Visible;
+				researchControl.PlanetFiveComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awev.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLabel.Visibility = Visibility.Visible;
 
-				researchControl.awew.Visibility = Visibility.Visible;
+				researchControl.PlanetSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awex.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awey.Visibility = Visibility.Visible;
+				researchControl.PlanetSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awez.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfa.Visibility = Visibility.Visible;
+				researchControl.PlanetEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfb.Visibility = Visibility.Visible;
+				researchControl.PlanetNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfc.Visibility = Visibility.Visible;
+				researchControl.PlanetNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfd.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfe.Visibility = Visibility.Visible;
+				researchControl.PlanetTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awff.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfg.Visibility = Visibility.Visible;
+				researchControl.PlanetElevenComboBox.Visibility = Visibility.Visible;
 
 
-				researchControl.awfh.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfi.Visibility = Visibility.Visible;
+				researchControl.PlanetTwelveLinkLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfj.Visibility = Visibility.Visible;
+				researchControl.HouseOneLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfk.Visibility = Visibility.Visible;
+				researchControl.HouseOneComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfl.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfm.Visibility = Visibility.Visible;
+				researchControl.HouseTwoLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfn.Visibility = Visibility.Visible;
+				researchControl.HouseThreeLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfo.Visibility = Visibility.Visible;
+				researchControl.HouseThreeComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfp.Visibility = Visibility.Visible;
+				researchControl.HouseFourLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfq.Visibility = Visibility.Visible;
+				researchControl.HouseFourLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfr.Visibility = Visibility.Visible;
+				researchControl.HouseFiveLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfs.Visibility = Visibility.Visible;
+				researchControl.HouseFiveComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awft.Visibility = Visibility.Visible;
+				researchControl.HouseSixLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfu.Visibility = Visibility.Visible;
+				researchControl.HouseSixLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfv.Visibility = Visibility.Visible;
+				researchControl.HouseSevenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awfw.Visibility = Visibility.Visible;
+				researchControl.HouseSevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awfx.Visibility = Visibility.Visible;
+				researchControl.HouseEightLabel.Visibility = Visibility.Visible;
 
 
 
-				researchControl.awfy.Visibility = Visibility.Visible;
+				researchControl.HouseEightLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awfz.Visibility = Visibility.Visible;
+				researchControl.HouseNineLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awga.Visibility = Visibility.Visible;
+				researchControl.HouseNineComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awgb.Visibility = Visibility.Visible;
+				researchControl.HouseTenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awgc.Visibility = Visibility.Visible;
+				researchControl.HouseTenLinkLabel.Visibility = Visibility.Visible;
 
-				researchControl.awgd.Visibility = Visibility.Visible;
+				researchControl.HouseElevenLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awge.Visibility = Visibility.Visible;
+				researchControl.HouseElevenComboBox.Visibility = Visibility.Visible;
 
-				researchControl.awgf.Visibility = Visibility.Visible;
+				researchControl.HouseTwelveLabel.Visibility = Visibility.Visible;
 
 
-				researchControl.awem.ItemsSource = items;
+				researchControl.PlanetOneComboBox.ItemsSource = items;
 
 
-				researchControl.aweq.ItemsSource = items;
+				researchControl.PlanetThreeComboBox.ItemsSource = items;
 
-				researchControl.aweu.ItemsSource = items;
+				researchControl.PlanetFiveComboBox.ItemsSource = items;
 
-				researchControl.awey.ItemsSource = items;
+				researchControl.PlanetSevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfc.ItemsSource = items;
+				researchControl.PlanetNineComboBox.ItemsSource = items;
 
-				researchControl.awfg.ItemsSource = items;
+				researchControl.PlanetElevenComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfk.ItemsSource = items;
+				researchControl.HouseOneComboBox.ItemsSource = items;
 
 
 
-				researchControl.awfo.ItemsSource = items;
+				researchControl.HouseThreeComboBox.ItemsSource = items;
 
 
-				researchControl.awfs.ItemsSource = items;
+				researchControl.HouseFiveComboBox.ItemsSource = items;
 
 
-				researchControl.awfw.ItemsSource = items;
+				researchControl.HouseSevenComboBox.ItemsSource = items;
 
 
-				researchControl.awga.ItemsSource = items;
+				researchControl.HouseNineComboBox.ItemsSource = items;
 
 
-				researchControl.awge.ItemsSource = items;
+				researchControl.HouseElevenComboBox.ItemsSource = items;
 
 
 			}
