@@ -15,7 +15,7 @@ namespace Horoscope
     public sealed partial class LeoPrintingEditingForm : System.Windows.Window
     {
         /// <summary>
-        /// Replaces name placeholders in report text with the two people's names when amux is 0;
+        /// Replaces name placeholders in report text with the two people's names when lxtLanguageCode is 0;
         /// otherwise rewrites the same placeholders to the short markers "lqJh" and "Jh". Blank
         /// names are first replaced in the shared sets, so the change persists beyond this call.
         /// </summary>
@@ -33,7 +33,7 @@ namespace Horoscope
             // The order of the female pass matters. "lqJh" is substituted before the male pass
             // runs, because the male pass replaces every "Jh", and that would otherwise hit the
             // inner part of "lqJh".
-            if (amux == 0)
+            if (lxtLanguageCode == 0)
             {
                 s = s.Replace("lqJh", GlobalFunction.FemaleSet.Name);
                 // "Mrs" must come before "Ms" and "Mr.". Replacing "Mr." first would leave a stray
@@ -48,7 +48,7 @@ namespace Horoscope
             }
             else
             {
-                // In the amux != 0 branch the placeholders become the marker "lqJh". The male pass
+                // In the lxtLanguageCode != 0 branch the placeholders become the marker "lqJh". The male pass
                 // below then rewrites only "Mr." and the "<Name.1>" forms, so these markers
                 // survive.
                 s = s.Replace("Mrs", "lqJh");
@@ -70,7 +70,7 @@ namespace Horoscope
             }
             // This runs after the female pass. Any "Jh" left here, including one inside a leftover
             // "lqJh", receives the male name.
-            if (amux == 0)
+            if (lxtLanguageCode == 0)
             {
                 // When a female name was inserted above and it contains "Jh" or "Mr.", that text
                 // is replaced again by the male name.
@@ -242,7 +242,7 @@ namespace Horoscope
             DallaRa.Prediction predict = new DallaRa.Prediction();
 
             // 'start From Kaalsarp
-            predict.GetReadingKaalSarp(amux, false, 3);
+            predict.GetReadingKaalSarp(lxtLanguageCode, false, 3);
 
             // Trailing CRLFs are stripped so that the separator added below is the only gap. The
             // verse is skipped when nothing remains.
@@ -253,7 +253,7 @@ namespace Horoscope
             if (GlobalFunction.gPredictionText != "")
                 ReportText = ReportText + this.WrapCenteredShloka(GlobalFunction.gPredictionText) + "\r\n\r\n";
 
-            predict.GetReadingKaalSarp(amux, true, 0);
+            predict.GetReadingKaalSarp(lxtLanguageCode, true, 0);
             // Only one trailing CRLF is removed here, unlike the loops elsewhere.
             if (GlobalFunction.gPredictionText.EndsWith("\r\n"))
             {
@@ -284,7 +284,7 @@ namespace Horoscope
 
                 ReportText = ReportText + "\r\n\r\n";
 
-                predict.GetReadingKaalSarp(amux, true, 1);
+                predict.GetReadingKaalSarp(lxtLanguageCode, true, 1);
                 GlobalFunction.ActiveSet = null;
 
                 if (GlobalFunction.gPredictionText.EndsWith("\r\n")) {
@@ -301,7 +301,7 @@ namespace Horoscope
                 }
             }
 
-            string strRTL = GlobalFunction.GetTable_Header("KaalSarp", amux, 0);
+            string strRTL = GlobalFunction.GetTable_Header("KaalSarp", lxtLanguageCode, 0);
             // Each Build method applies the same theme styling to the heading: ThemeColor03
             // colour, TextFamily08 font, bold weight, with the image source taken from
             // TextFamily11.
@@ -354,7 +354,7 @@ namespace Horoscope
 
                         // ActiveSet must stay set until this call has finished, and only then is
                         // it cleared.
-                        numer.CallNumerologyPrediction(i, amux);
+                        numer.CallNumerologyPrediction(i, lxtLanguageCode);
 
                         GlobalFunction.ActiveSet = null;
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n")) {
@@ -367,7 +367,7 @@ namespace Horoscope
                 }
             }
 
-            string strRTL = GlobalFunction.GetTable_Header("Num_Redical", amux, 0);
+            string strRTL = GlobalFunction.GetTable_Header("Num_Redical", lxtLanguageCode, 0);
             ThemePalette t = GlobalState.LoadFontSchemeWithCount();
 
             this.amyc.Text = strRTL;
@@ -399,7 +399,7 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
                 }
 
-                predict.GetReading((short)1, 0, amux);
+                predict.GetReading((short)1, 0, lxtLanguageCode);
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 {
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
@@ -418,7 +418,7 @@ namespace Horoscope
                     ReportText = ReportText + "\r\n\r\n";
             }
 
-            string strRTL = GlobalFunction.GetTable_Header("Navamsa_Reading", amux, 0);
+            string strRTL = GlobalFunction.GetTable_Header("Navamsa_Reading", lxtLanguageCode, 0);
             ThemePalette t = GlobalState.LoadFontSchemeWithCount();
 
             this.amyc.Text = strRTL;
@@ -451,7 +451,7 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
                 }
 
-                predict.GetReading((short)3, (byte)ItemIndex, amux);
+                predict.GetReading((short)3, (byte)ItemIndex, lxtLanguageCode);
                 string gstrName = GlobalFunction.ActiveSet.Name;
 
                 ReportText = ReportText + WrapSubHeading2Eng(gstrName);
@@ -476,7 +476,7 @@ namespace Horoscope
                     // giving a value from 1 to 12. Example: 3 - 10 = -7, which mods to 5, giving
                     // house 6.
                     byte resid = (byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[1] - GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, amux);
+                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, lxtLanguageCode);
                     GlobalFunction.gPredictionText = "\r\n\r\n" + GlobalFunction.gPredictionText;
                 }
                 else if (ItemIndex == 1)
@@ -484,7 +484,7 @@ namespace Horoscope
                     gstrPrintTitle = GlobalFunction.gPredictionText;
                     string gstrKey = "Moon_Reading";
                     byte resid = (byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[2] - GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, amux);
+                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, lxtLanguageCode);
                     GlobalFunction.gPredictionText = "\r\n\r\n" + GlobalFunction.gPredictionText;
                 }
                 else if (ItemIndex == 2)
@@ -492,7 +492,7 @@ namespace Horoscope
                     gstrPrintTitle = GlobalFunction.gPredictionText;
                     string gstrKey = "Mars_Reading";
                     byte resid = (byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[3] - GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, amux);
+                    GlobalFunction.GetSunMoonMarsPrediction(gstrKey, resid, 1, lxtLanguageCode);
                     GlobalFunction.gPredictionText = "\r\n\r\n" + GlobalFunction.gPredictionText;
                 }
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -512,10 +512,10 @@ namespace Horoscope
 
             strData = "Planet_in_House_Reading";
 
-            string strRTL = GlobalFunction.GetTable_Header(strData, amux, 0);
+            string strRTL = GlobalFunction.GetTable_Header(strData, lxtLanguageCode, 0);
             // Element 0 is the table header, and ItemIndex + 1 selects the planet's subtitle.
             // These are joined with minusSign to form the heading.
-            string s = GlobalFunction.GetTable_Header(strData, amux, (byte)(ItemIndex + 1));
+            string s = GlobalFunction.GetTable_Header(strData, lxtLanguageCode, (byte)(ItemIndex + 1));
             ThemePalette tx = GlobalState.LoadFontSchemeWithCount();
             // Resources is replaced before localized styling is applied; the language resources
             // are then applied afterwards.
@@ -557,7 +557,7 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
                 }
 
-                predict.GetReading(2, (byte)(this.MonthOffset), amux);
+                predict.GetReading(2, (byte)(this.MonthOffset), lxtLanguageCode);
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n")) {
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                 }
@@ -573,7 +573,7 @@ namespace Horoscope
                     ReportText = ReportText + "\r\n\r\n";
             }
 
-            string strRTL = GlobalFunction.GetTable_Notes("Planet_In_House_Reading", amux, (byte)(this.ItemIndex));
+            string strRTL = GlobalFunction.GetTable_Notes("Planet_In_House_Reading", lxtLanguageCode, (byte)(this.ItemIndex));
             ThemePalette t = GlobalState.LoadFontSchemeWithCount();
 
             this.amyc.Text = strRTL;
@@ -643,9 +643,9 @@ namespace Horoscope
                 {
                     gstrKey = "Nakshatra_Reading";
                     if (i == 0)
-                        GlobalFunction.GetNakshatraPrediction(gstrKey, (ushort)(m[4] + 1), m[5], (ushort)System.Convert.ToByte(cc[intsh]), amux);
+                        GlobalFunction.GetNakshatraPrediction(gstrKey, (ushort)(m[4] + 1), m[5], (ushort)System.Convert.ToByte(cc[intsh]), lxtLanguageCode);
                     else
-                        GlobalFunction.GetNakshatraPrediction(gstrKey, (ushort)(f[4] + 1), f[5], (ushort)System.Convert.ToByte(cc[intsh]), amux);
+                        GlobalFunction.GetNakshatraPrediction(gstrKey, (ushort)(f[4] + 1), f[5], (ushort)System.Convert.ToByte(cc[intsh]), lxtLanguageCode);
 
                     // The length is taken before trimming so that the verse test below can check
                     // whether the reading itself was essentially empty.
@@ -661,12 +661,12 @@ namespace Horoscope
 
                     if (i == 0)
                     {
-                        GlobalFunction.GetShlokas(gstrKey, (ushort)(m[4] + 1), (ushort)mm, amux);
+                        GlobalFunction.GetShlokas(gstrKey, (ushort)(m[4] + 1), (ushort)mm, lxtLanguageCode);
                         mm++;
                     }
                     else
                     {
-                        GlobalFunction.GetShlokas(gstrKey, (ushort)(f[4] + 1), (ushort)ff, amux);
+                        GlobalFunction.GetShlokas(gstrKey, (ushort)(f[4] + 1), (ushort)ff, lxtLanguageCode);
                         ff++;
                     }
 
@@ -710,7 +710,7 @@ namespace Horoscope
                 }
             }
 
-            string strRTL = GlobalFunction.GetTable_Header("Nakshatra_Reading", amux, 0);
+            string strRTL = GlobalFunction.GetTable_Header("Nakshatra_Reading", lxtLanguageCode, 0);
             ThemePalette t = GlobalState.LoadFontSchemeWithCount();
 
             this.amyc.Text = strRTL;

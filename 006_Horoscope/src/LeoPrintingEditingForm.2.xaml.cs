@@ -16,7 +16,7 @@ namespace Horoscope {
 		/// </summary>
 		private void ShowManglik() {
 			var prediction = new DallaRa.Prediction();
-			prediction.GetReading(10, 0, _divChartID);
+			prediction.GetReading(10, 0, lxtLanguageCode);
 			// Each reading is stripped of trailing CRLF pairs so the report adds its own fixed
 			// spacing between sections. A lone trailing "\n" is not removed.
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
@@ -25,14 +25,14 @@ namespace Horoscope {
 
 			if (DallaRa.GlobalFunction.gPredictionText != "") {
 				ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
-				prediction.GetReading(11, 0, _divChartID);
+				prediction.GetReading(11, 0, lxtLanguageCode);
 				while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 					DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 				}
 				ReportText = ReportText + WrapCenteredShloka(DallaRa.GlobalFunction.gPredictionText) + "\r\n\r\n";
 			}
 
-			prediction.GetReading(4, 0, _divChartID);
+			prediction.GetReading(4, 0, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -43,13 +43,13 @@ namespace Horoscope {
 			ReportText += WrapSpecial(separator);
 			ReportText += "\r\n\r\n";
 
-			prediction.GetReading(5, 1, _divChartID);
+			prediction.GetReading(5, 1, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
 			ReportText += DallaRa.GlobalFunction.gPredictionText;
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("Manglik_Vichar", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("Manglik_Vichar", lxtLanguageCode, 0);
 			theme = GlobalState.LoadFontSchemeWithCount();
 
 			theTitle.Text = header;
@@ -65,7 +65,7 @@ namespace Horoscope {
 		/// </summary>
 		private void ShowKaalSarp() {
 			var prediction = new DallaRa.Prediction();
-			prediction.GetReadingKaalSarp(_divChartID, false, 3);
+			prediction.GetReadingKaalSarp(lxtLanguageCode, false, 3);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -74,7 +74,7 @@ namespace Horoscope {
 				ReportText = ReportText + WrapCenteredShloka(DallaRa.GlobalFunction.gPredictionText) + "\r\n\r\n";
 			}
 
-			prediction.GetReadingKaalSarp(_divChartID, false, 0);
+			prediction.GetReadingKaalSarp(lxtLanguageCode, false, 0);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -82,7 +82,7 @@ namespace Horoscope {
 			ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
 			ReportText += DallaRa.GlobalFunction.gPredictionText;
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("KaalSarp", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("KaalSarp", lxtLanguageCode, 0);
 
 			theTitle.Text = header;
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -93,7 +93,7 @@ namespace Horoscope {
 
 		private void ShowNavamsa() {
 			var prediction = new DallaRa.Prediction();
-			prediction.GetReading(1, 0, _divChartID);
+			prediction.GetReading(1, 0, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -101,7 +101,7 @@ namespace Horoscope {
 			ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
 			ReportText += DallaRa.GlobalFunction.gPredictionText;
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("Navamsa_Reading", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("Navamsa_Reading", lxtLanguageCode, 0);
 
 			theTitle.Text = header;
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -112,7 +112,7 @@ namespace Horoscope {
 
 		private void ShowPlanetInHouse() {
 			var prediction = new DallaRa.Prediction();
-			prediction.GetReading(2, (byte)ItemIndex, _divChartID);
+			prediction.GetReading(2, (byte)ItemIndex, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -120,7 +120,7 @@ namespace Horoscope {
 			ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
 			ReportText += DallaRa.GlobalFunction.gPredictionText;
 
-			var header = DallaRa.GlobalFunction.GetTable_Notes("Planet_In_House_Reading", _divChartID, (byte)ItemIndex);
+			var header = DallaRa.GlobalFunction.GetTable_Notes("Planet_In_House_Reading", lxtLanguageCode, (byte)ItemIndex);
 
 			theTitle.Text = header;
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -138,7 +138,7 @@ namespace Horoscope {
 			// Covers the nine planet slots 0..8. The Sun, Moon and Mars (0..2) also get a
 			// sign-based reading appended after their house reading, unless the chart is 4.
 			for (byte incPlanet = 0; incPlanet <= 8; incPlanet++) {
-				prediction.GetReading(3, incPlanet, _divChartID);
+				prediction.GetReading(3, incPlanet, lxtLanguageCode);
 
 				planet = "";
 				// For slots 0..2, trailing line breaks are left on the house reading because a
@@ -148,7 +148,7 @@ namespace Horoscope {
 						DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 					}
 
-				if (_divChartID != 4) {
+				if (lxtLanguageCode != 4) {
 					if (incPlanet == 0) {
 						planet = DallaRa.GlobalFunction.gPredictionText;
 						secHeaderPlanet = "Sun_Reading";
@@ -157,21 +157,21 @@ namespace Horoscope {
 						// floor-remainder(-8, 12) = 4, plus 1, which is house 5. Rasi[2] and
 						// Rasi[3] are used the same way for the Moon and Mars.
 						rasiPosn = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[1] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, _divChartID);
+						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, lxtLanguageCode);
 						DallaRa.GlobalFunction.gPredictionText = "\r\n\r\n" + DallaRa.GlobalFunction.gPredictionText;
 					}
 					else if (incPlanet == 1) {
 						planet = DallaRa.GlobalFunction.gPredictionText;
 						secHeaderPlanet = "Moon_Reading";
 						rasiPosn = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[2] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, _divChartID);
+						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, lxtLanguageCode);
 						DallaRa.GlobalFunction.gPredictionText = "\r\n\r\n" + DallaRa.GlobalFunction.gPredictionText;
 					}
 					else if (incPlanet == 2) {
 						planet = DallaRa.GlobalFunction.gPredictionText;
 						secHeaderPlanet = "Mars_Reading";
 						rasiPosn = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[3] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, _divChartID);
+						DallaRa.GlobalFunction.GetSunMoonMarsPrediction(secHeaderPlanet, rasiPosn, 1, lxtLanguageCode);
 						DallaRa.GlobalFunction.gPredictionText = "\r\n\r\n" + DallaRa.GlobalFunction.gPredictionText;
 					}
 				}
@@ -186,7 +186,7 @@ namespace Horoscope {
 				theme = GlobalState.LoadFontSchemeWithCount();
 
 				tempTQT = "Planet_in_House_Reading";
-				headerStr = DallaRa.GlobalFunction.GetTable_Header(tempTQT, _divChartID, (byte)(incPlanet + 1));
+				headerStr = DallaRa.GlobalFunction.GetTable_Header(tempTQT, lxtLanguageCode, (byte)(incPlanet + 1));
 				theme = GlobalState.LoadFontSchemeWithCount();
 
 				ReportText += WrapSubHeading(headerStr);
@@ -202,7 +202,7 @@ namespace Horoscope {
 
 			ReportText = ReportText.TrimEnd();
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("Planet_in_House_Reading", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("Planet_in_House_Reading", lxtLanguageCode, 0);
 
 			theTitle.Text = header;
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -239,7 +239,7 @@ namespace Horoscope {
 
 		private void ShowGochar() {
 			var prediction = new DallaRa.Prediction();
-			prediction.GetGocharReading((short)PredictionYear, 0, _divChartID);
+			prediction.GetGocharReading((short)PredictionYear, 0, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
@@ -247,20 +247,20 @@ namespace Horoscope {
 			ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
 			ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
 
-			prediction.GetGocharReading((short)PredictionYear, 1, _divChartID);
+			prediction.GetGocharReading((short)PredictionYear, 1, lxtLanguageCode);
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
 			ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
 
-			prediction.GetGocharReading((short)PredictionYear, 2, _divChartID);
+			prediction.GetGocharReading((short)PredictionYear, 2, lxtLanguageCode);
 			theme = GlobalState.LoadFontSchemeWithCount();
 			while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 				DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
 			}
 			ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
 
-			prediction.GetGocharReading((short)PredictionYear, 3, _divChartID);
+			prediction.GetGocharReading((short)PredictionYear, 3, lxtLanguageCode);
 			theme = GlobalState.LoadFontSchemeWithCount();
 
 			// Reading 3 holds <...> placeholders. It is filled before its line breaks are trimmed,
@@ -274,7 +274,7 @@ namespace Horoscope {
 				ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
 
 			for (var incPlanetRecYear = (byte)0; incPlanetRecYear < 3; incPlanetRecYear++) {
-				prediction.GetGocharReading((short)PredictionYear, (byte)(4 + incPlanetRecYear), _divChartID);
+				prediction.GetGocharReading((short)PredictionYear, (byte)(4 + incPlanetRecYear), lxtLanguageCode);
 				theme = GlobalState.LoadFontSchemeWithCount();
 				while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n")) {
 					DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
@@ -291,7 +291,7 @@ namespace Horoscope {
 
 			ReportText = ReportText.TrimEnd();
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("Gochar", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("Gochar", lxtLanguageCode, 0);
 
 			theTitle.Text = "";
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -359,9 +359,9 @@ namespace Horoscope {
 			if (tmpPred.Contains("<RasiS3>")) tmpPred = tmpPred.Replace("<RasiS3>", RasiNames[DallaRa.GlobalFunction.ActiveSet.Rasi[PlanetS[3]] - 1]);
 
 			// Date fields separated by '/' are rewritten with DateSeparator for display.
-			if (tmpPred.Contains("<Date1>")) tmpPred = tmpPred.Replace("<Date1>", GlobalState.AppendText(DasaDates[1], _divChartID).Replace("/", DateSeparator));
-			if (tmpPred.Contains("<Date2>")) tmpPred = tmpPred.Replace("<Date2>", GlobalState.AppendText(DasaDates[2], _divChartID).Replace("/", DateSeparator));
-			if (tmpPred.Contains("<Date3>")) tmpPred = tmpPred.Replace("<Date3>", GlobalState.AppendText(DasaDates[3], _divChartID).Replace("/", DateSeparator));
+			if (tmpPred.Contains("<Date1>")) tmpPred = tmpPred.Replace("<Date1>", GlobalState.AppendText(DasaDates[1], lxtLanguageCode).Replace("/", DateSeparator));
+			if (tmpPred.Contains("<Date2>")) tmpPred = tmpPred.Replace("<Date2>", GlobalState.AppendText(DasaDates[2], lxtLanguageCode).Replace("/", DateSeparator));
+			if (tmpPred.Contains("<Date3>")) tmpPred = tmpPred.Replace("<Date3>", GlobalState.AppendText(DasaDates[3], lxtLanguageCode).Replace("/", DateSeparator));
 
 			DallaRa.GlobalFunction.gPredictionText = tmpPred;
 
@@ -414,18 +414,18 @@ namespace Horoscope {
 
 			ThemePalette theme = default(ThemePalette);
 			for (byte dasaIndex = (byte)startIndex; dasaIndex < (byte)endIndex; dasaIndex++) {
-				prediction.GetDasaReading(2, _divChartID, dasaIndex, dasaPlanets, dasaValues);
+				prediction.GetDasaReading(2, lxtLanguageCode, dasaIndex, dasaPlanets, dasaValues);
 				ExpandDasaBlock(dasaDates, dasaIndex);
 
 				theme = GlobalState.LoadFontSchemeWithCount();
 				Resources = GlobalState.GetCurrentResourceManager();
 				ApplyLocalizedStyling();
 
-				headerStr = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", _divChartID, 1);
+				headerStr = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 1);
 				headerStr = headerStr.Replace("<Planet1>", PlanetNames[dasaPlanets[dasaIndex]]);
 				ReportText += WrapSubHeading2(headerStr);
 
-				headerStr = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", _divChartID, 2);
+				headerStr = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 2);
 				// Each period's end date is the next entry's start date. This is why dasaDates
 				// holds ten entries for nine planets.
 				headerStr = headerStr.Replace("<Date1>", dasaDates[dasaIndex]).Replace("<Date2>", dasaDates[dasaIndex + 1]);
@@ -447,7 +447,7 @@ namespace Horoscope {
 			ReportText = ReportText.TrimEnd();
 			ApplyLanguageResources();
 
-			var header = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", _divChartID, 0);
+			var header = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 0);
 
 			theTitle.Text = header;
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
@@ -512,19 +512,19 @@ namespace Horoscope {
 						expandedText += DallaRa.GlobalFunction.gPredictionText.Substring(blockIndex, inIndex - blockIndex);
 				}
 
-				var dateSeparator = DallaRa.GlobalFunction.GetTable_Notes("MahaDasaSmall", _divChartID, 0);
+				var dateSeparator = DallaRa.GlobalFunction.GetTable_Notes("MahaDasaSmall", lxtLanguageCode, 0);
 				dateSeparator = dateSeparator.Replace("DateSeparator=", "");
 
 				// The dates are appended only where their tag was found.
 				if (tagIndex == 0 && inIndex != -1) {
-					expandedText += GlobalState.AppendText(dasaDates[dasaIndex], _divChartID).Replace("/", dateSeparator);
+					expandedText += GlobalState.AppendText(dasaDates[dasaIndex], lxtLanguageCode).Replace("/", dateSeparator);
 					// The skip lengths equal the tag lengths: "<MDFrom>" is 8, "<MDTo>" is 6, each
 					// age condition is 19, "<ELSE>" is 6 and "<EndIf>" is 7. Changing a tag's
 					// spelling means changing its number here.
 					inIndex += 8;
 				}
 				else if (tagIndex == 1 && inIndex != -1) {
-					expandedText += GlobalState.AppendText(dasaDates[dasaIndex + 1], _divChartID).Replace("/", dateSeparator);
+					expandedText += GlobalState.AppendText(dasaDates[dasaIndex + 1], lxtLanguageCode).Replace("/", dateSeparator);
 					inIndex += 6;
 				}
 				else if (tagIndex == 2) {

@@ -19,7 +19,7 @@ namespace Horoscope {
             byte section;
             for (section = 0; section < 3; section++) {
                 if (section == 0) {
-                    VarshPhalReader.CallVPReadingNotes(3, amux);
+                    VarshPhalReader.CallVPReadingNotes(3, lxtLanguageCode);
                     // Strips every trailing CRLF pair, not just one, so each block ends with
                     // exactly the "\r\n\r\n" appended below. An empty string exits at once because
                     // EndsWith fails. A lone trailing "\n" or "\r" is left in place.
@@ -37,7 +37,7 @@ namespace Horoscope {
                     DallaRa.GlobalFunction.gPredictionText = "-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-";
                     ReportText = (ReportText + (this.WrapSpecial(DallaRa.GlobalFunction.gPredictionText) + "\r\n\r\n"));
                 } else {
-                    VarshPhalReader.CallVPReading(3, amux);
+                    VarshPhalReader.CallVPReading(3, lxtLanguageCode);
                     while (true) {
                         if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n") == true) {
                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, (DallaRa.GlobalFunction.gPredictionText.Length - 2));
@@ -51,7 +51,7 @@ namespace Horoscope {
 
             // The heading is set only after all the text is built. It goes to amyc rather than
             // into ReportText, so the printed body itself carries no section title.
-            string header = DallaRa.GlobalFunction.GetTable_Header("Varsh_Lagnesh", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("Varsh_Lagnesh", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -86,7 +86,7 @@ namespace Horoscope {
 
                 // Header row 0 is the section title used after the loop, which is why the per-yoga
                 // rows start at 1.
-                header = DallaRa.GlobalFunction.GetTable_Header("VarshYoga1", amux, yogaNumber);
+                header = DallaRa.GlobalFunction.GetTable_Header("VarshYoga1", lxtLanguageCode, yogaNumber);
                 ReportText += this.WrapSubHeading(header);
                 ReportText += DallaRa.GlobalFunction.gPredictionText;
                 if (yogaNumber < 16) {
@@ -94,7 +94,7 @@ namespace Horoscope {
                 }
             }
 
-            header = DallaRa.GlobalFunction.GetTable_Header("VarshYoga1", amux, 0);
+            header = DallaRa.GlobalFunction.GetTable_Header("VarshYoga1", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -139,7 +139,7 @@ namespace Horoscope {
             System.Text.StringBuilder detail = new System.Text.StringBuilder();
             string tableName = "VarshYoga1";
             bool isDetailed = false;
-            string reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+            string reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
             detail.Append(reading + "\r\n\r\n");
             // Resources is reloaded and the localized styling is applied before any template is
             // read. ApplyLanguageResources at the end then restores the language-specific state.
@@ -184,13 +184,13 @@ namespace Horoscope {
                 // the two tables must change together.
                 switch (yogaNumber) {
                     case 1:
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail1"), ref Resources)[0]);
                         detail.Append(reading);
                         break;
 
                     case 2:
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail2"), ref Resources)[0]);
                         detail.Append(reading);
                         break;
@@ -211,14 +211,14 @@ namespace Horoscope {
                                 // formatted time such as "7:5:3" prints as "07", "05", "03" joined
                                 // by Separator. The Split expects exactly three parts; fewer would
                                 // throw.
-                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, amux);
+                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, lxtLanguageCode);
                                 detail = detail.Replace("{1}", SignNames[yogaSigns[index][0]]).Replace("{2}", PlanetNames2[yogaPlanets[index][0] - 1]).Replace("{3}", timeText);
                                 timeParts = yogaTimes[index][1].Split(':');
-                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, amux);
+                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, lxtLanguageCode);
                                 detail = detail.Replace("{4}", SignNames[yogaSigns[index][1]]).Replace("{5}", PlanetNames2[yogaPlanets[index][1] - 1]).Replace("{6}", timeText);
                                 // The detail reading is chosen by the stored detail index for this
                                 // group entry, not by the yoga number.
-                                reading = VarshPhalReader.CallVPYogaDetails(tableName, (byte) yogaDetailIndexes[index], isDetailed, amux);
+                                reading = VarshPhalReader.CallVPYogaDetails(tableName, (byte) yogaDetailIndexes[index], isDetailed, lxtLanguageCode);
                                 detail.Append(reading);
                             }
                         }
@@ -229,15 +229,15 @@ namespace Horoscope {
                         for (index = 10; index <= 17; index++) {
                             if (yogaFlags[index] > 0) {
                                 timeParts = yogaTimes[index][0].Split(':');
-                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, amux);
+                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, lxtLanguageCode);
                                 // Unlike case 3, the first three markers are filled on the
                                 // template string itself. Only the markers "{3}" to "{5}" are
                                 // replaced across the whole builder.
                                 detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail4"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][0] - 1]).Replace("{2}", timeText));
                                 timeParts = yogaTimes[index][1].Split(':');
-                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, amux) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, amux);
+                                timeText = GlobalState.AppendTextWithPadding(timeParts[0], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[1], 2, lxtLanguageCode) + Separator + GlobalState.AppendTextWithPadding(timeParts[2], 2, lxtLanguageCode);
                                 detail = detail.Replace("{3}", SignNames[yogaSigns[index][1]]).Replace("{4}", PlanetNames2[yogaPlanets[index][1] - 1]).Replace("{5}", timeText);
-                                reading = VarshPhalReader.CallVPYogaDetails(tableName, (byte) yogaDetailIndexes[index], isDetailed, amux);
+                                reading = VarshPhalReader.CallVPYogaDetails(tableName, (byte) yogaDetailIndexes[index], isDetailed, lxtLanguageCode);
                                 detail.Append(reading);
                             }
                         }
@@ -247,21 +247,21 @@ namespace Horoscope {
                     case 5:
                         index = 18;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail5"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 6:
                         index = 19;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail6"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 7:
                         index = 20;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail7"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         // Marker "{3}" is replaced across the whole builder after the template is
                         // appended, so any "{3}" already present in the earlier reading text is
                         // replaced as well.
@@ -272,28 +272,28 @@ namespace Horoscope {
                     case 8:
                         index = 21;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail8"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 9:
                         index = 22;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail9"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 10:
                         index = 23;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail10"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 11:
                         index = 24;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail11"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         // Uses the house value as a 1-based index into yogaStrings, not into
                         // SignNames.
                         detail = detail.Replace("{3}", yogaStrings[yogaHouses[index][0] - 1]);
@@ -304,35 +304,35 @@ namespace Horoscope {
                         index = 25;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail12"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]));
                         detail = detail.Replace("{2}", SignNames[yogaSigns[index][2]]).Replace("{3}", SignNames[yogaSigns[index][3]]);
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 13:
                         index = 26;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail13"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(reading);
                         break;
 
                     case 14:
                         index = 27;
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail14"), ref Resources)[0].Replace("{0}", SignNames[yogaSigns[index][0]]).Replace("{1}", SignNames[yogaSigns[index][1]]).Replace("{2}", SignNames[yogaSigns[index][2]]));
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail = detail.Replace("{3}", SignNames[yogaSigns[index][3]]);
                         detail.Append(reading);
                         break;
 
                     case 15:
                         index = 28;
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail15"), ref Resources)[0]);
                         detail.Append(reading);
                         break;
 
                     case 16:
                         index = 29;
-                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, amux);
+                        reading = VarshPhalReader.CallVPYogaDetails(tableName, yogaNumber, isDetailed, lxtLanguageCode);
                         detail.Append(GlobalState.ExpandTemplateSegments(Resources.GetString("VPYogaDetail16"), ref Resources)[0]);
                         detail.Append(reading);
                         break;
@@ -442,9 +442,9 @@ namespace Horoscope {
             byte index;
             for (index = 1; index <= 10; index++) {
                 if (index == 10) {
-                    lalKitab.CallGetLkReading(2, 0, 0, amux, (short) PredictionYear);
+                    lalKitab.CallGetLkReading(2, 0, 0, lxtLanguageCode, (short) PredictionYear);
                 } else {
-                    lalKitab.CallGetLkReading(2, 0, index, amux, (short) PredictionYear);
+                    lalKitab.CallGetLkReading(2, 0, index, lxtLanguageCode, (short) PredictionYear);
                 }
 
                 while (true) {
@@ -455,10 +455,10 @@ namespace Horoscope {
                 }
 
                 if (index < 10) {
-                    heading = DallaRa.GlobalFunction.GetTable_Header("LkVarshPred", amux, index);
+                    heading = DallaRa.GlobalFunction.GetTable_Header("LkVarshPred", lxtLanguageCode, index);
                     ReportText += this.WrapSubHeading(heading);
                 } else {
-                    heading = DallaRa.GlobalFunction.GetTable_Notes("LkVarshPred", amux, 0);
+                    heading = DallaRa.GlobalFunction.GetTable_Notes("LkVarshPred", lxtLanguageCode, 0);
                     ReportText += this.WrapColoredText(heading);
                 }
 
@@ -473,7 +473,7 @@ namespace Horoscope {
                 }
             }
 
-            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPred", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPred", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -494,7 +494,7 @@ namespace Horoscope {
             string heading;
             byte index;
             for (index = 0; index <= 8; index++) {
-                lalKitab.CallGetLkReading(1, index, 0, amux, (short) PredictionYear);
+                lalKitab.CallGetLkReading(1, index, 0, lxtLanguageCode, (short) PredictionYear);
                 while (true) {
                     if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n") == true) {
                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, (DallaRa.GlobalFunction.gPredictionText.Length - 2));
@@ -502,7 +502,7 @@ namespace Horoscope {
                         break;
                 }
 
-                heading = DallaRa.GlobalFunction.GetTable_Header("Lalkitab", amux, (byte) (index + 1));
+                heading = DallaRa.GlobalFunction.GetTable_Header("Lalkitab", lxtLanguageCode, (byte) (index + 1));
                 ReportText += this.WrapSubHeading(heading);
                 ReportText += DallaRa.GlobalFunction.gPredictionText;
                 if (index < 8) {
@@ -510,7 +510,7 @@ namespace Horoscope {
                 }
             }
 
-            string header = DallaRa.GlobalFunction.GetTable_Header("Lalkitab", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("Lalkitab", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -544,7 +544,7 @@ namespace Horoscope {
                 debtType = lalKitab.CallGetLkRina(planet);
                 debtHeading = string.Empty;
                 // The planet number passed here is 1-based (1-9), while the loop counter runs 0-8.
-                lalKitab.CallGetLKDebtsPrediction(Convert.ToByte(planet + 1), 0, amux);
+                lalKitab.CallGetLKDebtsPrediction(Convert.ToByte(planet + 1), 0, lxtLanguageCode);
                 debtHeading = DallaRa.GlobalFunction.gPredictionText;
                 for (int part = 0; part < 2; part++) {
                     if (part == 0) {
@@ -571,7 +571,7 @@ namespace Horoscope {
                                 break;
                         }
 
-                        text = DallaRa.GlobalFunction.GetTable_Header("LKDebts", amux, 1);
+                        text = DallaRa.GlobalFunction.GetTable_Header("LKDebts", lxtLanguageCode, 1);
                         ReportText += this.WrapSubHeading(text);
                         ReportText += DallaRa.GlobalFunction.gPredictionText;
                         if (planet < 8) {
@@ -581,7 +581,7 @@ namespace Horoscope {
                 }
             }
 
-            string header = DallaRa.GlobalFunction.GetTable_Header("LKDebts", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("LKDebts", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -612,7 +612,7 @@ namespace Horoscope {
             }
 
             firstReading = string.Empty;
-            lalKitab.CallGetLKDebtsPrediction((byte) planet, 1, amux);
+            lalKitab.CallGetLKDebtsPrediction((byte) planet, 1, lxtLanguageCode);
             while (true) {
                 if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n") == true) {
                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, (DallaRa.GlobalFunction.gPredictionText.Length - 2));
@@ -621,7 +621,7 @@ namespace Horoscope {
             }
 
             firstReading = DallaRa.GlobalFunction.gPredictionText.Trim();
-            lalKitab.CallGetLKDebtsPrediction((byte) planet, 2, amux);
+            lalKitab.CallGetLKDebtsPrediction((byte) planet, 2, lxtLanguageCode);
             int elsePosition = 0;
             int endIfPosition = 0;
             // endIfPosition is still 0 here, so the search covers the whole text.
@@ -656,9 +656,9 @@ namespace Horoscope {
         private void ShowLalKitabVarshSpecial()
         {
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
-            lalKitab.CallGetLkVarshReadingSpl(3, amux, 16, (short) PredictionYear);
+            lalKitab.CallGetLkVarshReadingSpl(3, lxtLanguageCode, 16, (short) PredictionYear);
             ReportText += DallaRa.GlobalFunction.gPredictionText;
-            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPredictSpecial", amux, 1);
+            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPredictSpecial", lxtLanguageCode, 1);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -679,9 +679,9 @@ namespace Horoscope {
             int index;
             for (index = 0; index < 2; index++) {
                 if (index == 0) {
-                    lalKitab.CallGetLkVarshReadingSpl(3, amux, 17, (short) PredictionYear);
+                    lalKitab.CallGetLkVarshReadingSpl(3, lxtLanguageCode, 17, (short) PredictionYear);
                 } else {
-                    lalKitab.CallGetLkVarshReadingSpl(4, amux, 17, (short) PredictionYear);
+                    lalKitab.CallGetLkVarshReadingSpl(4, lxtLanguageCode, 17, (short) PredictionYear);
                 }
 
                 ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText;
@@ -690,7 +690,7 @@ namespace Horoscope {
                 }
             }
 
-            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPredictSpecial", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("LkVarshPredictSpecial", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -710,7 +710,7 @@ namespace Horoscope {
             DallaRa.Numerology numerology = new DallaRa.Numerology();
             for (byte index = 0; index < 4; index++) {
                 if (index != 1) {
-                    numerology.CallNumerologyPrediction(index, amux);
+                    numerology.CallNumerologyPrediction(index, lxtLanguageCode);
                     while (true) {
                         if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n") == true) {
                             DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, (DallaRa.GlobalFunction.gPredictionText.Length - 2));
@@ -725,7 +725,7 @@ namespace Horoscope {
                 }
             }
 
-            string header = DallaRa.GlobalFunction.GetTable_Header("Num_Redical", amux, 0);
+            string header = DallaRa.GlobalFunction.GetTable_Header("Num_Redical", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();
@@ -769,7 +769,7 @@ namespace Horoscope {
 
                 // The double cast keeps only the low byte of radicalNumber before widening it back
                 // to short.
-                numerology.CallNumRemediesPrediction(remedyCode, (short) (byte) radicalNumber, amux);
+                numerology.CallNumRemediesPrediction(remedyCode, (short) (byte) radicalNumber, lxtLanguageCode);
                 while (true) {
                     if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n") == true) {
                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, (DallaRa.GlobalFunction.gPredictionText.Length - 2));
@@ -777,7 +777,7 @@ namespace Horoscope {
                         break;
                 }
 
-                header = DallaRa.GlobalFunction.GetTable_Header("Num_Remedies", amux, remedyIndex);
+                header = DallaRa.GlobalFunction.GetTable_Header("Num_Remedies", lxtLanguageCode, remedyIndex);
                 ReportText += this.WrapSubHeading(header);
                 ReportText += DallaRa.GlobalFunction.gPredictionText;
                 if (remedyIndex < 21) {
@@ -785,7 +785,7 @@ namespace Horoscope {
                 }
             }
 
-            header = DallaRa.GlobalFunction.GetTable_Header("Num_Remedies", amux, 0);
+            header = DallaRa.GlobalFunction.GetTable_Header("Num_Remedies", lxtLanguageCode, 0);
             ThemePalette palette;
             palette = default(ThemePalette);
             palette = GlobalState.LoadFontSchemeWithCount();

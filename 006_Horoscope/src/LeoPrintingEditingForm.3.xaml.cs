@@ -87,7 +87,7 @@ namespace Horoscope
             // before the next call replaces it.
             for (byte i = (byte)start_Dasa; i < (byte)end_Dasa; i++)
             {
-                p.GetDasaReading(2, amux, i, DashaLord, FctAge);
+                p.GetDasaReading(2, lxtLanguageCode, i, DashaLord, FctAge);
 
                 ExpandDasaBlock(DashaStartDate, i);
 
@@ -96,12 +96,12 @@ namespace Horoscope
                 Resources = GlobalState.GetCurrentResourceManager();
                 ApplyLocalizedStyling();
 
-                str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", amux, 1);
+                str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 1);
                 str_Part_2 = str_Part_2.Replace("<Planet1>", PlanetNames[DashaLord[i]]);
 
                 ReportText += WrapSubHeading2(str_Part_2);
 
-                str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", amux, 2);
+                str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 2);
                 // DashaStartDate[i + 1] is the end of period i, so DashaStartDate needs ten
                 // entries for nine periods.
                 str_Part_2 = str_Part_2.Replace("<Date1>", DashaStartDate[i]).Replace("<Date2>", DashaStartDate[i + 1]);
@@ -165,7 +165,7 @@ namespace Horoscope
 
                 for (byte j = (byte)calc_Dash2; j < (byte)calc_Dash2_End; j++)
                 {
-                    p.GetDasaReading(3, amux, j, Rashi, FctAge1);
+                    p.GetDasaReading(3, lxtLanguageCode, j, Rashi, FctAge1);
 
                     // FctAge1[15] is passed as the lord of the current major period. The same
                     // value fills <Planet1> in the sub-period heading below.
@@ -185,14 +185,14 @@ namespace Horoscope
                     {
                         isYearFile = false;
 
-                        str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("AntarDasaSmall", amux, 1);
+                        str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("AntarDasaSmall", lxtLanguageCode, 1);
                         str_Part_2 = str_Part_2.Replace("<Planet1>", PlanetNames[(int)FctAge1[15]]).Replace("<Planet2>", PlanetNames[Rashi[j]]).Replace("-", minusSign);
 
                         ReportText += "\r\n\r\n";
 
                         ReportText += WrapSubHeading2(str_Part_2);
 
-                        str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("AntarDasaSmall", amux, 2);
+                        str_Part_2 = DallaRa.GlobalFunction.GetTable_Header("AntarDasaSmall", lxtLanguageCode, 2);
                         str_Part_2 = str_Part_2.Replace("<Date1>", Star[j]).Replace("<Date2>", Star[j + 1]);
 
                         ReportText += WrapSubHeading2Eng(str_Part_2);
@@ -221,7 +221,7 @@ namespace Horoscope
 
             // The heading uses the palette from the last loop pass. Every pass loads the same
             // scheme, so any pass would do.
-            string sPrint = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", amux, 0);
+            string sPrint = DallaRa.GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, 0);
             amyc.Text = sPrint;
             amyc.Foreground = new SolidColorBrush(oPrint.ThemeColor03);
             amyc.FontFamily = oPrint.TextFamily08;
@@ -277,7 +277,7 @@ namespace Horoscope
 
             // The printed date separator comes from the notes entry after its "DateSeparator="
             // prefix is removed. It replaces every '/' in the formatted dates.
-            string spl = DallaRa.GlobalFunction.GetTable_Notes("AntarDasaSmall", amux, 0);
+            string spl = DallaRa.GlobalFunction.GetTable_Notes("AntarDasaSmall", lxtLanguageCode, 0);
             spl = spl.Replace("DateSeparator=", "");
 
             if (strIn.Contains("<MahaDasaFrom"))
@@ -285,24 +285,24 @@ namespace Horoscope
                 // Star[Antar] and Star[Antar + 1] are the bounds of the major period in the array
                 // passed as the second argument. The caller passes its major-period dates in that
                 // position.
-                arr1 = GlobalState.AppendText(Star[Antar], amux);
+                arr1 = GlobalState.AppendText(Star[Antar], lxtLanguageCode);
                 strIn = strIn.Replace("<MahaDasaFrom[" + Num1 + "]>", arr1.Replace("/", spl));
             }
             if (strIn.Contains("<MahaDasaTo"))
             {
-                arr1 = GlobalState.AppendText(Star[Antar + 1], amux);
+                arr1 = GlobalState.AppendText(Star[Antar + 1], lxtLanguageCode);
                 strIn = strIn.Replace("<MahaDasaTo[" + Num1 + "]>", arr1.Replace("/", spl));
             }
             if (strIn.Contains(okn))
             {
                 // DashaStartDate[Year] and DashaStartDate[Year + 1] are the bounds of the sub
                 // period. Here Year is the sub-period index, not a calendar year.
-                arr1 = GlobalState.AppendText(DashaStartDate[Year], amux);
+                arr1 = GlobalState.AppendText(DashaStartDate[Year], lxtLanguageCode);
                 strIn = strIn.Replace(okn, arr1.Replace("/", spl));
             }
             if (strIn.Contains(oko))
             {
-                arr1 = GlobalState.AppendText(DashaStartDate[Year + 1], amux);
+                arr1 = GlobalState.AppendText(DashaStartDate[Year + 1], lxtLanguageCode);
                 strIn = strIn.Replace(oko, arr1.Replace("/", spl));
             }
 
@@ -363,7 +363,7 @@ namespace Horoscope
             // carries the <Rudraksh> placeholder that the bead list fills.
             for (int i = 0; i < 4; i++)
             {
-                p.CallRudrakshPrediction((byte)(i + 1), amux);
+                p.CallRudrakshPrediction((byte)(i + 1), lxtLanguageCode);
 
                 if (i == 3)
                 {
@@ -399,7 +399,7 @@ namespace Horoscope
                     ReportText += "\r\n\r\n";
             }
 
-            string sPrint = DallaRa.GlobalFunction.GetTable_Header("Rudraksh", amux, 0);
+            string sPrint = DallaRa.GlobalFunction.GetTable_Header("Rudraksh", lxtLanguageCode, 0);
 
             amyc.Text = sPrint;
             amyc.Foreground = new SolidColorBrush(oPrint.ThemeColor03);
@@ -415,18 +415,18 @@ namespace Horoscope
 
             // Both gem readings are keyed on Rasi[0]. Part 0 is followed by a blank line, and part
             // 1 ends the text.
-            p.GetGemsReading(0, DallaRa.GlobalFunction.ActiveSet.Rasi[0], amux);
+            p.GetGemsReading(0, DallaRa.GlobalFunction.ActiveSet.Rasi[0], lxtLanguageCode);
 
             ThemePalette oPrint = default(ThemePalette);
             oPrint = GlobalState.LoadFontSchemeWithCount();
 
             ReportText = ReportText + DallaRa.GlobalFunction.gPredictionText + "\r\n\r\n";
 
-            p.GetGemsReading(1, DallaRa.GlobalFunction.ActiveSet.Rasi[0], amux);
+            p.GetGemsReading(1, DallaRa.GlobalFunction.ActiveSet.Rasi[0], lxtLanguageCode);
             
             ReportText += DallaRa.GlobalFunction.gPredictionText;
 
-            string sPrint = DallaRa.GlobalFunction.GetTable_Header("GemsPrediction", amux, 0);
+            string sPrint = DallaRa.GlobalFunction.GetTable_Header("GemsPrediction", lxtLanguageCode, 0);
 
             amyc.Text = sPrint;
             amyc.Foreground = new SolidColorBrush(oPrint.ThemeColor03);
@@ -467,7 +467,7 @@ namespace Horoscope
                     r7 = "Nakshatra_Reading";
                     // The f5 values are 0-based. They are raised by one where the prediction
                     // tables are addressed from 1.
-                    DallaRa.GlobalFunction.GetNakshatraPrediction(r7, (ushort)(f5[4] + 1), (ushort)(f5[5]), (ushort)(Convert.ToByte(bx[i])), amux);
+                    DallaRa.GlobalFunction.GetNakshatraPrediction(r7, (ushort)(f5[4] + 1), (ushort)(f5[5]), (ushort)(Convert.ToByte(bx[i])), lxtLanguageCode);
 
                     // The length is captured before trimming. The verse slot that follows is
                     // skipped when this preceding reading had fewer than 5 characters.
@@ -498,7 +498,7 @@ namespace Horoscope
                     if (en == 0)
                     {
                         r7 = "Shlokas_on_Nakshatra";
-                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[4] + 1), (ushort)em, amux);
+                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[4] + 1), (ushort)em, lxtLanguageCode);
                         em++;
                         if (em > 5)
                         {
@@ -509,7 +509,7 @@ namespace Horoscope
                     else if (en == 1)
                     {
                         r7 = "Shlokas_on_Rashi";
-                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[2] + 1), (ushort)em, amux);
+                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[2] + 1), (ushort)em, lxtLanguageCode);
                         em++;
                         if (em > 8)
                         {
@@ -520,7 +520,7 @@ namespace Horoscope
                     else if (en == 2)
                     {
                         r7 = "Shlokas_on_Gana";
-                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[9] + 1), (ushort)em, amux);
+                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[9] + 1), (ushort)em, lxtLanguageCode);
                         em++;
                         if (em > 1)
                         {
@@ -531,7 +531,7 @@ namespace Horoscope
                     else if (en == 3)
                     {
                         r7 = "Shlokas_on_Yoni";
-                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[10] + 1), (ushort)em, amux);
+                        DallaRa.GlobalFunction.GetShlokas(r7, (ushort)(f5[10] + 1), (ushort)em, lxtLanguageCode);
                         em++;
                         if (em > 1)
                         {
@@ -543,7 +543,7 @@ namespace Horoscope
                     {
                         r7 = "Shlokas_on_Planet";
                         // Unlike the other groups, f5[3] is passed without + 1.
-                        DallaRa.GlobalFunction.GetShlokas(r7, f5[3], (ushort)em, amux);
+                        DallaRa.GlobalFunction.GetShlokas(r7, f5[3], (ushort)em, lxtLanguageCode);
                         em++;
                         if (em > 1)
                         {
@@ -598,7 +598,7 @@ namespace Horoscope
                 else if (bx[i] == 20)
                 {
                     r7 = "Paya_Vichar";
-                    DallaRa.GlobalFunction.GetPayaVicharPrediction(r7, (ushort)(f5[18] + 1), amux);
+                    DallaRa.GlobalFunction.GetPayaVicharPrediction(r7, (ushort)(f5[18] + 1), lxtLanguageCode);
 
                     oPrint = default(ThemePalette);
                     oPrint = GlobalState.LoadFontSchemeWithCount();
@@ -621,7 +621,7 @@ namespace Horoscope
                     // This is the house of the Moon counted from Rasi[0], as a 1-based number.
                     // Example: Rasi[2] = 7 and Rasi[0] = 3 give 4 + 1 = 5.
                     f6 = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[2] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12) + 1);
-                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, amux);
+                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, lxtLanguageCode);
 
                     oPrint = default(ThemePalette);
                     oPrint = GlobalState.LoadFontSchemeWithCount();
@@ -641,7 +641,7 @@ namespace Horoscope
                 {
                     r7 = "Sun_Reading";
                     f6 = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[1] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12) + 1);
-                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, amux);
+                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, lxtLanguageCode);
 
                     oPrint = default(ThemePalette);
                     oPrint = GlobalState.LoadFontSchemeWithCount();
@@ -661,7 +661,7 @@ namespace Horoscope
                 {
                     r7 = "Mars_Reading";
                     f6 = (ushort)(CalculationHelpers.FloorRemainderFloat(DallaRa.GlobalFunction.ActiveSet.Rasi[3] - DallaRa.GlobalFunction.ActiveSet.Rasi[0], 12) + 1);
-                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, amux);
+                    DallaRa.GlobalFunction.GetSunMoonMarsPrediction(r7, f6, 1, lxtLanguageCode);
 
                     oPrint = default(ThemePalette);
                     oPrint = GlobalState.LoadFontSchemeWithCount();
@@ -682,7 +682,7 @@ namespace Horoscope
             // Trailing whitespace is removed so the report does not end in blank lines.
             ReportText = ReportText.TrimEnd();
 
-            string sPrint = DallaRa.GlobalFunction.GetTable_Header("Nakshatra_Reading", amux, 0);
+            string sPrint = DallaRa.GlobalFunction.GetTable_Header("Nakshatra_Reading", lxtLanguageCode, 0);
 
             amyc.Text = sPrint;
             amyc.Foreground = new SolidColorBrush(oPrint.ThemeColor03);
@@ -701,7 +701,7 @@ namespace Horoscope
             // heading only when their text is longer than 2 characters.
             for (byte i = 0; i <= (byte)8; i++)
             {
-                p.GetYearlyPrediction(NatalSign, i, i, amux);
+                p.GetYearlyPrediction(NatalSign, i, i, lxtLanguageCode);
 
                 while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
@@ -709,7 +709,7 @@ namespace Horoscope
                 if (i > 0 && DallaRa.GlobalFunction.gPredictionText.Length > 2)
                 {
                     str_Part_2 = "YearlyPredictionNew";
-                    oet = DallaRa.GlobalFunction.GetTable_Header(str_Part_2, amux, i);
+                    oet = DallaRa.GlobalFunction.GetTable_Header(str_Part_2, lxtLanguageCode, i);
 
                     ReportText = ReportText + WrapSubHeading(oet);
                 }
@@ -721,7 +721,7 @@ namespace Horoscope
             }
             ReportText = ReportText.TrimEnd();
 
-            oet = DallaRa.GlobalFunction.GetTable_Header("YearlyPredictionNew", amux, 0);
+            oet = DallaRa.GlobalFunction.GetTable_Header("YearlyPredictionNew", lxtLanguageCode, 0);
 
             ThemePalette pl;
             pl = GlobalState.LoadFontSchemeWithCount();
@@ -768,9 +768,9 @@ namespace Horoscope
                 if (!(i == 8 && DallaRa.GlobalFunction.ActiveSet.Sex == 0))
                 {
                     // Star is indexed from 0 while the areas run from 1..8, hence i - 1.
-                    p.GetMahPrediction(i, Mhd, Bhuktd, Star[i - 1], amux);
+                    p.GetMahPrediction(i, Mhd, Bhuktd, Star[i - 1], lxtLanguageCode);
 
-                    sen = DallaRa.GlobalFunction.GetTable_Header("MahPhal", amux, i);
+                    sen = DallaRa.GlobalFunction.GetTable_Header("MahPhal", lxtLanguageCode, i);
 
                     // A sub-heading is written only for texts longer than 10 characters. The text
                     // itself is appended either way.
@@ -793,7 +793,7 @@ namespace Horoscope
             }
             ReportText = ReportText.TrimEnd();
 
-            sen = DallaRa.GlobalFunction.GetTable_Header("DailyPredictionWithArea", amux, (byte)2);
+            sen = DallaRa.GlobalFunction.GetTable_Header("DailyPredictionWithArea", lxtLanguageCode, (byte)2);
 
             ThemePalette pl;
             pl = GlobalState.LoadFontSchemeWithCount();

@@ -68,7 +68,7 @@ namespace Horoscope
                 // The count uses LIKE on PageName and Name, so '%' or '_' in those values act as
                 // wildcards. The update below matches them with '=', so the two can select
                 // different rows.
-                CommandText = "Select count(*) from [" + sTableName + "] where SrNo=" + DasaOffset + " and PageName like '" + EscapeSqlText(PageName) + "' and LanguageCode=" + amux + " and PageIndex=" + ItemIndex + " and Name like '" + EscapeSqlText(PredictionNameBlock.Text) + "'";
+                CommandText = "Select count(*) from [" + sTableName + "] where SrNo=" + DasaOffset + " and PageName like '" + EscapeSqlText(PageName) + "' and LanguageCode=" + lxtLanguageCode + " and PageIndex=" + ItemIndex + " and Name like '" + EscapeSqlText(PredictionNameBlock.Text) + "'";
                 // The flag is true when the count is zero, that is when no row matches yet, so
                 // true leads to the insert branch and false to the update.
                 bool bSrNoExists = Convert.ToInt32(DBModule.GetExecuteScalar(CommandText, ConnectionString, false)) == 0;
@@ -98,7 +98,7 @@ namespace Horoscope
                 {
                     DasaOffset,
                     PageName,
-                    amux,
+                    lxtLanguageCode,
                     ItemIndex,
                     sParaData,
                     PredictionNameBlock.Text,

@@ -80,7 +80,7 @@ namespace Horoscope
             string gTable;
             string tableHeader;
             gTable = "Ratna_Vichar_House";
-            table.GetRatnaVicharPrediction(amux, 0, 0, 0, 0);
+            table.GetRatnaVicharPrediction(lxtLanguageCode, 0, 0, 0, 0);
             // Each prediction has its trailing CRLF pairs stripped so the separators added here
             // decide the spacing. This strip-then-append pattern repeats after every
             // GetRatnaVicharPrediction call below.
@@ -88,18 +88,18 @@ namespace Horoscope
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             ReportText += WrapCenteredShloka(GlobalFunction.gPredictionText);
             ReportText += "\r\n\r\n";
-            table.GetRatnaVicharPrediction(amux, 0, 0, 0, 1);
+            table.GetRatnaVicharPrediction(lxtLanguageCode, 0, 0, 0, 1);
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             ReportText += WrapColoredText(GlobalFunction.gPredictionText);
             ReportText += "\r\n\r\n";
-            table.GetRatnaVicharPrediction(amux, 0, 0, 0, 2);
+            table.GetRatnaVicharPrediction(lxtLanguageCode, 0, 0, 0, 2);
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             ReportText += GlobalFunction.gPredictionText;
             ReportText += "\r\n\r\n";
             gTable = "GemsPredictionOnStrength";
-            planet = GlobalFunction.GetTable_Notes(gTable, amux, 1);
+            planet = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, 1);
             ReportText += WrapSubHeading(planet);
 
             gTable = "Ratna_Vichar_House";
@@ -156,7 +156,7 @@ namespace Horoscope
                 x = StCnt[stCnt];
                 for (l = cnt; l < x + cnt; l++)
                 {
-                    ratnaNames += GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l]));
+                    ratnaNames += GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l]));
                     if (l < x + cnt - 1)
                         ratnaNames += ",";
                 }
@@ -199,7 +199,7 @@ namespace Horoscope
                 {
                     if (x == 1)
                     {
-                        table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                        table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                         tableValue = GlobalFunction.gPredictionText;
@@ -211,7 +211,7 @@ namespace Horoscope
                         if (Convert.ToInt32(gPlanetSeTable[stCnt]) == Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0]))
                         {
                             text = 2;
-                            table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                            table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -222,7 +222,7 @@ namespace Horoscope
                         else if (Convert.ToInt32(gPlanetSeTable[stCnt]) == Astronomy.RLord((byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[0] - 1 + 8, 12f) + 1f)))
                         {
                             text = 3;
-                            table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                            table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -233,7 +233,7 @@ namespace Horoscope
                         else
                         {
                             text = 4;
-                            table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                            table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -243,7 +243,7 @@ namespace Horoscope
                         }
                         
                         text = 6;
-                        table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                        table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                         tableValue += "\r\n\r\n";
@@ -251,7 +251,7 @@ namespace Horoscope
                     }
                     else if (x > 1)
                     {
-                        table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                        table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                         tableValue = GlobalFunction.gPredictionText;
@@ -270,9 +270,9 @@ namespace Horoscope
                             if ((Convert.ToInt32(gPlanetSeTable[l]) == Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0])))
                             {
                                 isFound = true;
-                                tableHeader = GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l]));
+                                tableHeader = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l]));
                                 text = 2;
-                                table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                                table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
@@ -283,9 +283,9 @@ namespace Horoscope
                             else if (Convert.ToInt32(gPlanetSeTable[l]) == Astronomy.RLord((byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[0] - 1 + 8, 12f) + 1f)))
                             {
                                 isFound = true;
-                                tableHeader = GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l]));
+                                tableHeader = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l]));
                                 text = 3;
-                                table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                                table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                                 tableValue += "\r\n\r\n";
@@ -294,7 +294,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                tableHeader = GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l]));
+                                tableHeader = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l]));
                                 ratnaImages += tableHeader;
                                 ratnaImages += ",";
                             }
@@ -325,7 +325,7 @@ namespace Horoscope
                                 ratnaImages = ratnaImages.Substring(0, ratnaImages.Length - 2);
                                 text = 5;
                             }
-                            table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                            table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                             tableValue += "\r\n\r\n";
@@ -334,7 +334,7 @@ namespace Horoscope
                         }
                         
                         text = 7;
-                        table.GetRatnaVicharPrediction(amux, 3, 0, Convert.ToByte(nos), (byte)text);
+                        table.GetRatnaVicharPrediction(lxtLanguageCode, 3, 0, Convert.ToByte(nos), (byte)text);
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                         tableValue += "\r\n\r\n";
@@ -343,7 +343,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    table.GetRatnaVicharPrediction(amux, 3,0,Convert.ToByte(nos),(byte)text);
+                    table.GetRatnaVicharPrediction(lxtLanguageCode, 3,0,Convert.ToByte(nos),(byte)text);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                         GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                 tableValue = GlobalFunction.gPredictionText;
@@ -362,7 +362,7 @@ namespace Horoscope
             }
             ReportText += "\r\n\r\n";
             gTable = "GemsPredictionOnStrength";
-            planet = GlobalFunction.GetTable_Notes(gTable, amux, 2);
+            planet = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, 2);
             ReportText += WrapColoredText(planet);
             gTable = "Ratna_Vichar_House";
             text = 0;
@@ -379,22 +379,22 @@ namespace Horoscope
                 // FloorRemainderFloat keeps the result in 1..12 when the difference is negative.
                 // Example: Rasi[p] = 2 and Rasi[0] = 11 give house 4.
                 byte house = (byte)(CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[Convert.ToInt32(gPlanetSeTable[x])] - GlobalFunction.ActiveSet.Rasi[0], 12f) + 1f);
-                tableHeader = GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[x]));
+                tableHeader = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[x]));
                 ReportText += WrapSubHeading(tableHeader);
-                table.GetRatnaVicharPrediction(amux, 0, Convert.ToByte(gPlanetSeTable[x]), house, (byte)text);
+                table.GetRatnaVicharPrediction(lxtLanguageCode, 0, Convert.ToByte(gPlanetSeTable[x]), house, (byte)text);
                 tableValue = GlobalFunction.gPredictionText;
                 while (tableValue.EndsWith("\r\n"))
                     tableValue = tableValue.Substring(0, tableValue.Length - 2);
-                table.GetRatnaVicharPrediction(amux, 1, Convert.ToByte(gPlanetSeTable[x]), GlobalFunction.ActiveSet.Rasi[0], (byte)text);
+                table.GetRatnaVicharPrediction(lxtLanguageCode, 1, Convert.ToByte(gPlanetSeTable[x]), GlobalFunction.ActiveSet.Rasi[0], (byte)text);
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                 // The sign, sign-lord and gem placeholders are filled only for planet numbers
                 // above 7.
                 if (Convert.ToByte(gPlanetSeTable[x]) > 7)
                 {
-                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Rasi>", GlobalFunction.GetTable_Header("Ratna_Vichar_Lagna", amux, GlobalFunction.ActiveSet.Rasi[Convert.ToByte(gPlanetSeTable[x])]));
-                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<RasiLord>", GlobalFunction.GetTable_Header("Planet_In_House_Reading", amux, Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[Convert.ToByte(gPlanetSeTable[x])])));
-                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<RasiGem>", GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[x])));
+                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Rasi>", GlobalFunction.GetTable_Header("Ratna_Vichar_Lagna", lxtLanguageCode, GlobalFunction.ActiveSet.Rasi[Convert.ToByte(gPlanetSeTable[x])]));
+                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<RasiLord>", GlobalFunction.GetTable_Header("Planet_In_House_Reading", lxtLanguageCode, Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[Convert.ToByte(gPlanetSeTable[x])])));
+                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<RasiGem>", GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[x])));
                 }
                 // Very short predictions, 10 characters or fewer, are dropped.
                 if (GlobalFunction.gPredictionText.Length > 10)
@@ -405,7 +405,7 @@ namespace Horoscope
                 // The extra passage is added only for planets in the strong variant (text == 0).
                 if (text == 0)
                 {
-                    table.GetRatnaVicharPrediction(amux, 2, Convert.ToByte(gPlanetSeTable[x]), GlobalFunction.ActiveSet.Rasi[0], (byte)text);
+                    table.GetRatnaVicharPrediction(lxtLanguageCode, 2, Convert.ToByte(gPlanetSeTable[x]), GlobalFunction.ActiveSet.Rasi[0], (byte)text);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                         GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     if (GlobalFunction.gPredictionText.Length > 10)
@@ -423,7 +423,7 @@ namespace Horoscope
             }
             ReportText += "\r\n\r\n";
             gTable = "GemsPredictionOnStrength";
-            tableHeader = GlobalFunction.GetTable_Header(gTable, amux, 2);
+            tableHeader = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, 2);
             ReportText += WrapSubHeading(tableHeader);
 
             cnt = 0;
@@ -449,7 +449,7 @@ namespace Horoscope
                 GlobalFunction.gPredictionText = "";
                 tableValue = "";
                 gTable = "Planet_In_House_Reading";
-                planetName = GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gDasaPl[i]));
+                planetName = GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gDasaPl[i]));
                 ReportText += WrapSubHeading2(planetName);
                 // Reads gDasaPeriod[i + 1], so when i = 8 the array needs a tenth entry.
                 tableHeader = "(" + gDasaPeriod[i] + " - " + gDasaPeriod[i + 1] + ")";
@@ -549,7 +549,7 @@ namespace Horoscope
                     for (l2 = cnt; l2 < x + cnt; l2++)
                     {
                         gTable = "Ratna_Vichar_House";
-                        ratnaNames += GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l2]));
+                        ratnaNames += GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l2]));
                         if (l2 < x + cnt - 1)
                             ratnaNames += ",";
                     }
@@ -574,9 +574,9 @@ namespace Horoscope
                     gTable = "GemsPredictionOnStrength";
                     
                     if (x == 1)
-                        tableValue = GlobalFunction.GetTable_Notes(gTable, amux, (byte)(m * 2 + 4));
+                        tableValue = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(m * 2 + 4));
                     else
-                        tableValue = GlobalFunction.GetTable_Notes(gTable, amux, (byte)(m * 2 + 5));
+                        tableValue = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(m * 2 + 5));
                     
                     if (m == 0)
                     {
@@ -607,7 +607,7 @@ namespace Horoscope
                     for (l2 = cnt; l2 < x + cnt; l2++)
                     {
                         gTable = "Ratna_Vichar_House";
-                        ratnaNames += GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l2]));
+                        ratnaNames += GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l2]));
                         if (l2 < x + cnt - 1)
                             ratnaNames += ",";
                     }
@@ -632,9 +632,9 @@ namespace Horoscope
                     gTable = "GemsPredictionOnStrength";
 
                     if (x == 1)
-                        tableValue = GlobalFunction.GetTable_Notes(gTable, amux, (byte)(band * 2 + 4));
+                        tableValue = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(band * 2 + 4));
                     else
-                        tableValue = GlobalFunction.GetTable_Notes(gTable, amux, (byte)(band * 2 + 5));
+                        tableValue = GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(band * 2 + 5));
 
                     tableValue = tableValue.Replace("<BadRatna1>", ratnaImages).Replace("<BadRatna2>", tableHeader);
                 }
@@ -651,14 +651,14 @@ namespace Horoscope
                 x = StRange1[band];
                 // When both bad and worst gems exist, note 12 goes between them.
                 if (x >= 1 && StRange1[band - 1] >= 1)
-                    tableValue += GlobalFunction.GetTable_Notes(gTable, amux, 12);
+                    tableValue += GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, 12);
 
                 if (x >= 1)
                 {
                     for (l2 = cnt; l2 < x + cnt; l2++)
                     {
                         gTable = "Ratna_Vichar_House";
-                        ratnaNames += GlobalFunction.GetTable_Header(gTable, amux, Convert.ToByte(gPlanetSeTable[l2]));
+                        ratnaNames += GlobalFunction.GetTable_Header(gTable, lxtLanguageCode, Convert.ToByte(gPlanetSeTable[l2]));
                         if (l2 < x + cnt - 1)
                             ratnaNames += ",";
                     }
@@ -684,9 +684,9 @@ namespace Horoscope
 
                     string worstText = "";
                     if (x == 1)
-                        worstText += GlobalFunction.GetTable_Notes(gTable, amux, (byte)(band * 2 + 4));
+                        worstText += GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(band * 2 + 4));
                     else
-                        worstText += GlobalFunction.GetTable_Notes(gTable, amux, (byte)(band * 2 + 5));
+                        worstText += GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, (byte)(band * 2 + 5));
 
                     // When band 2 has gems, the worst-gem text is trimmed so it joins directly
                     // after note 12.
@@ -698,7 +698,7 @@ namespace Horoscope
                 }
                 // Note 13 closes the block only when there was any bad or worst text.
                 if (tableValue != "")
-                    tableValue += GlobalFunction.GetTable_Notes(gTable, amux, 13);
+                    tableValue += GlobalFunction.GetTable_Notes(gTable, lxtLanguageCode, 13);
 
                 GlobalFunction.gPredictionText += tableValue;
                 ReportText += GlobalFunction.gPredictionText;
@@ -707,7 +707,7 @@ namespace Horoscope
                 
             }
             ReportText = ReportText.TrimEnd();
-            tableHeader = GlobalFunction.GetTable_Header("GemsPredictionOnStrength", amux, 0);
+            tableHeader = GlobalFunction.GetTable_Header("GemsPredictionOnStrength", lxtLanguageCode, 0);
             // This object is replaced right away by the loaded theme. Its colour, font and image
             // are used for the title and background.
             ThemePalette strct = new ThemePalette();
@@ -737,7 +737,7 @@ namespace Horoscope
             byte fontType = 1;
             for (int k = 0; k < 6; k++)
             {
-            table.GetMatchingPred((short)k, amux);
+            table.GetMatchingPred((short)k, lxtLanguageCode);
             // Only one trailing CRLF is removed here, unlike the loop in the gem report.
             if (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length- 2);
@@ -766,14 +766,14 @@ namespace Horoscope
             val = "Matching5";
             fontType = 2;
             }
-            tableHeader = GlobalFunction.GetTable_Header(val, amux, fontType);
+            tableHeader = GlobalFunction.GetTable_Header(val, lxtLanguageCode, fontType);
             if (k > 0)
                 ReportText += "\r\n\r\n";
             ReportText += WrapSubHeading(tableHeader);
             ReportText += GlobalFunction.gPredictionText;
             }
 
-            tableHeader = GlobalFunction.GetTable_Header("Matching1", amux, 0);
+            tableHeader = GlobalFunction.GetTable_Header("Matching1", lxtLanguageCode, 0);
             ThemePalette strct = new ThemePalette();
             strct = GlobalState.LoadFontSchemeWithCount();
             amyc.Text = tableHeader;

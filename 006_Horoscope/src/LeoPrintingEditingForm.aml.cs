@@ -90,11 +90,11 @@ namespace Horoscope
                         // The prediction arrives in the shared GlobalFunction.gPredictionText
                         // rather than as a return value, so it must be read before the next lookup
                         // overwrites it.
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
                     else
                     {
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
 
                     // lc keeps the prediction length before GetShlokas below replaces
@@ -119,14 +119,14 @@ namespace Horoscope
                             fnt = "Shlokas_on_Rashi";
                             // The verse source gets tmp[2] plus one, so a zero byte is asked for
                             // as 1.
-                            GlobalFunction.GetShlokas(fnt, (ushort)(tmp[2] + 1), (ushort)Convert.ToByte(idxNavaShas), amux);
+                            GlobalFunction.GetShlokas(fnt, (ushort)(tmp[2] + 1), (ushort)Convert.ToByte(idxNavaShas), lxtLanguageCode);
                             idxNavaShas++;
                             if (idxNavaShas > 7) { idxRashi++; idxNavaShas = Convert.ToByte(1); }
                         }
                         else if (idxRashi == 1)
                         {
                             fnt = "Shlokas_on_Planet";
-                            GlobalFunction.GetShlokas(fnt, (ushort)(tmp[3]), (ushort)Convert.ToByte(idxNavaShas), amux);
+                            GlobalFunction.GetShlokas(fnt, (ushort)(tmp[3]), (ushort)Convert.ToByte(idxNavaShas), lxtLanguageCode);
                             idxNavaShas++;
                             if (idxNavaShas > 1) { idxRashi++; idxNavaShas = Convert.ToByte(1); }
                         }
@@ -136,14 +136,14 @@ namespace Horoscope
                         if (idxRashiF == 0)
                         {
                             fnt = "Shlokas_on_Rashi";
-                            GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[2] + 1), (ushort)Convert.ToByte(idxNavaShasF), amux);
+                            GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[2] + 1), (ushort)Convert.ToByte(idxNavaShasF), lxtLanguageCode);
                             idxNavaShasF++;
                             if (idxNavaShasF > 7) { idxRashiF++; idxNavaShasF = Convert.ToByte(1); }
                         }
                         else if (idxRashiF == 1)
                         {
                             fnt = "Shlokas_on_Planet";
-                            GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[3]), (ushort)Convert.ToByte(idxNavaShasF), amux);
+                            GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[3]), (ushort)Convert.ToByte(idxNavaShasF), lxtLanguageCode);
                             idxNavaShasF++;
                             if (idxNavaShasF > 1) { idxRashiF++; idxNavaShasF = Convert.ToByte(1); }
                         }
@@ -197,7 +197,7 @@ namespace Horoscope
 
             // The window title comes from header 1 of the Nakshatra_Reading table; the other
             // readings pick other headers of their own tables.
-            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", amux, (byte)1);
+            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", lxtLanguageCode, (byte)1);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             // The new ThemePalette is replaced at once by the loaded scheme; only the loaded
@@ -250,13 +250,13 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
                     // Reading number is tmp[18] plus one, taken from the male calculation while
                     // the male set is active.
-                    GlobalFunction.GetPayaVicharPrediction(fnt, (ushort)Convert.ToUInt16((tmp[18] + 1)), amux);
+                    GlobalFunction.GetPayaVicharPrediction(fnt, (ushort)Convert.ToUInt16((tmp[18] + 1)), lxtLanguageCode);
                 }
                 else
                 {
                     GlobalFunction.ActiveSet = null;
                     GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-                    GlobalFunction.GetPayaVicharPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[18] + 1)), amux);
+                    GlobalFunction.GetPayaVicharPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[18] + 1)), lxtLanguageCode);
                 }
 
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
@@ -275,7 +275,7 @@ namespace Horoscope
             }
             //--------------------------------
 
-            mnRead = GlobalFunction.GetTable_Header("Paya_Vichar", amux, (byte)0);
+            mnRead = GlobalFunction.GetTable_Header("Paya_Vichar", lxtLanguageCode, (byte)0);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             fSrMn = GlobalState.LoadFontSchemeWithCount();
@@ -343,11 +343,11 @@ namespace Horoscope
 
                     if (i == 0)
                     {
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
                     else
                     {
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
 
                     lc = GlobalFunction.gPredictionText.Length;
@@ -362,11 +362,11 @@ namespace Horoscope
                     {
                         // Verse number is j + 1, so reading 14 pairs with gana verse 1 and reading
                         // 15 with verse 2.
-                        GlobalFunction.GetShlokas(fnt, (ushort)(tmp[9] + 1), (ushort)Convert.ToByte(j + 1), amux);
+                        GlobalFunction.GetShlokas(fnt, (ushort)(tmp[9] + 1), (ushort)Convert.ToByte(j + 1), lxtLanguageCode);
                     }
                     else
                     {
-                        GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[9] + 1), (ushort)Convert.ToByte(j + 1), amux);
+                        GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[9] + 1), (ushort)Convert.ToByte(j + 1), lxtLanguageCode);
                     }
 
                     // The same 5-character rule as above decides whether the verse block is
@@ -405,7 +405,7 @@ namespace Horoscope
                 }
             }
             //--------------------------------
-            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", amux, (byte)2);
+            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", lxtLanguageCode, (byte)2);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             fSrMn = GlobalState.LoadFontSchemeWithCount();
@@ -456,13 +456,13 @@ namespace Horoscope
                     {
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmp[4] + 1)), (ushort)Convert.ToUInt16(tmp[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
                     else
                     {
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), amux);
+                        GlobalFunction.GetNakshatraPrediction(fnt, (ushort)Convert.ToUInt16((tmpF[4] + 1)), (ushort)Convert.ToUInt16(tmpF[5]), (ushort)Convert.ToByte(idx[j]), lxtLanguageCode);
                     }
 
                     // The name is read only after the branch above, so it always matches the
@@ -485,14 +485,14 @@ namespace Horoscope
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
                         fnt = "Shlokas_on_Yoni";
-                        GlobalFunction.GetShlokas(fnt, (ushort)(tmp[10] + 1), (ushort)Convert.ToByte(j + 1), amux);
+                        GlobalFunction.GetShlokas(fnt, (ushort)(tmp[10] + 1), (ushort)Convert.ToByte(j + 1), lxtLanguageCode);
                     }
                     else
                     {
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
                         fnt = "Shlokas_on_Yoni";
-                        GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[10] + 1), (ushort)Convert.ToByte(j + 1), amux);
+                        GlobalFunction.GetShlokas(fnt, (ushort)(tmpF[10] + 1), (ushort)Convert.ToByte(j + 1), lxtLanguageCode);
                     }
 
                     if (lc < 5 || GlobalFunction.gPredictionText.Length < 5)
@@ -529,7 +529,7 @@ namespace Horoscope
                 }
             }
             //--------------------------------
-            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", amux, (byte)3);
+            mnRead = GlobalFunction.GetTable_Header("Nakshatra_Reading", lxtLanguageCode, (byte)3);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             fSrMn = GlobalState.LoadFontSchemeWithCount();
@@ -617,7 +617,7 @@ namespace Horoscope
                 // GetDasaReading.
                 for (byte i = (byte)iF; i < (byte)iT; i++)
                 {
-                    tmpT = GlobalFunction.GetTable_Header("MahaDasaSmall", amux, (byte)1);
+                    tmpT = GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, (byte)1);
                     if (input == 0)
                     {
                         GlobalFunction.ActiveSet = null;
@@ -625,7 +625,7 @@ namespace Horoscope
 
                         // GetDasaReading leaves its text in gPredictionText, which is written out
                         // further down after the headings.
-                        pd.GetDasaReading(2, amux, i, sDtPlanetID, dbDt); //--- Maha Dasha
+                        pd.GetDasaReading(2, lxtLanguageCode, i, sDtPlanetID, dbDt); //--- Maha Dasha
                         // The resource manager and localized styling are applied again after each
                         // reading before the block is expanded.
                         Resources = GlobalState.GetCurrentResourceManager();
@@ -639,7 +639,7 @@ namespace Horoscope
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
 
-                        pd.GetDasaReading(2, amux, i, dDtPlanetID, dbDtF); //--- Maha Dasha
+                        pd.GetDasaReading(2, lxtLanguageCode, i, dDtPlanetID, dbDtF); //--- Maha Dasha
                         Resources = GlobalState.GetCurrentResourceManager();
                         ApplyLocalizedStyling();
                         ExpandDasaBlock(dDt, i);
@@ -655,7 +655,7 @@ namespace Horoscope
                     ReportText += WrapSubHeading2(tmpT);
 
                     //-----------------------
-                    tmpT = GlobalFunction.GetTable_Header("MahaDasaSmall", amux, (byte)2);
+                    tmpT = GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, (byte)2);
                     if (input == 0)
                     {
                         // End date is the next period's start, which is why the date arrays hold
@@ -719,7 +719,7 @@ namespace Horoscope
             // Language resources are applied before the title header is read so it comes in the
             // current language.
             ApplyLanguageResources();
-            mnReadW = GlobalFunction.GetTable_Header("MahaDasaSmall", amux, (byte)0);
+            mnReadW = GlobalFunction.GetTable_Header("MahaDasaSmall", lxtLanguageCode, (byte)0);
 
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
@@ -743,7 +743,7 @@ namespace Horoscope
             {
                 if (i == 0)
                 {
-                    VarshPhalReader.CallVPReadingNotes(2, amux);
+                    VarshPhalReader.CallVPReadingNotes(2, lxtLanguageCode);
                     fSrMn = new ThemePalette();
                     fSrMn = GlobalState.LoadFontSchemeWithCount();
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
@@ -759,7 +759,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    VarshPhalReader.CallVPReading(2, amux);
+                    VarshPhalReader.CallVPReading(2, lxtLanguageCode);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     fSrMn = new ThemePalette();
                     fSrMn = GlobalState.LoadFontSchemeWithCount();
@@ -767,7 +767,7 @@ namespace Horoscope
                 }
             }
             //------------
-            string mnRead = GlobalFunction.GetTable_Header("Varshesh", amux, (byte)0);
+            string mnRead = GlobalFunction.GetTable_Header("Varshesh", lxtLanguageCode, (byte)0);
             amyc.Text = mnRead;
 
             amyc.Foreground = new SolidColorBrush(fSrMn.ThemeColor03);
@@ -787,7 +787,7 @@ namespace Horoscope
             {
                 if (i == 0)
                 {
-                    VarshPhalReader.CallVPReadingNotes(0, amux);
+                    VarshPhalReader.CallVPReadingNotes(0, lxtLanguageCode);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     ReportText = ReportText + GlobalFunction.gPredictionText + "\r\n\r\n";
                 }
@@ -799,13 +799,13 @@ namespace Horoscope
                 }
                 else
                 {
-                    VarshPhalReader.CallVPReading(0, amux);
+                    VarshPhalReader.CallVPReading(0, lxtLanguageCode);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     ReportText += GlobalFunction.gPredictionText;
                 }
             }
             //------------
-            string mnRead = GlobalFunction.GetTable_Header("Muntha", amux, (byte)0);
+            string mnRead = GlobalFunction.GetTable_Header("Muntha", lxtLanguageCode, (byte)0);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             fSrMn = GlobalState.LoadFontSchemeWithCount();
@@ -827,7 +827,7 @@ namespace Horoscope
             {
                 if (i == 0)
                 {
-                    VarshPhalReader.CallVPReadingNotes(1, amux);
+                    VarshPhalReader.CallVPReadingNotes(1, lxtLanguageCode);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     ReportText = ReportText + GlobalFunction.gPredictionText + "\r\n\r\n";
                 }
@@ -839,13 +839,13 @@ namespace Horoscope
                 }
                 else
                 {
-                    VarshPhalReader.CallVPReading(1, amux);
+                    VarshPhalReader.CallVPReading(1, lxtLanguageCode);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n")) GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     ReportText = ReportText + GlobalFunction.gPredictionText + "\r\n\r\n";
                 }
             }
             //------------
-            string mnRead = GlobalFunction.GetTable_Header("Munthesh", amux, (byte)0);
+            string mnRead = GlobalFunction.GetTable_Header("Munthesh", lxtLanguageCode, (byte)0);
             ThemePalette fSrMn;
             fSrMn = new ThemePalette();
             fSrMn = GlobalState.LoadFontSchemeWithCount();

@@ -9,14 +9,14 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
     public void RefreshPage()
     {
         // Codes 0, 4, 5, 11 and 12 take the English fallback chain when their own group has no row
-        // for this page. The other listed codes take the Hindi chain. An amux outside both lists
+        // for this page. The other listed codes take the Hindi chain. An lxtLanguageCode outside both lists
         // skips the lookup, so GroupName keeps its previous value.
-        if (amux == 0 || (amux == 4 || amux == 5 || amux == 11 || amux == 12))
+        if (lxtLanguageCode == 0 || (lxtLanguageCode == 4 || lxtLanguageCode == 5 || lxtLanguageCode == 11 || lxtLanguageCode == 12))
         {
             // Each regional branch first tries its own GroupName. If that group has no row for the
             // page, QueryPageTable replaces GroupName through ref with the group that was actually
             // queried last.
-            if (amux == 4)
+            if (lxtLanguageCode == 4)
             {
                 GroupName = "Tam";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -26,7 +26,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 5)
+            else if (lxtLanguageCode == 5)
             {
                 GroupName = "Tel";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -36,7 +36,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 11)
+            else if (lxtLanguageCode == 11)
             {
                 GroupName = "Spa";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -53,9 +53,9 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                 QueryPageTable(PageName, 0, ref GroupName);
             }
         }
-        else if (amux == 1 || amux == 2 || amux == 3 || amux == 8 || amux == 9 || amux == 7 || amux == 10)
+        else if (lxtLanguageCode == 1 || lxtLanguageCode == 2 || lxtLanguageCode == 3 || lxtLanguageCode == 8 || lxtLanguageCode == 9 || lxtLanguageCode == 7 || lxtLanguageCode == 10)
         {
-            if (amux == 9)
+            if (lxtLanguageCode == 9)
             {
                 GroupName = "Nep";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -65,7 +65,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 2)
+            else if (lxtLanguageCode == 2)
             {
                 GroupName = "Guj";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -75,7 +75,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 8)
+            else if (lxtLanguageCode == 8)
             {
                 GroupName = "Pun";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -85,7 +85,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 3)
+            else if (lxtLanguageCode == 3)
             {
                 GroupName = "Mar";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -95,7 +95,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 7)
+            else if (lxtLanguageCode == 7)
             {
                 GroupName = "Ben";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";
@@ -105,7 +105,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                     pageTable = QueryPageTable(PageName, 1, ref GroupName);
                 }
             }
-            else if (amux == 10)
+            else if (lxtLanguageCode == 10)
             {
                 GroupName = "Ori";
                 CommandText = "Select * from PageMaster where PageName like '" + EscapeSql(PageName) + "' and GroupName like '" + EscapeSql(GroupName) + "'";

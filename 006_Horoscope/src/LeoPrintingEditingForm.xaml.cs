@@ -19,9 +19,7 @@ namespace Horoscope
         private TextBlock SecondaryTextBlock;
         private static Func<System.Drawing.FontFamily, bool> FontFilter;
         private static Func<System.Drawing.FontFamily, string> FontNameSelector;
-        // The pieces read the language code under three more names.
-        private byte amux { get { return lxtLanguageCode; } }
-        private byte _divChartID { get { return lxtLanguageCode; } }
+        // The pieces read the language code under one more name.
         private byte gLanguage { get { return lxtLanguageCode; } }
 
         public string PageName;
