@@ -5,19 +5,19 @@ using System.Windows.Media;
 namespace Horoscope
 {
     /// <summary>
-    /// The check box of the muhurta settings (Muhurta_Master): a box (aawd) and a caption
+    /// The check box of the muhurta settings (Muhurta_Master): a box (BoxLabel) and a caption
     /// (CaptionLabel). Each click steps its weight from 0 up to the highest weight and back to 0;
     /// weight 4 means that the group is not applied and stays as it is. The box shows the weight
     /// in the colour of the group's mode, the colours that Muhurta_Master.ColorMaster gives the
     /// Apply button. The pieces of Muhurta_Master name the same value
     /// under two names (SetColorMode/Index/SettingFontSize, SetStateCount/Category and
-    /// SettingFontWeight as the highest weight, SetState/CompareWith/SettingWeight, aawo/IfSelected).
+    /// SettingFontWeight as the highest weight, SetState/CompareWith/SettingWeight).
     /// The box is filled with UnCheckBoxFillColor at weight 0, CheckBoxYesColor at weight 1 and
     /// CheckBoxNoColor at weight 2 or more.
     /// </summary>
     public class ColorCheckBox : StackPanel
     {
-        public Label aawd = new Label { Width = 24, HorizontalContentAlignment = System.Windows.HorizontalAlignment.Center, BorderThickness = new System.Windows.Thickness(1), BorderBrush = Brushes.Gray };
+        public Label BoxLabel = new Label { Width = 24, HorizontalContentAlignment = System.Windows.HorizontalAlignment.Center, BorderThickness = new System.Windows.Thickness(1), BorderBrush = Brushes.Gray };
         public Label CaptionLabel = new Label();
         private byte state;
         private byte colorMode;
@@ -29,7 +29,7 @@ namespace Horoscope
         public ColorCheckBox()
         {
             Orientation = Orientation.Horizontal;
-            Children.Add(aawd);
+            Children.Add(BoxLabel);
             Children.Add(CaptionLabel);
             ShowState();
         }
@@ -44,8 +44,8 @@ namespace Horoscope
 
         public Brush UnCheckBoxOutlineColor
         {
-            get { return aawd.BorderBrush; }
-            set { aawd.BorderBrush = value; }
+            get { return BoxLabel.BorderBrush; }
+            set { BoxLabel.BorderBrush = value; }
         }
 
         public Color CheckBoxYesColor
@@ -118,11 +118,6 @@ namespace Horoscope
             SetColorMode(mode);
         }
 
-        public byte aawo()
-        {
-            return state;
-        }
-
         public byte IfSelected()
         {
             return state;
@@ -130,7 +125,7 @@ namespace Horoscope
 
         /// <summary>
         /// Runs before the screen's own MouseLeftButtonDown handlers, which then read the new
-        /// weight with aawo or IfSelected.
+        /// weight with IfSelected.
         /// </summary>
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
@@ -144,15 +139,15 @@ namespace Horoscope
 
         private void ShowState()
         {
-            aawd.Content = state == 4 ? "-" : (state == 0 ? "" : state.ToString());
-            aawd.Background = state == 0 || state == 4 ? uncheckedFill : new SolidColorBrush(state == 1 ? yesColor : noColor);
+            BoxLabel.Content = state == 4 ? "-" : (state == 0 ? "" : state.ToString());
+            BoxLabel.Background = state == 0 || state == 4 ? uncheckedFill : new SolidColorBrush(state == 1 ? yesColor : noColor);
             switch (colorMode)
             {
-                case 0: aawd.Foreground = Brushes.Red; break;
-                case 1: aawd.Foreground = Brushes.Orange; break;
-                case 2: aawd.Foreground = Brushes.Green; break;
-                case 3: aawd.Foreground = Brushes.Blue; break;
-                default: aawd.Foreground = Brushes.Black; break;
+                case 0: BoxLabel.Foreground = Brushes.Red; break;
+                case 1: BoxLabel.Foreground = Brushes.Orange; break;
+                case 2: BoxLabel.Foreground = Brushes.Green; break;
+                case 3: BoxLabel.Foreground = Brushes.Blue; break;
+                default: BoxLabel.Foreground = Brushes.Black; break;
             }
         }
     }

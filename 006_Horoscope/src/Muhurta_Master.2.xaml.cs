@@ -61,20 +61,20 @@ namespace Horoscope
                 ActionButton1.Background = ActionButton2.Background = ActionButton3.Background = ActionButton4.Background = ActionButton5.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonBackground);
                 ActionButton1.Foreground = ActionButton2.Foreground = ActionButton3.Foreground = ActionButton4.Foreground = ActionButton5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.CommandButtonForeground);
 
-                // ColorCheck1 to ColorCheck10 are coloured through their aawd member rather than
+                // ColorCheck1 to ColorCheck10 are coloured through their BoxLabel member rather than
                 // the control itself. Any ColorCheck control left out of this chain and of
                 // CheckBoxGrid keeps its previous colours.
-                FifthPanelRadioA.Foreground = FifthPanelRadioB.Foreground = FifthPanelRadioC.Foreground = FifthPanelRadioD.Foreground = FifthPanelRadioE.Foreground = FifthPanelRadioF.Foreground = FifthPanelRadioG.Foreground = FifthPanelRadioH.Foreground = ColorCheck1.aawd.Foreground = ColorCheck2.aawd.Foreground
+                FifthPanelRadioA.Foreground = FifthPanelRadioB.Foreground = FifthPanelRadioC.Foreground = FifthPanelRadioD.Foreground = FifthPanelRadioE.Foreground = FifthPanelRadioF.Foreground = FifthPanelRadioG.Foreground = FifthPanelRadioH.Foreground = ColorCheck1.BoxLabel.Foreground = ColorCheck2.BoxLabel.Foreground
                                                                                                                                     = HoraRadio01.Foreground = HoraRadio02.Foreground = HoraRadio03.Foreground = HoraRadio04.Foreground = HoraRadio09.Foreground = HoraRadio10.Foreground = HoraRadio11.Foreground = HoraRadio12.Foreground
                                                                                                                                     = HoraRadio05.Foreground = HoraRadio06.Foreground = HoraRadio07.Foreground = HoraRadio08.Foreground = HoraRadio13.Foreground = HoraRadio14.Foreground = HoraRadio15.Foreground = HoraRadio16.Foreground
-                                                                                                                                    = ColorCheck3.aawd.Foreground = ColorCheck4.aawd.Foreground
-                                                                                                                                    = ColorCheck5.aawd.Foreground = ColorCheck6.aawd.Foreground = ColorCheck7.aawd.Foreground = ColorCheck8.aawd.Foreground = ColorCheck9.aawd.Foreground = ColorCheck10.aawd.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
+                                                                                                                                    = ColorCheck3.BoxLabel.Foreground = ColorCheck4.BoxLabel.Foreground
+                                                                                                                                    = ColorCheck5.BoxLabel.Foreground = ColorCheck6.BoxLabel.Foreground = ColorCheck7.BoxLabel.Foreground = ColorCheck8.BoxLabel.Foreground = ColorCheck9.BoxLabel.Foreground = ColorCheck10.BoxLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryForeground);
 
-                FifthPanelRadioA.Background = FifthPanelRadioB.Background = FifthPanelRadioC.Background = FifthPanelRadioD.Background = FifthPanelRadioE.Background = FifthPanelRadioF.Background = FifthPanelRadioG.Background = FifthPanelRadioH.Background = ColorCheck1.aawd.Background = ColorCheck2.aawd.Background
+                FifthPanelRadioA.Background = FifthPanelRadioB.Background = FifthPanelRadioC.Background = FifthPanelRadioD.Background = FifthPanelRadioE.Background = FifthPanelRadioF.Background = FifthPanelRadioG.Background = FifthPanelRadioH.Background = ColorCheck1.BoxLabel.Background = ColorCheck2.BoxLabel.Background
                                                                                                                                     = HoraRadio01.Background = HoraRadio02.Background = HoraRadio03.Background = HoraRadio04.Background = HoraRadio09.Background = HoraRadio10.Background = HoraRadio11.Background = HoraRadio12.Background
                                                                                                                                     = HoraRadio05.Background = HoraRadio06.Background = HoraRadio07.Background = HoraRadio08.Background = HoraRadio13.Background = HoraRadio14.Background = HoraRadio15.Background = HoraRadio16.Background
-                                                                                                                                    = ColorCheck3.aawd.Background = ColorCheck4.aawd.Background
-                                                                                                                                    = ColorCheck5.aawd.Background = ColorCheck6.aawd.Background = ColorCheck7.aawd.Background = ColorCheck8.aawd.Background = ColorCheck9.aawd.Background = ColorCheck10.aawd.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
+                                                                                                                                    = ColorCheck3.BoxLabel.Background = ColorCheck4.BoxLabel.Background
+                                                                                                                                    = ColorCheck5.BoxLabel.Background = ColorCheck6.BoxLabel.Background = ColorCheck7.BoxLabel.Background = ColorCheck8.BoxLabel.Background = ColorCheck9.BoxLabel.Background = ColorCheck10.BoxLabel.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.EntryBackground);
 
                 RowCombo01.Background = RowCombo02.Background = RowCombo03.Background = RowCombo04.Background = RowCombo05.Background = RowCombo06.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownBackground);
                 RowCombo01.Foreground = RowCombo02.Foreground = RowCombo03.Foreground = RowCombo04.Foreground = RowCombo05.Foreground = RowCombo06.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DropDownForeground);
@@ -93,7 +93,7 @@ namespace Horoscope
                 // snapshot, so the grid's child collection is not enumerated while
                 // ApplyCheckBoxBrushes runs.
                 List<ColorCheckBox> chk = CheckBoxGrid.Children.OfType<ColorCheckBox>().ToList();
-                // This runs last, so whatever ApplyCheckBoxBrushes sets overrides the aawd brushes
+                // This runs last, so whatever ApplyCheckBoxBrushes sets overrides the BoxLabel brushes
                 // assigned above for any ColorCheckBox that sits directly in CheckBoxGrid. If this
                 // step is moved earlier, those earlier assignments win instead.
                 chk.ForEach(ApplyCheckBoxBrushes);

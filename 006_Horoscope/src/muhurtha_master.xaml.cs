@@ -10,22 +10,22 @@ namespace Horoscope {
         /// For example, this checkbox writes Buffer27[5] or Buffer32A[6]. Rows one to five keep
         /// this offset throughout the panel.
         /// </summary>
-        void chk39_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[5] = aprw.aawo(); else MuhurtaValues.Buffer32A[6] = aprw.aawo(); }
-        void chk40_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[9] = AyanamsaCheck.aawo(); else MuhurtaValues.Buffer32A[10] = AyanamsaCheck.aawo(); }
-        void chk41_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[13] = apsg.aawo(); else MuhurtaValues.Buffer32A[14] = apsg.aawo(); }
-        void chk42_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[17] = apsl.aawo(); else MuhurtaValues.Buffer32A[18] = apsl.aawo(); }
-        void chk43_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[21] = apsq.aawo(); else MuhurtaValues.Buffer32A[22] = apsq.aawo(); }
+        void chk39_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[5] = aprw.IfSelected(); else MuhurtaValues.Buffer32A[6] = aprw.IfSelected(); }
+        void chk40_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[9] = AyanamsaCheck.IfSelected(); else MuhurtaValues.Buffer32A[10] = AyanamsaCheck.IfSelected(); }
+        void chk41_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[13] = apsg.IfSelected(); else MuhurtaValues.Buffer32A[14] = apsg.IfSelected(); }
+        void chk42_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[17] = apsl.IfSelected(); else MuhurtaValues.Buffer32A[18] = apsl.IfSelected(); }
+        void chk43_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { if (SetMode == 14) MuhurtaValues.Buffer27[21] = apsq.IfSelected(); else MuhurtaValues.Buffer32A[22] = apsq.IfSelected(); }
         /// <summary>
         /// The sixth row exists only in Buffer32A, so this checkbox and the row-six combo boxes
         /// have no SetMode 14 branch.
         /// </summary>
-        void chk44_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer32A[26] = AspectCheck.aawo(); }
+        void chk44_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer32A[26] = AspectCheck.IfSelected(); }
         /// <summary>
         /// Buffer5A holds the combustion settings. Index 0 is this checkbox and index 3 is the next
         /// one; indices 1 and 2 hold the Jupiter choices and 4 and 5 the Venus choices.
         /// </summary>
-        void chk45_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer5A[0] = ColorCheck3.aawo(); }
-        void chk46_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer5A[3] = aprf.aawo(); }
+        void chk45_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer5A[0] = ColorCheck3.IfSelected(); }
+        void chk46_MouseLeftButtonDown(object b, MouseButtonEventArgs e) { MuhurtaValues.Buffer5A[3] = aprf.IfSelected(); }
         /// <summary>
         /// Each radio button stores its position from 1 to 4. Index 1 holds the choice before
         /// combustion and index 2 the choice after it. Unchecking a button does not clear the
