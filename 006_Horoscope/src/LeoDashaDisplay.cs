@@ -21,18 +21,18 @@ namespace Horoscope
 			this.dash = new Dashas();
 		}
 		/// <summary>
-		/// Stores the date used only by the ploptn == 2 calculation path. Setting it does not
+		/// Stores the date used only by the calcSetting == 2 calculation path. Setting it does not
 		/// trigger a redraw.
 		/// </summary>
 		public DtType SetDashaDate
 		{
 			get
 			{
-				return this.dtp;
+				return this.dashaDate;
 			}
 			set
 			{
-				this.dtp = value;
+				this.dashaDate = value;
 			}
 		}
         /// <summary>
@@ -52,47 +52,47 @@ namespace Horoscope
             // labels need re-rendering in the new language.
             if (this.changeLanguageParent == 0)
             {
-                if (this.ploptn == 1)
+                if (this.calcSetting == 1)
                 {
-                    this.dash.CallDashaCalc(this.ploptn, this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+                    this.dash.CallDashaCalc(this.calcSetting, this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
                 }
-                else if (this.ploptn == 2)
+                else if (this.calcSetting == 2)
                 {
-                    this.dash.CallDashaCalc(this.dtp, this.ploptn, this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+                    this.dash.CallDashaCalc(this.dashaDate, this.calcSetting, this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
                 }
-                else if (this.ploptn == 0)
+                else if (this.calcSetting == 0)
                 {
-                    this.dash.CallDashaCalc(this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+                    this.dash.CallDashaCalc(this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
                 }
                 else
                 {
-                    this.dash.CallDashaCalc(this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+                    this.dash.CallDashaCalc(this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
                 }
             }
             this.SetDashaDisplay();
         }
 
         /// <summary>
-        /// Print counterpart of SetDashaArray. It has no landscape short-cut and no ploptn == 2
+        /// Print counterpart of SetDashaArray. It has no landscape short-cut and no calcSetting == 2
         /// branch, and it draws through SetDashaDisplayForPrint.
         /// </summary>
         public void SetDashaArrayForPrint()
 		{
 			if (this.changeLanguageParent == 0)
 			{
-				if (this.ploptn == 1)
+				if (this.calcSetting == 1)
 				{
-					this.dash.CallDashaCalc(this.ploptn, this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+					this.dash.CallDashaCalc(this.calcSetting, this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 				}
 				else
 				{
-					if (this.ploptn == 0)
+					if (this.calcSetting == 0)
 					{
-						this.dash.CallDashaCalc(this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+						this.dash.CallDashaCalc(this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 					}
 					else
 					{
-						this.dash.CallDashaCalc(this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+						this.dash.CallDashaCalc(this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 					}
 				}
 			}
@@ -151,12 +151,12 @@ namespace Horoscope
 				this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num3], out this.DispTmWise[num3]);
 				num3++;
 			}
-			// The name tables depend on the system in d1o. System 7 uses 8 yogini names in slots
+			// The name tables depend on the system in dashaSystem. System 7 uses 8 yogini names in slots
 			// 1..8. Systems 8 and 9 use 12 sign names in slots 1..12. All others use 13 planet
 			// names in slots 0..12. Slots the chosen branch does not write keep values from an
 			// earlier draw. DashaFillArray lord indices must fall inside the range that was
 			// filled.
-			if (this.d1o == 7)
+			if (this.dashaSystem == 7)
 			{
 				for (int i = 1; i <= 8; i++)
 				{
@@ -165,7 +165,7 @@ namespace Horoscope
 					// planets). At level 3 and deeper the header chains several names, so it uses
 					// the abbreviated lists (yogini, yoglsnmNo, planets3). DashaLsWise, used for
 					// the row labels, always takes the abbreviated list.
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.yoglsShrt[i - 1];
 					}
@@ -175,12 +175,12 @@ namespace Horoscope
 					}
 				}
 			}
-			else if (this.d1o > 7 && this.d1o < 10)
+			else if (this.dashaSystem > 7 && this.dashaSystem < 10)
 			{
 				for (int i = 1; i <= 12; i++)
 				{
 					this.DashaLsWise[i] = this.yoglsnmNo[i - 1];
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.yoglstNo[i - 1];
 					}
@@ -195,7 +195,7 @@ namespace Horoscope
 				for (int i = 0; i <= 12; i++)
 				{
 					this.DashaLsWise[i] = this.planets3[i];
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.planets[i];
 					}
@@ -205,38 +205,38 @@ namespace Horoscope
 					}
 				}
 			}
-			// For wlg 0 and 11 the number font keeps its full size. Every other language drops it
+			// For languageCode 0 and 11 the number font keeps its full size. Every other language drops it
 			// by 3 points so mixed scripts stay aligned.
-			if (this.wlg == 0 || this.wlg == 11)
+			if (this.languageCode == 0 || this.languageCode == 11)
 			{
-				num = (int)this.mts.TextSize22;
+				num = (int)this.fontScheme.TextSize22;
 			}
 			else
 			{
-				num = (int)(this.mts.TextSize22 - 3.0);
+				num = (int)(this.fontScheme.TextSize22 - 3.0);
 			}
 			string text = "";
 			// At level 1, except in system 11, the header shows the balance at birth: the lord
 			// name from slot 14, followed by slots 6, 7 and 8 as three numbers, each followed by
 			// its unit word from tDasha[1..3]. Names use TextFamily22 and numbers use
 			// TextFamily25.
-			if (this.d1l == 1 && this.d1o != 11)
+			if (this.dashaLevel == 1 && this.dashaSystem != 11)
 			{
 				int num4 = (int)this.DashaFillArray[14];
 				text = this.DashaNameWise[num4];
 				text += " ";
                     Run run = new Run
                     {
-                        FontFamily = this.mts.TextFamily22,
+                        FontFamily = this.fontScheme.TextFamily22,
                         Text = text,
-                        FontSize = this.mts.TextSize22,
+                        FontSize = this.fontScheme.TextSize22,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
                     };
                     txb11.Inlines.Add(run);
 				text = this.DashaFillArray[6].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)num,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
@@ -245,16 +245,16 @@ namespace Horoscope
 				text = this.tDasha[1] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily22,
+                        FontFamily = this.fontScheme.TextFamily22,
                         Text = text,
-                        FontSize = this.mts.TextSize22,
+                        FontSize = this.fontScheme.TextSize22,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
                     };
                     txb11.Inlines.Add(run);
 				text = this.DashaFillArray[7].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)num,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
@@ -263,16 +263,16 @@ namespace Horoscope
 				text = this.tDasha[2] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily22,
+                        FontFamily = this.fontScheme.TextFamily22,
                         Text = text,
-                        FontSize = this.mts.TextSize22,
+                        FontSize = this.fontScheme.TextSize22,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
                     };
                     txb11.Inlines.Add(run);
 				text = this.DashaFillArray[8].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)num,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
@@ -281,9 +281,9 @@ namespace Horoscope
 				text = this.tDasha[3];
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily22,
+                        FontFamily = this.fontScheme.TextFamily22,
                         Text = text,
-                        FontSize = this.mts.TextSize22,
+                        FontSize = this.fontScheme.TextSize22,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
                     };
                     txb11.Inlines.Add(run);
@@ -294,7 +294,7 @@ namespace Horoscope
 				// Minus. Level 3 shows two names, level 4 three, and level 5 four. Levels 1 and 2
 				// (and level 1 in system 11) show only slot 15.
 				text = this.Minus;
-				byte level = this.d1l;
+				byte level = this.dashaLevel;
 				switch (level)
 				{
 				case 3:
@@ -328,9 +328,9 @@ namespace Horoscope
 				}
                     Run run = new Run
                     {
-                        FontFamily = this.mts.TextFamily22,
+                        FontFamily = this.fontScheme.TextFamily22,
                         Text = text,
-                        FontSize = this.mts.TextSize22,
+                        FontSize = this.fontScheme.TextSize22,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
                     };
                     txb11.Inlines.Add(run);
@@ -368,17 +368,17 @@ namespace Horoscope
 			// only 3. For example, with TotN = 9 in system 0, rows 3..11 are drawn and the end
 			// date comes from slot 20 + 2*9 = 38.
 			int num5 = this.TotN;
-			if (this.d1o == 8)
+			if (this.dashaSystem == 8)
 			{
 				num5 = 12;
 			}
-			else if (this.d1o == 11 && this.d1l > 1)
+			else if (this.dashaSystem == 11 && this.dashaLevel > 1)
 			{
 				num5 = 3;
 			}
 			// Levels 1..3 show dates only. Deeper levels span days, so the time is appended as
 			// well.
-			if (this.d1l <= 3)
+			if (this.dashaLevel <= 3)
 			{
 				// The start date row gets Tag 2, which steps to the previous set.
 				this.DashaGrid.RowDefinitions.Add(new RowDefinition());
@@ -390,7 +390,7 @@ namespace Horoscope
 				border.Cursor = Cursors.Hand;
 				border.Tag = num2 + 1;
 				txb11.FontSize = (double)num;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(border, num2);
 				Grid.SetColumn(border, 0);
 				Grid.SetColumnSpan(border, 2);
@@ -409,7 +409,7 @@ namespace Horoscope
 				border.Cursor = Cursors.Hand;
 				border.Tag = num2 + 1;
 				txb11.FontSize = (double)num;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(border, num2);
 				Grid.SetColumn(border, 0);
 				Grid.SetColumnSpan(border, 2);
@@ -431,7 +431,7 @@ namespace Horoscope
 				border.Cursor = Cursors.Hand;
 				border.Tag = num2 + 1;
 				txb11.FontSize = (double)num;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(border, num2);
 				Grid.SetColumn(border, 0);
 				Grid.SetColumnSpan(border, 2);
@@ -445,7 +445,7 @@ namespace Horoscope
 				txb11.HorizontalAlignment = HorizontalAlignment.Center;
 				txb11.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 				txb11.FontSize = (double)num;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				border = new Border();
 				border.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.GridMouseLeftButtonUp);
 				border.Cursor = Cursors.Hand;
@@ -473,29 +473,29 @@ namespace Horoscope
 			// num3 restarts at 1 because DispDtWise[0] is the start date. Each row shows the end
 			// date of its own sub-period.
 			num3 = 1;
-			if (this.wlg == 0 || this.wlg == 11)
+			if (this.languageCode == 0 || this.languageCode == 11)
 			{
-				num = (int)this.mts.TextSize23;
+				num = (int)this.fontScheme.TextSize23;
 			}
 			else
 			{
-				num = (int)(this.mts.TextSize23 - 3.0);
+				num = (int)(this.fontScheme.TextSize23 - 3.0);
 			}
 			// Odd slots 21..43 hold the lord index of sub-periods 1..12. They are read as integers
 			// into DashaLsWise.
 			for (int i = 21; i <= 43; i += 2)
 			{
-				if (this.d1l <= 3)
+				if (this.dashaLevel <= 3)
 				{
 					this.DashaGrid.RowDefinitions.Add(new RowDefinition());
 					num2++;
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Left;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 0.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					txb11.FontSize = this.mts.TextSize21;
-					txb11.FontFamily = this.mts.TextFamily21;
+					txb11.FontSize = this.fontScheme.TextSize21;
+					txb11.FontFamily = this.fontScheme.TextFamily21;
 					border = new Border();
 					border.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.GridMouseLeftButtonUp);
 					border.Cursor = Cursors.Hand;
@@ -518,10 +518,10 @@ namespace Horoscope
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Right;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 0.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					txb11.FontSize = (double)num;
-					txb11.FontFamily = this.mts.TextFamily25;
+					txb11.FontFamily = this.fontScheme.TextFamily25;
 					border = new Border();
 					border.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.GridMouseLeftButtonUp);
 					border.Cursor = Cursors.Hand;
@@ -539,10 +539,10 @@ namespace Horoscope
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Left;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 0.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					txb11.FontSize = this.mts.TextSize21;
-					txb11.FontFamily = this.mts.TextFamily21;
+					txb11.FontSize = this.fontScheme.TextSize21;
+					txb11.FontFamily = this.fontScheme.TextFamily21;
 					border = new Border();
 					border.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.GridMouseLeftButtonUp);
 					border.Cursor = Cursors.Hand;
@@ -563,10 +563,10 @@ namespace Horoscope
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Right;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 0.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					txb11.FontSize = (double)num;
-					txb11.FontFamily = this.mts.TextFamily25;
+					txb11.FontFamily = this.fontScheme.TextFamily25;
 					border = new Border();
 					border.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.GridMouseLeftButtonUp);
 					border.Cursor = Cursors.Hand;
@@ -616,45 +616,45 @@ namespace Horoscope
 			if (this.RowClicked > 3)
 			{
 				this.RowClicked -= 3;
-				if (this.d1l < 5)
+				if (this.dashaLevel < 5)
 				{
-					this.d1l += 1;
+					this.dashaLevel += 1;
 				}
-				this.dash.CallDashaCalc(this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN, this.RowClicked);
+				this.dash.CallDashaCalc(this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN, this.RowClicked);
 				this.SetDashaDisplay();
 			}
 			else if (this.RowClicked == 1)
 			{
 				// Header click: go up one level, but never below 1. RowClicked is reset to 1
 				// before the calculator is called.
-				this.d1l -= 1;
-				if (this.d1l < 1)
+				this.dashaLevel -= 1;
+				if (this.dashaLevel < 1)
 				{
-					this.d1l = 1;
+					this.dashaLevel = 1;
 				}
 				this.RowClicked = 1;
-				this.dash.CallDashaCalc(this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN, this.RowClicked);
+				this.dash.CallDashaCalc(this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN, this.RowClicked);
 				this.SetDashaDisplay();
 			}
 			else if (this.RowClicked == 2)
 			{
-				// Previous set (sett = -1) and next set (sett = 1) both reset ploptn to 0, so
-				// later calls to SetDashaArray use the sett-based calculation.
-				this.sett = -1;
-				this.ploptn = 0;
-				this.dash.CallDashaCalc(this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+				// Previous set (nextSet = -1) and next set (nextSet = 1) both reset calcSetting to 0, so
+				// later calls to SetDashaArray use the nextSet-based calculation.
+				this.nextSet = -1;
+				this.calcSetting = 0;
+				this.dash.CallDashaCalc(this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 				this.SetDashaDisplay();
 			}
 			else if (this.RowClicked == 3)
 			{
-				this.sett = 1;
-				this.ploptn = 0;
-				this.dash.CallDashaCalc(this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+				this.nextSet = 1;
+				this.calcSetting = 0;
+				this.dash.CallDashaCalc(this.nextSet, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 				this.SetDashaDisplay();
 			}
-			frmShow.DashaLevel = this.d1l;
-			frmShow.NextSet = this.sett;
-			frmShow.settingType = this.ploptn;
+			frmShow.DashaLevel = this.dashaLevel;
+			frmShow.NextSet = this.nextSet;
+			frmShow.settingType = this.calcSetting;
 			GlobalFunction.ActiveSet = null;
 		}
 		/// <summary>
@@ -675,12 +675,12 @@ namespace Horoscope
 				this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num2], out this.DispTmWise[num2]);
 				num2++;
 			}
-			if (this.d1o == 7)
+			if (this.dashaSystem == 7)
 			{
 				for (int i = 1; i <= 8; i++)
 				{
 					this.DashaLsWise[i] = this.yogini[i - 1];
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.yoglsShrt[i - 1];
 					}
@@ -690,12 +690,12 @@ namespace Horoscope
 					}
 				}
 			}
-			else if (this.d1o > 7 && this.d1o < 10)
+			else if (this.dashaSystem > 7 && this.dashaSystem < 10)
 			{
 				for (int i = 1; i <= 12; i++)
 				{
 					this.DashaLsWise[i] = this.yoglsnmNo[i - 1];
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.yoglstNo[i - 1];
 					}
@@ -710,7 +710,7 @@ namespace Horoscope
 				for (int i = 0; i <= 12; i++)
 				{
 					this.DashaLsWise[i] = this.planets3[i];
-					if (this.d1l < 3)
+					if (this.dashaLevel < 3)
 					{
 						this.DashaNameWise[i] = this.planets[i];
 					}
@@ -722,14 +722,14 @@ namespace Horoscope
 			}
 			Run run;
 			string text = "";
-			if (this.d1l == 1 && this.d1o != 11)
+			if (this.dashaLevel == 1 && this.dashaSystem != 11)
 			{
 				int num3 = (int)this.DashaFillArray[14];
 				text = this.DashaNameWise[num3];
 				text += " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily08,
+                        FontFamily = this.fontScheme.TextFamily08,
                         Text = text,
                         FontSize = (double)this.localSetFontSize,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -738,7 +738,7 @@ namespace Horoscope
 				text = this.DashaFillArray[6].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)this.localSetFontSizeE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -747,7 +747,7 @@ namespace Horoscope
 				text = this.tDasha[1] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily08,
+                        FontFamily = this.fontScheme.TextFamily08,
                         Text = text,
                         FontSize = (double)this.localSetFontSize,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -756,7 +756,7 @@ namespace Horoscope
 				text = this.DashaFillArray[7].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)this.localSetFontSizeE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -765,7 +765,7 @@ namespace Horoscope
 				text = this.tDasha[2] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily08,
+                        FontFamily = this.fontScheme.TextFamily08,
                         Text = text,
                         FontSize = (double)this.localSetFontSize,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -774,7 +774,7 @@ namespace Horoscope
 				text = this.DashaFillArray[8].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)this.localSetFontSizeE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -783,7 +783,7 @@ namespace Horoscope
 				text = this.tDasha[3];
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily08,
+                        FontFamily = this.fontScheme.TextFamily08,
                         Text = text,
                         FontSize = (double)this.localSetFontSize,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -793,7 +793,7 @@ namespace Horoscope
 			else
 			{
 				text = this.Minus;
-				byte level = this.d1l;
+				byte level = this.dashaLevel;
 				switch (level)
 				{
 				case 3:
@@ -827,7 +827,7 @@ namespace Horoscope
 				}
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily08,
+                        FontFamily = this.fontScheme.TextFamily08,
                         Text = text,
                         FontSize = (double)this.localSetFontSize,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -845,21 +845,21 @@ namespace Horoscope
 			txb11.Margin = new Thickness(0.0, 0.0, 0.0, 2.0);
 			this.DashaGrid.Children.Add(txb11);
 			int num4 = this.TotN;
-			if (this.d1o == 8)
+			if (this.dashaSystem == 8)
 			{
 				num4 = 12;
 			}
-			else if (this.d1o == 11 && this.d1l > 1)
+			else if (this.dashaSystem == 11 && this.dashaLevel > 1)
 			{
 				num4 = 3;
 			}
-			if (this.d1l <= 3)
+			if (this.dashaLevel <= 3)
 			{
 				this.DashaGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				txb11 = new TextBlock();
 				txb11.FontSize = (double)this.localSetFontSizeE;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(txb11, num);
 				Grid.SetColumn(txb11, 0);
 				Grid.SetColumnSpan(txb11, 2);
@@ -873,7 +873,7 @@ namespace Horoscope
 				num++;
 				txb11 = new TextBlock();
 				txb11.FontSize = (double)this.localSetFontSizeE;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(txb11, num);
 				Grid.SetColumn(txb11, 0);
 				Grid.SetColumnSpan(txb11, 2);
@@ -893,7 +893,7 @@ namespace Horoscope
 				txb11.VerticalAlignment = VerticalAlignment.Center;
 				txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				txb11.FontSize = (double)this.localSetFontSizeE;
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(txb11, num);
 				Grid.SetColumn(txb11, 0);
 				Grid.SetColumnSpan(txb11, 2);
@@ -907,7 +907,7 @@ namespace Horoscope
 				txb11.VerticalAlignment = VerticalAlignment.Center;
 				txb11.FontSize = (double)this.localSetFontSizeE;
 				txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				txb11.FontFamily = this.mts.TextFamily25;
+				txb11.FontFamily = this.fontScheme.TextFamily25;
 				Grid.SetRow(txb11, num);
 				Grid.SetColumn(txb11, 0);
 				Grid.SetColumnSpan(txb11, 2);
@@ -918,17 +918,17 @@ namespace Horoscope
 			num2 = 1;
 			for (int i = 21; i <= 43; i += 2)
 			{
-				if (this.d1l <= 3)
+				if (this.dashaLevel <= 3)
 				{
 					this.DashaGrid.RowDefinitions.Add(new RowDefinition());
 					num++;
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Left;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 2.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 2.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 					txb11.FontSize = (double)this.localSetFontSize;
-					txb11.FontFamily = this.mts.TextFamily03;
+					txb11.FontFamily = this.fontScheme.TextFamily03;
 					Grid.SetRow(txb11, num);
 					Grid.SetColumn(txb11, 0);
 					// Unlike the screen table, print does not blank names for unset or birth-date
@@ -938,11 +938,11 @@ namespace Horoscope
 
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Right;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 2.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 2.0);
 					txb11.VerticalAlignment = VerticalAlignment.Center;
 					txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					txb11.FontSize = (double)this.localSetFontSizeE;
-					txb11.FontFamily = this.mts.TextFamily25;
+					txb11.FontFamily = this.fontScheme.TextFamily25;
 					Grid.SetRow(txb11, num);
 					Grid.SetColumn(txb11, 1);
 					txb11.Text = this.DispDtWise[num2];
@@ -955,10 +955,10 @@ namespace Horoscope
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Left;
 					txb11.VerticalAlignment = VerticalAlignment.Center;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 2.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 2.0);
 					txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 					txb11.FontSize = (double)this.localSetFontSize;
-					txb11.FontFamily = this.mts.TextFamily03;
+					txb11.FontFamily = this.fontScheme.TextFamily03;
 					Grid.SetRow(txb11, num);
 					Grid.SetColumn(txb11, 0);
 					txb11.Text = this.DashaLsWise[(int)this.DashaFillArray[i]];
@@ -966,11 +966,11 @@ namespace Horoscope
 
 					txb11 = new TextBlock();
 					txb11.HorizontalAlignment = HorizontalAlignment.Right;
-					txb11.Margin = new Thickness(this.xm, 0.0, this.xn, 2.0);
+					txb11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 2.0);
 					txb11.VerticalAlignment = VerticalAlignment.Center;
 					txb11.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					txb11.FontSize = (double)this.localSetFontSizeE;
-					txb11.FontFamily = this.mts.TextFamily25;
+					txb11.FontFamily = this.fontScheme.TextFamily25;
 					Grid.SetRow(txb11, num);
 					Grid.SetColumn(txb11, 1);
 					txb11.Text = this.DispDtWise[num2] + " " + this.DispTmWise[num2];
@@ -1043,22 +1043,22 @@ namespace Horoscope
 		{
 			get
 			{
-				return this.xm;
+				return this.marginLeft;
 			}
 			set
 			{
-				this.xm = value;
+				this.marginLeft = value;
 			}
 		}
 		public double SetMRight
 		{
 			get
 			{
-				return this.xn;
+				return this.marginRight;
 			}
 			set
 			{
-				this.xn = value;
+				this.marginRight = value;
 			}
 		}
 		/// <summary>
@@ -1077,12 +1077,12 @@ namespace Horoscope
 				this.setTableF = value;
 				if (this.setTableF)
 				{
-					this.xm = 3.0;
-					this.xn = 3.0;
+					this.marginLeft = 3.0;
+					this.marginRight = 3.0;
 					return;
 				}
-				this.xm = 2.0;
-				this.xn = 2.0;
+				this.marginLeft = 2.0;
+				this.marginRight = 2.0;
 			}
 		}
 		/// <summary>
@@ -1193,11 +1193,11 @@ namespace Horoscope
 		public string GetBalanceOfDashaStr(byte pLangCode, byte pDashaLevel, int pDashaName)
 		{
 			string result = "";
-			this.wlg = pLangCode;
+			this.languageCode = pLangCode;
 			this.ApplyLocalLanguage();
-            this.d1l = pDashaLevel;
-            this.d1o = pDashaName;
-			this.dash.CallDashaCalc(1, 0, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+            this.dashaLevel = pDashaLevel;
+            this.dashaSystem = pDashaName;
+			this.dash.CallDashaCalc(1, 0, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 			string[] array = this.tDasha;
 			int num = 0;
 			for (int i = 20; i <= 44; i += 2)
@@ -1205,14 +1205,14 @@ namespace Horoscope
 				this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num], out this.DispTmWise[num]);
 				num++;
 			}
-			if (this.d1o == 7)
+			if (this.dashaSystem == 7)
 			{
 				for (int i = 1; i <= 8; i++)
 				{
 					this.DashaNameWise[i] = this.yogini[i - 1];
 				}
 			}
-			else if (this.d1o > 7 && this.d1o < 10)
+			else if (this.dashaSystem > 7 && this.dashaSystem < 10)
 			{
 				for (int i = 1; i <= 12; i++)
 				{
@@ -1228,7 +1228,7 @@ namespace Horoscope
 			}
 			new Run();
 			string text = "";
-			if (this.d1l == 1 && this.d1o != 11)
+			if (this.dashaLevel == 1 && this.dashaSystem != 11)
 			{
 				int num2 = (int)this.DashaFillArray[14];
 				text = this.DashaNameWise[num2];
@@ -1250,11 +1250,11 @@ namespace Horoscope
 		/// </summary>
 		public TextBlock GetBalanceOfDashaStr(byte pLangCode, byte pDashaLevel, int pDashaName, ref TextBlock tx, int fnt, int fntE)
 		{
-			this.wlg = pLangCode;
+			this.languageCode = pLangCode;
 			this.ApplyLocalLanguage();
-            this.d1l = pDashaLevel;
-            this.d1o = pDashaName;
-			this.dash.CallDashaCalc(1, 0, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+            this.dashaLevel = pDashaLevel;
+            this.dashaSystem = pDashaName;
+			this.dash.CallDashaCalc(1, 0, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
 			string[] array = this.tDasha;
 			int num = 0;
 			for (int i = 20; i <= 44; i += 2)
@@ -1262,14 +1262,14 @@ namespace Horoscope
 				this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num], out this.DispTmWise[num]);
 				num++;
 			}
-			if (this.d1o == 7)
+			if (this.dashaSystem == 7)
 			{
 				for (int i = 1; i <= 8; i++)
 				{
 					this.DashaNameWise[i] = this.yogini[i - 1];
 				}
 			}
-			else if (this.d1o > 7 && this.d1o < 10)
+			else if (this.dashaSystem > 7 && this.dashaSystem < 10)
 			{
 				for (int i = 1; i <= 12; i++)
 				{
@@ -1285,14 +1285,14 @@ namespace Horoscope
 			}
 			Run run = new Run();
 			string text = "";
-			if (this.d1l == 1 && this.d1o != 11)
+			if (this.dashaLevel == 1 && this.dashaSystem != 11)
 			{
 				int num2 = (int)this.DashaFillArray[14];
 				text = this.DashaNameWise[num2];
 				text += " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily23,
+                        FontFamily = this.fontScheme.TextFamily23,
                         Text = text,
                         FontSize = (double)fnt,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1301,7 +1301,7 @@ namespace Horoscope
 				text = this.DashaFillArray[6].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)fntE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1310,7 +1310,7 @@ namespace Horoscope
 				text = array[1] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily23,
+                        FontFamily = this.fontScheme.TextFamily23,
                         Text = text,
                         FontSize = (double)fnt,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1319,7 +1319,7 @@ namespace Horoscope
 				text = this.DashaFillArray[7].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)fntE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1328,7 +1328,7 @@ namespace Horoscope
 				text = array[2] + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily23,
+                        FontFamily = this.fontScheme.TextFamily23,
                         Text = text,
                         FontSize = (double)fnt,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1337,7 +1337,7 @@ namespace Horoscope
 				text = this.DashaFillArray[8].ToString() + " ";
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily25,
+                        FontFamily = this.fontScheme.TextFamily25,
                         Text = text,
                         FontSize = (double)fntE,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1346,7 +1346,7 @@ namespace Horoscope
 				text = array[3];
                     run = new Run
                     {
-                        FontFamily = this.mts.TextFamily23,
+                        FontFamily = this.fontScheme.TextFamily23,
                         Text = text,
                         FontSize = (double)fnt,
                         Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -1366,12 +1366,12 @@ namespace Horoscope
             int num3 = 0;
             int year = 0;
             int num5 = 0;
-            this.d1l = 1;
-            this.d1o = 0;
-            this.dash.CallDashaCalc(1, 0, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
-            if (this.d1l == 1)
+            this.dashaLevel = 1;
+            this.dashaSystem = 0;
+            this.dash.CallDashaCalc(1, 0, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
+            if (this.dashaLevel == 1)
             {
-                if (this.d1o != 11)
+                if (this.dashaSystem != 11)
                 {
                     num5 = (int)this.DashaFillArray[14];
                     year = (int)this.DashaFillArray[6];
@@ -1391,11 +1391,11 @@ namespace Horoscope
         public string GetBhayatBhabhogBalanceOfDashaStr(byte pLangCode, byte pDashaLevel, int pDashaName)
         {
             string result = "";
-            this.wlg = pLangCode;
+            this.languageCode = pLangCode;
             this.ApplyLocalLanguage();
-            this.d1l = pDashaLevel;
-            this.d1o = pDashaName;
-            this.dash.CallDashaCalc(1, 0, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+            this.dashaLevel = pDashaLevel;
+            this.dashaSystem = pDashaName;
+            this.dash.CallDashaCalc(1, 0, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
             string[] array = this.tDasha;
             int num = 0;
             for (int i = 20; i <= 44; i += 2)
@@ -1403,14 +1403,14 @@ namespace Horoscope
                 this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num], out this.DispTmWise[num]);
                 num++;
             }
-            if (this.d1o == 7)
+            if (this.dashaSystem == 7)
             {
                 for (int i = 1; i <= 8; i++)
                 {
                     this.DashaNameWise[i] = this.yogini[i - 1];
                 }
             }
-            else if (this.d1o > 7 && this.d1o < 10)
+            else if (this.dashaSystem > 7 && this.dashaSystem < 10)
             {
                 for (int i = 1; i <= 12; i++)
                 {
@@ -1427,7 +1427,7 @@ namespace Horoscope
             new Run();
             double[] array2 = this.dash.GetBhayatBhabhogBalanceDasha(GlobalFunction.ActiveSet.DOB, this.DashaFillArray[6]);
             string text = "";
-            if (this.d1l == 1 && this.d1o != 11)
+            if (this.dashaLevel == 1 && this.dashaSystem != 11)
             {
                 int num2 = (int)this.DashaFillArray[14];
                 text = this.DashaNameWise[num2];
@@ -1451,25 +1451,25 @@ namespace Horoscope
         public string GetCurrentDashaStr(byte pLangCode, int pDashaName)
         {
             string result = "";
-            this.wlg = pLangCode;
+            this.languageCode = pLangCode;
             this.ApplyLocalLanguage();
-            this.d1l = 2;
-            this.d1o = pDashaName;
-            this.dash.CallDashaCalc(1, 0, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
+            this.dashaLevel = 2;
+            this.dashaSystem = pDashaName;
+            this.dash.CallDashaCalc(1, 0, this.dashaLevel, this.dashaSystem, ref this.DashaFillArray, ref this.TotN);
             int num = 0;
             for (int i = 20; i <= 44; i += 2)
             {
                 this.FormatDateAndTime(this.DashaFillArray[i], out this.DispDtWise[num], out this.DispTmWise[num]);
                 num++;
             }
-            if (this.d1o == 7)
+            if (this.dashaSystem == 7)
             {
                 for (int i = 1; i <= 8; i++)
                 {
                     this.DashaNameWise[i] = this.yogini[i - 1];
                 }
             }
-            else if (this.d1o > 7 && this.d1o < 10)
+            else if (this.dashaSystem > 7 && this.dashaSystem < 10)
             {
                 for (int i = 1; i <= 12; i++)
                 {
@@ -1497,11 +1497,11 @@ namespace Horoscope
 		{
 			get
 			{
-				return this.d1o;
+				return this.dashaSystem;
 			}
 			set
 			{
-				this.d1o = value;
+				this.dashaSystem = value;
 				this.SetDashaArray();
 			}
 		}
@@ -1512,11 +1512,11 @@ namespace Horoscope
 		{
 			get
 			{
-				return this.d1o;
+				return this.dashaSystem;
 			}
 			set
 			{
-				this.d1o = value;
+				this.dashaSystem = value;
 				this.SetDashaArrayForPrint();
 			}
 		}
@@ -1528,26 +1528,26 @@ namespace Horoscope
 		{
 			get
 			{
-				return this.wlg;
+				return this.languageCode;
 			}
 			set
 			{
-				this.wlg = value;
+				this.languageCode = value;
 				this.ApplyLocalLanguage();
 			}
 		}
 		/// <summary>
-		/// -1 means the previous set and 1 the next. The value is used only when ploptn is 0.
+		/// -1 means the previous set and 1 the next. The value is used only when calcSetting is 0.
 		/// </summary>
 		public sbyte SetNextSet
 		{
 			get
 			{
-				return this.sett;
+				return this.nextSet;
 			}
 			set
 			{
-				this.sett = value;
+				this.nextSet = value;
 			}
 		}
 		/// <summary>
@@ -1557,18 +1557,18 @@ namespace Horoscope
 		{
 			get
 			{
-				return this.d1l;
+				return this.dashaLevel;
 			}
             set
             {
-                this.d1l = value;
+                this.dashaLevel = value;
             }
 		}
 		public short SetCalcSetting
 		{
 			set
 			{
-				this.ploptn = value;
+				this.calcSetting = value;
 			}
 		}
 		public byte SetLanguageChange
@@ -1611,32 +1611,32 @@ namespace Horoscope
             this.Minus = GlobalState.ExpandTemplateSegments(this.rm.GetString("Minus"), ref this.rm)[0];
         }
         /// <summary>
-        /// The order matters: the resource manager for wlg must exist before the font scheme and
+        /// The order matters: the resource manager for languageCode must exist before the font scheme and
         /// the name tables are built from it.
         /// </summary>
         private void ApplyLocalLanguage()
         {
-            this.rm = GlobalState.SetLanguageByIndex(this.wlg);
-            this.mts = GlobalState.BuildControlFontScheme();
+            this.rm = GlobalState.SetLanguageByIndex(this.languageCode);
+            this.fontScheme = GlobalState.BuildControlFontScheme();
             this.SetLocalVariables();
         }
 		private DallaRa.Dashas dash;
-		private short ploptn;
-		private DallaRa.DtType dtp;
+		private short calcSetting;
+		private DallaRa.DtType dashaDate;
 		/// <summary>
 		/// Calculator output. The slot meanings are the ones described in SetDashaDisplay.
 		/// </summary>
 		public double[] DashaFillArray;
-		private sbyte sett;
-        private int d1o; 
+		private sbyte nextSet;
+        private int dashaSystem; 
 		/// <summary>
 		/// The number of sub-periods the calculator produced. It limits how many rows are drawn.
 		/// </summary>
 		public int TotN;
 		public int RowClicked;
 		private bool setTableF;
-		private double xm;
-		private double xn;
+		private double marginLeft;
+		private double marginRight;
 		private byte localPackageType;
 		private string[] planets;
 		private string[] planets3;
@@ -1657,13 +1657,13 @@ namespace Horoscope
 		/// <summary>
 		/// The level starts at 2 unless it is set before the first draw.
 		/// </summary>
-		private byte d1l = 2;
+		private byte dashaLevel = 2;
 		private int localSetFontSize = 12;
 		private int localSetFontSizeE = 12;
 
-        private byte wlg;
+        private byte languageCode;
         private byte changeLanguageParent;
-        private ThemePalette mts;
+        private ThemePalette fontScheme;
         private ResourceManager rm;
 
 		public sealed class DashaTextPair
