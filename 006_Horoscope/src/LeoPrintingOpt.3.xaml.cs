@@ -180,17 +180,17 @@ namespace Horoscope
 
         void UpdateSides()
         {
-            // Margin index 0 means single-sided (angx) and any other index means two-sided (angp).
-            if (marginCombo.SelectedIndex == 0) { angx = true; angp = false; }
-            else { angx = false; angp = true; }
+            // Margin index 0 means single-sided (singleSided) and any other index means two-sided (twoSided).
+            if (marginCombo.SelectedIndex == 0) { singleSided = true; twoSided = false; }
+            else { singleSided = false; twoSided = true; }
 
             // Mapping to PrintOption: single-sided with angn gives 0, two-sided with angn gives 1,
             // two-sided without angn gives 2, and a total-pages override gives 3. Single-sided
             // without angn and without an override matches no branch, so PrintOption keeps its
             // previous value.
-            if (angx && !hasTotalPagesOverride && angn) { GlobalState.PrintOption = 0; }
-            else if (!angx && !hasTotalPagesOverride && angn) { GlobalState.PrintOption = 1; }
-            else if (!angx && !hasTotalPagesOverride && !angn) { GlobalState.PrintOption = 2; }
+            if (singleSided && !hasTotalPagesOverride && angn) { GlobalState.PrintOption = 0; }
+            else if (!singleSided && !hasTotalPagesOverride && angn) { GlobalState.PrintOption = 1; }
+            else if (!singleSided && !hasTotalPagesOverride && !angn) { GlobalState.PrintOption = 2; }
             else if (hasTotalPagesOverride) { GlobalState.PrintOption = 3; }
 
             LayoutPageSlots();
@@ -238,7 +238,7 @@ namespace Horoscope
                 string basePath = GlobalState.InstallFolder + "\\Horoscope\\" + anib.Text.Trim() + "_" + (anee - 1);
                 // Manual duplex: odd pages go to the Front file and even pages to the Back file.
                 // The user must reinsert the printed stack between the two print jobs.
-                if (angn && angp)
+                if (angn && twoSided)
                 {
                     output = ExtractPageParity(targetPath, "1"); output.Save(basePath + "Front.pdf"); PrintFile(basePath + "Front.pdf");
                     System.Windows.MessageBox.Show("Please reverse the pages and press Ok");
@@ -320,14 +320,14 @@ namespace Horoscope
 
             // The factor 72 scales the converted value into points, the unit PdfSharp uses for
             // page sizes and drawing coordinates. Margins and the gap below use the same scaling.
-            double pageWidth = FromPoints(Convert.ToDouble(anfg[0])) * 72;
-            double pageHeight = FromPoints(Convert.ToDouble(anfg[1])) * 72;
+            double pageWidth = FromPoints(Convert.ToDouble(bindingPageSize[0])) * 72;
+            double pageHeight = FromPoints(Convert.ToDouble(bindingPageSize[1])) * 72;
 
-            double leftMargin = FromPoints(Convert.ToDouble(anfu[0])) * 72;      //Left
-            double rightMargin = FromPoints(Convert.ToDouble(anfu[1])) * 72;      //Right
+            double leftMargin = FromPoints(Convert.ToDouble(bindingMargins[0])) * 72;      //Left
+            double rightMargin = FromPoints(Convert.ToDouble(bindingMargins[1])) * 72;      //Right
 
-            double topMargin = FromPoints(Convert.ToDouble(anfu[2])) * 72;     //Top
-            double bottomMargin = FromPoints(Convert.ToDouble(anfu[3])) * 72;     //Bottom
+            double topMargin = FromPoints(Convert.ToDouble(bindingMargins[2])) * 72;     //Top
+            double bottomMargin = FromPoints(Convert.ToDouble(bindingMargins[3])) * 72;     //Bottom
 
             double columnGap = 0;       //Gap in column
             double rowGap = 0;       //Gap in row
@@ -710,14 +710,14 @@ namespace Horoscope
             PdfSharp.Pdf.PdfPage page; PdfSharp.Drawing.XGraphics graphics; PdfSharp.Drawing.XRect rect;
             PdfSharp.Drawing.XPdfForm form = PdfSharp.Drawing.XPdfForm.FromFile(sourcePath);
 
-            double pageWidth = FromPoints(Convert.ToDouble(anfg[0])) * 72;
-            double pageHeight = FromPoints(Convert.ToDouble(anfg[1])) * 72;
+            double pageWidth = FromPoints(Convert.ToDouble(bindingPageSize[0])) * 72;
+            double pageHeight = FromPoints(Convert.ToDouble(bindingPageSize[1])) * 72;
 
-            double leftMargin = FromPoints(Convert.ToDouble(anfu[0])) * 72;      //Left
-            double rightMargin = FromPoints(Convert.ToDouble(anfu[1])) * 72;      //Right
+            double leftMargin = FromPoints(Convert.ToDouble(bindingMargins[0])) * 72;      //Left
+            double rightMargin = FromPoints(Convert.ToDouble(bindingMargins[1])) * 72;      //Right
 
-            double topMargin = FromPoints(Convert.ToDouble(anfu[2])) * 72;     //Top
-            double bottomMargin = FromPoints(Convert.ToDouble(anfu[3])) * 72;     //Bottom
+            double topMargin = FromPoints(Convert.ToDouble(bindingMargins[2])) * 72;     //Top
+            double bottomMargin = FromPoints(Convert.ToDouble(bindingMargins[3])) * 72;     //Bottom
 
             // The column gap is not used in sequential output, because each page fills the whole
             // printable area.
@@ -766,8 +766,8 @@ namespace Horoscope
             PdfSharp.Pdf.PdfDocument document = new PdfSharp.Pdf.PdfDocument();
             document.PageLayout = PdfSharp.Pdf.PdfPageLayout.SinglePage;
             PdfSharp.Drawing.XPdfForm form = PdfSharp.Drawing.XPdfForm.FromFile(sourcePath);
-            double pageWidth = FromPoints(Convert.ToDouble(anfg[0])) * 72;
-            double pageHeight = FromPoints(Convert.ToDouble(anfg[1])) * 72;
+            double pageWidth = FromPoints(Convert.ToDouble(bindingPageSize[0])) * 72;
+            double pageHeight = FromPoints(Convert.ToDouble(bindingPageSize[1])) * 72;
             string outputName = GlobalState.InstallFolder + "\\Horoscope\\" + anib.Text.Trim().Replace("~", "").Replace(':', ',') + "_" + (anee - 1);
             int entry = 0;
             while (entry < angg.Length && angg[entry] != null)

@@ -392,12 +392,12 @@ namespace Horoscope
         }
         public void BuildSpreadPages()
         {
-            // Spread sizes are taken from the loaded page width (anhd), height (anhe) and gutter
+            // Spread sizes are taken from the loaded page width (paperWidth), height (paperHeight) and gutter
             // (bottomBorderWidth).
             anes = 1000.0;
             anet = 1000.0;
-            aneu = anhd;
-            anev = anhe;
+            aneu = paperWidth;
+            anev = paperHeight;
             anew = bottomBorderWidth;
             aner = new List<FixedPage>();
 
@@ -476,10 +476,10 @@ namespace Horoscope
             GlobalFunction.GetCategoryFromHMaster(ref categories, languageCode);
             horaryCategoryText = categories[0].ToString();
             horaryCategoryId = 1;
-            if (anex == null)
+            if (horaryQuestions == null)
             {
-                anex = new DataTable();
-                DataColumnCollection columns = anex.Columns;
+                horaryQuestions = new DataTable();
+                DataColumnCollection columns = horaryQuestions.Columns;
                 columns.AddRange(new DataColumn[6]
 				    {
 					    new DataColumn("Sno_Cat", typeof (int)),
@@ -492,14 +492,14 @@ namespace Horoscope
             }
             else
             {
-                anex.Clear();
+                horaryQuestions.Clear();
             }
-            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref anex, languageCode);
+            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref horaryQuestions, languageCode);
             horaryQuestionNo = 1;
-            horaryQuestionText = anex.Rows[0]["Question"].ToString();
+            horaryQuestionText = horaryQuestions.Rows[0]["Question"].ToString();
             // Column names in the filter are matched without regard to case, so sno_cat finds
             // Sno_Cat.
-            DataRow[] rows = anex.Select("sno_cat=" + horaryCategoryId + " and Sno_Ques=" + horaryQuestionNo);
+            DataRow[] rows = horaryQuestions.Select("sno_cat=" + horaryCategoryId + " and Sno_Ques=" + horaryQuestionNo);
 
             ResourceManager rm = GlobalState.GetLanguageResourceManager(GetLanguageName(languageCode));
             // The list separator comes from the language resource "Comma", not a fixed character.
@@ -591,10 +591,10 @@ namespace Horoscope
         /// </summary>
         private void LoadQuestionText(byte languageCode, int questionNo)
         {
-            if (anex == null)
+            if (horaryQuestions == null)
             {
-                anex = new DataTable();
-                DataColumnCollection columns = anex.Columns;
+                horaryQuestions = new DataTable();
+                DataColumnCollection columns = horaryQuestions.Columns;
                 columns.AddRange(new DataColumn[6]
 				    {
 					    new DataColumn("Sno_Cat", typeof (int)),
@@ -609,10 +609,10 @@ namespace Horoscope
             {
                 // The table is cleared and refilled so rows from another language or category do
                 // not remain.
-                anex.Clear();
+                horaryQuestions.Clear();
             }
-            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref anex, languageCode);
-            horaryQuestionText = anex.Rows[questionNo - 1]["Question"].ToString();
+            GlobalFunction.GetQuestionsFromHMaster(horaryCategoryId, ref horaryQuestions, languageCode);
+            horaryQuestionText = horaryQuestions.Rows[questionNo - 1]["Question"].ToString();
         }
 
         private void OnBorderChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
@@ -791,10 +791,10 @@ namespace Horoscope
                     switch (j)
                     {
                         case 1:
-                            anhd = FromPoints(Convert.ToDouble(pageSums[j])) * 72;
+                            paperWidth = FromPoints(Convert.ToDouble(pageSums[j])) * 72;
                             break;
                         case 2:
-                            anhe = FromPoints(Convert.ToDouble(pageSums[j])) * 72;
+                            paperHeight = FromPoints(Convert.ToDouble(pageSums[j])) * 72;
                             break;
                         case 3:
                             bottomInset = FromPoints(Convert.ToDouble(pageSums[j])) * 72;
@@ -836,22 +836,22 @@ namespace Horoscope
                     switch (j)
                     {
                         case 1:
-                            anfg[0] = pageSums[j];
+                            bindingPageSize[0] = pageSums[j];
                             break;
                         case 2:
-                            anfg[1] = pageSums[j];
+                            bindingPageSize[1] = pageSums[j];
                             break;
                         case 3:
-                            anfu[0] = pageSums[j];
+                            bindingMargins[0] = pageSums[j];
                             break;
                         case 4:
-                            anfu[1] = pageSums[j];
+                            bindingMargins[1] = pageSums[j];
                             break;
                         case 5:
-                            anfu[2] = pageSums[j];
+                            bindingMargins[2] = pageSums[j];
                             break;
                         case 6:
-                            anfu[3] = pageSums[j];
+                            bindingMargins[3] = pageSums[j];
                             break;
                         case 7:
                             paperName = pageSums[j];

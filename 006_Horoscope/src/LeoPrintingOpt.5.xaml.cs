@@ -24,12 +24,12 @@ namespace Horoscope
         /// </summary>
         void ComputeFrontLayout()
         {
-            double PageWidth = Convert.ToDouble(anfg[0]);
-            double PageRigth = Convert.ToDouble(anfg[1]);
-            double GridMarginLft = Convert.ToDouble(anfu[0]);
-            double GridMarginTop = Convert.ToDouble(anfu[1]);
-            double GridMarginRgt = Convert.ToDouble(anfu[2]);
-            double GridMarginBtom = Convert.ToDouble(anfu[3]);
+            double PageWidth = Convert.ToDouble(bindingPageSize[0]);
+            double PageRigth = Convert.ToDouble(bindingPageSize[1]);
+            double GridMarginLft = Convert.ToDouble(bindingMargins[0]);
+            double GridMarginTop = Convert.ToDouble(bindingMargins[1]);
+            double GridMarginRgt = Convert.ToDouble(bindingMargins[2]);
+            double GridMarginBtom = Convert.ToDouble(bindingMargins[3]);
 
             int _Hgetcount = 0, _Vgetcount = 0;
             double height_dpurectgl = 0;
@@ -210,8 +210,8 @@ namespace Horoscope
         /// </summary>
         void ComputeBackLayout()
         {
-            double PageWidth = Convert.ToDouble(anfg[0]);
-            double PageRigth = Convert.ToDouble(anfg[1]);
+            double PageWidth = Convert.ToDouble(bindingPageSize[0]);
+            double PageRigth = Convert.ToDouble(bindingPageSize[1]);
             double GridMarginLft = Convert.ToDouble(backMargins[0]);
             double GridMarginTop = Convert.ToDouble(backMargins[1]);
             double GridMarginRgt = Convert.ToDouble(backMargins[2]);
@@ -548,11 +548,11 @@ namespace Horoscope
             {
                 pagesPerSlot = 4;
             }
-            if (angx)
+            if (singleSided)
             {
                 sidesPerSheet = 1;
             }
-            else if (angp)
+            else if (twoSided)
             {
                 sidesPerSheet = 2;
             }
@@ -604,7 +604,7 @@ namespace Horoscope
                     case 2:
                         if (!bothSides)
                         {
-                            if (angp && angq)
+                            if (twoSided && angq)
                             {
                                 if (slot % 2 == 0)
                                 {
@@ -645,7 +645,7 @@ namespace Horoscope
                                 nextPage++;
                             }
                         }
-                        else if (angx)
+                        else if (singleSided)
                         {
                             // Each slot pairs a blank left side with page slot + 1, and the
                             // mirrored slot from the end gets page anha - slot with a blank right
@@ -890,9 +890,9 @@ namespace Horoscope
                 }
             }
 
-            // The ordering covers twice the slots only when the override, angr and angx are all
+            // The ordering covers twice the slots only when the override, angr and singleSided are all
             // set, matching the doubled fill above.
-            int lastSlot = hasTotalPagesOverride && angr && angx ? angm * 2 - 1 : angm - 1;
+            int lastSlot = hasTotalPagesOverride && angr && singleSided ? angm * 2 - 1 : angm - 1;
             for (int slot = 0; slot <= lastSlot; slot++)
             {
                 // Stops at the first unmapped position. Later angl entries stay null, and callers
@@ -952,7 +952,7 @@ namespace Horoscope
                 // The side files are named from anib and anee - 1. This assumes LogPrintAccount
                 // returned a value one past the number this job uses.
                 string sidePath = GlobalState.InstallFolder + "\\Horoscope\\" + anib.Text.Trim() + "_" + (anee - 1);
-                if (angn && angp)
+                if (angn && twoSided)
                 {
                     // Odd-parity pages are printed first. After the message the user refeeds the
                     // sheets, and the second parity prints on their backs.
@@ -1065,10 +1065,10 @@ namespace Horoscope
             XGraphics gfx2;
             XRect PwdRect;
             XPdfForm form2 = XPdfForm.FromFile(path);
-            // Height and width are read from anhd and anhe here, the opposite of
+            // Height and width are read from paperWidth and paperHeight here, the opposite of
             // CreateSequentialPdf, so the sheet turns to landscape.
-            double pageHeight = anhd;
-            double pageWidth = anhe;
+            double pageHeight = paperWidth;
+            double pageWidth = paperHeight;
             double gap = bottomBorderWidth;
 
             int b = form2.PageCount;
@@ -1112,8 +1112,8 @@ namespace Horoscope
             XGraphics gfx2;
             XRect PwdRect;
             XPdfForm form2 = XPdfForm.FromFile(path);
-            double pageWidth = anhd;
-            double pageHeight = anhe;
+            double pageWidth = paperWidth;
+            double pageHeight = paperHeight;
 
             int b = form2.PageCount;
             anha = b;
@@ -1152,8 +1152,8 @@ namespace Horoscope
             XGraphics gfx2;
             XRect PwdRect;
             XPdfForm form2 = XPdfForm.FromFile(path);
-            double pageHeight = anhd;
-            double pageWidth = anhe;
+            double pageHeight = paperWidth;
+            double pageWidth = paperHeight;
             double gap = bottomBorderWidth;
 
             int b = form2.PageCount;

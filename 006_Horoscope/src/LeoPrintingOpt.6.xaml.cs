@@ -19,7 +19,7 @@ namespace Horoscope
     {
         #region compare functions
         /// <summary>
-        /// Draws every page of the PDF at s, scaled into a new page of size anhd by anhe, and
+        /// Draws every page of the PDF at s, scaled into a new page of size paperWidth by paperHeight, and
         /// stores the source page count in anha.
         /// </summary>
         private PdfDocument BuildChartPdf(string s)
@@ -42,8 +42,8 @@ namespace Horoscope
             // XPdfForm page numbers are 1-based, so the loop below runs from 1 to PageCount
             // inclusive.
             XPdfForm form = XPdfForm.FromFile(s);
-            double nnnpdfsizewidth = anhd;
-            double nnnpdfsizeheight = anhe;
+            double nnnpdfsizewidth = paperWidth;
+            double nnnpdfsizeheight = paperHeight;
             double ypos = 0.0;
             double xpos = 0.0;
             int count = form.PageCount;
@@ -344,8 +344,8 @@ namespace Horoscope
                 PrintingMode = Convert.ToBoolean(dr["Printing_Mode"]);
                 if (PrintingMode)
                 {
-                    angx = true;
-                    angp = false;
+                    singleSided = true;
+                    twoSided = false;
                     // updatingControls is raised around the index change so that the selection handlers return
                     // at once and do not act on a value that came from the database.
                     updatingControls = true;
@@ -354,8 +354,8 @@ namespace Horoscope
                 }
                 else
                 {
-                    angx = false;
-                    angp = true;
+                    singleSided = false;
+                    twoSided = true;
                     updatingControls = true;
                     marginCombo.SelectedIndex = 1;
                     updatingControls = false;
