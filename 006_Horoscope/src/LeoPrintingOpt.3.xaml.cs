@@ -336,7 +336,7 @@ namespace Horoscope
             // anfy[0] leaves the gap at 0.
             if (anfy[0].Length > 0) { columnGap = FromPoints(Convert.ToDouble(anfy[0].Split(',')[2])) * 72; }
 
-            int pageCount = form.PageCount; this.anha = pageCount;
+            int pageCount = form.PageCount; this.layoutPageCount = pageCount;
 
             int rows = 1; int columns = 1; int column = 1; int row = 1; int firstPage = 1;
 
@@ -723,7 +723,7 @@ namespace Horoscope
             // printable area.
             if (anfy[0].Length > 0) { FromPoints(Convert.ToDouble(anfy[0].Split(',')[2])); }
 
-            int pageCount = form.PageCount; this.anha = pageCount;
+            int pageCount = form.PageCount; this.layoutPageCount = pageCount;
 
             double cellWidth = 0; double cellHeight = 0;
             double offsetX = 0;

@@ -406,7 +406,7 @@ namespace Horoscope
             FixedPage fp2 = new FixedPage();
             Grid gd;
             int ct = printPreview.PageList.Count;
-            anha = ct;
+            layoutPageCount = ct;
             LayoutPageSlots();
             int p = 0;
             int q = 0;

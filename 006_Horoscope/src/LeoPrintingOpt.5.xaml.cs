@@ -526,7 +526,7 @@ namespace Horoscope
         }
         /// <summary>
         /// Fills angh with the content of each slot and angl with the slots in output order. A slot
-        /// holds one page number, a "left,right" pair, or a comma list. Page 0 marks a blank. anha
+        /// holds one page number, a "left,right" pair, or a comma list. Page 0 marks a blank. layoutPageCount
         /// is padded up to a multiple of pagesPerSlot * sidesPerSheet, and angj and angk track it.
         /// </summary>
         void LayoutPageSlots()
@@ -559,37 +559,37 @@ namespace Horoscope
             bothSides = angr;
 
             // A count of 0 is treated as 8 pages so that the layout still gets a full booklet.
-            if (anha == 0)
+            if (layoutPageCount == 0)
             {
-                anha = 8;
+                layoutPageCount = 8;
             }
             if (pagesPerSlot == 0)
             {
                 pagesPerSlot = 1;
             }
-            int pageCount = anha;
-            angk = anha;
+            int pageCount = layoutPageCount;
+            angk = layoutPageCount;
             // Both sidesPerSheet and pagesPerSlot must be non-zero here, because the modulo below
             // divides by pagesPerStep.
             pagesPerStep = pagesPerSlot * sidesPerSheet;
-            for (int i = 0; i <= anha; i++)
+            for (int i = 0; i <= layoutPageCount; i++)
             {
-                if (anha % pagesPerStep == 0)
+                if (layoutPageCount % pagesPerStep == 0)
                 {
                     break;
                 }
-                // Rounds up in one step. Example: anha 10 with pagesPerStep 4 becomes 12. The loop
+                // Rounds up in one step. Example: layoutPageCount 10 with pagesPerStep 4 becomes 12. The loop
                 // then breaks on the next check.
-                anha += pagesPerStep - anha % pagesPerStep;
-                angk = anha;
+                layoutPageCount += pagesPerStep - layoutPageCount % pagesPerStep;
+                angk = layoutPageCount;
             }
-            angj = anha;
+            angj = layoutPageCount;
             angh = new object[angj];
             angl = new string[angj];
 
             int nextPage = 1;
             int pairStart = 0;
-            for (int slot = 0; slot <= anha / pagesPerSlot - 1; slot++)
+            for (int slot = 0; slot <= layoutPageCount / pagesPerSlot - 1; slot++)
             {
                 switch (pagesPerSlot)
                 {
@@ -632,9 +632,9 @@ namespace Horoscope
                             }
                             else
                             {
-                                // anha - slot greater than pageCount means the slot lies in the
+                                // layoutPageCount - slot greater than pageCount means the slot lies in the
                                 // padding, so its right side is left blank.
-                                if (anha - slot > pageCount)
+                                if (layoutPageCount - slot > pageCount)
                                 {
                                     angh[slot] = (slot + 1) + ",0";
                                 }
@@ -648,14 +648,14 @@ namespace Horoscope
                         else if (singleSided)
                         {
                             // Each slot pairs a blank left side with page slot + 1, and the
-                            // mirrored slot from the end gets page anha - slot with a blank right
-                            // side. Example: anha 8 gives slot 0 "0,1" and slot 7 "8,0".
+                            // mirrored slot from the end gets page layoutPageCount - slot with a blank right
+                            // side. Example: layoutPageCount 8 gives slot 0 "0,1" and slot 7 "8,0".
                             angh[slot] = "0," + (slot + 1);
-                            angh[anha - (slot + 1)] = (anha - slot) + ",0";
+                            angh[layoutPageCount - (slot + 1)] = (layoutPageCount - slot) + ",0";
                         }
                         else if (slot % 2 == 0)
                         {
-                            if (anha - slot > pageCount)
+                            if (layoutPageCount - slot > pageCount)
                             {
                                 angh[slot] = "0," + (slot + 1);
                             }
@@ -663,20 +663,20 @@ namespace Horoscope
                             {
                                 // Saddle pairing: the page from the back goes on the left and the
                                 // page from the front on the right on even slots. Odd slots swap
-                                // the order. Example: anha 8, slot 0 gives "8,1" and slot 1 gives
+                                // the order. Example: layoutPageCount 8, slot 0 gives "8,1" and slot 1 gives
                                 // "2,7".
-                                angh[slot] = (anha - slot) + "," + (slot + 1);
+                                angh[slot] = (layoutPageCount - slot) + "," + (slot + 1);
                             }
                         }
                         else
                         {
-                            if (anha - slot > pageCount)
+                            if (layoutPageCount - slot > pageCount)
                             {
                                 angh[slot] = (slot + 1) + ",0";
                             }
                             else
                             {
-                                angh[slot] = (slot + 1) + "," + (anha - slot);
+                                angh[slot] = (slot + 1) + "," + (layoutPageCount - slot);
                             }
                         }
                         break;
@@ -715,7 +715,7 @@ namespace Horoscope
 
             // angm is the number of slots. angi maps each output position to a 1-based index in
             // angh.
-            angm = anha / pagesPerSlot;
+            angm = layoutPageCount / pagesPerSlot;
             int fromEnd = 0;
             angi = new object[angj];
             for (int slot = 0; slot <= angm - 1; slot++)
@@ -1072,9 +1072,9 @@ namespace Horoscope
             double gap = bottomBorderWidth;
 
             int b = form2.PageCount;
-            // LayoutPageSlots reads anha as the page count and may pad it. The loop below still
+            // LayoutPageSlots reads layoutPageCount as the page count and may pad it. The loop below still
             // uses the unpadded b.
-            anha = b;
+            layoutPageCount = b;
             LayoutPageSlots();
 
             for (int sheetNo = 1; sheetNo <= b / 2; sheetNo++)
@@ -1116,7 +1116,7 @@ namespace Horoscope
             double pageHeight = paperHeight;
 
             int b = form2.PageCount;
-            anha = b;
+            layoutPageCount = b;
             LayoutPageSlots();
 
             for (int pageNo = 1; pageNo <= b; pageNo++)
@@ -1157,7 +1157,7 @@ namespace Horoscope
             double gap = bottomBorderWidth;
 
             int b = form2.PageCount;
-            anha = b;
+            layoutPageCount = b;
             int leftPage = 0;
             int rightPage = 0;
 

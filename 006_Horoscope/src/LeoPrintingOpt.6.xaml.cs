@@ -20,7 +20,7 @@ namespace Horoscope
         #region compare functions
         /// <summary>
         /// Draws every page of the PDF at s, scaled into a new page of size paperWidth by paperHeight, and
-        /// stores the source page count in anha.
+        /// stores the source page count in layoutPageCount.
         /// </summary>
         private PdfDocument BuildChartPdf(string s)
         {
@@ -48,7 +48,7 @@ namespace Horoscope
             double xpos = 0.0;
             int count = form.PageCount;
 
-            anha = count;
+            layoutPageCount = count;
             for (int ii = 1; ii <= count; ii++)
             {
                 int j = ii;

@@ -38,7 +38,7 @@ namespace Horoscope
         private object[] angi;
         private int angm;
         private FrmShow birthPanel2;
-        private int anha;
+        private int layoutPageCount;
         private object[] angh;
         private FrmShow frm;
         private FrmShow birthPanel1;
