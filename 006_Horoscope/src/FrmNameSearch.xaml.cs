@@ -53,13 +53,13 @@ namespace Horoscope
 
 		private bool blnCmbTree;
 
-		private byte act;
+		private byte languageCode;
 
 		private int Sourstyle;
 
 		private int Deststyle;
 
-		private ThemePalette gfs;
+		private ThemePalette fontScheme;
 
 		private ResourceManager myResourcesManager2;
 
@@ -89,17 +89,17 @@ namespace Horoscope
 
 		public void SetLanguage(byte bln)
 		{
-			act = bln;
+			languageCode = bln;
 			LoadLanguage();
 		}
 
 		private void LoadLanguage()
 		{
-			myResourcesManager2 = GlobalState.SetLanguageByIndex(act);
-			gfs = GlobalState.BuildControlFontScheme();
+			myResourcesManager2 = GlobalState.SetLanguageByIndex(languageCode);
+			fontScheme = GlobalState.BuildControlFontScheme();
 			// Language indexes 0 and 11 use size 11 for button text. All others use 15. Other
 			// controls always use 11.
-			if (act == 0 || act == 11)
+			if (languageCode == 0 || languageCode == 11)
 			{
 				Sourstyle = 11;
 				Deststyle = 11;
@@ -141,21 +141,21 @@ namespace Horoscope
 		{
 			cancelButton.Content = GlobalState.ExpandTemplateSegments(myResourcesManager2.GetString("Cancel"), ref myResourcesManager2)[0];
 			okButton.Content = GlobalState.ExpandTemplateSegments(myResourcesManager2.GetString("OK"), ref myResourcesManager2)[0];
-			pathTextBox.FontFamily = gfs.TextFamily25;
-			selectedPathTextBox.FontFamily = gfs.TextFamily25;
-			resultGrid.FontFamily = gfs.TextFamily25;
-			groupComboBox.FontFamily = gfs.TextFamily25;
-			manageGroupsButton.FontFamily = gfs.TextFamily25;
+			pathTextBox.FontFamily = fontScheme.TextFamily25;
+			selectedPathTextBox.FontFamily = fontScheme.TextFamily25;
+			resultGrid.FontFamily = fontScheme.TextFamily25;
+			groupComboBox.FontFamily = fontScheme.TextFamily25;
+			manageGroupsButton.FontFamily = fontScheme.TextFamily25;
 			pathTextBox.FontSize = Deststyle;
 			selectedPathTextBox.FontSize = Deststyle;
 			resultGrid.FontSize = Deststyle;
 			groupComboBox.FontSize = Deststyle;
 			manageGroupsButton.FontSize = Deststyle;
-			okButton.FontFamily = gfs.TextFamily24;
-			cancelButton.FontFamily = gfs.TextFamily24;
+			okButton.FontFamily = fontScheme.TextFamily24;
+			cancelButton.FontFamily = fontScheme.TextFamily24;
 			okButton.FontSize = Sourstyle;
 			cancelButton.FontSize = Sourstyle;
-			searchTextBox.FontFamily = gfs.TextFamily25;
+			searchTextBox.FontFamily = fontScheme.TextFamily25;
 			searchTextBox.FontSize = Deststyle;
 		}
 
@@ -505,7 +505,7 @@ namespace Horoscope
 			child.okButton.Visibility = Visibility.Visible;
 			child.databaseName = selectedPath;
 			child.lastIndex = 0;
-			child.ApplyDisplayMode(act);
+			child.ApplyDisplayMode(languageCode);
 			// The current location goes into ActiveSet before LoadActivePath is called on the
 			// manager.
 			GlobalFunction.ActiveSet.GroupId = p_DirNo;
@@ -740,7 +740,7 @@ namespace Horoscope
 			BirthDetails FindParent = ArrayHelpers.FindAncestor<BirthDetails>(this);
 			FindParent.AlternateViewbox.Visibility = Visibility.Visible;
 			BirthDayFinder child = new BirthDayFinder();
-			child.ApplyLanguage(act);
+			child.ApplyLanguage(languageCode);
 			child.LoadForm();
 			Grid.SetRow(child, 1);
 			FindParent.contentGrid.Children.Add(child);

@@ -58,7 +58,7 @@ namespace Horoscope
         private string[] AstrographOptNmArr;
         private string MinusStr;
         private int[] DataTDayYValue;
-        private double[] ychi;
+        private double[] ashtakootValues;
         private string[] DataTDayXLable;
         private string[] AyushyaMonthDate;
         private string XLabelHead;
@@ -184,9 +184,9 @@ namespace Horoscope
                 {
                     lineSerie.SetPrimaryBrush(SBrushR2);
                     lineSerie.SetScale(0.25);
-                    // Bar heights come from ychi, filled by AshtkootGraph, so that method must run
+                    // Bar heights come from ashtakootValues, filled by AshtkootGraph, so that method must run
                     // first.
-                    lineSerie.GetLine().Points.Add(new Point(i + 1, ychi[i]));
+                    lineSerie.GetLine().Points.Add(new Point(i + 1, ashtakootValues[i]));
                 }
                 pgimg.GetSeries().Add(lineSerie);
                 lineSerie = new ChartSeriesStyle();
@@ -208,7 +208,7 @@ namespace Horoscope
                 for (int i = 0; i < dataArrLength; i++)
                 {
                     lineSerie.SetPrimaryBrush(gPenR3);
-                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, ychi[i]));
+                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, ashtakootValues[i]));
                 }
                 pgimg.GetSeries().Add(lineSerie);
                 pgimg.DrawLines(pgline);
@@ -499,10 +499,10 @@ namespace Horoscope
             DataTDayXLable = GlobalState.ExpandTemplateSegments(MainRes.GetString("lAshtakootMatching"), ref MainRes);
             // Each result string must convert to a number. At least eight results are needed
             // because dataArrLength is set to 8.
-            ychi = new double[AshatkootResultsArr.Length];
+            ashtakootValues = new double[AshatkootResultsArr.Length];
             for (int nLoop = 0; nLoop < AshatkootResultsArr.Length; nLoop++)
             {
-                ychi[nLoop] = Convert.ToDouble(AshatkootResultsArr[nLoop]);
+                ashtakootValues[nLoop] = Convert.ToDouble(AshatkootResultsArr[nLoop]);
             }
             dataArrLength = 8;
             MarkGraph();
