@@ -167,10 +167,10 @@ namespace Horoscope
 
 			DateTime date;
 			TextBlock tbk;
-			// irw and irw1 are the current row of Bx_1 and Bx_2. They start at -1 so the first
+			// firstPageRow and secondPageRow are the current row of Bx_1 and Bx_2. They start at -1 so the first
 			// increment gives row 0, and they move in step, always holding the same value.
-			int irw = -1;
-			int irw1 = -1;
+			int firstPageRow = -1;
+			int secondPageRow = -1;
 			Grid bx = new Grid();
 			bx.RowDefinitions.Add(new RowDefinition());
 			bx.ColumnDefinitions.Add(new ColumnDefinition());
@@ -193,16 +193,16 @@ namespace Horoscope
 
 			//Report 1
 			Bx_1.RowDefinitions.Add(new RowDefinition());
-			// Two rows are added before the title is placed, so irw - 1 is row 0 and the title
+			// Two rows are added before the title is placed, so firstPageRow - 1 is row 0 and the title
 			// spans rows 0 and 1.
-			irw++;
+			firstPageRow++;
 			Bx_1.RowDefinitions.Add(new RowDefinition());
-			irw++;
+			firstPageRow++;
 			tbk = new TextBlock();
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Margin = new Thickness(textMarginLeft, 0, textMarginRight, 0);
-			Grid.SetRow(tbk, irw - 1);
+			Grid.SetRow(tbk, firstPageRow - 1);
 			Grid.SetRowSpan(tbk, 2);
 			Grid.SetColumn(tbk, 0);
 			Grid.SetColumnSpan(tbk, 14);
@@ -282,14 +282,14 @@ namespace Horoscope
 
 			//Report 2
 			Bx_2.RowDefinitions.Add(new RowDefinition());
-			irw1++;
+			secondPageRow++;
 			Bx_2.RowDefinitions.Add(new RowDefinition());
-			irw1++;
+			secondPageRow++;
 			tbk = new TextBlock();
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Margin = new Thickness(textMarginLeft, 0, textMarginRight, 0);
-			Grid.SetRow(tbk, irw1 - 1);
+			Grid.SetRow(tbk, secondPageRow - 1);
 			Grid.SetRowSpan(tbk, 2);
 			Grid.SetColumn(tbk, 0);
 			Grid.SetColumnSpan(tbk, 14);
@@ -376,14 +376,14 @@ namespace Horoscope
 
 			//Report 1
 			Bx_1.RowDefinitions.Add(new RowDefinition());
-			irw++;
+			firstPageRow++;
 
 			tbk = new TextBlock();
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 
 
-			Grid.SetRow(tbk, irw);
+			Grid.SetRow(tbk, firstPageRow);
 			Grid.SetColumn(tbk, 0);
 			Grid.SetColumnSpan(tbk, 14);
 			Run objRun = new Run();
@@ -443,14 +443,14 @@ namespace Horoscope
 
 			//Report 2
 			Bx_2.RowDefinitions.Add(new RowDefinition());
-			irw1++;
+			secondPageRow++;
 
 			tbk = new TextBlock();
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 
 
-			Grid.SetRow(tbk, irw1);
+			Grid.SetRow(tbk, secondPageRow);
 			Grid.SetColumn(tbk, 0);
 			Grid.SetColumnSpan(tbk, 14);
 			objRun = new Run();
@@ -509,7 +509,7 @@ namespace Horoscope
 
 			//Report 1
 			Bx_1.RowDefinitions.Add(new RowDefinition());
-			irw++;
+			firstPageRow++;
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
@@ -517,7 +517,7 @@ namespace Horoscope
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			Grid.SetRow(tbk, irw);
+			Grid.SetRow(tbk, firstPageRow);
 			Grid.SetColumn(tbk, 0);
 			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			Bx_1.Children.Add(tbk);
@@ -526,7 +526,7 @@ namespace Horoscope
 
 			//Report 2
 			Bx_2.RowDefinitions.Add(new RowDefinition());
-			irw1++;
+			secondPageRow++;
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
@@ -534,7 +534,7 @@ namespace Horoscope
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			Grid.SetRow(tbk, irw1);
+			Grid.SetRow(tbk, secondPageRow);
 			Grid.SetColumn(tbk, 0);
 			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
 			Bx_2.Children.Add(tbk);
@@ -556,7 +556,7 @@ namespace Horoscope
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				Grid.SetRow(tbk, irw);
+				Grid.SetRow(tbk, firstPageRow);
 				Grid.SetColumn(tbk, (jcc1 * 2) + 1);
 				Grid.SetColumnSpan(tbk, 2);
 
@@ -576,7 +576,7 @@ namespace Horoscope
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			Grid.SetRow(tbk, irw1);
+			Grid.SetRow(tbk, secondPageRow);
 			Grid.SetColumn(tbk, 1);
 			tbk.Text = FestivalNames[(int)CalculationHelpers.FloorRemainderFloat(iM, 12f)];
 			Bx_2.Children.Add(tbk);
@@ -591,7 +591,7 @@ namespace Horoscope
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				Grid.SetRow(tbk, irw1);
+				Grid.SetRow(tbk, secondPageRow);
 				Grid.SetColumn(tbk, (jcc1 * 2));
 				Grid.SetColumnSpan(tbk, 2);
 				tbk.Text = FestivalNames[(int)CalculationHelpers.FloorRemainderFloat(iM, 12f)];
@@ -600,7 +600,7 @@ namespace Horoscope
 			}
 
 			Bx_1.RowDefinitions.Add(new RowDefinition());
-			irw++;
+			firstPageRow++;
 
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
@@ -609,7 +609,7 @@ namespace Horoscope
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			Grid.SetRow(tbk, irw);
+			Grid.SetRow(tbk, firstPageRow);
 			Grid.SetColumn(tbk, 0);
 			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			Bx_1.Children.Add(tbk);
@@ -623,7 +623,7 @@ namespace Horoscope
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				Grid.SetRow(tbk, irw);
+				Grid.SetRow(tbk, firstPageRow);
 				Grid.SetColumn(tbk, (icc1 * 2) + 1);
 				// On the first page, odd columns get entry 1 of AstroPakshaNm and even columns get
 				// entry 0. The icc1 < 6 guard stops at column 12, so column 13 carries only entry
@@ -641,7 +641,7 @@ namespace Horoscope
 					tbk.HorizontalAlignment = HorizontalAlignment.Center;
 					tbk.VerticalAlignment = VerticalAlignment.Center;
 					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-					Grid.SetRow(tbk, irw);
+					Grid.SetRow(tbk, firstPageRow);
 					Grid.SetColumn(tbk, (icc1 * 2) + 2);
 					tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 					Bx_1.Children.Add(tbk);
@@ -652,7 +652,7 @@ namespace Horoscope
 			//Report 2
 
 			Bx_2.RowDefinitions.Add(new RowDefinition());
-			irw1++;
+			secondPageRow++;
 
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
@@ -661,7 +661,7 @@ namespace Horoscope
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
 			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-			Grid.SetRow(tbk, irw1);
+			Grid.SetRow(tbk, secondPageRow);
 			Grid.SetColumn(tbk, 0);
 			tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			Bx_2.Children.Add(tbk);
@@ -677,7 +677,7 @@ namespace Horoscope
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				Grid.SetRow(tbk, irw1);
+				Grid.SetRow(tbk, secondPageRow);
 				Grid.SetColumn(tbk, (iCC * 2) + 1);
 				tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
 				Bx_2.Children.Add(tbk);
@@ -692,7 +692,7 @@ namespace Horoscope
 					tbk.HorizontalAlignment = HorizontalAlignment.Center;
 					tbk.VerticalAlignment = VerticalAlignment.Center;
 					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-					Grid.SetRow(tbk, irw1);
+					Grid.SetRow(tbk, secondPageRow);
 					Grid.SetColumn(tbk, (iCC * 2) + 2);
 					tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
 					Bx_2.Children.Add(tbk);
@@ -732,9 +732,9 @@ namespace Horoscope
 			// Starts a year early because the loop adds a year before printing.
 			date = new DateTime((dt.Year - 1), dt.Month, dt.Day);
 			DtType tDt = new DtType();
-			// ipr keeps the last header row (4). The date pass rewinds to it so both passes fill
+			// lastHeaderRow keeps the last header row (4). The date pass rewinds to it so both passes fill
 			// the same rows 5..54.
-			int ipr = irw;
+			int lastHeaderRow = firstPageRow;
 
 			//year column
 			for (int iYr = 0; iYr < iMax; iYr++)
@@ -742,12 +742,12 @@ namespace Horoscope
 				date = date.AddYears(1);
 
 				//Report 1
-				irw++;
+				firstPageRow++;
 				tbk = new TextBlock();
 				tbk.FontSize = CellFontSize;
 				tbk.FontFamily = Fonts.DigitFont;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
-				Grid.SetRow(tbk, irw);
+				Grid.SetRow(tbk, firstPageRow);
 				Grid.SetColumn(tbk, 0);
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
@@ -755,12 +755,12 @@ namespace Horoscope
 				Bx_1.Children.Add(tbk);
 
 				//Report 2
-				irw1++;
+				secondPageRow++;
 				tbk = new TextBlock();
 				tbk.FontSize = CellFontSize;
 				tbk.FontFamily = Fonts.DigitFont;
 				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
-				Grid.SetRow(tbk, irw1);
+				Grid.SetRow(tbk, secondPageRow);
 				Grid.SetColumn(tbk, 0);
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
@@ -768,23 +768,23 @@ namespace Horoscope
 				Bx_2.Children.Add(tbk);
 			}
 
-			int ckx = 0;
+			int monthKeyIndex = 0;
 			date = new DateTime((dt.Year - 1), dt.Month, dt.Day);
-			irw = irw1 = ipr;
-			int jcttt = 1;
+			firstPageRow = secondPageRow = lastHeaderRow;
+			int targetPage = 1;
 			int icCPrn = 0;
 			TextBlock tblTim;
 			string sTimList, sTimListhr;
 
 			// Each year fills 26 cells. The first two are month index 9 read before the inner
 			// loop. The next 24 are months 10, 11, 0 … 9, two per month. icCPrn is the column of
-			// the current cell, and jcttt says which page it goes to.
+			// the current cell, and targetPage says which page it goes to.
 			for (int iYr = 0; iYr < iMax; iYr++)
 			{
 				iM = 9;
-				jcttt = 1;
-				irw++;
-				irw1++;
+				targetPage = 1;
+				firstPageRow++;
+				secondPageRow++;
 				icCPrn = 0;
 				date = date.AddYears(1);
 				tDt.Day = date.Day;
@@ -797,12 +797,12 @@ namespace Horoscope
 
 				if (icT > 0)
 				{
-					ckx = iM;
-					for (int ibb1 = 0; ibb1 < 2; ibb1++)
+					monthKeyIndex = iM;
+					for (int pakshaIndex = 0; pakshaIndex < 2; pakshaIndex++)
 					{
 						// Key shape is month key + "_0_" + fortnight key. The "_0_" columns hold
 						// the main date for each fortnight.
-						sTimList = monthKeys[ckx] + "_0_" + pakshaKeys[ibb1];
+						sTimList = monthKeys[monthKeyIndex] + "_0_" + pakshaKeys[pakshaIndex];
 						string[] sTim = dtbFest.Rows[0][sTimList].ToString().Split(' ');
 						// A usable value has exactly two space-separated tokens: a day and a month
 						// code. Anything else prints "----" in that cell.
@@ -831,7 +831,7 @@ namespace Horoscope
 							// The first two cells always land on the first page, in columns 1 and
 							// 2.
 							Grid.SetColumn(tblTim, icCPrn);
-							Grid.SetRow(tblTim, irw);
+							Grid.SetRow(tblTim, firstPageRow);
 							Bx_1.Children.Add(tblTim);
 						}
 						else
@@ -849,7 +849,7 @@ namespace Horoscope
 							tblTim.Inlines.Add(objRun);
 
 							Grid.SetColumn(tblTim, icCPrn);
-							Grid.SetRow(tblTim, irw);
+							Grid.SetRow(tblTim, firstPageRow);
 							Bx_1.Children.Add(tblTim);
 						}
 
@@ -863,9 +863,9 @@ namespace Horoscope
 					// iM advances 10, 11, 0, 1 … 9, 10 as ic1 runs from 1 to 13.
 					iM = (int)CalculationHelpers.FloorRemainderFloat(iM + 1, 12f);
 
-					for (int ibb1 = 0; ibb1 < 2; ibb1++)
+					for (int pakshaIndex = 0; pakshaIndex < 2; pakshaIndex++)
 					{
-						ckx = iM;
+						monthKeyIndex = iM;
 						// At ic1 = 13 the month wraps back to index 10. The break ends that pass
 						// with no cells, so only ic1 1..12 add cells.
 						if (iM == 10 && ic1 > 10)
@@ -877,13 +877,13 @@ namespace Horoscope
 						// "_0_" or "_1_", so the two do not share table columns.
 						if (iM == 9)
 						{
-							sTimList = monthKeys[ckx] + "1_0_" + pakshaKeys[ibb1];
-							sTimListhr = monthKeys[ckx] + "1_1_" + pakshaKeys[ibb1];
+							sTimList = monthKeys[monthKeyIndex] + "1_0_" + pakshaKeys[pakshaIndex];
+							sTimListhr = monthKeys[monthKeyIndex] + "1_1_" + pakshaKeys[pakshaIndex];
 						}
 						else
 						{
-							sTimList = monthKeys[ckx] + "_0_" + pakshaKeys[ibb1];
-							sTimListhr = monthKeys[ckx] + "_1_" + pakshaKeys[ibb1];
+							sTimList = monthKeys[monthKeyIndex] + "_0_" + pakshaKeys[pakshaIndex];
+							sTimListhr = monthKeys[monthKeyIndex] + "_1_" + pakshaKeys[pakshaIndex];
 						}
 						string[] sTim = dtbFest.Rows[0][sTimList].ToString().Split(' ');
 						if (sTim.Length == 2)
@@ -918,7 +918,7 @@ namespace Horoscope
 								// Order of the pair: the first fortnight shows the "_0_" date then
 								// the "_1_" date, and the second fortnight shows "_1_" first and
 								// "_0_" second.
-								if (ibb1 == 1)
+								if (pakshaIndex == 1)
 								{
 									sTim = dtbFest.Rows[0][sTimListhr].ToString().Split(' ');
 								}
@@ -945,7 +945,7 @@ namespace Horoscope
 								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tbk.Inlines.Add(objRun);
 
-								if (ibb1 == 0)
+								if (pakshaIndex == 0)
 								{
 									sTim = dtbFest.Rows[0][sTimListhr].ToString().Split(' ');
 								}
@@ -983,7 +983,7 @@ namespace Horoscope
 								tbk.Inlines.Add(objRun);
 								vk.Child = tbk;
 								Grid.SetColumn(vk, icCPrn);
-								Grid.SetRow(vk, irw);
+								Grid.SetRow(vk, firstPageRow);
 								// Adding a UIElement to Inlines wraps it in an InlineUIContainer.
 								// tblTim is the element placed in the grid below, not vk.
 								tblTim.Inlines.Add(vk);
@@ -1009,22 +1009,22 @@ namespace Horoscope
 						// of the second page, so 26 cells split 13 and 13.
 						if (icCPrn > 13)
 						{
-							jcttt = jcttt + 1;
+							targetPage = targetPage + 1;
 							icCPrn = 1;
 						}
 
-						// jcttt 1 writes to the first page in row irw, and jcttt 2 writes to
-						// the second page in row irw1.
-						if ((jcttt) == 1)
+						// targetPage 1 writes to the first page in row firstPageRow, and targetPage 2 writes to
+						// the second page in row secondPageRow.
+						if ((targetPage) == 1)
 						{
 							Grid.SetColumn(tblTim, icCPrn);
-							Grid.SetRow(tblTim, irw);
+							Grid.SetRow(tblTim, firstPageRow);
 							Bx_1.Children.Add(tblTim);
 						}
-						else if ((jcttt) == 2)
+						else if ((targetPage) == 2)
 						{
 							Grid.SetColumn(tblTim, icCPrn);
-							Grid.SetRow(tblTim, irw1);
+							Grid.SetRow(tblTim, secondPageRow);
 							Bx_2.Children.Add(tblTim);
 						}
 					}
@@ -1045,7 +1045,7 @@ namespace Horoscope
 					objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					tblTim.Inlines.Add(objRun);
 					Grid.SetColumn(tblTim, icV);
-					Grid.SetRow(tblTim, irw1);
+					Grid.SetRow(tblTim, secondPageRow);
 					Bx_2.Children.Add(tblTim);
 				}
 
@@ -1090,9 +1090,9 @@ namespace Horoscope
 			Grid.SetColumnSpan(brBxhk, 14);
 			Bx_1.Children.Add(brBxhk);
 
-			// Light rules every five years. irw is 54 here, so jc runs 1..9 and rules fall under
+			// Light rules every five years. firstPageRow is 54 here, so jc runs 1..9 and rules fall under
 			// rows 9, 14, … 49. The last group is closed by the outer bottom rule or by the frame.
-			for (int jc = 1; jc < irw / 5; jc++)
+			for (int jc = 1; jc < firstPageRow / 5; jc++)
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, .5);
@@ -1106,7 +1106,7 @@ namespace Horoscope
 				Bx_1.Children.Add(brBxhk);
 			}
 
-			// Grid clamps a RowSpan that passes the last row, so irw here just means down to the
+			// Grid clamps a RowSpan that passes the last row, so firstPageRow here just means down to the
 			// bottom.
 			int[] jt = { 0 };
 			foreach (int ji in jt)
@@ -1118,7 +1118,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw);
+				Grid.SetRowSpan(brBxhk, firstPageRow);
 				Bx_1.Children.Add(brBxhk);
 			}
 
@@ -1136,7 +1136,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw);
+				Grid.SetRowSpan(brBxhk, firstPageRow);
 				Bx_1.Children.Add(brBxhk);
 			}
 
@@ -1151,7 +1151,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 4);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw);
+				Grid.SetRowSpan(brBxhk, firstPageRow);
 				Bx_1.Children.Add(brBxhk);
 			}
 
@@ -1169,7 +1169,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, 13);
-				Grid.SetRowSpan(brBxhk, irw + 1);
+				Grid.SetRowSpan(brBxhk, firstPageRow + 1);
 				Bx_1.Children.Add(brBxhk);
 
 				brBxhk = new Border();
@@ -1179,7 +1179,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, 0);
-				Grid.SetRowSpan(brBxhk, irw + 1);
+				Grid.SetRowSpan(brBxhk, firstPageRow + 1);
 				Bx_1.Children.Add(brBxhk);
 
 				brBxhk = new Border();
@@ -1188,7 +1188,7 @@ namespace Horoscope
 				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
-				Grid.SetRow(brBxhk, irw);
+				Grid.SetRow(brBxhk, firstPageRow);
 				Grid.SetColumn(brBxhk, 0);
 				Grid.SetColumnSpan(brBxhk, 14);
 				Bx_1.Children.Add(brBxhk);
@@ -1231,7 +1231,7 @@ namespace Horoscope
 			Bx_2.Children.Add(brBxhk);
 
 
-			for (int jc = 1; jc < irw1 / 5; jc++)
+			for (int jc = 1; jc < secondPageRow / 5; jc++)
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, .5);
@@ -1255,7 +1255,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw1);
+				Grid.SetRowSpan(brBxhk, secondPageRow);
 				Bx_2.Children.Add(brBxhk);
 			}
 
@@ -1273,7 +1273,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 4);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw1);
+				Grid.SetRowSpan(brBxhk, secondPageRow);
 				Bx_2.Children.Add(brBxhk);
 			}
 
@@ -1287,7 +1287,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, ji);
-				Grid.SetRowSpan(brBxhk, irw1);
+				Grid.SetRowSpan(brBxhk, secondPageRow);
 				Bx_2.Children.Add(brBxhk);
 			}
 
@@ -1301,7 +1301,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, 13);
-				Grid.SetRowSpan(brBxhk, irw1 + 1);
+				Grid.SetRowSpan(brBxhk, secondPageRow + 1);
 				Bx_2.Children.Add(brBxhk);
 
 				brBxhk = new Border();
@@ -1311,7 +1311,7 @@ namespace Horoscope
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
 				Grid.SetColumn(brBxhk, 0);
-				Grid.SetRowSpan(brBxhk, irw1 + 1);
+				Grid.SetRowSpan(brBxhk, secondPageRow + 1);
 				Bx_2.Children.Add(brBxhk);
 
 				brBxhk = new Border();
@@ -1320,7 +1320,7 @@ namespace Horoscope
 				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
-				Grid.SetRow(brBxhk, irw1);
+				Grid.SetRow(brBxhk, secondPageRow);
 				Grid.SetColumn(brBxhk, 0);
 				Grid.SetColumnSpan(brBxhk, 14);
 				Bx_2.Children.Add(brBxhk);
@@ -1336,9 +1336,9 @@ namespace Horoscope
 			}
 			int jcz = 5;
 			// Both pages get these rules with the same arguments, so the two pages render alike.
-			AddRangeRowRules(ref Bx_1, 2, jcz + 1, irw);
+			AddRangeRowRules(ref Bx_1, 2, jcz + 1, firstPageRow);
 			int[] jtbs = { 0, 2, 4 };
-			AddVerticalRulesAt(ref Bx_1, 1, jtbs, irw);
+			AddVerticalRulesAt(ref Bx_1, 1, jtbs, firstPageRow);
 			brhkz.Child = Bx_1;
 			imgBx.Child = brhkz;
 			bx.Children.Add(imgBx);
@@ -1404,9 +1404,9 @@ namespace Horoscope
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
 			}
 			jcz = 5;
-			AddRangeRowRules(ref Bx_2, 2, jcz + 1, irw1);
+			AddRangeRowRules(ref Bx_2, 2, jcz + 1, secondPageRow);
 			jtbs = new int[] { 0, 2, 4 };
-			AddVerticalRulesAt(ref Bx_2, 1, jtbs, irw1);
+			AddVerticalRulesAt(ref Bx_2, 1, jtbs, secondPageRow);
 			brBxhk.Child = Bx_2;
 			imgBx.Child = brBxhk;
 			bx.Children.Add(imgBx);
