@@ -322,7 +322,7 @@ namespace Horoscope
                             SymbolView sv = new SymbolView();
 
                             sv.SymbolText.Text = Char.ConvertFromUtf32(item.Key);
-                            sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                            sv.SymbolRoot.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
                             sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
 
                             symbolPanel.Children.Add(sv);
@@ -354,7 +354,7 @@ namespace Horoscope
                 int value = int.Parse(str, System.Globalization.NumberStyles.HexNumber);
                 string hexCharString = Char.ConvertFromUtf32(value).ToString();
                 sv.SymbolText.Text = hexCharString;
-                sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                sv.SymbolRoot.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
                 sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
                 symbolPanel.Children.Add(sv);
             }
@@ -466,7 +466,7 @@ namespace Horoscope
         {
             foreach (SymbolView item in symbolPanel.Children)
             {
-                item.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
+                item.SymbolRoot.Background = new SolidColorBrush(GlobalState.FontScheme.TextLabelBackground);
                 item.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.TextLabelForeground);
             }
         }

@@ -12,11 +12,5 @@ namespace Horoscope
         {
             InitializeComponent();
         }
-
-        /// <summary>The symbol's border (Character_Map's name for SymbolRoot).</summary>
-        public Border awrt
-        {
-            get { return SymbolRoot; }
-        }
     }
 }
