@@ -19,8 +19,8 @@ namespace Horoscope
             try
             {
                 Coloring();
-                // The browse handlers only reuse abwx, so they depend on Loaded having run first.
-                abwx = new Microsoft.Win32.OpenFileDialog();
+                // The browse handlers only reuse openDatabase, so they depend on Loaded having run first.
+                openDatabase = new Microsoft.Win32.OpenFileDialog();
                 // Setting this text raises TargetPathBox.TextChanged, which fills SourceList with
                 // the table checkboxes, so the list is filled as soon as the control loads.
                 TargetPathBox.Text = GlobalFunction.SetDBPath + @"\LeoUser.db";
@@ -39,12 +39,12 @@ namespace Horoscope
         {
             try
             {
-                abwx.Filter = "db Files (*.db)|*.db";
+                openDatabase.Filter = "db Files (*.db)|*.db";
                 // A cancelled dialog or an empty FileName means no file was picked, so the path
                 // box keeps its current text.
-                if (abwx.ShowDialog() == true && abwx.FileName.Length > 0)
+                if (openDatabase.ShowDialog() == true && openDatabase.FileName.Length > 0)
                 {
-                    SourcePathBox.Text = abwx.FileName.ToString();
+                    SourcePathBox.Text = openDatabase.FileName.ToString();
                 }
             }
             catch (Exception ex)
@@ -93,10 +93,10 @@ namespace Horoscope
         {
             try
             {
-                abwx.Filter = "db Files (*.db)|*.db";
-                if (abwx.ShowDialog() == true && abwx.FileName.Length > 0)
+                openDatabase.Filter = "db Files (*.db)|*.db";
+                if (openDatabase.ShowDialog() == true && openDatabase.FileName.Length > 0)
                 {
-                    TargetPathBox.Text = abwx.FileName.ToString();
+                    TargetPathBox.Text = openDatabase.FileName.ToString();
                 }
             }
             catch (Exception ex)

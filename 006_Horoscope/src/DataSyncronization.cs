@@ -21,8 +21,6 @@ namespace Horoscope
             public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
         }
         OpenFileDialog openDatabase;
-        /// <summary>The same dialog under the name that the load and browse handlers use.</summary>
-        OpenFileDialog abwx { get { return openDatabase; } set { openDatabase = value; } }
         public byte LanguageCode = 0;
         DataTable DatabaseInfo;
 
