@@ -265,10 +265,10 @@ namespace Horoscope
             PrintHoroscope(GlobalState.PrintColorScheme, GlobalState.PrintBorderName, GlobalState.PrintFontScheme); printWindow.Close();
             anee = printPreview.ExportPdf("PDF", ref pdfPath);
 
-            // Blank pages are inserted only for the booklet layouts (anfh of 2 or more). Inserting
+            // Blank pages are inserted only for the booklet layouts (sheetCount of 2 or more). Inserting
             // at index 0, 1, 2 and so on puts ankb.Text blank pages at the very start, ahead of
             // page 1.
-            if (anfh >= 2 && ankb.Text != "" && Convert.ToInt32(ankb.Text) > 0)
+            if (sheetCount >= 2 && ankb.Text != "" && Convert.ToInt32(ankb.Text) > 0)
             {
                 PdfSharp.Pdf.PdfDocument document = PdfSharp.Pdf.IO.PdfReader.Open(pdfPath);
                 for (int index = 0; index < Convert.ToInt32(ankb.Text); index++)
@@ -280,7 +280,7 @@ namespace Horoscope
 
             // A page range is applied only for single-page layouts. For booklets, cutting pages
             // out would break the 4-page imposition.
-            if (aniw.Text != "" && anfh < 2)
+            if (aniw.Text != "" && sheetCount < 2)
             {
                 try
                 {
@@ -295,7 +295,7 @@ namespace Horoscope
 
             // With outputMode 1, the compose methods save the file and show its location instead
             // of printing it.
-            if (anfh < 2) { ComposeSheetPdf(pdfPath, 1); }
+            if (sheetCount < 2) { ComposeSheetPdf(pdfPath, 1); }
             else
             {
                 ComposeSequentialPdf(pdfPath, 1); ComputeFrontLayout(); ComputeBackLayout();
@@ -346,7 +346,7 @@ namespace Horoscope
             // dropped. The suffix uses anee - 1.
             string outputName = GlobalState.InstallFolder + "\\Horoscope\\" + anib.Text.Trim().Replace("~", "").Replace(':', ',') + "_" + (anee - 1);
 
-            if (anfh > 1)
+            if (sheetCount > 1)
             {
                 rows = 1; columns = 2;
                 // Two columns share the printable width minus one gap. For example, width 612,
@@ -357,7 +357,7 @@ namespace Horoscope
                 switch (layoutMode)
                 {
                     case 1:
-                        if (anfh > 1)
+                        if (sheetCount > 1)
                         {
                             // Rounds up to the next multiple of 4. For example, 10 pages become
                             // (10 / 4) * 4 + 4 = 12, while 8 stays 8. Sheet loops run pageCount /
@@ -576,7 +576,7 @@ namespace Horoscope
                         }
                 }
             }
-            if (anfh == 1)
+            if (sheetCount == 1)
             {
                 rows = 1; columns = 1;
                 cellWidth = pageWidth - leftMargin - rightMargin;

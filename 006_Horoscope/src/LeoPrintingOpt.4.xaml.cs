@@ -721,13 +721,13 @@ namespace Horoscope
         private void OnPrinterHover(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // A new tooltip is built on every hover so it shows the current printer name.
-            anfe = new ToolTip();
+            printerToolTip = new ToolTip();
             TextBlock txt = new TextBlock();
             txt.FontFamily = new FontFamily("LeoPalmEng01");
             txt.FontSize = andg;
             txt.Text = GlobalState.PrinterName;
-            anfe.Content = txt;
-            printerCombo.ToolTip = anfe;
+            printerToolTip.Content = txt;
+            printerCombo.ToolTip = printerToolTip;
 
         }
         private void LoadDuplexChoices()
@@ -874,7 +874,7 @@ namespace Horoscope
                             this.anfp = Convert.ToInt32(pageSums[j]);
                             break;
                         case 11:
-                            this.anfh = Convert.ToInt32(pageSums[j]);
+                            this.sheetCount = Convert.ToInt32(pageSums[j]);
                             break;
                         case 12:
                             this.anfk = Convert.ToInt32(pageSums[j]);
@@ -928,7 +928,7 @@ namespace Horoscope
                 }
                 // More than one (field 11) selects print option 1 and turns on the total-pages
                 // override. Otherwise print option 0 is used.
-                if (this.anfh > 1)
+                if (this.sheetCount > 1)
                 {
                     GlobalState.PrintOption = 1;
                     this.hasTotalPagesOverride = true;

@@ -376,7 +376,7 @@ namespace Horoscope
             angf = width_dpurectgl;
         }
         /// <summary>
-        /// Splits var pages into plies of anfk * anfh * 2 pages. A partial last ply gets only as
+        /// Splits var pages into plies of anfk * sheetCount * 2 pages. A partial last ply gets only as
         /// many columns as its leftover pages need, rounded up. When anfp is 1, anfk becomes var,
         /// so all pages go into one ply.
         /// </summary>
@@ -386,16 +386,16 @@ namespace Horoscope
             {
                 anfk = var;
             }
-            int PagesUtil = anfk * anfh * 2;
+            int PagesUtil = anfk * sheetCount * 2;
 
-            // Example: var 20, anfk 2, anfh 2 gives PagesUtil 8, two full plies and PagesLeft 4.
+            // Example: var 20, anfk 2, sheetCount 2 gives PagesUtil 8, two full plies and PagesLeft 4.
             // Blanc is then 4 / 4 = 1, so PlyBlak is 1 and PlyingCount rises to 3.
             int PlyingCount = (int)(var / PagesUtil);
             int PagesLeft = Convert.ToInt32(var) - (PlyingCount * PagesUtil);
 
             // The cast to double keeps the fraction. The check below then rounds it up, so a ply
             // that is only partly used still counts as a whole column.
-            double Blanc = (double)(PagesLeft / (double)(anfh * 2));
+            double Blanc = (double)(PagesLeft / (double)(sheetCount * 2));
 
             int PlyBlak = (int)Blanc;
 
@@ -413,9 +413,9 @@ namespace Horoscope
             FillPageList(Sheets1, PlyingCount, PagesUtil, PlyBlak);
         }
         /// <summary>
-        /// Writes one "page,cellfield" entry per cell into angg. Each column k writes all anfh
-        /// left-side cells and then all anfh right-side cells, and every index is offset by
-        /// PageWisePl * ply. angg holds 1000 entries, so Pl_Cont * Pos_Col * anfh * 2 must stay at
+        /// Writes one "page,cellfield" entry per cell into angg. Each column k writes all sheetCount
+        /// left-side cells and then all sheetCount right-side cells, and every index is offset by
+        /// PageWisePl * ply. angg holds 1000 entries, so Pl_Cont * Pos_Col * sheetCount * 2 must stay at
         /// or below 1000, or the writes run past the end.
         /// </summary>
         void FillPageList(int Pos_Col, int Pl_Cont, int PageWisePl, int PlBLk)
@@ -441,21 +441,21 @@ namespace Horoscope
 
                 for (int k = 1; k <= Pos_Col; k++)
                 {
-                    for (int l = 0; l < Convert.ToInt32(anfh); l++)
+                    for (int l = 0; l < Convert.ToInt32(sheetCount); l++)
                     {
                         // Each cellEntries row is read as comma fields. Fields 1 and 2 are the
                         // left cell's label and side, and fields 3 and 4 are the right cell's.
                         // Field 2 and field 4 must parse as integers.
                         string[] Left_data = cellEntries[l].Split(',');
-                        vcutDiR = ComputeOffset(Convert.ToInt32(Left_data[2]), k, Pos_Col, anfh);
+                        vcutDiR = ComputeOffset(Convert.ToInt32(Left_data[2]), k, Pos_Col, sheetCount);
                         angg[j] = (vcutDiR + _tem) + "," + Left_data[1];
                         j++;
                     }
 
-                    for (int l = 0; l < Convert.ToInt32(anfh); l++)
+                    for (int l = 0; l < Convert.ToInt32(sheetCount); l++)
                     {
                         string[] Right_Data = cellEntries[l].Split(',');
-                        vcutDiR = ComputeOffset(Convert.ToInt32(Right_Data[4]), k, Pos_Col, anfh);
+                        vcutDiR = ComputeOffset(Convert.ToInt32(Right_Data[4]), k, Pos_Col, sheetCount);
                         angg[j] = (vcutDiR + _tem) + "," + Right_Data[3];
 
                         j++;

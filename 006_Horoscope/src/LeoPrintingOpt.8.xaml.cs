@@ -70,7 +70,7 @@ namespace Horoscope
             {
                 // Page extraction is done only for single-sided output when a path is set. The
                 // extracted pages are written back over the same file.
-                if (pCount < 2)
+                if (sheetCount < 2)
                 {
                     try
                     {
@@ -89,7 +89,7 @@ namespace Horoscope
 
             // Below 2 a single sheet is composed. Otherwise front and back layouts must be
             // computed before BuildPageOrder, which needs the page count of the PDF just written.
-            if (pCount < 2)
+            if (sheetCount < 2)
             {
                 ComposeSheetPdf(lstr, 0);
             }

@@ -30,8 +30,8 @@ namespace Horoscope
         public TextBox tbPrnQueue => anib;
         // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
         // under its own names: an option name list of LoadLocalizedText, the list separator
-        // ("Comma"), the loading guard, the language, the accounting database, and the
-        // sheet count of the page binding (pCount as anfh). Properties over those fields below.
+        // ("Comma"), the loading guard, the language and the accounting database. Properties over
+        // those fields below.
         // Fields that the pieces read and set and that none of them declared.
         private bool updatingControls;
         private LeoPrinting printPreview;
@@ -43,7 +43,7 @@ namespace Horoscope
         private FrmShow frm;
         private FrmShow birthPanel1;
         private string[] bindingMargins;
-        private int anfh;
+        private int sheetCount;
         private bool loading => isLoading;
         private string[] anfy;
         private System.Data.DataTable horaryQuestions;
@@ -85,7 +85,7 @@ namespace Horoscope
         private int anho;
         private byte alternateSetNo;
         private double anew;
-        private ToolTip anfe;
+        private ToolTip printerToolTip;
         private string[][][] anga;
         private string[][][] angb;
         private string[] angg;
@@ -110,7 +110,6 @@ namespace Horoscope
         private int angk;
         private bool ango;
         private byte LangCode => languageIndex;
-        private int pCount => anfh;
         private int intPkgNo;
         private int intPkgNoOld;
         private ContextMenu contextmenushow;
