@@ -983,7 +983,7 @@ namespace Horoscope
         /// "$table$database". Header mode gives "data:headerColumn$headerTable$database". The other
         /// modes give a single marker token with no '$'.
         /// </summary>
-        private string rule()
+        private string BuildRule()
         {
             string str = "";
             if (DataRadio.IsChecked.Value)
@@ -1010,7 +1010,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Reverses rule(). The last '$' part is the database and the part before it is the table.
+        /// Reverses BuildRule(). The last '$' part is the database and the part before it is the table.
         /// A table name ending in "_Header" selects header mode; any other name selects data mode.
         /// A lone marker selects page break, AD loop or new paragraph.
         /// </summary>
@@ -1429,7 +1429,7 @@ namespace Horoscope
             str = str + "[DasaEnd]:" + DasaEndStatus + ":" + DasaEnd + fieldDelimiter;
             // The rule comes last because it can contain its own '$' and ':' separators.
             // LoadCountValues always takes it from the final position.
-            str = str + rule();
+            str = str + BuildRule();
 
             if (!countCollections.Contains(index))
             {
