@@ -71,7 +71,7 @@ namespace Horoscope
         private DataGridCellInfo objDCell;
         private bool isGridRefreshing;
         private int SrNoInt;
-        private static DataRowView rcrd;
+        private static DataRowView currentRecord;
         private string strDivision;
         private bool IsDateCheckedManually;
         private int DaysRange;
@@ -1187,12 +1187,12 @@ namespace Horoscope
                     nameBox.Text = "";
                     // The chosen row's SrNo, column and cell are stored so Save, OK and Delete can
                     // act on this row after focus moves.
-                    rcrd = (DataRowView)recordGrid.CurrentCell.Item;
-                    rcrd.Row[0].ToString();
-                    rowint = Convert.ToInt32(rcrd.Row[0]);
+                    currentRecord = (DataRowView)recordGrid.CurrentCell.Item;
+                    currentRecord.Row[0].ToString();
+                    rowint = Convert.ToInt32(currentRecord.Row[0]);
                     colint = recordGrid.CurrentCell.Column.DisplayIndex;
                     objDCell = recordGrid.CurrentCell;
-                    SrNoInt = Convert.ToInt32(rcrd.Row[0]);
+                    SrNoInt = Convert.ToInt32(currentRecord.Row[0]);
                     DataRow[] result;
                     result = dttb.Select("SrNo=" + SrNoInt);
                     if (result.Length > 0)
@@ -1328,8 +1328,8 @@ namespace Horoscope
             try
             {
                 recordGrid.CurrentCell = objDCell;
-                rcrd = (DataRowView)recordGrid.CurrentCell.Item;
-                SrNoInt = Convert.ToInt32(rcrd.Row[0]);
+                currentRecord = (DataRowView)recordGrid.CurrentCell.Item;
+                SrNoInt = Convert.ToInt32(currentRecord.Row[0]);
                 DataRow[] result = dttb.Select("SrNo=" + SrNoInt);
                 DtType dat = new DtType();
                 TmType tim = new TmType();
@@ -1354,12 +1354,12 @@ namespace Horoscope
                     SaveNow = false;
                     if (post[1].StartsWith("-"))
                     {
-                        sResult2 = rcrd.Row["DOB"].ToString().Split('-');
+                        sResult2 = currentRecord.Row["DOB"].ToString().Split('-');
                         SaveNow = true;
                     }
                     else
                     {
-                        sResult2 = rcrd.Row["DOB"].ToString().Split('/');
+                        sResult2 = currentRecord.Row["DOB"].ToString().Split('/');
                     }
                     if (SaveNow)
                     {
@@ -1369,7 +1369,7 @@ namespace Horoscope
                     {
                         post[1] = string.Format("{0:D2}/{1:D2}/{2:D4}", Convert.ToInt32(sResult2[2]), Convert.ToInt32(sResult2[1]), Convert.ToInt32(sResult2[0]));
                     }
-                    post[2] = rcrd.Row["TOB"].ToString();
+                    post[2] = currentRecord.Row["TOB"].ToString();
                     string rr = "";
                     for (int i = 0; i < post.Length; i++)
                     {
@@ -1377,7 +1377,7 @@ namespace Horoscope
                     }
                     // Only name, DOB and TOB are taken from the grid. The other detail fields are
                     // written back as read from the database.
-                    path = "Update LeoPalmData set SubDirName='" + EscapeSql(rcrd.Row[1]) + "',SubDirDetail='" + EscapeSql(rr) + "',Modifydate='" + SetDate + "' where DirNo=" + result[0]["DirNo"] + " and SubDirName like '" + EscapeSql(result[0]["Name"]) + "'";
+                    path = "Update LeoPalmData set SubDirName='" + EscapeSql(currentRecord.Row[1]) + "',SubDirDetail='" + EscapeSql(rr) + "',Modifydate='" + SetDate + "' where DirNo=" + result[0]["DirNo"] + " and SubDirName like '" + EscapeSql(result[0]["Name"]) + "'";
                     DBModule.GetExecuteNonQuery(path, "Data\\" + strDbName, false);
                 }
                 RefreshFileList(strDbName);
@@ -1567,13 +1567,13 @@ namespace Horoscope
                 {
                     isDirty = true;
                     recordGrid.CurrentCell = objDCell;
-                    rcrd = (DataRowView)recordGrid.CurrentCell.Item;
-                    if (rcrd == null)
+                    currentRecord = (DataRowView)recordGrid.CurrentCell.Item;
+                    if (currentRecord == null)
                     {
                         main.contentGrid.Children.Remove(this);
                         return;
                     }
-                    SrNoInt = Convert.ToInt32(rcrd.Row[0]);
+                    SrNoInt = Convert.ToInt32(currentRecord.Row[0]);
                     int DirNo = 0;
                     string strNames = "";
                     string strIds = "";
