@@ -3,8 +3,7 @@ using System.Resources;
 namespace Horoscope
 {
 	/// <summary>
-	/// Aliases for the LeoPrinting pieces LeoPrinting.100 .. .199: names that only those pieces
-	/// read, each pointing at the member that holds the
+	/// Aliases that only some of LeoPrinting's page builders read, each pointing at the member that holds the
 	/// value, as in LeoPrinting.Aliases.cs. The font bases stand where the pieces' shared report
 	/// template reads TitleBaseSize (TitleFontSize2) or TitleFontBase (TitleFontSize); the scale
 	/// steps where it calls ComputeScale(width, height), then ScaleHorizontal(left) and
