@@ -225,7 +225,7 @@ public sealed partial class ChartDataBuilder
                         // These degrees are parsed fresh for each filter. They are published to
                         // ActiveSet first, and the local sign and nakshatra arrays are then
                         // derived from them.
-                        degrees = ParseDegreeValues(GlobalState.ChartData2.ryk, primaryDegrees, secondaryDegrees);
+                        degrees = ParseDegreeValues(GlobalState.ChartData2.DegreeMode, primaryDegrees, secondaryDegrees);
                         GlobalFunction.ActiveSet.PlanetDegree = degrees.Select<double, double>(PassDouble).ToArray();
                         GlobalFunction.ActiveSet.Rasi = degrees.Select<double, byte>(ToZodiacSign).ToArray();
                         GlobalFunction.ActiveSet.Nakshatra = degrees.Select<double, byte>(ToNakshatraIndex).ToArray();
@@ -235,7 +235,7 @@ public sealed partial class ChartDataBuilder
                         // calculation as the moon degree.
                         moonDegree = degrees[2];
                         DtType date = default(DtType);
-                        date.StrToDtType(GlobalState.ChartData.rwe);
+                        date.StrToDtType(GlobalState.ChartData.BirthPlace);
                         TmType time = default(TmType);
                         // Noon is used as the time for the day count in both the dasha and the
                         // transit calculations.
@@ -272,7 +272,7 @@ public sealed partial class ChartDataBuilder
                             string transitPrimary = string.Join<double>(",", transitDegrees);
                             transitDegrees = astronomy.CalcPlnDegreeSayan(days, 2);
                             string transitSecondary = string.Join<double>(",", transitDegrees);
-                            double[] transitDeg = ParseDegreeValues(GlobalState.ChartData2.ryk, transitPrimary, transitSecondary);
+                            double[] transitDeg = ParseDegreeValues(GlobalState.ChartData2.DegreeMode, transitPrimary, transitSecondary);
                             for (int k = 0; k < 13; k++)
                             {
                                 // Signs and nakshatras here are 0-based. For example, 95° gives

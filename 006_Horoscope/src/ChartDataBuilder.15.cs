@@ -9,7 +9,7 @@ public sealed partial class ChartDataBuilder {
 		public double[] GetHouseValues(int chartIndex) {
 			// Returns a fresh copy of the values for this chart, the current ryp slot and this
 			// house, so callers can change the result without touching the stored table.
-			return ArrayHelpers.AsSequence(GlobalState.ChartData2.scv[chartIndex][(int)GlobalState.ChartData2.ryp][this.HouseIndex]).ToArray<double>();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData2.NatalTensorThirteen[chartIndex][(int)GlobalState.ChartData2.ryp][this.HouseIndex]).ToArray<double>();
 		}
 	}
 

@@ -153,16 +153,16 @@ public sealed partial class ChartDataBuilder
                 int subGroup;
                 if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[self.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                 {
-                    // Subgroup numbers in SubGroupNumbers are 1-based and scj is 0-based. Subgroup 3, for
-                    // example, goes to scj[2]. A number of 0 or less would give a negative index
+                    // Subgroup numbers in SubGroupNumbers are 1-based and NatalTensorOne is 0-based. Subgroup 3, for
+                    // example, goes to NatalTensorOne[2]. A number of 0 or less would give a negative index
                     // and throw.
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     // Each hit is counted twice. It goes once under the row's own category from
-                    // saz[RowIndex][0], and once under category 0, which collects every category.
+                    // SignBytes[RowIndex][0], and once under category 0, which collects every category.
                     // House is 1-based, so house 1 fills column 0.
-                    GlobalState.ChartData2.scj[subGroup][0][(int)GlobalState.ChartData2.saz[self.RowIndex][0]][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.SignBytes[self.RowIndex][0]][house - 1]++;
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
-                    GlobalState.ChartData2.scj[subGroup][0][0][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][0][house - 1]++;
                 }
 
                 // This second test is independent of the first. An "All" entry in SubGroupNames counts any
@@ -172,9 +172,9 @@ public sealed partial class ChartDataBuilder
                 if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[self.RowIndex]["SubGroupNo"])))
                 {
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
-                    GlobalState.ChartData2.scj[subGroup][0][(int)GlobalState.ChartData2.saz[self.RowIndex][0]][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.SignBytes[self.RowIndex][0]][house - 1]++;
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
-                    GlobalState.ChartData2.scj[subGroup][0][0][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][0][house - 1]++;
                 }
             }
         }

@@ -15,7 +15,7 @@ public sealed partial class ChartDataBuilder {
         this.BuildChartData(b, e, p);
         // Every table is reallocated here, so a second call drops the results of the first rather
         // than adding to them.
-        GlobalState.ReportCache.sau = new byte[b][];
+        GlobalState.ReportCache.SymbolBytesThree = new byte[b][];
         GlobalState.ReportCache.sav = new byte[b][];
         GlobalState.ReportCache.saw = new byte[b][];
         GlobalState.ReportCache.say = new byte[b][];
@@ -30,8 +30,8 @@ public sealed partial class ChartDataBuilder {
             str.Split(chArray);
             // RecordDegrees[s] holds 13 degrees per chart; index 0 is the reference point that every sign
             // offset below is measured from.
-            GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.ResearchRecords.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[s]["HelioDegree"].ToString());
-            GlobalState.ReportCache.sau[s] = new byte[13];
+            GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, GlobalState.ReportCache.ResearchRecords.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[s]["HelioDegree"].ToString());
+            GlobalState.ReportCache.SymbolBytesThree[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             for (int index = 0; index < 13; ++index) {
@@ -40,13 +40,13 @@ public sealed partial class ChartDataBuilder {
                 byte num = (byte)(Math.Floor(GlobalState.ReportCache.RecordDegrees[s][index] * 3.0 / 40.0) + 1.0);
                 // Nakshatra numbers 1..27 repeat in cycles of 9 before nLord, so 8, 17 and 26 all
                 // pass 8.
-                GlobalState.ReportCache.sau[s][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num - 1, 9f) + 1);
+                GlobalState.ReportCache.SymbolBytesThree[s][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num - 1, 9f) + 1);
                 // Slots 0 and 10..12 are forced to zero on every pass. Only slots 1..9 keep a lord
                 // value.
-                GlobalState.ReportCache.sau[s][0] = (byte)0;
-                GlobalState.ReportCache.sau[s][10] = (byte)0;
-                GlobalState.ReportCache.sau[s][11] = (byte)0;
-                GlobalState.ReportCache.sau[s][12] = (byte)0;
+                GlobalState.ReportCache.SymbolBytesThree[s][0] = (byte)0;
+                GlobalState.ReportCache.SymbolBytesThree[s][10] = (byte)0;
+                GlobalState.ReportCache.SymbolBytesThree[s][11] = (byte)0;
+                GlobalState.ReportCache.SymbolBytesThree[s][12] = (byte)0;
             }
             if (degreeToNakshatraFunc == null)
                 degreeToNakshatraFunc = new Func<double, byte>(DegreeToNakshatra);
@@ -268,8 +268,8 @@ public sealed partial class ChartDataBuilder {
     /// total for the same pair.
     /// </summary>
     public void BuildGroupCounters() {
-        for (int index = 0; index < GlobalState.ReportCache.rxm; ++index) {
-            // Index 0..rxm-1 must cover every SubGroupNo - 1 in SubGroupNumbers, or the counts go out of
+        for (int index = 0; index < GlobalState.ReportCache.ScoreValue; ++index) {
+            // Index 0..ScoreValue-1 must cover every SubGroupNo - 1 in SubGroupNumbers, or the counts go out of
             // range.
             GlobalState.ReportCache.PrimaryCounters[index] = new int[8][][][];
             GlobalState.ReportCache.SecondaryCounters[index] = new int[8][][][];
@@ -320,7 +320,7 @@ public sealed partial class ChartDataBuilder {
             // call and cleared afterwards.
             GlobalFunction.ActiveSet = setClass;
             GlobalFunction.ActiveSet.Sex = Convert.ToByte(strArray[0]);
-            GlobalFunction.ActiveSet.PlanetDegree = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.ResearchRecords.Rows[index]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[index]["HelioDegree"].ToString());
+            GlobalFunction.ActiveSet.PlanetDegree = this.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, GlobalState.ReportCache.ResearchRecords.Rows[index]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[index]["HelioDegree"].ToString());
             if (degreeToRasiCacheFunc == null)
                 degreeToRasiCacheFunc = new Func<double, byte>(DegreeToRasiCache);
             GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select<double, byte>(degreeToRasiCacheFunc).ToArray();
@@ -452,12 +452,12 @@ public sealed partial class ChartDataBuilder {
                 PlanetDegree = string.Join<double>(",", V);
                 V = astronomy.CalcPlnDegreeSayan(days, 2);
                 HelioDegree = string.Join<double>(",", V);
-                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
+                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, PlanetDegree, HelioDegree);
             }
             else {
                 PlanetDegree = GlobalState.ReportCache.ResearchRecords.Rows[Nadi][GlobalState.ReportCache.EventColumnName.Replace("Ev_", "PD_")].ToString();
                 HelioDegree = GlobalState.ReportCache.ResearchRecords.Rows[Nadi][GlobalState.ReportCache.EventColumnName.Replace("Ev_", "PDHelio_")].ToString();
-                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
+                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, PlanetDegree, HelioDegree);
             }
             GlobalFunction.ActiveSet = null;
             GlobalState.ReportCache.TransitSigns[Nadi] = new byte[13];

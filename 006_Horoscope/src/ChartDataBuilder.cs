@@ -214,7 +214,7 @@ public sealed partial class ChartDataBuilder
     /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
     /// that copy into SqlCache's MatchRecords and ResultTableFour (the DB twin reads them as
     /// FileReader and TestFileReader); the research runs of .9/.10, BuildMatchTables and the grand
-    /// total (drm) read the pairs as ReportCache's MatchRecords, which is then the same table.
+    /// total read the pairs as ReportCache's MatchRecords, which is then the same table.
     /// </summary>
     public void CopyMatchingPairRows(DataRow[] pairRows)
     {
@@ -263,9 +263,9 @@ public sealed partial class ChartDataBuilder
     }
 
     /// <summary>
-    /// The set-1 member of ChartDataBuilder.13's three row counters over scj: CountSubGroupHitsForRow
+    /// The set-1 member of ChartDataBuilder.13's three row counters over NatalTensorOne: CountSubGroupHitsForRow
     /// (PlanetSubGroupCounter, set 0) and CountPlanetMatchesForRow (SubGroupPlanetCounter, set 2) count
-    /// a 1-based value under the row's own category (saz[row][set]) and under category 0, for its
+    /// a 1-based value under the row's own category (SignBytes[row][set]) and under category 0, for its
     /// subgroup and for every "All" entry; this one does the same for set 1.
     /// </summary>
     private sealed class SubGroupValueCounter
@@ -274,12 +274,12 @@ public sealed partial class ChartDataBuilder
 
         public void CountSubGroupValue(int value, int index)
         {
-            CountInSetOne(Horoscope.GlobalState.ChartData2.scj, this.Row, value);
+            CountInSetOne(Horoscope.GlobalState.ChartData2.NatalTensorOne, this.Row, value);
         }
     }
 
     /// <summary>
-    /// The set-1 member of the three row counters over scr: CountZeroSignSubGroupsForRow (set 0, the
+    /// The set-1 member of the three row counters over NatalTensorNine: CountZeroSignSubGroupsForRow (set 0, the
     /// RowValuesFirst entries) and CountBlockSubGroupsForRow (set 2, RowValuesThird) skip an entry of 0
     /// and count the others (1-based); this one does the same for set 1 with the RowValuesSecond entry
     /// it is handed.
@@ -292,13 +292,13 @@ public sealed partial class ChartDataBuilder
         {
             if (value != 0)
             {
-                CountInSetOne(Horoscope.GlobalState.ChartData2.scr, this.Row, value);
+                CountInSetOne(Horoscope.GlobalState.ChartData2.NatalTensorNine, this.Row, value);
             }
         }
     }
 
     /// <summary>
-    /// Counts the 1-based value of a row in set 1 of tally, under the row's own category (saz[row][1])
+    /// Counts the 1-based value of a row in set 1 of tally, under the row's own category (SignBytes[row][1])
     /// and under category 0, for the row's subgroup and for every "All" entry.
     /// </summary>
     private static void CountInSetOne(double[][][][] tally, int row, int value)
@@ -307,12 +307,12 @@ public sealed partial class ChartDataBuilder
         {
             if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.SignBytes[row][1]][value - 1] += 1.0;
                 tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
             if (Horoscope.GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.SignBytes[row][1]][value - 1] += 1.0;
                 tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
         }

@@ -432,25 +432,25 @@ namespace Horoscope
                 .Where(new Func<string, bool>(HasUnderscoreAtThirdD)).Where(new Func<string, bool>(IsNotPdCodeD))
                 .Where(new Func<string, bool>(IsNotPackageCodeB)).ToArray();
 
-            // Fixed entries from ryh come first and the chart columns follow, so a combo index
+            // Fixed entries from PlanetNames come first and the chart columns follow, so a combo index
             // lines up with ExcludedPlanets. The full names are stored there and the combo shows
             // only the text after the first underscore.
-            string[] gchNoNameString = new string[chartColumns.Length + GlobalState.SqlCache.ryh.Length];
+            string[] gchNoNameString = new string[chartColumns.Length + GlobalState.SqlCache.PlanetNames.Length];
             string[] Eventtring = new string[eventColumns.Length + 1];
 
-            GlobalState.ServiceClient.ExcludedPlanets = new string[chartColumns.Length + GlobalState.SqlCache.ryh.Length];
+            GlobalState.ServiceClient.ExcludedPlanets = new string[chartColumns.Length + GlobalState.SqlCache.PlanetNames.Length];
             GlobalState.ServiceClient.ExcludedHouses = new string[eventColumns.Length + 1];
 
             int i;
-            for (i = 0; i < GlobalState.SqlCache.ryh.Length; i++)
+            for (i = 0; i < GlobalState.SqlCache.PlanetNames.Length; i++)
             {
-                GlobalState.ServiceClient.ExcludedPlanets[i] = GlobalState.SqlCache.ryh[i];
-                gchNoNameString[i] = GlobalState.SqlCache.ryh[i];
+                GlobalState.ServiceClient.ExcludedPlanets[i] = GlobalState.SqlCache.PlanetNames[i];
+                gchNoNameString[i] = GlobalState.SqlCache.PlanetNames[i];
             }
             for (i = 0; i < chartColumns.Length; i++)
             {
-                GlobalState.ServiceClient.ExcludedPlanets[i + GlobalState.SqlCache.ryh.Length] = chartColumns[i];
-                gchNoNameString[i + GlobalState.SqlCache.ryh.Length] = chartColumns[i].Substring(chartColumns[i].IndexOf('_') + 1);
+                GlobalState.ServiceClient.ExcludedPlanets[i + GlobalState.SqlCache.PlanetNames.Length] = chartColumns[i];
+                gchNoNameString[i + GlobalState.SqlCache.PlanetNames.Length] = chartColumns[i].Substring(chartColumns[i].IndexOf('_') + 1);
             }
 
             // Index 0 is always "No Event", so event column i sits at index i+1 in both arrays.

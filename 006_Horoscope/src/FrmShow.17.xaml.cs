@@ -270,9 +270,9 @@ namespace Horoscope
 
 		private static double[] RowTailsFromSbx(int index)
 		{
-			// Skip(1) drops the first element of each sbx row, so the result is one shorter than
+			// Skip(1) drops the first element of each TransitDegrees row, so the result is one shorter than
 			// the row. An empty row yields an empty array rather than an error.
-			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sbx[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.TransitDegrees[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayA(double[] values)
@@ -288,9 +288,9 @@ namespace Horoscope
 		private double[] SelectSubTail(int index)
 		{
 			// The row is chosen by optSub, but the shift passed on is optSub - 1. optSub must be a
-			// valid index into sca[index], and the two uses must stay one apart. Skip(1) drops the
+			// valid index into TransitTensorOne[index], and the two uses must stay one apart. Skip(1) drops the
 			// first element of the row before the call.
-			return ArrayHelpers.Rotate<double>(GlobalState.ChartData.sca[index][optSub].Skip(1), optSub - 1).ToArray();
+			return ArrayHelpers.Rotate<double>(GlobalState.ChartData.TransitTensorOne[index][optSub].Skip(1), optSub - 1).ToArray();
 		}
 
 		/// <summary>
@@ -314,7 +314,7 @@ namespace Horoscope
 
 		private static double[] RowTailsFromSby(int index)
 		{
-			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sby[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.TransitSpeeds[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayB(double[] values)
@@ -361,7 +361,7 @@ namespace Horoscope
 
 		private static double[] RowTailsFromSbz(int index)
 		{
-			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sbz[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.TransitLatitudes[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayC(double[] values)
@@ -396,81 +396,81 @@ namespace Horoscope
 
 		private double[] PickScjRowSmoothed(int index)
 		{
-			// This reads the cell at [index][ryp][optSub] of scj. ryp is cast to int before
+			// This reads the cell at [index][ryp][optSub] of NatalTensorOne. ryp is cast to int before
 			// indexing, so it must land inside the second dimension.
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scj[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorOne[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSckRow(int index)
 		{
 			// ToArray always returns a new array, so callers can change the result without
 			// altering the shared ChartData rows.
-			return GlobalState.ChartData.sck[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorTwo[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickSclRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scl[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorThree[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSclRow(int index)
 		{
-			return GlobalState.ChartData.scl[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorThree[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickScrRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scr[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorNine[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScrRow(int index)
 		{
-			return GlobalState.ChartData.scr[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorNine[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickSctRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.sct[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorEleven[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSctRow(int index)
 		{
-			return GlobalState.ChartData.sct[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorEleven[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickScmRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scm[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorFour[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScpRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scp[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorSeven[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScpRow(int index)
 		{
-			return GlobalState.ChartData.scp[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorSeven[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickScuRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scu[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorTwelve[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScuRow(int index)
 		{
-			return GlobalState.ChartData.scu[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorTwelve[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private double[] PickScoRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.sco[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorSix[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScoRow(int index)
 		{
-			return GlobalState.ChartData.sco[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorSix[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private static double[] CreateBasisBufferG(int index)
@@ -480,12 +480,12 @@ namespace Horoscope
 
 		private double[] PickScvRowSmoothed(int index)
 		{
-			return ArrayHelpers.AsSequence(GlobalState.ChartData.scv[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorThirteen[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScvRow(int index)
 		{
-			return GlobalState.ChartData.scv[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
+			return GlobalState.ChartData.NatalTensorThirteen[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
 		private static double[] CreateBuffer12N(int index)

@@ -47,7 +47,6 @@ using System.Data;
         public bool rzg;
         public bool rzh;
         public bool rzp;
-        public byte[][] sau { get => SymbolBytesThree; set => SymbolBytesThree = value; }
         public byte[][] sav;
         public byte[][] saw;
         public byte[][] say;
@@ -126,8 +125,8 @@ using System.Data;
         public int[][] szj;
         public int[] szk;
 
-        // The three dasa lords of each row (SignBytes, saz), under which the tallies of
-        // ChartDataBuilder.13, .14 and .18 file a row, as ChartDataBuilder.17 does under saz.
+        // The three dasa lords of each row (SignBytes), under which the tallies of
+        // ChartDataBuilder.13, .14 and .18 file a row, as ChartDataBuilder.17 does under SignBytes.
         public byte[][] RowCategoryKeys { get => SignBytes; set => SignBytes = value; }
         public byte[][] PlanetSlots { get => SignBytes; set => SignBytes = value; }
         public byte[][] SelectedPlanets { get => SignBytes; set => SignBytes = value; }
@@ -151,7 +150,6 @@ using System.Data;
         public int[][] syy;
         public int[][] sza;
         // The degree mode that ChartDataBuilder.6 hands ParseDegreeValues as DegreeMode.
-        public byte ryk { get => DegreeMode; set => DegreeMode = value; }
         public double[][] FirstSeries;
         public double[][] SecondSeries;
         public double[][] ThirdSeries;

@@ -7,7 +7,7 @@ using System.Data;
 /// The members of the shared research data (GlobalState.ReportCache, SqlCache, ChartData,
 /// ChartData2) that Research_Control, its Research/OutHoro pieces and ResearchCalcSaveControl
 /// read, typed from how those pieces use them. A short name written as { get => X; set => X = value; }
-/// is the HoroscopeChart field X that stands at its place in the declaration order (as rxm and rxs
+/// is the HoroscopeChart field X that stands at its place in the declaration order (as DegreeOption and ChartRows
 /// below): the pieces set the value under one name and read it under the other.
 /// </summary>
 public sealed partial class HoroscopeChart
@@ -39,7 +39,7 @@ public sealed partial class HoroscopeChart
     // ChartDataBuilder.10 does as ChartType.
     public ref byte NVarsh => ref ChartType;
     // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
-    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode / ryk.
+    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode.
     public byte DegreeOption { get => DegreeMode; set => DegreeMode = value; }
     public byte DegreeType;
     public byte GrahaMaanaMode;
@@ -87,7 +87,6 @@ public sealed partial class HoroscopeChart
     public DataTable ChartTable { get => ResearchRecords; set => ResearchRecords = value; }
     // The pair rows of a Match rule (MatchRecords, FileReader), which Research_Control.11's
     // grand total selects by SubGroupNo and Pa_Pair as Research_Control.13 does FileReader.
-    public DataTable drm { get => MatchRecords; set => MatchRecords = value; }
     // The test share of the records (TestRecords), which the test-record view selects
     // where the record view selects ResearchRecords.
     public DataTable PacketTable { get => TestRecords; set => TestRecords = value; }
@@ -135,69 +134,23 @@ public sealed partial class HoroscopeChart
     // (DataBaseName), the record count (FilterRecordCount) and one entry per record.
     public string FilterQuery;
     public int FilterRecordCount;
-    public string rwe { get => BirthPlace; set => BirthPlace = value; }
     public int rwj;
-    public int rxm { get => ScoreValue; set => ScoreValue = value; }
-    public string rxs { get => Heading; set => Heading = value; }
-    public string rxt { get => Subheading; set => Subheading = value; }
-    public string rxu { get => IntroText; set => IntroText = value; }
-    public string rxv { get => OutroText; set => OutroText = value; }
-    public string rxw { get => FooterText; set => FooterText = value; }
-    public string rxx { get => LabelOne; set => LabelOne = value; }
-    public string rxy { get => LabelTwo; set => LabelTwo = value; }
-    public string rxz { get => LabelThree; set => LabelThree = value; }
-    public string rya { get => LabelFour; set => LabelFour = value; }
-    public string ryb { get => LabelFive; set => LabelFive = value; }
-    public string ryc { get => LabelSix; set => LabelSix = value; }
-    public string ryd { get => LabelSeven; set => LabelSeven = value; }
-    public string rye { get => LabelEight; set => LabelEight = value; }
     public bool rzi;
     public bool IsTransitOverHouseLordFilled;
     public bool IsTransitOverPlanetFilled;
     public bool IsTransitOverSignFilled;
     public bool IsTransitOverHouseFilled;
-    public bool rzn { get => UseTropical; set => UseTropical = value; }
     public bool rzo;
     public string[] saj;
     public DateTime[] sao;
     public string[] sap;
     public double[][] RecordDegrees;
     public byte[][] RecordHouseLords;
-    public byte[][] saz { get => SignBytes; set => SignBytes = value; }
     public byte[][] TransitSigns;
     /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
     public Dictionary<string, string>[] Lookups;
 
     // Tallies per subgroup, chart kind, planet and sign.
-    public double[] scd { get => NatalWeights; set => NatalWeights = value; }
-    public double[] scg { get => NatalOffsets; set => NatalOffsets = value; }
-    public double[][] sci { get => NatalMatrix; set => NatalMatrix = value; }
-    public double[][][][] scj { get => NatalTensorOne; set => NatalTensorOne = value; }
-    public double[][][][] sck { get => NatalTensorTwo; set => NatalTensorTwo = value; }
-    public double[][][][] scl { get => NatalTensorThree; set => NatalTensorThree = value; }
-    public double[][][][] scm { get => NatalTensorFour; set => NatalTensorFour = value; }
-    public double[][][][] scn { get => NatalTensorFive; set => NatalTensorFive = value; }
-    public double[][][][] sco { get => NatalTensorSix; set => NatalTensorSix = value; }
-    public double[][][][] scp { get => NatalTensorSeven; set => NatalTensorSeven = value; }
-    public double[][][][] scq { get => NatalTensorEight; set => NatalTensorEight = value; }
-    public double[][][][] scr { get => NatalTensorNine; set => NatalTensorNine = value; }
-    public double[][][][] scs { get => NatalTensorTen; set => NatalTensorTen = value; }
-    public double[][][][] sct { get => NatalTensorEleven; set => NatalTensorEleven = value; }
-    public double[][][][] scu { get => NatalTensorTwelve; set => NatalTensorTwelve = value; }
-    public double[][][][] scv { get => NatalTensorThirteen; set => NatalTensorThirteen = value; }
-    public double[][][] scw { get => ProgressedMatrixOne; set => ProgressedMatrixOne = value; }
-    public double[][][] scx { get => ProgressedMatrixTwo; set => ProgressedMatrixTwo = value; }
-    public double[][][] scy { get => ProgressedMatrixThree; set => ProgressedMatrixThree = value; }
-    public double[][][] scz { get => ProgressedMatrixFour; set => ProgressedMatrixFour = value; }
-    public double[][][] sda { get => ProgressedMatrixFive; set => ProgressedMatrixFive = value; }
-    public double[][][] sdb { get => ProgressedMatrixSix; set => ProgressedMatrixSix = value; }
-    public double[][][] sdc { get => ProgressedMatrixSeven; set => ProgressedMatrixSeven = value; }
-    public double[][][] sdd { get => ProgressedMatrixEight; set => ProgressedMatrixEight = value; }
-    public double[][][] sde { get => ProgressedMatrixNine; set => ProgressedMatrixNine = value; }
-    public double[][][] sdf { get => ProgressedMatrixTen; set => ProgressedMatrixTen = value; }
-    public double[][][] sdg { get => ProgressedMatrixEleven; set => ProgressedMatrixEleven = value; }
-    public double[][][] sdh { get => ProgressedMatrixTwelve; set => ProgressedMatrixTwelve = value; }
-    public double[][][] sdi { get => ProgressedMatrixThirteen; set => ProgressedMatrixThirteen = value; }
     public double[][][] sdj;
     public double[][][] sdk;
     public double[][][][] sdl;
@@ -251,9 +204,6 @@ public sealed partial class HoroscopeChart
     /// <summary>The schemas of the long and short saved-chart tables (Home copies column types from them).</summary>
     public DataTable LongTableSchema;
     public DataTable ShortTableSchema;
-    /// <summary>The fixed entries listed before the chart columns of a data file (FixedPageLayout.26), as
-    /// Fixedpagelayout.7's twin loop reads PlanetNames; nothing fills them.</summary>
-    public string[] ryh { get => PlanetNames; set => PlanetNames = value; }
     // The statistics graph's scale (LeoBarGraph): the per-series weights, the largest multiplier
     // met, and a fixed (ScaleMode 1) or custom (ScaleMode 2) multiplier.
     public string WeightList;
@@ -261,13 +211,9 @@ public sealed partial class HoroscopeChart
     public int ScaleMode;
     public int FixedScale;
     public int CustomScale;
-    // FrmShow.17/.18's tallies: the basis row (sba), the rows of three tallies (sbx, sby, sbz),
-    // one per slot (sca), which ChartDataBuilder.BuildChartData2 makes, and the slot table of each
+    // FrmShow.17/.18's tallies: the basis row (sba), the rows of three tallies (TransitDegrees, TransitSpeeds, TransitLatitudes),
+    // one per slot (TransitTensorOne), which ChartDataBuilder.BuildChartData2 makes, and the slot table of each
     // row (IndexTable).
     public double[] sba;
-    public double[][] sbx { get => TransitDegrees; set => TransitDegrees = value; }
-    public double[][] sby { get => TransitSpeeds; set => TransitSpeeds = value; }
-    public double[][] sbz { get => TransitLatitudes; set => TransitLatitudes = value; }
-    public double[][][] sca { get => TransitTensorOne; set => TransitTensorOne = value; }
     public byte[][] IndexTable;
 }

@@ -65,7 +65,7 @@ namespace Horoscope {
             DataTable dtResearch = DBModule.GetDataTable(str, DBFile, false);
 
             //#Select record/s with Subgroup #1 or Subgroup #2 (the run's pairs, or its test share)
-            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.ReportCache.drm).Select("SubGroupNo>0", "Pa_Pair ASC");
+            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.ReportCache.MatchRecords).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
             double[] subGroupAverages = new double[GlobalState.ReportCache.grp.Count];

@@ -30,13 +30,13 @@ namespace Horoscope
                 return;
             }
 
-            for (int iObject = 0; iObject < GlobalState.ChartData.rxm; iObject++)
+            for (int iObject = 0; iObject < GlobalState.ChartData.ScoreValue; iObject++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
                     for (int iLevel = 0; iLevel < 10; iLevel++)
                     {
-                        double nSumOfCounter = GlobalState.ChartData.scj[iObject][iDasa][iLevel].Sum();
+                        double nSumOfCounter = GlobalState.ChartData.NatalTensorOne[iObject][iDasa][iLevel].Sum();
                         // Rows with no counts are left as zeros so the division never divides by
                         // zero.
                         if (nSumOfCounter > 0)
@@ -45,70 +45,70 @@ namespace Horoscope
                             {
                                 // Each cell becomes its share of the row total; for example counts
                                 // 3, 1 and 0 in a row summing to 4 become 75, 25 and 0.
-                                GlobalState.ChartData.scj[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scj[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorOne[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorOne[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.sck[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorTwo[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.sck[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.sck[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorTwo[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorTwo[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scl[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorThree[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.scl[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scl[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorThree[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorThree[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scm[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorFour[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.scm[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scm[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorFour[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorFour[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scn[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorFive[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.scn[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scn[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorFive[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorFive[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scp[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorSeven[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.scp[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scp[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorSeven[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorSeven[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scq[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorEight[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.scq[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scq[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorEight[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorEight[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.sco[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorSix[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 12; iRadix++)
                             {
-                                GlobalState.ChartData.sco[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.sco[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorSix[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorSix[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
                     }
@@ -117,94 +117,94 @@ namespace Horoscope
 
             // These tables have nine cells per row, so their shares and their baseline of 100/9
             // use nine instead of twelve.
-            for (int iObject = 0; iObject < GlobalState.ChartData.rxm; iObject++)
+            for (int iObject = 0; iObject < GlobalState.ChartData.ScoreValue; iObject++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
                     for (int iLevel = 0; iLevel < 10; iLevel++)
                     {
-                        double nSumOfCounter = GlobalState.ChartData.scr[iObject][iDasa][iLevel].Sum();
+                        double nSumOfCounter = GlobalState.ChartData.NatalTensorNine[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 9; iRadix++)
                             {
-                                GlobalState.ChartData.scr[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scr[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorNine[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorNine[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scs[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorTen[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 9; iRadix++)
                             {
-                                GlobalState.ChartData.scs[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scs[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorTen[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorTen[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.sct[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorEleven[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 9; iRadix++)
                             {
-                                GlobalState.ChartData.sct[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.sct[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorEleven[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorEleven[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scu[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorTwelve[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 9; iRadix++)
                             {
-                                GlobalState.ChartData.scu[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scu[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorTwelve[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorTwelve[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
 
-                        nSumOfCounter = GlobalState.ChartData.scv[iObject][iDasa][iLevel].Sum();
+                        nSumOfCounter = GlobalState.ChartData.NatalTensorThirteen[iObject][iDasa][iLevel].Sum();
                         if (nSumOfCounter > 0)
                         {
                             for (int iRadix = 0; iRadix < 9; iRadix++)
                             {
-                                GlobalState.ChartData.scv[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.scv[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
+                                GlobalState.ChartData.NatalTensorThirteen[iObject][iDasa][iLevel][iRadix] = GlobalState.ChartData.NatalTensorThirteen[iObject][iDasa][iLevel][iRadix] / nSumOfCounter * 100.0;
                             }
                         }
                     }
                 }
             }
 
-            for (int iRadix = 0; iRadix < GlobalState.ChartData.rxm; iRadix++)
+            for (int iRadix = 0; iRadix < GlobalState.ChartData.ScoreValue; iRadix++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
                     for (int iLevel = 0; iLevel < 10; iLevel++)
                     {
                         // Equal-chance baseline for twelve outcomes: 100/12, about 8.33 percent.
-                        GlobalState.ChartData.scw[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.scx[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.scy[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.scz[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.sda[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.sdc[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.sdd[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.sdb[iRadix][iDasa][iLevel] = 100.0 / 12;
-                        GlobalState.ChartData.sde[iRadix][iDasa][iLevel] = 100.0 / 9;
-                        GlobalState.ChartData.sdf[iRadix][iDasa][iLevel] = 100.0 / 9;
-                        GlobalState.ChartData.sdg[iRadix][iDasa][iLevel] = 100.0 / 9;
-                        GlobalState.ChartData.sdh[iRadix][iDasa][iLevel] = 100.0 / 9;
-                        GlobalState.ChartData.sdi[iRadix][iDasa][iLevel] = 100.0 / 9;
+                        GlobalState.ChartData.ProgressedMatrixOne[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixTwo[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixThree[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixFour[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixFive[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixSeven[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixEight[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixSix[iRadix][iDasa][iLevel] = 100.0 / 12;
+                        GlobalState.ChartData.ProgressedMatrixNine[iRadix][iDasa][iLevel] = 100.0 / 9;
+                        GlobalState.ChartData.ProgressedMatrixTen[iRadix][iDasa][iLevel] = 100.0 / 9;
+                        GlobalState.ChartData.ProgressedMatrixEleven[iRadix][iDasa][iLevel] = 100.0 / 9;
+                        GlobalState.ChartData.ProgressedMatrixTwelve[iRadix][iDasa][iLevel] = 100.0 / 9;
+                        GlobalState.ChartData.ProgressedMatrixThirteen[iRadix][iDasa][iLevel] = 100.0 / 9;
                     }
                 }
             }
 
-            for (int iRadix = 0; iRadix < GlobalState.ChartData.rxm; iRadix++)
+            for (int iRadix = 0; iRadix < GlobalState.ChartData.ScoreValue; iRadix++)
             {
-                GlobalState.ChartData.scd[iRadix] = 100.0 / 9;
+                GlobalState.ChartData.NatalWeights[iRadix] = 100.0 / 9;
                 for (int iDasa = 0; iDasa < 10; iDasa++)
                 {
                     // 729 is 9 to the third power, so 100/729 is about 0.137 percent; 81 is 9
                     // squared, giving about 1.23 percent.
-                    GlobalState.ChartData.sci[iRadix][iDasa] = 100.0 / 729;
+                    GlobalState.ChartData.NatalMatrix[iRadix][iDasa] = 100.0 / 729;
                 }
-                GlobalState.ChartData.scg[iRadix] = 100.0 / 81;
+                GlobalState.ChartData.NatalOffsets[iRadix] = 100.0 / 81;
             }
         }
 

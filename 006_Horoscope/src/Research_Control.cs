@@ -467,7 +467,7 @@ namespace Horoscope
             }
             // Arrays are rebuilt for every group index before counting, so each group starts from
             // zeros. The shape is group by 10 planets by 9 aspects by 12 places.
-            for (int b = 0; b < GlobalState.SqlCache.rxm; b++)
+            for (int b = 0; b < GlobalState.SqlCache.ScoreValue; b++)
             {
                 GlobalState.SqlCache.sdl[b] = new double[10][][];
                 for (int c = 0; c < 10; c++)
@@ -479,9 +479,9 @@ namespace Horoscope
                     }
                 }
             }
-            // Each row e of saz is matched with row e of ResearchRecords, TransitSigns and RecordSigns, so these must have the
+            // Each row e of SignBytes is matched with row e of ResearchRecords, TransitSigns and RecordSigns, so these must have the
             // same row count and order.
-            for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
             {
                 for (int planetno = 0; planetno <= 9; planetno++)
                 {
@@ -512,7 +512,7 @@ namespace Horoscope
                 return;
             }
             // The shape is group by 12 house lords by 9 aspects by 12 places.
-            for (int i = 0; i < GlobalState.SqlCache.rxm; i++)
+            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
             {
                 GlobalState.SqlCache.sdm[i] = new double[12][][];
                 for (int ctr1 = 0; ctr1 < 12; ctr1++)
@@ -524,7 +524,7 @@ namespace Horoscope
                     }
                 }
             }
-            for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
             {
                 for (int planetno = 0; planetno <= 11; planetno++)
                 {
@@ -551,7 +551,7 @@ namespace Horoscope
             {
                 return;
             }
-            for (int i = 0; i < GlobalState.SqlCache.rxm; i++)
+            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
             {
                 GlobalState.SqlCache.sdj[i] = new double[9][];
                 for (int ctr1 = 0; ctr1 < 9; ctr1++)
@@ -560,7 +560,7 @@ namespace Horoscope
                 }
             }
             // Aspect 0 to 8 reads TransitSigns columns 1 to 9; column 0 of TransitSigns is never read here.
-            for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
                 {
@@ -583,7 +583,7 @@ namespace Horoscope
             {
                 return;
             }
-            for (int i = 0; i < GlobalState.SqlCache.rxm; i++)
+            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
             {
                 GlobalState.SqlCache.sdk[i] = new double[9][];
                 for (int ctr1 = 0; ctr1 < 9; ctr1++)
@@ -591,7 +591,7 @@ namespace Horoscope
                     GlobalState.SqlCache.sdk[i][ctr1] = new double[12];
                 }
             }
-            for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
                 {
