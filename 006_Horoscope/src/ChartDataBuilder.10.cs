@@ -508,14 +508,14 @@ public sealed partial class ChartDataBuilder
                                         pathArray = GlobalState.ReportCache.PathArray.Split(',');
                                         subGroupNames = GlobalState.ReportCache.SubGroupName.Split(',');
                                         // After the join above, MatchRecords and the SqlCache
-                                        // ResultTableFour receive the same ApplyFilterMode call
+                                        // TestMatchRecords receive the same ApplyFilterMode call
                                         // for each sub-group.
                                         if (subGroupNames.Length > 0)
                                         {
                                             for (int kc = 0; kc < subGroupNames.Length; kc++)
                                             {
                                                 ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                             }
                                         }
                                         else

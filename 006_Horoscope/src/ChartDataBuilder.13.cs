@@ -684,9 +684,9 @@ public sealed partial class ChartDataBuilder
 
     private static double[] CreatePlanetDoublesA(int j)
     {
-        // The length is read from PlanetList at each call, so arrays built before and after
-        // PlanetList changes can differ in size.
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        // The length is read from SubGroupNumbers at each call, so arrays built before and after
+        // SubGroupNumbers changes can differ in size.
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] SkipFirstOfFirstSeries(int j)
@@ -698,12 +698,12 @@ public sealed partial class ChartDataBuilder
 
     private static double[] CreatePlanetDoublesB(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] CreatePlanetDoublesC(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] SkipFirstOfSecondSeries(int j)
@@ -713,12 +713,12 @@ public sealed partial class ChartDataBuilder
 
     private static double[] CreatePlanetDoublesD(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] CreatePlanetDoublesE(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] SkipFirstOfThirdSeries(int j)
@@ -728,7 +728,7 @@ public sealed partial class ChartDataBuilder
 
     private static double[] CreatePlanetDoublesF(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] CreateDoubles12G(int j)
@@ -738,7 +738,7 @@ public sealed partial class ChartDataBuilder
 
     private static double[] CreatePlanetDoublesG(int j)
     {
-        return new double[GlobalState.ReportCache.PlanetList.Count];
+        return new double[GlobalState.ReportCache.SubGroupNumbers.Count];
     }
 
     private static double[] CreateDoubles12H(int j)

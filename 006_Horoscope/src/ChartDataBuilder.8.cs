@@ -640,7 +640,7 @@ public sealed partial class ChartDataBuilder
 
 	/// <summary>
 	/// Splits pairs that have exactly two records between two tables, in alternating batches:
-	/// SignCount pairs go to MatchRecords, then AspectCount pairs go to ResultTableFour. For
+	/// SignCount pairs go to MatchRecords, then AspectCount pairs go to TestMatchRecords. For
 	/// example, with SignCount 2 and AspectCount 1, the pairs go Three, Three, Four, Three, Three,
 	/// Four. If AspectCount is 0, every pair goes to both tables.
 	/// </summary>
@@ -649,11 +649,11 @@ public sealed partial class ChartDataBuilder
 		string strQuery = default(string);
 		int num = 0;
 		int num2 = 0;
-		// num3 is the current batch: 1 means MatchRecords and 2 means ResultTableFour. num and
+		// num3 is the current batch: 1 means MatchRecords and 2 means TestMatchRecords. num and
 		// num2 count the pairs in each batch.
 		int num3 = 1;
 		GlobalState.SqlCache.MatchRecords.Clear();
-		GlobalState.SqlCache.ResultTableFour.Clear();
+		GlobalState.SqlCache.TestMatchRecords.Clear();
 		// HAVING count=2 keeps only pairs with both records present. ORDER BY keeps the batching
 		// the same from run to run.
 		strQuery = "select count(Pa_Pair), Pa_Pair from LeoPalmData GROUP By Pa_Pair HAVING count(Pa_Pair)=2 ORDER by Pa_Pair";
@@ -697,12 +697,12 @@ public sealed partial class ChartDataBuilder
 						{
 							if (Convert.ToInt32(dataTable.Rows[i]["Pa_Pair"]) == Convert.ToInt32(paired[j]["Pa_Pair"]))
 							{
-								DataRow dataRow = GlobalState.SqlCache.ResultTableFour.NewRow();
-								for (int k = 0; k < GlobalState.SqlCache.ResultTableFour.Columns.Count; k++)
+								DataRow dataRow = GlobalState.SqlCache.TestMatchRecords.NewRow();
+								for (int k = 0; k < GlobalState.SqlCache.TestMatchRecords.Columns.Count; k++)
 								{
-									dataRow[GlobalState.SqlCache.ResultTableFour.Columns[k].ColumnName] = paired[j][GlobalState.SqlCache.ResultTableFour.Columns[k].ColumnName];
+									dataRow[GlobalState.SqlCache.TestMatchRecords.Columns[k].ColumnName] = paired[j][GlobalState.SqlCache.TestMatchRecords.Columns[k].ColumnName];
 								}
-								GlobalState.SqlCache.ResultTableFour.Rows.Add(dataRow);
+								GlobalState.SqlCache.TestMatchRecords.Rows.Add(dataRow);
 							}
 						}
 						// A pair in a Four batch must not also reach the MatchRecords copy
@@ -721,7 +721,7 @@ public sealed partial class ChartDataBuilder
 				{
 					DataRow dataRow = GlobalState.SqlCache.MatchRecords.NewRow();
 					// Columns are copied by name from ResultTableOne, so MatchRecords and
-					// ResultTableFour must contain every column that ResultTableOne has.
+					// TestMatchRecords must contain every column that ResultTableOne has.
 					for (int m = 0; m < GlobalState.SqlCache.ResultTableOne.Columns.Count; m++)
 					{
 						dataRow[GlobalState.SqlCache.ResultTableOne.Columns[m].ColumnName] = paired[l][GlobalState.SqlCache.ResultTableOne.Columns[m].ColumnName];
@@ -729,12 +729,12 @@ public sealed partial class ChartDataBuilder
 					GlobalState.SqlCache.MatchRecords.Rows.Add(dataRow);
 					if (GlobalState.SqlCache.AspectCount == 0)
 					{
-						dataRow = GlobalState.SqlCache.ResultTableFour.NewRow();
+						dataRow = GlobalState.SqlCache.TestMatchRecords.NewRow();
 						for (int n = 0; n < GlobalState.SqlCache.ResultTableOne.Columns.Count; n++)
 						{
 							dataRow[GlobalState.SqlCache.ResultTableOne.Columns[n].ColumnName] = paired[l][GlobalState.SqlCache.ResultTableOne.Columns[n].ColumnName];
 						}
-						GlobalState.SqlCache.ResultTableFour.Rows.Add(dataRow);
+						GlobalState.SqlCache.TestMatchRecords.Rows.Add(dataRow);
 					}
 				}
 			}

@@ -166,14 +166,14 @@ public sealed partial class ChartDataBuilder
 
         astVars.ResultTableOne = BuildChartTable(arrIter, astVars.DataBaseName, astVars.EventColumnName,astVars.DegreeMode,filterOption,graphOption);        
 
-        astVars.ResearchRecords = new DataTable(); astVars.MatchRecords = new DataTable(); astVars.ResultTableFour = new DataTable();
+        astVars.ResearchRecords = new DataTable(); astVars.MatchRecords = new DataTable(); astVars.TestMatchRecords = new DataTable();
         // The three working tables get the same columns and types as the loaded chart table so
         // rows can be copied across column by column.
         for (int ff = 0; ff < astVars.ResultTableOne.Columns.Count; ff++)
         {
             astVars.ResearchRecords.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
             astVars.MatchRecords.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
-            astVars.ResultTableFour.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+            astVars.TestMatchRecords.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
         }
         
 
@@ -521,7 +521,7 @@ public sealed partial class ChartDataBuilder
                                             for (var careerIndex2 = 0; careerIndex2 < careerParts2.Length; careerIndex2++)
                                             {
                                                 ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames, astVars.ColumnName);
 
                                             }
                                         }

@@ -212,8 +212,8 @@ public sealed partial class ChartDataBuilder
 
     /// <summary>
     /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
-    /// that copy into SqlCache's MatchRecords and ResultTableFour (the DB twin reads them as
-    /// FileReader and TestFileReader); the research runs of .9/.10, BuildMatchTables and the grand
+    /// that copy into SqlCache's MatchRecords and TestMatchRecords (the DB twin reads them under
+    /// these names); the research runs of .9/.10, BuildMatchTables and the grand
     /// total read the pairs as ReportCache's MatchRecords, which is then the same table.
     /// </summary>
     public void CopyMatchingPairRows(DataRow[] pairRows)

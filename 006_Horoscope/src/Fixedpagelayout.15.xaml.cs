@@ -93,7 +93,7 @@ namespace Horoscope
                 GlobalState.SqlCache.TestRecords = new DataTable();
                 GlobalState.SqlCache.MatchRecords = new DataTable();
 
-                GlobalState.SqlCache.ResultTableFour = new DataTable();
+                GlobalState.SqlCache.TestMatchRecords = new DataTable();
                 // The other four tables get the same column names and types as ResultTableOne. The
                 // row copies in BuildFilteredRows address columns by name and depend on this.
                 for (int i = 0; i < GlobalState.SqlCache.ResultTableOne.Columns.Count; i++)
@@ -101,7 +101,7 @@ namespace Horoscope
                     GlobalState.SqlCache.ResearchRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
                     GlobalState.SqlCache.TestRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
                     GlobalState.SqlCache.MatchRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
-                    GlobalState.SqlCache.ResultTableFour.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
+                    GlobalState.SqlCache.TestMatchRecords.Columns.Add(new DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[i].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[i].DataType));
                 }
 
                 string sqlCmd = "";
@@ -509,7 +509,7 @@ namespace Horoscope
             // MatchRecords is left as it is here, because in the house-system branch
             // FillPairRows supplies it.
             GlobalState.SqlCache.TestRecords.Clear();
-            GlobalState.SqlCache.ResultTableFour.Clear();
+            GlobalState.SqlCache.TestMatchRecords.Clear();
 
             // With an empty expression, Select returns every row of ResultTableOne in its current
             // order.

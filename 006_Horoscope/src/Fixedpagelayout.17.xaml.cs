@@ -133,7 +133,7 @@ namespace Horoscope
             {
                 total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.MatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers,
                                  ref GlobalState.SqlCache.SubGroupNames, GlobalState.SqlCache.ColumnName);
-                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResultTableFour, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
+                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestMatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
                          GlobalState.SqlCache.ColumnName);
             }
 

@@ -114,7 +114,7 @@ namespace Horoscope
                     GlobalState.SqlCache.DefaultSubGroupName = dt.Rows[0]["SubGroupName"].ToString();
                     GlobalState.SqlCache.DefaultEventName = dt.Rows[0]["EventName"].ToString();
                     GlobalState.SqlCache.DefaultEventColumnName = dt.Rows[0]["EventColumnName"].ToString();
-                    GlobalState.SqlCache.PathFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
+                    GlobalState.SqlCache.LagnaRashiFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
                     GlobalState.SqlCache.DefaultDasaName = dt.Rows[0]["Dasha_House_Rasi"].ToString();
                     GlobalState.SqlCache.PathName = dt.Rows[0]["PathName"].ToString();
                     GlobalState.SqlCache.PathArray = dt.Rows[0]["PathArray"].ToString();
@@ -130,7 +130,7 @@ namespace Horoscope
                     // database "Births" the path reads \\Births.
                     GlobalState.SqlCache.PathName = "\\\\" + GlobalState.SqlCache.DefaultDBName;
                     GlobalState.SqlCache.PathArray = "0";
-                    GlobalState.SqlCache.PathFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
+                    GlobalState.SqlCache.LagnaRashiFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
                     GlobalState.SqlCache.DefaultDasaName = dt.Rows[0]["Dasha_House_Rasi"].ToString();
                 }
 

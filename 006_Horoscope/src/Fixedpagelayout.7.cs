@@ -740,7 +740,7 @@ namespace Horoscope
                 GlobalState.SqlCache.ResearchRecords = new DataTable();
                 GlobalState.SqlCache.TestRecords = new DataTable();
                 GlobalState.SqlCache.MatchRecords = new DataTable();
-                GlobalState.SqlCache.ResultTableFour = new DataTable();
+                GlobalState.SqlCache.TestMatchRecords = new DataTable();
                 // The four other tables get empty copies of the column schema so they match
                 // ResultTableOne.
                 for (int j = 0; j < GlobalState.SqlCache.ResultTableOne.Columns.Count; j++)
@@ -748,7 +748,7 @@ namespace Horoscope
                     GlobalState.SqlCache.ResearchRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
                     GlobalState.SqlCache.TestRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
                     GlobalState.SqlCache.MatchRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
-                    GlobalState.SqlCache.ResultTableFour.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
+                    GlobalState.SqlCache.TestMatchRecords.Columns.Add(new System.Data.DataColumn(GlobalState.SqlCache.ResultTableOne.Columns[j].ColumnName, GlobalState.SqlCache.ResultTableOne.Columns[j].DataType));
 
                 }
                 this.researchControl.ItemLabel.Content = this.BuildFilteredRows();

@@ -11,9 +11,9 @@ namespace Horoscope
         private static int CountSignParts(int unused, int index)
         {
             // Number of sign parts for a block: the block size times the number of comma-separated
-            // entries in the multiple-sign flag. For example, BlockPowers[index] = 10 with a flag
+            // entries in the multiple-sign flag. For example, SampleCounts[index] = 10 with a flag
             // of "1,2,3" gives 30.
-            return GlobalState.ChartData.BlockPowers[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(',').Length;
+            return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(',').Length;
         }
 
         private double[] CreateXAxisBuffer(int unused)
@@ -27,14 +27,14 @@ namespace Horoscope
         {
             // Returns the raw block size, unscaled. The first argument is ignored, which lets the
             // method fit an indexed selector signature.
-            return GlobalState.ChartData.BlockPowers[index];
+            return GlobalState.ChartData.SampleCounts[index];
         }
 
         private static int CountSignPartsScaled(int unused, int index)
         {
             // Same product as CountSignParts: block size times the number of comma-separated flag
             // entries.
-            return GlobalState.ChartData.BlockPowers[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(',').Length;
+            return GlobalState.ChartData.SampleCounts[index] * DallaRa.GlobalFunction.ResearchMatch_MultipleSignCalculationFlag.Split(',').Length;
         }
 
         private double[] CreateXAxisValues(int unused)
@@ -86,7 +86,7 @@ namespace Horoscope
 
         /// <summary>
         /// Returns row index of ResultMatrix scaled by its own block size, which turns counts into
-        /// averages per block. The row index also selects the BlockPowers entry, so both must have
+        /// averages per block. The row index also selects the SampleCounts entry, so both must have
         /// the same length.
         /// </summary>
         private double[] ScaleRow(int unused, int index)
@@ -117,11 +117,11 @@ namespace Horoscope
             /// <summary>
             /// Divides a count by the block size of row Index. A size of zero or less yields 0
             /// instead of an infinite or undefined ratio. For example, a count of 6 with
-            /// BlockPowers[Index] = 3 gives 2.
+            /// SampleCounts[Index] = 3 gives 2.
             /// </summary>
             public double ScaleValue(double value)
             {
-                int[] blockPowers = GlobalState.ChartData.BlockPowers;
+                int[] blockPowers = GlobalState.ChartData.SampleCounts;
                 if (blockPowers[Index] > 0)
                 {
                     return value / blockPowers[Index];
@@ -218,7 +218,7 @@ namespace Horoscope
 
             /// <summary>
             /// Each ScaledRow method builds a fresh context holding the row index. Scaling reads
-            /// RowOwner.Totals, not BlockPowers, so Totals needs an entry for every bucket row.
+            /// RowOwner.Totals, not SampleCounts, so Totals needs an entry for every bucket row.
             /// </summary>
             public double[] ScaledRow1(int unused, int row)
             {
@@ -445,12 +445,12 @@ namespace Horoscope
             public int Index;
 
             /// <summary>
-            /// Same rule as RowScaler.ScaleValue: divide by BlockPowers[Index], or return 0 when
+            /// Same rule as RowScaler.ScaleValue: divide by SampleCounts[Index], or return 0 when
             /// the block size is not positive.
             /// </summary>
             public double NormalizeByColumn(double value)
             {
-                int[] blockPowers = GlobalState.ChartData.BlockPowers;
+                int[] blockPowers = GlobalState.ChartData.SampleCounts;
                 if (blockPowers[Index] > 0)
                 {
                     return value / blockPowers[Index];

@@ -26,7 +26,7 @@ public sealed partial class HoroscopeChart
 
 	public DataTable MatchRecords;
 
-	public DataTable ResultTableFour;
+	public DataTable TestMatchRecords;
 
 	public DataTable TestRecords;
 
@@ -99,6 +99,8 @@ public sealed partial class HoroscopeChart
 
 	public string SubGroupName;
 
+	// The research run's event: its name, the suffix of the "PD_"/"PDHelio_" columns, and its date column
+	// ("Ev_" + name, EventColumnName).
 	public string EventName;
 
 	public string EventColumnName;

@@ -130,8 +130,8 @@ namespace Horoscope
 
                 // With no event column configured, the event date falls back to today in
                 // dd/MM/yyyy format.
-                if (GlobalState.SqlCache.GroupEventArray2 != "")
-                    GlobalState.SqlCache.GroupEventDate = _dataRowViewSel.Row[GlobalState.SqlCache.GroupEventColumn2].ToString();
+                if (GlobalState.SqlCache.EventName != "")
+                    GlobalState.SqlCache.GroupEventDate = _dataRowViewSel.Row[GlobalState.SqlCache.EventColumnName].ToString();
                 else
                     GlobalState.SqlCache.GroupEventDate = System.DateTime.Now.ToString("dd/MM/yyyy");
 

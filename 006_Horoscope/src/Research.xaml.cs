@@ -58,7 +58,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 	// Only packet-table columns that pass IsNotPdColumnAlt1 become extra grid columns. The names
 	// are sorted so the column order does not depend on the table's column order.
-	List<string> memberlist2 = GlobalState.SqlCache.PacketTable.Columns.Cast<DataColumn>().Where(IsNotPdColumnAlt1).Select(GetColumnNameAlt1).ToList();
+	List<string> memberlist2 = GlobalState.SqlCache.TestRecords.Columns.Cast<DataColumn>().Where(IsNotPdColumnAlt1).Select(GetColumnNameAlt1).ToList();
 
 	memberlist2.Sort();
 
@@ -66,7 +66,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 	{
 		// Each grid column is named after the part following the first underscore, so every name
 		// in memberlist2 must contain '_'. Two names with the same suffix would make the Add fail.
-		dtData.Columns.Add(new DataColumn(memberlist2[col].Split('_')[1], GlobalState.SqlCache.PacketTable.Columns[memberlist2[col].ToString()].DataType));
+		dtData.Columns.Add(new DataColumn(memberlist2[col].Split('_')[1], GlobalState.SqlCache.TestRecords.Columns[memberlist2[col].ToString()].DataType));
 	}
 
 	int counter = 1;
@@ -108,7 +108,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 	//Loop through the all sub groups for getting suitable inputdatarow from the option set
 
-	DataRow[] rowarray = GlobalState.SqlCache.PacketTable.Select("SubGroupNo>0", "SubGroupNo ASC");
+	DataRow[] rowarray = GlobalState.SqlCache.TestRecords.Select("SubGroupNo>0", "SubGroupNo ASC");
 
 	//Select the matched Rule 
 
@@ -120,9 +120,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 	divisor.Total = 0f;
 
-	double[] TotalRow = new double[GlobalState.SqlCache.RPackets.Count];
+	double[] TotalRow = new double[GlobalState.SqlCache.SubGroupNumbers.Count];
 
-	double[] TotalResult1 = new double[GlobalState.SqlCache.RPackets.Count];
+	double[] TotalResult1 = new double[GlobalState.SqlCache.SubGroupNumbers.Count];
 
 	divisor.DashaLevel = 0;
 
@@ -225,7 +225,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 			// MaxRow is the last weight slot. Yoga terms multiply the value at slot 0 by the
 			// weight stored at slot MaxRow.
-			MaxRow = GlobalState.SqlCache.RPackets.Count;
+			MaxRow = GlobalState.SqlCache.SubGroupNumbers.Count;
 
 			// Sex holds comma flags. Flag 0 uses the app-wide sample filter, flags 1 to 3 pick
 			// gender 0, 1 or 2 alone, and flag 4 picks the range 0 to 1. With no flag set, the
@@ -440,13 +440,13 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 						double SunriseRef = 0;
 
-						// Dasha and Transit use the date in RYearColName at 12:00. When that
+						// Dasha and Transit use the date in EventColumnName at 12:00. When that
 						// column is unset or blank they use today's date.
 						if (myResearchFormDT.Rows[row.Index]["ResearchType"].ToString() == "Dasha")
 						{
-							if (GlobalState.SqlCache.RYearColName != "")
+							if (GlobalState.SqlCache.EventColumnName != "")
 							{
-								if (rowarray[i][GlobalState.SqlCache.RYearColName].ToString().Length == 0)
+								if (rowarray[i][GlobalState.SqlCache.EventColumnName].ToString().Length == 0)
 								{
 									researchDate = new DtType();
 
@@ -464,7 +464,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 									dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
-									researchDate.StrToDtType((rowarray[i][GlobalState.SqlCache.RYearColName].ToString()));
+									researchDate.StrToDtType((rowarray[i][GlobalState.SqlCache.EventColumnName].ToString()));
 
 									researchTime = new TmType();
 
@@ -520,9 +520,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 						if (myResearchFormDT.Rows[row.Index]["ResearchType"].ToString() == "Transit")
 						{
-							if (GlobalState.SqlCache.RYearColName != "")
+							if (GlobalState.SqlCache.EventColumnName != "")
 							{
-								if (rowarray[i][GlobalState.SqlCache.RYearColName].ToString().Length == 0)
+								if (rowarray[i][GlobalState.SqlCache.EventColumnName].ToString().Length == 0)
 								{
 									researchDate = new DtType();
 
@@ -549,9 +549,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 								else
 								{
 									//Get planetdegree and heliodegree from the db
-									string PD = rowarray[i]["PD_" + GlobalState.SqlCache.REclipseDateColNo].ToString();
+									string PD = rowarray[i]["PD_" + GlobalState.SqlCache.EventName].ToString();
 
-									string Helio = rowarray[i]["PDHelio_" + GlobalState.SqlCache.REclipseDateColNo].ToString();
+									string Helio = rowarray[i]["PDHelio_" + GlobalState.SqlCache.EventName].ToString();
 
 									Psec1 = builder.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, PD, Helio);
 								}
@@ -1319,9 +1319,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 													{
 														if (Convert.ToBoolean(Convert.ToByte(Fdashapln[i1].Split(',')[0])))
 														{
-															// LShiftNo holds comma offsets per lord. Empty
+															// AspectOffsets holds comma offsets per lord. Empty
 															// entries are skipped.
-															string[] ab = GlobalState.ReportCache.LShiftNo[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
+															string[] ab = GlobalState.ReportCache.AspectOffsets[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
 
 															int Klocal = astro.GetHousePosition(signComparer.DashaLords[divisor.DashaLevel], Floor_Rasi, true);
 
@@ -1357,7 +1357,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 													{
 														if (Convert.ToBoolean(Convert.ToByte(Fdashapln[aspectHouse.SlotIndex].Split(',')[0])))
 														{
-															string[] ab = GlobalState.ReportCache.LShiftNo[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
+															string[] ab = GlobalState.ReportCache.AspectOffsets[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
 
 															for (int o = 0; o < ab.Length; o++)
 															{
@@ -1386,7 +1386,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 													{
 														if (Convert.ToBoolean(Convert.ToByte(Fdashapln[i1].Split(',')[0])))
 														{
-															string[] ab = GlobalState.ReportCache.LShiftNo[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
+															string[] ab = GlobalState.ReportCache.AspectOffsets[signComparer.DashaLords[divisor.DashaLevel] - 1].Split(',');
 
 															for (int o = 0; o < ab.Length; o++)
 															{
@@ -1423,7 +1423,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 														{
 															for (int Nseq = 1; Nseq <= 7; Nseq++)
 															{
-																string[] ab = GlobalState.ReportCache.LShiftNo[Nseq - 1].Split(',');
+																string[] ab = GlobalState.ReportCache.AspectOffsets[Nseq - 1].Split(',');
 
 																for (int o = 0; o < ab.Length; o++)
 																{
@@ -1448,7 +1448,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 														{
 															for (int Nseq = 1; Nseq <= 7; Nseq++)
 															{
-																string[] ab = GlobalState.ReportCache.LShiftNo[Nseq - 1].Split(',');
+																string[] ab = GlobalState.ReportCache.AspectOffsets[Nseq - 1].Split(',');
 
 																for (int o = 0; o < ab.Length; o++)
 																{
@@ -1532,7 +1532,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 			TotalRec[1]++;
 		}
 
-		// The running total is indexed by SubGroupNo - 1. The array is sized by RPackets.Count, so
+		// The running total is indexed by SubGroupNo - 1. The array is sized by SubGroupNumbers.Count, so
 		// each SubGroupNo must be between 1 and that count.
 		TotalResult1[(Convert.ToInt32(rowarray[i]["SubGroupNo"])) - 1] = TotalResult1[(Convert.ToInt32(rowarray[i]["SubGroupNo"])) - 1] + TotalResult;
 

@@ -10,8 +10,6 @@ using System.Data;
     public sealed partial class HoroscopeChart
     {
         public float[][] AgeValues;
-        // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as SampleCounts.
-        public int[] BlockPowers { get => SampleCounts; set => SampleCounts = value; }
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;

@@ -35,9 +35,6 @@ public sealed partial class HoroscopeChart
     // control and ChartDataBuilder.5 as ChartTypeToken.
     public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
-    // The chart kind of a rule: Research_Control.11 copies and reads it as NVarsh where
-    // ChartDataBuilder.10 does as ChartType.
-    public ref byte NVarsh => ref ChartType;
     // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
     // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode.
     public byte DegreeOption { get => DegreeMode; set => DegreeMode = value; }
@@ -53,27 +50,15 @@ public sealed partial class HoroscopeChart
     // Column and field names of the saved charts' tables.
     public string AgeField;
     public string AgeOnDateField;
-    // The research run's event: its date column ("Ev_" + name, EventColumnName) and its name
-    // (EventName), the suffix of the "PD_"/"PDHelio_" columns and the grid column of the date.
-    // ChartDataBuilder.9/.10 set them; the record view (Research_Control.5) reads them under
-    // these names where Research_Control.9 reads EventColumnName / EventName.
-    public string DashaDateField { get => EventColumnName; set => EventColumnName = value; }
     public string DateColumn;
-    public string DateField { get => EventName; set => EventName = value; }
     // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
     // the research screen's event choice as R_C.9/.13 read EventName/EventColumnName, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
-    public string GroupEventArray2 { get => EventName; set => EventName = value; }
-    public string GroupEventColumn2 { get => EventColumnName; set => EventColumnName = value; }
     public string GroupEventDate;
     public string groupName { get => PathName; set => PathName = value; }
     public string groupPathArray { get => PathArray; set => PathArray = value; }
     public string GroupPathArraySel { get => PathArray; set => PathArray = value; }
     public string GroupSelName { get => PathName; set => PathName = value; }
-    // The event's name and date column under the test-record view's names (DateField and
-    // DashaDateField in the record view, EventName and EventColumnName in Research_Control.9's test twin).
-    public string REclipseDateColNo { get => EventName; set => EventName = value; }
-    public string RYearColName { get => EventColumnName; set => EventColumnName = value; }
     public string TransitSuffix;
     public string ruleNo;
     public int ruleSetNo;
@@ -85,11 +70,6 @@ public sealed partial class HoroscopeChart
     public DataTable ChartRows { get => ResearchRecords; set => ResearchRecords = value; }
     // The records of a research pass (ResearchRecords), as the tallies read them.
     public DataTable ChartTable { get => ResearchRecords; set => ResearchRecords = value; }
-    // The pair rows of a Match rule (MatchRecords, FileReader), which Research_Control.11's
-    // grand total selects by SubGroupNo and Pa_Pair as Research_Control.13 does FileReader.
-    // The test share of the records (TestRecords), which the test-record view selects
-    // where the record view selects ResearchRecords.
-    public DataTable PacketTable { get => TestRecords; set => TestRecords = value; }
     public DataTable SearchMatchList;
     public DataTable sfo;
 
@@ -99,11 +79,6 @@ public sealed partial class HoroscopeChart
     // The subgroup numbers (SubGroupNumbers), whose count sizes the grand total's per-subgroup sums
     // (ReportCache, as FrmShow.15 sizes its chart by SubGroupNumbers) and its weight subgroups (SqlCache).
     public ArrayList grp { get => SubGroupNumbers; set => SubGroupNumbers = value; }
-    // The selected subgroups (SubGroupNumbers): the record view (Research_Control.5) sizes its
-    // per-subgroup totals by their count as Research_Control.9 does by SubGroupNumbers.Count.
-    public ArrayList PlanetList { get => SubGroupNumbers; set => SubGroupNumbers = value; }
-    // The selected subgroups (SubGroupNumbers) that size the test-record view's totals, as PlanetList.
-    public ArrayList RPackets { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     // The selected subgroups, which FrmShow.15's twin charts count as SubGroupNumbers.
     public ArrayList SubGroups { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     public ArrayList rwy;
@@ -112,7 +87,6 @@ public sealed partial class HoroscopeChart
     // Aspect offsets of each planet, each a comma list (ChartDataBuilder.BuildChartData2 fills them).
     public string[] AspectDegrees { get => AspectOffsets; set => AspectOffsets = value; }
     public string[] AspectRules { get => AspectOffsets; set => AspectOffsets = value; }
-    public string[] LShiftNo { get => AspectOffsets; set => AspectOffsets = value; }
     public string[] PlanetAspects { get => AspectOffsets; set => AspectOffsets = value; }
 
     // The rule's formula table that LoadFormulaSettings fills, which Research_Control.11 reads as RegInfo.
@@ -158,9 +132,6 @@ public sealed partial class HoroscopeChart
 
     // Other names of members above, under which some pieces read them.
     /// <summary>The row count of each subgroup (CalculationHelpers fills CategoryCounts).</summary>
-    public int[] Sal { get => CategoryCounts; set => CategoryCounts = value; }
-    public int[] SalDivisors { get => CategoryCounts; set => CategoryCounts = value; }
-    public int[] SamDivisors { get => SampleCounts; set => SampleCounts = value; }
     /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
     /// and percentages of the positive bands, lower totals and percentages of the negative
     /// ones, and the last negative band.</summary>
@@ -179,16 +150,11 @@ public sealed partial class HoroscopeChart
     public string DefaultSubGroupName { get => SubGroupName; set => SubGroupName = value; }
     public string DefaultEventName { get => EventName; set => EventName = value; }
     public string DefaultEventColumnName { get => EventColumnName; set => EventColumnName = value; }
-    public string PathFilter { get => LagnaRashiFilter; set => LagnaRashiFilter = value; }
     public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
     // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
-    // and the test share, which FillPairRows splits into MatchRecords and ResultTableFour and
+    // and the test share, which FillPairRows splits into MatchRecords and TestMatchRecords and
     // Fixedpagelayout.17 groups with ApplyFilterMode; the event name and column they pass on as
     // EventDate (ResearchFormula.GetResultOnMatchTable) are EventName/EventColumnName's.
-    public DataTable FileReader { get => MatchRecords; set => MatchRecords = value; }
-    public DataTable TestFileReader { get => ResultTableFour; set => ResultTableFour = value; }
-    public string ResearchAltLang { get => EventName; set => EventName = value; }
-    public string ResearchAltLangField { get => EventColumnName; set => EventColumnName = value; }
     /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
     public System.Windows.Media.Color[] GrpColor { get => SubGroupColors; set => SubGroupColors = value; }
     public System.Windows.Media.Color[] FillColor { get => SubGroupColors; set => SubGroupColors = value; }

@@ -14,7 +14,7 @@ namespace Horoscope {
         /// one row per pair, and shows it in gMatch. It returns, per subgroup, the smaller of the
         /// negative and non-negative counts. TotalRec returns how many pairs each subgroup has.
         /// GlobalFunction.ActiveSet is overwritten while the method runs and is restored at the
-        /// end. With testShare the run's test share (SqlCache.TestFileReader) is scored instead.
+        /// end. With testShare the run's test share (SqlCache.TestMatchRecords) is scored instead.
         /// </summary>
         public int[] ComputeResultMatchGrandTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec, bool testShare = false) {
             string DBFile = "";
@@ -65,7 +65,7 @@ namespace Horoscope {
             DataTable dtResearch = DBModule.GetDataTable(str, DBFile, false);
 
             //#Select record/s with Subgroup #1 or Subgroup #2 (the run's pairs, or its test share)
-            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.ReportCache.MatchRecords).Select("SubGroupNo>0", "Pa_Pair ASC");
+            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestMatchRecords : GlobalState.ReportCache.MatchRecords).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
             double[] subGroupAverages = new double[GlobalState.ReportCache.grp.Count];
@@ -250,14 +250,14 @@ namespace Horoscope {
                             } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["FilterOption"].ToString().Split(',')[6]))) {
                                 GlobalState.ReportCache.PositionFilterMode = 5;
                             }
-                            // If ChartType flag 0 is set, every j2 takes the global NVarsh path
+                            // If ChartType flag 0 is set, every j2 takes the global ChartType path
                             // and charttype ends at 5. Otherwise the last set flag among 1 to 6
-                            // decides both charttype and NVarsh.
+                            // decides both charttype and ChartType.
                             for (byte j2 = 0; j2 < 6; j2++) {
                                 if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["ChartType"].ToString().Split(',')[0]))) {
                                     charttype = j2;
-                                    Variation = GlobalState.SqlCache.NVarsh;
-                                    GlobalState.ReportCache.FullChart = Gr5.UpdateIfChanged(Variation, ref GlobalState.ReportCache.NVarsh);
+                                    Variation = GlobalState.SqlCache.ChartType;
+                                    GlobalState.ReportCache.FullChart = Gr5.UpdateIfChanged(Variation, ref GlobalState.ReportCache.ChartType);
                                 } else if (Convert.ToBoolean(Convert.ToByte(dtResearch.Rows[K]["ChartType"].ToString().Split(',')[j2 + 1]))) {
                                     charttype = j2; yoJ = j2;
                                     // Chart index 5 is sent to MapIndexToSignCode as 12 instead of
@@ -265,7 +265,7 @@ namespace Horoscope {
                                     if (j2 == 5) {
                                         yoJ = 12;
                                     }
-                                    GlobalState.ReportCache.NVarsh = Gr5.MapIndexToSignCode(yoJ);
+                                    GlobalState.ReportCache.ChartType = Gr5.MapIndexToSignCode(yoJ);
                                 }
                             }
                         }
@@ -283,7 +283,7 @@ namespace Horoscope {
                     Rasi1_UnChanged = GlobalFunction.ActiveSet.Nakshatra.Select(val => PassThroughByteAlt4(val)).ToArray();
                     // Rasi1 is passed by ref, so ShowChart may change the values read below. NR1
                     // is taken after this call.
-                    LC.ShowChart(GlobalState.ReportCache.NVarsh, out Rasi1, out AspSgn, out AspBal, ref SWAstro);
+                    LC.ShowChart(GlobalState.ReportCache.ChartType, out Rasi1, out AspSgn, out AspBal, ref SWAstro);
                     NR1 = Rasi1.Select(val => DecrementByteAlt5(val)).ToArray();
                     GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, Pl2Info, V5D);
                     GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToSignNumberAlt6(val)).ToArray();
@@ -293,7 +293,7 @@ namespace Horoscope {
                     GlobalFunction.ActiveSet.PlanetDegree.Select(val => PassThroughDegreeAlt9(val)).ToArray();
                     Rasi2 = GlobalFunction.ActiveSet.Rasi;
                     Rasi2_UnChanged = GlobalFunction.ActiveSet.Nakshatra.Select(val => PassThroughByteAlt5(val)).ToArray();
-                    LC.ShowChart(GlobalState.ReportCache.NVarsh, out Rasi2, out AspSgn, out AspBal, ref SWAstro);
+                    LC.ShowChart(GlobalState.ReportCache.ChartType, out Rasi2, out AspSgn, out AspBal, ref SWAstro);
                     NV1 = Rasi2.Select(val => DecrementByteAlt6(val)).ToArray();
                     NR2 = new byte[13];
                     NV2 = new byte[13];
@@ -945,8 +945,8 @@ namespace Horoscope {
         /// <summary>
         /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). As
         /// the DB pair of Research_Control.13 reads the main file's pairs from
-        /// FileReader and the test file's from TestFileReader, this scores the test share that the
-        /// same run numbers (SqlCache.TestFileReader) through the grand-total scoring.
+        /// MatchRecords and the test file's from TestMatchRecords, this scores the test share that the
+        /// same run numbers (SqlCache.TestMatchRecords) through the grand-total scoring.
         /// </summary>
         public int[] ComputeResultMatchTestTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec)
             => ComputeResultMatchGrandTotal(ref dtData, RuleName, RecFilterNo, out TotalRec, true);

@@ -208,7 +208,7 @@ namespace Horoscope
 
             // Sorting by Pa_Pair puts the two people of a pair on consecutive rows. The loop below
             // depends on that, because it always takes two rows per pair.
-            DataRow[] rows = GlobalState.SqlCache.FileReader.Select("SubGroupNo>0", "Pa_Pair ASC");
+            DataRow[] rows = GlobalState.SqlCache.MatchRecords.Select("SubGroupNo>0", "Pa_Pair ASC");
 
             double GrandTotal = 0;
             float matchTotal = 0;
@@ -277,9 +277,9 @@ namespace Horoscope
                     AltLanguageName = "";
                     // The alternate-language name is read only when an alternate language is set.
                     // The second row of the pair decides the value that is used.
-                    if (GlobalState.SqlCache.ResearchAltLang != "")
+                    if (GlobalState.SqlCache.EventName != "")
                     {
-                        AltLanguageName = rows[city][GlobalState.SqlCache.ResearchAltLangField].ToString();
+                        AltLanguageName = rows[city][GlobalState.SqlCache.EventColumnName].ToString();
                     }
                     city++;
                 }
@@ -376,7 +376,7 @@ namespace Horoscope
 
             // Sorting by Pa_Pair keeps each pair on consecutive rows, the same as in the main
             // file.
-            DataRow[] rows = GlobalState.SqlCache.TestFileReader.Select("SubGroupNo>0", "Pa_Pair ASC");
+            DataRow[] rows = GlobalState.SqlCache.TestMatchRecords.Select("SubGroupNo>0", "Pa_Pair ASC");
 
             double GrandTotal = 0;
             float matchTotal = 0;
@@ -434,9 +434,9 @@ namespace Horoscope
                     dr["Pa_Pair"] = Convert.ToInt32(rows[city]["Pa_Pair"]);
                     Convert.ToByte(rows[city]["SubGroupNo"]);
                     AltLanguageName = "";
-                    if( GlobalState.SqlCache.ResearchAltLang != "")
+                    if( GlobalState.SqlCache.EventName != "")
                     {
-                        AltLanguageName = rows[city][GlobalState.SqlCache.ResearchAltLangField].ToString();
+                        AltLanguageName = rows[city][GlobalState.SqlCache.EventColumnName].ToString();
                     }
                     city++;
                 }

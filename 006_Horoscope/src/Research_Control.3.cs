@@ -61,7 +61,7 @@ namespace Horoscope
         /// Divides by the entry at the same index in the shared divisor table, so index must be
         /// within that table.
         /// </summary>
-        private static double DivideBySal(double value, int index) => value / GlobalState.ChartData2.SalDivisors[index];
+        private static double DivideBySal(double value, int index) => value / GlobalState.ChartData2.CategoryCounts[index];
 
         private static int[] CreateBuffer10FromIndex(int index) => new int[10];
 
@@ -167,7 +167,7 @@ namespace Horoscope
 
         private static byte DecrementByteAlt6(byte value) => value <= 0 ? value : (byte)(value - 1);
 
-        private static double DivideBySam(double value, int index) => value / GlobalState.ChartData2.SamDivisors[index];
+        private static double DivideBySam(double value, int index) => value / GlobalState.ChartData2.SampleCounts[index];
 
         private static int[] CreateBuffer2Alt4(int index) => new int[2];
 
