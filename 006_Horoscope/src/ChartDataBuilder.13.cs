@@ -396,7 +396,7 @@ public sealed partial class ChartDataBuilder
             {
                 // Adds to the row's own category in layer 0 and also to slot 0, which holds the
                 // total across categories.
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][(int) b - 1] += 1.0;
             }
             // The subgroup named All also collects every row whose subgroup number appears in the
@@ -404,7 +404,7 @@ public sealed partial class ChartDataBuilder
             // stored as Int32, unlike the Convert.ToInt32 comparison above.
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][(int) b - 1] += 1.0;
             }
         }
@@ -413,17 +413,17 @@ public sealed partial class ChartDataBuilder
     private static void TallySignSecond(double b, int a)
     {
         // This follows TallySignFirst but writes layer 1, with the category taken from
-        // RowCategoryKeys[a][1].
+        // RecordDasaLords[a][1].
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][(int) b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][(int) b - 1] += 1.0;
             }
         }
@@ -432,17 +432,17 @@ public sealed partial class ChartDataBuilder
     private static void TallySignThird(double b, int a)
     {
         // This follows TallySignFirst but writes layer 2, with the category taken from
-        // RowCategoryKeys[a][2].
+        // RecordDasaLords[a][2].
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][(int) b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][(int) b - 1] += 1.0;
+                GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][(int) b - 1] += 1.0;
                 GlobalState.ReportCache.SignTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][(int) b - 1] += 1.0;
             }
         }
@@ -484,12 +484,12 @@ public sealed partial class ChartDataBuilder
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][b - 1] += 1.0;
             }
         }
@@ -497,19 +497,19 @@ public sealed partial class ChartDataBuilder
 
     private static void TallyHouseSecond(int b, int a)
     {
-        // House 0 is skipped, and the tally goes to layer 1, keyed by RowCategoryKeys[a][1].
+        // House 0 is skipped, and the tally goes to layer 1, keyed by RecordDasaLords[a][1].
         if (b == 0)
             return;
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][b - 1] += 1.0;
             }
         }
@@ -517,19 +517,19 @@ public sealed partial class ChartDataBuilder
 
     private static void TallyHouseThird(int b, int a)
     {
-        // House 0 is skipped, and the tally goes to layer 2, keyed by RowCategoryKeys[a][2].
+        // House 0 is skipped, and the tally goes to layer 2, keyed by RecordDasaLords[a][2].
         if (b == 0)
             return;
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][b - 1] += 1.0;
+                GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][b - 1] += 1.0;
                 GlobalState.ReportCache.HouseTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][b - 1] += 1.0;
             }
         }
@@ -545,12 +545,12 @@ public sealed partial class ChartDataBuilder
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RowCategoryKeys[a][0]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][(int) GlobalState.ReportCache.RecordDasaLords[a][0]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][0][0][b - 1] += 1.0;
             }
         }
@@ -558,19 +558,19 @@ public sealed partial class ChartDataBuilder
 
     private static void TallyNakshatraSecond(int b, int a)
     {
-        // Nakshatra 0 is skipped, and the tally goes to layer 1, keyed by RowCategoryKeys[a][1].
+        // Nakshatra 0 is skipped, and the tally goes to layer 1, keyed by RecordDasaLords[a][1].
         if (b == 0)
             return;
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RowCategoryKeys[a][1]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][(int) GlobalState.ReportCache.RecordDasaLords[a][1]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][1][0][b - 1] += 1.0;
             }
         }
@@ -578,19 +578,19 @@ public sealed partial class ChartDataBuilder
 
     private static void TallyNakshatraThird(int b, int a)
     {
-        // Nakshatra 0 is skipped, and the tally goes to layer 2, keyed by RowCategoryKeys[a][2].
+        // Nakshatra 0 is skipped, and the tally goes to layer 2, keyed by RecordDasaLords[a][2].
         if (b == 0)
             return;
         for (int index = 0; index < GlobalState.ReportCache.SubGroupNumbers.Count; ++index)
         {
             if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][b - 1] += 1.0;
             }
             if (GlobalState.ReportCache.SubGroupNames[index].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains((object) Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[a]["SubGroupNo"])))
             {
-                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RowCategoryKeys[a][2]][b - 1] += 1.0;
+                GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][(int) GlobalState.ReportCache.RecordDasaLords[a][2]][b - 1] += 1.0;
                 GlobalState.ReportCache.NakshatraTallies[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[index]) - 1][2][0][b - 1] += 1.0;
             }
         }

@@ -170,20 +170,20 @@ public sealed partial class ChartDataBuilder
 			if (b != 0)
 			{
 				PlanetTable table = tokenHolder;
-				// PlanetSlots holds 1-based codes, so 1 is subtracted to index AspectOffsets.
-				string obj = GlobalState.ChartData2.AspectOffsets[GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex] - 1];
+				// RecordDasaLords holds 1-based codes, so 1 is subtracted to index AspectOffsets.
+				string obj = GlobalState.ChartData2.AspectOffsets[GlobalState.ChartData2.RecordDasaLords[tallier.rowIndex][slotIndex] - 1];
 				char[] separator = new char[1];
 				separator[0] = ',';
 				table.Names = obj.Split(separator);
 				for (int num = 0; num < tokenHolder.Names.Length; num++)
 				{
-					if (tokenHolder.Names[num].ToString() != "" && GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex] < 8)
+					if (tokenHolder.Names[num].ToString() != "" && GlobalState.ChartData2.RecordDasaLords[tallier.rowIndex][slotIndex] < 8)
 					{
 						for (int num3 = 1; num3 <= 9; num3++)
 						{
 							// The sign of house num3 must equal one less than the wrapped sum of
 							// the planet's sign and the offset.
-							if (GlobalState.ChartData2.ChartSigns[tallier.rowIndex][num3] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.ChartSigns[tallier.rowIndex][GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex]] + Convert.ToInt32(tokenHolder.Names[num])) - 1)
+							if (GlobalState.ChartData2.ChartSigns[tallier.rowIndex][num3] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.ChartSigns[tallier.rowIndex][GlobalState.ChartData2.RecordDasaLords[tallier.rowIndex][slotIndex]] + Convert.ToInt32(tokenHolder.Names[num])) - 1)
 							{
 								byte[] array2 = GlobalState.ChartData2.ChartSigns[tallier.rowIndex];
 								if (byteIncrementer == null)
@@ -241,14 +241,14 @@ public sealed partial class ChartDataBuilder
 				{
 					if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[rowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]))
 					{
-						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.RecordDasaLords[rowIndex][owner.slotIndex]][b - 1] += 1.0;
 						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
 					}
 					// The "All" entry collects every row whose SubGroupNo appears in
 					// SubGroupNumbers. It is filed under the "All" entry's own number.
 					if (GlobalState.ChartData2.SubGroupNames[p].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[rowIndex]["SubGroupNo"])))
 					{
-						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.RecordDasaLords[rowIndex][owner.slotIndex]][b - 1] += 1.0;
 						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
 					}
 				}
@@ -540,12 +540,12 @@ public sealed partial class ChartDataBuilder
 			{
 				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.PlanetSlots[e][0]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.RecordDasaLords[e][0]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
 				}
 				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.PlanetSlots[e][0]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.RecordDasaLords[e][0]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
 				}
 			}
@@ -561,12 +561,12 @@ public sealed partial class ChartDataBuilder
 			{
 				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.PlanetSlots[e][1]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.RecordDasaLords[e][1]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
 				}
 				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.PlanetSlots[e][1]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.RecordDasaLords[e][1]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
 				}
 			}
@@ -582,12 +582,12 @@ public sealed partial class ChartDataBuilder
 			{
 				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.PlanetSlots[e][2]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.RecordDasaLords[e][2]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
 				}
 				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.PlanetSlots[e][2]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.RecordDasaLords[e][2]][housePosition - 1] += 1.0;
 					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
 				}
 			}

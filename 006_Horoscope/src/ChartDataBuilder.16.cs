@@ -158,9 +158,9 @@ public sealed partial class ChartDataBuilder
                     // and throw.
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     // Each hit is counted twice. It goes once under the row's own category from
-                    // SignBytes[RowIndex][0], and once under category 0, which collects every category.
+                    // RecordDasaLords[RowIndex][0], and once under category 0, which collects every category.
                     // House is 1-based, so house 1 fills column 0.
-                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.SignBytes[self.RowIndex][0]][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.RecordDasaLords[self.RowIndex][0]][house - 1]++;
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     GlobalState.ChartData2.NatalTensorOne[subGroup][0][0][house - 1]++;
                 }
@@ -172,7 +172,7 @@ public sealed partial class ChartDataBuilder
                 if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[self.RowIndex]["SubGroupNo"])))
                 {
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
-                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.SignBytes[self.RowIndex][0]][house - 1]++;
+                    GlobalState.ChartData2.NatalTensorOne[subGroup][0][(int)GlobalState.ChartData2.RecordDasaLords[self.RowIndex][0]][house - 1]++;
                     subGroup = Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1;
                     GlobalState.ChartData2.NatalTensorOne[subGroup][0][0][house - 1]++;
                 }

@@ -101,12 +101,12 @@ public sealed partial class ChartDataBuilder
                 // sub-group and also an "All" entry is therefore added twice for the same i.
                 if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                 {
-                    GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][2]][value - 1] += 1.0;
+                    GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][2]][value - 1] += 1.0;
                     GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][value - 1] += 1.0;
                 }
                 if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                 {
-                    GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][2]][value - 1] += 1.0;
+                    GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][2]][value - 1] += 1.0;
                     GlobalState.ChartData2.NatalTensorOne[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][value - 1] += 1.0;
                 }
             }
@@ -339,7 +339,7 @@ public sealed partial class ChartDataBuilder
                         // non-empty entry that is not an integer throws. A match means the
                         // target's sign equals the sign of i shifted by the offset, wrapped to
                         // 1..12 and then made 0-based.
-                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ChartData2.RecordSigns[row][(int)GlobalState.ChartData2.SignBytes[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.RecordSigns[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
+                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ChartData2.RecordSigns[row][(int)GlobalState.ChartData2.RecordDasaLords[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.RecordSigns[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
                         {
                             for (int k = 0; k < GlobalState.ChartData2.SubGroupNumbers.Count; k++)
                             {
@@ -349,12 +349,12 @@ public sealed partial class ChartDataBuilder
                                 {
                                     // Adds to the row's own category under SignIndex and also to
                                     // category 0, the all-category total.
-                                    GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.SignBytes[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.RecordDasaLords[row][this.SignIndex]][i - 1] += 1.0;
                                     GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
                                 if (GlobalState.ChartData2.SubGroupNames[k].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
                                 {
-                                    GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.SignBytes[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.RecordDasaLords[row][this.SignIndex]][i - 1] += 1.0;
                                     GlobalState.ChartData2.NatalTensorThirteen[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
                             }
@@ -406,12 +406,12 @@ public sealed partial class ChartDataBuilder
                     // Separate ifs again, so a row can be counted twice for one i.
                     if (Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
                     {
-                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                         GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                     }
                     if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                     {
-                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][2]][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                         GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][GlobalState.ChartData2.sbj[this.RowIndex][index] - 1] += 1.0;
                     }
                 }
@@ -588,13 +588,13 @@ public sealed partial class ChartDataBuilder
                     {
                         // Counts go under sign set 0 in the row's category and in the category-0
                         // total.
-                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                         GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                     }
                     // Separate if, so a row matching both conditions adds twice for one i.
                     if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ResearchRecords.Rows[this.RowIndex]["SubGroupNo"])))
                     {
-                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.SignBytes[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
+                        GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][(int)GlobalState.ChartData2.RecordDasaLords[this.RowIndex][0]][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                         GlobalState.ChartData2.NatalTensorNine[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][GlobalState.ChartData2.sbd[this.RowIndex][index] - 1] += 1.0;
                     }
                 }

@@ -462,8 +462,8 @@ public sealed partial class ChartDataBuilder
 			if (b != 0)
 			{
 				// PlanetAspects holds comma-separated sign offsets for each planet, indexed from
-				// zero, while SelectedPlanets holds one-based planet numbers.
-				this.Record.Items = GlobalState.ChartData2.PlanetAspects[GlobalState.ChartData2.SelectedPlanets[e][this.Group] - 1].Split(new char[]
+				// zero, while RecordDasaLords holds one-based planet numbers.
+				this.Record.Items = GlobalState.ChartData2.PlanetAspects[GlobalState.ChartData2.RecordDasaLords[e][this.Group] - 1].Split(new char[]
 				{
 					','
 				});
@@ -471,7 +471,7 @@ public sealed partial class ChartDataBuilder
 				{
 					// Empty fields from the split are skipped. The whole tally runs only when the
 					// chart's first selected planet is below 8.
-					if (this.Record.Items[i].ToString() != "" && GlobalState.ChartData2.SelectedPlanets[e][0] < 8)
+					if (this.Record.Items[i].ToString() != "" && GlobalState.ChartData2.RecordDasaLords[e][0] < 8)
 					{
 						for (int j = 1; j <= 9; j++)
 						{
@@ -479,7 +479,7 @@ public sealed partial class ChartDataBuilder
 							// moved on by the aspect offset. The offset is wrapped to 1..12 by
 							// WrapToTwelve, and the 1 is taken off before comparing. Planets 1 to
 							// 9 are checked, and j - 1 indexes the zero-based count slot.
-							if (GlobalState.ChartData2.PlanetSigns[e][j] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.PlanetSigns[e][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]] + System.Convert.ToInt32(this.Record.Items[i])) - 1)
+							if (GlobalState.ChartData2.PlanetSigns[e][j] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.PlanetSigns[e][(int)GlobalState.ChartData2.RecordDasaLords[e][this.Group]] + System.Convert.ToInt32(this.Record.Items[i])) - 1)
 							{
 								for (int k = 0; k < GlobalState.ChartData2.SubGroupNumbers.Count; k++)
 								{
@@ -488,7 +488,7 @@ public sealed partial class ChartDataBuilder
 										// Adds to the slot for the selected planet, and the next
 										// line adds to slot 0, which keeps a running total across
 										// all selected planets for this group and aspected planet.
-										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.RecordDasaLords[e][this.Group]][j - 1] += 1.0;
 										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
 									}
 									// A subgroup labelled "All" also counts every chart whose
@@ -498,7 +498,7 @@ public sealed partial class ChartDataBuilder
 									// and it is counted twice there.
 									if (GlobalState.ChartData2.SubGroupLabels[k].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(System.Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 									{
-										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.RecordDasaLords[e][this.Group]][j - 1] += 1.0;
 										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
 									}
 								}

@@ -15,7 +15,7 @@ public sealed partial class ChartDataBuilder {
         this.BuildChartData(b, e, p);
         // Every table is reallocated here, so a second call drops the results of the first rather
         // than adding to them.
-        GlobalState.ReportCache.SymbolBytesThree = new byte[b][];
+        GlobalState.ReportCache.RecordNakshatraLords = new byte[b][];
         GlobalState.ReportCache.sav = new byte[b][];
         GlobalState.ReportCache.saw = new byte[b][];
         GlobalState.ReportCache.say = new byte[b][];
@@ -31,7 +31,7 @@ public sealed partial class ChartDataBuilder {
             // RecordDegrees[s] holds 13 degrees per chart; index 0 is the reference point that every sign
             // offset below is measured from.
             GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.DegreeMode, GlobalState.ReportCache.ResearchRecords.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.ResearchRecords.Rows[s]["HelioDegree"].ToString());
-            GlobalState.ReportCache.SymbolBytesThree[s] = new byte[13];
+            GlobalState.ReportCache.RecordNakshatraLords[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             for (int index = 0; index < 13; ++index) {
@@ -40,13 +40,13 @@ public sealed partial class ChartDataBuilder {
                 byte num = (byte)(Math.Floor(GlobalState.ReportCache.RecordDegrees[s][index] * 3.0 / 40.0) + 1.0);
                 // Nakshatra numbers 1..27 repeat in cycles of 9 before nLord, so 8, 17 and 26 all
                 // pass 8.
-                GlobalState.ReportCache.SymbolBytesThree[s][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num - 1, 9f) + 1);
+                GlobalState.ReportCache.RecordNakshatraLords[s][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num - 1, 9f) + 1);
                 // Slots 0 and 10..12 are forced to zero on every pass. Only slots 1..9 keep a lord
                 // value.
-                GlobalState.ReportCache.SymbolBytesThree[s][0] = (byte)0;
-                GlobalState.ReportCache.SymbolBytesThree[s][10] = (byte)0;
-                GlobalState.ReportCache.SymbolBytesThree[s][11] = (byte)0;
-                GlobalState.ReportCache.SymbolBytesThree[s][12] = (byte)0;
+                GlobalState.ReportCache.RecordNakshatraLords[s][0] = (byte)0;
+                GlobalState.ReportCache.RecordNakshatraLords[s][10] = (byte)0;
+                GlobalState.ReportCache.RecordNakshatraLords[s][11] = (byte)0;
+                GlobalState.ReportCache.RecordNakshatraLords[s][12] = (byte)0;
             }
             if (degreeToNakshatraFunc == null)
                 degreeToNakshatraFunc = new Func<double, byte>(DegreeToNakshatra);

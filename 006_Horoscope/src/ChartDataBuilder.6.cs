@@ -24,7 +24,7 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache.AspectMatrixOne = new int[b][];
         GlobalState.ReportCache.AspectMatrixTwo = new int[b][];
         GlobalState.ReportCache.AspectMatrixThree = new int[b][];
-        GlobalState.ReportCache.SignBytes = new byte[b][];
+        GlobalState.ReportCache.RecordDasaLords = new byte[b][];
         // SignIndexList, AspectMatrixFour and AspectTensor have ten slots per level, so each dasa
         // byte used as an index below must fall in 0 to 9, or an IndexOutOfRangeException stops
         // the build partway through.
@@ -187,10 +187,10 @@ public sealed partial class ChartDataBuilder
             currentDays = astronomy.Days(date, time);
             var dashas = new DashasResearch();
             dashas.GetDasaDetailsForResearch(4, moonDegree, birthDays, currentDays, out dasaDetails);
-            GlobalState.ReportCache.SignBytes[row] = new byte[3];
-            GlobalState.ReportCache.SignBytes[row][0] = dasaDetails[1];
-            GlobalState.ReportCache.SignBytes[row][1] = dasaDetails[2];
-            GlobalState.ReportCache.SignBytes[row][2] = dasaDetails[3];
+            GlobalState.ReportCache.RecordDasaLords[row] = new byte[3];
+            GlobalState.ReportCache.RecordDasaLords[row][0] = dasaDetails[1];
+            GlobalState.ReportCache.RecordDasaLords[row][1] = dasaDetails[2];
+            GlobalState.ReportCache.RecordDasaLords[row][2] = dasaDetails[3];
             // Each chart adds one to the first-level count, one to the count for its pair of
             // levels, and one to the count for its three-level combination. For example, bytes 3,
             // 5 and 1 add one to SignIndexList[3], AspectMatrixFour[3][5] and

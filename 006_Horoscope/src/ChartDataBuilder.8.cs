@@ -10,7 +10,7 @@ public sealed partial class ChartDataBuilder
 {
 	/// <summary>
 	/// Builds per-subgroup percentage tables of the three chart positions held in
-	/// SignBytes[m][0..2]: single positions, the pairs (0,1) and (1,2), and the triple. The
+	/// RecordDasaLords[m][0..2]: single positions, the pairs (0,1) and (1,2), and the triple. The
 	/// ShowSigns flag makes this run only once per cache, so the tables must be reset together with
 	/// the flag before a rebuild.
 	/// </summary>
@@ -33,7 +33,7 @@ public sealed partial class ChartDataBuilder
 			GlobalState.ReportCache.TransitTensorThree[i] = new double[10][][];
 			GlobalState.ReportCache.NatalMatrix[i] = new double[10];
 		}
-		// Every inner dimension has 10 slots, so every SignBytes value used as an index below must
+		// Every inner dimension has 10 slots, so every RecordDasaLords value used as an index below must
 		// fall in 0..9.
 		for (int j = 0; j < GlobalState.ReportCache.ScoreValue; j++)
 		{
@@ -59,30 +59,30 @@ public sealed partial class ChartDataBuilder
 			// A copy of the row's first symbol array, so the three house-position and lord calls
 			// below all receive the same input.
 			byte[] array3 = GlobalState.ReportCache.RecordSigns[m].Select((byte x) => x).ToArray();
-			GlobalState.ReportCache.SignDegrees[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][0], array3, true);
-			GlobalState.ReportCache.HouseMatrixOne[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][0], array3, true);
-			GlobalState.ReportCache.HouseIndexList[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][0]]) + 1);
-			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
+			GlobalState.ReportCache.SignDegrees[m] = astronomy.GetHousePosition(GlobalState.ReportCache.RecordDasaLords[m][0], array3, true);
+			GlobalState.ReportCache.HouseMatrixOne[m] = astronomy.Lord_of_House(GlobalState.ReportCache.RecordDasaLords[m][0], array3, true);
+			GlobalState.ReportCache.HouseIndexList[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][0]]) + 1);
+			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
 			// The value is wrapped by 9 before it indexes PlanetOrder. The same wrapping is
 			// applied for the second and third positions further down.
-			GlobalState.ReportCache.HouseOffsets[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][0]], 9f)];
-			GlobalState.ReportCache.HouseRulers[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][1]]) + 1);
-			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
-			GlobalState.ReportCache.HouseSignList[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][1]], 9f)];
-			GlobalState.ReportCache.AspectOrbs[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][2]]) + 1);
-			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.SignBytes[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
-			GlobalState.ReportCache.AspectIndexes[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][2]], 9f)];
-			GlobalState.ReportCache.AspectMatrixOne[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][0]);
-			GlobalState.ReportCache.AspectMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][1]);
-			GlobalState.ReportCache.AspectMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][2]);
-			GlobalState.ReportCache.AspectWeights[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][1], array3, true);
-			GlobalState.ReportCache.AspectMatrixFive[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][1], array3, true);
-			GlobalState.ReportCache.AspectFactors[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][2], array3, true);
-			GlobalState.ReportCache.AspectMatrixSix[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][2], array3, true);
+			GlobalState.ReportCache.HouseOffsets[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.RecordNakshatras[m][GlobalState.ReportCache.RecordDasaLords[m][0]], 9f)];
+			GlobalState.ReportCache.HouseRulers[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][1]]) + 1);
+			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
+			GlobalState.ReportCache.HouseSignList[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.RecordNakshatras[m][GlobalState.ReportCache.RecordDasaLords[m][1]], 9f)];
+			GlobalState.ReportCache.AspectOrbs[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][2]]) + 1);
+			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordSigns[m].Take(10), Convert.ToByte(GlobalState.ReportCache.RecordSigns[m][GlobalState.ReportCache.RecordDasaLords[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
+			GlobalState.ReportCache.AspectIndexes[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.RecordNakshatras[m][GlobalState.ReportCache.RecordDasaLords[m][2]], 9f)];
+			GlobalState.ReportCache.AspectMatrixOne[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordNakshatraLords[m], GlobalState.ReportCache.RecordDasaLords[m][0]);
+			GlobalState.ReportCache.AspectMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordNakshatraLords[m], GlobalState.ReportCache.RecordDasaLords[m][1]);
+			GlobalState.ReportCache.AspectMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.RecordNakshatraLords[m], GlobalState.ReportCache.RecordDasaLords[m][2]);
+			GlobalState.ReportCache.AspectWeights[m] = astronomy.GetHousePosition(GlobalState.ReportCache.RecordDasaLords[m][1], array3, true);
+			GlobalState.ReportCache.AspectMatrixFive[m] = astronomy.Lord_of_House(GlobalState.ReportCache.RecordDasaLords[m][1], array3, true);
+			GlobalState.ReportCache.AspectFactors[m] = astronomy.GetHousePosition(GlobalState.ReportCache.RecordDasaLords[m][2], array3, true);
+			GlobalState.ReportCache.AspectMatrixSix[m] = astronomy.Lord_of_House(GlobalState.ReportCache.RecordDasaLords[m][2], array3, true);
 			// The three position indexes of this row, reused by every tally in the subgroup loop.
-			int num = GlobalState.ReportCache.SignBytes[m][0];
-			int num2 = GlobalState.ReportCache.SignBytes[m][1];
-			int num3 = GlobalState.ReportCache.SignBytes[m][2];
+			int num = GlobalState.ReportCache.RecordDasaLords[m][0];
+			int num2 = GlobalState.ReportCache.RecordDasaLords[m][1];
+			int num3 = GlobalState.ReportCache.RecordDasaLords[m][2];
 			for (int j = 0; j < GlobalState.ReportCache.SubGroupNumbers.Count; j++)
 			{
 				// Each hit adds the reciprocal of that position's SecondaryTable entry rather than

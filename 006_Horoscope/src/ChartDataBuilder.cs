@@ -249,23 +249,23 @@ public sealed partial class ChartDataBuilder
     /// <summary>
     /// BuildPositionTables (ChartDataBuilder.8) lists, for row PlanetIndex, the planets standing in
     /// the sign of each of its three positions (the indexes FindAllIndexof finds) and keeps those that differ
-    /// from the position's own planet (SignBytes[row][0..2]), as DiffersFromStored does in .15.
+    /// from the position's own planet (RecordDasaLords[row][0..2]), as DiffersFromStored does in .15.
     /// </summary>
     private sealed class HouseCounter
     {
         public int PlanetIndex;
 
-        public bool DiffersFromFirst(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][0];
+        public bool DiffersFromFirst(int planet) => planet != Horoscope.GlobalState.ReportCache.RecordDasaLords[PlanetIndex][0];
 
-        public bool DiffersFromSecond(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][1];
+        public bool DiffersFromSecond(int planet) => planet != Horoscope.GlobalState.ReportCache.RecordDasaLords[PlanetIndex][1];
 
-        public bool DiffersFromThird(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][2];
+        public bool DiffersFromThird(int planet) => planet != Horoscope.GlobalState.ReportCache.RecordDasaLords[PlanetIndex][2];
     }
 
     /// <summary>
     /// The set-1 member of ChartDataBuilder.13's three row counters over NatalTensorOne: CountSubGroupHitsForRow
     /// (PlanetSubGroupCounter, set 0) and CountPlanetMatchesForRow (SubGroupPlanetCounter, set 2) count
-    /// a 1-based value under the row's own category (SignBytes[row][set]) and under category 0, for its
+    /// a 1-based value under the row's own category (RecordDasaLords[row][set]) and under category 0, for its
     /// subgroup and for every "All" entry; this one does the same for set 1.
     /// </summary>
     private sealed class SubGroupValueCounter
@@ -298,7 +298,7 @@ public sealed partial class ChartDataBuilder
     }
 
     /// <summary>
-    /// Counts the 1-based value of a row in set 1 of tally, under the row's own category (SignBytes[row][1])
+    /// Counts the 1-based value of a row in set 1 of tally, under the row's own category (RecordDasaLords[row][1])
     /// and under category 0, for the row's subgroup and for every "All" entry.
     /// </summary>
     private static void CountInSetOne(double[][][][] tally, int row, int value)
@@ -307,12 +307,12 @@ public sealed partial class ChartDataBuilder
         {
             if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.SignBytes[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.RecordDasaLords[row][1]][value - 1] += 1.0;
                 tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
             if (Horoscope.GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.ResearchRecords.Rows[row]["SubGroupNo"])))
             {
-                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.SignBytes[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.RecordDasaLords[row][1]][value - 1] += 1.0;
                 tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][value - 1] += 1.0;
             }
         }

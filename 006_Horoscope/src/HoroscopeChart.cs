@@ -290,9 +290,10 @@ public sealed partial class HoroscopeChart
 
 	public byte[][] RecordSigns;
 
-	public byte[][] SymbolBytesTwo;
+	public byte[][] RecordNakshatras;
 
-	public byte[][] SymbolBytesThree;
+	// The lord (nLord) of each body's nakshatra for each record (ChartDataBuilder.5).
+	public byte[][] RecordNakshatraLords;
 
 	public byte[][] SymbolBytesFour;
 
@@ -302,7 +303,9 @@ public sealed partial class HoroscopeChart
 
 	public byte[][] SymbolBytesSeven;
 
-	public byte[][] SignBytes;
+	// The lords of the three dasa levels of the current period for each record (ChartDataBuilder.6),
+	// 1-based planet numbers; the tallies file a row under them.
+	public byte[][] RecordDasaLords;
 
 	public int[] SignIndexList;
 
@@ -683,8 +686,8 @@ public sealed partial class HoroscopeChart
 		// array is replaced, and all rows below it stay shared with the source.
 		DegreeTables = Enumerable.ToArray(Enumerable.Select(source.DegreeTables, (double[] _) => _));
 		RecordSigns = Enumerable.ToArray(Enumerable.Select(source.RecordSigns, (byte[] _) => _));
-		SymbolBytesTwo = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesTwo, (byte[] _) => _));
-		SymbolBytesThree = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesThree, (byte[] _) => _));
+		RecordNakshatras = Enumerable.ToArray(Enumerable.Select(source.RecordNakshatras, (byte[] _) => _));
+		RecordNakshatraLords = Enumerable.ToArray(Enumerable.Select(source.RecordNakshatraLords, (byte[] _) => _));
 		SymbolBytesFour = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesFour, (byte[] _) => _));
 		SymbolBytesFive = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesFive, (byte[] _) => _));
 		SymbolBytesSix = Enumerable.ToArray(Enumerable.Select(source.SymbolBytesSix, (byte[] _) => _));
@@ -736,7 +739,7 @@ public sealed partial class HoroscopeChart
 	/// </summary>
 	public void CopyCalculationFields(ref HoroscopeChart source) {
 		AspectOffsets = Enumerable.ToArray(Enumerable.Select(source.AspectOffsets, (string _) => _));
-		SignBytes = Enumerable.ToArray(Enumerable.Select(source.SignBytes, (byte[] _) => _));
+		RecordDasaLords = Enumerable.ToArray(Enumerable.Select(source.RecordDasaLords, (byte[] _) => _));
 		SignIndexList = Enumerable.ToArray(Enumerable.Select(source.SignIndexList, (int _) => _));
 		SignDegrees = Enumerable.ToArray(Enumerable.Select(source.SignDegrees, (double _) => _));
 		HouseMatrixOne = Enumerable.ToArray(Enumerable.Select(source.HouseMatrixOne, (int[] _) => _));

@@ -16,9 +16,8 @@ using System.Data;
         // BuildChartData makes the counters that BuildGroupCounters fills as PrimaryCounters and SecondaryCounters, and per
         // record the lists that Research_Control.FillResearchFilter fills as RecordDegrees, RecordGenders and RecordSigns
         // (degrees, sex code, 0-based signs), the nakshatras that BuildPositionTables reads as
-        // SymbolBytesTwo and the house lords that BuildGroupCounters refills as RecordHouseLords.
+        // RecordNakshatras and the house lords that BuildGroupCounters refills as RecordHouseLords.
         public System.DateTime[] RecordDates;
-        public byte[][] RecordNakshatras { get => SymbolBytesTwo; set => SymbolBytesTwo = value; }
         public string[] RecordNames;
         public string[] RecordPlaces;
         public DataTable Records;
@@ -123,11 +122,6 @@ using System.Data;
         public int[][] szj;
         public int[] szk;
 
-        // The three dasa lords of each row (SignBytes), under which the tallies of
-        // ChartDataBuilder.13, .14 and .18 file a row, as ChartDataBuilder.17 does under SignBytes.
-        public byte[][] RowCategoryKeys { get => SignBytes; set => SignBytes = value; }
-        public byte[][] PlanetSlots { get => SignBytes; set => SignBytes = value; }
-        public byte[][] SelectedPlanets { get => SignBytes; set => SignBytes = value; }
         // Read by the ChartDataBuilder pieces only; no piece fills them (typed from their reads).
         public byte[][] SlotIndexes;
         public byte[][] sbd;

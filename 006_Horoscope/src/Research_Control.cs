@@ -479,9 +479,9 @@ namespace Horoscope
                     }
                 }
             }
-            // Each row e of SignBytes is matched with row e of ResearchRecords, TransitSigns and RecordSigns, so these must have the
+            // Each row e of RecordDasaLords is matched with row e of ResearchRecords, TransitSigns and RecordSigns, so these must have the
             // same row count and order.
-            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.RecordDasaLords.Length; e++)
             {
                 for (int planetno = 0; planetno <= 9; planetno++)
                 {
@@ -524,7 +524,7 @@ namespace Horoscope
                     }
                 }
             }
-            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.RecordDasaLords.Length; e++)
             {
                 for (int planetno = 0; planetno <= 11; planetno++)
                 {
@@ -560,7 +560,7 @@ namespace Horoscope
                 }
             }
             // Aspect 0 to 8 reads TransitSigns columns 1 to 9; column 0 of TransitSigns is never read here.
-            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.RecordDasaLords.Length; e++)
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
                 {
@@ -591,7 +591,7 @@ namespace Horoscope
                     GlobalState.SqlCache.sdk[i][ctr1] = new double[12];
                 }
             }
-            for (int e = 0; e < GlobalState.SqlCache.SignBytes.Length; e++)
+            for (int e = 0; e < GlobalState.SqlCache.RecordDasaLords.Length; e++)
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
                 {
