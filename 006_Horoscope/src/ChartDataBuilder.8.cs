@@ -479,7 +479,7 @@ public sealed partial class ChartDataBuilder
 	public string BuildFilterSql()
 	{
 		string result = default(string);
-		// Column names in position order. ColorIndexThree indexes this array directly when
+		// Column names in position order. PositionFilterPlanet indexes this array directly when
 		// PositionFilterMode is 0, so it must be in 0..9.
 		string[] array = new string[10]
 		{
@@ -500,7 +500,7 @@ public sealed partial class ChartDataBuilder
 			// Requires the chosen column to be neither NULL nor an empty string.
 			result = "(" + GlobalState.SqlCache.EventColumnName + " IS NOT NULL and " + GlobalState.SqlCache.EventColumnName + "<>'' )";
 		}
-		if (GlobalState.SqlCache.UseTropical && GlobalState.SqlCache.LabelEight.Length > 0)
+		if (GlobalState.SqlCache.PositionFilterOn && GlobalState.SqlCache.PositionFilterValue.Length > 0)
 		{
 			if (result.Length > 0)
 			{
@@ -510,25 +510,25 @@ public sealed partial class ChartDataBuilder
 			// condition after it.
 			if (GlobalState.SqlCache.PositionFilterMode == 0)
 			{
-				result = result + array[GlobalState.SqlCache.ColorIndexThree] + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
+				result = result + array[GlobalState.SqlCache.PositionFilterPlanet] + " in(" + FormatInList(GlobalState.SqlCache.PositionFilterValue) + ")";
 			}
 			else if (GlobalState.SqlCache.PositionFilterMode == 1)
 			{
-				result = result + "Nx" + GlobalState.SqlCache.ColorIndexThree + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
+				result = result + "Nx" + GlobalState.SqlCache.PositionFilterPlanet + " in(" + FormatInList(GlobalState.SqlCache.PositionFilterValue) + ")";
 			}
 			else if (GlobalState.SqlCache.PositionFilterMode == 2)
 			{
-				result = result + "Case_Nx" + GlobalState.SqlCache.ColorIndexThree + " in(" + FormatInList(GlobalState.SqlCache.LabelEight) + ")";
+				result = result + "Case_Nx" + GlobalState.SqlCache.PositionFilterPlanet + " in(" + FormatInList(GlobalState.SqlCache.PositionFilterValue) + ")";
 			}
 			else if (GlobalState.SqlCache.PositionFilterMode == 3)
 			{
 				// Single quotes in the value are doubled so the value stays one SQL string
 				// literal.
-				result = result + "Rasi" + GlobalState.SqlCache.ColorIndexThree + "Deg2='" + GlobalState.SqlCache.LabelEight.Replace("'", "''") + "'";
+				result = result + "Rasi" + GlobalState.SqlCache.PositionFilterPlanet + "Deg2='" + GlobalState.SqlCache.PositionFilterValue.Replace("'", "''") + "'";
 			}
 			else if (GlobalState.SqlCache.PositionFilterMode == 4)
 			{
-				result = result + "Rasi" + GlobalState.SqlCache.ColorIndexThree + "Deg3='" + GlobalState.SqlCache.LabelEight.Replace("'", "''") + "'";
+				result = result + "Rasi" + GlobalState.SqlCache.PositionFilterPlanet + "Deg3='" + GlobalState.SqlCache.PositionFilterValue.Replace("'", "''") + "'";
 			}
 		}
 		// A SexOption of 0 or 1 filters on the leading digit of subdirdetail. Any other value,
@@ -552,19 +552,19 @@ public sealed partial class ChartDataBuilder
 		// Rebuilt from empty on every call. Segments have the form "Name:value", for example
 		// "Auto:1#Lagna:3,0,2#Male:0".
 		GlobalState.SqlCache.LagnaRashiFilter = "";
-		if (GlobalState.SqlCache.LabelEight.Length > 0)
+		if (GlobalState.SqlCache.PositionFilterValue.Length > 0)
 		{
 			if (GlobalState.SqlCache.BothSexes)
 			{
 				GlobalState.SqlCache.LagnaRashiFilter += "Auto:1";
 			}
-			if (GlobalState.SqlCache.UseTropical)
+			if (GlobalState.SqlCache.PositionFilterOn)
 			{
 				if (GlobalState.SqlCache.LagnaRashiFilter.Length > 0)
 				{
 					GlobalState.SqlCache.LagnaRashiFilter += "#";
 				}
-				GlobalState.SqlCache.LagnaRashiFilter = GlobalState.SqlCache.LagnaRashiFilter + "Lagna:" + GlobalState.SqlCache.ColorIndexThree + "," + GlobalState.SqlCache.PositionFilterMode + "," + GlobalState.SqlCache.ColorIndexFour;
+				GlobalState.SqlCache.LagnaRashiFilter = GlobalState.SqlCache.LagnaRashiFilter + "Lagna:" + GlobalState.SqlCache.PositionFilterPlanet + "," + GlobalState.SqlCache.PositionFilterMode + "," + GlobalState.SqlCache.ColorIndexFour;
 			}
 		}
 		if (GlobalState.SqlCache.SexOption == 0)

@@ -193,7 +193,7 @@ namespace Horoscope
 
                 if (parts[0] == "Lagna")
                 {
-                    GlobalState.SqlCache.UseTropical = true;
+                    GlobalState.SqlCache.PositionFilterOn = true;
                     researchControl.BirthYearComboBox.SelectedIndex = Convert.ToInt32(parts[1].Split(',')[0]);
                     // A Lagna value with three or more numbers sets year, month and BirthDayComboBox in that
                     // order. With two numbers, month is forced to 0 and the second number goes to
@@ -384,41 +384,41 @@ namespace Horoscope
             int num;
             // A SelectedIndex of -1 (nothing selected) becomes 255 when cast to byte in an
             // unchecked context.
-            GlobalState.SqlCache.ColorIndexThree = (byte)researchControl.BirthYearComboBox.SelectedIndex;
+            GlobalState.SqlCache.PositionFilterPlanet = (byte)researchControl.BirthYearComboBox.SelectedIndex;
             int value;
             // In auto mode the sign, nakshatra or division index is worked out from the current
             // chart set for the chosen planet and pushed into BirthDayComboBox. In manual mode the user's BirthDayComboBox
             // choice is taken as it stands.
             if (researchControl.BirthOptionCheckBox.IsChecked.Value)
             {
-                GlobalState.SqlCache.UseTropical = true;
+                GlobalState.SqlCache.PositionFilterOn = true;
                 GlobalState.SqlCache.PositionFilterMode = (byte)researchControl.BirthMonthComboBox.SelectedIndex;
                 #region Basics
                 if (GlobalState.SqlCache.PositionFilterMode == 0)
                 {
-                    GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree].ToString();
+                    GlobalState.SqlCache.PositionFilterValue = GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet].ToString();
                     // SuppressEvents is raised around every programmatic index change. The
                     // resulting selection event then returns at once from OnSelectionChanged
                     // instead of running UpdateSelection again.
                     SuppressEvents = true;
                     researchControl.BirthDayComboBox.SelectedIndex =
-                        GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree];
+                        GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet];
                     SuppressEvents = false;
                 }
                 else if (GlobalState.SqlCache.PositionFilterMode == 1)
                 {
-                    GlobalState.SqlCache.LabelEight = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree].ToString();
+                    GlobalState.SqlCache.PositionFilterValue = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.PositionFilterPlanet].ToString();
                     SuppressEvents = true;
                     researchControl.BirthDayComboBox.SelectedIndex =
-                        GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree];
+                        GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.PositionFilterPlanet];
                     SuppressEvents = false;
                 }
                 else if (GlobalState.SqlCache.PositionFilterMode == 2)
                 {
                     // This adds floor(Rasi*3/4) to the nakshatra value. Example: Rasi 5 gives
                     // floor(15/4) = 3, so nakshatra 7 becomes 10.
-                    num = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.ColorIndexThree] + Convert.ToInt32(Math.Floor((double)((GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) / 4f)));
-                    GlobalState.SqlCache.LabelEight = num.ToString();
+                    num = GlobalState.CurrentSet.Nakshatra[GlobalState.SqlCache.PositionFilterPlanet] + Convert.ToInt32(Math.Floor((double)((GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet] * 3) / 4f)));
+                    GlobalState.SqlCache.PositionFilterValue = num.ToString();
                     SuppressEvents = true;
                     researchControl.BirthDayComboBox.SelectedIndex = num;
                     SuppressEvents = false;
@@ -431,12 +431,12 @@ namespace Horoscope
                     // 1, and 15 to under 30 give part 2. Example: 47° lies in Tau (Rasi 2) at 17°
                     // within the sign, so part 2, label "Tau-2" and index 2*2-0 = 4. At 35° it is
                     // part 1, label "Tau-1" and index 3.
-                    int PdMod30 = CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.ColorIndexThree], 30) < 15 ? 1 : 2;
+                    int PdMod30 = CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.PositionFilterPlanet], 30) < 15 ? 1 : 2;
 
-                    GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + PdMod30.ToString();
+                    GlobalState.SqlCache.PositionFilterValue = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet]] + "-" + PdMod30.ToString();
                     num = PdMod30 == 2 ? 0 : 1;
                     SuppressEvents = true;
-                    researchControl.BirthDayComboBox.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 2) - num;
+                    researchControl.BirthDayComboBox.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet] * 2) - num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -447,14 +447,14 @@ namespace Horoscope
                     // and above. The index is Rasi*3 minus (3 - part). Example: Rasi 2 at 25°
                     // within the sign is part 3, giving index 6; at 5° it is part 1, giving index
                     // 4.
-                    int PdMod30 = CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.ColorIndexThree], 30) < 10 ? 1 :
-                            (CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.ColorIndexThree], 30) >= 10 && CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.ColorIndexThree], 30) < 20) ? 2 : 3;
+                    int PdMod30 = CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.PositionFilterPlanet], 30) < 10 ? 1 :
+                            (CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.PositionFilterPlanet], 30) >= 10 && CalculationHelpers.FloorRemainder((double)GlobalState.CurrentSet.PlanetDegree[GlobalState.SqlCache.PositionFilterPlanet], 30) < 20) ? 2 : 3;
                     value = PdMod30;
-                    GlobalState.SqlCache.LabelEight = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree]] + "-" + value.ToString();
+                    GlobalState.SqlCache.PositionFilterValue = numarray[GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet]] + "-" + value.ToString();
                     num = value == 3 ? 0 : (value == 2 ? 1 : 2);
                     SuppressEvents = true;
                     researchControl.BirthDayComboBox.SelectedIndex =
-                        (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.ColorIndexThree] * 3) - num;
+                        (GlobalState.CurrentSet.Rasi[GlobalState.SqlCache.PositionFilterPlanet] * 3) - num;
                     SuppressEvents = false;
                 }
                 #endregion
@@ -467,16 +467,16 @@ namespace Horoscope
                 // Index 0 in BirthDayComboBox means no criterion is chosen, so the filter flag is turned off.
                 if (researchControl.BirthDayComboBox.SelectedIndex > 0)
                 {
-                    GlobalState.SqlCache.UseTropical = true;
+                    GlobalState.SqlCache.PositionFilterOn = true;
                     // For the first three modes the numeric index is the label; for the division
                     // modes the item text is used, such as "Tau-2".
                     if (researchControl.BirthMonthComboBox.SelectedIndex < 3)
-                        GlobalState.SqlCache.LabelEight = researchControl.BirthDayComboBox.SelectedIndex.ToString();
+                        GlobalState.SqlCache.PositionFilterValue = researchControl.BirthDayComboBox.SelectedIndex.ToString();
                     else
-                        GlobalState.SqlCache.LabelEight = researchControl.BirthDayComboBox.SelectedItem.ToString();
+                        GlobalState.SqlCache.PositionFilterValue = researchControl.BirthDayComboBox.SelectedItem.ToString();
                 }
                 else
-                    GlobalState.SqlCache.UseTropical = false;
+                    GlobalState.SqlCache.PositionFilterOn = false;
 
                 GlobalState.SqlCache.ColorIndexFour = (byte)researchControl.BirthDayComboBox.SelectedIndex;
             }

@@ -153,7 +153,7 @@ public sealed partial class HoroscopeChart
 
 	public string LabelSeven;
 
-	public string LabelEight;
+	public string PositionFilterValue;
 
 	public string[] SymbolNames;
 
@@ -170,7 +170,7 @@ public sealed partial class HoroscopeChart
 
 	public byte DegreeMode;
 
-	public byte ColorIndexThree;
+	public byte PositionFilterPlanet;
 
 	public byte ColorIndexFour;
 
@@ -226,7 +226,7 @@ public sealed partial class HoroscopeChart
 
 	public bool ShowNeptune;
 
-	public bool UseTropical;
+	public bool PositionFilterOn;
 
 	public bool UseSidereal;
 
@@ -600,7 +600,7 @@ public sealed partial class HoroscopeChart
 		LabelFive = source.LabelFive;
 		LabelSix = source.LabelSix;
 		LabelSeven = source.LabelSeven;
-		LabelEight = source.LabelEight;
+		PositionFilterValue = source.PositionFilterValue;
 	}
 
 	/// <summary>
@@ -615,7 +615,7 @@ public sealed partial class HoroscopeChart
 		ShowHouses = source.ShowHouses;
 		SexOption = source.SexOption;
 		ColorIndexSeven = source.ColorIndexSeven;
-		UseTropical = source.UseTropical;
+		PositionFilterOn = source.PositionFilterOn;
 		UseSidereal = source.UseSidereal;
 		BothSexes = source.BothSexes;
 		UseEqualHouses = source.UseEqualHouses;
