@@ -473,15 +473,15 @@ public sealed partial class ChartDataBuilder
                                 {
                                     GlobalState.ReportCache.SubGroupName = GlobalState.ReportCache.SubGroupName.Substring(0, GlobalState.ReportCache.SubGroupName.Length - 1);
                                 }
-                                GlobalState.ReportCache.ScoreValue = GlobalState.ReportCache.SubGroupNames.Count;
-                                BuildChartStrengths(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
+                                GlobalState.ReportCache.SubGroupNameCount = GlobalState.ReportCache.SubGroupNames.Count;
+                                BuildChartStrengths(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.SubGroupNameCount, GlobalState.ReportCache.ResearchRecords);
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Transit")
                                 {
-                                    BuildPlanetPositions(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
+                                    BuildPlanetPositions(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.SubGroupNameCount, GlobalState.ReportCache.ResearchRecords);
                                 }
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Dasha")
                                 {
-                                    BuildChartData2(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResearchRecords);
+                                    BuildChartData2(GlobalState.ReportCache.ResearchRecords.Rows.Count, GlobalState.ReportCache.SubGroupNameCount, GlobalState.ReportCache.ResearchRecords);
                                 }
                                 // For Transit and Dasha rules, the result row uses CategoryCounts. A
                                 // Match rule replaces these values below with SampleCounts.
@@ -523,7 +523,7 @@ public sealed partial class ChartDataBuilder
                                             ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                         }
                                     }
-                                    BuildMatchTables(GlobalState.ReportCache.MatchRecords.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.MatchRecords);
+                                    BuildMatchTables(GlobalState.ReportCache.MatchRecords.Rows.Count, GlobalState.ReportCache.SubGroupNameCount, GlobalState.ReportCache.MatchRecords);
                                     key = GlobalState.ReportCache.SampleCounts;
                                     valueCsv = "";
                                     ArrayHelpers.ForEach<int>(GlobalState.ReportCache.SampleCounts, (value, index) =>

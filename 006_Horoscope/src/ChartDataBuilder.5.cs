@@ -268,8 +268,8 @@ public sealed partial class ChartDataBuilder {
     /// total for the same pair.
     /// </summary>
     public void BuildGroupCounters() {
-        for (int index = 0; index < GlobalState.ReportCache.ScoreValue; ++index) {
-            // Index 0..ScoreValue-1 must cover every SubGroupNo - 1 in SubGroupNumbers, or the counts go out of
+        for (int index = 0; index < GlobalState.ReportCache.SubGroupNameCount; ++index) {
+            // Index 0..SubGroupNameCount-1 must cover every SubGroupNo - 1 in SubGroupNumbers, or the counts go out of
             // range.
             GlobalState.ReportCache.PrimaryCounters[index] = new int[8][][][];
             GlobalState.ReportCache.SecondaryCounters[index] = new int[8][][][];

@@ -23,7 +23,7 @@ public sealed partial class ChartDataBuilder
 		Astronomy astronomy = new Astronomy();
 		// Subgroup slots are zero-based here, while SubGroupNumbers holds one-based subgroup numbers,
 		// which is why the tally below subtracts 1.
-		for (int i = 0; i < GlobalState.ReportCache.ScoreValue; i++)
+		for (int i = 0; i < GlobalState.ReportCache.SubGroupNameCount; i++)
 		{
 			GlobalState.ReportCache.TransitDegrees[i] = new double[10];
 			GlobalState.ReportCache.TransitSpeeds[i] = new double[10];
@@ -35,7 +35,7 @@ public sealed partial class ChartDataBuilder
 		}
 		// Every inner dimension has 10 slots, so every RecordDasaLords value used as an index below must
 		// fall in 0..9.
-		for (int j = 0; j < GlobalState.ReportCache.ScoreValue; j++)
+		for (int j = 0; j < GlobalState.ReportCache.SubGroupNameCount; j++)
 		{
 			for (int k = 0; k < 10; k++)
 			{
@@ -114,13 +114,13 @@ public sealed partial class ChartDataBuilder
 		}
 		// Each of these arrays holds one running total per subgroup, for one of the six tables.
 		// The next loop divides by these totals.
-		double[] array2 = new double[GlobalState.ReportCache.ScoreValue];
-		double[] array4 = new double[GlobalState.ReportCache.ScoreValue];
-		double[] array5 = new double[GlobalState.ReportCache.ScoreValue];
-		double[] array6 = new double[GlobalState.ReportCache.ScoreValue];
-		double[] array7 = new double[GlobalState.ReportCache.ScoreValue];
-		double[] array8 = new double[GlobalState.ReportCache.ScoreValue];
-		for (int m = 0; m < GlobalState.ReportCache.ScoreValue; m++)
+		double[] array2 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		double[] array4 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		double[] array5 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		double[] array6 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		double[] array7 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		double[] array8 = new double[GlobalState.ReportCache.SubGroupNameCount];
+		for (int m = 0; m < GlobalState.ReportCache.SubGroupNameCount; m++)
 		{
 			for (int j = 0; j < 10; j++)
 			{
@@ -141,7 +141,7 @@ public sealed partial class ChartDataBuilder
 		// Converts each table into percentages of its subgroup total, so each table sums to 100.
 		// For example, weights of 0.25 and 0.75 become 25 and 75. A subgroup with no rows gets
 		// zeros instead of dividing by zero.
-		for (int m = 0; m < GlobalState.ReportCache.ScoreValue; m++)
+		for (int m = 0; m < GlobalState.ReportCache.SubGroupNameCount; m++)
 		{
 			for (int j = 0; j < 10; j++)
 			{

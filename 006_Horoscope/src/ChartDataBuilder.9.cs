@@ -480,19 +480,19 @@ public sealed partial class ChartDataBuilder
                                 if (astVars.SubGroupName.Length > 0)
                                     astVars.SubGroupName = astVars.SubGroupName.Substring(0, astVars.SubGroupName.Length - 1);
 
-                                astVars.ScoreValue = astVars.SubGroupNames.Count;
-                                BuildChartStrengths(astVars.ResearchRecords.Rows.Count, astVars.ScoreValue, astVars.ResearchRecords);
+                                astVars.SubGroupNameCount = astVars.SubGroupNames.Count;
+                                BuildChartStrengths(astVars.ResearchRecords.Rows.Count, astVars.SubGroupNameCount, astVars.ResearchRecords);
 
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Transit")
                                 {
-                                    BuildPlanetPositions((astVars.ResearchRecords.Rows.Count), astVars.ScoreValue, astVars.ResearchRecords);
+                                    BuildPlanetPositions((astVars.ResearchRecords.Rows.Count), astVars.SubGroupNameCount, astVars.ResearchRecords);
                                 }
 
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Dasha")
                                 {
-                                    BuildChartData2((astVars.ResearchRecords.Rows.Count), astVars.ScoreValue, astVars.ResearchRecords);
+                                    BuildChartData2((astVars.ResearchRecords.Rows.Count), astVars.SubGroupNameCount, astVars.ResearchRecords);
                                 }
                                 
                                  // bitValues and strCalc default to sign codes; a Match rule
@@ -531,7 +531,7 @@ public sealed partial class ChartDataBuilder
                                         }
                                     }
                                     
-                                    BuildMatchTables(astVars.MatchRecords.Rows.Count, astVars.ScoreValue, astVars.MatchRecords);
+                                    BuildMatchTables(astVars.MatchRecords.Rows.Count, astVars.SubGroupNameCount, astVars.MatchRecords);
 
                                     bitValues = astVars.SampleCounts;
                                     strCalc = "";

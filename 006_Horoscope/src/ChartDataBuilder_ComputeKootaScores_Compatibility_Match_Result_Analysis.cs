@@ -308,8 +308,8 @@ public sealed partial class ChartDataBuilder {
 	/// outside these sizes throw.
 	/// </summary>
 	private void AllocateJaggedArrays() {
-		// The loop runs up to ScoreValue, so each top-level array must already have at least ScoreValue entries.
-		for (int chart = 0; chart < GlobalState.ReportCache.ScoreValue; chart++)
+		// The loop runs up to SubGroupNameCount, so each top-level array must already have at least SubGroupNameCount entries.
+		for (int chart = 0; chart < GlobalState.ReportCache.SubGroupNameCount; chart++)
 		{
 			GlobalState.ReportCache.NatalTensorOne[chart] = new double[3][][];
 			GlobalState.ReportCache.NatalTensorTwo[chart] = new double[3][][];

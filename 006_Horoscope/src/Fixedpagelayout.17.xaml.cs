@@ -381,8 +381,8 @@ namespace Horoscope
             }
             if (GlobalState.SqlCache.SubGroupName.Length > 0)
                 GlobalState.SqlCache.SubGroupName = GlobalState.SqlCache.SubGroupName.Substring(0, GlobalState.SqlCache.SubGroupName.Length - 1);
-            // ScoreValue is the number of distinct group texts, "All" included.
-            GlobalState.SqlCache.ScoreValue = GlobalState.SqlCache.SubGroupNames.Count;
+            // SubGroupNameCount is the number of distinct group texts, "All" included.
+            GlobalState.SqlCache.SubGroupNameCount = GlobalState.SqlCache.SubGroupNames.Count;
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ public sealed partial class HoroscopeChart
 
 	public string[] HourTexts;
 
-	public int ScoreValue;
+	public int SubGroupNameCount;
 
 	public byte ChartType;
 
@@ -580,7 +580,7 @@ public sealed partial class HoroscopeChart
 		// these arrays stay shared.
 		DayTexts = source.DayTexts;
 		HourTexts = source.HourTexts;
-		ScoreValue = source.ScoreValue;
+		SubGroupNameCount = source.SubGroupNameCount;
 		ChartType = source.ChartType;
 		// The ArrayLists are shared and not duplicated. Clearing or sorting one changes what the
 		// other chart sees.

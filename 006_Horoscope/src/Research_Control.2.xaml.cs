@@ -30,7 +30,7 @@ namespace Horoscope
                 return;
             }
 
-            for (int iObject = 0; iObject < GlobalState.ChartData.ScoreValue; iObject++)
+            for (int iObject = 0; iObject < GlobalState.ChartData.SubGroupNameCount; iObject++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
@@ -117,7 +117,7 @@ namespace Horoscope
 
             // These tables have nine cells per row, so their shares and their baseline of 100/9
             // use nine instead of twelve.
-            for (int iObject = 0; iObject < GlobalState.ChartData.ScoreValue; iObject++)
+            for (int iObject = 0; iObject < GlobalState.ChartData.SubGroupNameCount; iObject++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
@@ -171,7 +171,7 @@ namespace Horoscope
                 }
             }
 
-            for (int iRadix = 0; iRadix < GlobalState.ChartData.ScoreValue; iRadix++)
+            for (int iRadix = 0; iRadix < GlobalState.ChartData.SubGroupNameCount; iRadix++)
             {
                 for (int iDasa = 0; iDasa < 3; iDasa++)
                 {
@@ -195,7 +195,7 @@ namespace Horoscope
                 }
             }
 
-            for (int iRadix = 0; iRadix < GlobalState.ChartData.ScoreValue; iRadix++)
+            for (int iRadix = 0; iRadix < GlobalState.ChartData.SubGroupNameCount; iRadix++)
             {
                 GlobalState.ChartData.NatalWeights[iRadix] = 100.0 / 9;
                 for (int iDasa = 0; iDasa < 10; iDasa++)

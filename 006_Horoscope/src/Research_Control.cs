@@ -467,7 +467,7 @@ namespace Horoscope
             }
             // Arrays are rebuilt for every group index before counting, so each group starts from
             // zeros. The shape is group by 10 planets by 9 aspects by 12 places.
-            for (int b = 0; b < GlobalState.SqlCache.ScoreValue; b++)
+            for (int b = 0; b < GlobalState.SqlCache.SubGroupNameCount; b++)
             {
                 GlobalState.SqlCache.sdl[b] = new double[10][][];
                 for (int c = 0; c < 10; c++)
@@ -512,7 +512,7 @@ namespace Horoscope
                 return;
             }
             // The shape is group by 12 house lords by 9 aspects by 12 places.
-            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
+            for (int i = 0; i < GlobalState.SqlCache.SubGroupNameCount; i++)
             {
                 GlobalState.SqlCache.sdm[i] = new double[12][][];
                 for (int ctr1 = 0; ctr1 < 12; ctr1++)
@@ -551,7 +551,7 @@ namespace Horoscope
             {
                 return;
             }
-            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
+            for (int i = 0; i < GlobalState.SqlCache.SubGroupNameCount; i++)
             {
                 GlobalState.SqlCache.sdj[i] = new double[9][];
                 for (int ctr1 = 0; ctr1 < 9; ctr1++)
@@ -583,7 +583,7 @@ namespace Horoscope
             {
                 return;
             }
-            for (int i = 0; i < GlobalState.SqlCache.ScoreValue; i++)
+            for (int i = 0; i < GlobalState.SqlCache.SubGroupNameCount; i++)
             {
                 GlobalState.SqlCache.sdk[i] = new double[9][];
                 for (int ctr1 = 0; ctr1 < 9; ctr1++)
