@@ -26,8 +26,8 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache = new HoroscopeChart();
         // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
         // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
-        GlobalState.ReportCache.HouseBlocks = new ArrayList();
-        GlobalState.ReportCache.SignBlocks = new ArrayList();
+        GlobalState.ReportCache.SubGroupFolderNos = new ArrayList();
+        GlobalState.ReportCache.SubGroupFolderLists = new ArrayList();
         GlobalState.ReportCache.SubGroupNames = new ArrayList();
         GlobalState.ReportCache.SubGroupNumbers = new ArrayList();
         int[] key = null;
@@ -455,7 +455,7 @@ public sealed partial class ChartDataBuilder
                                 subGroups = GlobalState.ReportCache.SubGroupName.Split(',');
                                 for (int kc = 0; kc < subGroups.Length; kc++)
                                 {
-                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResearchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                    ApplyFilterMode(subGroups[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResearchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SubGroupFolderLists, ref GlobalState.ReportCache.SubGroupFolderNos, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                 }
                                 // SubGroupName is rebuilt from the SubGroupNames produced above, so
                                 // later passes split this rebuilt list and not the one stored with
@@ -514,13 +514,13 @@ public sealed partial class ChartDataBuilder
                                         {
                                             for (int kc = 0; kc < subGroupNames.Length; kc++)
                                             {
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SubGroupFolderLists, ref GlobalState.ReportCache.SubGroupFolderNos, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SubGroupFolderLists, ref GlobalState.ReportCache.SubGroupFolderNos, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.MatchRecords, GlobalState.ReportCache.CategoryMode, GlobalState.ReportCache.DataBaseName, ref GlobalState.ReportCache.SubGroupFolderLists, ref GlobalState.ReportCache.SubGroupFolderNos, ref GlobalState.ReportCache.SubGroupNumbers, ref GlobalState.ReportCache.SubGroupNames, GlobalState.ReportCache.ColumnName);
                                         }
                                     }
                                     BuildMatchTables(GlobalState.ReportCache.MatchRecords.Rows.Count, GlobalState.ReportCache.SubGroupNameCount, GlobalState.ReportCache.MatchRecords);

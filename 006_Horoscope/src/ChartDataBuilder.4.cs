@@ -580,7 +580,7 @@ public sealed partial class ChartDataBuilder {
           // Count records of each selected directory if cat_name = Sub(Directory)
           // for Report Format
           //
-          string[] tmp_val4 = GlobalState.ReportCache.CategoryDirectories[gm].ToString().Split(',');
+          string[] tmp_val4 = GlobalState.ReportCache.SubGroupFolderLists[gm].ToString().Split(',');
           // Each directory in the group's list that matches this record's DirNo counts once; "All"
           // counts once for every directory in the list.
           for (int k = 0; k < tmp_val4.Length; k++) {

@@ -25,8 +25,8 @@ public sealed partial class ChartDataBuilder
         var astVars = GlobalState.ReportCache;
         // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
         // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
-        astVars.HouseBlocks = new ArrayList();
-        astVars.SignBlocks = new ArrayList();
+        astVars.SubGroupFolderNos = new ArrayList();
+        astVars.SubGroupFolderLists = new ArrayList();
         astVars.SubGroupNames = new ArrayList();
         astVars.SubGroupNumbers = new ArrayList();
         int[] bitValues = null;           
@@ -463,7 +463,7 @@ public sealed partial class ChartDataBuilder
 
                                 for (var careerIndex = 0; careerIndex < careerParts.Length; careerIndex++)
                                 {
-                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResearchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames,astVars.ColumnName);
+                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResearchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SubGroupFolderLists, ref astVars.SubGroupFolderNos, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames,astVars.ColumnName);
                                 }
 
                                 astVars.SubGroupName = "";
@@ -520,14 +520,14 @@ public sealed partial class ChartDataBuilder
                                         {
                                             for (var careerIndex2 = 0; careerIndex2 < careerParts2.Length; careerIndex2++)
                                             {
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
-                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords,astVars.CategoryMode,astVars.DataBaseName,ref astVars.SubGroupFolderLists,ref astVars.SubGroupFolderNos,ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.TestMatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SubGroupFolderLists, ref astVars.SubGroupFolderNos, ref astVars.SubGroupNumbers,ref astVars.SubGroupNames, astVars.ColumnName);
 
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.MatchRecords, astVars.CategoryMode, astVars.DataBaseName, ref astVars.SubGroupFolderLists, ref astVars.SubGroupFolderNos, ref astVars.SubGroupNumbers, ref astVars.SubGroupNames, astVars.ColumnName);
                                         }
                                     }
                                     

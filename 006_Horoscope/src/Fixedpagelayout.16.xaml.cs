@@ -86,8 +86,8 @@ namespace Horoscope
             }
             else if (_frmParent.StateComboBox.SelectedIndex == 2)
             {
-                GlobalState.SqlCache.HouseBlocks = new ArrayList();
-                GlobalState.SqlCache.SignBlocks = new ArrayList();
+                GlobalState.SqlCache.SubGroupFolderNos = new ArrayList();
+                GlobalState.SqlCache.SubGroupFolderLists = new ArrayList();
                 GlobalState.SqlCache.CategoryMode = 1;
                 ArrayList SubDirNames = new ArrayList();
                 query = "Select * from LeoPalmData where DirNo=" + SelectedDirectory + " order by SubDirName";

@@ -122,18 +122,18 @@ namespace Horoscope
             calculator.ApplyRToQSecondary();
             // Only the count from the ResearchRecords pass is kept. The TestRecords pass runs
             // for its ref side effects on the shared block lists.
-            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResearchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers,
+            int total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.ResearchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SubGroupFolderLists, ref GlobalState.SqlCache.SubGroupFolderNos, ref GlobalState.SqlCache.SubGroupNumbers,
                                  ref GlobalState.SqlCache.SubGroupNames, GlobalState.SqlCache.ColumnName);
-            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
+            calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SubGroupFolderLists, ref GlobalState.SqlCache.SubGroupFolderNos, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
                      GlobalState.SqlCache.ColumnName);
 
             // With the house system on, the count from the MatchRecords pass replaces the
             // earlier one, so the label shows that table's count.
             if (GlobalState.SqlCache.UseHouseSystem)
             {
-                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.MatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers,
+                total = calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.MatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SubGroupFolderLists, ref GlobalState.SqlCache.SubGroupFolderNos, ref GlobalState.SqlCache.SubGroupNumbers,
                                  ref GlobalState.SqlCache.SubGroupNames, GlobalState.SqlCache.ColumnName);
-                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestMatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SignBlocks, ref GlobalState.SqlCache.HouseBlocks, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
+                calculator.ApplyFilterMode(strAdd, b, FilterMode, ref GlobalState.SqlCache.TestMatchRecords, GlobalState.SqlCache.CategoryMode, GlobalState.SqlCache.DataBaseName, ref GlobalState.SqlCache.SubGroupFolderLists, ref GlobalState.SqlCache.SubGroupFolderNos, ref GlobalState.SqlCache.SubGroupNumbers, ref GlobalState.SqlCache.SubGroupNames,
                          GlobalState.SqlCache.ColumnName);
             }
 

@@ -125,9 +125,11 @@ public sealed partial class HoroscopeChart
 
 	public ArrayList SubGroupNumbers;
 
-	public ArrayList HouseBlocks;
+	// Per subgroup, as AssignSubGroupByDirectory (ApplyFilterMode) records them: the folder number of
+	// the subgroup, and the comma list of it and its child folders.
+	public ArrayList SubGroupFolderNos;
 
-	public ArrayList SignBlocks;
+	public ArrayList SubGroupFolderLists;
 
 	public string Heading;
 
@@ -176,6 +178,7 @@ public sealed partial class HoroscopeChart
 
 	public byte PositionFilterMode;
 
+	// The research screen's sex choice (0 Male, 1 Female, 2 Both; ResearchUserControl's SubGroupComboBox).
 	public byte SexOption;
 
 	public byte ColorIndexSeven;
@@ -586,8 +589,8 @@ public sealed partial class HoroscopeChart
 		// other chart sees.
 		SubGroupNames = source.SubGroupNames;
 		SubGroupNumbers = source.SubGroupNumbers;
-		HouseBlocks = source.HouseBlocks;
-		SignBlocks = source.SignBlocks;
+		SubGroupFolderNos = source.SubGroupFolderNos;
+		SubGroupFolderLists = source.SubGroupFolderLists;
 		Heading = source.Heading;
 		Subheading = source.Subheading;
 		IntroText = source.IntroText;

@@ -72,12 +72,11 @@ using System.Data;
         public int[][] sel;
         public float[][] SmoothedAgeValues;
         // The subgroup names ("All" included) and folder lists of a research pass, which
-        // ApplyFilterMode puts in SubGroupNames and SignBlocks, and the field it groups by (ColumnName).
+        // ApplyFilterMode puts in SubGroupNames and SubGroupFolderLists, and the field it groups by (ColumnName).
         public ArrayList SubGroupLabels { get => SubGroupNames; set => SubGroupNames = value; }
         public ArrayList SubgroupFilters;
         public ArrayList LimitedSubgroups;
         public ArrayList CategoryValues { get => SubGroupNames; set => SubGroupNames = value; }
-        public ArrayList CategoryDirectories { get => SignBlocks; set => SignBlocks = value; }
         public int ryp;
         public int SelectedSlot;
         public int DashaLevel;
@@ -88,9 +87,6 @@ using System.Data;
         public int SearchExtraValue;
         public int SearchMode;
         public bool SignsCalculated;
-        // The research screen's sex choice (0 Male, 1 Female, 2 Both), which ResearchUserControl sets
-        // as SubGroupIndex and ChartDataBuilder.8-10 read (and BuildFilterSql saves) as SexOption.
-        public byte SubGroupIndex { get => SexOption; set => SexOption = value; }
         public double[][][][] AspectCounts;
         public double[][][][] DashaTally;
         public double[][][][] HousePositionTally;

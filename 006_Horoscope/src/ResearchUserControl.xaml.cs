@@ -529,7 +529,7 @@ namespace Horoscope
                 return;
             // Same cast as DisplayMode: no selection stores 255. The label then shows whatever the
             // host returns for that index.
-            GlobalState.SqlCache.SubGroupIndex = (byte)SubGroupComboBox.SelectedIndex;
+            GlobalState.SqlCache.SexOption = (byte)SubGroupComboBox.SelectedIndex;
             SubGroupLabel.Content = myCFixedPageLayout.ProcessSubGroups(SubGroupComboBox.SelectedIndex);
         }
 
