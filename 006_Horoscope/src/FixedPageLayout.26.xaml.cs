@@ -367,11 +367,11 @@ namespace Horoscope
                 CurrentPath = acwa;
 
                 // Opening a new file clears the view settings kept for the previous one.
-                GlobalState.ServiceClient.FontName = "";
-                GlobalState.ServiceClient.DateFormat = "";
-                GlobalState.ServiceClient.TimeFormat = "";
-                GlobalState.ServiceClient.ReportTitle = "";
-                GlobalState.ServiceClient.OutputFolder = "";
+                GlobalState.ServiceClient.SubGroupName = "";
+                GlobalState.ServiceClient.EventName = "";
+                GlobalState.ServiceClient.EventColumnName = "";
+                GlobalState.ServiceClient.ColumnName = "";
+                GlobalState.ServiceClient.GroupName = "";
             }
             else
             {
@@ -400,20 +400,20 @@ namespace Horoscope
                 }
             }
 
-            GlobalState.ServiceClient.Ayanamsa = SubDirNoList;
-            GlobalState.ServiceClient.ZoneName = CurrentPath;
+            GlobalState.ServiceClient.PathArray = SubDirNoList;
+            GlobalState.ServiceClient.PathName = CurrentPath;
 
-            // ProgramTitle holds the open file name, so a change of file clears the saved view
+            // DataBaseName holds the open file name, so a change of file clears the saved view
             // settings once and remembers the new file in LanguageCode.
-            if (GlobalState.ServiceClient.ProgramTitle != GlobalState.ServiceClient.LanguageCode)
+            if (GlobalState.ServiceClient.DataBaseName != GlobalState.ServiceClient.LanguageCode)
             {
-                GlobalState.ServiceClient.TimeFormat = "";
-                GlobalState.ServiceClient.DateFormat = "";
-                GlobalState.ServiceClient.ReportTitle = "";
-                GlobalState.ServiceClient.OutputFolder = "";
-                GlobalState.ServiceClient.FontName = "";
+                GlobalState.ServiceClient.EventColumnName = "";
+                GlobalState.ServiceClient.EventName = "";
+                GlobalState.ServiceClient.ColumnName = "";
+                GlobalState.ServiceClient.GroupName = "";
+                GlobalState.ServiceClient.SubGroupName = "";
 
-                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.ProgramTitle;
+                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.DataBaseName;
             }
 
             LoadColumnLists();
@@ -533,7 +533,7 @@ namespace Horoscope
             LayoutControls.viewstyle1combo.ItemsSource = null;
             LayoutControls.viewstyle1combo.ItemsSource = DatabaseFiles;
             // Reselects the file opened last time if it is still in the list.
-            LayoutControls.viewstyle1combo.SelectedItem = GlobalState.ServiceClient.ProgramTitle;
+            LayoutControls.viewstyle1combo.SelectedItem = GlobalState.ServiceClient.DataBaseName;
             SuppressEvents = false;
             IsDirectoryMode = true;
 
@@ -548,7 +548,7 @@ namespace Horoscope
             {
                 // A new file always starts at folder 0.
                 DataFileName = strFileNm; DirNo = 0;
-                GlobalState.ServiceClient.ProgramTitle = DataFileName;
+                GlobalState.ServiceClient.DataBaseName = DataFileName;
 
                 LoadSubDirectories();
                 acwa = "\\\\" + DataFileName;

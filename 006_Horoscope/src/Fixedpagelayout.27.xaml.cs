@@ -89,58 +89,58 @@ namespace Horoscope
             dt = DallaRa.DBModule.GetDataTable(str, "LeoStatistics", false);
             if (dt.Rows.Count > 0)
             {
-                GlobalState.ServiceClient.ProgramTitle = dt.Rows[0]["DataBaseName"].ToString();
+                GlobalState.ServiceClient.DataBaseName = dt.Rows[0]["DataBaseName"].ToString();
                 // When the saved database name cannot be resolved, the stored group and path
                 // settings are not used. The screen falls back to "All" at the root of that name,
                 // and only the rising-sign and gender filter is kept.
-                if (!TryResolveDbName(ref GlobalState.ServiceClient.ProgramTitle))
+                if (!TryResolveDbName(ref GlobalState.ServiceClient.DataBaseName))
                 {
-                    GlobalState.ServiceClient.ReportTitle = "All";
-                    GlobalState.ServiceClient.OutputFolder = "All";
-                    GlobalState.ServiceClient.FontName = "";
-                    GlobalState.ServiceClient.DateFormat = "";
-                    GlobalState.ServiceClient.TimeFormat = "";
+                    GlobalState.ServiceClient.ColumnName = "All";
+                    GlobalState.ServiceClient.GroupName = "All";
+                    GlobalState.ServiceClient.SubGroupName = "";
+                    GlobalState.ServiceClient.EventName = "";
+                    GlobalState.ServiceClient.EventColumnName = "";
                     // The literal "\\\\" is two backslashes, so the path text starts with two
                     // separators before the name.
-                    GlobalState.ServiceClient.ZoneName = "\\\\" + GlobalState.ServiceClient.ProgramTitle;
+                    GlobalState.ServiceClient.PathName = "\\\\" + GlobalState.ServiceClient.DataBaseName;
                     // A folder list of "0" makes DirNo 0 below, which means the root.
-                    GlobalState.ServiceClient.Ayanamsa = "0";
-                    GlobalState.ServiceClient.NameLabel = dt.Rows[0]["LagnaRashiFilter"].ToString();
+                    GlobalState.ServiceClient.PathArray = "0";
+                    GlobalState.ServiceClient.LagnaRashiFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
                 }
                 else
                 {
-                    GlobalState.ServiceClient.ReportTitle = dt.Rows[0]["ColumnName"].ToString();
-                    GlobalState.ServiceClient.OutputFolder = dt.Rows[0]["GroupName"].ToString();
-                    GlobalState.ServiceClient.FontName = dt.Rows[0]["SubGroupName"].ToString();
-                    GlobalState.ServiceClient.DateFormat = dt.Rows[0]["EventName"].ToString();
-                    GlobalState.ServiceClient.TimeFormat = dt.Rows[0]["EventColumnName"].ToString();
-                    GlobalState.ServiceClient.NameLabel = dt.Rows[0]["LagnaRashiFilter"].ToString();
-                    GlobalState.ServiceClient.ZoneName = dt.Rows[0]["PathName"].ToString();
-                    GlobalState.ServiceClient.Ayanamsa = dt.Rows[0]["PathArray"].ToString();
+                    GlobalState.ServiceClient.ColumnName = dt.Rows[0]["ColumnName"].ToString();
+                    GlobalState.ServiceClient.GroupName = dt.Rows[0]["GroupName"].ToString();
+                    GlobalState.ServiceClient.SubGroupName = dt.Rows[0]["SubGroupName"].ToString();
+                    GlobalState.ServiceClient.EventName = dt.Rows[0]["EventName"].ToString();
+                    GlobalState.ServiceClient.EventColumnName = dt.Rows[0]["EventColumnName"].ToString();
+                    GlobalState.ServiceClient.LagnaRashiFilter = dt.Rows[0]["LagnaRashiFilter"].ToString();
+                    GlobalState.ServiceClient.PathName = dt.Rows[0]["PathName"].ToString();
+                    GlobalState.ServiceClient.PathArray = dt.Rows[0]["PathArray"].ToString();
                 }
 
-                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.ProgramTitle;
+                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.DataBaseName;
 
                 // Colours are stored as "r,g,b" triples separated by '#', for example
                 // "255,0,0#0,128,255". Convert.ToByte throws on a channel outside 0-255 or on text
                 // that is not a number.
                 string[] rgb = dt.Rows[0]["SubGroupColors"].ToString().Split('#');
-                GlobalState.ServiceClient.SignColors = new Color[rgb.Length];
+                GlobalState.ServiceClient.SubGroupColors = new Color[rgb.Length];
                 for (int i = 0; i < rgb.Length; i++)
                 {
                     string[] channels;
                     channels = rgb[i].Split(',');
                     // Each triple needs all three channels. A triple with fewer than three parts
                     // throws IndexOutOfRangeException.
-                    GlobalState.ServiceClient.SignColors[i] = Color.FromRgb(Convert.ToByte(channels[0]),
+                    GlobalState.ServiceClient.SubGroupColors[i] = Color.FromRgb(Convert.ToByte(channels[0]),
                         Convert.ToByte(channels[1]), Convert.ToByte(channels[2]));
                 }
                 // ApplyColorBrushes2 reads indices 0 to 11, so the stored colour list must hold at
                 // least 12 triples.
                 ApplyColorBrushes2();
-                DataFileName = GlobalState.ServiceClient.ProgramTitle;
-                CurrentPath = GlobalState.ServiceClient.ZoneName;
-                SubDirNoList = GlobalState.ServiceClient.Ayanamsa;
+                DataFileName = GlobalState.ServiceClient.DataBaseName;
+                CurrentPath = GlobalState.ServiceClient.PathName;
+                SubDirNoList = GlobalState.ServiceClient.PathArray;
                 string[] dirNos = SubDirNoList.Split(',');
                 // The last entry of the saved folder list is the folder that was open. For
                 // "0,4,9", DirNo is 9.
@@ -162,10 +162,10 @@ namespace Horoscope
                 LoadColumnLists();
                 // This check runs after LoadColumnLists, so the "All" fallback is applied to group
                 // selectors that are already filled.
-                if (GlobalState.ServiceClient.OutputFolder == "")
+                if (GlobalState.ServiceClient.GroupName == "")
                 {
-                    GlobalState.ServiceClient.OutputFolder = "All";
-                    GlobalState.ServiceClient.FontName = "All";
+                    GlobalState.ServiceClient.GroupName = "All";
+                    GlobalState.ServiceClient.SubGroupName = "All";
                     LayoutControls.AspectCombo.SelectedIndex = 0;
                 }
                 ApplyRowFilter();
@@ -179,23 +179,23 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Colours the twelve group links from SignColors. The array must hold at least 12 entries,
+        /// Colours the twelve group links from SubGroupColors. The array must hold at least 12 entries,
         /// or IndexOutOfRangeException is thrown.
         /// </summary>
         public void ApplyColorBrushes2()
         {
-            LayoutControls.AspectFirstLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[0]);
-            LayoutControls.AspectSecondLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[1]); ;
-            LayoutControls.AspectThirdLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[2]); ;
-            LayoutControls.AspectFourthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[3]); ;
-            LayoutControls.AspectFifthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[4]); ;
-            LayoutControls.AspectSixthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[5]); ;
-            LayoutControls.AspectSeventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[6]); ;
-            LayoutControls.AspectEighthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[7]); ;
-            LayoutControls.AspectNinthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[8]); ;
-            LayoutControls.AspectTenthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[9]); ;
-            LayoutControls.AspectEleventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[10]); ;
-            LayoutControls.AspectTwelfthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[11]); ;
+            LayoutControls.AspectFirstLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[0]);
+            LayoutControls.AspectSecondLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[1]); ;
+            LayoutControls.AspectThirdLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[2]); ;
+            LayoutControls.AspectFourthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[3]); ;
+            LayoutControls.AspectFifthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[4]); ;
+            LayoutControls.AspectSixthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[5]); ;
+            LayoutControls.AspectSeventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[6]); ;
+            LayoutControls.AspectEighthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[7]); ;
+            LayoutControls.AspectNinthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[8]); ;
+            LayoutControls.AspectTenthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[9]); ;
+            LayoutControls.AspectEleventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[10]); ;
+            LayoutControls.AspectTwelfthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SubGroupColors[11]); ;
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace Horoscope
         {
             ResearchColorControl rcc = new ResearchColorControl();
             rcc.MainColorIndex = colorindex;
-            rcc.setthecolour(GlobalState.ServiceClient.SignColors[colorindex]);
+            rcc.setthecolour(GlobalState.ServiceClient.SubGroupColors[colorindex]);
             rcc.ShowDialog();
             ApplyColorBrushes2();
         }
@@ -309,9 +309,9 @@ namespace Horoscope
             {
                 return;
             }
-            // NameLabel holds "Key:value" pairs separated by '#', for example
+            // LagnaRashiFilter holds "Key:value" pairs separated by '#', for example
             // "Auto:1#Lagna:3,0,2#Male:". Keys that are not recognised are ignored.
-            string[] selectindex = GlobalState.ServiceClient.NameLabel.Split('#');
+            string[] selectindex = GlobalState.ServiceClient.LagnaRashiFilter.Split('#');
             query = "";
 
             foreach (string str in selectindex)
@@ -363,17 +363,17 @@ namespace Horoscope
             // The count label copies StyleLabel, so it shows the last gender count computed in the
             // loop.
             LayoutControls.MoonCountLabel.Content = LayoutControls.StyleLabel.Content;
-            LayoutControls.AspectCombo.SelectedItem = GlobalState.ServiceClient.OutputFolder;
+            LayoutControls.AspectCombo.SelectedItem = GlobalState.ServiceClient.GroupName;
             // Events are suppressed here so that restoring the sub-group does not run
             // OnSubGroupSelectionChanged, which would reset the group combo.
             SuppressEvents = true;
-            LayoutControls.HouseThirdCombo.SelectedItem = GlobalState.ServiceClient.DateFormat;
+            LayoutControls.HouseThirdCombo.SelectedItem = GlobalState.ServiceClient.EventName;
             SuppressEvents = false;
-            if (GlobalState.ServiceClient.FontName.Length > 0)
+            if (GlobalState.ServiceClient.SubGroupName.Length > 0)
             {
-                // FontName is a comma list of sub-group names. ColumnWidths gets one slot per
+                // SubGroupName is a comma list of sub-group names. ColumnWidths gets one slot per
                 // name.
-                string[] s1 = GlobalState.ServiceClient.FontName.Split(',');
+                string[] s1 = GlobalState.ServiceClient.SubGroupName.Split(',');
                 GlobalState.ServiceClient.ColumnWidths = new int[s1.Length];
                 if (s1.Length > 0)
                 {
@@ -505,14 +505,14 @@ namespace Horoscope
 
         /// <summary>
         /// Returns the row count from ApplyRowFilter after recalculating charts 1 to n, one for
-        /// each sub-group name in FontName.
+        /// each sub-group name in SubGroupName.
         /// </summary>
         public int RefreshSelectionCount(int SelectedChartType)
         {
             int count = ApplyRowFilter();
-            if (GlobalState.ServiceClient.FontName.Length > 0)
+            if (GlobalState.ServiceClient.SubGroupName.Length > 0)
             {
-                string[] subGroupNames = GlobalState.ServiceClient.FontName.Split(',');
+                string[] subGroupNames = GlobalState.ServiceClient.SubGroupName.Split(',');
                 for (int i = 0; i < subGroupNames.Length; i++)
                 {
                     RecalculateChart(i + 1);
@@ -529,10 +529,10 @@ namespace Horoscope
             {
                 return;
             }
-            GlobalState.ServiceClient.OutputFolder = LayoutControls.AspectCombo.SelectedItem.ToString();
+            GlobalState.ServiceClient.GroupName = LayoutControls.AspectCombo.SelectedItem.ToString();
             // ExcludedPlanets is read with the same index as the combo, so it must line up with
             // the combo items.
-            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
             Label lbl = LayoutControls.AspectThirdLabel;
             Label lbl2 = LayoutControls.AspectFifthLabel;
             Label lbl3 = LayoutControls.AspectSeventhLabel;
@@ -560,7 +560,7 @@ namespace Horoscope
                 GlobalState.ServiceClient.ChartScale = 2;
                 DataTable dt = new DataTable();
                 // The column name is quoted because it is joined into the SQL text.
-                string column = QuoteColumn(GlobalState.ServiceClient.ReportTitle);
+                string column = QuoteColumn(GlobalState.ServiceClient.ColumnName);
                 if (DirNo > 0)
                 {
                     query = "Select DirNo,SubDirName,SubDirNo from LeoPalmData where DirNo=" + DirNo + " and subDirNo>0 order by SubDirName";
@@ -596,7 +596,7 @@ namespace Horoscope
                     {
                         // Rows are read by the unquoted column name. DataTable column names carry
                         // no brackets.
-                        Lotsoptions[i] = dt.Rows[i][GlobalState.ServiceClient.ReportTitle].ToString();
+                        Lotsoptions[i] = dt.Rows[i][GlobalState.ServiceClient.ColumnName].ToString();
                     }
                     Lotsoptions[dt.Rows.Count] = "All";
                     ApplyLayoutMode(Lotsoptions.Length, Lotsoptions);
@@ -650,7 +650,7 @@ namespace Horoscope
                         GlobalState.ServiceClient.DashaRows = new ArrayList();
                         GlobalState.ServiceClient.YogaRows = new ArrayList();
                         // Full mode has no sub-groups, so the name list is cleared.
-                        GlobalState.ServiceClient.FontName = "";
+                        GlobalState.ServiceClient.SubGroupName = "";
                         calculator.RecordFilterChoice(1, total, "Full", ref GlobalState.ServiceClient.DashaRows, ref GlobalState.ServiceClient.YogaRows);
                         LayoutControls.TotalCountLabel.Content = total;
                         // An existing ColumnWidths array is reused as it is, and only slot 0 is
@@ -676,13 +676,13 @@ namespace Horoscope
             }
             if (LayoutControls.HouseThirdCombo.SelectedIndex==0)
             {
-                GlobalState.ServiceClient.DateFormat = "";
-                GlobalState.ServiceClient.TimeFormat = "";
+                GlobalState.ServiceClient.EventName = "";
+                GlobalState.ServiceClient.EventColumnName = "";
             }
             else
             {
-                GlobalState.ServiceClient.DateFormat = LayoutControls.HouseThirdCombo.SelectedItem.ToString();
-                GlobalState.ServiceClient.TimeFormat = GlobalState.ServiceClient.ExcludedHouses[LayoutControls.HouseThirdCombo.SelectedIndex];
+                GlobalState.ServiceClient.EventName = LayoutControls.HouseThirdCombo.SelectedItem.ToString();
+                GlobalState.ServiceClient.EventColumnName = GlobalState.ServiceClient.ExcludedHouses[LayoutControls.HouseThirdCombo.SelectedIndex];
                 // Choosing a sub-group resets the group combo to full without raising its event.
                 // The handler is then called directly so full mode is applied exactly once.
                 SuppressEvents = true;
@@ -694,9 +694,9 @@ namespace Horoscope
             string filter = "";
             // With no sub-group column the filter stays empty, and DataTable.Select with an empty
             // filter returns every row.
-            if (GlobalState.ServiceClient.TimeFormat.Length>0)
+            if (GlobalState.ServiceClient.EventColumnName.Length>0)
             {
-                filter = "(" + GlobalState.ServiceClient.TimeFormat + " IS NOT NULL and " + GlobalState.ServiceClient.TimeFormat + "<>'' )";
+                filter = "(" + GlobalState.ServiceClient.EventColumnName + " IS NOT NULL and " + GlobalState.ServiceClient.EventColumnName + "<>'' )";
             }
             DataRow[] dr = GlobalState.ServiceClient.YogaTable.Select(filter);
             LayoutControls.HouseFourthLabel.Content = dr.Length;

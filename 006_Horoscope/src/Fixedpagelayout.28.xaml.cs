@@ -136,9 +136,9 @@ namespace Horoscope
             // The same filter is applied to HouseTable and then to DashaTable. Only the first
             // call's result is kept as the match count for this tab.
             tLagnaRashiViewFilter = calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.HouseTable,
-                GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.ProgramTitle, ref GlobalState.ServiceClient.AspectRows,
-                ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ReportTitle);
-            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.ProgramTitle, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ReportTitle);
+                GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows,
+                ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
+            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
 
             if (GlobalState.ServiceClient.CustomRules.Count < tabViewNo)
             {
@@ -220,8 +220,8 @@ namespace Horoscope
             GlobalState.ServiceClient.YogaRows = new ArrayList();
             // The report title is taken from ExcludedPlanets at the event combo's position, so
             // that array must have an entry for every event item.
-            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
-            GlobalState.ServiceClient.OutputFolder = LayoutControls.AspectCombo.Text;
+            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            GlobalState.ServiceClient.GroupName = LayoutControls.AspectCombo.Text;
 
             if ((LayoutControls.AspectSecondCombo.SelectedItem != null))
             {
@@ -412,7 +412,7 @@ namespace Horoscope
 
             LayoutControls.ayic.Content = tCount;
 
-            GlobalState.ServiceClient.FontName = "";
+            GlobalState.ServiceClient.SubGroupName = "";
 
             // Joins the distinct group names into one comma-separated string. Example: [A, B]
             // becomes "A,B" once the trailing comma is removed.
@@ -420,15 +420,15 @@ namespace Horoscope
             {
                 foreach (string tmpstr in GlobalState.ServiceClient.DashaRows)
                 {
-                    GlobalState.ServiceClient.FontName += tmpstr + ",";
+                    GlobalState.ServiceClient.SubGroupName += tmpstr + ",";
                 }
             }
 
             // Only trims when something was appended, so an empty selection leaves an empty
             // string.
-            if ((GlobalState.ServiceClient.FontName.Length > 0))
+            if ((GlobalState.ServiceClient.SubGroupName.Length > 0))
             {
-                GlobalState.ServiceClient.FontName = GlobalState.ServiceClient.FontName.Substring(0, GlobalState.ServiceClient.FontName.Length - 1);
+                GlobalState.ServiceClient.SubGroupName = GlobalState.ServiceClient.SubGroupName.Substring(0, GlobalState.ServiceClient.SubGroupName.Length - 1);
             }
 
             GlobalState.ServiceClient.Precision = GlobalState.ServiceClient.DashaRows.Count;
@@ -948,26 +948,26 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Skips the save entirely when SignColors is null. Colors are stored as "R,G,B" entries
+        /// Skips the save entirely when SubGroupColors is null. Colors are stored as "R,G,B" entries
         /// joined by '#'. An empty array stores twelve default entries.
         /// </summary>
         private void SaveStatisticsRule()
         {
             var tColors = "";
-            if ((GlobalState.ServiceClient.SignColors != null))
+            if ((GlobalState.ServiceClient.SubGroupColors != null))
             {
-                if ((GlobalState.ServiceClient.SignColors.Length == 0))
+                if ((GlobalState.ServiceClient.SubGroupColors.Length == 0))
                 {
                     tColors = "0,100,0#225,0,0#255,0,255#100,0,150#0,138,255#81,36,12#0,100,0#225,0,0#255,0,255#100,0,150#0,138,255#81,36,12";
                 }
                 else
                 {
-                    for (int i = 0; i <= GlobalState.ServiceClient.SignColors.Length - 1; i++)
+                    for (int i = 0; i <= GlobalState.ServiceClient.SubGroupColors.Length - 1; i++)
                     {
                         string temp = tColors;
-                        tColors = temp + GlobalState.ServiceClient.SignColors[i].R + ",";
-                        tColors = tColors + GlobalState.ServiceClient.SignColors[i].G + ",";
-                        tColors = tColors + GlobalState.ServiceClient.SignColors[i].B + "#";
+                        tColors = temp + GlobalState.ServiceClient.SubGroupColors[i].R + ",";
+                        tColors = tColors + GlobalState.ServiceClient.SubGroupColors[i].G + ",";
+                        tColors = tColors + GlobalState.ServiceClient.SubGroupColors[i].B + "#";
                     }
                     // Drops the trailing '#'. Example: two colours give "0,100,0#225,0,0".
                     tColors = tColors.Substring(0, tColors.Length - 1);
@@ -977,21 +977,21 @@ namespace Horoscope
                 // not saved.
                 if ((GlobalState.ServiceClient.ExcludedPlanets.Length == 0))
                 {
-                    GlobalState.ServiceClient.ReportTitle = "";
-                    GlobalState.ServiceClient.OutputFolder = "";
-                    GlobalState.ServiceClient.FontName = "";
+                    GlobalState.ServiceClient.ColumnName = "";
+                    GlobalState.ServiceClient.GroupName = "";
+                    GlobalState.ServiceClient.SubGroupName = "";
                 }
 
                 // With no excluded houses, the date and time formats are saved as empty.
                 if ((GlobalState.ServiceClient.ExcludedHouses.Length == 0))
                 {
-                    GlobalState.ServiceClient.DateFormat = "";
-                    GlobalState.ServiceClient.TimeFormat = "";
+                    GlobalState.ServiceClient.EventName = "";
+                    GlobalState.ServiceClient.EventColumnName = "";
                 }
 
                 // Every text value goes through EscapeSqlLiteral before it is concatenated. The
                 // colour string is built only from numbers and separators.
-                string upString = "update  StatisticsData set DataBaseName='" + EscapeSqlLiteral(GlobalState.ServiceClient.ProgramTitle) + "',ColumnName='" + EscapeSqlLiteral(GlobalState.ServiceClient.ReportTitle) + "', GroupName='" + EscapeSqlLiteral(GlobalState.ServiceClient.OutputFolder) + "', SubGroupName='" + EscapeSqlLiteral(GlobalState.ServiceClient.FontName) + "', EventName='" + EscapeSqlLiteral(GlobalState.ServiceClient.DateFormat) + "', EventColumnName='" + EscapeSqlLiteral(GlobalState.ServiceClient.TimeFormat) + "', LagnaRashiFilter='" + EscapeSqlLiteral(GlobalState.ServiceClient.NameLabel) + "', PathName='" + EscapeSqlLiteral(GlobalState.ServiceClient.ZoneName) + "', PathArray='" + EscapeSqlLiteral(GlobalState.ServiceClient.Ayanamsa) + "', SubGroupColors='" + tColors + "'";
+                string upString = "update  StatisticsData set DataBaseName='" + EscapeSqlLiteral(GlobalState.ServiceClient.DataBaseName) + "',ColumnName='" + EscapeSqlLiteral(GlobalState.ServiceClient.ColumnName) + "', GroupName='" + EscapeSqlLiteral(GlobalState.ServiceClient.GroupName) + "', SubGroupName='" + EscapeSqlLiteral(GlobalState.ServiceClient.SubGroupName) + "', EventName='" + EscapeSqlLiteral(GlobalState.ServiceClient.EventName) + "', EventColumnName='" + EscapeSqlLiteral(GlobalState.ServiceClient.EventColumnName) + "', LagnaRashiFilter='" + EscapeSqlLiteral(GlobalState.ServiceClient.LagnaRashiFilter) + "', PathName='" + EscapeSqlLiteral(GlobalState.ServiceClient.PathName) + "', PathArray='" + EscapeSqlLiteral(GlobalState.ServiceClient.PathArray) + "', SubGroupColors='" + tColors + "'";
                 DBModule.GetExecuteNonQuery(upString, "LeoStatistics", false);
             }
         }

@@ -189,15 +189,15 @@ namespace Horoscope
                     datarow["NakshatraLord"] = str;
                     datarow["Combust"] = subdirtable.Rows[k]["Combust"].ToString();
                     datarow["Retro"] = subdirtable.Rows[k]["Retro"].ToString();
-                    // A non-empty EventDateColumn names the row's event-date column, and the event degrees are
-                    // then read from the stored column "PD_" + EventName. When EventDateColumn is empty, the event
+                    // A non-empty EventColumnName names the row's event-date column, and the event degrees are
+                    // then read from the stored column "PD_" + EventName. When EventColumnName is empty, the event
                     // side is computed for today instead.
-                    if (GlobalState.ServiceClient.EventDateColumn != "")
+                    if (GlobalState.ServiceClient.EventColumnName != "")
                     {
                         // setclass is the same object as ActiveSet, so this overwrites the birth
                         // date and time that were already written into the row. The time is fixed
                         // at 23:00:00.
-                        setclass.DOB.StrToDtType(subdirtable.Rows[k][GlobalState.ServiceClient.EventDateColumn].ToString());
+                        setclass.DOB.StrToDtType(subdirtable.Rows[k][GlobalState.ServiceClient.EventColumnName].ToString());
                         setclass.TOB.StrToTmType("23:00:00");
                         str = "";
                         // The "PD_" + EventName column needs the same 13-degree layout as PlanetDegree.
@@ -469,9 +469,9 @@ namespace Horoscope
                     // The event side is either taken from the stored "PD_" + EventName degrees or
                     // computed for today at 23:00:00. Both branches then re-run ShowChart for the
                     // event signs.
-                    if (GlobalState.ServiceClient.EventDateColumn != "")
+                    if (GlobalState.ServiceClient.EventColumnName != "")
                     {
-                        setclass.DOB.StrToDtType(subdirtable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString());
+                        setclass.DOB.StrToDtType(subdirtable.Rows[i][GlobalState.ServiceClient.EventColumnName].ToString());
                         setclass.TOB.StrToTmType("23:00:00");
                         str = "";
                         datarow["EventPlanetDegree"] = subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString();

@@ -313,9 +313,9 @@ namespace Horoscope
                 double birthDays = astronomy.Days(birthDate, birthTime);
                 DtType eventDate = default(DtType);
                 TmType eventTime = default(TmType);
-                if (GlobalState.ServiceClient.EventDateColumn != "")
+                if (GlobalState.ServiceClient.EventColumnName != "")
                 {
-                    eventDate.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString());
+                    eventDate.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventColumnName].ToString());
                 }
                 else
                 {

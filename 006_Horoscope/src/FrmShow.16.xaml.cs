@@ -1167,7 +1167,7 @@ public partial class FrmShow : UserControl, IComponentConnector
 		string text = "";
 		int index = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content) - 1;
 		string text2 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirName"].ToString();
-		text = ((GlobalState.ServiceClient.EventDateColumn != "") ? GlobalState.ServiceClient.SubDirTable.Rows[index][GlobalState.ServiceClient.EventDateColumn].ToString() : "");
+		text = ((GlobalState.ServiceClient.EventColumnName != "") ? GlobalState.ServiceClient.SubDirTable.Rows[index][GlobalState.ServiceClient.EventColumnName].ToString() : "");
 		string text3 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirDetail"].ToString();
 		Fixedpagelayout fixedpagelayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
 		_eventDateForStatistics = text;

@@ -2550,7 +2550,7 @@ namespace Horoscope
             pattern = _subgroup;
             // The palette is replaced by the service colours for this and every later draw. It
             // must have at least as many colours as there are series.
-            _fillcolor = GlobalState.ServiceClient.SeriesColors;
+            _fillcolor = GlobalState.ServiceClient.SubGroupColors;
             StatisticalIntergerGraph();
         }
         private void StatisticalGraph1()

@@ -5,7 +5,7 @@ namespace Horoscope
     /// <summary>
     /// The colour picker of the research and statistics screens: one research group colour
     /// (GlobalState.SqlCache.GrpColor, Fixedpagelayout.18 EditColor) or one statistics series colour
-    /// (GlobalState.ServiceClient.SignColors, Fixedpagelayout.27 EditColor2). The caller names the
+    /// (GlobalState.ServiceClient.SubGroupColors, Fixedpagelayout.27 EditColor2). The caller names the
     /// slot and hands the slot's colour, ShowDialog lets
     /// the user pick one and stores it in that slot (Cancel leaves it), and the caller then repaints.
     /// </summary>
@@ -30,7 +30,7 @@ namespace Horoscope
             if (intColorIndex >= 0)
                 GlobalState.SqlCache.GrpColor[intColorIndex] = colour;
             if (MainColorIndex >= 0)
-                GlobalState.ServiceClient.SignColors[MainColorIndex] = colour;
+                GlobalState.ServiceClient.SubGroupColors[MainColorIndex] = colour;
             return true;
         }
     }

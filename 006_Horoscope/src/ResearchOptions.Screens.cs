@@ -20,14 +20,6 @@ namespace Horoscope
         /// Fixedpagelayout.29/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
         /// </summary>
         public System.Data.DataTable ResultTable = new System.Data.DataTable();
-        /// <summary>
-        /// The event column of the data table (its date is the event date), or "" for no event
-        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16): the column the statistics screen
-        /// keeps in TimeFormat (Fixedpagelayout.27: ExcludedHouses[event combo index]).
-        /// </summary>
-        public string EventDateColumn { get => TimeFormat; set => TimeFormat = value; }
-        /// <summary>The event's name, the column name after its prefix: its degrees stand in column "PD_" + EventName (DateFormat, the event combo's text).</summary>
-        public string EventName { get => DateFormat; set => DateFormat = value; }
         /// <summary>The rows of the open folder that FillPalmRowsSimple turns into ResultTable (Fixedpagelayout.27 passes HouseTable).</summary>
         public DataTable SubDirTable { get => HouseTable; set => HouseTable = value; }
         /// <summary>The column of ResultTable that holds a rule's input text (RuleEditorMaster).</summary>
@@ -39,19 +31,23 @@ namespace Horoscope
         // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
         // EventColumnName, LagnaRashiFilter, PathName, PathArray, SubGroupColors, in that order, as
         // Fixedpagelayout.27 reads it and Fixedpagelayout.28 writes it back).
-        public string ProgramTitle = string.Empty;
-        public string ReportTitle = string.Empty;
-        public string OutputFolder = string.Empty;
-        public string FontName = string.Empty;
-        public string DateFormat = string.Empty;
-        public string TimeFormat = string.Empty;
-        public string NameLabel = string.Empty;
-        public string ZoneName = string.Empty;
-        public string Ayanamsa = string.Empty;
-        public Color[] SignColors = new Color[0];
-        /// <summary>The series colours of the statistics graph: the saved SubGroupColors (LeoBarGraph.CallDrawStatistics).</summary>
-        public Color[] SeriesColors { get => SignColors; set => SignColors = value; }
-        /// <summary>The open file whose settings are shown (a change of ProgramTitle clears them).</summary>
+        public string DataBaseName = string.Empty;
+        public string ColumnName = string.Empty;
+        public string GroupName = string.Empty;
+        public string SubGroupName = string.Empty;
+        /// <summary>The event's name, the column name after its prefix: its degrees stand in column "PD_" + EventName (the event combo's text).</summary>
+        public string EventName = string.Empty;
+        /// <summary>
+        /// The event column of the data table (its date is the event date), or "" for no event
+        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.27: ExcludedHouses[event combo index]).
+        /// </summary>
+        public string EventColumnName = string.Empty;
+        public string LagnaRashiFilter = string.Empty;
+        public string PathName = string.Empty;
+        public string PathArray = string.Empty;
+        /// <summary>The series colours of the statistics graph (LeoBarGraph.CallDrawStatistics).</summary>
+        public Color[] SubGroupColors = new Color[0];
+        /// <summary>The open file whose settings are shown (a change of DataBaseName clears them).</summary>
         public string LanguageCode = string.Empty;
         public string ThemeName = string.Empty;
 
@@ -102,9 +98,9 @@ namespace Horoscope
         /// </summary>
         public void Reset()
         {
-            ProgramTitle = ReportTitle = OutputFolder = FontName = DateFormat = TimeFormat = string.Empty;
-            NameLabel = ZoneName = Ayanamsa = LanguageCode = ThemeName = string.Empty;
-            SignColors = new Color[0];
+            DataBaseName = ColumnName = GroupName = SubGroupName = EventName = EventColumnName = string.Empty;
+            LagnaRashiFilter = PathName = PathArray = LanguageCode = ThemeName = string.Empty;
+            SubGroupColors = new Color[0];
             ExcludedPlanets = new string[0];
             ExcludedHouses = new string[0];
             HouseTable = new DataTable();

@@ -283,7 +283,7 @@ namespace Horoscope
                 // birth time, [3]..[9] place fields. Fewer than ten fields throws.
                 StrVal = GlobalState.ServiceClient.ResultTable.Rows[i]["SubDirDetail"].ToString().Split(delimiterChars);
                 DtType dtS = new DtType();
-                if (GlobalState.ServiceClient.EventDateColumn != "") { dtS.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString()); }
+                if (GlobalState.ServiceClient.EventColumnName != "") { dtS.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventColumnName].ToString()); }
                 // A missing or partial event date falls back to the birth date, giving age 0.
                 if (dtS.Year == 0 || (dtS.Month == 0 || dtS.Day == 0))
                 {
