@@ -455,60 +455,60 @@ namespace Horoscope
             // Index 0 is "None", so sign numbers 1-12 index this array directly.
             string[] tRashi = new string[] { "None", "Ari", "Tau", "Gem", "Can", "Leo", "Vir", "Lib", "Sco", "Sag", "Cap", "Aqu", "Pis" };
 
-            GlobalState.ServiceClient.LineWeight = (byte)LayoutControls.ayft.SelectedIndex;
+            GlobalState.ServiceClient.PositionFilterPlanet = (byte)LayoutControls.ayft.SelectedIndex;
 
             if ((LayoutControls.MoonCheck.IsChecked.Value))
             {
                 GlobalState.ServiceClient.ShowAspects = true;
-                GlobalState.ServiceClient.MarginSize = (byte)LayoutControls.MoonSecondCombo.SelectedIndex;
-                if ((GlobalState.ServiceClient.MarginSize == 0))
+                GlobalState.ServiceClient.PositionFilterMode = (byte)LayoutControls.MoonSecondCombo.SelectedIndex;
+                if ((GlobalState.ServiceClient.PositionFilterMode == 0))
                 {
-                    GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight].ToString();
+                    GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet].ToString();
                     // Events are suppressed while the combo is set from code, so its selection
                     // handler does not re-enter this method.
                     SuppressEvents = true;
-                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight];
+                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet];
                     SuppressEvents = false;
                 }
-                else if (GlobalState.ServiceClient.MarginSize == 1)
+                else if (GlobalState.ServiceClient.PositionFilterMode == 1)
                 {
-                    GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight].ToString();
+                    GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.PositionFilterPlanet].ToString();
                     SuppressEvents = true;
-                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight];
+                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.PositionFilterPlanet];
                     SuppressEvents = false;
                 }
-                else if (GlobalState.ServiceClient.MarginSize == 2)
+                else if (GlobalState.ServiceClient.PositionFilterMode == 2)
                 {
                     // Adds three quarters of the sign number, rounded down, to the nakshatra.
                     // Example: sign 4 gives floor(3.0) = 3, and nakshatra 10 then becomes 13.
-                    var tRasiFrac = Math.Floor(GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 0.75);
-                    var tNatchatra = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight] + Convert.ToInt32(tRasiFrac);
+                    var tRasiFrac = Math.Floor(GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet] * 0.75);
+                    var tNatchatra = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.PositionFilterPlanet] + Convert.ToInt32(tRasiFrac);
                     GlobalState.ServiceClient.ThemeName = tNatchatra.ToString();
                     SuppressEvents = true;
                     LayoutControls.MoonThirdCombo.SelectedIndex = tNatchatra;
                     SuppressEvents = false;
                 }
-                else if (GlobalState.ServiceClient.MarginSize == 3)
+                else if (GlobalState.ServiceClient.PositionFilterMode == 3)
                 {
                     // Splits each 30-degree sign into halves. Example: 20 degrees within sign 3
                     // gives half 2 and combo index 3*2-0 = 6, while 5 degrees gives half 1 and
                     // index 5.
-                    int tPada = CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.LineWeight], 30d) < 15d ? 1 : 2;
-                    GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight]] + "-" + tPada.ToString();
+                    int tPada = CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.PositionFilterPlanet], 30d) < 15d ? 1 : 2;
+                    GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet]] + "-" + tPada.ToString();
                     int tSelCmbIndex = tPada == 2 ? 0 : 1;
                     SuppressEvents = true;
-                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 2) - tSelCmbIndex;
+                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet] * 2) - tSelCmbIndex;
                     SuppressEvents = false;
                 }
-                else if (GlobalState.ServiceClient.MarginSize == 4)
+                else if (GlobalState.ServiceClient.PositionFilterMode == 4)
                 {
                     // Splits each 30-degree sign into thirds at 10 and 20 degrees. Example: 15
                     // degrees within sign 2 gives third 2 and combo index 2*3-1 = 5.
-                    int tPada = CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.LineWeight], 30d) < 10d ? 1 : CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.LineWeight], 30d) > 10d && CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.LineWeight], 30d) < 20d ? 2 : 3;
-                    GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight]] + "-" + tPada.ToString();
+                    int tPada = CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.PositionFilterPlanet], 30d) < 10d ? 1 : CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.PositionFilterPlanet], 30d) > 10d && CalculationHelpers.FloorRemainder(GlobalState.CurrentSet.PlanetDegree[GlobalState.ServiceClient.PositionFilterPlanet], 30d) < 20d ? 2 : 3;
+                    GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet]] + "-" + tPada.ToString();
                     int tSelCmbIndex = tPada == 3 ? 0 : tPada == 2 ? 1 : 2;
                     SuppressEvents = true;
-                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 3) - tSelCmbIndex;
+                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.PositionFilterPlanet] * 3) - tSelCmbIndex;
                     SuppressEvents = false;
                 }
                 GlobalState.ServiceClient.TextSize = (byte)LayoutControls.MoonThirdCombo.SelectedIndex;

@@ -74,8 +74,10 @@ namespace Horoscope
         // View choices (combo indexes; ChartScale is ApplyFilterMode's selection type, ExportFormat
         // the chart code kept by ChartDataBuilder.UpdateIfChanged, ShowChartMode the LeoChart.ShowChart chart).
         public byte ChartScale;
-        public byte LineWeight;
-        public byte MarginSize;
+        // The statistics screen's position filter (Fixedpagelayout.28): its planet and its mode (0 sign,
+        // 1 nakshatra, 2 nakshatra+sign, 3 sign halves, 4 sign thirds).
+        public byte PositionFilterPlanet;
+        public byte PositionFilterMode;
         public byte TextSize;
         public byte ExportFormat;
         public byte ShowChartMode;
