@@ -76,9 +76,6 @@ public sealed partial class HoroscopeChart
     // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
     public ArrayList DatabaseNames;
     public ArrayList FilterStrength;
-    // The subgroup numbers (SubGroupNumbers), whose count sizes the grand total's per-subgroup sums
-    // (ReportCache, as FrmShow.15 sizes its chart by SubGroupNumbers) and its weight subgroups (SqlCache).
-    public ArrayList grp { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     // The selected subgroups, which FrmShow.15's twin charts count as SubGroupNumbers.
     public ArrayList SubGroups { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     public ArrayList rwy;
@@ -130,16 +127,6 @@ public sealed partial class HoroscopeChart
     public double[][][][] sdl;
     public double[][][][] sdm;
 
-    // Other names of members above, under which some pieces read them.
-    /// <summary>The row count of each subgroup (CalculationHelpers fills CategoryCounts).</summary>
-    /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
-    /// and percentages of the positive bands, lower totals and percentages of the negative
-    /// ones, and the last negative band.</summary>
-    public float[] ruleGrandTotal { get => PositiveBandBounds; set => PositiveBandBounds = value; }
-    public int[] ruleProbability { get => PositiveBandValues; set => PositiveBandValues = value; }
-    public float[] ruleTestGrandTotal { get => NegativeBandBounds; set => NegativeBandBounds = value; }
-    public int[] ruleTestProbability { get => NegativeBandValues; set => NegativeBandValues = value; }
-    public int ruleTestHighIndex { get => LastBandIndex; set => LastBandIndex = value; }
     // Members that Fixedpagelayout, FrmShow, Home and LeoBarGraph read.
     // The saved research settings: the one row of ResearchData, which Fixedpagelayout.18 reads
     // under these names and Fixedpagelayout.17 (SaveResearchData) writes back from the fields

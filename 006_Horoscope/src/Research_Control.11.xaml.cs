@@ -68,9 +68,9 @@ namespace Horoscope {
             DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestMatchRecords : GlobalState.ReportCache.MatchRecords).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
-            double[] subGroupAverages = new double[GlobalState.ReportCache.grp.Count];
-            double[] subGroupTotals = new double[GlobalState.ReportCache.grp.Count];
-            int[][] MINMAX = Enumerable.Range(0, GlobalState.ReportCache.grp.Count).Select(val => CreateBuffer2Alt3(val)).ToArray();
+            double[] subGroupAverages = new double[GlobalState.ReportCache.SubGroupNumbers.Count];
+            double[] subGroupTotals = new double[GlobalState.ReportCache.SubGroupNumbers.Count];
+            int[][] MINMAX = Enumerable.Range(0, GlobalState.ReportCache.SubGroupNumbers.Count).Select(val => CreateBuffer2Alt3(val)).ToArray();
             int I = 0, j = 1;
             string Pl1Info = "", Pl2Info = "", V5C = "", V5D = "";
             // The first output row is created before the loop. Each pass fills it and adds it, and
@@ -183,7 +183,7 @@ namespace Horoscope {
                         // Otherwise the count comes from the SQL cache's group list.
                         cCnt= (dtResearch.Rows[K]["SubGroupName"].ToString().Length > 0) ? dtResearch.Rows[K]["SubGroupName"].ToString().Split(',').Length : 1;
                     } else {
-                        cCnt= GlobalState.SqlCache.grp.Count;
+                        cCnt= GlobalState.SqlCache.SubGroupNumbers.Count;
                     }
                     PVars = dtResearch.Rows[K]["Degree"].ToString().Split(',');
                     // Flag 0 of Degree means the global DegreeMode is used. Otherwise every later
@@ -892,7 +892,7 @@ namespace Horoscope {
                 } else if (Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) == 2) {
                     TotalRec[1]++;
                 }
-                // SubGroupNo minus one indexes subGroupTotals and MINMAX, so grp.Count must be at least the
+                // SubGroupNo minus one indexes subGroupTotals and MINMAX, so SubGroupNumbers.Count must be at least the
                 // highest subgroup number present.
                 subGroupTotals[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] = subGroupTotals[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] + GrandTotal;
                 // Slot 0 tracks the highest total and slot 1 the lowest. Both are stored as

@@ -80,23 +80,23 @@ namespace Horoscope
                 {
                     for (int j = 0; j < 21; j++)
                     {
-                        if (_GrandTotal <= GlobalState.SqlCache.ruleGrandTotal[j])
+                        if (_GrandTotal <= GlobalState.SqlCache.PositiveBandBounds[j])
                         {
-                            rProbable = GlobalState.SqlCache.ruleProbability[j];
+                            rProbable = GlobalState.SqlCache.PositiveBandValues[j];
                             break;
                         }
                     }
                 }
                 else
                 {
-                    // A total of zero or less scans the test bands up to ruleTestHighIndex and
+                    // A total of zero or less scans the test bands up to LastBandIndex and
                     // takes the first lower bound the total reaches. If it reaches none, the
                     // probability stays 0.
-                    for (int r = 0; r <= GlobalState.SqlCache.ruleTestHighIndex; r++)
+                    for (int r = 0; r <= GlobalState.SqlCache.LastBandIndex; r++)
                     {
-                        if (_GrandTotal >= GlobalState.SqlCache.ruleTestGrandTotal[r])
+                        if (_GrandTotal >= GlobalState.SqlCache.NegativeBandBounds[r])
                         {
-                            rProbable = GlobalState.SqlCache.ruleTestProbability[r];
+                            rProbable = GlobalState.SqlCache.NegativeBandValues[r];
 
                             break;
                         }
