@@ -86,9 +86,8 @@ public sealed partial class HoroscopeChart
     public string[] AspectRules { get => AspectOffsets; set => AspectOffsets = value; }
     public string[] PlanetAspects { get => AspectOffsets; set => AspectOffsets = value; }
 
-    // The rule's formula table that LoadFormulaSettings fills, which Research_Control.11 reads as RegInfo.
-    public DallaRa.FormulaTable RegInfo { get => ResearchVariableSet; set => ResearchVariableSet = value; }
     public DallaRa.FormulaTable ResearchVariables;
+    // The rule's formula table that LoadFormulaSettings fills.
     public DallaRa.FormulaTable ResearchVariableSet;
     public DallaRa.TransitData TransitData;
 

@@ -37,7 +37,7 @@ namespace Horoscope {
             DBFile = "Research\\LeoResearch";
             ChartDataBuilder Gr5 = new ChartDataBuilder();
             // The research table is built before ResearchFormula is read from the same database
-            // file; the rule's formula table (RegInfo) is loaded after it, as ComputeResultOnRecords does.
+            // file; the rule's formula table (ResearchVariableSet) is loaded after it, as ComputeResultOnRecords does.
             Gr5.BuildResearchTable2(RuleName, DBFile, false, "");
             Gr5.LoadFormulaSettings(RuleName, DBFile);
             double[] ActualRes = new double[13];
@@ -388,10 +388,10 @@ namespace Horoscope {
                                                     // matches, every subgroup adds weight[code of the
                                                     // other chart] times the row multiplier stored in
                                                     // column 0.
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[0][VarAns1][p1 + 1][p1 + 1] == varshu2) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[0][VarAns1][p1 + 1][p1 + 1] == varshu2) {
                                                         for (int i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[i1x][VarAns2][p1 + 1][varshu1] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[i1x][VarAns2][p1 + 1][varshu1] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Varan[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -410,10 +410,10 @@ namespace Horoscope {
                                             }
                                             if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[0]))) {
                                                 for (int p1 = 0; p1 < 5; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Vashya[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -441,10 +441,10 @@ namespace Horoscope {
                                                 // Rows 1 to 9 of the Tara table are compared with
                                                 // varshu1, one for each count.
                                                 for (int p1 = 0; p1 < 9; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (int i = 0; i < cCnt; i++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[i][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[i][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[i][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[i][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -465,10 +465,10 @@ namespace Horoscope {
                                                     varshu2 = Convert.ToByte(A1YoniSub1[Rasi1_UnChanged[2] - 1] + 1);
                                                 }
                                                 for (int p1 = 0; p1 < 14; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Yoni[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -487,10 +487,10 @@ namespace Horoscope {
                                                     varshu2 = Astronomy.RLord(Rasi1[2]);
                                                 }
                                                 for (int p1 = 0; p1 < 7; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Maitri[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -509,10 +509,10 @@ namespace Horoscope {
                                                     varshu2 = gana[Rasi1_UnChanged[2] - 1];
                                                 }
                                                 for (int p1 = 0; p1 < 3; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Gana[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -531,10 +531,10 @@ namespace Horoscope {
                                                     varshu2 = Rasi1[2];
                                                 }
                                                 for (int p1 = 0; p1 < 12; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Bhakut[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -554,10 +554,10 @@ namespace Horoscope {
                                                     varshu2 = nadi[Rasi1_UnChanged[2] - 1];
                                                 }
                                                 for (int p1 = 0; p1 < 3; p1++) {
-                                                    if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
+                                                    if (GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (byte i1x = 0; i1x < cCnt; i1x++) {
-                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[i1x][VarAns2][p1 + 1][varshu2] *
-                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[i1x][VarAns2][p1 + 1][0];
+                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[i1x][VarAns2][p1 + 1][varshu2] *
+                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Nadi[i1x][VarAns2][p1 + 1][0];
                                                         }
                                                     }
                                                 }
@@ -603,11 +603,11 @@ namespace Horoscope {
                                                             for (int p3 = 0; p3 < 10; p3++) {
                                                                 if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1]))) {
                                                                     if (VarAns1 == 0) {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][RNoGenSub1[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][RNoGenSub1[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
                                                                     } else {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][NR2[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][NR2[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
                                                                     }
                                                                 }
                                                             }
@@ -619,18 +619,18 @@ namespace Horoscope {
                                                                 // body.
                                                                 if (NR2[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && p2 == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][RNoGenSub1[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && p2 == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][RNoGenSub1[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
                                                             } else {
                                                                 if (RNoGenSub1[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && p2 == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][NR2[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && p2 == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][NR2[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInHouse[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
@@ -675,11 +675,11 @@ namespace Horoscope {
                                                             for (int p3 = 0; p3 < 10; p3++) {
                                                                 if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1]))) {
                                                                     if (VarAns1 == 0) {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi2[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi2[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
                                                                     } else {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi1[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi1[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
                                                                     }
                                                                 }
                                                             }
@@ -687,18 +687,18 @@ namespace Horoscope {
                                                             if (VarAns1 == 0) {
                                                                 if (Rasi1[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi1[p1] == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi2[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi1[p1] == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi2[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
                                                             } else {
                                                                 if (Rasi2[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi2[p1] == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi1[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi2[p1] == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][Rasi1[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInSign[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
@@ -746,11 +746,11 @@ namespace Horoscope {
                                                             for (int p3 = 0; p3 < 10; p3++) {
                                                                 if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1]))) {
                                                                     if (VarAns1 == 0) {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2_UnChanged[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2_UnChanged[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                     } else {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1_UnChanged[p3]] *
-                                                                            GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
+                                                                        PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1_UnChanged[p3]] *
+                                                                            GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                     }
                                                                 }
                                                             }
@@ -758,18 +758,18 @@ namespace Horoscope {
                                                             if (VarAns1 == 0) {
                                                                 if (Rasi1_UnChanged[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi1_UnChanged[p1] == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2_UnChanged[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi1_UnChanged[p1] == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2_UnChanged[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
                                                             } else {
                                                                 if (Rasi2_UnChanged[p1] == p2) {
                                                                     for (int p3 = 0; p3 < 10; p3++) {
-                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi2_UnChanged[p1] == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1_UnChanged[p3]] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
+                                                                        if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1])) && Rasi2_UnChanged[p1] == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1_UnChanged[p3]] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
@@ -820,8 +820,8 @@ namespace Horoscope {
                                                                     } else {
                                                                         varshu2 = Convert.ToByte(Rasi1_UnChanged[p3] + Convert.ToInt32(Math.Floor((Rasi1[p3] * 3 / 4.0f))));
                                                                     }
-                                                                    PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][varshu2] *
-                                                                        GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][0];
+                                                                    PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][varshu2] *
+                                                                        GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][0];
                                                                 }
                                                             }
                                                         } else {
@@ -843,9 +843,9 @@ namespace Horoscope {
                                                                         } else {
                                                                             P21 = Convert.ToByte(Rasi1_UnChanged[p3] + Convert.ToInt32(Math.Floor((Rasi1[p3] * 3 / 4.0f))));
                                                                         }
-                                                                        if (P3 == GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns1][p1][p2][p3][0]) {
-                                                                            PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][P21] *
-                                                                                GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][0];
+                                                                        if (P3 == GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns1][p1][p2][p3][0]) {
+                                                                            PartialTotal += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][P21] *
+                                                                                GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak36[0][VarAns2][p1][p2][p3][0];
                                                                         }
                                                                     }
                                                                 }
