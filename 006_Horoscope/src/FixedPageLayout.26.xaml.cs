@@ -405,7 +405,7 @@ namespace Horoscope
 
             // DataBaseName holds the open file name, so a change of file clears the saved view
             // settings once and remembers the new file in LanguageCode.
-            if (GlobalState.ServiceClient.DataBaseName != GlobalState.ServiceClient.LanguageCode)
+            if (GlobalState.ServiceClient.DataBaseName != GlobalState.ServiceClient.LastDataBaseName)
             {
                 GlobalState.ServiceClient.EventColumnName = "";
                 GlobalState.ServiceClient.EventName = "";
@@ -413,7 +413,7 @@ namespace Horoscope
                 GlobalState.ServiceClient.GroupName = "";
                 GlobalState.ServiceClient.SubGroupName = "";
 
-                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.DataBaseName;
+                GlobalState.ServiceClient.LastDataBaseName = GlobalState.ServiceClient.DataBaseName;
             }
 
             LoadColumnLists();
@@ -433,33 +433,33 @@ namespace Horoscope
                 .Where(new Func<string, bool>(IsNotPackageCodeB)).ToArray();
 
             // Fixed entries from PlanetNames come first and the chart columns follow, so a combo index
-            // lines up with ExcludedPlanets. The full names are stored there and the combo shows
+            // lines up with ColumnNameList. The full names are stored there and the combo shows
             // only the text after the first underscore.
             string[] gchNoNameString = new string[chartColumns.Length + GlobalState.SqlCache.PlanetNames.Length];
             string[] Eventtring = new string[eventColumns.Length + 1];
 
-            GlobalState.ServiceClient.ExcludedPlanets = new string[chartColumns.Length + GlobalState.SqlCache.PlanetNames.Length];
-            GlobalState.ServiceClient.ExcludedHouses = new string[eventColumns.Length + 1];
+            GlobalState.ServiceClient.ColumnNameList = new string[chartColumns.Length + GlobalState.SqlCache.PlanetNames.Length];
+            GlobalState.ServiceClient.EventColumnList = new string[eventColumns.Length + 1];
 
             int i;
             for (i = 0; i < GlobalState.SqlCache.PlanetNames.Length; i++)
             {
-                GlobalState.ServiceClient.ExcludedPlanets[i] = GlobalState.SqlCache.PlanetNames[i];
+                GlobalState.ServiceClient.ColumnNameList[i] = GlobalState.SqlCache.PlanetNames[i];
                 gchNoNameString[i] = GlobalState.SqlCache.PlanetNames[i];
             }
             for (i = 0; i < chartColumns.Length; i++)
             {
-                GlobalState.ServiceClient.ExcludedPlanets[i + GlobalState.SqlCache.PlanetNames.Length] = chartColumns[i];
+                GlobalState.ServiceClient.ColumnNameList[i + GlobalState.SqlCache.PlanetNames.Length] = chartColumns[i];
                 gchNoNameString[i + GlobalState.SqlCache.PlanetNames.Length] = chartColumns[i].Substring(chartColumns[i].IndexOf('_') + 1);
             }
 
             // Index 0 is always "No Event", so event column i sits at index i+1 in both arrays.
-            GlobalState.ServiceClient.ExcludedHouses[0] = "No Event";
+            GlobalState.ServiceClient.EventColumnList[0] = "No Event";
             Eventtring[0] = "No Event";
 
             for (i = 0; i < eventColumns.Length; i++)
             {
-                GlobalState.ServiceClient.ExcludedHouses[i + 1] = eventColumns[i];
+                GlobalState.ServiceClient.EventColumnList[i + 1] = eventColumns[i];
                 Eventtring[i + 1] = eventColumns[i].Substring(eventColumns[i].IndexOf('_') + 1);
             }
 

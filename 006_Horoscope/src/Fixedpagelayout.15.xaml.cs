@@ -66,9 +66,9 @@ namespace Horoscope
                 chartKey = fileName;
                 // A newly opened file always starts at folder number 0.
                 FileIndex = 0;
-                // The previous DataBaseName value is kept in MonthText before it is overwritten with the
+                // The previous DataBaseName value is kept in LastDataBaseName before it is overwritten with the
                 // new key.
-                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.DataBaseName;
+                GlobalState.SqlCache.LastDataBaseName = GlobalState.SqlCache.DataBaseName;
                 GlobalState.SqlCache.DataBaseName = chartKey;
                 LoadDirNoData();
                 acwa = @"\\" + chartKey;

@@ -19,9 +19,9 @@ namespace Horoscope
         {
             if (SuppressEvents || _frmParent.StateComboBox.SelectedItem == null) return;
             GlobalState.SqlCache.GroupName = _frmParent.StateComboBox.SelectedItem.ToString();
-            // DayTexts is read by the combo box index, so it must have at least as many entries as
+            // ColumnNameList is read by the combo box index, so it must have at least as many entries as
             // StateComboBox has items.
-            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.DayTexts[_frmParent.StateComboBox.SelectedIndex];
+            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.ColumnNameList[_frmParent.StateComboBox.SelectedIndex];
 
             Label grid_label1 = _frmParent.PlanetTwoLabel, grid_label2 = _frmParent.PlanetFourLabel, grid_label3 = _frmParent.PlanetSixLabel, grid_label4=_frmParent.PlanetEightLabel,
                  grid_label5 = _frmParent.PlanetTenLabel, grid_label6 = _frmParent.PlanetTwelveLabel, grid_label7 = _frmParent.HouseTwoLabel, grid_label8 = _frmParent.HouseFourLabel,
@@ -152,9 +152,9 @@ namespace Horoscope
             else
             {
                 GlobalState.SqlCache.EventName = _frmParent.DayComboBox.SelectedItem.ToString();
-                // HourTexts is indexed the same way by DayComboBox, so the two must stay the same
+                // EventColumnList is indexed the same way by DayComboBox, so the two must stay the same
                 // length.
-                GlobalState.SqlCache.EventColumnName = GlobalState.SqlCache.HourTexts[_frmParent.DayComboBox.SelectedIndex];
+                GlobalState.SqlCache.EventColumnName = GlobalState.SqlCache.EventColumnList[_frmParent.DayComboBox.SelectedIndex];
                 GlobalState.ReportCache.ViewMode = DisplayMode.On;
                 SuppressEvents = true;
                 _frmParent.StateComboBox.SelectedIndex = 0;

@@ -197,9 +197,9 @@ namespace Horoscope
             // keeps its old contents.
             GlobalState.SqlCache.SubGroupNames = new ArrayList();
             GlobalState.SqlCache.SubGroupNumbers = new ArrayList();
-            // The state combo's SelectedIndex indexes DayTexts, so it must be in range. A
+            // The state combo's SelectedIndex indexes ColumnNameList, so it must be in range. A
             // selection of -1 throws.
-            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.DayTexts[researchControl.StateComboBox.SelectedIndex];
+            GlobalState.SqlCache.ColumnName = GlobalState.SqlCache.ColumnNameList[researchControl.StateComboBox.SelectedIndex];
             GlobalState.SqlCache.GroupName = researchControl.StateComboBox.Text;
             if (researchControl.PlanetOneComboBox.SelectedItem != null)
             {
@@ -774,13 +774,13 @@ namespace Horoscope
                 }
                 // With no day texts, the group fields are saved empty. With no hour texts, the
                 // event fields are saved empty.
-                if (GlobalState.SqlCache.DayTexts.Length == 0)
+                if (GlobalState.SqlCache.ColumnNameList.Length == 0)
                 {
                     GlobalState.SqlCache.ColumnName = "";
                     GlobalState.SqlCache.GroupName = "";
                     GlobalState.SqlCache.SubGroupName = "";
                 }
-                if (GlobalState.SqlCache.HourTexts.Length == 0)
+                if (GlobalState.SqlCache.EventColumnList.Length == 0)
                 {
                     GlobalState.SqlCache.EventName = "";
                     GlobalState.SqlCache.EventColumnName = "";

@@ -119,7 +119,7 @@ namespace Horoscope
                     GlobalState.ServiceClient.PathArray = dt.Rows[0]["PathArray"].ToString();
                 }
 
-                GlobalState.ServiceClient.LanguageCode = GlobalState.ServiceClient.DataBaseName;
+                GlobalState.ServiceClient.LastDataBaseName = GlobalState.ServiceClient.DataBaseName;
 
                 // Colours are stored as "r,g,b" triples separated by '#', for example
                 // "255,0,0#0,128,255". Convert.ToByte throws on a channel outside 0-255 or on text
@@ -530,9 +530,9 @@ namespace Horoscope
                 return;
             }
             GlobalState.ServiceClient.GroupName = LayoutControls.AspectCombo.SelectedItem.ToString();
-            // ExcludedPlanets is read with the same index as the combo, so it must line up with
+            // ColumnNameList is read with the same index as the combo, so it must line up with
             // the combo items.
-            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ColumnNameList[LayoutControls.AspectCombo.SelectedIndex];
             Label lbl = LayoutControls.AspectThirdLabel;
             Label lbl2 = LayoutControls.AspectFifthLabel;
             Label lbl3 = LayoutControls.AspectSeventhLabel;
@@ -682,7 +682,7 @@ namespace Horoscope
             else
             {
                 GlobalState.ServiceClient.EventName = LayoutControls.HouseThirdCombo.SelectedItem.ToString();
-                GlobalState.ServiceClient.EventColumnName = GlobalState.ServiceClient.ExcludedHouses[LayoutControls.HouseThirdCombo.SelectedIndex];
+                GlobalState.ServiceClient.EventColumnName = GlobalState.ServiceClient.EventColumnList[LayoutControls.HouseThirdCombo.SelectedIndex];
                 // Choosing a sub-group resets the group combo to full without raising its event.
                 // The handler is then called directly so full mode is applied exactly once.
                 SuppressEvents = true;

@@ -218,9 +218,9 @@ namespace Horoscope
 
             GlobalState.ServiceClient.DashaRows = new ArrayList();
             GlobalState.ServiceClient.YogaRows = new ArrayList();
-            // The report title is taken from ExcludedPlanets at the event combo's position, so
+            // The column name is taken from ColumnNameList at the event combo's position, so
             // that array must have an entry for every event item.
-            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ColumnNameList[LayoutControls.AspectCombo.SelectedIndex];
             GlobalState.ServiceClient.GroupName = LayoutControls.AspectCombo.Text;
 
             if ((LayoutControls.AspectSecondCombo.SelectedItem != null))
@@ -975,7 +975,7 @@ namespace Horoscope
 
                 // With no excluded planets, the event fields are blanked so that stale names are
                 // not saved.
-                if ((GlobalState.ServiceClient.ExcludedPlanets.Length == 0))
+                if ((GlobalState.ServiceClient.ColumnNameList.Length == 0))
                 {
                     GlobalState.ServiceClient.ColumnName = "";
                     GlobalState.ServiceClient.GroupName = "";
@@ -983,7 +983,7 @@ namespace Horoscope
                 }
 
                 // With no excluded houses, the date and time formats are saved as empty.
-                if ((GlobalState.ServiceClient.ExcludedHouses.Length == 0))
+                if ((GlobalState.ServiceClient.EventColumnList.Length == 0))
                 {
                     GlobalState.ServiceClient.EventName = "";
                     GlobalState.ServiceClient.EventColumnName = "";

@@ -611,15 +611,15 @@ namespace Horoscope
             GlobalState.SqlCache.PathName = this.currentPath;
 
             // Cached texts are cleared only when the selected database differs from the last one
-            // recorded in MonthText.
-            if (GlobalState.SqlCache.DataBaseName != GlobalState.SqlCache.MonthText)
+            // recorded in LastDataBaseName.
+            if (GlobalState.SqlCache.DataBaseName != GlobalState.SqlCache.LastDataBaseName)
             {
                 GlobalState.SqlCache.EventColumnName = "";
                 GlobalState.SqlCache.EventName = "";
                 GlobalState.SqlCache.ColumnName = "";
                 GlobalState.SqlCache.GroupName = "";
                 GlobalState.SqlCache.SubGroupName = "";
-                GlobalState.SqlCache.MonthText = GlobalState.SqlCache.DataBaseName;
+                GlobalState.SqlCache.LastDataBaseName = GlobalState.SqlCache.DataBaseName;
             }
 
 
@@ -643,33 +643,33 @@ namespace Horoscope
                 .ToArray();
 
             // Planet names come first in both arrays, followed by transit columns, so indexes line
-            // up between DayTexts and the displayed list.
+            // up between ColumnNameList and the displayed list.
             string[] tmp1 = new string[TransArr.Length + GlobalState.SqlCache.PlanetNames.Length];
             string[] tmp2 = new string[PrediArr.Length + 1];
 
-            GlobalState.SqlCache.DayTexts = new string[TransArr.Length + GlobalState.SqlCache.PlanetNames.Length];
-            GlobalState.SqlCache.HourTexts = new string[PrediArr.Length + 1];
+            GlobalState.SqlCache.ColumnNameList = new string[TransArr.Length + GlobalState.SqlCache.PlanetNames.Length];
+            GlobalState.SqlCache.EventColumnList = new string[PrediArr.Length + 1];
 
             for (int i = 0; i < GlobalState.SqlCache.PlanetNames.Length; i++)
             {
-                GlobalState.SqlCache.DayTexts[i] = GlobalState.SqlCache.PlanetNames[i];
+                GlobalState.SqlCache.ColumnNameList[i] = GlobalState.SqlCache.PlanetNames[i];
                 tmp1[i] = GlobalState.SqlCache.PlanetNames[i];
             }
 
             for (int i = 0; i < TransArr.Length; i++)
             {
-                GlobalState.SqlCache.DayTexts[i + GlobalState.SqlCache.PlanetNames.Length] = TransArr[i];
-                // Displayed names drop everything up to the first underscore; DayTexts keeps the
+                GlobalState.SqlCache.ColumnNameList[i + GlobalState.SqlCache.PlanetNames.Length] = TransArr[i];
+                // Displayed names drop everything up to the first underscore; ColumnNameList keeps the
                 // full column name.
                 tmp1[i + GlobalState.SqlCache.PlanetNames.Length] = TransArr[i].Substring(TransArr[i].IndexOf('_') + 1);
             }
 
             // Index 0 is always "No Event", so prediction columns start at 1 in both arrays.
-            GlobalState.SqlCache.HourTexts[0] = "No Event";
+            GlobalState.SqlCache.EventColumnList[0] = "No Event";
             tmp2[0] = "No Event";
             for (int i = 0; i < PrediArr.Length; i++)
             {
-                GlobalState.SqlCache.HourTexts[i + 1] = PrediArr[i];
+                GlobalState.SqlCache.EventColumnList[i + 1] = PrediArr[i];
                 tmp2[i + 1] = PrediArr[i].Substring(PrediArr[i].IndexOf('_') + 1);
             }
 

@@ -111,11 +111,13 @@ public sealed partial class HoroscopeChart
 
 	public string PathArray;
 
-	public string MonthText;
+	// The data file last opened; where DataBaseName differs from it, Fixedpagelayout.7 clears the
+	// saved column, group and event choices.
+	public string LastDataBaseName;
 
-	public string[] DayTexts;
+	public string[] ColumnNameList;
 
-	public string[] HourTexts;
+	public string[] EventColumnList;
 
 	public int SubGroupNameCount;
 
@@ -562,7 +564,7 @@ public sealed partial class HoroscopeChart
 
 	/// <summary>
 	/// Plain assignments, so strings, string arrays and ArrayLists end up as the same objects the
-	/// source holds. Adding to SubGroupNames or replacing an element of DayTexts afterwards is
+	/// source holds. Adding to SubGroupNames or replacing an element of ColumnNameList afterwards is
 	/// visible through both charts. The source must not be null, or the first access throws
 	/// NullReferenceException. The ref modifier lets the caller's variable be passed through, but
 	/// no method in this class assigns to it.
@@ -578,11 +580,11 @@ public sealed partial class HoroscopeChart
 		DashaHouseRasi = source.DashaHouseRasi;
 		PathName = source.PathName;
 		PathArray = source.PathArray;
-		MonthText = source.MonthText;
-		// DayTexts and HourTexts are assigned without the Select/ToArray step used elsewhere, so
+		LastDataBaseName = source.LastDataBaseName;
+		// ColumnNameList and EventColumnList are assigned without the Select/ToArray step used elsewhere, so
 		// these arrays stay shared.
-		DayTexts = source.DayTexts;
-		HourTexts = source.HourTexts;
+		ColumnNameList = source.ColumnNameList;
+		EventColumnList = source.EventColumnList;
 		SubGroupNameCount = source.SubGroupNameCount;
 		ChartType = source.ChartType;
 		// The ArrayLists are shared and not duplicated. Clearing or sorting one changes what the

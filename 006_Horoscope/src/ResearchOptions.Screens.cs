@@ -39,7 +39,7 @@ namespace Horoscope
         public string EventName = string.Empty;
         /// <summary>
         /// The event column of the data table (its date is the event date), or "" for no event
-        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.27: ExcludedHouses[event combo index]).
+        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.27: EventColumnList[event combo index]).
         /// </summary>
         public string EventColumnName = string.Empty;
         public string LagnaRashiFilter = string.Empty;
@@ -48,12 +48,12 @@ namespace Horoscope
         /// <summary>The series colours of the statistics graph (LeoBarGraph.CallDrawStatistics).</summary>
         public Color[] SubGroupColors = new Color[0];
         /// <summary>The open file whose settings are shown (a change of DataBaseName clears them).</summary>
-        public string LanguageCode = string.Empty;
+        public string LastDataBaseName = string.Empty;
         public string ThemeName = string.Empty;
 
-        // Column lists of the open data file (index 0 of ExcludedHouses is "No Event").
-        public string[] ExcludedPlanets = new string[0];
-        public string[] ExcludedHouses = new string[0];
+        // Column lists of the open data file (index 0 of EventColumnList is "No Event").
+        public string[] ColumnNameList = new string[0];
+        public string[] EventColumnList = new string[0];
 
         // The filtered tables and their row lists (ChartDataBuilder.ApplyFilterMode fills them by ref).
         public DataTable HouseTable = new DataTable();
@@ -101,10 +101,10 @@ namespace Horoscope
         public void Reset()
         {
             DataBaseName = ColumnName = GroupName = SubGroupName = EventName = EventColumnName = string.Empty;
-            LagnaRashiFilter = PathName = PathArray = LanguageCode = ThemeName = string.Empty;
+            LagnaRashiFilter = PathName = PathArray = LastDataBaseName = ThemeName = string.Empty;
             SubGroupColors = new Color[0];
-            ExcludedPlanets = new string[0];
-            ExcludedHouses = new string[0];
+            ColumnNameList = new string[0];
+            EventColumnList = new string[0];
             HouseTable = new DataTable();
             DashaTable = new DataTable();
             YogaTable = new DataTable();
