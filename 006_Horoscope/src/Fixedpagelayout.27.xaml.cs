@@ -494,7 +494,7 @@ namespace Horoscope
                     }
                 }
             }
-            else if (GlobalState.ServiceClient.ChartScale == 3)
+            else if (GlobalState.ServiceClient.CategoryMode == 3)
             {
                 GlobalState.ServiceClient.ColumnWidths = new int[1];
                 int bb = calculator.AssignSubGroupToAll(ref GlobalState.ServiceClient.HouseTable);
@@ -552,12 +552,12 @@ namespace Horoscope
             lbl11.Content = lbl10.Content = lbl9.Content =lbl8.Content = lbl7.Content = lbl6.Content = lbl5.Content = lbl4.Content = lbl3.Content = lbl2.Content = lbl.Content = str2;
 
             GlobalState.ServiceClient.CustomRules = new ArrayList();
-            // The group combo index selects a mode. Index 0 is full (ChartScale 3), 1 uses three
-            // fixed options (ChartScale 0), 2 uses subfolders (ChartScale 1), and 3 or higher uses
-            // the distinct values of a column (ChartScale 2).
+            // The group combo index selects a mode. Index 0 is full (CategoryMode 3), 1 uses three
+            // fixed options (CategoryMode 0), 2 uses subfolders (CategoryMode 1), and 3 or higher uses
+            // the distinct values of a column (CategoryMode 2).
             if (LayoutControls.AspectCombo.SelectedIndex>2)
             {
-                GlobalState.ServiceClient.ChartScale = 2;
+                GlobalState.ServiceClient.CategoryMode = 2;
                 DataTable dt = new DataTable();
                 // The column name is quoted because it is joined into the SQL text.
                 string column = QuoteColumn(GlobalState.ServiceClient.ColumnName);
@@ -608,7 +608,7 @@ namespace Horoscope
                 {
                     GlobalState.ServiceClient.HouseRows = new ArrayList();
                     GlobalState.ServiceClient.AspectRows = new ArrayList();
-                    GlobalState.ServiceClient.ChartScale = 1;
+                    GlobalState.ServiceClient.CategoryMode = 1;
                     ArrayList ll = new ArrayList();
                     query = "Select * from LeoPalmData where DirNo=" + DirNo + " order by SubDirName";
                     DataTable dt = DallaRa.DBModule.GetDataTable(query, "Data\\" + DataFileName, false);
@@ -631,14 +631,14 @@ namespace Horoscope
                 {
                     if (LayoutControls.AspectCombo.SelectedIndex == 1)
                     {
-                        GlobalState.ServiceClient.ChartScale = 0;
+                        GlobalState.ServiceClient.CategoryMode = 0;
                         // This mode always shows exactly three options from the cached layout
                         // list.
                         ApplyLayoutMode(3, GlobalState.SqlCache.LayoutOptions);
                     }
                     else
                     {
-                        GlobalState.ServiceClient.ChartScale = 3;
+                        GlobalState.ServiceClient.CategoryMode = 3;
 
                         ApplyLayoutMode(0, new string[] { "Full" });
 

@@ -136,9 +136,9 @@ namespace Horoscope
             // The same filter is applied to HouseTable and then to DashaTable. Only the first
             // call's result is kept as the match count for this tab.
             tLagnaRashiViewFilter = calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.HouseTable,
-                GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows,
+                GlobalState.ServiceClient.CategoryMode, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows,
                 ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
-            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.ChartScale, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
+            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.CategoryMode, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
 
             if (GlobalState.ServiceClient.CustomRules.Count < tabViewNo)
             {
@@ -202,7 +202,7 @@ namespace Horoscope
 
             // The total and the saved selection are rebuilt after every single tab change, so they
             // always reflect all twelve combos.
-            RebuildSelectionState(GlobalState.ServiceClient.ChartScale);
+            RebuildSelectionState(GlobalState.ServiceClient.CategoryMode);
         }
 
         /// <summary>

@@ -71,9 +71,9 @@ namespace Horoscope
         public int ImageWidth;
         public int ImageHeight;
 
-        // View choices (combo indexes; ChartScale is ApplyFilterMode's selection type, ExportFormat
+        // View choices (combo indexes; CategoryMode is ApplyFilterMode's selection type, ExportFormat
         // the chart code kept by ChartDataBuilder.UpdateIfChanged, ShowChartMode the LeoChart.ShowChart chart).
-        public byte ChartScale;
+        public byte CategoryMode;
         // The statistics screen's position filter (Fixedpagelayout.28): its planet and its mode (0 sign,
         // 1 nakshatra, 2 nakshatra+sign, 3 sign halves, 4 sign thirds).
         public byte PositionFilterPlanet;
