@@ -106,7 +106,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The ashtakvarga page (LEO_Printing.2.xaml.cs): CallAshtakVargaCalc gives the row order q,
+        /// The ashtakvarga page (LeoPrinting.PredictionFriendshipAshtakvarga.cs): CallAshtakVargaCalc gives the row order q,
         /// the page prints SarvAshtak[q[row]][1..12] and column 13 for rows 0..7 (option off), then
         /// the summary rows 8 and 9. Whatever the chart, the bindus of each contributor add up to the
         /// classical totals (ascendant 49, Sun 48, Moon 49, Mars 39, Mercury 54, Jupiter 56, Venus 52,
@@ -134,7 +134,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The shadbala pages (LeoPrinting.35.xaml.cs and the tables of 25.cs/32.cs): the active
+        /// The shadbala pages (LeoPrinting.ShadbalaBarGraphs.cs and the tables of 25.cs/32.cs): the active
         /// chart, then CallShadBalCalc: rows of planets Sun..Saturn. The natural strength is the
         /// classical sevenths of 60 virupas (Sun 7, Moon 6, Mars 2, Mercury 3, Jupiter 4, Venus 5,
         /// Saturn 1, to a fiftieth); the total is the sum of the
@@ -162,7 +162,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The friendship tables (LeoPrinting.22.cs natural, 24.cs temporal and five-fold): the active
+        /// The friendship tables (LeoPrinting.VimsopakaAndFriendshipTables.cs natural, 24.cs temporal and five-fold): the active
         /// chart, then CallFriendShipCalc('P' / 'T' / 'F'); cell [j][i] is how planet i holds planet j.
         /// Natural: the Sun holds the Moon, Mars and Jupiter as friends (3), Mercury neutral (2), Venus
         /// and Saturn as enemies (1). Temporal: a planet in the 2nd, 3rd, 4th, 10th, 11th or 12th sign
@@ -190,7 +190,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The ChalitDegree1 page (LeoPrinting.20.xaml.cs BuildCuspTable): the active chart, then
+        /// The ChalitDegree1 page (LeoPrinting.ChalitAndCuspSubTables.cs BuildCuspTable): the active chart, then
         /// CallChalitDegreesCalc1: per house the bhava start and middle, each as sign (0 = Aries) and
         /// degree in the sign, with its nakshatra (0 = Ashwini) and lords. The signs and degrees are
         /// those of the chalit table (CallChalitDegreesCalc), the first middle is the ascendant, and
@@ -219,7 +219,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The lagna table page (LeoPrinting.116.cs): the reference set (1 January 2001, 00:00,
+        /// The lagna table page (LeoPrinting.AscendantTableLat05NBanded.cs): the reference set (1 January 2001, 00:00,
         /// 82:30E) at the page's latitude, then CallAscTableReportForPrint: 144 rows, one per ten
         /// minutes of sidereal time, each the sidereal ascendant. At sidereal time 0 the tropical
         /// ascendant is atan2(1, -tan(latitude) sin(obliquity)); at 6 h it is 180 degrees; the table
@@ -251,7 +251,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The Rahu Kaal pages (LeoPrinting.84.cs for the chart's place, 101.cs per city): the place's
+        /// The Rahu Kaal pages (LeoPrinting.RahuKaalDailyReport.cs for the chart's place, 101.cs per city): the place's
         /// set active, then CallRahuKaalReport from the first of the month: one row per day to the
         /// month's end. The day from sunrise to
         /// sunset falls into eight parts; by weekday, Rahu Kaal is part 8, 2, 7, 5, 6, 4, 3 (Sunday
@@ -285,7 +285,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The monthly ephemeris page (LeoPrinting.100.cs): the set made active for the month's first
+        /// The monthly ephemeris page (LeoPrinting.EphemerisTwoMonths.cs): the set made active for the month's first
         /// day, then CallEphemeriesReport: one row per day to the month's end, each the planets'
         /// degree in sign (arr) and sign (color, 0 = Aries). On 1 June 2000 the Sun stands at about
         /// 17 degrees Taurus (Lahiri), and moves about one degree a day; the nodes stand opposite.
@@ -316,7 +316,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The yearly sign-entry page (LeoPrinting.111.xaml.cs): the noon chart of 1 January made
+        /// The yearly sign-entry page (LeoPrinting.MoonPhasesAndSignEntriesYear.cs): the noon chart of 1 January made
         /// active, then CallPlanetRasiEntryReport for the Sun (planet 1, no retrograde, mode 0); the
         /// page reads each entry's moment with NumToDateType and its sign. The Sun enters
         /// Capricorn on 14 or 15 January (Makar Sankranti) and then each next sign a month apart.

@@ -376,7 +376,7 @@ namespace DallaRa
         }
 
         /// <summary>For positions: the sign (1..12) of the degree of the planet KeyInput.</summary>
-        /// <summary>The same with the positions as the dasha planets' numbers (LeoPrinting.196).</summary>
+        /// <summary>The same with the positions as the dasha planets' numbers (LeoPrinting.FestivalTextAndPredictionQueries).</summary>
         public static void CalcPredictionKeysVars(string Key, int KeyInput, short[] Positions, double[] Degrees, ref byte PIndex)
         {
             CalcPredictionKeysVars(Key, KeyInput, Positions == null ? null : Array.ConvertAll(Positions, p => (double)p), Degrees, ref PIndex);

@@ -1,7 +1,7 @@
 namespace Horoscope
 {
 	/// <summary>
-	/// Stand-in: the page elements that PrintChartPage (LeoPrinting.139.cs) dispatches to and that
+	/// Stand-in: the page elements that PrintChartPage (LeoPrinting.TemplateElementPlacement.cs) dispatches to and that
 	/// no piece holds under these names. The pieces hold some 70 six-argument page builders that
 	/// nothing calls, and some of these elements are surely among them under other names, but for
 	/// these no piece shows which builder draws which element (the case labels and the builders' names

@@ -86,7 +86,7 @@ namespace Horoscope
         private int MonthIndex2;
         private VarshPhal VarshPhalReader;
         private short PredictionYear2;
-        // The edited predictions' database: LeoPrinting reads EditedPrediction from it (LeoPrinting.207).
+        // The edited predictions' database: LeoPrinting reads EditedPrediction from it (LeoPrinting.RotatedHeadersAndEditedText).
         private string ConnectionString = "LeoPredictionEditor";
         private int FontSizeLevel;
         private bool IsUpdating;
