@@ -5,7 +5,7 @@ namespace Horoscope
     using System.Windows.Media;
 
     /// <summary>
-    /// Stand-in: the table builders that the dispatchers of LeoPlanetDegree.2.xaml.cs and
+    /// Stand-in: the table builders that the dispatchers of LeoPlanetDegree.ReportDispatchers.cs and
     /// 3.xaml.cs call and that no piece holds, under these names or any other (their bodies are
     /// not in the sources). Each is written from its caller only: it takes the previous table
     /// off ChartGrid, as every builder beside it does first, and shows what its caller has just

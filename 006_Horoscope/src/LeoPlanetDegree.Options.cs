@@ -7,7 +7,7 @@ namespace Horoscope
     /// the names those screens call. Each setter stores its value;
     /// the language setters also reload the resources and the font scheme, as LeoBarGraph does,
     /// and the option selectors run the selected table when their flag says they come last.
-    /// After them stand the accessors those screens call that were in LeoPlanetDegree.2.xaml.cs,
+    /// After them stand the accessors those screens call that were in LeoPlanetDegree.ReportDispatchers.cs,
     /// 3.xaml.cs, LeoPlanetDegree.xaml.cs and PLANETDEGREE.xaml.cs, moved here unchanged since
     /// those pieces cannot build yet.
     /// </summary>
