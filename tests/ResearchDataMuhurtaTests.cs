@@ -93,9 +93,9 @@ namespace Tests
             for (int sign = 0; sign <= 12; sign++)
                 DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'PlnInSgn-Su', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '1')", conn, true);
 
-            // The saved charts of the folder as the research screen loads them (Fixedpagelayout.15
+            // The saved charts of the folder as the research screen loads them (Fixedpagelayout.DirectoryDataFilter
             // LoadDirNoData: ChartDataBuilder.BuildChartTable, which also stores each chart's degrees),
-            // grouped by sex as its filter does (Fixedpagelayout.17: ApplyFilterMode, selection type 0):
+            // grouped by sex as its filter does (Fixedpagelayout.RecalculationAndResearchSave: ApplyFilterMode, selection type 0):
             // males in subgroup 1, females in subgroup 2.
             ChartDataBuilder builder = new ChartDataBuilder();
             DataTable charts = builder.BuildChartTable(1, "Research", 0);

@@ -25,7 +25,7 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache = null;
         GlobalState.ReportCache = new HoroscopeChart();
         // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
-        // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
+        // each pass are made here, as Fixedpagelayout.ResearchComboSelection makes SqlCache's.
         GlobalState.ReportCache.SubGroupFolderNos = new ArrayList();
         GlobalState.ReportCache.SubGroupFolderLists = new ArrayList();
         GlobalState.ReportCache.SubGroupNames = new ArrayList();

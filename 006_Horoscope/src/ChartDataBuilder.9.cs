@@ -24,7 +24,7 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache = new HoroscopeChart();
         var astVars = GlobalState.ReportCache;
         // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
-        // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
+        // each pass are made here, as Fixedpagelayout.ResearchComboSelection makes SqlCache's.
         astVars.SubGroupFolderNos = new ArrayList();
         astVars.SubGroupFolderLists = new ArrayList();
         astVars.SubGroupNames = new ArrayList();

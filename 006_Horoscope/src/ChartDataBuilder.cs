@@ -10,7 +10,7 @@ public sealed partial class ChartDataBuilder
     private string sql = "ResearchFormula"; // the rule table that LoadRuleTable reads (as BuildResearchTable does)
     // The research screens' fixed sign and nakshatra abbreviations, "None" at 0 so that a 1-based
     // number indexes them (CalculationHelpers.BuildSignPairs, ChartDataBuilder.12's signNames): the
-    // saved "Ari-1" values of BuildChartTable must match the filters that Fixedpagelayout.15 builds
+    // saved "Ari-1" values of BuildChartTable must match the filters that Fixedpagelayout.DirectoryDataFilter builds
     // from the same sign table. RuleLabels is the "Nx-27" list of GetListForMode.
     private string[] RuleLabels = { "None", "Asv", "Bha", "Kri", "Roh", "Mri", "Ard", "Pun", "Pus", "Asl", "Mag", "PPh", "UPh", "Has", "Chi", "Sva", "Vis", "Anu", "Jye", "Moo", "Pur", "Utt", "Sra", "Dha", "Sat", "PBh", "UBh", "Rev" };
     private string[] rasiNames = { "None", "Ari", "Tau", "Gem", "Can", "Leo", "Vir", "Lib", "Sco", "Sag", "Cap", "Aqu", "Pis" };

@@ -83,9 +83,9 @@ namespace Horoscope
         private ResearchUserControl _frmParent { get { return researchControl; } set { researchControl = value; } }
         private YogaOnParticularsUserControl LayoutControls { get { return yogaControl; } set { yogaControl = value; } }
 
-        // Fixedpagelayout.5 names the page host grid RibbonBar (the other pieces: PageHostGrid, PageHostGrid).
+        // Fixedpagelayout.FixedPageWithHeader names the page host grid RibbonBar (the other pieces: PageHostGrid, PageHostGrid).
         private Grid RibbonBar { get { return PageHostGrid; } set { PageHostGrid = value; } }
-        /// <summary>The delegate that ShowStatistics hands to each chart window (cached by Fixedpagelayout.30).</summary>
+        /// <summary>The delegate that ShowStatistics hands to each chart window (cached by Fixedpagelayout.ChartDataAndLoginDetails).</summary>
         private System.Action<FrmShow> formAction;
 
         /// <summary>Fixedpagelayout.2's name for recolouring the ribbon after a scheme change (ApplyThemeColors).</summary>
@@ -94,7 +94,7 @@ namespace Horoscope
             ApplyThemeColors();
         }
 
-        // The names of Fixedpagelayout.31 (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
+        // The names of Fixedpagelayout.RibbonHandlersAndMasters (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
         // the same fields: each is read where an obfuscated piece reads the field named on the right
         // (e.g. .6 `packageNumber == 14 ... package=" + packageNumber` = .31 `packageNumber`; .10 `languageIndex =
         // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills HostGrid with
@@ -154,7 +154,7 @@ namespace Horoscope
         private bool OpenAccount { get { return stateFlag2; } set { stateFlag2 = value; } }
         // .12.xaml's page tabs (OnPageTabClick, which AddTab attaches to each "Tab_N"/"Grd_N" page) are
         // AddTab's acun, acum, HostGrid and the page flags acoz (.30 clears acoz[acun's number] after
-        // ResetPageFlags as .12.xaml clears htSelected[SourceTab's number]). fixedpagelayout.3's tab
+        // ResetPageFlags as .12.xaml clears htSelected[SourceTab's number]). Fixedpagelayout.StyleAndAyanamsaGalleries's tab
         // handler raises WorkArea to z-index 999/0 and shows PrintPanel for the print page where .10
         // does so with PageHostGrid and printGrid.
         private CloseableTabItem SourceTab { get { return closeableTab1; } set { closeableTab1 = value; } }
@@ -237,7 +237,7 @@ namespace Horoscope
         // Fixedpagelayout.4 builds one option gallery per astro option; the XAML holds the options tab's
         // split buttons and categories as numbered slots (the decompiled Connect names them no
         // otherwise): the galleries take them in the order .4 builds them, the chart style
-        // (.4 chartStyleMenu, fixedpagelayout.3 ChartStyleButton/ChartStyleGallery) the 14th.
+        // (.4 chartStyleMenu, Fixedpagelayout.StyleAndAyanamsaGalleries ChartStyleButton/ChartStyleGallery) the 14th.
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton varshphalMethodMenu { get { return OptionSplitButton1; } set { OptionSplitButton1 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory varshphalMethodGallery { get { return OptionCategory1; } set { OptionCategory1 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton matchingStyleMenu { get { return OptionSplitButton2; } set { OptionSplitButton2 = value; } }
@@ -291,7 +291,7 @@ namespace Horoscope
             public static ThemePalette ChartPalette { get { return GlobalState.ThemeColors; } }
         }
 
-        // The ribbon's tabs carry the names fixedpagelayout.3's OnRibbonTabSelectionChanged looks up
+        // The ribbon's tabs carry the names Fixedpagelayout.StyleAndAyanamsaGalleries's OnRibbonTabSelectionChanged looks up
         // ("Home", "print", "Help", "RBMasters", "RTPredictionMaster", "RBStatistics", "RBResearch",
         // "RTUtilities", "tempDesign"): Help is the tab F1 selects before loading the help document
         // (.7 HandleF1Key, once HomeTab); RBResearch is shown for package code 14 (.2, once ChartTab),
@@ -423,9 +423,9 @@ namespace Horoscope
         internal bool NameChange;
         internal DocumentViewer pdfViewer { get { return documentViewer; } set { documentViewer = value; } }
         internal TabControl CombinedChart_TabControl { get { return ChartTabControl; } set { ChartTabControl = value; } }
-        // The chart panel that the set popup disables (.7.xaml HostGrid) is rowsGrid in fixedpagelayout.3.
+        // The chart panel that the set popup disables (.7.xaml HostGrid) is rowsGrid in Fixedpagelayout.StyleAndAyanamsaGalleries.
         private Grid rowsGrid { get { return HostGrid; } set { HostGrid = value; } }
-        // fixedpagelayout.3's print-ayanamsa and style galleries take the options tab's two free slots.
+        // Fixedpagelayout.StyleAndAyanamsaGalleries's print-ayanamsa and style galleries take the options tab's two free slots.
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton PrintAyanamsaButton { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory PrintAyanamsaGallery { get { return OptionCategory15; } set { OptionCategory15 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton StyleMenuButton { get { return OptionSplitButton16; } set { OptionSplitButton16 = value; } }

@@ -26,7 +26,7 @@ namespace Horoscope
         }
 
         /// <summary>The language code the main window gives the Sinhala font (BhashitaComplex,
-        /// Fixedpagelayout.3.xaml.cs ApplyLanguageFonts).</summary>
+        /// Fixedpagelayout.LanguageFonts.cs ApplyLanguageFonts).</summary>
         internal enum EnumLanguages : byte
         {
             Sinhalese = 13

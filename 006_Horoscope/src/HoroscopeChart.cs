@@ -163,7 +163,7 @@ public sealed partial class HoroscopeChart
 
 	public string[] SignNames;
 
-	/// <summary>The fixed entries listed before the chart columns of a data file (FixedPageLayout.26), as
+	/// <summary>The fixed entries listed before the chart columns of a data file (Fixedpagelayout.SecondGridTemplateSave), as
 	/// Fixedpagelayout.7's twin loop reads them; nothing fills them.</summary>
 	public string[] PlanetNames;
 

@@ -127,8 +127,8 @@ public sealed partial class HoroscopeChart
     public double[][][][] sdm;
 
     // Members that Fixedpagelayout, FrmShow, Home and LeoBarGraph read.
-    // The saved research settings: the one row of ResearchData, which Fixedpagelayout.18 reads
-    // under these names and Fixedpagelayout.17 (SaveResearchData) writes back from the fields
+    // The saved research settings: the one row of ResearchData, which Fixedpagelayout.ColorsViewsAndPageTabs reads
+    // under these names and Fixedpagelayout.RecalculationAndResearchSave (SaveResearchData) writes back from the fields
     // they stand for (each named after its ResearchData column; Dasha_House_Rasi = DashaHouseRasi).
     public ref string DefaultDBName => ref DataBaseName;
     public string DefaultColumnName { get => ColumnName; set => ColumnName = value; }
@@ -139,7 +139,7 @@ public sealed partial class HoroscopeChart
     public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
     // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
     // and the test share, which FillPairRows splits into MatchRecords and TestMatchRecords and
-    // Fixedpagelayout.17 groups with ApplyFilterMode; the event name and column they pass on as
+    // Fixedpagelayout.RecalculationAndResearchSave groups with ApplyFilterMode; the event name and column they pass on as
     // EventDate (ResearchFormula.GetResultOnMatchTable) are EventName/EventColumnName's.
     /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
     public System.Windows.Media.Color[] GrpColor { get => SubGroupColors; set => SubGroupColors = value; }

@@ -4,8 +4,8 @@ namespace Horoscope
 {
     /// <summary>
     /// The colour picker of the research and statistics screens: one research group colour
-    /// (GlobalState.SqlCache.GrpColor, Fixedpagelayout.18 EditColor) or one statistics series colour
-    /// (GlobalState.ServiceClient.SubGroupColors, Fixedpagelayout.27 EditColor2). The caller names the
+    /// (GlobalState.SqlCache.GrpColor, Fixedpagelayout.ColorsViewsAndPageTabs EditColor) or one statistics series colour
+    /// (GlobalState.ServiceClient.SubGroupColors, Fixedpagelayout.SavedStateAndGroupLists EditColor2). The caller names the
     /// slot and hands the slot's colour, ShowDialog lets
     /// the user pick one and stores it in that slot (Cancel leaves it), and the caller then repaints.
     /// </summary>

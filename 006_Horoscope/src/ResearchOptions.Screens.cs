@@ -17,10 +17,10 @@ namespace Horoscope
         public int SecondValue;
         /// <summary>
         /// The research result table (one row per chart: PlanetDegree, Rasi, Nakshatra, ... as
-        /// Fixedpagelayout.29/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
+        /// Fixedpagelayout.PalmDataRows/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
         /// </summary>
         public System.Data.DataTable ResultTable = new System.Data.DataTable();
-        /// <summary>The rows of the open folder that FillPalmRowsSimple turns into ResultTable (Fixedpagelayout.27 passes HouseTable).</summary>
+        /// <summary>The rows of the open folder that FillPalmRowsSimple turns into ResultTable (Fixedpagelayout.SavedStateAndGroupLists passes HouseTable).</summary>
         public DataTable SubDirTable { get => HouseTable; set => HouseTable = value; }
         /// <summary>The column of ResultTable that holds a rule's input text (RuleEditorMaster).</summary>
         public string RuleInputColumn = string.Empty;
@@ -30,7 +30,7 @@ namespace Horoscope
         // The statistics screen (Fixedpagelayout.26-.30, FrmShow.16, LeoBarGraph): its saved row of
         // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
         // EventColumnName, LagnaRashiFilter, PathName, PathArray, SubGroupColors, in that order, as
-        // Fixedpagelayout.27 reads it and Fixedpagelayout.28 writes it back).
+        // Fixedpagelayout.SavedStateAndGroupLists reads it and Fixedpagelayout.ZodiacFilterAndStatisticsRules writes it back).
         public string DataBaseName = string.Empty;
         public string ColumnName = string.Empty;
         public string GroupName = string.Empty;
@@ -39,7 +39,7 @@ namespace Horoscope
         public string EventName = string.Empty;
         /// <summary>
         /// The event column of the data table (its date is the event date), or "" for no event
-        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.27: EventColumnList[event combo index]).
+        /// (Fixedpagelayout.PalmDataRows/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.SavedStateAndGroupLists: EventColumnList[event combo index]).
         /// </summary>
         public string EventColumnName = string.Empty;
         public string LagnaRashiFilter = string.Empty;
@@ -74,7 +74,7 @@ namespace Horoscope
         // View choices (combo indexes; CategoryMode is ApplyFilterMode's selection type, ExportFormat
         // the chart code kept by ChartDataBuilder.UpdateIfChanged, ShowChartMode the LeoChart.ShowChart chart).
         public byte CategoryMode;
-        // The statistics screen's position filter (Fixedpagelayout.28): its planet and its mode (0 sign,
+        // The statistics screen's position filter (Fixedpagelayout.ZodiacFilterAndStatisticsRules): its planet and its mode (0 sign,
         // 1 nakshatra, 2 nakshatra+sign, 3 sign halves, 4 sign thirds).
         public byte PositionFilterPlanet;
         public byte PositionFilterMode;
@@ -88,7 +88,7 @@ namespace Horoscope
         public bool ShowNakshatras;
         public bool ShowRetrograde;
 
-        /// <summary>One entry per row of ResultTable: the chart values that Fixedpagelayout.30's RebuildChartData computes.</summary>
+        /// <summary>One entry per row of ResultTable: the chart values that Fixedpagelayout.ChartDataAndLoginDetails's RebuildChartData computes.</summary>
         public DataBuffers[] RowChartBuffers;
         // Copied one to the other by RebuildChartData; nothing else reads them (type open).
         public int zfw;
@@ -96,7 +96,7 @@ namespace Horoscope
 
         /// <summary>
         /// Clears the statistics settings, tables and lists, as when the statistics control is
-        /// first created (fixedpagelayout.3).
+        /// first created (Fixedpagelayout.StyleAndAyanamsaGalleries).
         /// </summary>
         public void Reset()
         {
