@@ -426,7 +426,7 @@ namespace Tests
         [Fact]
         public void PanchangTithiTableMonthMovesOnceAfterFullMoon()
         {
-            // The lunar-day table (Panchang.2) from 12 Nov 2002: the first lunar day after the full
+            // The lunar-day table (Panchang.PanchElementsAndEphemeris) from 12 Nov 2002: the first lunar day after the full
             // moon stands at two sunrises, 20 and 21 Nov; the month moves on once, not on both days.
             SetClass set = Birth("12/11/2002", "12:00:00");
             Calculate(set);
@@ -494,7 +494,7 @@ namespace Tests
         [Fact]
         public void DailyPanchangDetailsCalendarYears()
         {
-            // The daily panchang details (Panchang.28), as the print page asks for them on the
+            // The daily panchang details (Panchang.DailyPanchangDetails), as the print page asks for them on the
             // active set (LeoPrinting_PanchangToday.BuildPanchangGrid8). Its first rows are the era years of the day from the engine's calendar
             // (modes 7, then 6 with its two years); the rest of its rows wait on the binary panchang
             // table, whose data does not ship. 21 June 2000: Vikram Samvat 2057, Saka 1922.
@@ -558,9 +558,9 @@ namespace Tests
         [Fact]
         public void PanchangReportsKeepTheAyanamsaAndCoverTheWholeYear()
         {
-            // Panchang.18: the declination-equality search works under ayanamsa 4 and gives the
-            // user's choice back. Panchang.19: the yearly Moon-entry report has a row for each
-            // day of the year, 31 December 2001 the last. Panchang.21: the Tamil/Kerala report
+            // Panchang.KrantiSamyaEclipseCalendar: the declination-equality search works under ayanamsa 4 and gives the
+            // user's choice back. Panchang.CompleteCalendarAndMoonPhases: the yearly Moon-entry report has a row for each
+            // day of the year, 31 December 2001 the last. Panchang.AscEndingAndCalendarEphemeris: the Tamil/Kerala report
             // gives twelve monthly rows, the year carried past December.
             SetClass set = Birth("15/06/2001", "12:00:00");
             Calculate(set);

@@ -495,9 +495,9 @@ namespace DallaRa
 
         /// <summary>
         /// The moon's rise and set on a date at a place, as text (the engine's CalculateSunTimes,
-        /// which keeps its "none" value when the moon does not rise or set that day): Panchang.28,
+        /// which keeps its "none" value when the moon does not rise or set that day): Panchang.DailyPanchangDetails,
         /// its only caller, writes them as the Moonrise and Moonset rows and tests for that value;
-        /// Panchang.30 and Panchang.33 call the same step Amat and GetMDetailsinStr.
+        /// Panchang.WebAppPanchDetails and Panchang.AppPanchDetailsTable call the same step Amat and GetMDetailsinStr.
         /// </summary>
         public void SunRiseSet_Lalkitab(LatLongType Latitude, LatLongType Longitude, DtType MyDate, ref string RiseTime, ref string SetTime)
         {

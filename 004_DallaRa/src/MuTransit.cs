@@ -5,10 +5,10 @@ namespace DallaRa
 {
     /// <summary>
     /// The transit-table engine that the transit master (Transit_Master) and the panchang's kranti
-    /// samya (Panchang.18) call: the times at which the sun, the moon and the planets reach the
+    /// samya (Panchang.KrantiSamyaEclipseCalendar) call: the times at which the sun, the moon and the planets reach the
     /// next division of the zodiac, computed with the engine's own positions (Astronomy,
     /// Panchang.CalculateTransit). The values are those that the transit
-    /// tables and their readers (AccessingBinaryFile, MuhurtaProcess, Panchang.23) hold:
+    /// tables and their readers (AccessingBinaryFile, MuhurtaProcess, Panchang.MonthWise) hold:
     /// a "RasiNx" position is the packed sign/nakshatra position 0..35 (the zodiac cut at every
     /// sign and every nakshatra boundary, three parts to a sign), karan the half-tithi 0..59,
     /// yoga 0..26, navamsa 0..107, mah the lunar month 0..11 (+12 in an adhik month).
@@ -262,7 +262,7 @@ namespace DallaRa
         }
     }
 
-    /// <summary>The planet numbers under which Panchang.18 asks the engine for the sun's and moon's places.</summary>
+    /// <summary>The planet numbers under which Panchang.KrantiSamyaEclipseCalendar asks the engine for the sun's and moon's places.</summary>
     public static class SunType
     {
         public const byte Sun = 1;

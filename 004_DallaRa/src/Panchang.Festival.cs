@@ -5,12 +5,12 @@ using System.Data;
 namespace DallaRa
 {
     /// <summary>
-    /// The festival pieces (Panchang.13, .23, .24, PanchangNew) call one another under other names;
+    /// The festival pieces (Panchang.FestivalDateFinder, .23, .24, PanchangNew) call one another under other names;
     /// each name here calls the body that another piece holds (same parameters, same job).
     /// </summary>
     public partial class Panchang
     {
-        // Panchang.12's yearly report: its festival table is the finder's match table (FestivalMatches, which
+        // Panchang.YearlyFestivalReport's yearly report: its festival table is the finder's match table (FestivalMatches, which
         // .23 and .24 set up the same way before the finder runs), RetrieveFestivalList the finder.
         private DataTable festivalTable { get { return FestivalMatches; } set { FestivalMatches = value; } }
 
@@ -20,7 +20,7 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Panchang.12's bounds of the stored sunrise data, as PanchangNew reads them: the first and
+        /// Panchang.YearlyFestivalReport's bounds of the stored sunrise data, as PanchangNew reads them: the first and
         /// the last METDAYS of Time Metronome's UJJAINMETRONOME.
         /// </summary>
         private static class Queries
@@ -41,7 +41,7 @@ namespace DallaRa
             return (byte)(slot == 0 ? 10 : slot > 56 ? slot - 50 : (slot - 1) % 7);
         }
 
-        // PanchangNew: the month, adhik flag and year values of a day (Panchang.22's GetMPK, which
+        // PanchangNew: the month, adhik flag and year values of a day (Panchang.LunarMonthAndTimeDetails's GetMPK, which
         // leaves spareInt3/6/8/9 as PanchangNew reads them).
         private void TmToSun(DtType day, TmType time) { GetMPK(day, time); }
 

@@ -46,17 +46,17 @@ namespace DallaRa
             Hours = Math.Round(Hours * 60d) / 60d;
         }
 
-        // The names under which Panchang.28 (the daily panchang details) takes the same steps as
+        // The names under which Panchang.DailyPanchangDetails (the daily panchang details) takes the same steps as
         // BdltoDou / AscdeltoDou / FormatClockTime: day number to clock hours, rounded to the minute,
         // as "HH:MM" text.
         internal double JulianToHours(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void ConvertTime(ref double Hours) { AscdeltoDou(ref Hours); }
         internal void ConvertTime(double Value, out string Text) { FormatClockTime(Value, out Text); }
-        // Panchang.30 (the web app's lines of the same day) takes the same three steps as CalcSun and TimeStr.
+        // Panchang.WebAppPanchDetails (the web app's lines of the same day) takes the same three steps as CalcSun and TimeStr.
         internal double CalcSun(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void TimeStr(ref double Hours) { AscdeltoDou(ref Hours); }
         internal void TimeStr(double Value, out string Text) { FormatClockTime(Value, out Text); }
-        // Panchang.33 (the app's table of the same day) under its own names for the same three steps.
+        // Panchang.AppPanchDetailsTable (the app's table of the same day) under its own names for the same three steps.
         internal double ConvertTTJDToJD(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void CountTimeZone(ref double Hours) { AscdeltoDou(ref Hours); }
         internal void Jd2str(double Value, out string Text) { FormatClockTime(Value, out Text); }

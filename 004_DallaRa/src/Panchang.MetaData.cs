@@ -1,8 +1,8 @@
 namespace DallaRa
 {
     /// <summary>
-    /// The column names of Panchang.26's festival tables (PanchangMuslimCalendar_1, another
-    /// version's piece). Its result table FestivalMatches is Panchang.27's (PanchangMuslimCalendar): the same
+    /// The column names of Panchang.MuslimCalendarFestivals's festival tables (PanchangMuslimCalendar_1, another
+    /// version's piece). Its result table FestivalMatches is Panchang.MuslimMonthStarts's (PanchangMuslimCalendar): the same
     /// nine columns in the same order and types, read back the same way (Extype as the festival,
     /// MonthVal, FestivalType, JD, Day/Month/Year as the date). The sub-event and binary-row names
     /// after them belong to tables that this version builds otherwise (FillSubEvents, FillBinaryData
@@ -30,7 +30,7 @@ namespace DallaRa
     }
 
     /// <summary>
-    /// The window rules of an event's rule text, as Panchang.26 names them by position; Panchang.25
+    /// The window rules of an event's rule text, as Panchang.MuslimCalendarFestivals names them by position; Panchang.FestivalWiseDayRules
     /// tests the same rules, with the same windows, by their text (themeBase: Sunset, Sunrise, the
     /// fixed-clock rule, DawnPertainsDay, MoonriseFirst, MoonsetFirst; dayBase 1..5 Muhurta 2..6,
     /// nightBase 1..5 Muhurta 22..26, sldeBase/slnBase 1 Muhurta 8/28, dayBase/nightBase 6 the
@@ -50,13 +50,13 @@ namespace DallaRa
         internal static readonly string[] slnBase = { null, "Muhurta 28" };
 
         // A date as DtType.StrToDtType reads it, and the separator of the festival dates that
-        // Panchang.27 writes at the same place ("dd/MM/yyyy").
+        // Panchang.MuslimMonthStarts writes at the same place ("dd/MM/yyyy").
         internal const string formatddMMyyyy = "dd/MM/yyyy";
         internal const string catSplitChar = "/";
     }
 
     /// <summary>
-    /// Panchang.26 reads its calendar bounds from the main database, where Panchang.27 reads its own
+    /// Panchang.MuslimCalendarFestivals reads its calendar bounds from the main database, where Panchang.MuslimMonthStarts reads its own
     /// bounds at the same step: GlobalFunction.sds_main_db.
     /// </summary>
     internal static class MainForm
@@ -66,8 +66,8 @@ namespace DallaRa
 
     public partial class Panchang
     {
-        // Panchang.26's place change around an event with its own place (parts 2..4 of its
-        // reference text), as Panchang.13's ChanageTimeZone/RestoreTimeZone pair.
+        // Panchang.MuslimCalendarFestivals's place change around an event with its own place (parts 2..4 of its
+        // reference text), as Panchang.FestivalDateFinder's ChanageTimeZone/RestoreTimeZone pair.
         private void PreffTextParser(string latitude, string longitude, string zone) { ChanageTimeZone(latitude, longitude, zone); }
         private void PreffTextParser() { RestoreTimeZone(); }
     }

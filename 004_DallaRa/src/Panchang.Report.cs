@@ -1,11 +1,11 @@
 namespace DallaRa
 {
     /// <summary>
-    /// The working values of the panchang reports of Panchang.3 and Panchang.10 (another version's
+    /// The working values of the panchang reports of Panchang.RahuKaalAndPanchangReports and Panchang.RajPradMrityuDagdhaYogas (another version's
     /// pieces: rahu kaal, ascendant endings, the daily panchang reports, the yoga reports). Each
     /// report sets them itself before it reads them, under these names; declared here, with the
     /// types their uses need. SunriseHours is a sunrise's clock hours (Astronomy.TimeNum). Also
-    /// CallAscEnding, the three-day form of Panchang.21's ascendant endings.
+    /// CallAscEnding, the three-day form of Panchang.AscEndingAndCalendarEphemeris's ascendant endings.
     /// </summary>
     public partial class Panchang
     {

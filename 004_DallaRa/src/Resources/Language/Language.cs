@@ -5,11 +5,11 @@ namespace DallaRa.Resources.Language
 {
     /// <summary>
     /// The strings of Resources/Language/Language.resx, as a designer would give them: the keys
-    /// that Panchang.28 reads as Resources.Language.Language.Key_* and hands to GlobalFunction.GetDesc
+    /// that Panchang.DailyPanchangDetails reads as Resources.Language.Language.Key_* and hands to GlobalFunction.GetDesc
     /// (a key of the Descriptions table). The sources hold no such resource; each value is its own
     /// key, so GetDesc finds the key's text in Descriptions, or shows the key. Key_NA is "NA": the
-    /// moonrise text that Panchang.28 tests against it is tested against "NA" at the same step of
-    /// Panchang.30.
+    /// moonrise text that Panchang.DailyPanchangDetails tests against it is tested against "NA" at the same step of
+    /// Panchang.WebAppPanchDetails.
     /// </summary>
     internal static class Language
     {
