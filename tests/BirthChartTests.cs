@@ -105,7 +105,7 @@ namespace Tests
 
 
         /// <summary>
-        /// The research tables keep a birth's chart as text (ChartDataBuilder.2: PlanetDegree and
+        /// The research tables keep a birth's chart as text (ChartDataBuilder.ChartTable: PlanetDegree and
         /// HelioDegree, comma-joined); ChartDataBuilder reads it back into degrees and signs.
         /// </summary>
         [Fact]

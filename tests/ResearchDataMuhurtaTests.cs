@@ -104,7 +104,7 @@ namespace Tests
             System.Collections.ArrayList signs = new System.Collections.ArrayList(), houses = new System.Collections.ArrayList(), numbers = new System.Collections.ArrayList(), names = new System.Collections.ArrayList();
             Assert.Equal(2, builder.ApplyFilterMode("Male", 1, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
             Assert.Equal(2, builder.ApplyFilterMode("Female", 2, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
-            // The tallies (ChartDataBuilder.8) read the group numbers from the first list, the names from the second.
+            // The tallies (ChartDataBuilder.PositionTables) read the group numbers from the first list, the names from the second.
             Assert.Equal(new object[] { 1, 2, "Male", "Female" }, numbers.Cast<object>().Concat(names.Cast<object>()).ToArray());
             // The run of Research_Control.ComputeDTResult_OnRecords: the formula table is read once,
             // then each saved chart with SubGroupNo > 0 is scored from its stored details.
@@ -141,7 +141,7 @@ namespace Tests
         [Fact]
         public void ResearchTalliesReachTheTwelfthSignAndBandTwentySevenCellsAtTwentySixDegrees()
         {
-            // ChartDataBuilder.5's aspect lists (CalculationHelpers.BuildMatchList, houses counted
+            // ChartDataBuilder.StrengthsAndPositions's aspect lists (CalculationHelpers.BuildMatchList, houses counted
             // from an ascendant in sign 1): the sun in sign 12 aspects house 6 across the chart, and
             // Saturn in sign 10 aspects house 12 by its 3rd-house look.
             byte[] positions = { 1, 12, 1, 1, 1, 1, 1, 10, 1, 1 };

@@ -9,7 +9,7 @@ public sealed partial class ChartDataBuilder
 {
     private string sql = "ResearchFormula"; // the rule table that LoadRuleTable reads (as BuildResearchTable does)
     // The research screens' fixed sign and nakshatra abbreviations, "None" at 0 so that a 1-based
-    // number indexes them (CalculationHelpers.BuildSignPairs, ChartDataBuilder.12's signNames): the
+    // number indexes them (CalculationHelpers.BuildSignPairs, ChartDataBuilder.WeightedResearchTable's signNames): the
     // saved "Ari-1" values of BuildChartTable must match the filters that Fixedpagelayout.DirectoryDataFilter builds
     // from the same sign table. RuleLabels is the "Nx-27" list of GetListForMode.
     private string[] RuleLabels = { "None", "Asv", "Bha", "Kri", "Roh", "Mri", "Ard", "Pun", "Pus", "Asl", "Mag", "PPh", "UPh", "Has", "Chi", "Sva", "Vis", "Anu", "Jye", "Moo", "Pur", "Utt", "Sra", "Dha", "Sat", "PBh", "UBh", "Rev" };
@@ -196,7 +196,7 @@ public sealed partial class ChartDataBuilder
     public string BuildFilterClause() => BuildFilterSql();
 
     /// <summary>
-    /// The formula table of a rule: ChartDataBuilder.12 and Research_Control.4 read its weights
+    /// The formula table of a rule: ChartDataBuilder.WeightedResearchTable and Research_Control.4 read its weights
     /// (ResearchVariableSet._ResearchTypeVariables[...]) right after this call and nothing else sets
     /// it; DallaRa's ResearchFormula.ReadTable is the loader of such a table (the rule's formula
     /// rows decoded into the weights), read here from the given database.
@@ -247,7 +247,7 @@ public sealed partial class ChartDataBuilder
     }
 
     /// <summary>
-    /// BuildPositionTables (ChartDataBuilder.8) lists, for row PlanetIndex, the planets standing in
+    /// BuildPositionTables (ChartDataBuilder.PositionTables) lists, for row PlanetIndex, the planets standing in
     /// the sign of each of its three positions (the indexes FindAllIndexof finds) and keeps those that differ
     /// from the position's own planet (RecordDasaLords[row][0..2]), as DiffersFromStored does in .15.
     /// </summary>
@@ -263,7 +263,7 @@ public sealed partial class ChartDataBuilder
     }
 
     /// <summary>
-    /// The set-1 member of ChartDataBuilder.13's three row counters over NatalTensorOne: CountSubGroupHitsForRow
+    /// The set-1 member of ChartDataBuilder.ColumnAndDegreeHelpers's three row counters over NatalTensorOne: CountSubGroupHitsForRow
     /// (PlanetSubGroupCounter, set 0) and CountPlanetMatchesForRow (SubGroupPlanetCounter, set 2) count
     /// a 1-based value under the row's own category (RecordDasaLords[row][set]) and under category 0, for its
     /// subgroup and for every "All" entry; this one does the same for set 1.
@@ -318,8 +318,8 @@ public sealed partial class ChartDataBuilder
         }
     }
 
-    // The closure classes of ChartDataBuilder.8's accumulators: three passes over one array, one layer
-    // each, handed on to the (value, row) tallies of ChartDataBuilder.13 of the same shape.
+    // The closure classes of ChartDataBuilder.PositionTables's accumulators: three passes over one array, one layer
+    // each, handed on to the (value, row) tallies of ChartDataBuilder.ColumnAndDegreeHelpers of the same shape.
     private sealed class ConjunctionCounter
     {
         public Astronomy Calculator;
@@ -376,7 +376,7 @@ public partial class ChartDataBuilder
 {
     /// <summary>
     /// The result rows of one rule, for one filter, chart and sex (called from
-    /// ChartDataBuilder.9 and .10, which hand in the two tables): resultTable
+    /// ChartDataBuilder.ResearchTable and .10, which hand in the two tables): resultTable
     /// takes the row that the research screen lists, formulaRows the row that SaveFormula stores
     /// for the rule; serialNo numbers both and moves on.
     /// </summary>

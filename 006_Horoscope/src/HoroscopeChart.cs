@@ -297,7 +297,7 @@ public sealed partial class HoroscopeChart
 
 	public byte[][] RecordNakshatras;
 
-	// The lord (nLord) of each body's nakshatra for each record (ChartDataBuilder.5).
+	// The lord (nLord) of each body's nakshatra for each record (ChartDataBuilder.StrengthsAndPositions).
 	public byte[][] RecordNakshatraLords;
 
 	public byte[][] SymbolBytesFour;
@@ -308,7 +308,7 @@ public sealed partial class HoroscopeChart
 
 	public byte[][] SymbolBytesSeven;
 
-	// The lords of the three dasa levels of the current period for each record (ChartDataBuilder.6),
+	// The lords of the three dasa levels of the current period for each record (ChartDataBuilder.DashaChartData),
 	// 1-based planet numbers; the tallies file a row under them.
 	public byte[][] RecordDasaLords;
 

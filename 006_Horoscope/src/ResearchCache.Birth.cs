@@ -137,7 +137,7 @@ using System.Data;
         public int[][] syx;
         public int[][] syy;
         public int[][] sza;
-        // The degree mode that ChartDataBuilder.6 hands ParseDegreeValues as DegreeMode.
+        // The degree mode that ChartDataBuilder.DashaChartData hands ParseDegreeValues as DegreeMode.
         public double[][] FirstSeries;
         public double[][] SecondSeries;
         public double[][] ThirdSeries;

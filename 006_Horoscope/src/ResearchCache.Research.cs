@@ -31,12 +31,12 @@ public sealed partial class HoroscopeChart
 
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-    // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ChartType, the research
-    // control and ChartDataBuilder.5 as ChartTypeToken.
+    // The chart kind: ChartDataBuilder.MatchTables, .9 and .10 set and read it as ChartType, the research
+    // control and ChartDataBuilder.StrengthsAndPositions as ChartTypeToken.
     public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
     // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
-    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode.
+    // twins (Research_Control.4, ChartDataBuilder.WeightedResearchTable) hand DegreeMode.
     public byte DegreeOption { get => DegreeMode; set => DegreeMode = value; }
     public byte DegreeType;
     public byte GrahaMaanaMode;
@@ -95,7 +95,7 @@ public sealed partial class HoroscopeChart
     public int[] PrcResult;
     public int[][][][][] HouseCounts;
     public int[][][][][] SignCounts;
-    // The sign of each body per record (RecordSigns), as ChartDataBuilder.17 (RepeatStateD) reads it.
+    // The sign of each body per record (RecordSigns), as ChartDataBuilder.AspectLordAndSignCounters (RepeatStateD) reads it.
     public byte[][] ChartSigns { get => RecordSigns; set => RecordSigns = value; }
     public byte[][] HouseLords;
     public object[][] sfm;

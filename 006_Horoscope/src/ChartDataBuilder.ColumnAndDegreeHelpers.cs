@@ -178,7 +178,7 @@ public sealed partial class ChartDataBuilder
         return Convert.ToByte(Math.Floor(j * 3.0 / 40.0) + 1.0);
     }
 
-    // ChartDataBuilder.5 hands these to Select under the names below (one delegate per use).
+    // ChartDataBuilder.StrengthsAndPositions hands these to Select under the names below (one delegate per use).
     private static byte DegreeToRasi(double j) => SignOfDegree(j);
 
     private static byte DegreeToRasiCache(double j) => SignOfDegree(j);
