@@ -174,7 +174,7 @@ public struct ConfigRecord
     public void SetBuffer(string val) { Parse(val); }
     public void Reset(string val) { Parse(val); }
     public string A_setBufferData_ListStr() { return Serialize(); }
-    // BirthDetails.6's nine detail lines and Data_MasterNew.3's two ids: the sources name no
+    // BirthDetails.6's nine detail lines and Data_MasterNew.SubDirectoriesAndPhotos's two ids: the sources name no
     // slots for them; they read the string fields in declaration order (Tags, a list, aside).
     public string getData_Buffer_1 { get { return Title; } set { Title = value; } }
     public string getData_Buffer_2 { get { return Artist; } set { Artist = value; } }
