@@ -18,7 +18,7 @@ namespace Horoscope
     public partial class FrmShow
     {
         /// <summary>The Balesha Hora graphs of package 1 option 6: FrmShow.3 sets GraphIndex 9 for optSub 0
-        /// and 0 for optSub 2 where FrmShow.5 sets these two.</summary>
+        /// and 0 for optSub 2 where FrmShow.MenuClicksAndQuestions sets these two.</summary>
         internal enum EnumGNames : byte
         {
             BaleshaHoraPlanetMixture = 0,
@@ -32,7 +32,7 @@ namespace Horoscope
             Sinhalese = 13
         }
 
-        /// <summary>The panchang (package 8) option-4 sub-options that FrmShow.5 tests. Their numbers are not
+        /// <summary>The panchang (package 8) option-4 sub-options that FrmShow.MenuClicksAndQuestions tests. Their numbers are not
         /// in the sources: the order of the test (ChandraBala up to Ritukari, then Ravi) is all that is kept.</summary>
         internal enum EnumPanchanga : byte
         {
@@ -50,9 +50,9 @@ namespace Horoscope
         /// <summary>
         /// Fills an option's sub-menu, in the shape of the package menus (FrmShow.3): one item per
         /// sub-option name, Tag = its index, run by OnSubMenuClick, the only step that takes optSub
-        /// from a Tag; for horary option 5 (its question list, FrmShow.11) the categories of
+        /// from a Tag; for horary option 5 (its question list, FrmShow.ToolbarLayoutReset) the categories of
         /// HoraryMaster, Tag = category number, run by OnMainMenuClick (as CallOnTimeTool reads them,
-        /// FrmShow.12). Gives the name of the current sub-option, the text shown for it (afif).
+        /// FrmShow.SetChangeAndDashaMenus). Gives the name of the current sub-option, the text shown for it (afif).
         /// The names are the resource lists that the option's own views title their sub-options with:
         /// package 1 option 5 ShodashvargaOptNm (its tab 2, the varga bhedas, is the page titled [2],
         /// LeoPrinting.21/.31), option 6 ShadbalOptNm (tabs 0-2: shadbala, ishta-kashta, bhava bala,
@@ -145,7 +145,7 @@ namespace Horoscope
             DrawMonthlyBarChart(ref chart, startRow, endRow, researchStyle, column, table, false);
         }
 
-        /// <summary>The age graph of the paired records (FrmShow.16: raw or smoothed AgeValues) in the research
+        /// <summary>The age graph of the paired records (FrmShow.ToolbarButtonHandlers: raw or smoothed AgeValues) in the research
         /// control around this view, as the paired chart beside it finds it.</summary>
         private void DrawAgeChart(float[][] values)
         {
@@ -180,7 +180,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Package 14's view: the research chart of the table chosen in the list that FrmShow.11 shows
+        /// Package 14's view: the research chart of the table chosen in the list that FrmShow.ToolbarLayoutReset shows
         /// for the sub-option. Main option 1 subs 3 and 7 read a rule of ResearchTableList, the
         /// records (captioned from ReportCache) and the test records (SqlCache) as BuildChart and
         /// OnSaveClicked tell them apart; subs 9 and 10 a table of DeleteTableList, the same pair.
@@ -240,7 +240,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// The planet menu of research option 4 subs 1-4 (FrmShow.11): the choice is
+        /// The planet menu of research option 4 subs 1-4 (FrmShow.ToolbarLayoutReset): the choice is
         /// optsubsubsubPlanet, which the main window saves with these views (Fixedpagelayout.11).
         /// </summary>
         private void FillPlanetMenu(string[] names)
@@ -344,7 +344,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// The options that show without a sub-option choice (OnMenuItemSelected; FrmShow.11 leaves
+        /// The options that show without a sub-option choice (OnMenuItemSelected; FrmShow.ToolbarLayoutReset leaves
         /// them no header items): the header menu is emptied, the sign menu built (BuildSignMenu:
         /// choosing a sign stores it and redraws, OnOptionSelected) and the view drawn at once.
         /// </summary>

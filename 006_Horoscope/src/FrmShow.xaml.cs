@@ -385,9 +385,9 @@ namespace Horoscope
 
 		/// <summary>
 		/// FrmShow's own package numbering (gPackageType). From the pieces that test the same
-		/// package/option pairs with numbers: BhavaModules = 1 and Muhurtha = 15 (FrmShow.5:222 =
-		/// FrmShow.3.xaml.cs:43), SharvashtakvargaModules = 3 and Chakra = 5 (FrmShow.5:343 =
-		/// FrmShow.3.xaml.cs:356-359), Panchang = Horocard = 8 ("gPackageType != 8 || optMain != 7 // not
+		/// package/option pairs with numbers: BhavaModules = 1 and Muhurtha = 15 (FrmShow.MenuClicksAndQuestions:222 =
+		/// FrmShow.MainMenuBuilders.cs:43), SharvashtakvargaModules = 3 and Chakra = 5 (FrmShow.MenuClicksAndQuestions:343 =
+		/// FrmShow.MainMenuBuilders.cs:356-359), Panchang = Horocard = 8 ("gPackageType != 8 || optMain != 7 // not
 		/// a horo card" beside "Horocard && optMain == 7"). The other three are tested by no numbered
 		/// twin: they hold 0, the value of "no package chosen", so their special cases stay off.
 		/// </summary>
@@ -406,9 +406,9 @@ namespace Horoscope
 		// The research chart table and its sorted rows of the Home piece (ShowRecordChart, BuildChart).
 		internal DataTable dataTable;
 		internal DataRow[] arr;
-		// The panchang transit view of package 8 option 4 (pt), as the date-step handlers of FrmShow.16 name it.
+		// The panchang transit view of package 8 option 4 (pt), as the date-step handlers of FrmShow.ToolbarButtonHandlers name it.
 		private PanchangTransit relStrengthView => pt;
-		// FrmShow.14's twin of FrmShow.13's package-8 date step (optMain 4: pt.RecalculateFromSelection).
+		// FrmShow.EditGraphAndPaging's twin of FrmShow.DateStepsAndBirthDetails's package-8 date step (optMain 4: pt.RecalculateFromSelection).
 		private PanchangTransit VRPObj => pt;
 
 		// Names that the main window (Fixedpagelayout) uses on FrmShow under another name.
@@ -434,12 +434,12 @@ namespace Horoscope
 			GetPackageOnSelection();
 		}
 
-		// The view is redrawn under these names in other pieces; GetPackageOnSelection (FrmShow.7)
+		// The view is redrawn under these names in other pieces; GetPackageOnSelection (FrmShow.ChartOrPrediction)
 		// rebuilds the display for the current package and options.
 		private void ShowResult() => GetPackageOnSelection();
 		private void RefreshChart() => GetPackageOnSelection();
 		private void RefreshChartView() => GetPackageOnSelection();
-		// A header sub-option picked (FrmShow.6 OnOptionMouseDown): redraw, as the other option clicks do.
+		// A header sub-option picked (FrmShow.OptionMouseDown OnOptionMouseDown): redraw, as the other option clicks do.
 		private void ShowH() => GetPackageOnSelection();
 		/// <summary>
 		/// The language resources and font scheme of LanguageCode, set first as every screen's
@@ -488,7 +488,7 @@ namespace Horoscope
 			headerLabel = GlobalState.ExpandTemplateSegments(languageResources.GetString("Minus"), ref languageResources)[0];
 		}
 
-		// FrmShow.2's set button (second set) reloads the sets as FrmShow.16's Native1Button does.
+		// FrmShow.2's set button (second set) reloads the sets as FrmShow.ToolbarButtonHandlers's Native1Button does.
 		private void ReloadSets()
 		{
 			if (gPackageType == 2 && optMain > 3)
@@ -501,7 +501,7 @@ namespace Horoscope
 			}
 		}
 		private void RunOuterCalculation() => ShowResult();
-		// Native1Button (FrmShow.16) moves to the next set as the main window's set menu does
+		// Native1Button (FrmShow.ToolbarButtonHandlers) moves to the next set as the main window's set menu does
 		// (Fixedpagelayout.12): the male/female pair for package 2 above option 3, else the active set.
 		private void LoadMatchPackage() => CallAfterMatchingSetChanged();
 		private void LoadSinglePackage() => CallAfterSetChange();
@@ -550,9 +550,9 @@ namespace Horoscope
 			}
 		}
 
-		// The states of FrmShow.15's result totals: the counts a Research_Control computation returns
+		// The states of FrmShow.ResearchTotalCharts's result totals: the counts a Research_Control computation returns
 		// (Numerators) and gives out (Denominators), each factor label written as "label part/whole"
-		// as their sibling MatchDbTestTotalState.FormatPair (FrmShow.18) writes it.
+		// as their sibling MatchDbTestTotalState.FormatPair (FrmShow.RowScalingAndCounts) writes it.
 		private class FractionState
 		{
 			public int[] Numerators;
@@ -575,14 +575,14 @@ namespace Horoscope
 		private sealed class CountFormatter : FractionState { }
 
 		/// <summary>
-		/// The selectors of FrmShow.18's GetCountRow01..28: the same per-row
-		/// average against Owner.Totals[Index] as their twelve siblings in FrmShow.19
-		/// (CountRowSelector02, 05, 07, ...), under the Evaluate name that FrmShow.18 calls.
+		/// The selectors of FrmShow.RowScalingAndCounts's GetCountRow01..28: the same per-row
+		/// average against Owner.Totals[Index] as their twelve siblings in FrmShow.AccessorContexts
+		/// (CountRowSelector02, 05, 07, ...), under the Evaluate name that FrmShow.RowScalingAndCounts calls.
 		/// </summary>
 		private sealed partial class Accessors
 		{
 			// The contexts of FrmShow.3's Accessors methods, with the body of their
-			// siblings in FrmShow.19: the ...Ratio/Row/Project...Context mappings divide by
+			// siblings in FrmShow.AccessorContexts: the ...Ratio/Row/Project...Context mappings divide by
 			// Owner.Totals[Index] (as CountRatioCalculator, LevelRatioCalculator, PlainRowContext,
 			// ProjectLookupContext, ... do), and the ForEachIntSignal writers store into
 			// Owner.ColumnValues[Index] (as IntSignalCContext, IntSignalGContext, IntSignalHContext do).
@@ -665,7 +665,7 @@ namespace Horoscope
 				}
 			}
 
-			// The rest of FrmShow.3's contexts, by the family their names share with FrmShow.19's:
+			// The rest of FrmShow.3's contexts, by the family their names share with FrmShow.AccessorContexts's:
 			// ...RatioScorer as the ratio calculators (/ Owner.Totals[Index]), Percent.../GainPercent
 			// as PercentRatioCalculator (/ Owner.Totals[Index] * 100), ProjectRaw...Context as most
 			// of the ProjectRowRaw series (/ ChartData.SampleCounts[Index] * 100).

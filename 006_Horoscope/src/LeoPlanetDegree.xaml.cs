@@ -52,7 +52,7 @@ namespace Horoscope
                     }
                     return;
                 case 2:
-                    // Matching: option 4 hands this control its sub-options 0 and 4 (FrmShow.8
+                    // Matching: option 4 hands this control its sub-options 0 and 4 (FrmShow.DisplayRefresh
                     // RefreshDisplay) and the prediction view the rest of the same list (LeoPrediction
                     // RunChartPrediction: 1 ashtakoot reading, 2 manglik, 3 conclusion, 5 koota
                     // readings, 4 nothing); the match-making family's one table is tab 0.
@@ -115,7 +115,7 @@ namespace Horoscope
                     }
                     return;
                 case 12:
-                    // Teva: option 2 hands this control its sub-option as the tab (FrmShow.7), and
+                    // Teva: option 2 hands this control its sub-option as the tab (FrmShow.ChartOrPrediction), and
                     // its tabs are RunTevaCalc's: TevaAvakhadaOptNm titles tabs 8-10, the friendship
                     // tables P/T/F that RunTevaCalc's tabs 8-10 compute (LeoPrinting.22/.24).
                     if (this.calcPhase == 2)
@@ -129,7 +129,7 @@ namespace Horoscope
                     return;
                 case 13:
                     // Mundane: LeoTimeControl.DrawMundaneChart (package 13) hands this control
-                    // option 1's sub-options 2 and up (RunMundaneCharts' cases 2-4), and FrmShow.11
+                    // option 1's sub-options 2 and up (RunMundaneCharts' cases 2-4), and FrmShow.ToolbarLayoutReset
                     // gives option 0 subs 0 and 5 and option 1 subs 0 and 1 one toolbar layout:
                     // ComputeMundane's cases are 0 and 5, RunMundaneCharts' 0 to 4.
                     if (this.calcPhase == 0)

@@ -76,7 +76,7 @@ public sealed partial class HoroscopeChart
     // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
     public ArrayList DatabaseNames;
     public ArrayList FilterStrength;
-    // The selected subgroups, which FrmShow.15's twin charts count as SubGroupNumbers.
+    // The selected subgroups, which FrmShow.ResearchTotalCharts's twin charts count as SubGroupNumbers.
     public ArrayList SubGroups { get => SubGroupNumbers; set => SubGroupNumbers = value; }
     public ArrayList rwy;
     public ArrayList rwz;
@@ -163,7 +163,7 @@ public sealed partial class HoroscopeChart
     public int ScaleMode;
     public int FixedScale;
     public int CustomScale;
-    // FrmShow.17/.18's tallies: the basis row (sba), the rows of three tallies (TransitDegrees, TransitSpeeds, TransitLatitudes),
+    // FrmShow.LabelAndBufferHelpers/.18's tallies: the basis row (sba), the rows of three tallies (TransitDegrees, TransitSpeeds, TransitLatitudes),
     // one per slot (TransitTensorOne), which ChartDataBuilder.BuildChartData2 makes, and the slot table of each
     // row (IndexTable).
     public double[] sba;

@@ -27,7 +27,7 @@ namespace Horoscope
         /// <summary>The sub-group names that frmRuleEditor lists in resolve mode 1.</summary>
         public ArrayList SubGroupNames = new ArrayList();
 
-        // The statistics screen (Fixedpagelayout.26-.30, FrmShow.16, LeoBarGraph): its saved row of
+        // The statistics screen (Fixedpagelayout.26-.30, FrmShow.ToolbarButtonHandlers, LeoBarGraph): its saved row of
         // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
         // EventColumnName, LagnaRashiFilter, PathName, PathArray, SubGroupColors, in that order, as
         // Fixedpagelayout.SavedStateAndGroupLists reads it and Fixedpagelayout.ZodiacFilterAndStatisticsRules writes it back).
@@ -39,7 +39,7 @@ namespace Horoscope
         public string EventName = string.Empty;
         /// <summary>
         /// The event column of the data table (its date is the event date), or "" for no event
-        /// (Fixedpagelayout.PalmDataRows/.30, RuleEditorMaster, FrmShow.16; Fixedpagelayout.SavedStateAndGroupLists: EventColumnList[event combo index]).
+        /// (Fixedpagelayout.PalmDataRows/.30, RuleEditorMaster, FrmShow.ToolbarButtonHandlers; Fixedpagelayout.SavedStateAndGroupLists: EventColumnList[event combo index]).
         /// </summary>
         public string EventColumnName = string.Empty;
         public string LagnaRashiFilter = string.Empty;
