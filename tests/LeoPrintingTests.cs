@@ -12,7 +12,7 @@ namespace Tests
     /// The logic under the printing control LeoPrinting. LeoPrinting is a WPF UserControl, and
     /// neither it nor GlobalState loads under Mono, so the test makes the calls that its print log
     /// makes (LogPrintAccount, LeoPrinting_Div529_Github.cs), in the same order and form, on the
-    /// options record that the printing-options screen fills (LeoPrintingOpt.4: Line01..Line08).
+    /// options record that the printing-options screen fills (LeoPrintingOpt.PrintAndBorderChoices: Line01..Line08).
     /// </summary>
     [Collection("DallaRa engine")]
     public class LeoPrintingTests

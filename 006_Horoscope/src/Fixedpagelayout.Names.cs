@@ -439,7 +439,7 @@ namespace Horoscope
         }
         // .3.xaml's ApplyLanguageFonts ends with the statistics control's fonts (LayoutControls elsewhere).
         private YogaOnParticularsUserControl layoutControls { get { return yogaControl; } set { yogaControl = value; } }
-        // LeoPrintingOpt.6 UpdateRibbonLabels copies each printing option's choice onto the main window's
+        // LeoPrintingOpt.PdfPagesAndOptionChanges UpdateRibbonLabels copies each printing option's choice onto the main window's
         // option button: print ayanamsa (anki) 15, chart style (OptChartStyle) 14, StyleMaster style
         // (ChartStyleName) 16, Rahu (OptRahu) 6, varshphal method 1, combustion 11, ashtottari 13, calendar 12,
         // matching style 2, planet order 3, rasi order 4, house 5, paddhati 10 (the slots .4 builds them in).
