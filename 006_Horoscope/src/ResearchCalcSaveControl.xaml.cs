@@ -54,7 +54,7 @@ namespace Horoscope
         private int getRecordlist { get { return directoryNumber; } }
         private string selectedRecordType { get { return databaseName; } }
         // The categories of the preview's object and technique combos, in step with their items
-        // (ResearchCalcSaveControl.6); no piece fills them.
+        // (ResearchCalcSaveControl.GroupSelection); no piece fills them.
         private string[] CommonObjectCategory;
         private string[] CommonReportCategory;
 
