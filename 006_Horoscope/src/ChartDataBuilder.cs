@@ -196,7 +196,7 @@ public sealed partial class ChartDataBuilder
     public string BuildFilterClause() => BuildFilterSql();
 
     /// <summary>
-    /// The formula table of a rule: ChartDataBuilder.WeightedResearchTable and Research_Control.4 read its weights
+    /// The formula table of a rule: ChartDataBuilder.WeightedResearchTable and Research_Control.SavedTableGrandTotal read its weights
     /// (ResearchVariableSet._ResearchTypeVariables[...]) right after this call and nothing else sets
     /// it; DallaRa's ResearchFormula.ReadTable is the loader of such a table (the rule's formula
     /// rows decoded into the weights), read here from the given database.

@@ -35,8 +35,8 @@ public sealed partial class HoroscopeChart
     // control and ChartDataBuilder.StrengthsAndPositions as ChartTypeToken.
     public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
-    // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
-    // twins (Research_Control.4, ChartDataBuilder.WeightedResearchTable) hand DegreeMode.
+    // The degree mode that the record view (Research_Control.ResultOnRecords) hands ParseDegreeValues where its
+    // twins (Research_Control.SavedTableGrandTotal, ChartDataBuilder.WeightedResearchTable) hand DegreeMode.
     public byte DegreeOption { get => DegreeMode; set => DegreeMode = value; }
     public byte DegreeType;
     public byte GrahaMaanaMode;
@@ -51,7 +51,7 @@ public sealed partial class HoroscopeChart
     public string AgeField;
     public string AgeOnDateField;
     public string DateColumn;
-    // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
+    // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.MatchTableAndChart ShowSelectedChart) reads
     // the research screen's event choice as R_C.9/.13 read EventName/EventColumnName, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
     public string GroupEventDate;
@@ -65,8 +65,8 @@ public sealed partial class HoroscopeChart
 
     // Tables of saved charts, packets, matches and results.
     public DataTable AgeTable;
-    // The grouped records of a research run (ResearchRecords), which Research_Control.4 and .5
-    // select after BuildResearchTable as Research_Control.9 selects ResearchRecords.
+    // The grouped records of a research run (ResearchRecords), which Research_Control.SavedTableGrandTotal and .5
+    // select after BuildResearchTable as Research_Control.SetAndDtResults selects ResearchRecords.
     public DataTable ChartRows { get => ResearchRecords; set => ResearchRecords = value; }
     // The records of a research pass (ResearchRecords), as the tallies read them.
     public DataTable ChartTable { get => ResearchRecords; set => ResearchRecords = value; }
@@ -117,7 +117,7 @@ public sealed partial class HoroscopeChart
     public double[][] RecordDegrees;
     public byte[][] RecordHouseLords;
     public byte[][] TransitSigns;
-    /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
+    /// <summary>The per-record lookups of FillResearchFilter (Research_Control.AspectAndLordClosures fills them).</summary>
     public Dictionary<string, string>[] Lookups;
 
     // Tallies per subgroup, chart kind, planet and sign.
@@ -137,7 +137,7 @@ public sealed partial class HoroscopeChart
     public string DefaultEventName { get => EventName; set => EventName = value; }
     public string DefaultEventColumnName { get => EventColumnName; set => EventColumnName = value; }
     public string DefaultDasaName { get => DashaHouseRasi; set => DashaHouseRasi = value; }
-    // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
+    // The matching runs of Research_Control.MatchSetAndColumnHelpers read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
     // and the test share, which FillPairRows splits into MatchRecords and TestMatchRecords and
     // Fixedpagelayout.RecalculationAndResearchSave groups with ApplyFilterMode; the event name and column they pass on as
     // EventDate (ResearchFormula.GetResultOnMatchTable) are EventName/EventColumnName's.

@@ -12,7 +12,7 @@ namespace Horoscope
     /// </summary>
     public partial class Research_Control
     {
-        /// <summary>The stored sex code of a chart: 0 male, 1 female (as Research_Control.10 reads it).</summary>
+        /// <summary>The stored sex code of a chart: 0 male, 1 female (as Research_Control.MatchTableAndChart reads it).</summary>
         private enum Gender : byte
         {
             Male = 0,

@@ -944,7 +944,7 @@ namespace Horoscope {
 
         /// <summary>
         /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). As
-        /// the DB pair of Research_Control.13 reads the main file's pairs from
+        /// the DB pair of Research_Control.MatchSetAndColumnHelpers reads the main file's pairs from
         /// MatchRecords and the test file's from TestMatchRecords, this scores the test share that the
         /// same run numbers (SqlCache.TestMatchRecords) through the grand-total scoring.
         /// </summary>
