@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>DrariVo (005_DrariVo): the logic under its screens, and its activation.</summary>
+    /// <summary>DrariVo (DrariVo): the logic under its screens, and its activation.</summary>
     public class DrariVoTests
     {
         // The separator of the items of one resource text (SharedState.ItemSeparator).
