@@ -1,4 +1,4 @@
--- Schema of the main program's SQLite databases (006_Horoscope), in its plainest working form:
+-- Schema of the main program's SQLite databases (Horoscope), in its plainest working form:
 -- the tables and columns that the program's SQL names. Each "-- database: Name" line starts the
 -- statements of the database that DallaRa.DBModule opens by that name (Name.db in DBModule.DBPath).
 -- The rows (festival lists, prediction texts, transit tables, masters) are product data: the tables

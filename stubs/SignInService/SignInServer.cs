@@ -1,4 +1,4 @@
-// Stand-in for the sign-in web API that the main program (006_Horoscope: LoginScreen,
+// Stand-in for the sign-in web API that the main program (Horoscope: LoginScreen,
 // Fixedpagelayout, GlobalState.FetchServerMessage) posts to through CalculationHelpers.PostApiRequest.
 // It is not the real service: it listens on this machine only (the program's setting SignInApiUrl,
 // App.config, points here), keeps the accounts that its host adds, and answers in the form that the
