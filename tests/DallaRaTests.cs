@@ -521,7 +521,7 @@ namespace Tests
         [Fact]
         public void FestivalWiseFixedDateMovesToTheNextYearInItsWindow()
         {
-            // The planet degree screen's festival area (LeoPlanetDegree.3: PanchangFestivalWise on
+            // The planet degree screen's festival area (LeoPlanetDegree.YogaPanchangAndMundane: PanchangFestivalWise on
             // the chosen festival): a festival on a fixed calendar date (kind 1, 14 October) over
             // the twenty years from 15 November 2020. Each year's window runs from the 1st of
             // November, so every date falls in the next calendar year. The festival database is

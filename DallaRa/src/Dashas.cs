@@ -43,7 +43,7 @@ namespace DallaRa
                 out pDashaFillValue, out pTotN, out pMyDashaDate, out pMyDashaPlanet);
         }
 
-        /// <summary>The sub periods of row RowNo of the last calculation, with their dates and lords (FrmShow.SetChangeAndDashaMenus, LeoPrintingEditingForm.3).</summary>
+        /// <summary>The sub periods of row RowNo of the last calculation, with their dates and lords (FrmShow.SetChangeAndDashaMenus, LeoPrintingEditingForm.DashaGemsAndPeriodic).</summary>
         public void CallDashaCalc(byte pDashaLevel, int pDashaName, byte RowNo, ref double[] pDashaFillValue, ref int pTotN, ref string[] DateArr, ref short[] DashaPlanet)
         {
             SetClass a = GlobalFunction.ActiveSet;

@@ -5,13 +5,13 @@ using System.Data;
 namespace DallaRa
 {
     /// <summary>
-    /// The festival pieces (Panchang.FestivalDateFinder, .23, .24, PanchangNew) call one another under other names;
+    /// The festival pieces (Panchang.FestivalDateFinder, Panchang.MonthWise, Panchang.GroupWise, PanchangNew) call one another under other names;
     /// each name here calls the body that another piece holds (same parameters, same job).
     /// </summary>
     public partial class Panchang
     {
         // Panchang.YearlyFestivalReport's yearly report: its festival table is the finder's match table (FestivalMatches, which
-        // .23 and .24 set up the same way before the finder runs), RetrieveFestivalList the finder.
+        // Panchang.MonthWise and Panchang.GroupWise set up the same way before the finder runs), RetrieveFestivalList the finder.
         private DataTable festivalTable { get { return FestivalMatches; } set { FestivalMatches = value; } }
 
         private int RetrieveFestivalList(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)

@@ -12,7 +12,7 @@ namespace DallaRa
     /// </summary>
     public partial class Panchang
     {
-        // The festival database of Panchang.FestivalDateFinder/.15/.23/.24 (the event rows), and the separator of
+        // The festival database of Panchang.FestivalDateFinder/Panchang.FestivalWiseJainSamvat/Panchang.MonthWise/Panchang.GroupWise (the event rows), and the separator of
         // an event's place text (Panchang.FestivalDateFinder's separator, Panchang.FestivalWiseJainSamvat's placeSeparator).
         private static string SqlitePath { get { return q.ahw(340677789); } }
         private static string pksStrSplitter { get { return q.ahw(340660479); } }

@@ -61,7 +61,7 @@ namespace DallaRa
         internal void CountTimeZone(ref double Hours) { AscdeltoDou(ref Hours); }
         internal void Jd2str(double Value, out string Text) { FormatClockTime(Value, out Text); }
 
-        // The names under which the calendar pieces (.20, .23) call the first two above.
+        // The names under which the calendar pieces (Panchang.EphemerisAndPanchang4Report, Panchang.MonthWise) call the first two above.
         internal double CalculateRashiFirstTime(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void AdjustEndingTime(ref double Hours) { AscdeltoDou(ref Hours); }
 

@@ -219,7 +219,7 @@ namespace DallaRa
             Read("DailyPrediction", 0, First(Predictions), First(Areas));
         }
 
-        /// <summary>One day's prediction and area (LeoPrinting.53 passes a day's two values).</summary>
+        /// <summary>One day's prediction and area (LeoPrinting.MonthlyDailyPredictions passes a day's two values).</summary>
         public void GetDailyPrediction(byte Prediction, byte Area, int LangType)
         {
             Read("DailyPrediction", 0, Prediction, Area);

@@ -211,9 +211,9 @@ public sealed partial class ChartDataBuilder
     }
 
     /// <summary>
-    /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
+    /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (ChartDataBuilder.PositionTables) is
     /// that copy into SqlCache's MatchRecords and TestMatchRecords (the DB twin reads them under
-    /// these names); the research runs of .9/.10, BuildMatchTables and the grand
+    /// these names); the research runs of ChartDataBuilder.ResearchTable/ChartDataBuilder.ResearchSummaryTable, BuildMatchTables and the grand
     /// total read the pairs as ReportCache's MatchRecords, which is then the same table.
     /// </summary>
     public void CopyMatchingPairRows(DataRow[] pairRows)
@@ -249,7 +249,7 @@ public sealed partial class ChartDataBuilder
     /// <summary>
     /// BuildPositionTables (ChartDataBuilder.PositionTables) lists, for row PlanetIndex, the planets standing in
     /// the sign of each of its three positions (the indexes FindAllIndexof finds) and keeps those that differ
-    /// from the position's own planet (RecordDasaLords[row][0..2]), as DiffersFromStored does in .15.
+    /// from the position's own planet (RecordDasaLords[row][0..2]), as DiffersFromStored does in ChartDataBuilder.DashaWritersAndProjections.
     /// </summary>
     private sealed class HouseCounter
     {
@@ -376,7 +376,7 @@ public partial class ChartDataBuilder
 {
     /// <summary>
     /// The result rows of one rule, for one filter, chart and sex (called from
-    /// ChartDataBuilder.ResearchTable and .10, which hand in the two tables): resultTable
+    /// ChartDataBuilder.ResearchTable and ChartDataBuilder.ResearchSummaryTable, which hand in the two tables): resultTable
     /// takes the row that the research screen lists, formulaRows the row that SaveFormula stores
     /// for the rule; serialNo numbers both and moves on.
     /// </summary>

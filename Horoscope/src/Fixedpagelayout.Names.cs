@@ -88,17 +88,17 @@ namespace Horoscope
         /// <summary>The delegate that ShowStatistics hands to each chart window (cached by Fixedpagelayout.ChartDataAndLoginDetails).</summary>
         private System.Action<FrmShow> formAction;
 
-        /// <summary>Fixedpagelayout.2's name for recolouring the ribbon after a scheme change (ApplyThemeColors).</summary>
+        /// <summary>Fixedpagelayout.WindowLoadAndColorSchemes's name for recolouring the ribbon after a scheme change (ApplyThemeColors).</summary>
         private void ApplyRibbonColors()
         {
             ApplyThemeColors();
         }
 
-        // The names of Fixedpagelayout.RibbonHandlersAndMasters (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
+        // The names of Fixedpagelayout.RibbonHandlersAndMasters (and of Fixedpagelayout.LayoutGridMergeAndFonts, Fixedpagelayout.RecalculationAndResearchSave, Fixedpagelayout.FixedPageWithHeader, MyFixedpageLayout1, .Members) for
         // the same fields: each is read where an obfuscated piece reads the field named on the right
-        // (e.g. .6 `packageNumber == 14 ... package=" + packageNumber` = .31 `packageNumber`; .10 `languageIndex =
-        // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills HostGrid with
-        // gridRowCount rows and gridColumnCount columns = .31 EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
+        // (e.g. Fixedpagelayout.TemplateListAndSets `packageNumber == 14 ... package=" + packageNumber` = Fixedpagelayout.RibbonHandlersAndMasters `packageNumber`; Fixedpagelayout.PanelGridSizeControls `languageIndex =
+        // layoutComboBox.SelectedIndex` = Fixedpagelayout.RibbonHandlersAndMasters `languageIndex`; Fixedpagelayout.WindowLoadAndColorSchemes BuildChartGrid fills HostGrid with
+        // gridRowCount rows and gridColumnCount columns = Fixedpagelayout.RibbonHandlersAndMasters EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
         private int usageLimit { get { return stateValue1; } set { stateValue1 = value; } }
         private bool isSyncingSelection { get { return stateFlag2; } set { stateFlag2 = value; } }
         private bool isLoadingTemplates { get { return stateFlag2; } set { stateFlag2 = value; } }
@@ -116,8 +116,8 @@ namespace Horoscope
         private string q1 { get { return query; } set { query = value; } }
         private byte SchemeLanguageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
-        // .11.xaml/.23 (row/column pickers, splitter width, chart language), .5, .16, MyFixedpageLayout1:
-        // read where .2/.9/.10 read RowComboBox, gridRowCount/gridColumnCount (HostGrid's rows and columns), acxe (ChartGrid2's
+        // Fixedpagelayout.HostGridRemoveAndSplit/Fixedpagelayout.SecondGridRowInsert (row/column pickers, splitter width, chart language), Fixedpagelayout.FixedPageWithHeader, Fixedpagelayout.ResearchComboSelection, MyFixedpageLayout1:
+        // read where Fixedpagelayout.WindowLoadAndColorSchemes/Fixedpagelayout.ChartGridRowInsert/Fixedpagelayout.ChartGridColumnInsertRowRemove read RowComboBox, gridRowCount/gridColumnCount (HostGrid's rows and columns), acxe (ChartGrid2's
         // columns), splitterThickness (the splitter thickness), DisplayLanguageCode (the charts' language), acpl/columnScale, DirNo;
         // acuv and previewFontCombo are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
         private ComboBox cmbDelRow { get { return RowComboBox; } set { RowComboBox = value; } }
@@ -134,28 +134,28 @@ namespace Horoscope
         private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
         private string acuv { get { return stateText4; } set { stateText4 = value; } }
         // Multi_Window's names: its template loaders read packageType, TemplateCombo, TemplateListText where
-        // .6 reads packageNumber, TemplateComboBox, TemplateNameBox; its package lists packageid and PackageNames1 are .6's packageCodes and packageNameList;
-        // ResearchLayout is the package-14 control (.6 researchControl).
+        // Fixedpagelayout.TemplateListAndSets reads packageNumber, TemplateComboBox, TemplateNameBox; its package lists packageid and PackageNames1 are Fixedpagelayout.TemplateListAndSets's packageCodes and packageNameList;
+        // ResearchLayout is the package-14 control (Fixedpagelayout.TemplateListAndSets researchControl).
         private byte packageType { get { return packageNumber; } set { packageNumber = value; } }
         private ComboBox TemplateCombo { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         private TextBox TemplateListText { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
         private ResearchUserControl ResearchLayout { get { return researchControl; } set { researchControl = value; } }
         private byte[] packageid { get { return packageCodes; } set { packageCodes = value; } }
         private ArrayList PackageNames1 { get { return packageNameList; } set { packageNameList = value; } }
-        // The package-14 tabs (.17, .18 with ChartGrid and the research control) are .19's TableTabs with its
-        // currentTab/sharedTab2 (the package-17 ones, .12's ReportTabs with CurrentTab/DraggedTab); .17/.18's
-        // chart-button context menu is .12/.19's gridContextMenu; .18's OpenAccount is raised around the list
-        // refills as .6's acrc.
+        // The package-14 tabs (Fixedpagelayout.RecalculationAndResearchSave, Fixedpagelayout.ColorsViewsAndPageTabs with ChartGrid and the research control) are Fixedpagelayout.ChartGridTemplateLoad's TableTabs with its
+        // currentTab/sharedTab2 (the package-17 ones, Fixedpagelayout.DateStepAndPageTabs's ReportTabs with CurrentTab/DraggedTab); Fixedpagelayout.RecalculationAndResearchSave/Fixedpagelayout.ColorsViewsAndPageTabs's
+        // chart-button context menu is Fixedpagelayout.DateStepAndPageTabs/Fixedpagelayout.ChartGridTemplateLoad's gridContextMenu; Fixedpagelayout.ColorsViewsAndPageTabs's OpenAccount is raised around the list
+        // refills as Fixedpagelayout.TemplateListAndSets's acrc.
         private TabControl MainTabControl { get { return TableTabs; } set { TableTabs = value; } }
         private TabControl TabWindow1 { get { return TableTabs; } set { TableTabs = value; } }
         private static TabItem itemDraggPart { get { return sharedTab2; } set { sharedTab2 = value; } }
         private ContextMenu cnWindow { get { return gridContextMenu; } set { gridContextMenu = value; } }
         private ContextMenu setContextMenu { get { return gridContextMenu; } set { gridContextMenu = value; } }
         private bool OpenAccount { get { return stateFlag2; } set { stateFlag2 = value; } }
-        // .12.xaml's page tabs (OnPageTabClick, which AddTab attaches to each "Tab_N"/"Grd_N" page) are
-        // AddTab's acun, acum, HostGrid and the page flags acoz (.30 clears acoz[acun's number] after
-        // ResetPageFlags as .12.xaml clears htSelected[SourceTab's number]). Fixedpagelayout.StyleAndAyanamsaGalleries's tab
-        // handler raises WorkArea to z-index 999/0 and shows PrintPanel for the print page where .10
+        // Fixedpagelayout.TabsClosingAndTableLists's page tabs (OnPageTabClick, which AddTab attaches to each "Tab_N"/"Grd_N" page) are
+        // AddTab's acun, acum, HostGrid and the page flags acoz (Fixedpagelayout.ChartDataAndLoginDetails clears acoz[acun's number] after
+        // ResetPageFlags as Fixedpagelayout.TabsClosingAndTableLists clears htSelected[SourceTab's number]). Fixedpagelayout.StyleAndAyanamsaGalleries's tab
+        // handler raises WorkArea to z-index 999/0 and shows PrintPanel for the print page where Fixedpagelayout.PanelGridSizeControls
         // does so with PageHostGrid and printGrid.
         private CloseableTabItem SourceTab { get { return closeableTab1; } set { closeableTab1 = value; } }
         private static int btnClickCount { get { return sharedValue3; } set { sharedValue3 = value; } }
@@ -163,19 +163,19 @@ namespace Horoscope
         private Grid CurrentGrid { get { return HostGrid; } set { HostGrid = value; } }
         private Grid WorkArea { get { return PageHostGrid; } set { PageHostGrid = value; } }
         private Grid PrintPanel { get { return printGrid; } set { printGrid = value; } }
-        // .12.xaml's table editor: its font list and size list are the XAML's previewFontCombo and
-        // widthCombo (.31 reads the size as Convert.ToInt32(widthCombo.SelectedItem) into acuz, as .12.xaml
+        // Fixedpagelayout.TabsClosingAndTableLists's table editor: its font list and size list are the XAML's previewFontCombo and
+        // widthCombo (Fixedpagelayout.RibbonHandlersAndMasters reads the size as Convert.ToInt32(widthCombo.SelectedItem) into acuz, as Fixedpagelayout.TabsClosingAndTableLists
         // reads FontSizeCombo into tablesizeid); the table's font name predSelections is what
         // PredictionSelectedTableWindow58 saves as TableFont (acuv).
         private ComboBox FontSizeCombo { get { return widthCombo; } set { widthCombo = value; } }
         private ComboBox PredictionFontCombo { get { return previewFontCombo; } set { previewFontCombo = value; } }
         private int tablesizeid { get { return stateValue10; } set { stateValue10 = value; } }
         private string predSelections { get { return stateText4; } set { stateText4 = value; } }
-        // MyFixedpageLayout1's male and female set buttons (their Content is the set number) are .10's RowsButton
+        // MyFixedpageLayout1's male and female set buttons (their Content is the set number) are Fixedpagelayout.PanelGridSizeControls's RowsButton
         // and ColumnsButton, whose Content OnRowsClick/OnColumnsClick read as the set number.
         private Button btnmale { get { return RowsButton; } set { RowsButton = value; } }
         private Button btnfemale { get { return ColumnsButton; } set { ColumnsButton = value; } }
-        // .5's print page builder is .11's (obfuscated) one: the same header (headerTitle/headerText, AddHeaderBlock(printWidth)),
+        // Fixedpagelayout.FixedPageWithHeader's print page builder is Fixedpagelayout.FixedPageFromChartGrid's (obfuscated) one: the same header (headerTitle/headerText, AddHeaderBlock(printWidth)),
         // scales (acpl/columnScale), row and column counts (RowCount/ColumnCount) and viewer (documentViewer); its male and
         // female set captions are the set buttons above.
         private int rowCount { get { return RowCount; } set { RowCount = value; } }
@@ -183,10 +183,10 @@ namespace Horoscope
         private DocumentViewer PageViewer { get { return documentViewer; } set { documentViewer = value; } }
         private Button MaleSetLabel { get { return RowsButton; } set { RowsButton = value; } }
         private Button FemaleSetLabel { get { return ColumnsButton; } set { ColumnsButton = value; } }
-        // The span group as .3.xaml (rowsLabel, columnsLabel, RowsComboBox, ColumnComboBox) and .xaml.cs
+        // The span group as Fixedpagelayout.LanguageFonts (rowsLabel, columnsLabel, RowsComboBox, ColumnComboBox) and .xaml.cs
         // (columnLabel1, columnLabel2, columnValue, ColumnComboBox, then columnItem1..8) list it: the XAML's
         // SpanRibbonGroup in its order (RowLabel, ColumnLabel, RowComboBox, ColumnComboBox, the 8 buttons).
-        // .xaml.cs's sign buttons are highlighted by DateOffsetSign 0/1 as .31 highlights AddOffsetButton/
+        // .xaml.cs's sign buttons are highlighted by DateOffsetSign 0/1 as Fixedpagelayout.RibbonHandlersAndMasters highlights AddOffsetButton/
         // SubtractOffsetButton.
         private Label rowsLabel { get { return RowLabel; } set { RowLabel = value; } }
         private Label columnsLabel { get { return ColumnLabel; } set { ColumnLabel = value; } }
@@ -204,10 +204,10 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem8 { get { return RemoveColumnSpanButton; } set { RemoveColumnSpanButton = value; } }
         private Button firstSignButton { get { return AddOffsetButton; } set { AddOffsetButton = value; } }
         private Button secondSignButton { get { return SubtractOffsetButton; } set { SubtractOffsetButton = value; } }
-        // Clock toggle (.31 ToggleClock): the flag declared beside the refresh timer it starts and stops.
+        // Clock toggle (Fixedpagelayout.RibbonHandlersAndMasters ToggleClock): the flag declared beside the refresh timer it starts and stops.
         private bool isClockRunning { get { return stateFlag14; } set { stateFlag14 = value; } }
-        /// <summary>Set while the pages hold unsaved changes: the Closing handler (.12) saves them and shuts
-        /// down; CloseApplication (.31, promptOnClose) clears it before its own shutdown.</summary>
+        /// <summary>Set while the pages hold unsaved changes: the Closing handler (Fixedpagelayout.TabsClosingAndTableLists) saves them and shuts
+        /// down; CloseApplication (Fixedpagelayout.RibbonHandlersAndMasters, promptOnClose) clears it before its own shutdown.</summary>
         private bool m_Modified;
         private bool promptOnClose { get { return m_Modified; } set { m_Modified = value; } }
 
@@ -234,10 +234,10 @@ namespace Horoscope
         private ComboBox cmbCloneTemplate { get { return TemplateListCombo; } set { TemplateListCombo = value; } }
         private TextBox cmbCloneTemplateName { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
 
-        // Fixedpagelayout.4 builds one option gallery per astro option; the XAML holds the options tab's
+        // Fixedpagelayout.OptionGalleries builds one option gallery per astro option; the XAML holds the options tab's
         // split buttons and categories as numbered slots (the decompiled Connect names them no
-        // otherwise): the galleries take them in the order .4 builds them, the chart style
-        // (.4 chartStyleMenu, Fixedpagelayout.StyleAndAyanamsaGalleries ChartStyleButton/ChartStyleGallery) the 14th.
+        // otherwise): the galleries take them in the order Fixedpagelayout.OptionGalleries builds them, the chart style
+        // (Fixedpagelayout.OptionGalleries chartStyleMenu, Fixedpagelayout.StyleAndAyanamsaGalleries ChartStyleButton/ChartStyleGallery) the 14th.
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton varshphalMethodMenu { get { return OptionSplitButton1; } set { OptionSplitButton1 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory varshphalMethodGallery { get { return OptionCategory1; } set { OptionCategory1 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton matchingStyleMenu { get { return OptionSplitButton2; } set { OptionSplitButton2 = value; } }
@@ -267,14 +267,14 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton chartStyleMenu { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton ChartStyleButton { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory ChartStyleGallery { get { return OptionCategory14; } set { OptionCategory14 = value; } }
-        /// <summary>The option names that Fixedpagelayout.4 loads from the language resource and its galleries show.</summary>
+        /// <summary>The option names that Fixedpagelayout.OptionGalleries loads from the language resource and its galleries show.</summary>
         private string[] astroConstantNames, planetOrderNames, rasiOrderNames, houseOrderNames, rahuNames, unpNames,
             calculationModeNames, combustionModeNames, calanderModeNames, ashtottariModeNames, matchingStyleNames,
             varshphalMethodNames, ChartStyleNames;
         private string[] chartStyleNames { get { return ChartStyleNames; } set { ChartStyleNames = value; } }
 
         /// <summary>
-        /// Fixedpagelayout.4 came from the astro options form (its messages name frmAstroOptions_Load):
+        /// Fixedpagelayout.OptionGalleries came from the astro options form (its messages name frmAstroOptions_Load):
         /// the window copies of the engine's options that its builders read, and the chart window it
         /// refreshes, which is this window.
         /// </summary>
@@ -294,8 +294,8 @@ namespace Horoscope
         // The ribbon's tabs carry the names Fixedpagelayout.StyleAndAyanamsaGalleries's OnRibbonTabSelectionChanged looks up
         // ("Home", "print", "Help", "RBMasters", "RTPredictionMaster", "RBStatistics", "RBResearch",
         // "RTUtilities", "tempDesign"): Help is the tab F1 selects before loading the help document
-        // (.7 HandleF1Key, once HomeTab); RBResearch is shown for package code 14 (.2, once ChartTab),
-        // RBStatistics for code 17 and selected with the package-17 list (.2/.6/.30 RBStatistics); RBMasters holds
+        // (Fixedpagelayout.RibbonCommands HandleF1Key, once HomeTab); RBResearch is shown for package code 14 (Fixedpagelayout.WindowLoadAndColorSchemes, once ChartTab),
+        // RBStatistics for code 17 and selected with the package-17 list (Fixedpagelayout.WindowLoadAndColorSchemes/Fixedpagelayout.TemplateListAndSets/Fixedpagelayout.ChartDataAndLoginDetails RBStatistics); RBMasters holds
         // the masters; tempDesign the template/design groups (the handler's design branch sets FontComboBox).
         // print (print, hidden in grid and compact mode), RTPredictionMaster and RTUtilities (RTUtilities, hidden
         // by HideRibbonTabs) were the remaining tabs in order; nothing in the sources tells more.
@@ -305,23 +305,23 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup MastersGroup { get { return MasterGroup; } set { MasterGroup = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup ChartGroup { get { return ChartRibbonGroup; } set { ChartRibbonGroup = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup DesignGroup { get { return TemplateRibbonGroup; } set { TemplateRibbonGroup = value; } }
-        // The handler's help page is where .9 LoadHelpDocument loads the manuals (documentViewer in documentGrid); its
+        // The handler's help page is where Fixedpagelayout.ChartOptionsAndOrientation LoadHelpDocument loads the manuals (documentViewer in documentGrid); its
         // other-package selector is the template combo that LoadTemplateNames fills with the same list as
-        // StyleCombo (.31/.6 pass its index to LoadTemplatesForSelection as the handler passes ChartSelector's).
+        // StyleCombo (Fixedpagelayout.RibbonHandlersAndMasters/Fixedpagelayout.TemplateListAndSets pass its index to LoadTemplatesForSelection as the handler passes ChartSelector's).
         private Grid HelpPanel { get { return documentGrid; } set { documentGrid = value; } }
         private DocumentViewer HelpViewer { get { return documentViewer; } set { documentViewer = value; } }
         private ComboBox ChartSelector { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
         // The handler's views are the package numbers: in its design branch currentView 14 and 17 pick the
-        // research and statistics controls exactly where .31 tests packageNumber 14 and 17; the view
-        // it returns to is the package chosen in the package list (.6 selectedPackageNumber). 11 is the print form's package
-        // type (.7.xaml). The print forms are built on the first visit to the print tab and when stale.
+        // research and statistics controls exactly where Fixedpagelayout.RibbonHandlersAndMasters tests packageNumber 14 and 17; the view
+        // it returns to is the package chosen in the package list (Fixedpagelayout.TemplateListAndSets selectedPackageNumber). 11 is the print form's package
+        // type (Fixedpagelayout.LanguageAndSetNumbers). The print forms are built on the first visit to the print tab and when stale.
         private byte currentView { get { return packageNumber; } set { packageNumber = value; } }
         private byte previousView { get { return selectedPackageNumber; } set { selectedPackageNumber = value; } }
         private readonly byte researchView = 14, statisticsView = 17, reportView = 11;
         private bool printFormsBuilt, printFormsStale;
 
         // Multi_Window's LoadLanguageStrings loads the astro option names under the names of the options
-        // form; Fixedpagelayout.4's galleries read the same resource lists under its own names
+        // form; Fixedpagelayout.OptionGalleries's galleries read the same resource lists under its own names
         // (AstroVarshPhalMethodNm, AstroMatchingStyleNm, AstroRahuNm, AstroUNPVisibleNm, AstroCombustOption,
         // AstroAshtottariOption, AstroCalendarTypeNm, AstroChartStyleNm, AstroOptConstantStr).
         private string[] ChartStyleStr { get { return varshphalMethodNames; } set { varshphalMethodNames = value; } }
@@ -343,14 +343,14 @@ namespace Horoscope
         private string[] PackageIndex { get { return LanguageNames; } set { LanguageNames = value; } }
         private bool isTemplateModified;
 
-        // MyFixedpageLayout1's names: its page grid (LoadPageCharts fills it as .2 BuildChartGrid fills HostGrid),
+        // MyFixedpageLayout1's names: its page grid (LoadPageCharts fills it as Fixedpagelayout.WindowLoadAndColorSchemes BuildChartGrid fills HostGrid),
         // the ribbon whose height it takes off the page, its size/count/page galleries (FillSizeGallery sets
         // DaySplitButton's label, FillCountGallery MonthSplitButton's, FillPageGallery FontSizeButton's, whose
         // categories the XAML holds), the font-scheme button (FontSplitButton, labelled with FontSchemeName), the
         // template list and package it queries UserTemplate with (as LoadTemplateNames: TemplateComboBox, packageNumber), the row
         // picker (set with ColumnComboBox to the clicked chart's row/column), the package list combo (bound
         // with StyleFilterCombo), the two language combos beside OptionComboBox/LanguageComboBox/layoutComboBox
-        // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (optionOnOff, as .11/.19).
+        // (order between them unknown), the charts' language (DisplayLanguageCode) and option flag (optionOnOff, as Fixedpagelayout.FixedPageFromChartGrid/Fixedpagelayout.ChartGridTemplateLoad).
         private Grid NormalLayoutGrd { get { return HostGrid; } set { HostGrid = value; } }
         private Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1 { get { return MainRibbon; } set { MainRibbon = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizeRed { get { return DayGalleryCategory; } set { DayGalleryCategory = value; } }
@@ -369,9 +369,9 @@ namespace Horoscope
         private Point CurrentChartGridClickPoint;
         private int CurChartCurRowSpan, totRowCount, totColCount;
 
-        // .5's print page (as .11's): PageDesign is "label,splitterThickness,fontsize,flag" (.11), so layoutOption is splitterThickness;
+        // Fixedpagelayout.FixedPageWithHeader's print page (as Fixedpagelayout.FixedPageFromChartGrid's): PageDesign is "label,splitterThickness,fontsize,flag" (Fixedpagelayout.FixedPageFromChartGrid), so layoutOption is splitterThickness;
         // the layout type it tests for 14/16 is the package number; the option flag is optionOnOff; the header is the
-        // package's name (.11 takes it from DBPackageTypeNm, the package list's names) and the name text
+        // package's name (Fixedpagelayout.FixedPageFromChartGrid takes it from DBPackageTypeNm, the package list's names) and the name text
         // beside the template list.
         private int layoutOption { get { return splitterThickness; } set { splitterThickness = value; } }
         private byte layoutType { get { return packageNumber; } set { packageNumber = value; } }
@@ -381,7 +381,7 @@ namespace Horoscope
         private ArrayList printSetNumbers;
         private double screenSizeWidth, screenSizeHeight;
 
-        // .12.xaml mirrors .6's package list: TemplatePackage/TemplateName are the package codes and names
+        // Fixedpagelayout.TabsClosingAndTableLists mirrors Fixedpagelayout.TemplateListAndSets's package list: TemplatePackage/TemplateName are the package codes and names
         // (packageCodes, packageNameList), cbo_packagename the package combo (PackageComboBox), TemplatePackageType the package chosen (packageNumber)
         // and packagecode the selected one (selectedPackageNumber = packageNumber); its two template combos and the name box are the
         // pairs LoadTemplateNames fills (TemplateComboBox/NameTextBox, StyleCombo/StyleText). Its tab
@@ -398,16 +398,16 @@ namespace Horoscope
         private TabControl tabview2 { get { return TableTabs; } set { TableTabs = value; } }
         private TabControl tabview3 { get { return ReportTabs; } set { ReportTabs = value; } }
         private byte PageLanguage { get { return DisplayLanguageCode; } set { DisplayLanguageCode = value; } }
-        /// <summary>Raised while .12.xaml syncs the combos from a tab; m_isChecked is never raised in the sources.</summary>
+        /// <summary>Raised while Fixedpagelayout.TabsClosingAndTableLists syncs the combos from a tab; m_isChecked is never raised in the sources.</summary>
         private bool m_AddControlsAtRunTime, m_isChecked;
-        /// <summary>The prediction table's schema lists, its order-by columns and header table name (.12.xaml, .Members).</summary>
+        /// <summary>The prediction table's schema lists, its order-by columns and header table name (Fixedpagelayout.TabsClosingAndTableLists, .Members).</summary>
         private DataTable dtTablesSchema, dtpredcolumns, dtpredsource;
         private string orderByExpr, predstr;
 
-        // .18's names: the focused set (assigned to the charts' SetCurrentActiveSetNo as .7.xaml assigns
+        // Fixedpagelayout.ColorsViewsAndPageTabs's names: the focused set (assigned to the charts' SetCurrentActiveSetNo as Fixedpagelayout.LanguageAndSetNumbers assigns
         // CurrentFocusedSetNo), the template package (as packageNumber), the research grid that ToggleGridChartView swaps with
-        // GraphTabs (the package-14 tab control), and the path's last entry, which .17 passes to
-        // ApplyFilterMode where ChartDataBuilder passes the path array's last entry (as .18 reads LoadLimit).
+        // GraphTabs (the package-14 tab control), and the path's last entry, which Fixedpagelayout.RecalculationAndResearchSave passes to
+        // ApplyFilterMode where ChartDataBuilder passes the path array's last entry (as Fixedpagelayout.ColorsViewsAndPageTabs reads LoadLimit).
         private byte mPackage { get { return packageNumber; } set { packageNumber = value; } }
         private TabControl grdWindow { get { return TableTabs; } set { TableTabs = value; } }
         private int LoadLimit;
@@ -415,7 +415,7 @@ namespace Horoscope
         /// <summary>Never raised in the sources: the header is taken from the page text whenever it is given.</summary>
         private bool blnSetHeader;
 
-        // Names other screens use on the main window: BirthDetails re-enables the chart panel (HostGrid, as .6
+        // Names other screens use on the main window: BirthDetails re-enables the chart panel (HostGrid, as Fixedpagelayout.TemplateListAndSets
         // does when the set popup closes) and records the entry and a name change; LeoPrintAccount shows its
         // document in the main viewer (documentViewer); horary_master re-enables the chart tabs.
         internal Grid ControlPanel { get { return HostGrid; } set { HostGrid = value; } }
@@ -423,7 +423,7 @@ namespace Horoscope
         internal bool NameChange;
         internal DocumentViewer pdfViewer { get { return documentViewer; } set { documentViewer = value; } }
         internal TabControl CombinedChart_TabControl { get { return ChartTabControl; } set { ChartTabControl = value; } }
-        // The chart panel that the set popup disables (.7.xaml HostGrid) is rowsGrid in Fixedpagelayout.StyleAndAyanamsaGalleries.
+        // The chart panel that the set popup disables (Fixedpagelayout.LanguageAndSetNumbers HostGrid) is rowsGrid in Fixedpagelayout.StyleAndAyanamsaGalleries.
         private Grid rowsGrid { get { return HostGrid; } set { HostGrid = value; } }
         // Fixedpagelayout.StyleAndAyanamsaGalleries's print-ayanamsa and style galleries take the options tab's two free slots.
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton PrintAyanamsaButton { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }
@@ -431,18 +431,18 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton StyleMenuButton { get { return OptionSplitButton16; } set { OptionSplitButton16 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory StyleGallery { get { return OptionCategory16; } set { OptionCategory16 = value; } }
 
-        /// <summary>.27's name for showing the statistics control's first levelCount rows with the given items
-        /// (Fixedpagelayout.14 ShowLevelRows).</summary>
+        /// <summary>Fixedpagelayout.SavedStateAndGroupLists's name for showing the statistics control's first levelCount rows with the given items
+        /// (Fixedpagelayout.YogaLevelRows ShowLevelRows).</summary>
         private void ApplyLayoutMode(int levelCount, string[] items)
         {
             ShowLevelRows(levelCount, items);
         }
-        // .3.xaml's ApplyLanguageFonts ends with the statistics control's fonts (LayoutControls elsewhere).
+        // Fixedpagelayout.LanguageFonts's ApplyLanguageFonts ends with the statistics control's fonts (LayoutControls elsewhere).
         private YogaOnParticularsUserControl layoutControls { get { return yogaControl; } set { yogaControl = value; } }
         // LeoPrintingOpt.PdfPagesAndOptionChanges UpdateRibbonLabels copies each printing option's choice onto the main window's
         // option button: print ayanamsa (anki) 15, chart style (OptChartStyle) 14, StyleMaster style
         // (ChartStyleName) 16, Rahu (OptRahu) 6, varshphal method 1, combustion 11, ashtottari 13, calendar 12,
-        // matching style 2, planet order 3, rasi order 4, house 5, paddhati 10 (the slots .4 builds them in).
+        // matching style 2, planet order 3, rasi order 4, house 5, paddhati 10 (the slots Fixedpagelayout.OptionGalleries builds them in).
         internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAyanGrouprints { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }
         internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPStyleOnly { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
         internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPStyle { get { return OptionSplitButton16; } set { OptionSplitButton16 = value; } }

@@ -17,7 +17,7 @@ namespace Horoscope
     /// </summary>
     public partial class FrmShow
     {
-        /// <summary>The Balesha Hora graphs of package 1 option 6: FrmShow.3 sets GraphIndex 9 for optSub 0
+        /// <summary>The Balesha Hora graphs of package 1 option 6: FrmShow.MainMenuBuilders sets GraphIndex 9 for optSub 0
         /// and 0 for optSub 2 where FrmShow.MenuClicksAndQuestions sets these two.</summary>
         internal enum EnumGNames : byte
         {
@@ -48,20 +48,20 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Fills an option's sub-menu, in the shape of the package menus (FrmShow.3): one item per
+        /// Fills an option's sub-menu, in the shape of the package menus (FrmShow.MainMenuBuilders): one item per
         /// sub-option name, Tag = its index, run by OnSubMenuClick, the only step that takes optSub
         /// from a Tag; for horary option 5 (its question list, FrmShow.ToolbarLayoutReset) the categories of
         /// HoraryMaster, Tag = category number, run by OnMainMenuClick (as CallOnTimeTool reads them,
         /// FrmShow.SetChangeAndDashaMenus). Gives the name of the current sub-option, the text shown for it (afif).
         /// The names are the resource lists that the option's own views title their sub-options with:
         /// package 1 option 5 ShodashvargaOptNm (its tab 2, the varga bhedas, is the page titled [2],
-        /// LeoPrinting.21/.31), option 6 ShadbalOptNm (tabs 0-2: shadbala, ishta-kashta, bhava bala,
-        /// the pages titled [0]-[2], LeoPrinting.32/.33/.26), option 14 AstrographOptNm (graph
+        /// LeoPrinting.ShodashVargaAndVargaBhedas/LeoPrinting.VargaPlacementAndVimsopaka), option 6 ShadbalOptNm (tabs 0-2: shadbala, ishta-kashta, bhava bala,
+        /// the pages titled [0]-[2], LeoPrinting.DateHeaderAndShadbala/LeoPrinting.IshtaKashtaTable/LeoPrinting.AshtakvargaGraphAndBhavaBala), option 14 AstrographOptNm (graph
         /// category optSub + 1 titled [category - 1], LeoBarGraph); package 3 option 0 VPChartsOptNm
         /// (the varshphal chart of that number, LeoPrinting.g.i GetChartLabel), option 3 VPBalaOptNm
-        /// (tab 5, harsha bala, the page titled [5], LeoPrinting.56); package 12 option 2
+        /// (tab 5, harsha bala, the page titled [5], LeoPrinting.HarshaBalaTables); package 12 option 2
         /// TevaAvakhadaOptNm (tabs 8-10, the friendship tables, the pages titled [8]-[10],
-        /// LeoPrinting.22/.24). Where no file names an option's sub-options it gets no sub-items and
+        /// LeoPrinting.VimsopakaAndFriendshipTables/LeoPrinting.FriendshipRelationTables). Where no file names an option's sub-options it gets no sub-items and
         /// stays at sub 0.
         /// </summary>
         private string FillMenuStrings(ref MenuItem menu, byte option, int package)
@@ -159,7 +159,7 @@ namespace Horoscope
 
         /// <summary>
         /// Package 17's view: the rule editor of the statistics group and sub-group that the main window
-        /// hands every chart (_groupName/_subGroupName, Fixedpagelayout.12/.25/.28, read nowhere else),
+        /// hands every chart (_groupName/_subGroupName, Fixedpagelayout.DateStepAndPageTabs/Fixedpagelayout.SecondGridTemplateLoad/Fixedpagelayout.ZodiacFilterAndStatisticsRules, read nowhere else),
         /// in the content panel where the rule handlers look for it (ProcessAllRules, ApplyStatisticsRules,
         /// ReportRowAdd/RemoveButton_Click). Its rules are resolved when the set, date or page changes.
         /// The graph mode (calcMode 1) shows the same editor: what it would draw is not in the sources.
@@ -241,7 +241,7 @@ namespace Horoscope
 
         /// <summary>
         /// The planet menu of research option 4 subs 1-4 (FrmShow.ToolbarLayoutReset): the choice is
-        /// optsubsubsubPlanet, which the main window saves with these views (Fixedpagelayout.11).
+        /// optsubsubsubPlanet, which the main window saves with these views (Fixedpagelayout.FixedPageFromChartGrid).
         /// </summary>
         private void FillPlanetMenu(string[] names)
         {
@@ -250,7 +250,7 @@ namespace Horoscope
 
         /// <summary>
         /// The second planet menu of the same views: the choice is optsubsubsubPlanet_M, saved beside
-        /// optsubsubsubPlanet (Fixedpagelayout.11).
+        /// optsubsubsubPlanet (Fixedpagelayout.FixedPageFromChartGrid).
         /// </summary>
         private void FillSecondaryMenu(string[] names)
         {

@@ -377,7 +377,7 @@ namespace Horoscope
 		internal DallaRa.DtType intPeriodForSum;
 		internal DallaRa.DtType pairLength;
 		internal string[] RedoFont;
-		// Label lists of FrmShow.2's menus (languages, scroll options, the yoga checked/unchecked words);
+		// Label lists of FrmShow.MenusAndBackwardClicks's menus (languages, scroll options, the yoga checked/unchecked words);
 		// no resource key in the sources names them, so they start empty.
 		internal string[] languageMenuLabels = new string[0];
 		internal string[] scrollMenuLabels = new string[0];
@@ -488,7 +488,7 @@ namespace Horoscope
 			headerLabel = GlobalState.ExpandTemplateSegments(languageResources.GetString("Minus"), ref languageResources)[0];
 		}
 
-		// FrmShow.2's set button (second set) reloads the sets as FrmShow.ToolbarButtonHandlers's Native1Button does.
+		// FrmShow.MenusAndBackwardClicks's set button (second set) reloads the sets as FrmShow.ToolbarButtonHandlers's Native1Button does.
 		private void ReloadSets()
 		{
 			if (gPackageType == 2 && optMain > 3)
@@ -502,7 +502,7 @@ namespace Horoscope
 		}
 		private void RunOuterCalculation() => ShowResult();
 		// Native1Button (FrmShow.ToolbarButtonHandlers) moves to the next set as the main window's set menu does
-		// (Fixedpagelayout.12): the male/female pair for package 2 above option 3, else the active set.
+		// (Fixedpagelayout.DateStepAndPageTabs): the male/female pair for package 2 above option 3, else the active set.
 		private void LoadMatchPackage() => CallAfterMatchingSetChanged();
 		private void LoadSinglePackage() => CallAfterSetChange();
 
@@ -581,7 +581,7 @@ namespace Horoscope
 		/// </summary>
 		private sealed partial class Accessors
 		{
-			// The contexts of FrmShow.3's Accessors methods, with the body of their
+			// The contexts of FrmShow.RowTallyAccessors's Accessors methods, with the body of their
 			// siblings in FrmShow.AccessorContexts: the ...Ratio/Row/Project...Context mappings divide by
 			// Owner.Totals[Index] (as CountRatioCalculator, LevelRatioCalculator, PlainRowContext,
 			// ProjectLookupContext, ... do), and the ForEachIntSignal writers store into
@@ -665,7 +665,7 @@ namespace Horoscope
 				}
 			}
 
-			// The rest of FrmShow.3's contexts, by the family their names share with FrmShow.AccessorContexts's:
+			// The rest of FrmShow.RowTallyAccessors's contexts, by the family their names share with FrmShow.AccessorContexts's:
 			// ...RatioScorer as the ratio calculators (/ Owner.Totals[Index]), Percent.../GainPercent
 			// as PercentRatioCalculator (/ Owner.Totals[Index] * 100), ProjectRaw...Context as most
 			// of the ProjectRowRaw series (/ ChartData.SampleCounts[Index] * 100).

@@ -111,7 +111,7 @@ public sealed partial class HoroscopeChart
 
 	public string PathArray;
 
-	// The data file last opened; where DataBaseName differs from it, Fixedpagelayout.7 clears the
+	// The data file last opened; where DataBaseName differs from it, Fixedpagelayout.RibbonCommands clears the
 	// saved column, group and event choices.
 	public string LastDataBaseName;
 
@@ -164,7 +164,7 @@ public sealed partial class HoroscopeChart
 	public string[] SignNames;
 
 	/// <summary>The fixed entries listed before the chart columns of a data file (Fixedpagelayout.SecondGridTemplateSave), as
-	/// Fixedpagelayout.7's twin loop reads them; nothing fills them.</summary>
+	/// Fixedpagelayout.RibbonCommands's twin loop reads them; nothing fills them.</summary>
 	public string[] PlanetNames;
 
 	public Color[] SubGroupColors;

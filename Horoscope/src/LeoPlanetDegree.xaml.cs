@@ -26,9 +26,9 @@ namespace Horoscope
                 case 1:
                     switch (this.calcPhase)
                     {
-                        // Package 1's option captions (AstrologyOptNm; FrmShow.3 AddAstrologyMenu gives
+                        // Package 1's option captions (AstrologyOptNm; FrmShow.MainMenuBuilders AddAstrologyMenu gives
                         // caption n to option 3 + n up to option 10) title these tables' print pages:
-                        // caption 2 (option 5) heads the shodashvarga table (LeoPrinting.139
+                        // caption 2 (option 5) heads the shodashvarga table (LeoPrinting.TemplateElementPlacement
                         // "ShodashvargaTableHeader"), caption 3 (option 6) the shadbala pages
                         // ("Shadbal_10Header"), caption 4 (option 7) the ashtakavarga print option.
                         case 5:
@@ -117,7 +117,7 @@ namespace Horoscope
                 case 12:
                     // Teva: option 2 hands this control its sub-option as the tab (FrmShow.ChartOrPrediction), and
                     // its tabs are RunTevaCalc's: TevaAvakhadaOptNm titles tabs 8-10, the friendship
-                    // tables P/T/F that RunTevaCalc's tabs 8-10 compute (LeoPrinting.22/.24).
+                    // tables P/T/F that RunTevaCalc's tabs 8-10 compute (LeoPrinting.VimsopakaAndFriendshipTables/LeoPrinting.FriendshipRelationTables).
                     if (this.calcPhase == 2)
                     {
                         this.RunTevaCalc();

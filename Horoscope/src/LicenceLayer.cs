@@ -1,7 +1,8 @@
 // Stand-in for the start's licence layer (Form1, LicenseChecker, ValidationData, KeyDeriver), which
 // no source file holds: the hardware/online key checks, the usage counter, the two machine ids the
 // licence is bound to and the licence text's decryption. Written from its callers (Fixedpagelayout.cs,
-// .6.xaml.cs, .31.xaml.cs, BirthDetails.7, LeoPrintingOpt.PrintAndBorderChoices, MuhuratBirthDetails, AboutBox), in the
+// Fixedpagelayout.TemplateListAndSets.cs, Fixedpagelayout.RibbonHandlersAndMasters.cs, BirthDetails.ShowAndAddBirthDate,
+// LeoPrintingOpt.PrintAndBorderChoices, MuhuratBirthDetails, AboutBox), in the
 // plainest form that REFUSES: every key check fails (-1 / "false"), every online check fails (no
 // "sucess"), the usage allowance counts as used up, no machine id is known and no key decrypts. The
 // program runs unlicensed: nothing here can pass a check. The pieces name the same checks under

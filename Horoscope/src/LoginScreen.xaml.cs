@@ -1421,7 +1421,7 @@ namespace Horoscope
             this.ResetPanel.Visibility = Visibility.Collapsed;
         }
 
-        // BirthDetails.6 hands over the file it has loaded: the file the screen switches back to when
+        // BirthDetails.SavedListFiltersAndPaging hands over the file it has loaded: the file the screen switches back to when
         // local data is chosen (SwitchFile(DefaultFile)).
         public string aori { get { return DefaultFile; } set { DefaultFile = value; } }
         // GroupManager, on closing, hides the login form and the host the manager was shown in

@@ -165,7 +165,7 @@ public struct ConfigRecord
 
     // The record (a set's buffer, SetBuffers / LeoPalmData.Buffer) under the names other screens
     // give its fields: EditableBox keeps the remark in Title, Data_Master the phone in Artist
-    // and the e-mail in Album, LeoPrinting.93 the grandfather in Source and the father in
+    // and the e-mail in Album, LeoPrinting.LagnaPatrikaAndOilBath the grandfather in Source and the father in
     // Target, which the print pieces read as GrandFatherName and FatherName. Reading the text
     // is Parse, writing it Serialize.
     public string GrandFatherName { get { return Source; } set { Source = value; } }
@@ -174,7 +174,7 @@ public struct ConfigRecord
     public void SetBuffer(string val) { Parse(val); }
     public void Reset(string val) { Parse(val); }
     public string A_setBufferData_ListStr() { return Serialize(); }
-    // BirthDetails.6's nine detail lines and Data_MasterNew.SubDirectoriesAndPhotos's two ids: the sources name no
+    // BirthDetails.FileReadAndInfoDisplay's nine detail lines and Data_MasterNew.SubDirectoriesAndPhotos's two ids: the sources name no
     // slots for them; they read the string fields in declaration order (Tags, a list, aside).
     public string getData_Buffer_1 { get { return Title; } set { Title = value; } }
     public string getData_Buffer_2 { get { return Artist; } set { Artist = value; } }
@@ -187,7 +187,7 @@ public struct ConfigRecord
     public string getData_Buffer_9 { get { return Owner; } set { Owner = value; } }
     public string RowId { get { return Region; } set { Region = value; } }
     public string CheckData { get { return Label; } set { Label = value; } }
-    // Read by the print pieces (LeoPrinting.11, .7); no screen of the sources stores them.
+    // Read by the print pieces (LeoPrinting.TevaHindiTextAndChartCell, LeoPrinting.BirthDetailsBrief); no screen of the sources stores them.
     public string Caste, Gotra, MotherName, BirthDetail1, BirthDetail2, BirthDetail3, BirthDetail4, BirthDetail5;
 
     // PRINTCONTROL's notes of a set (place, date, time, day, DST, latitude, longitude, zone,

@@ -31,7 +31,7 @@ public sealed partial class HoroscopeChart
 
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-    // The chart kind: ChartDataBuilder.MatchTables, .9 and .10 set and read it as ChartType, the research
+    // The chart kind: ChartDataBuilder.MatchTables, ChartDataBuilder.ResearchTable and ChartDataBuilder.ResearchSummaryTable set and read it as ChartType, the research
     // control and ChartDataBuilder.StrengthsAndPositions as ChartTypeToken.
     public ref byte ChartTypeToken => ref ChartType;
     public byte FilterType;
@@ -52,7 +52,7 @@ public sealed partial class HoroscopeChart
     public string AgeOnDateField;
     public string DateColumn;
     // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.MatchTableAndChart ShowSelectedChart) reads
-    // the research screen's event choice as R_C.9/.13 read EventName/EventColumnName, and gives each record the
+    // the research screen's event choice as Research_Control.SetAndDtResults/Research_Control.MatchSetAndColumnHelpers read EventName/EventColumnName, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
     public string GroupEventDate;
     public string groupName { get => PathName; set => PathName = value; }
@@ -65,7 +65,7 @@ public sealed partial class HoroscopeChart
 
     // Tables of saved charts, packets, matches and results.
     public DataTable AgeTable;
-    // The grouped records of a research run (ResearchRecords), which Research_Control.SavedTableGrandTotal and .5
+    // The grouped records of a research run (ResearchRecords), which Research_Control.SavedTableGrandTotal and Research_Control.ResultOnRecords
     // select after BuildResearchTable as Research_Control.SetAndDtResults selects ResearchRecords.
     public DataTable ChartRows { get => ResearchRecords; set => ResearchRecords = value; }
     // The records of a research pass (ResearchRecords), as the tallies read them.
@@ -163,7 +163,7 @@ public sealed partial class HoroscopeChart
     public int ScaleMode;
     public int FixedScale;
     public int CustomScale;
-    // FrmShow.LabelAndBufferHelpers/.18's tallies: the basis row (sba), the rows of three tallies (TransitDegrees, TransitSpeeds, TransitLatitudes),
+    // FrmShow.LabelAndBufferHelpers/FrmShow.RowScalingAndCounts's tallies: the basis row (sba), the rows of three tallies (TransitDegrees, TransitSpeeds, TransitLatitudes),
     // one per slot (TransitTensorOne), which ChartDataBuilder.BuildChartData2 makes, and the slot table of each
     // row (IndexTable).
     public double[] sba;

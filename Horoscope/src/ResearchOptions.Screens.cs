@@ -17,7 +17,7 @@ namespace Horoscope
         public int SecondValue;
         /// <summary>
         /// The research result table (one row per chart: PlanetDegree, Rasi, Nakshatra, ... as
-        /// Fixedpagelayout.PalmDataRows/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
+        /// Fixedpagelayout.PalmDataRows/Fixedpagelayout.ChartDataAndLoginDetails fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
         /// </summary>
         public System.Data.DataTable ResultTable = new System.Data.DataTable();
         /// <summary>The rows of the open folder that FillPalmRowsSimple turns into ResultTable (Fixedpagelayout.SavedStateAndGroupLists passes HouseTable).</summary>
@@ -27,7 +27,7 @@ namespace Horoscope
         /// <summary>The sub-group names that frmRuleEditor lists in resolve mode 1.</summary>
         public ArrayList SubGroupNames = new ArrayList();
 
-        // The statistics screen (Fixedpagelayout.26-.30, FrmShow.ToolbarButtonHandlers, LeoBarGraph): its saved row of
+        // The statistics screen (Fixedpagelayout.SecondGridTemplateSave, Fixedpagelayout.SavedStateAndGroupLists, Fixedpagelayout.ZodiacFilterAndStatisticsRules, Fixedpagelayout.PalmDataRows, Fixedpagelayout.ChartDataAndLoginDetails, FrmShow.ToolbarButtonHandlers, LeoBarGraph): its saved row of
         // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
         // EventColumnName, LagnaRashiFilter, PathName, PathArray, SubGroupColors, in that order, as
         // Fixedpagelayout.SavedStateAndGroupLists reads it and Fixedpagelayout.ZodiacFilterAndStatisticsRules writes it back).
@@ -39,7 +39,7 @@ namespace Horoscope
         public string EventName = string.Empty;
         /// <summary>
         /// The event column of the data table (its date is the event date), or "" for no event
-        /// (Fixedpagelayout.PalmDataRows/.30, RuleEditorMaster, FrmShow.ToolbarButtonHandlers; Fixedpagelayout.SavedStateAndGroupLists: EventColumnList[event combo index]).
+        /// (Fixedpagelayout.PalmDataRows/Fixedpagelayout.ChartDataAndLoginDetails, RuleEditorMaster, FrmShow.ToolbarButtonHandlers; Fixedpagelayout.SavedStateAndGroupLists: EventColumnList[event combo index]).
         /// </summary>
         public string EventColumnName = string.Empty;
         public string LagnaRashiFilter = string.Empty;

@@ -370,17 +370,17 @@ public partial struct ThemePalette {
 	// Names under which screens read a font slot or colour that the palette holds (properties, so
 	// that the field order above stays as it is). Evidence: the parallel pieces read the slot
 	// itself at the same place.
-	// The muhurta check rows (UserControlMuhurtaDetails) = MuhurtaControl.3's TextSize23/TextFamily23.
+	// The muhurta check rows (UserControlMuhurtaDetails) = MuhurtaControl.DetailLayouts's TextSize23/TextFamily23.
 	public double FontSize { get { return TextSize23; } set { TextSize23 = value; } }
 	public System.Windows.Media.FontFamily FontFamily { get { return TextFamily23; } set { TextFamily23 = value; } }
 	// The main window's ribbon fonts (Fixedpagelayout.LanguageFonts): its Default/Body/Heading sizes are
-	// TextSize15 (Fixedpagelayout.2), so its default, tab and style fonts are slot 15; the symbol
+	// TextSize15 (Fixedpagelayout.LayoutGridMergeAndFonts), so its default, tab and style fonts are slot 15; the symbol
 	// gallery's size goes with SymbolFont (slot 20).
 	public System.Windows.Media.FontFamily DefaultFont { get { return TextFamily15; } set { TextFamily15 = value; } }
 	public System.Windows.Media.FontFamily TabFont { get { return TextFamily15; } set { TextFamily15 = value; } }
 	public System.Windows.Media.FontFamily StyleFont { get { return TextFamily15; } set { TextFamily15 = value; } }
 	public double SymbolFontSize { get { return TextSize20; } set { TextSize20 = value; } }
-	// Fixedpagelayout.RibbonHandlersAndMasters's font combo = Fixedpagelayout.2's: TextFamily25 for packages 14/16, else TextFamily14.
+	// Fixedpagelayout.RibbonHandlersAndMasters's font combo = Fixedpagelayout.LayoutGridMergeAndFonts's: TextFamily25 for packages 14/16, else TextFamily14.
 	public System.Windows.Media.FontFamily HeadingFontFamily { get { return TextFamily25; } set { TextFamily25 = value; } }
 	public System.Windows.Media.FontFamily BodyFontFamily { get { return TextFamily14; } set { TextFamily14 = value; } }
 	// The installed fonts (the window's field Fonts hides WPF's Fonts class there).

@@ -501,7 +501,7 @@ namespace Horoscope
         internal Label lblCol2 { get { return EighthLabel; } }
         internal Label pred_Label_2 { get { return EighthLabel; } }
         internal ComboBox cmbCol3 { get { return NinthCombo; } }
-        // A field, not a property: Fixedpagelayout.12 passes it by ref (the constructor sets it).
+        // A field, not a property: Fixedpagelayout.TabsClosingAndTableLists passes it by ref (the constructor sets it).
         internal ComboBox pred_Combo_3;
         internal Label lblCol4 { get { return TenthLabel; } }
         internal Label pred_Label_4 { get { return TenthLabel; } }
