@@ -53,7 +53,7 @@ namespace DallaRa
                     // The weekday comes from the sunrise Julian day shifted by the zone in degrees
                     // over 360. It is recomputed every day, so the increment at the bottom of the
                     // loop does not carry over.
-                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     // Only these three weekday values are searched. Other days only advance the
                     // date.
                     if ((this.weekDay == 0) || (this.weekDay == 2) || (this.weekDay == 6))
@@ -65,7 +65,7 @@ namespace DallaRa
                         // The Moon's longitude is split into 27 mansions of 40/3 degrees each,
                         // giving indices 0 to 26. For example, 100 degrees gives 100*3/40 = 7.5,
                         // which floors to 7.
-                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
                         // Case one: the Moon is already in a qualifying mansion at sunrise, so the
@@ -89,7 +89,7 @@ namespace DallaRa
                         else
                         {
                             this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
-                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                             // Case two: the Moon enters a qualifying mansion during the day. The
                             // start is the crossing into that mansion's first degree, index*40/3,
                             // and the end is the next sunrise.
@@ -126,7 +126,7 @@ namespace DallaRa
                             // each. For example, 150 degrees gives lunar day 12, which is half 0
                             // and position 12 % 15 = 12. The position within the half is then
                             // taken modulo 15.
-                            tithiStart = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 12.0));
+                            tithiStart = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 12.0));
                             pakshaStart = (short) (tithiStart / 15);
                             tithiStart %= 15;
                             // When the start already falls in a qualifying lunar day, the period
@@ -149,7 +149,7 @@ namespace DallaRa
                                 // the comparison further down relies on them.
                                 this.SunDeg = astronomy.CalcDegreePanchang(1, yogaEnd);
                                 this.MonDeg = astronomy.CalcDegreePanchang(2, yogaEnd);
-                                tithiEnd = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 12.0));
+                                tithiEnd = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 12.0));
                                 pakshaEnd = (short) (tithiEnd / 15);
                                 tithiEnd %= 15;
                                 // When the qualifying lunar day begins only within the period, the
@@ -264,12 +264,12 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     sunRise = this.sunRiseTime;
-                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     if ((this.weekDay == 0) || (this.weekDay == 2) || (this.weekDay == 6))
                     {
                         this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
                         this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
-                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
                         // The qualifying mansions come in pairs; each end-case mansion is one past
@@ -291,7 +291,7 @@ namespace DallaRa
                         else
                         {
                             this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
-                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                             if ((nakshatraEnd == 2) || (nakshatraEnd == 6) || (nakshatraEnd == 11) || (nakshatraEnd == 15) || (nakshatraEnd == 20) || (nakshatraEnd == 24))
                             {
                                 yogaEnd = this.nextSunRiseTime;
@@ -315,7 +315,7 @@ namespace DallaRa
                         {
                             this.SunDeg = astronomy.CalcDegreePanchang(1, yogaStart);
                             this.MonDeg = astronomy.CalcDegreePanchang(2, yogaStart);
-                            tithiStart = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 12.0));
+                            tithiStart = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 12.0));
                             pakshaStart = (short) (tithiStart / 15);
                             tithiStart %= 15;
                             if ((tithiStart == 1) || (tithiStart == 6) || (tithiStart == 11))
@@ -330,7 +330,7 @@ namespace DallaRa
                             {
                                 this.SunDeg = astronomy.CalcDegreePanchang(1, yogaEnd);
                                 this.MonDeg = astronomy.CalcDegreePanchang(2, yogaEnd);
-                                tithiEnd = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 12.0));
+                                tithiEnd = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 12.0));
                                 pakshaEnd = (short) (tithiEnd / 15);
                                 tithiEnd %= 15;
                                 if ((tithiEnd == 1) || (tithiEnd == 6) || (tithiEnd == 11))
@@ -424,14 +424,14 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     sunRise = this.sunRiseTime;
-                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     // For this scan only one weekday value and one mansion qualify, and no
                     // lunar-day test is applied.
                     if (this.weekDay == 0)
                     {
                         this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
                         this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
-                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
                         if (nakshatraStart == 7)
@@ -450,7 +450,7 @@ namespace DallaRa
                         else
                         {
                             this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
-                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                             if (nakshatraEnd == 7)
                             {
                                 yogaEnd = this.nextSunRiseTime;
@@ -533,13 +533,13 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     sunRise = this.sunRiseTime;
-                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     // This is the same search as the previous one but for weekday value 4.
                     if (this.weekDay == 4)
                     {
                         this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
                         this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
-                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                        nakshatraStart = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
                         if (nakshatraStart == 7)
@@ -558,7 +558,7 @@ namespace DallaRa
                         else
                         {
                             this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
-                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
+                            nakshatraEnd = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
                             if (nakshatraEnd == 7)
                             {
                                 yogaEnd = this.nextSunRiseTime;
@@ -639,20 +639,20 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
-                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
                     this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // Each mansion change before the next sunrise is reported. The transit search
                     // is chained from one crossing to the next, so several changes on one day are
                     // all found.
-                    nakshatra = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
-                    this.sunriseNakshatra = (short) Astronomy.Modulo((double) (nakshatra + 1), (double) 27.0);
+                    nakshatra = (short) Math.Floor((double) ((Astronomy.Modulo(this.MonDeg, 360.0) * 3.0) / 40.0));
+                    this.sunriseNakshatra = (short) Astronomy.Modulo((double) (nakshatra + 1), 27.0);
                     if (this.sunriseNakshatra == 0)
                     {
                         this.sunriseNakshatra = 27;
                     }
                     nakshatraEndTime = this.sunRiseTime;
-                    nextNakshatra = Astronomy.Modulo((double) (nakshatra + 1), (double) 27.0);
+                    nextNakshatra = Astronomy.Modulo((double) (nakshatra + 1), 27.0);
                     // The first target is the end of the current mansion. After index 26, the wrap
                     // to 0 targets 0 degrees.
                     transit = CalculateTransit(nakshatraEndTime, (nextNakshatra * 40.0) / 3.0, 2, 1);
@@ -680,7 +680,7 @@ namespace DallaRa
                         // The next search begins at the crossing just found, which keeps crossings
                         // in time order.
                         nakshatraEndTime = transit;
-                        nextNakshatra = Astronomy.Modulo(nextNakshatra + 1.0, (double) 27.0);
+                        nextNakshatra = Astronomy.Modulo(nextNakshatra + 1.0, 27.0);
                         this.sunriseNakshatra = (short) nextNakshatra;
                         if (this.sunriseNakshatra == 0)
                         {
@@ -734,7 +734,7 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
-                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
                     this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // The sign index is 1 to 12 from 30-degree sectors. For example, 275 degrees
@@ -743,7 +743,7 @@ namespace DallaRa
                     // The search starts just before sunrise, so a sign change exactly at sunrise
                     // is still found.
                     rasiEndTime = this.sunRiseTime - 1E-05;
-                    sign = Astronomy.Modulo((double) this.moonRasi, (double) 12.0);
+                    sign = Astronomy.Modulo((double) this.moonRasi, 12.0);
                     // Sign index 12 wraps to 0, so the target becomes 0 degrees rather than 360
                     // degrees.
                     transit = CalculateTransit(rasiEndTime, sign * 30.0, 2, 1);
@@ -812,12 +812,12 @@ namespace DallaRa
                     days = astronomy.Days(pidayFrom, tmType);
                     this.sunRiseTime = astronomy.SunRise(days);
                     this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
-                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    weekDay = (short) Astronomy.Modulo((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), 7.0);
                     this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
                     this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // The Moon-minus-Sun angle is split into 60 half lunar days of 6 degrees each,
                     // giving 0 to 59. For example, 45 degrees gives 7.
-                    karanaIndex = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 6.0));
+                    karanaIndex = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 6.0));
                     if (karanaIndex == 0)
                     {
                         karanaIndex = 60;
@@ -835,10 +835,10 @@ namespace DallaRa
                         karanaIndex = (short) ((karanaIndex - 1) % 7);
                     }
                     this.sunriseKarana = (short) (karanaIndex + 1);
-                    karanaIndex = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), (double) 360.0) / 6.0));
+                    karanaIndex = (short) Math.Floor((double) (Astronomy.Modulo((this.MonDeg - this.SunDeg), 360.0) / 6.0));
                     // The target is the start of the next half lunar day. Index 59 wraps to 0,
                     // whose target is 0 degrees.
-                    karana = Astronomy.Modulo((double) (karanaIndex + 1), (double) 60.0);
+                    karana = Astronomy.Modulo((double) (karanaIndex + 1), 60.0);
                     transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
                     karanaEndTime = BdltoDou(ref transit);
                     while (transit < this.nextSunRiseTime)
@@ -868,7 +868,7 @@ namespace DallaRa
                         // it at the top of the loop.
                         this.sunRiseTime = transit;
                         karanaIndex = (short) karana;
-                        karana = Astronomy.Modulo(karana + 1.0, (double) 60.0);
+                        karana = Astronomy.Modulo(karana + 1.0, 60.0);
                         transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
                         karanaEndTime = BdltoDou(ref transit);
                         // The loop stops at the first crossing that falls after the next sunrise.

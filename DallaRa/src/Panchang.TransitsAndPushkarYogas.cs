@@ -194,11 +194,11 @@ public partial class Panchang
 						}
 						if (!transitFlags.Contains(count))
 						{
-							transitFlags.Add(count, (int)2);
+							transitFlags.Add(count, 2);
 						}
 						else
 						{
-							transitFlags[count] = (int)2;
+							transitFlags[count] = 2;
 						}
 						count++;
 					}
@@ -262,11 +262,11 @@ public partial class Panchang
 						}
 						if (!transitFlags.Contains(count))
 						{
-							transitFlags.Add(count, (int)3);
+							transitFlags.Add(count, 3);
 						}
 						else
 						{
-							transitFlags[count] = (int)3;
+							transitFlags[count] = 3;
 						}
 						count++;
 					}
@@ -450,11 +450,11 @@ public partial class Panchang
 						}
 						if (!transitFlags.Contains(count))
 						{
-							transitFlags.Add(count, (int)2);
+							transitFlags.Add(count, 2);
 						}
 						else
 						{
-							transitFlags[count] = (int)2;
+							transitFlags[count] = 2;
 						}
 						count++;
 					}
@@ -516,11 +516,11 @@ public partial class Panchang
 						}
 						if (!transitFlags.Contains(count))
 						{
-							transitFlags.Add(count, (int)3);
+							transitFlags.Add(count, 3);
 						}
 						else
 						{
-							transitFlags[count] = (int)3;
+							transitFlags[count] = 3;
 						}
 						count++;
 					}

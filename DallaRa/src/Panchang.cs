@@ -424,8 +424,8 @@ namespace DallaRa
                     CalcPanchangAtSunrise(piday);
 
                 // Abs makes years before the era come out positive.
-                pPanchangArray[0] = (double)(double)(Math.Abs(samvatYear));
-                pPanchangArray[1] = (double)(double)(Math.Abs(shakaYear));
+                pPanchangArray[0] = (double)(Math.Abs(samvatYear));
+                pPanchangArray[1] = (double)(Math.Abs(shakaYear));
                 pPanchangArray[2] = masa - 1;
                 pPanchangArray[3] = paksha - 1;
                 pPanchangArray[4] = sunriseTithi;
@@ -467,8 +467,8 @@ namespace DallaRa
                 if (lastSunDegree != GlobalFunction.ActiveSet.PlanetDegree[1] || lastMoonDegree != GlobalFunction.ActiveSet.PlanetDegree[2])
                     CalcPanchangAtSunrise(piday);
 
-                pPanchangArray[0] = (double)(double)(Math.Abs(samvatYear));
-                pPanchangArray[1] = (double)(double)(Math.Abs(shakaYear));
+                pPanchangArray[0] = (double)(Math.Abs(samvatYear));
+                pPanchangArray[1] = (double)(Math.Abs(shakaYear));
                 pPanchangArray[2] = masa - 1;
                 pPanchangArray[3] = paksha - 1;
                 pPanchangArray[4] = sunriseTithi;

@@ -63,7 +63,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)0);
+            Grid.SetColumn(textblock, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             // Every cell takes the same left and right margin from marginLeft and marginRight, so all
@@ -77,7 +77,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)1);
+            Grid.SetColumn(textblock, 1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -89,7 +89,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)2);
+            Grid.SetColumn(textblock, 2);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -103,7 +103,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)3);
+            Grid.SetColumn(textblock, 3);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -115,7 +115,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)4);
+            Grid.SetColumn(textblock, 4);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -143,7 +143,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize21;
                 textblock.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)0);
+                Grid.SetColumn(textblock, 0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -157,7 +157,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)1);
+                Grid.SetColumn(textblock, 1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)2);
+                Grid.SetColumn(textblock, 2);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -186,7 +186,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)3);
+                Grid.SetColumn(textblock, 3);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -198,7 +198,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)4);
+                Grid.SetColumn(textblock, 4);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -224,7 +224,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize21;
             textblock.FontFamily = fontSettings.TextFamily21;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)0);
+            Grid.SetColumn(textblock, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -238,7 +238,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize23;
             textblock.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)1);
+            Grid.SetColumn(textblock, 1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -252,7 +252,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize23;
             textblock.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)2);
+            Grid.SetColumn(textblock, 2);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -264,7 +264,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize23;
             textblock.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)3);
+            Grid.SetColumn(textblock, 3);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -276,7 +276,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize23;
             textblock.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)4);
+            Grid.SetColumn(textblock, 4);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -337,7 +337,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)0);
+            Grid.SetColumn(textblock, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -349,7 +349,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)1);
+            Grid.SetColumn(textblock, 1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -375,7 +375,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize21;
                 textblock.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)0);
+                Grid.SetColumn(textblock, 0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -387,7 +387,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)1);
+                Grid.SetColumn(textblock, 1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -413,7 +413,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize21;
             textblock.FontFamily = fontSettings.TextFamily21;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)0);
+            Grid.SetColumn(textblock, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -425,7 +425,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize23;
             textblock.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)1);
+            Grid.SetColumn(textblock, 1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -504,7 +504,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize21;
                 textblock.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)0);
+                Grid.SetColumn(textblock, 0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -578,7 +578,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)1);
+                Grid.SetColumn(textblock, 1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -590,7 +590,7 @@ namespace Horoscope
                 textblock.FontSize = fontSettings.TextSize23;
                 textblock.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)2);
+                Grid.SetColumn(textblock, 2);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -602,7 +602,7 @@ namespace Horoscope
                 textblock.FontSize = TextFontSize;
                 textblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)3);
+                Grid.SetColumn(textblock, 3);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -616,7 +616,7 @@ namespace Horoscope
                 textblock.FontSize = TextFontSize;
                 textblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(textblock, i);
-                Grid.SetColumn(textblock, (int)4);
+                Grid.SetColumn(textblock, 4);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -634,7 +634,7 @@ namespace Horoscope
             textblock.FontSize = fontSettings.TextSize22;
             textblock.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)0);
+            Grid.SetColumn(textblock, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -646,7 +646,7 @@ namespace Horoscope
             textblock.FontSize = TextFontSize;
             textblock.FontFamily = fontSettings.TextFamily25;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)3);
+            Grid.SetColumn(textblock, 3);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
@@ -660,7 +660,7 @@ namespace Horoscope
             textblock.FontSize = TextFontSize;
             textblock.FontFamily = fontSettings.TextFamily25;
             Grid.SetRow(textblock, i);
-            Grid.SetColumn(textblock, (int)4);
+            Grid.SetColumn(textblock, 4);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);

@@ -561,7 +561,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    textBlock.Text = pdAMK[(int)0];
+                    textBlock.Text = pdAMK[0];
                 }
                 this.ChartGrid.Children.Add(textBlock);
 
@@ -592,7 +592,7 @@ namespace Horoscope
                 degreeFormatter.FormatSignedHms(pldeg10Asc, out gw);
                 textBlock = new TextBlock();
                 Grid.SetRow(textBlock, il);
-                Grid.SetColumn(textBlock, (int)0);
+                Grid.SetColumn(textBlock, 0);
                 // A single cell spans all nine columns and holds two runs, the label in font 24
                 // and ": value" in the degree font.
                 Grid.SetColumnSpan(textBlock, 9);

@@ -620,7 +620,7 @@ namespace Horoscope
 					brder3.CornerRadius = new CornerRadius(BorderRadius);
 				}
 
-			int ipscnt = (int)9;
+			int ipscnt = 9;
 
 			AddVerticalRules(ref grdinfo,4,n+1,ipscnt);
 			AddRowRules(ref grdinfo,new int[] {1,2,3},ipscnt+1,3);

@@ -351,9 +351,9 @@ namespace Horoscope
                 // and row 2 is the header row. row - 1 is the last planet row, because row now
                 // holds the total row index. With eight planets row is 11, so the rules go at rows
                 // 1, 2 and 10. Adding or removing rows above shifts all three.
-                AddVerticalRules(ref main, (int)2, (int)row + 1, lastColumn);
-                AddRowRules(ref main, new int[] { (int)1, (int)2, (int)row - 1 }, (int)lastColumn + 1, 3);
-                AddRangeRowRules(ref main, (int)3, (int)lastColumn + 1, (int)row - 1);
+                AddVerticalRules(ref main, 2, (int)row + 1, lastColumn);
+                AddRowRules(ref main, new int[] { 1, 2, (int)row - 1 }, (int)lastColumn + 1, 3);
+                AddRangeRowRules(ref main, 3, (int)lastColumn + 1, (int)row - 1);
                 border.Child = main;
                 viewbox.Child = border;
 
@@ -676,9 +676,9 @@ namespace Horoscope
             int lastColumn = 13;
             // Here the rules are drawn whatever BordersEnabled is; only the frame stroke depends on it. The
             // row indices follow the same layout as the wide table: 1, 2 and the last planet row.
-            AddVerticalRules(ref main, (int)2, (int)row + 1, lastColumn);
-            AddRowRules(ref main, new int[] { (int)1, (int)2, (int)row - 1 }, (int)lastColumn + 1, 3);
-            AddRangeRowRules(ref main, (int)3, (int)lastColumn + 1, (int)row - 1);
+            AddVerticalRules(ref main, 2, (int)row + 1, lastColumn);
+            AddRowRules(ref main, new int[] { 1, 2, (int)row - 1 }, (int)lastColumn + 1, 3);
+            AddRangeRowRules(ref main, 3, (int)lastColumn + 1, (int)row - 1);
             border.Child = main;
             viewbox.Child = border;
            

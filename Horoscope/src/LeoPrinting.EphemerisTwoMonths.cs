@@ -28,7 +28,7 @@ namespace Horoscope
 			int[] ia;
 	
 			StartPage();
-			BaseOffset = (int)0;
+			BaseOffset = 0;
 			ComputeScale(width, height);
 			double lft = ScaleHorizontal(leftValue);
 			double top = ScaleVertical(topMargin);

@@ -255,8 +255,8 @@ namespace Horoscope
             brdmain.Margin = new Thickness(0, 0, CellGap, 0);
             // The vertical rule starts at row 2, the header row, and its span of rowBasic + 1 runs
             // past the last row, which the Grid clamps.
-            Grid.SetRow(brdmain, (int)2);
-            Grid.SetColumn(brdmain, (int)0);
+            Grid.SetRow(brdmain, 2);
+            Grid.SetColumn(brdmain, 0);
             Grid.SetRowSpan(brdmain, (int)(rowBasic + 1));
             PrintRetMain.Children.Add(brdmain);
             #endregion Border margin rule
@@ -270,8 +270,8 @@ namespace Horoscope
             brdmain.VerticalAlignment = VerticalAlignment.Bottom;
             // The horizontal rule sits at the bottom of the header row, separating headers from
             // the planet rows; a span of 13 covers all thirteen columns.
-            Grid.SetRow(brdmain, (int)2);
-            Grid.SetColumn(brdmain, (int)0);
+            Grid.SetRow(brdmain, 2);
+            Grid.SetColumn(brdmain, 0);
             Grid.SetColumnSpan(brdmain, 13);
             PrintRetMain.Children.Add(brdmain);
             #endregion Border footer rule

@@ -239,7 +239,7 @@ namespace Horoscope
             double top = ToPageY(marT);
 
             // The scale factor is capped at ScaleY, so fonts stop growing on large pages. For
-            // example, with BaseSize 10, Padding 2 and ar 1.5, the size is (int)18 = 18.
+            // example, with BaseSize 10, Padding 2 and ar 1.5, the size is 18 = 18.
             double ar = ScaleX;
             if (ScaleX > ScaleY)
             {

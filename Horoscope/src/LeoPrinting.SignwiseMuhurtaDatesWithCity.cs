@@ -374,7 +374,7 @@ Int32 count = 0;
         System.Windows.Controls.Grid.SetColumn(border, 0);
         System.Windows.Controls.Grid.SetColumnSpan(border, 2);
         grid.Children.Add(border);
-        int[] jk = new int[]{(int)0};
+        int[] jk = new int[]{0};
         foreach (int lm in jk)
         {
             border = new System.Windows.Controls.Border();

@@ -34,14 +34,14 @@ namespace Horoscope
             if (SmallFontSize2 < 10)
             {
                 SmallFontSize2 = 10;
-                TitleFontSize = (int)16;
-                TitleFontSize2 = (int)12;
+                TitleFontSize = 16;
+                TitleFontSize2 = 12;
             }
             else if (SmallFontSize2 > 26)
             {
                 SmallFontSize2 = 26;
-                TitleFontSize = (int)36;
-                TitleFontSize2 = (int)30;
+                TitleFontSize = 36;
+                TitleFontSize2 = 30;
             }
             // Personal values are drawn 3 points smaller than the body text.
             CellFontSize = SmallFontSize2 - 3;

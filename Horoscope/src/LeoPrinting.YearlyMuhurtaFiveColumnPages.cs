@@ -301,7 +301,7 @@ namespace Horoscope
                             row["MonthNo"] = dtRow.Month;
                             // Heading rows carry Vaar 0 and empty Date and Time. The layout pass
                             // tells them apart by the month change, not by these values.
-                            row["Vaar"] = (int)0;
+                            row["Vaar"] = 0;
                             row["Date"] = "";
                             row["Time"] = "";
                             dtDay.Rows.Add(row);
