@@ -647,11 +647,11 @@ namespace Horoscope
                             calculator = new ChartDataBuilder();
                         }
                         int total = calculator.AssignSubGroupToAll(ref GlobalState.ServiceClient.HouseTable);
-                        GlobalState.ServiceClient.DashaRows = new ArrayList();
-                        GlobalState.ServiceClient.YogaRows = new ArrayList();
+                        GlobalState.ServiceClient.SubGroupNameList = new ArrayList();
+                        GlobalState.ServiceClient.SubGroupNumbers = new ArrayList();
                         // Full mode has no sub-groups, so the name list is cleared.
                         GlobalState.ServiceClient.SubGroupName = "";
-                        calculator.RecordFilterChoice(1, total, "Full", ref GlobalState.ServiceClient.DashaRows, ref GlobalState.ServiceClient.YogaRows);
+                        calculator.RecordFilterChoice(1, total, "Full", ref GlobalState.ServiceClient.SubGroupNameList, ref GlobalState.ServiceClient.SubGroupNumbers);
                         LayoutControls.TotalCountLabel.Content = total;
                         // An existing ColumnWidths array is reused as it is, and only slot 0 is
                         // set.

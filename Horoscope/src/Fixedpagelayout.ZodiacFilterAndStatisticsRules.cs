@@ -137,8 +137,8 @@ namespace Horoscope
             // call's result is kept as the match count for this tab.
             tLagnaRashiViewFilter = calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.HouseTable,
                 GlobalState.ServiceClient.CategoryMode, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows,
-                ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
-            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.CategoryMode, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.YogaRows, ref GlobalState.ServiceClient.DashaRows, GlobalState.ServiceClient.ColumnName);
+                ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.SubGroupNumbers, ref GlobalState.ServiceClient.SubGroupNameList, GlobalState.ServiceClient.ColumnName);
+            calculator.ApplyFilterMode(groupname, tabViewNo, DirNo, ref GlobalState.ServiceClient.DashaTable, GlobalState.ServiceClient.CategoryMode, GlobalState.ServiceClient.DataBaseName, ref GlobalState.ServiceClient.AspectRows, ref GlobalState.ServiceClient.HouseRows, ref GlobalState.ServiceClient.SubGroupNumbers, ref GlobalState.ServiceClient.SubGroupNameList, GlobalState.ServiceClient.ColumnName);
 
             if (GlobalState.ServiceClient.CustomRules.Count < tabViewNo)
             {
@@ -206,18 +206,18 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Rebuilds the shared selection state from all twelve group combos: DashaRows holds each
-        /// distinct group name once, YogaRows holds the tab numbers that have a selection, and the
+        /// Rebuilds the shared selection state from all twelve group combos: SubGroupNameList holds each
+        /// distinct group name once, SubGroupNumbers holds the tab numbers that have a selection, and the
         /// per-tab counts are summed into the total label. Example: tab 1 "A" with 40, tab 2 "A"
-        /// with 25 and tab 3 "B" with 10 give DashaRows [A, B], YogaRows [1, 2, 3] and a total of
+        /// with 25 and tab 3 "B" with 10 give SubGroupNameList [A, B], SubGroupNumbers [1, 2, 3] and a total of
         /// 50.
         /// </summary>
         private void RebuildSelectionState(int chartScale)
         {
             int tCount = 0;
 
-            GlobalState.ServiceClient.DashaRows = new ArrayList();
-            GlobalState.ServiceClient.YogaRows = new ArrayList();
+            GlobalState.ServiceClient.SubGroupNameList = new ArrayList();
+            GlobalState.ServiceClient.SubGroupNumbers = new ArrayList();
             // The column name is taken from ColumnNameList at the event combo's position, so
             // that array must have an entry for every event item.
             GlobalState.ServiceClient.ColumnName = GlobalState.ServiceClient.ColumnNameList[LayoutControls.AspectCombo.SelectedIndex];
@@ -227,9 +227,9 @@ namespace Horoscope
             {
                 // A name already taken by an earlier tab is neither added again nor counted again,
                 // so the total never adds the same group twice.
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSecondCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectSecondCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSecondCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectSecondCombo.SelectedItem.ToString());
                     // "All" is still kept as a name, but it adds nothing to the total because it
                     // does not narrow the set.
                     if (LayoutControls.AspectSecondCombo.SelectedItem.ToString() != "All")
@@ -237,176 +237,176 @@ namespace Horoscope
                         tCount += Convert.ToInt32(LayoutControls.AspectThirdLabel.Content);
                     }
                 }
-                // The tab number is recorded even when the group name was a duplicate, so YogaRows
-                // can hold more entries than DashaRows.
-                if (!GlobalState.ServiceClient.YogaRows.Contains(1))
+                // The tab number is recorded even when the group name was a duplicate, so SubGroupNumbers
+                // can hold more entries than SubGroupNameList.
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(1))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(1);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(1);
                 }
             }
             if ((LayoutControls.AspectThirdCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectThirdCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectThirdCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectThirdCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectThirdCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectThirdCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.aygn.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(2))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(2))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(2);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(2);
                 }
             }
             if ((LayoutControls.AspectFourthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectFourthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectFourthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectFourthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectFourthCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectFourthCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.aygr.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(3))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(3))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(3);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(3);
                 }
             }
             if ((LayoutControls.AspectFifthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectFifthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectFifthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectFifthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectFifthCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectFifthCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectNinthLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(4))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(4))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(4);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(4);
                 }
             }
             if ((LayoutControls.AspectSixthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSixthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectSixthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSixthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectSixthCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectSixthCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectEleventhLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(5))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(5))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(5);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(5);
                 }
             }
             if ((LayoutControls.AspectSeventhCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSeventhCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectSeventhCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSeventhCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectSeventhCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectSeventhCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.ayhd.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(6))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(6))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(6);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(6);
                 }
             }
             if ((LayoutControls.AspectEighthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectEighthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectEighthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectEighthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectEighthCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectEighthCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectFifteenthLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(7))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(7))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(7);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(7);
                 }
             }
             if ((LayoutControls.AspectNinthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectNinthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectNinthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectNinthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectNinthCombo.SelectedItem.ToString());
                     if (LayoutControls.AspectNinthCombo.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectSeventeenthLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(8))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(8))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(8);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(8);
                 }
             }
             if ((LayoutControls.ayho.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayho.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.ayho.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayho.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.ayho.SelectedItem.ToString());
                     if (LayoutControls.ayho.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectNineteenthLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(9))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(9))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(9);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(9);
                 }
             }
             if ((LayoutControls.ayhs.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayhs.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.ayhs.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayhs.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.ayhs.SelectedItem.ToString());
                     if (LayoutControls.ayhs.SelectedItem.ToString() != "All")
                     {
                         tCount += Convert.ToInt32(LayoutControls.ayht.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(10))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(10))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(10);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(10);
                 }
             }
             if ((LayoutControls.AspectTwelfthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString());
                     if ((LayoutControls.AspectTwelfthCombo.SelectedItem.ToString() != "All"))
                     {
                         tCount += Convert.ToInt32(LayoutControls.AspectTwentyThirdLabel.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(11))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(11))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(11);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(11);
                 }
             }
             if ((LayoutControls.ayia.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayia.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.SubGroupNameList.Contains(LayoutControls.ayia.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayia.SelectedItem.ToString());
+                    GlobalState.ServiceClient.SubGroupNameList.Add(LayoutControls.ayia.SelectedItem.ToString());
                     if ((LayoutControls.ayia.SelectedItem.ToString() != "All"))
                     {
                         tCount += Convert.ToInt32(LayoutControls.ayib.Content);
                     }
                 }
-                if (!GlobalState.ServiceClient.YogaRows.Contains(12))
+                if (!GlobalState.ServiceClient.SubGroupNumbers.Contains(12))
                 {
-                    GlobalState.ServiceClient.YogaRows.Add(12);
+                    GlobalState.ServiceClient.SubGroupNumbers.Add(12);
                 }
             }
 
@@ -416,9 +416,9 @@ namespace Horoscope
 
             // Joins the distinct group names into one comma-separated string. Example: [A, B]
             // becomes "A,B" once the trailing comma is removed.
-            if ((GlobalState.ServiceClient.DashaRows.Count > 0))
+            if ((GlobalState.ServiceClient.SubGroupNameList.Count > 0))
             {
-                foreach (string tmpstr in GlobalState.ServiceClient.DashaRows)
+                foreach (string tmpstr in GlobalState.ServiceClient.SubGroupNameList)
                 {
                     GlobalState.ServiceClient.SubGroupName += tmpstr + ",";
                 }
@@ -431,8 +431,8 @@ namespace Horoscope
                 GlobalState.ServiceClient.SubGroupName = GlobalState.ServiceClient.SubGroupName.Substring(0, GlobalState.ServiceClient.SubGroupName.Length - 1);
             }
 
-            GlobalState.ServiceClient.Precision = GlobalState.ServiceClient.DashaRows.Count;
-            GlobalState.ServiceClient.ColumnWidths = new int[GlobalState.ServiceClient.DashaRows.Count];
+            GlobalState.ServiceClient.Precision = GlobalState.ServiceClient.SubGroupNameList.Count;
+            GlobalState.ServiceClient.ColumnWidths = new int[GlobalState.ServiceClient.SubGroupNameList.Count];
 
             for (int i = 0; i <= GlobalState.ServiceClient.CustomRules.Count - 1 && i < GlobalState.ServiceClient.ColumnWidths.Length; i++)
             {

@@ -61,8 +61,8 @@ namespace Horoscope
         public DataTable YogaTable = new DataTable();
         public ArrayList AspectRows = new ArrayList();
         public ArrayList HouseRows = new ArrayList();
-        public ArrayList YogaRows = new ArrayList();
-        public ArrayList DashaRows = new ArrayList();
+        public ArrayList SubGroupNumbers = new ArrayList();
+        public ArrayList SubGroupNameList = new ArrayList();
         public ArrayList PlanetRows = new ArrayList();
         /// <summary>The filter of each tab (index = tab number), as ApplyFilterMode returned it.</summary>
         public ArrayList CustomRules = new ArrayList();
@@ -110,8 +110,8 @@ namespace Horoscope
             YogaTable = new DataTable();
             AspectRows = new ArrayList();
             HouseRows = new ArrayList();
-            YogaRows = new ArrayList();
-            DashaRows = new ArrayList();
+            SubGroupNumbers = new ArrayList();
+            SubGroupNameList = new ArrayList();
             PlanetRows = new ArrayList();
             CustomRules = new ArrayList();
             ColumnWidths = null;
