@@ -394,14 +394,14 @@ namespace Horoscope
 			return new double[12];
 		}
 
-		private double[] PickScjRowSmoothed(int index)
+		private double[] PickNatalTensorOneRow(int index)
 		{
 			// This reads the cell at [index][ryp][optSub] of NatalTensorOne. ryp is cast to int before
 			// indexing, so it must land inside the second dimension.
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorOne[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickSckRow(int index)
+		private double[] PickNatalTensorTwoRow(int index)
 		{
 			// ToArray always returns a new array, so callers can change the result without
 			// altering the shared ChartData rows.
@@ -438,7 +438,7 @@ namespace Horoscope
 			return GlobalState.ChartData.NatalTensorEleven[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickScmRowSmoothed(int index)
+		private double[] PickNatalTensorFourRow(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorFour[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
