@@ -408,32 +408,32 @@ namespace Horoscope
 			return GlobalState.ChartData.NatalTensorTwo[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickSclRowSmoothed(int index)
+		private double[] PickNatalTensorThreeRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorThree[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickSclRow(int index)
+		private double[] PickNatalTensorThreeRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorThree[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickScrRowSmoothed(int index)
+		private double[] PickNatalTensorNineRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorNine[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScrRow(int index)
+		private double[] PickNatalTensorNineRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorNine[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickSctRowSmoothed(int index)
+		private double[] PickNatalTensorElevenRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorEleven[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickSctRow(int index)
+		private double[] PickNatalTensorElevenRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorEleven[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
@@ -443,32 +443,32 @@ namespace Horoscope
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorFour[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScpRowSmoothed(int index)
+		private double[] PickNatalTensorSevenRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorSeven[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScpRow(int index)
+		private double[] PickNatalTensorSevenRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorSeven[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickScuRowSmoothed(int index)
+		private double[] PickNatalTensorTwelveRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorTwelve[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScuRow(int index)
+		private double[] PickNatalTensorTwelveRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorTwelve[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
 
-		private double[] PickScoRowSmoothed(int index)
+		private double[] PickNatalTensorSixRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorSix[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScoRow(int index)
+		private double[] PickNatalTensorSixRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorSix[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
@@ -478,12 +478,12 @@ namespace Horoscope
 			return new double[GlobalState.ChartData.sba.Length];
 		}
 
-		private double[] PickScvRowSmoothed(int index)
+		private double[] PickNatalTensorThirteenRowViaSequence(int index)
 		{
 			return ArrayHelpers.AsSequence(GlobalState.ChartData.NatalTensorThirteen[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
-		private double[] PickScvRow(int index)
+		private double[] PickNatalTensorThirteenRow(int index)
 		{
 			return GlobalState.ChartData.NatalTensorThirteen[index][(int)GlobalState.ChartData.ryp][optSub].ToArray();
 		}
