@@ -55,32 +55,32 @@ namespace Horoscope
 
             ResourceManager tx = GlobalState.GetLanguageResourceManager("Hindi");
             string @add = "";
-            string @and = GlobalState.ExpandTemplateSegments(tx.GetString("PrnTevaHindiStr"), ref tx)[0];
-            string[] clr = GlobalState.ExpandTemplateSegments(tx.GetString("AstroPlanetNm"), ref tx);
-            string[] fnt = GlobalState.ExpandTemplateSegments(tx.GetString("AstroRasiNm"), ref tx);
-            string[] @for = GlobalState.ExpandTemplateSegments(tx.GetString("AstroNakshatraNm"), ref tx);
-            string[] @get = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYogaNm"), ref tx);
-            string[] img = GlobalState.ExpandTemplateSegments(tx.GetString("AstroKaranNm"), ref tx);
-            string[] @int = GlobalState.ExpandTemplateSegments(tx.GetString("AstroGanNm"), ref tx);
-            string[] let = GlobalState.ExpandTemplateSegments(tx.GetString("AstroNadiNm"), ref tx);
-            string[] @new = GlobalState.ExpandTemplateSegments(tx.GetString("AstroVaranNm"), ref tx);
-            string[] @not = GlobalState.ExpandTemplateSegments(tx.GetString("AstroVargaNm"), ref tx);
-            string[] @out = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYoniNm"), ref tx);
-            string[] @ref = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNm"), ref tx);
-            string[] @set = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNmM"), ref tx);
-            string[] @try = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNmF"), ref tx);
-            string[] uie = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYunjaNm"), ref tx);
-            string[] @var = GlobalState.ExpandTemplateSegments(tx.GetString("AstroHansakNm"), ref tx);
-            string[] args = GlobalState.ExpandTemplateSegments(tx.GetString("AstroMahNm"), ref tx);
-            string[] ayks = GlobalState.ExpandTemplateSegments(tx.GetString("AstroDayNm"), ref tx);
-            string[] aykt = GlobalState.ExpandTemplateSegments(tx.GetString("AstroDayNm3"), ref tx);
-            string[] ayku = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAyanNm"), ref tx);
-            string[] aykv = GlobalState.ExpandTemplateSegments(tx.GetString("AstroSeasonNm"), ref tx);
-            string[] aykw = GlobalState.ExpandTemplateSegments(tx.GetString("AstroPakshaNm"), ref tx);
-            string[] aykx = GlobalState.ExpandTemplateSegments(tx.GetString("AstroHouseNm"), ref tx);
+            string tevaText = GlobalState.ExpandTemplateSegments(tx.GetString("PrnTevaHindiStr"), ref tx)[0];
+            string[] planetNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroPlanetNm"), ref tx);
+            string[] rasiNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroRasiNm"), ref tx);
+            string[] nakshatraNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroNakshatraNm"), ref tx);
+            string[] yogaNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYogaNm"), ref tx);
+            string[] karanNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroKaranNm"), ref tx);
+            string[] ganNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroGanNm"), ref tx);
+            string[] nadiNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroNadiNm"), ref tx);
+            string[] varanNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroVaranNm"), ref tx);
+            string[] vargaNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroVargaNm"), ref tx);
+            string[] yoniNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYoniNm"), ref tx);
+            string[] alphabetNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNm"), ref tx);
+            string[] alphabetNamesM = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNmM"), ref tx);
+            string[] alphabetNamesF = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAlphabetNmF"), ref tx);
+            string[] yunjaNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroYunjaNm"), ref tx);
+            string[] hansakNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroHansakNm"), ref tx);
+            string[] mahNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroMahNm"), ref tx);
+            string[] dayNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroDayNm"), ref tx);
+            string[] stoneWearingDayNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroDayNm3"), ref tx);
+            string[] ayanNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroAyanNm"), ref tx);
+            string[] seasonNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroSeasonNm"), ref tx);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroPakshaNm"), ref tx);
+            string[] houseNames = GlobalState.ExpandTemplateSegments(tx.GetString("AstroHouseNm"), ref tx);
 
             // Day
-            @and = @and.Replace("<DOB(Day)>", $"{GlobalFunction.ActiveSet.DOB.Day:D2}")
+            tevaText = tevaText.Replace("<DOB(Day)>", $"{GlobalFunction.ActiveSet.DOB.Day:D2}")
                      .Replace("<DOB(Month)>", $"{GlobalFunction.ActiveSet.DOB.Month:D2}")
                      .Replace("<DOB(Year)>", GlobalFunction.ActiveSet.DOB.Year.ToString());
 
@@ -97,19 +97,19 @@ namespace Horoscope
             // weekdays are printed, previous first. The previous day of index 0 wraps to 6.
             if (sunRiseDtTm.Day == GlobalFunction.ActiveSet.DOB.Day) // Sun rise day and birth day is the same
             {
-                @add = ayks[infoWeekDay];
+                @add = dayNames[infoWeekDay];
             }
             else if (infoWeekDay == 0)
             {
                 i = 6;
-                @add = ayks[i] + Separator + ayks[infoWeekDay];
+                @add = dayNames[i] + Separator + dayNames[infoWeekDay];
             }
             else
             {
                 i = (short)(infoWeekDay - 1);
-                @add = ayks[i] + Separator + ayks[infoWeekDay];
+                @add = dayNames[i] + Separator + dayNames[infoWeekDay];
             }
-            @and = @and.Replace("<DayNm(<Day>)>", @add);
+            tevaText = tevaText.Replace("<DayNm(<Day>)>", @add);
 
             // <Time>==> Born - day
             @add = "<IF(<TOB(0)>>=<SunRise(0)> and <TOB(0)><=<SunSet(0)>)>";
@@ -119,42 +119,42 @@ namespace Horoscope
             // and must be resolved in the order they appear. The 6 and 7 below are the lengths of
             // "<Else>" and "<Endif>".
             var expLen = @add.Length;
-            var pos = @and.IndexOf(@add);
+            var pos = tevaText.IndexOf(@add);
             // The birth instant is compared with sunrise and sunset, so all three must be in the
             // same day-number units.
             if (GlobalFunction.ActiveSet.DayNum >= sunRise && GlobalFunction.ActiveSet.DayNum <= sunSet)
             {
                 // Find "<Else>" and "<Endif>"
-                @and = @and.Substring(0, pos) +
-                       @and.Substring((pos + expLen), @and.IndexOf("<Else>") - (pos + expLen)) +
-                       @and.Substring(@and.IndexOf("<Endif>") + 7);
+                tevaText = tevaText.Substring(0, pos) +
+                       tevaText.Substring((pos + expLen), tevaText.IndexOf("<Else>") - (pos + expLen)) +
+                       tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
             }
             else
             {
                 // Find "<Else>" and "<Endif>"
-                @and = @and.Substring(0, pos) +
-                       @and.Substring(@and.IndexOf("<Else>") + 6, @and.IndexOf("<Endif>") - (@and.IndexOf("<Else>") + 6)) +
-                       @and.Substring(@and.IndexOf("<Endif>") + 7);
+                tevaText = tevaText.Substring(0, pos) +
+                       tevaText.Substring(tevaText.IndexOf("<Else>") + 6, tevaText.IndexOf("<Endif>") - (tevaText.IndexOf("<Else>") + 6)) +
+                       tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
             }
 
-            @and = @and.Replace("<TOB(Hour)>", $"{GlobalFunction.ActiveSet.TOB.Hour:D2}")
+            tevaText = tevaText.Replace("<TOB(Hour)>", $"{GlobalFunction.ActiveSet.TOB.Hour:D2}")
                      .Replace("<TOB(Minute)>", $"{GlobalFunction.ActiveSet.TOB.Minute:D2}"); // born time
             TmType nd2 = new TmType(); // Local time
             nd2.NumToLMT(Astronomy.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB));
-            @and = @and.Replace("<LocalTime(Deg)>", $"{nd2.Hour:D2}")
+            tevaText = tevaText.Replace("<LocalTime(Deg)>", $"{nd2.Hour:D2}")
                      .Replace("<LocalTime(Min)>", $"{nd2.Minute:D2}");
 
             nd2.NumToTimeType(sunRise); // Sun rise
-            @and = @and.Replace("<Sunrise(Deg)>", $"{nd2.Hour:D2}")
+            tevaText = tevaText.Replace("<Sunrise(Deg)>", $"{nd2.Hour:D2}")
                      .Replace("<Sunrise(Min)>", $"{nd2.Minute:D2}");
 
             // The full direction label is chosen by the index that DirectionLbl returns for each
             // coordinate's direction.
-            @and = @and.Replace("<Longitude(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)]);
-            @and = @and.Replace("<Latitude(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]);
-            @and = @and.Replace("<Zone(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)]);
-            CalculationHelpers nd4 = new CalculationHelpers();
-            int plusMinus = 0, paksh = 0, vikrami = 0, saka = 0, dob = 0, mas = 0;
+            tevaText = tevaText.Replace("<Longitude(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)]);
+            tevaText = tevaText.Replace("<Latitude(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]);
+            tevaText = tevaText.Replace("<Zone(DIR)>", GlobalState.ExpandTemplateSegments(tx.GetString("DirectionLabelsFullNm"), ref tx)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)]);
+            CalculationHelpers calcHelpers = new CalculationHelpers();
+            int paksha = 0, tithi = 0, vikrami = 0, saka = 0, mah = 0, adhik = 0;
             double[] infoPanchang1, infoPanchang2;
             Panchang calPanchang = new global::DallaRa.Panchang();
             // This is the sun's longitude (PlanetDegree[1] plus Dayan), kept within 0..360.
@@ -165,76 +165,76 @@ namespace Horoscope
             short indAyan = (short)(CalculationHelpers.FloorRemainder(lagna + 90.0, 360.0) / 180.0 + 1.0);
             short inSea = (short)(CalculationHelpers.FloorRemainder(lagna + 90.0, 360.0) / 60.0 + 1.0);
             calPanchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out infoPanchang1, out infoPanchang2);
-            calPanchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out plusMinus, out paksh, out vikrami, out saka, out dob, out mas);
+            calPanchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out paksha, out tithi, out vikrami, out saka, out mah, out adhik);
             // This gives an index 0..59 into the sixty Samvatsar names. For example, Vikrami 2051
             // becomes 2060 mod 60, which is 20.
             int yrs = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(vikrami + 9, 60.0f));
             // Samvatsar
-            @and = @and.Replace("<VikramiSamvat>", vikrami.ToString())
+            tevaText = tevaText.Replace("<VikramiSamvat>", vikrami.ToString())
                      .Replace("<Saka>", saka.ToString());
-            @and = @and.Replace("<Samvatsar>", GlobalState.ExpandTemplateSegments(tx.GetString("SamvatsarNm"), ref tx)[yrs]);
+            tevaText = tevaText.Replace("<Samvatsar>", GlobalState.ExpandTemplateSegments(tx.GetString("SamvatsarNm"), ref tx)[yrs]);
             // Ayan
-            @and = @and.Replace("<AyanNm(<SunPosition-Ayan>)>", ayku[indAyan - 1])
-                     .Replace("<SeasonNm(<Season>)>", aykv[inSea - 1]);
+            tevaText = tevaText.Replace("<AyanNm(<SunPosition-Ayan>)>", ayanNames[indAyan - 1])
+                     .Replace("<SeasonNm(<Season>)>", seasonNames[inSea - 1]);
             // Hindu masa
-            @and = @and.Replace("<MahNm(<Mah>)>", args[dob - 1])
-                     .Replace("<PakshaNm(<Paksh>)>", aykw[plusMinus - 1]);
+            tevaText = tevaText.Replace("<MahNm(<Mah>)>", mahNames[mah - 1])
+                     .Replace("<PakshaNm(<Paksh>)>", pakshaNames[paksha - 1]);
             // Tithi
-            @and = @and.Replace("<TithiAtSunrise>", infoPanchang1[4].ToString());
+            tevaText = tevaText.Replace("<TithiAtSunrise>", infoPanchang1[4].ToString());
             // The ghati ending times are split like degrees, into a whole part and sixtieths.
             // Seconds are not printed.
-            nd4.SplitDegreeMinuteSecond(infoPanchang2[0], out int hr, out int mn, out int sc);
-            @and = @and.Replace("<TithiEndingTime-Ghati(Deg)>", hr.ToString())
+            calcHelpers.SplitDegreeMinuteSecond(infoPanchang2[0], out int hr, out int mn, out int sc);
+            tevaText = tevaText.Replace("<TithiEndingTime-Ghati(Deg)>", hr.ToString())
                      .Replace("<TithiEndingTime-Ghati(Min)>", mn.ToString());
-            @and = @and.Replace("<TithiAtBirth>", infoPanchang1[6].ToString());
-            @and = @and.Replace("<StoneWearingDayNm(<Day>)>", aykt[(int)infoPanchang1[7]]);
+            tevaText = tevaText.Replace("<TithiAtBirth>", infoPanchang1[6].ToString());
+            tevaText = tevaText.Replace("<StoneWearingDayNm(<Day>)>", stoneWearingDayNames[(int)infoPanchang1[7]]);
             // Nakshatra
-            @and = @and.Replace("<NakshatraNm(<NakshatraAtSunRise>)>", @for[(int)infoPanchang1[9]]);
-            nd4.SplitDegreeMinuteSecond(infoPanchang2[1], out hr, out mn, out sc);
-            @and = @and.Replace("<NakshatraEndingTime-Ghati(Deg)>", hr.ToString())
+            tevaText = tevaText.Replace("<NakshatraNm(<NakshatraAtSunRise>)>", nakshatraNames[(int)infoPanchang1[9]]);
+            calcHelpers.SplitDegreeMinuteSecond(infoPanchang2[1], out hr, out mn, out sc);
+            tevaText = tevaText.Replace("<NakshatraEndingTime-Ghati(Deg)>", hr.ToString())
                      .Replace("<NakshatraEndingTime-Ghati(Min)>", mn.ToString());
             byte[] infoTeva;
             Teva calTeva = new global::DallaRa.Teva();
             calTeva.CallAvakhadaCalc(out infoTeva);
-            @and = @and.Replace("<NakshatraNm(<Nakshatra>)>", @for[(int)infoTeva[4]].ToString());
-            @and = @and.Replace("<PositionNm(<Charan>)>", aykx[infoTeva[5] - 1].ToString());
+            tevaText = tevaText.Replace("<NakshatraNm(<Nakshatra>)>", nakshatraNames[(int)infoTeva[4]].ToString());
+            tevaText = tevaText.Replace("<PositionNm(<Charan>)>", houseNames[infoTeva[5] - 1].ToString());
             // Yoga
-            @and = @and.Replace("<YogaNm(<YogaAtSunRise>)>", @get[(int)infoPanchang1[12]]);
-            nd4.SplitDegreeMinuteSecond(infoPanchang2[2], out hr, out mn, out sc);
-            @and = @and.Replace("<YogaEndingTime-Ghati(Deg)>", hr.ToString())
+            tevaText = tevaText.Replace("<YogaNm(<YogaAtSunRise>)>", yogaNames[(int)infoPanchang1[12]]);
+            calcHelpers.SplitDegreeMinuteSecond(infoPanchang2[2], out hr, out mn, out sc);
+            tevaText = tevaText.Replace("<YogaEndingTime-Ghati(Deg)>", hr.ToString())
                      .Replace("<YogaEndingTime-Ghati(Min)>", mn.ToString());
-            @and = @and.Replace("<YogaNm(<YogaAtBirth>)>", @get[(int)infoPanchang1[14]]);
+            tevaText = tevaText.Replace("<YogaNm(<YogaAtBirth>)>", yogaNames[(int)infoPanchang1[14]]);
             // karan
-            @and = @and.Replace("<KaranNm(<KaranAtBirth>)>", img[(int)infoPanchang1[17]]);
+            tevaText = tevaText.Replace("<KaranNm(<KaranAtBirth>)>", karanNames[(int)infoPanchang1[17]]);
             // This converts day length to ghati at 2.5 ghati per hour, since 24 hours are 60
             // ghati. For example, a 12-hour day gives 30 ghati and an 11.5-hour day gives 28.75.
-            double num32 = (Astronomy.TimeNum(sunSet) - Astronomy.TimeNum(sunRise)) * 2.5; // Divide day into 30 ghataka
-            nd4.SplitDegreeMinuteSecond(Convert.ToDouble(num32), out hr, out mn, out sc);
-            @and = @and.Replace("<DayDuration-Ghati(Deg)>", hr.ToString())
+            double dayLengthGhati = (Astronomy.TimeNum(sunSet) - Astronomy.TimeNum(sunRise)) * 2.5; // Divide day into 30 ghataka
+            calcHelpers.SplitDegreeMinuteSecond(Convert.ToDouble(dayLengthGhati), out hr, out mn, out sc);
+            tevaText = tevaText.Replace("<DayDuration-Ghati(Deg)>", hr.ToString())
                      .Replace("<DayDuration-Ghati(Min)>", mn.ToString());
 
             // Rasi
-            @and = @and.Replace("<RasiNm(<Rasi>)>", fnt[(int)infoTeva[2]])
-                     .Replace("<YoniNm(<Yoni>)>", @out[(int)infoTeva[10]]);
-            @and = @and.Replace("<GanNm(<Gan>)>", @int[(int)infoTeva[9]])
-                     .Replace("<VaranNm(<Varan>)>", @new[(int)infoTeva[12]]);
-            @and = @and.Replace("<VargaNm(<Varga>)>", @not[(int)infoTeva[14]])
-                     .Replace("<YunjaNm(<Yunja>)>", uie[(int)infoTeva[15]]);
-            @and = @and.Replace("<HansakNm(<Hansak>)>", @var[(int)infoTeva[16]])
-                     .Replace("<NadiNm(<Nadi>)>", let[(int)infoTeva[11]]);
+            tevaText = tevaText.Replace("<RasiNm(<Rasi>)>", rasiNames[(int)infoTeva[2]])
+                     .Replace("<YoniNm(<Yoni>)>", yoniNames[(int)infoTeva[10]]);
+            tevaText = tevaText.Replace("<GanNm(<Gan>)>", ganNames[(int)infoTeva[9]])
+                     .Replace("<VaranNm(<Varan>)>", varanNames[(int)infoTeva[12]]);
+            tevaText = tevaText.Replace("<VargaNm(<Varga>)>", vargaNames[(int)infoTeva[14]])
+                     .Replace("<YunjaNm(<Yunja>)>", yunjaNames[(int)infoTeva[15]]);
+            tevaText = tevaText.Replace("<HansakNm(<Hansak>)>", hansakNames[(int)infoTeva[16]])
+                     .Replace("<NadiNm(<Nadi>)>", nadiNames[(int)infoTeva[11]]);
 
             // Janma Chart
-            @and = @and.Replace("<RasiNm(<SunSign>)>", fnt[GlobalFunction.ActiveSet.Rasi[1] - 1]);
+            tevaText = tevaText.Replace("<RasiNm(<SunSign>)>", rasiNames[GlobalFunction.ActiveSet.Rasi[1] - 1]);
             double num30 = CalculationHelpers.FloorRemainder(GlobalFunction.ActiveSet.PlanetDegree[1], 30.0);
-            nd4.SplitDegreeMinuteSecond(num30, out hr, out mn, out sc);
-            @and = @and.Replace("<SunDegree(Deg)>", hr.ToString())
+            calcHelpers.SplitDegreeMinuteSecond(num30, out hr, out mn, out sc);
+            tevaText = tevaText.Replace("<SunDegree(Deg)>", hr.ToString())
                      .Replace("<SunDegree(Min)>", mn.ToString())
                      .Replace("<SunDegree(Sec)>", sc.ToString());
             num30 = Astronomy.TimeToGhati(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
-            nd4.SplitDegreeMinuteSecond(num30, out hr, out mn, out sc); // Ghatak
-            @and = @and.Replace("<TimeInGhati(Deg)>", hr.ToString())
+            calcHelpers.SplitDegreeMinuteSecond(num30, out hr, out mn, out sc); // Ghatak
+            tevaText = tevaText.Replace("<TimeInGhati(Deg)>", hr.ToString())
                      .Replace("<TimeInGhati(Min)>", mn.ToString());
-            @and = @and.Replace("<RasiNm(<Ascendant>)>", fnt[(int)infoTeva[0]]);
+            tevaText = tevaText.Replace("<RasiNm(<Ascendant>)>", rasiNames[(int)infoTeva[0]]);
 
             // <If(<Sex>=0)>
             @add = "<If(<Sex>=0)>";
@@ -244,43 +244,43 @@ namespace Horoscope
             // because the day/night block before them is already gone.
             for (int i2 = 0; i2 < 2; i2++)
             {
-                pos = @and.IndexOf(@add);
+                pos = tevaText.IndexOf(@add);
                 if (GlobalFunction.ActiveSet.Sex == (sbyte)0)
                 {  // Pick If statement (Not else and Endif)
-                    @and = @and.Substring(0, pos) +
-                        @and.Substring((pos + expLen), @and.IndexOf("<Else>") - (pos + expLen)) +
-                        @and.Substring(@and.IndexOf("<Endif>") + 7);
+                    tevaText = tevaText.Substring(0, pos) +
+                        tevaText.Substring((pos + expLen), tevaText.IndexOf("<Else>") - (pos + expLen)) +
+                        tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
                 }
                 else
                 { // Pick Else statement (Not if and Endif)
-                    @and = @and.Substring(0, pos) +
-                        @and.Substring(@and.IndexOf("<Else>") + 6, @and.IndexOf("<Endif>") - (@and.IndexOf("<Else>") + 6)) +
-                        @and.Substring(@and.IndexOf("<Endif>") + 7);
+                    tevaText = tevaText.Substring(0, pos) +
+                        tevaText.Substring(tevaText.IndexOf("<Else>") + 6, tevaText.IndexOf("<Endif>") - (tevaText.IndexOf("<Else>") + 6)) +
+                        tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
                 }
             }
 
             // Alphabet of name
-            @and = @and.Replace("<Name-AlphabetNm(<NameAlphabet>)>", @ref[(int)infoTeva[17]]);
+            tevaText = tevaText.Replace("<Name-AlphabetNm(<NameAlphabet>)>", alphabetNames[(int)infoTeva[17]]);
             // This resolves the third sex-conditional block. Only the kept branch has its
             // name-string placeholder filled: the M list for Sex 0, the F list otherwise. This
             // must run after the two blocks above, or their "<Else>"/"<Endif>" would be matched
             // instead.
             @add = "<If(<Sex>=0)>";
             expLen = @add.Length;
-            pos = @and.IndexOf(@add);
+            pos = tevaText.IndexOf(@add);
             if (GlobalFunction.ActiveSet.Sex == (sbyte)0) // Pick If statement (Not else and Endif)
             {
-                @and = @and.Substring(0, pos) +
-                    @and.Substring((pos + expLen), @and.IndexOf("<Else>") - (pos + expLen)) +
-                    @and.Substring(@and.IndexOf("<Endif>") + 7);
-                @and = @and.Replace("<Name-StringM(<NameAlphabet>)>", @set[(int)infoTeva[17]]);
+                tevaText = tevaText.Substring(0, pos) +
+                    tevaText.Substring((pos + expLen), tevaText.IndexOf("<Else>") - (pos + expLen)) +
+                    tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
+                tevaText = tevaText.Replace("<Name-StringM(<NameAlphabet>)>", alphabetNamesM[(int)infoTeva[17]]);
             }
             else // Pick Else statement (Not if and Endif)
             {
-                @and = @and.Substring(0, pos) +
-                    @and.Substring(@and.IndexOf("<Else>") + 6, @and.IndexOf("<Endif>") - (@and.IndexOf("<Else>") + 6)) +
-                    @and.Substring(@and.IndexOf("<Endif>") + 7);
-                @and = @and.Replace("<Name-StringF(<NameAlphabet>)>", @try[(int)infoTeva[17]]);
+                tevaText = tevaText.Substring(0, pos) +
+                    tevaText.Substring(tevaText.IndexOf("<Else>") + 6, tevaText.IndexOf("<Endif>") - (tevaText.IndexOf("<Else>") + 6)) +
+                    tevaText.Substring(tevaText.IndexOf("<Endif>") + 7);
+                tevaText = tevaText.Replace("<Name-StringF(<NameAlphabet>)>", alphabetNamesF[(int)infoTeva[17]]);
             }
             // infoTeva is reused for the Ghatak results, which use a different index layout from
             // the Avakhada array above.
@@ -288,25 +288,25 @@ namespace Horoscope
 
             // Ghatak
             calTeva.CallGhatakCalc(out infoTeva);
-            string tmpStr = @and.Replace("<MahNm(<Ghatak.Month>)>", args[(int)infoTeva[0]]);
+            string tmpStr = tevaText.Replace("<MahNm(<Ghatak.Month>)>", mahNames[(int)infoTeva[0]]);
             // The three Ghatak tithi values are printed joined by Separator.
-            @and = tmpStr.Replace("<Ghatak.Tithi>(TITHI)", String.Concat(infoTeva[1], Separator, infoTeva[2], Separator, infoTeva[3]));
-            @and = @and.Replace("<StoneWearingDayNm(<Ghatak.Day>)>", aykt[(int)infoTeva[4]]);
-            @and = @and.Replace("<NakshatraNm(<Ghatak.Nakshatra>)>", @for[(int)infoTeva[5]]);
-            @and = @and.Replace("<YogaNm(<Ghatak.Yoga>)>", @get[(int)infoTeva[6]]);
-            @and = @and.Replace("<KaranNm(<Ghatak.Karan>)>", img[(int)infoTeva[7]].ToString());
-            @and = @and.Replace("<PositionNm(<Ghatak.Prahar>)>", aykx[infoTeva[8] - 1]);
-            @and = @and.Replace("<RasiNm(<Ghatak.Moon>)>", fnt[(int)infoTeva[12]].ToString());
+            tevaText = tmpStr.Replace("<Ghatak.Tithi>(TITHI)", String.Concat(infoTeva[1], Separator, infoTeva[2], Separator, infoTeva[3]));
+            tevaText = tevaText.Replace("<StoneWearingDayNm(<Ghatak.Day>)>", stoneWearingDayNames[(int)infoTeva[4]]);
+            tevaText = tevaText.Replace("<NakshatraNm(<Ghatak.Nakshatra>)>", nakshatraNames[(int)infoTeva[5]]);
+            tevaText = tevaText.Replace("<YogaNm(<Ghatak.Yoga>)>", yogaNames[(int)infoTeva[6]]);
+            tevaText = tevaText.Replace("<KaranNm(<Ghatak.Karan>)>", karanNames[(int)infoTeva[7]].ToString());
+            tevaText = tevaText.Replace("<PositionNm(<Ghatak.Prahar>)>", houseNames[infoTeva[8] - 1]);
+            tevaText = tevaText.Replace("<RasiNm(<Ghatak.Moon>)>", rasiNames[(int)infoTeva[12]].ToString());
 
             // Balance of dasa
             LeoDashaDisplay calDasa = new LeoDashaDisplay();
             // The outputs map as follows: sc holds years, mn holds months, hr holds days, and pos
             // is reused as the planet index into the planet-name list.
             calDasa.GetBalanceOfDashaStr(out hr, out mn, out sc, out pos);
-            @and = @and.Replace("<BalenceOfDasha-Year>", sc.ToString())
+            tevaText = tevaText.Replace("<BalenceOfDasha-Year>", sc.ToString())
                      .Replace("<BalenceOfDasha-Month>", mn.ToString())
                      .Replace("<BalenceOfDasha-Day>", hr.ToString());
-            @and = @and.Replace("<PlanetNm(<BalenceOfDasha-Planet>)>", clr[pos]);
+            tevaText = tevaText.Replace("<PlanetNm(<BalenceOfDasha-Planet>)>", planetNames[pos]);
 
             // Insert String at actual place
             string[] tmpStrArr1 = new string[] { "<Name>", "<City>", "<Caste>", "<Gotra>",
@@ -344,7 +344,7 @@ namespace Horoscope
             var expr1 = @"(<Bold>)|(<Name>)|(<City>)|(<Caste>)|(<Gotra>)|(<GrandFatherName>)|(<FatherName>)|(<MotherName>)|(<Latitude>)|(<Longitude>)|(<Zone>)";
             // The pattern has capture groups, so Regex.Split keeps each matched tag as its own
             // element between the text pieces.
-            string[] tmpStrArr3 = Regex.Split(@and, expr1);
+            string[] tmpStrArr3 = Regex.Split(tevaText, expr1);
 
             // Print
             foreach (string tmp in tmpStrArr3)
