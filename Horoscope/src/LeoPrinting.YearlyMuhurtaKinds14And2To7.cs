@@ -33,27 +33,27 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ApplyPageSize(pageWidth, pageHeight);
-            double ai = ScaleLeftMargin(leftMargin);
-            double al = ScaleTopMargin(top);
+            double scaledLeft = ScaleLeftMargin(leftMargin);
+            double scaledTop = ScaleTopMargin(top);
             // Fonts scale by the smaller of the two factors so text fits the tighter direction.
             // Example: ColumnScale 1.2 and RowScale 0.9 give 0.9, and (10 + 1 + 0) × 0.9 = 9.9
             // truncates to 9 through the int cast.
-            double ax = ColumnScale; if (ColumnScale > RowScale) { ax = RowScale; }
+            double fontScale = ColumnScale; if (ColumnScale > RowScale) { fontScale = RowScale; }
             // Chart types 0 and 11 use sizes one below the base sizes; all other chart types use
             // larger ones.
             if (ChartType != 0 && ChartType != 11)
             {
-                SmallFontSize2 = (int)((BaseSize + 1 + Padding) * ax);
-                TitleFontSize = (int)((TitleBaseSize + 2 + Padding) * ax);
-                TitleFontSize2 = (int)((BaseSize + 2 + Padding) * ax);
-                CellFontSize = (int)((ValueBaseSize + Padding) * ax);
+                SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleBaseSize + 2 + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 2 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * ax);
-                TitleFontSize = (int)((TitleBaseSize - 1 + Padding) * ax);
-                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * ax);
-                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * ax);
+                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleBaseSize - 1 + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fontScale);
             }
             Grid mg = new Grid();
             mg.Width = pageWidth * WidthScale; mg.Height = pageHeight * HeightScale;
@@ -101,7 +101,7 @@ namespace Horoscope
             ck.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox mbox = new Viewbox();
 
-            ck.Margin = new Thickness(ai, al, rightMargin, bottomMargin);
+            ck.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             ck.Width = pageWidth * WidthScale;
             ck.Height = pageHeight * HeightScale;
             ck.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -113,179 +113,179 @@ namespace Horoscope
 
             #endregion
 
-            DataTable atn = new DataTable();
+            DataTable muhurtaRows = new DataTable();
 
-            DataColumnCollection fj = atn.Columns; fj.AddRange(new DataColumn[] { new DataColumn("SrNo", typeof(int)), new DataColumn("MuhurtaType", typeof(int)), new DataColumn("MonthNo", typeof(int)), new DataColumn("Date", typeof(string)), new DataColumn("Time", typeof(string)) });
+            DataColumnCollection muhurtaColumns = muhurtaRows.Columns; muhurtaColumns.AddRange(new DataColumn[] { new DataColumn("SrNo", typeof(int)), new DataColumn("MuhurtaType", typeof(int)), new DataColumn("MonthNo", typeof(int)), new DataColumn("Date", typeof(string)), new DataColumn("Time", typeof(string)) });
 
-            DataRow dr; bool flag = false; string fa = ""; string fb = ""; int ay = 0; int az = 0; string fc = ""; DateTime fd; DateTime fe; DtType ff; DtType fi; string fk;
-            int fr, fs; byte fu, fv, fw, fx; string[] frs, fsr; string fsy, fst; DataTable ftt1; int ll;
+            DataRow dr; bool flag = false; string windowStart = ""; string windowEnd = ""; int lastMonth = 0; int slotCount = 0; string inputSet = ""; DateTime yearStart; DateTime yearEnd; DtType fromDate; DtType toDate; string dateRange;
+            int muhurtaTypeCount, typesWithDates; byte categoryIndex, subIndex, fromTimeIndex, toTimeIndex; string[] toTimeLabels, fromTimeLabels; string placeCoordinates, query; DataTable houseMuhurtaTable; int ll;
 
             // The search always covers the whole of StartYear, 1 January to 31 December, passed on
             // as "start,end".
-            fd = new DateTime((int)StartYear, 1, 1);
-            fe = new DateTime((int)StartYear, 12, 31);
-            ff = new DtType(); fi = new DtType();
-            fk = "";
-            ff.Day = fd.Day; ff.Month = fd.Month; ff.Year = fd.Year;
-            fi.Day = fe.Day; fi.Month = fe.Month; fi.Year = fe.Year;
-            fk = ff.DateToStr() + "," + fi.DateToStr();
-            fr = 7;
-            fs = 0;
-            fx = 0;
-            fu = 0;
-            fv = 0;
-            fw = 0;
-            frs = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            fsr = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
-            fsy = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
-            fst = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
+            yearStart = new DateTime((int)StartYear, 1, 1);
+            yearEnd = new DateTime((int)StartYear, 12, 31);
+            fromDate = new DtType(); toDate = new DtType();
+            dateRange = "";
+            fromDate.Day = yearStart.Day; fromDate.Month = yearStart.Month; fromDate.Year = yearStart.Year;
+            toDate.Day = yearEnd.Day; toDate.Month = yearEnd.Month; toDate.Year = yearEnd.Year;
+            dateRange = fromDate.DateToStr() + "," + toDate.DateToStr();
+            muhurtaTypeCount = 7;
+            typesWithDates = 0;
+            toTimeIndex = 0;
+            categoryIndex = 0;
+            subIndex = 0;
+            fromTimeIndex = 0;
+            toTimeLabels = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            fromTimeLabels = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            placeCoordinates = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
+            query = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
             // Fetched once per page. Each date cell then filters it in memory with Select.
-            ftt1 = DBModule.GetDataTable(fst, @"LeoMaster", true);
+            houseMuhurtaTable = DBModule.GetDataTable(query, @"LeoMaster", true);
             // Each y is one ceremony type. y is stored as MuhurtaType and later selects the
-            // heading ss[y - 1], so the order here fixes the order of sections on the page.
+            // heading sectionHeadings[y - 1], so the order here fixes the order of sections on the page.
             // Sub-indices run 14, 2, 3, 4, 5, 7, 6, so types 6 and 7 take sub-indices 7 and 6.
-            for (y = 1; y <= fr; y++)
+            for (y = 1; y <= muhurtaTypeCount; y++)
             {
                 if (y == 1)
                 {
-                    fu = 20; fv = 14;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 14;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 2)
                 {
-                    fu = 20; fv = 2;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 2;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 3)
                 {
-                    fu = 20; fv = 3;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 3;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 4)
                 {
-                    fu = 20; fv = 4;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 4;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 5)
                 {
-                    fu = 20; fv = 5;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 5;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 6)
                 {
-                    fu = 20; fv = 7;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 7;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 else if (y == 7)
                 {
-                    fu = 20; fv = 6;
-                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                    categoryIndex = 20; subIndex = 6;
+                    inputSet = @"0," + categoryIndex + @"," + subIndex + @"," + placeCoordinates + @",0," + dateRange + ",";
                 }
                 // Rows[0] is read without a count check. MuhurthaAccess needs a row for category
                 // 20 and every sub-index used here, or the lookup throws.
-                DataTable rgt = DBModule.GetDataTable(@"Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + fu + " and SubIndex=" + fv, "LeoMaster", true);
-                // FromTime is matched against fsr and ToTime against frs. The position found in
-                // each table goes into the input string. If no label matches, fw or fx keeps its
+                DataTable accessTimes = DBModule.GetDataTable(@"Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + categoryIndex + " and SubIndex=" + subIndex, "LeoMaster", true);
+                // FromTime is matched against fromTimeLabels and ToTime against toTimeLabels. The position found in
+                // each table goes into the input string. If no label matches, fromTimeIndex or toTimeIndex keeps its
                 // value from the previous ceremony type, or 0 for the first.
-                for (ll = 0; ll < fsr.Length; ll++)
+                for (ll = 0; ll < fromTimeLabels.Length; ll++)
                 {
-                    if (rgt.Rows[0]["FromTime"].ToString() == fsr[ll]) { fw = (byte)ll; break; }
+                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimeLabels[ll]) { fromTimeIndex = (byte)ll; break; }
                 }
-                for (ll = 0; ll < frs.Length; ll++)
+                for (ll = 0; ll < toTimeLabels.Length; ll++)
                 {
-                    if (rgt.Rows[0]["ToTime"].ToString() == frs[ll]) { fx = (byte)ll; break; }
+                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimeLabels[ll]) { toTimeIndex = (byte)ll; break; }
                 }
-                fc = fc + fw + @"," + fx + @",-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
+                inputSet = inputSet + fromTimeIndex + @"," + toTimeIndex + @",-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
                 // The date loop below reads dateTable for this ceremony type, so this call runs
                 // first in each pass.
-                ParseInputSet(fc);
+                ParseInputSet(inputSet);
 
                 # region " --- Set Body Info --- "
                 
                 for (int i1 = 0; i1 < dateTable.Rows.Count; i1++)
                 {
                     DtType dt1 = new DtType();
-                    string fone = dateTable.Rows[i1][0].ToString(); dt1.StrToDtType(fone);
+                    string dateText = dateTable.Rows[i1][0].ToString(); dt1.StrToDtType(dateText);
                     bestTimeIndex = 0;
                     SelectedDateIndex = i1; timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
-                    flag = false; fa = ""; fb = "";
-                    // Only slots whose timeBuffer entry is 0 count toward the window. fa takes the
-                    // start of the first such slot and fb the end of the last, so separate
+                    flag = false; windowStart = ""; windowEnd = "";
+                    // Only slots whose timeBuffer entry is 0 count toward the window. windowStart takes the
+                    // start of the first such slot and windowEnd the end of the last, so separate
                     // qualifying slots merge into one span. Example: if slots 1 and 4 qualify, the
                     // span runs from the start of slot 1 to the end of slot 4.
                     for (int i2 = 0; i2 < timeTable.Rows.Count; i2++)
                     {
-                        string x2 = timeTable.Rows[i2][0].ToString();
+                        string slotTime = timeTable.Rows[i2][0].ToString();
                         if (timeBuffer[i2] == 0)
                         {
-                            if (flag == false) { fa = x2; flag = true; x2 = timeTable.Rows[i2][1].ToString(); fb = x2; }
-                            else { x2 = timeTable.Rows[i2][1].ToString(); fb = x2; }
+                            if (flag == false) { windowStart = slotTime; flag = true; slotTime = timeTable.Rows[i2][1].ToString(); windowEnd = slotTime; }
+                            else { slotTime = timeTable.Rows[i2][1].ToString(); windowEnd = slotTime; }
                         }
                     }
                     // A date with no qualifying slot is dropped and adds no row or slot.
-                    if (fa != "" && fb != "")
+                    if (windowStart != "" && windowEnd != "")
                     {
 
-                        // ay is not reset between ceremony types, here or in the layout loop. So
+                        // lastMonth is not reset between ceremony types, here or in the layout loop. So
                         // when a type starts in the month where the previous type ended, no month
-                        // heading row is added. Both loops must treat ay the same way or their
+                        // heading row is added. Both loops must treat lastMonth the same way or their
                         // slot counts drift apart.
-                        if (dt1.Month != ay)
+                        if (dt1.Month != lastMonth)
                         {
-                            ay = dt1.Month;
-                            az = az + 1;
-                            dr = atn.NewRow();
+                            lastMonth = dt1.Month;
+                            slotCount = slotCount + 1;
+                            dr = muhurtaRows.NewRow();
                             // Month heading rows carry an empty Date and Time. The layout loop
                             // recognises them only by the month change, never by the empty Date.
                             // If one reached the date branch, Convert.ToInt32 on the empty Date
                             // would throw.
-                            dr["SrNo"] = az; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = ""; dr["Time"] = "";
-                            atn.Rows.Add(dr);
+                            dr["SrNo"] = slotCount; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = ""; dr["Time"] = "";
+                            muhurtaRows.Rows.Add(dr);
                         }
-                        az = az + 1;
-                        dr = atn.NewRow();
+                        slotCount = slotCount + 1;
+                        dr = muhurtaRows.NewRow();
                         // Only the first '/'-separated field of the date is stored. It is later
                         // parsed with Convert.ToInt32 for the defect lookup, so it has to be
                         // numeric.
-                        dr["SrNo"] = az; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = dateTable.Rows[i1][0].ToString().Split('/')[0]; dr["Time"] = (fa + "-" + fb);
-                        atn.Rows.Add(dr);
+                        dr["SrNo"] = slotCount; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = dateTable.Rows[i1][0].ToString().Split('/')[0]; dr["Time"] = (windowStart + "-" + windowEnd);
+                        muhurtaRows.Rows.Add(dr);
                     }
                 }
-                if (atn.Select("MuhurtaType=" + y).Length > 0)
+                if (muhurtaRows.Select("MuhurtaType=" + y).Length > 0)
                 {
                     // Counts ceremony types that kept at least one qualifying date; it is added to
-                    // az after the loop.
-                    fs = fs + 1;
+                    // slotCount after the loop.
+                    typesWithDates = typesWithDates + 1;
                 }
 #endregion
             }
             // Each ceremony type that kept any qualifying date also takes one slot for its heading cell,
-            // so the slot total is the rows in atn plus fs. Example: one type with 2 month rows
+            // so the slot total is the rows in muhurtaRows plus typesWithDates. Example: one type with 2 month rows
             // and 9 date rows gives 11 rows plus 1 heading, so 12 slots. The layout loop places
-            // exactly one slot per atn row and one per type heading. If the two counts differ,
+            // exactly one slot per muhurtaRows row and one per type heading. If the two counts differ,
             // columns overflow or leave gaps.
-            az = az + fs;
+            slotCount = slotCount + typesWithDates;
 
             #region " --- Find No of Row --- "
-            // Slots are split across six columns as evenly as possible. Each column gets floor(az
-            // / 6), and the first az mod 6 columns take one more. Example: az = 20 gives xx = 3
+            // Slots are split across six columns as evenly as possible. Each column gets floor(slotCount
+            // / 6), and the first slotCount mod 6 columns take one more. Example: slotCount = 20 gives rowsPerColumn = 3
             // with remainder 2, so the columns hold 4, 4, 3, 3, 3, 3. With fewer than six slots
             // the trailing columns get zero rows.
-            int zz = az; int xx = Convert.ToInt32(Math.Floor((double)zz / 6)); int ba = 0, bb = 0, bc = 0, bd = 0, be = 0, bg = 0;
-            if (zz == xx * 6)
+            int zz = slotCount; int rowsPerColumn = Convert.ToInt32(Math.Floor((double)zz / 6)); int ba = 0, bb = 0, bc = 0, bd = 0, be = 0, bg = 0;
+            if (zz == rowsPerColumn * 6)
             {
-                bg = xx; be = xx; bd = xx; bc = xx; bb = xx; ba = xx;
+                bg = rowsPerColumn; be = rowsPerColumn; bd = rowsPerColumn; bc = rowsPerColumn; bb = rowsPerColumn; ba = rowsPerColumn;
             }
             else
             {
-                bg = xx; be = xx; bd = xx; bc = xx; bb = xx; ba = xx;
-                if (zz - (xx * 6) > 0) { ba = ba + 1; }
-                if (zz - ((xx * 6) + 1) > 0) { bb = bb + 1; }
-                if (zz - ((xx * 6) + 2) > 0) { bc = bc + 1; }
-                if (zz - ((xx * 6) + 3) > 0) { bd = bd + 1; }
-                if (zz - ((xx * 6) + 4) > 0) { be = be + 1; }
-                if (zz - ((xx * 6) + 5) > 0) { bg = bg + 1; }
+                bg = rowsPerColumn; be = rowsPerColumn; bd = rowsPerColumn; bc = rowsPerColumn; bb = rowsPerColumn; ba = rowsPerColumn;
+                if (zz - (rowsPerColumn * 6) > 0) { ba = ba + 1; }
+                if (zz - ((rowsPerColumn * 6) + 1) > 0) { bb = bb + 1; }
+                if (zz - ((rowsPerColumn * 6) + 2) > 0) { bc = bc + 1; }
+                if (zz - ((rowsPerColumn * 6) + 3) > 0) { bd = bd + 1; }
+                if (zz - ((rowsPerColumn * 6) + 4) > 0) { be = be + 1; }
+                if (zz - ((rowsPerColumn * 6) + 5) > 0) { bg = bg + 1; }
             }
             #endregion
             #region " --- Header Second Row --- "
@@ -492,23 +492,23 @@ namespace Horoscope
             Grid.SetColumn(nn, 4);
             Grid.SetRow(bb1, rr);
             Grid.SetColumn(bb1, 5);
-            int q1 = 0; int q2 = 0; int q3 = 0;
-            ay = 0;
+            int currentType = 0; int columnIndex = 0; int rowInColumn = 0;
+            lastMonth = 0;
             gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[8];
-            // ss[0] comes from part 8 of the resource text and ss[1] to ss[6] from parts 2 to 7,
+            // sectionHeadings[0] comes from part 8 of the resource text and sectionHeadings[1] to sectionHeadings[6] from parts 2 to 7,
             // one heading per ceremony type 1 to 7.
-            string[] ss = new string[7] { gg, ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[2], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[3], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[4], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[5], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[6], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[7] };
-            for (y = 1; y <= fr; y++)
+            string[] sectionHeadings = new string[7] { gg, ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[2], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[3], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[4], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[5], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[6], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[7] };
+            for (y = 1; y <= muhurtaTypeCount; y++)
             {
-                DataRow[] rr1 = atn.Select("MuhurtaType=" + y, "SrNo ASC");
-                for (int y1 = 0; y1 < rr1.Length; y1++)
+                DataRow[] typeRows = muhurtaRows.Select("MuhurtaType=" + y, "SrNo ASC");
+                for (int y1 = 0; y1 < typeRows.Length; y1++)
                 {
-                    // q1 starts at 0 and types start at 1, so the first row of every type places
+                    // currentType starts at 0 and types start at 1, so the first row of every type places
                     // its heading cell. That cell spans both sub-columns and uses one slot, which
-                    // is the slot fs reserved.
-                    if (q1 != Convert.ToInt32(rr1[y1]["MuhurtaType"]))
+                    // is the slot typesWithDates reserved.
+                    if (currentType != Convert.ToInt32(typeRows[y1]["MuhurtaType"]))
                     {
-                        q1 = Convert.ToInt32(rr1[y1]["MuhurtaType"]);
+                        currentType = Convert.ToInt32(typeRows[y1]["MuhurtaType"]);
                         Border aa1 = new Border();
                         aa1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
                         aa1.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
@@ -519,54 +519,54 @@ namespace Horoscope
                         tx.FontFamily = Fonts.LabelFont;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Text = ss[q1 - 1];
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3); Grid.SetColumnSpan(aa1, 2);
-                        // q2 is the column being filled (0 to 5) and q3 the row within it. When q3
+                        tx.Text = sectionHeadings[currentType - 1];
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
+                        // columnIndex is the column being filled (0 to 5) and rowInColumn the row within it. When rowInColumn
                         // reaches that column's row count, the sub-grid is added to mg and filling
                         // moves to the next column. The last column, bb1, is added once after the
                         // loop instead, so it appears even when it holds no rows.
-                        if (q2 == 0)
+                        if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= ba)
-                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= ba)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
                         }
-                        else if (q2 == 1)
+                        else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= bb)
-                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= bb)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
                         }
-                        else if (q2 == 2)
+                        else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= bc)
-                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= bc)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
                         }
-                        else if (q2 == 3)
+                        else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= bd)
-                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= bd)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
                         }
-                        else if (q2 == 4)
+                        else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= be)
-                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= be)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
                         }
-                        else if (q2 == 5)
+                        else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); q3 = q3 + 1;
-                            if (q3 >= bg)
-                            { q3 = 0; q2 = q2 + 1; }
+                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= bg)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
-                    // A change of month places a month heading instead of a date. The matching atn
+                    // A change of month places a month heading instead of a date. The matching muhurtaRows
                     // row has no date to show.
-                    if (ay != Convert.ToInt32(rr1[y1]["MonthNo"]))
+                    if (lastMonth != Convert.ToInt32(typeRows[y1]["MonthNo"]))
                     {
-                        ay = Convert.ToInt32(rr1[y1]["MonthNo"]);
+                        lastMonth = Convert.ToInt32(typeRows[y1]["MonthNo"]);
                         Border aa1 = new Border();
                         aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
@@ -575,32 +575,32 @@ namespace Horoscope
                         tx.FontFamily = Fonts.LabelFont;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Text = MonthNames[ay - 1];
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3); Grid.SetColumnSpan(aa1, 2);
-                        if (q2 == 0)
+                        tx.Text = MonthNames[lastMonth - 1];
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
+                        if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); q3 = q3 + 1; if (q3 >= ba) { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= ba) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
                         }
-                        else if (q2 == 1)
+                        else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bb) { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bb) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
 
                         }
-                        else if (q2 == 2)
+                        else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bc) { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bc) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
                         }
-                        else if (q2 == 3)
+                        else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bd) { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bd) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
                         }
-                        else if (q2 == 4)
+                        else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= be) { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= be) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
                         }
-                        else if (q2 == 5)
+                        else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bg) { q3 = 0; q2 = q2 + 1; }
+                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bg) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                     else
@@ -613,13 +613,13 @@ namespace Horoscope
                         tx.HorizontalAlignment = HorizontalAlignment.Right; tx.VerticalAlignment = VerticalAlignment.Center;
                         if (y == 3)
                         {
-                            DataRow[] dr1 = ftt1.Select("Year=" + StartYear);
-                            // Markers only appear when ftt1 has some row for the year; without
+                            DataRow[] dr1 = houseMuhurtaTable.Select("Year=" + StartYear);
+                            // Markers only appear when houseMuhurtaTable has some row for the year; without
                             // one, no date is marked. Type 3 is checked against MuhuratType 1, and
                             // a date absent from the table gets "*" in the symbol font.
                             if (dr1.Length > 0)
                             {
-                                DataRow[] dr2 = ftt1.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + ay + "and Date=" + Convert.ToInt32(rr1[y1]["Date"]));
+                                DataRow[] dr2 = houseMuhurtaTable.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + lastMonth + "and Date=" + Convert.ToInt32(typeRows[y1]["Date"]));
                                 if (dr2.Length == 0)
                                 {
                                     Run rg = new Run();
@@ -636,10 +636,10 @@ namespace Horoscope
                         // marker.
                         if (y > 3 && y < 6)
                         {
-                            DataRow[] dr1 = ftt1.Select("Year=" + StartYear);
+                            DataRow[] dr1 = houseMuhurtaTable.Select("Year=" + StartYear);
                             if (dr1.Length > 0)
                             {
-                                DataRow[] dr2 = ftt1.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + ay + "and Date=" + Convert.ToInt32(rr1[y1]["Date"]));
+                                DataRow[] dr2 = houseMuhurtaTable.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + lastMonth + "and Date=" + Convert.ToInt32(typeRows[y1]["Date"]));
                                 if (dr2.Length == 0)
                                 {
                                     Run rg = new Run();
@@ -652,40 +652,40 @@ namespace Horoscope
                             }
                         }
                         Run rg1 = new Run();
-                        rg1.Text = rr1[y1]["Date"].ToString();
+                        rg1.Text = typeRows[y1]["Date"].ToString();
                         rg1.FontFamily = Fonts.TextFont;
                         rg1.FontSize = CellFontSize;
                         tx.Inlines.Add(rg1);
-                        // q3 is not advanced here. The date and time cells share one row, and only
+                        // rowInColumn is not advanced here. The date and time cells share one row, and only
                         // the time cell below moves on to the next slot.
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3);
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn);
                         #region 
-                        if (q2 == 0)
+                        if (columnIndex == 0)
                         {
                             vb.Children.Add(aa1);
 
                         }
-                        else if (q2 == 1)
+                        else if (columnIndex == 1)
                         {
                             cv.Children.Add(aa1);
 
                         }
-                        else if (q2 == 2)
+                        else if (columnIndex == 2)
                         {
                             bn.Children.Add(aa1);
 
                         }
-                        else if (q2 == 3)
+                        else if (columnIndex == 3)
                         {
                             ba1.Children.Add(aa1);
 
                         }
-                        else if (q2 == 4)
+                        else if (columnIndex == 4)
                         {
                             nn.Children.Add(aa1);
 
                         }
-                        else if (q2 == 5)
+                        else if (columnIndex == 5)
                         {
                             bb1.Children.Add(aa1);
 
@@ -698,32 +698,32 @@ namespace Horoscope
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tx.FontFamily = Fonts.TextFont;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Text = rr1[y1]["Time"].ToString();
-                        aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, q3);
-                        if (q2 == 0)
+                        tx.Text = typeRows[y1]["Time"].ToString();
+                        aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, rowInColumn);
+                        if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); q3 = q3 + 1; if (q3 >= ba) { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= ba) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
                         }
-                        else if (q2 == 1)
+                        else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bb) { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bb) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
 
                         }
-                        else if (q2 == 2)
+                        else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bc) { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bc) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
                         }
-                        else if (q2 == 3)
+                        else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bd) { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bd) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
                         }
-                        else if (q2 == 4)
+                        else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= be) { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= be) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
                         }
-                        else if (q2 == 5)
+                        else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bg) { q3 = 0; q2 = q2 + 1; }
+                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bg) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                 }
