@@ -55,19 +55,19 @@ namespace Horoscope
             // The occasion list is requested for a fixed date, 01/01/2001. The headings and column
             // names therefore stay the same for every StartYear; only the year rows below depend
             // on it.
-            DallaRa.DtType aidt = new DtType(); aidt.StrToDtType("01/01/2001"); DallaRa.Panchang kp = new DallaRa.Panchang();
-            DallaRa.DtType tx = new DtType();
-            // StartYear is cast to int, and tx is always 1 January of that year. The titles show
-            // tx.Year to tx.Year + 49, so a StartYear of 2001 gives 2001 to 2050.
-            DateTime dtt = new DateTime((int)StartYear, 1, 1); tx.Day = dtt.Day; tx.Month = dtt.Month; tx.Year = dtt.Year;
-            string cfnm = "Jayanti";
-            Hashtable hti = null, ht11 = null, cfht = null, ccll = null, ccimg = null, cffrom = null;
-            // The two calls differ only in the last argument. ccll comes from the call with 0 and
-            // is read later as the list of database column names. ht11 comes from the call with
-            // ChartType and supplies the heading text. hti, cffrom, ccimg and cfht go to both
+            DallaRa.DtType listDate = new DtType(); listDate.StrToDtType("01/01/2001"); DallaRa.Panchang panchang = new DallaRa.Panchang();
+            DallaRa.DtType firstDay = new DtType();
+            // StartYear is cast to int, and firstDay is always 1 January of that year. The titles show
+            // firstDay.Year to firstDay.Year + 49, so a StartYear of 2001 gives 2001 to 2050.
+            DateTime yearStart = new DateTime((int)StartYear, 1, 1); firstDay.Day = yearStart.Day; firstDay.Month = yearStart.Month; firstDay.Year = yearStart.Year;
+            string festivalGroup = "Jayanti";
+            Hashtable festivalDates = null, headingNames = null, festivalVaar = null, columnNames = null, festivalTypes = null, festivalEventValues = null;
+            // The two calls differ only in the last argument. columnNames comes from the call with 0 and
+            // is read later as the list of database column names. headingNames comes from the call with
+            // ChartType and supplies the heading text. festivalDates, festivalEventValues, festivalTypes and festivalVaar go to both
             // calls by ref, so the heading loops read whatever the second call leaves in them.
-            kp.PanchangMonthWise(aidt, cfnm, 2, out ccll, out hti, out cffrom, out ccimg, out cfht, 0);
-            kp.PanchangMonthWise(aidt, cfnm, 2, out ht11, out hti, out cffrom, out ccimg, out cfht, ChartType);
+            panchang.PanchangMonthWise(listDate, festivalGroup, 2, out columnNames, out festivalDates, out festivalEventValues, out festivalTypes, out festivalVaar, 0);
+            panchang.PanchangMonthWise(listDate, festivalGroup, 2, out headingNames, out festivalDates, out festivalEventValues, out festivalTypes, out festivalVaar, ChartType);
             
             // Each of the five grids has the same columns: column 0 at 40 units for the years,
             // then twelve columns at 50 units each. That makes 40 + 12 × 50 = 640 units times
@@ -153,10 +153,10 @@ namespace Horoscope
             grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grRight4.ColumnDefinitions.Add(cd11);
             System.Windows.Controls.TextBlock tbCts;
-            // Each grid keeps its own row counter: tr for grLeft, and jra1, jro1, jro2 and jro3
+            // Each grid keeps its own row counter: leftRow for grLeft, and right1Row, right2Row, right3Row and right4Row
             // for the four others. All start at -1 and must move in step. Each reaches 9 at the
             // end of the header rows and then counts the same year rows.
-            int tr = -1, jra1 = -1, jro1 = -1, jro2 = -1, jro3 = -1;
+            int leftRow = -1, right1Row = -1, right2Row = -1, right3Row = -1, right4Row = -1;
 
 
             Grid grtital11 = new Grid();
@@ -172,16 +172,16 @@ namespace Horoscope
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
 
-            // Two rows for the title. The title is set on row tr - 1 (0) and spans both rows.
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
+            // Two rows for the title. The title is set on row leftRow - 1 (0) and spans both rows.
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
             
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(tbCts, tr - 1); Grid.SetRowSpan(tbCts, 2);
+            Grid.SetRow(tbCts, leftRow - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             Run rnEle11;
             string sFrom = "Delhi";
@@ -203,7 +203,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = tx.Year.ToString() + " ";
+                rnEle11.Text = firstDay.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -216,8 +216,8 @@ namespace Horoscope
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                // tx.Year + 49 is written here as a literal offset. It is not derived from krd.
-                rnEle11.Text = (tx.Year + 49).ToString() + " ";
+                // firstDay.Year + 49 is written here as a literal offset. It is not derived from krd.
+                rnEle11.Text = (firstDay.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -236,22 +236,22 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[21] + " - " +
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
-                    " " + (tx.Year + 49).ToString();
+                    " " + firstDay.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                    " " + (firstDay.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grLeft.Children.Add(tbCts);
             }
 
             // The header blocks of the five grids are copies of one another. Only the grid, its
             // counter and the title entry differ, so a change to one has to be made in all five.
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(tbCts, jra1 - 1); Grid.SetRowSpan(tbCts, 2);
+            Grid.SetRow(tbCts, right1Row - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
@@ -265,7 +265,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = tx.Year.ToString() + " ";
+                rnEle11.Text = firstDay.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -278,7 +278,7 @@ namespace Horoscope
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = (tx.Year + 49).ToString() + " ";
+                rnEle11.Text = (firstDay.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -297,8 +297,8 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[22] + " - " +
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
-                    " " + (tx.Year + 49).ToString();
+                    " " + firstDay.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                    " " + (firstDay.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight1.Children.Add(tbCts);
             }
@@ -307,14 +307,14 @@ namespace Horoscope
 
 
 
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(tbCts, jro1 - 1); Grid.SetRowSpan(tbCts, 2);
+            Grid.SetRow(tbCts, right2Row - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
@@ -328,7 +328,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = tx.Year.ToString() + " ";
+                rnEle11.Text = firstDay.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -341,7 +341,7 @@ namespace Horoscope
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = (tx.Year + 49).ToString() + " ";
+                rnEle11.Text = (firstDay.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -360,20 +360,20 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[23] + " - " +
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
-                    " " + (tx.Year + 49).ToString();
+                    " " + firstDay.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                    " " + (firstDay.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight2.Children.Add(tbCts);
             }
 
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(tbCts, jro2 - 1); Grid.SetRowSpan(tbCts, 2);
+            Grid.SetRow(tbCts, right3Row - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
@@ -387,7 +387,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = tx.Year.ToString() + " ";
+                rnEle11.Text = firstDay.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -400,7 +400,7 @@ namespace Horoscope
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = (tx.Year + 49).ToString() + " ";
+                rnEle11.Text = (firstDay.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -419,20 +419,20 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[24] + " - " +
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
-                    " " + (tx.Year + 49).ToString();
+                    " " + firstDay.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                    " " + (firstDay.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight3.Children.Add(tbCts);
             }
 
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            Grid.SetRow(tbCts, jro3 - 1); Grid.SetRowSpan(tbCts, 2);
+            Grid.SetRow(tbCts, right4Row - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
@@ -446,7 +446,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = tx.Year.ToString() + " ";
+                rnEle11.Text = firstDay.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -459,7 +459,7 @@ namespace Horoscope
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
                 rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = (tx.Year + 49).ToString() + " ";
+                rnEle11.Text = (firstDay.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
@@ -478,8 +478,8 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[25] + " - " +
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
-                    " " + (tx.Year + 49).ToString();
+                    " " + firstDay.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                    " " + (firstDay.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight4.Children.Add(tbCts);
             }
@@ -488,11 +488,11 @@ namespace Horoscope
 
 
             // Row 2 holds the place and coordinate line across all 13 columns.
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Grid.SetRow(tbCts, tr);
+            Grid.SetRow(tbCts, leftRow);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
@@ -537,11 +537,11 @@ namespace Horoscope
 
 
 
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Grid.SetRow(tbCts, jra1);
+            Grid.SetRow(tbCts, right1Row);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
@@ -581,11 +581,11 @@ namespace Horoscope
             grRight1.Children.Add(tbCts);
 
 
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Grid.SetRow(tbCts, jro1);
+            Grid.SetRow(tbCts, right2Row);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
@@ -625,11 +625,11 @@ namespace Horoscope
             grRight2.Children.Add(tbCts);
 
 
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Grid.SetRow(tbCts, jro2);
+            Grid.SetRow(tbCts, right3Row);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
@@ -669,11 +669,11 @@ namespace Horoscope
             grRight3.Children.Add(tbCts);
 
 
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Grid.SetRow(tbCts, jro3);
+            Grid.SetRow(tbCts, right4Row);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
@@ -718,45 +718,45 @@ namespace Horoscope
 
             // Rows 3..8 hold the rotated headings. Each grid adds one more row below (row 9),
             // giving rows 3..9, which matches the RowSpan of 7 set on every heading.
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
 
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
 
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
 
 
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
 
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
 
             // This adds grLeft's row 9. Each right-hand grid adds its own row 9 just before its
             // column-0 heading.
-            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); tr = tr + 1;
+            grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
 
             
 
@@ -778,7 +778,7 @@ namespace Horoscope
             tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grLeft.Children.Add(tbCts);
 
-            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
+            grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right1Row = right1Row + 1;
 
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.LayoutTransform = new RotateTransform(-90);
@@ -793,7 +793,7 @@ namespace Horoscope
             tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight1.Children.Add(tbCts);
 
-            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
+            grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right2Row = right2Row + 1;
 
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.LayoutTransform = new RotateTransform(-90);
@@ -809,7 +809,7 @@ namespace Horoscope
             grRight2.Children.Add(tbCts);
 
 
-            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro2 = jro2 + 1;
+            grRight3.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right3Row = right3Row + 1;
 
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.LayoutTransform = new RotateTransform(-90);
@@ -824,7 +824,7 @@ namespace Horoscope
             tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight3.Children.Add(tbCts);
 
-            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
+            grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); right4Row = right4Row + 1;
 
             tbCts = new System.Windows.Controls.TextBlock();
             tbCts.LayoutTransform = new RotateTransform(-90);
@@ -843,19 +843,19 @@ namespace Horoscope
             
             string sb = "";
             int hu = 0, gri = 0, gpk = 0;
-            // The first twelve entries fill grLeft's headings. Each heading's text is ht11[i] plus
+            // The first twelve entries fill grLeft's headings. Each heading's text is headingNames[i] plus
             // the optional second line built below.
             for (int i = 0; i < 12; i++)
             {
                 sb = "";
-                // Only entries flagged 2 in ccimg get the extra line. Convert.ToInt32 returns 0
-                // for a null, so an index with no ccimg entry gets no suffix instead of failing.
-                if (Convert.ToInt32(ccimg[i]) == 2)
+                // Only entries flagged 2 in festivalTypes get the extra line. Convert.ToInt32 returns 0
+                // for a null, so an index with no festivalTypes entry gets no suffix instead of failing.
+                if (Convert.ToInt32(festivalTypes[i]) == 2)
                 {
-                    // cffrom packs two numbers as hu * 100 + gri. hu is the hundreds part and gri
+                    // festivalEventValues packs two numbers as hu * 100 + gri. hu is the hundreds part and gri
                     // is the last two digits. For 517, hu is 5 and gri is 17. For 1230, hu is 12
                     // and gri is 30. Math.Floor on the division keeps hu whole before the cast.
-                    gpk = Convert.ToInt32(cffrom[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
+                    gpk = Convert.ToInt32(festivalEventValues[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
                     gri = Convert.ToInt32(gpk % 100);
                     // gpk is reused here. It now holds gri reduced by FloorRemainderFloat with 15,
                     // which gives 0..14 for gri in 1..30 if the helper returns the usual
@@ -895,16 +895,16 @@ namespace Horoscope
                 // and 47 to reach the same columns 1..12.
                 Grid.SetColumn(tbCts, i + 1);
                 // The text in sb starts with a line break, so the extra label becomes a second
-                // line of the rotated heading. An index not flagged 2 in ccimg shows ht11 alone.
-                tbCts.Text = ht11[i].ToString() + sb;
+                // line of the rotated heading. An index not flagged 2 in festivalTypes shows headingNames alone.
+                tbCts.Text = headingNames[i].ToString() + sb;
                 grLeft.Children.Add(tbCts);
             }
             for (int i = 12; i < 24; i++)
             {
                 sb = "";
-                if (Convert.ToInt32(ccimg[i]) == 2)
+                if (Convert.ToInt32(festivalTypes[i]) == 2)
                 {
-                    gpk = Convert.ToInt32(cffrom[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
+                    gpk = Convert.ToInt32(festivalEventValues[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
                     gri = Convert.ToInt32(gpk % 100);
                     // This block treats its twelve columns differently from the other four. It
                     // chooses the name and PakshaNames label first and always appends a number,
@@ -931,18 +931,18 @@ namespace Horoscope
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
                 Grid.SetColumn(tbCts, i - 11);
-                tbCts.Text = ht11[i].ToString() + sb;
+                tbCts.Text = headingNames[i].ToString() + sb;
                 grRight1.Children.Add(tbCts);
             }
             
-            // This block decodes cffrom exactly as the first block does, including the
+            // This block decodes festivalEventValues exactly as the first block does, including the
             // MuhuratPakshAmavasPurnima labels for a remainder of 0.
             for (int i = 24; i < 36; i++)
             {
                 sb = "";
-                if (Convert.ToInt32(ccimg[i]) == 2)
+                if (Convert.ToInt32(festivalTypes[i]) == 2)
                 {
-                    gpk = Convert.ToInt32(cffrom[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
+                    gpk = Convert.ToInt32(festivalEventValues[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
                     gri = Convert.ToInt32(gpk % 100);
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
@@ -953,10 +953,10 @@ namespace Horoscope
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
                 
-                // From this block on, a heading is placed only when ht11 has that index, so a
+                // From this block on, a heading is placed only when headingNames has that index, so a
                 // shorter list leaves the trailing columns without a heading. The first two blocks
-                // call ht11[i].ToString() directly and need indexes 0..23 present.
-                if (ht11.Contains(i))
+                // call headingNames[i].ToString() directly and need indexes 0..23 present.
+                if (headingNames.Contains(i))
                 { tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
@@ -968,16 +968,16 @@ namespace Horoscope
                     tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
                     Grid.SetColumn(tbCts, i - 23);
-                    tbCts.Text = ht11[i].ToString() + sb;
+                    tbCts.Text = headingNames[i].ToString() + sb;
                     grRight2.Children.Add(tbCts);
                 }
             }
             for (int i = 36; i < 48; i++)
             {
                 sb = "";
-                if (Convert.ToInt32(ccimg[i]) == 2)
+                if (Convert.ToInt32(festivalTypes[i]) == 2)
                 {
-                    gpk = Convert.ToInt32(cffrom[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
+                    gpk = Convert.ToInt32(festivalEventValues[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
                     gri = Convert.ToInt32(gpk % 100);
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
@@ -987,7 +987,7 @@ namespace Horoscope
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
-                if (ht11.Contains(i))
+                if (headingNames.Contains(i))
                 {
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
@@ -1000,18 +1000,18 @@ namespace Horoscope
                     tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
                     Grid.SetColumn(tbCts, i - 35);
-                    tbCts.Text = ht11[i].ToString() + sb;
+                    tbCts.Text = headingNames[i].ToString() + sb;
                     grRight3.Children.Add(tbCts);
                 }
             }
-            // The last heading block runs to ccimg.Count instead of a fixed 60. It reads cffrom at
-            // the same indexes as ccimg, and ht11.Contains skips any index that ht11 lacks.
-            for (int i = 48; i < ccimg.Count; i++)
+            // The last heading block runs to festivalTypes.Count instead of a fixed 60. It reads festivalEventValues at
+            // the same indexes as festivalTypes, and headingNames.Contains skips any index that headingNames lacks.
+            for (int i = 48; i < festivalTypes.Count; i++)
             {
                 sb = "";
-                if (Convert.ToInt32(ccimg[i]) == 2)
+                if (Convert.ToInt32(festivalTypes[i]) == 2)
                 {
-                    gpk = Convert.ToInt32(cffrom[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
+                    gpk = Convert.ToInt32(festivalEventValues[i]); hu = Convert.ToInt32(Math.Floor(gpk / 100.0));
                     gri = Convert.ToInt32(gpk % 100);
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
@@ -1021,7 +1021,7 @@ namespace Horoscope
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
-                if (ht11.Contains(i))
+                if (headingNames.Contains(i))
                 {
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
@@ -1034,7 +1034,7 @@ namespace Horoscope
                     tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
                     Grid.SetColumn(tbCts, i - 47);
-                    tbCts.Text = ht11[i].ToString() + sb;
+                    tbCts.Text = headingNames[i].ToString() + sb;
                     grRight4.Children.Add(tbCts);
                 }
             }
@@ -1056,47 +1056,47 @@ namespace Horoscope
             }
 
             // This starts one year early because the loop adds a year before printing, so the
-            // first row shows StartYear. tx is always 1 January, so AddYears never has to move a
+            // first row shows StartYear. firstDay is always 1 January, so AddYears never has to move a
             // 29 February.
-            DateTime dps = new DateTime(tx.Year-1, tx.Month, tx.Day);
+            DateTime dps = new DateTime(firstDay.Year-1, firstDay.Month, firstDay.Day);
             // koli records the last header row before any year row is used. The date loop below
-            // returns to it, so it must be taken before the year loop moves tr.
-            int koli = tr; int tcli = -1;
+            // returns to it, so it must be taken before the year loop moves leftRow.
+            int koli = leftRow; int tcli = -1;
             for (int gf = 0; gf < krd; gf++)
             {
                 dps = dps.AddYears(1);
-                tr++;
+                leftRow++;
                 // Year labels go into column 0 of all five grids on the same row, so every page
                 // lists the same 50 years.
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
-                Grid.SetRow(tbCts, tr);
+                Grid.SetRow(tbCts, leftRow);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbCts.Text = dps.Year.ToString();
                 grLeft.Children.Add(tbCts);
 
-                jra1++;
+                right1Row++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
-                Grid.SetRow(tbCts, jra1);
+                Grid.SetRow(tbCts, right1Row);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbCts.Text = dps.Year.ToString();
                 grRight1.Children.Add(tbCts);
 
-                jro1++;
+                right2Row++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
-                Grid.SetRow(tbCts, jro1);
+                Grid.SetRow(tbCts, right2Row);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1104,12 +1104,12 @@ namespace Horoscope
                 grRight2.Children.Add(tbCts);
 
 
-                jro2++;
+                right3Row++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
-                Grid.SetRow(tbCts, jro2);
+                Grid.SetRow(tbCts, right3Row);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1117,12 +1117,12 @@ namespace Horoscope
                 grRight3.Children.Add(tbCts);
 
 
-                jro3++;
+                right4Row++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
                 tbCts.FontFamily = Fonts.zdx;
                 tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.TextLabelForeground);
-                Grid.SetRow(tbCts, jro3);
+                Grid.SetRow(tbCts, right4Row);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1137,16 +1137,16 @@ namespace Horoscope
             // counters go back to koli, the last header row (9), so that each date row lands
             // beside the year label written for it. Both loops raise the row before use, so the
             // first year row is 10 in every grid.
-            dps = new DateTime(tx.Year - 1, tx.Month, tx.Day);
+            dps = new DateTime(firstDay.Year - 1, firstDay.Month, firstDay.Day);
             int ert = koli;
-            jro3 = ert; jro2 = ert; jro1 = ert; tr = ert; jra1 = ert;
+            right4Row = ert; right3Row = ert; right2Row = ert; leftRow = ert; right1Row = ert;
             
             Run ON = new Run();
             TextBlock twBl = new TextBlock(); Viewbox vPoVi;
             // wp only counts the years; the year itself comes from dps.
             for (int wp = 0; wp < krd; wp++)
             {
-                tr++;
+                leftRow++;
                 // tcli is reset for each year and raised to 1..12 before each cell.
                 tcli = 0; dps = dps.AddYears(1);
                 // This runs one query per year, 50 in all, against a fixed table name. dps.Year is
@@ -1155,15 +1155,15 @@ namespace Horoscope
                 System.Data.DataTable dt11 = new System.Data.DataTable();
                 dt11 = DallaRa.DBModule.GetDataTable(qSl, "LeoMaster", true);
 
-                // ccll entries 0..11 go to this grid, 12..23 to grRight1, and so on. This matches
+                // columnNames entries 0..11 go to this grid, 12..23 to grRight1, and so on. This matches
                 // the heading blocks, so each date sits under its own heading.
                 for (int to = 0; to < 12; to++)
                 { 
-                    // Each ccll entry names a database column once its spaces become underscores,
+                    // Each columnNames entry names a database column once its spaces become underscores,
                     // so an entry "A B" reads column A_B. Every entry needs such a column, or the
                     // DataRow indexer throws. Only the first row is used when there are several;
                     // a year without a row, like a DBNull value, turns into an empty string here.
-                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][columnNames[to].ToString().Replace(' ', '_')].ToString() : "";
                     // Values of five characters or fewer, including empty and null ones, count as
                     // having no date and show "-----".
                     if (ty.Length > 5)
@@ -1249,19 +1249,19 @@ namespace Horoscope
                     // tcli starts at 0 and is raised before use. The twelve dates therefore land
                     // in columns 1..12, and column 0 stays free for the year.
                     tcli++;
-                    Grid.SetRow(tbCts, tr);
+                    Grid.SetRow(tbCts, leftRow);
                     Grid.SetColumn(tbCts, tcli);
                     grLeft.Children.Add(tbCts);
                 }
 
-                // The next grid's row counter advances once per year, in step with tr.
-                jra1++;
+                // The next grid's row counter advances once per year, in step with leftRow.
+                right1Row++;
                 tcli = 0;
-                // ccll entries 12..23 map to grRight1's columns 1..12 through tcli, which is reset
+                // columnNames entries 12..23 map to grRight1's columns 1..12 through tcli, which is reset
                 // just above.
                 for (int to = 12; to < 24; to++)
                 {
-                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][columnNames[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1317,18 +1317,18 @@ namespace Horoscope
 
 
                     tcli++;
-                    Grid.SetRow(tbCts, jra1);
+                    Grid.SetRow(tbCts, right1Row);
                     Grid.SetColumn(tbCts, tcli);
                     grRight1.Children.Add(tbCts);
                 }
                 
                 
-                // Same pattern for grRight2, reading ccll entries 24..35.
-                jro1++;
+                // Same pattern for grRight2, reading columnNames entries 24..35.
+                right2Row++;
                 tcli = 0;
                 for (int to = 24; to < 36; to++)
                 {
-                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][columnNames[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1384,17 +1384,17 @@ namespace Horoscope
 
 
                     tcli++;
-                    Grid.SetRow(tbCts, jro1);
+                    Grid.SetRow(tbCts, right2Row);
                     Grid.SetColumn(tbCts, tcli);
                     grRight2.Children.Add(tbCts);
                 }
 
-                // Same pattern for grRight3, reading ccll entries 36..47.
-                jro2++;
+                // Same pattern for grRight3, reading columnNames entries 36..47.
+                right3Row++;
                 tcli = 0;
                 for (int to = 36; to < 48; to++)
                 {
-                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][columnNames[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1450,18 +1450,18 @@ namespace Horoscope
 
 
                     tcli++;
-                    Grid.SetRow(tbCts, jro2);
+                    Grid.SetRow(tbCts, right3Row);
                     Grid.SetColumn(tbCts, tcli);
                     grRight3.Children.Add(tbCts);
                 }
 
-                jro3++;
+                right4Row++;
                 tcli = 0;
-                // The last block runs to ccll.Count, so it takes however many entries follow index
+                // The last block runs to columnNames.Count, so it takes however many entries follow index
                 // 48. tcli keeps counting from 1, one column per entry.
-                for (int to = 48; to < ccll.Count; to++)
+                for (int to = 48; to < columnNames.Count; to++)
                 {
-                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][columnNames[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1519,7 +1519,7 @@ namespace Horoscope
 
 
                     tcli++;
-                    Grid.SetRow(tbCts, jro3);
+                    Grid.SetRow(tbCts, right4Row);
                     Grid.SetColumn(tbCts, tcli);
                     grRight4.Children.Add(tbCts);
                 }
@@ -1551,9 +1551,9 @@ namespace Horoscope
             Grid.SetRow(brdr, 9);
             Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
             grLeft.Children.Add(brdr);
-            // This draws one thinner line every five years. With tr at 59, tr / 5 is 11, so i runs
+            // This draws one thinner line every five years. With leftRow at 59, leftRow / 5 is 11, so i runs
             // 1..10. The lines fall below rows 14, 19 and so on up to 59, the last year row.
-            for (int i = 1; i < tr / 5; i++)
+            for (int i = 1; i < leftRow / 5; i++)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
@@ -1576,7 +1576,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, (tr + 1));
+                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, (leftRow + 1));
                 grLeft.Children.Add(brdr);
             }
             // Without BordersEnabled, the outer frame is drawn from separate lines: a right line, a left
@@ -1591,7 +1591,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (tr + 1));
+                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (leftRow + 1));
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1599,18 +1599,18 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (tr + 1));
+                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (leftRow + 1));
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
                 brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                Grid.SetRow(brdr, tr);
+                Grid.SetRow(brdr, leftRow);
                 Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
                 grLeft.Children.Add(brdr);
             }
-            // The same rule set is drawn for grRight1, using jra1, which is also 59 here, as the
+            // The same rule set is drawn for grRight1, using right1Row, which is also 59 here, as the
             // last row.
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -1628,7 +1628,7 @@ namespace Horoscope
             Grid.SetRow(brdr, 9);
             Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
             grRight1.Children.Add(brdr);
-            for (int i = 1; i < jra1 / 5; i++)
+            for (int i = 1; i < right1Row / 5; i++)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
@@ -1647,7 +1647,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jra1 + 1);
+                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, right1Row + 1);
                 grRight1.Children.Add(brdr);
             }
             if (!BordersEnabled)
@@ -1658,7 +1658,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (jra1 + 1));
+                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (right1Row + 1));
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1666,14 +1666,14 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (jra1 + 1));
+                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (right1Row + 1));
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
                 brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                Grid.SetRow(brdr, jra1);
+                Grid.SetRow(brdr, right1Row);
                 Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
                 grRight1.Children.Add(brdr);
             }
@@ -1694,7 +1694,7 @@ namespace Horoscope
             Grid.SetRow(brdr, 9);
             Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
             grRight2.Children.Add(brdr);
-            for (int i = 1; i < jro1 / 5; i++)
+            for (int i = 1; i < right2Row / 5; i++)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
@@ -1713,7 +1713,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro1 + 1);
+                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, right2Row + 1);
                 grRight2.Children.Add(brdr);
             }
             if (!BordersEnabled)
@@ -1724,7 +1724,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (jro1 + 1));
+                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (right2Row + 1));
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1732,14 +1732,14 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (jro1 + 1));
+                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (right2Row + 1));
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
                 brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                Grid.SetRow(brdr, jro1);
+                Grid.SetRow(brdr, right2Row);
                 Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
                 grRight2.Children.Add(brdr);
             }
@@ -1759,7 +1759,7 @@ namespace Horoscope
             Grid.SetRow(brdr, 9);
             Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
             grRight3.Children.Add(brdr);
-            for (int i = 1; i < jro2 / 5; i++)
+            for (int i = 1; i < right3Row / 5; i++)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
@@ -1778,7 +1778,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro2 + 1);
+                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, right3Row + 1);
                 grRight3.Children.Add(brdr);
             }
             if (!BordersEnabled)
@@ -1789,7 +1789,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (jro2 + 1));
+                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (right3Row + 1));
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1797,14 +1797,14 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (jro2 + 1));
+                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (right3Row + 1));
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
                 brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                Grid.SetRow(brdr, jro2);
+                Grid.SetRow(brdr, right3Row);
                 Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
                 grRight3.Children.Add(brdr);
             }
@@ -1825,7 +1825,7 @@ namespace Horoscope
             Grid.SetRow(brdr, 9);
             Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
             grRight4.Children.Add(brdr);
-            for (int i = 1; i < jro3 / 5; i++)
+            for (int i = 1; i < right4Row / 5; i++)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
@@ -1844,7 +1844,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro3 + 1);
+                Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, right4Row + 1);
                 grRight4.Children.Add(brdr);
             }
             if (!BordersEnabled)
@@ -1855,7 +1855,7 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (jro3 + 1));
+                Grid.SetColumn(brdr, 13); Grid.SetRowSpan(brdr, (right4Row + 1));
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1863,14 +1863,14 @@ namespace Horoscope
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
-                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (jro3 + 1));
+                Grid.SetColumn(brdr, 0); Grid.SetRowSpan(brdr, (right4Row + 1));
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
                 brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                Grid.SetRow(brdr, jro3);
+                Grid.SetRow(brdr, right4Row);
                 Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 13);
                 grRight4.Children.Add(brdr);
             }
@@ -1888,8 +1888,8 @@ namespace Horoscope
             }
 
             int a1 = 5; int a2 = 2;
-            AddRangeRowRules(ref grLeft, a2, a1 + 1, tr);
-            int[] row11 = new Int32[] { 0, 2, 4 }; int r11 = 1; AddVerticalRulesAt(ref grLeft, r11, row11, tr);
+            AddRangeRowRules(ref grLeft, a2, a1 + 1, leftRow);
+            int[] row11 = new Int32[] { 0, 2, 4 }; int r11 = 1; AddVerticalRulesAt(ref grLeft, r11, row11, leftRow);
             brMain.Child = grLeft; vb11.Child = brMain; grtital11.Children.Add(vb11);
             Page.Children.Add(grtital11);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
@@ -1932,8 +1932,8 @@ namespace Horoscope
             }
             // a1 is set back to 5 before each use. Each grid passes its own counter as the last
             // row.
-            a1 = 5; AddRangeRowRules(ref grRight1, a2, a1 + 1, jra1);
-            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight1, r11, row11, jra1);
+            a1 = 5; AddRangeRowRules(ref grRight1, a2, a1 + 1, right1Row);
+            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight1, r11, row11, right1Row);
             brMain.Child = grRight1; vb11.Child = brMain; grLeft.Children.Add(vb11);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
@@ -1965,8 +1965,8 @@ namespace Horoscope
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
-            a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, jro1);
-            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight2, r11, row11, jro1);
+            a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, right2Row);
+            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight2, r11, row11, right2Row);
             brMain.Child = grRight2; vb11.Child = brMain; grLeft.Children.Add(vb11);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
@@ -1998,8 +1998,8 @@ namespace Horoscope
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
-            a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, jro2);
-            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight3, r11, row11, jro2);
+            a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, right3Row);
+            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight3, r11, row11, right3Row);
             brMain.Child = grRight3; vb11.Child = brMain; grLeft.Children.Add(vb11);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
@@ -2031,8 +2031,8 @@ namespace Horoscope
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.RuleLineColor);
                 brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
-            a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, jro3);
-            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight4, r11, row11, jro3);
+            a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, right4Row);
+            row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight4, r11, row11, right4Row);
             brMain.Child = grRight4; vb11.Child = brMain; grLeft.Children.Add(vb11);
             Page.Children.Add(grLeft);
 
