@@ -34,9 +34,9 @@ namespace Horoscope
 
             // One row per month heading and one per time window. Month heading rows leave Date,
             // Day and Time blank, and SrNo gives the print order.
-            System.Data.DataTable lb = new System.Data.DataTable();
-            DataColumnCollection fq = lb.Columns;
-            fq.AddRange(new System.Data.DataColumn[7]
+            System.Data.DataTable muhurtaRows = new System.Data.DataTable();
+            DataColumnCollection muhurtaColumns = muhurtaRows.Columns;
+            muhurtaColumns.AddRange(new System.Data.DataColumn[7]
               {
                   new System.Data.DataColumn("SrNo", typeof (int)),
                   new System.Data.DataColumn("MuhurtaType", typeof (int)),
@@ -48,346 +48,346 @@ namespace Horoscope
               }
             );
 
-            string pb = "";
+            string inputSet = "";
 
             //Row that is added into the dit 
 
-            DataRow me;
+            DataRow newRow;
 
             //State that trak the rising event of mut
-            bool es = false;
+            bool inWindow = false;
 
             //status that track th end of mht 
-            bool bu = false;
+            bool windowHasEnd = false;
 
             //variable to track starting time 
-            string aq = "";
+            string windowStart = "";
 
             //variable to track ending time 
-            string ab = "";
+            string windowEnd = "";
 
             //hold Dt value 
-            DtType ie;
-            ie = new DtType();
+            DtType rowDate;
+            rowDate = new DtType();
 
             //track the month of the last added row
-            int hig = 0;
+            int lastMonth = 0;
 
             // hold seial number
 
-            int ajk = 0;
+            int slotCount = 0;
 
             // number of muhurta types
-            int jw = 14;
+            int muhurtaTypeCount = 14;
 
 
             // count of muhurta types that have time windows
 
-            int az = 0;
+            int typesWithDates = 0;
 
             //main category category 
 
-            byte aej = 20;
-            byte x = 0;
+            byte categoryIndex = 20;
+            byte subIndex = 0;
 
 
             //start index from access table 
 
-            byte og = 0;
+            byte fromTimeIndex = 0;
 
             //end index from  accset 
-            byte qp = 0;
+            byte toTimeIndex = 0;
 
             //for time string 
-            string[] ag = { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            // db holds the tokens a window may start at and ag those it may end at. The index
+            string[] toTimeLabels = { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            // fromTimeLabels holds the tokens a window may start at and toTimeLabels those it may end at. The index
             // found in each is appended to the input string as the start and end positions, and
             // both must fit in a byte.
-            string[] db = { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            string[] fromTimeLabels = { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
 
             // variable to store tha latitude and lagence 
 
 
-            string cp = DallaRa.GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
+            string placeCoordinates = DallaRa.GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
 
-            string dt = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
-            DallaRa.DBModule.GetDataTable(dt, "LeoMaster");
+            string query = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
+            DallaRa.DBModule.GetDataTable(query, "LeoMaster");
 
 
-            aej = 20;
+            categoryIndex = 20;
             int muhurtaNo = 1;
             do
             {
-                // muhurtaNo is the print order and x is the sub-index looked up for it. They
+                // muhurtaNo is the print order and subIndex is the sub-index looked up for it. They
                 // differ from 2 onward: 2 maps to 14, and 7 and 8 map to 7 and 6. The headings in
                 // ba are picked by MuhurtaType - 1, so reordering this list means reordering ba as
                 // well.
                 if (muhurtaNo == 1)
                 {
-                    x = 1;
+                    subIndex = 1;
                     // Input string fields in order: 0, category, sub-index, latitude, longitude,
                     // zone, 0, start date, end date. The start and end indexes are appended after
                     // the lookup below.
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 2)
                 {
-                    x = 14;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 14;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 3)
                 {
-                    x = 2;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 2;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 4)
                 {
-                    x = 3;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 3;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 5)
                 {
-                    x = 4;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 4;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 6)
                 {
-                    x = 5;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 5;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 7)
                 {
-                    x = 7;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 7;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 8)
                 {
-                    x = 6;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 6;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 9)
                 {
-                    x = 8;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 8;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 10)
                 {
-                    x = 9;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 9;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 11)
                 {
-                    x = 10;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 10;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 12)
                 {
-                    x = 11;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 11;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 13)
                 {
-                    x = 12;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 12;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
                 else if (muhurtaNo == 14)
                 {
-                    x = 13;
-                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                    subIndex = 13;
+                    inputSet = "0," + categoryIndex + "," + subIndex + "," + placeCoordinates + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
                 }
 
-                // Only the first matching row is used, and a row must exist for every (20, x) pair
-                // or Rows[0] throws. FromTime is matched against db and ToTime against ag by exact
-                // string comparison. When no token matches, og or qp keeps the value from the
+                // Only the first matching row is used, and a row must exist for every (20, subIndex) pair
+                // or Rows[0] throws. FromTime is matched against fromTimeLabels and ToTime against toTimeLabels by exact
+                // string comparison. When no token matches, fromTimeIndex or toTimeIndex keeps the value from the
                 // previous type.
-                string rh = "Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + aej + " and SubIndex=" + x;
-                var da = DallaRa.DBModule.GetDataTable(rh, "LeoMaster");
+                string accessQuery = "Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + categoryIndex + " and SubIndex=" + subIndex;
+                var accessTimes = DallaRa.DBModule.GetDataTable(accessQuery, "LeoMaster");
 
-                for (int gl = 0; gl < db.Length; gl++)
+                for (int gl = 0; gl < fromTimeLabels.Length; gl++)
                 {
-                    if (da.Rows[0]["FromTime"].ToString() == db[gl])
+                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimeLabels[gl])
                     {
-                        og = (byte)gl;
+                        fromTimeIndex = (byte)gl;
                         break;
                     }
                 }
 
-                for (int um = 0; um < ag.Length; um++)
+                for (int um = 0; um < toTimeLabels.Length; um++)
                 {
-                    if (da.Rows[0]["ToTime"].ToString() == ag[um])
+                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimeLabels[um])
                     {
-                        qp = (byte)um;
+                        toTimeIndex = (byte)um;
                         break;
                     }
                 }
 
-                pb = pb + og.ToString() + "," + qp.ToString() + ",";
+                inputSet = inputSet + fromTimeIndex.ToString() + "," + toTimeIndex.ToString() + ",";
 
                 // The remaining fields are fixed, and the city name sits between the "##" markers.
                 // ParseInputSet is followed by reads of dateTable, which the loop below treats as
                 // the candidate days for this type.
-                pb = pb + "-1,-1,0,-1,-1,1,0,0,Ind.##" + DallaRa.GlobalFunction.MaleSet.City + "##S";
-                ParseInputSet(pb);
+                inputSet = inputSet + "-1,-1,0,-1,-1,1,0,0,Ind.##" + DallaRa.GlobalFunction.MaleSet.City + "##S";
+                ParseInputSet(inputSet);
 
-                // az counts the types with at least one time window. It sizes the section
+                // typesWithDates counts the types with at least one time window. It sizes the section
                 // heading rows in sno.
-                int ajkStart = ajk;
+                int ajkStart = slotCount;
 
-                var vf = new ArrayList();
-                // hig is reset for each type, so a type's first dated day always opens with a
+                var timeWindows = new ArrayList();
+                // lastMonth is reset for each type, so a type's first dated day always opens with a
                 // month heading, even when the month matches the previous type's last row.
-                hig = 0;
+                lastMonth = 0;
 
                 // dateTable column 0 holds the date as text, with the day before the first '/'.
                 // Its "Day" column holds a weekday number that is later used as an index into
                 // WeekdayNames.
-                for (int hrc = 0; hrc < dateTable.Rows.Count; hrc++)
+                for (int dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
                 {
-                    var cmd = dateTable.Rows[hrc][0].ToString();
-                    ie.StrToDtType(cmd);
+                    var cmd = dateTable.Rows[dateIndex][0].ToString();
+                    rowDate.StrToDtType(cmd);
                     // SelectedDateIndex must be set before CallFillTime, which receives it and
                     // fills timeBuffer by ref. timeBuffer[i] is then read as the state of
                     // timeTable row i.
                     bestTimeIndex = 0;
-                    SelectedDateIndex = hrc;
+                    SelectedDateIndex = dateIndex;
 
                     timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
-                    es = false;
-                    bu = false;
-                    aq = "";
-                    ab = "";
-                    vf.Clear();
+                    inWindow = false;
+                    windowHasEnd = false;
+                    windowStart = "";
+                    windowEnd = "";
+                    timeWindows.Clear();
 
                     // Merges a run of consecutive favourable slots (timeBuffer 0) into one window.
                     // The start comes from column 0 of the first slot and the end from column 1 of
                     // the last. Example: slots 06:00-07:00 and 07:00-08:00 at 0, then 08:00-09:00
                     // at 1, give "06:00-08:00". A value of 1 closes an open window; any other
                     // value neither extends nor closes it.
-                    for (int wan = 0; wan < timeTable.Rows.Count; wan++)
+                    for (int slotIndex = 0; slotIndex < timeTable.Rows.Count; slotIndex++)
                     {
-                        cmd = timeTable.Rows[wan][0].ToString();
+                        cmd = timeTable.Rows[slotIndex][0].ToString();
                         //Favourable 
-                        if (timeBuffer[wan] == 0)
+                        if (timeBuffer[slotIndex] == 0)
                         {
                             //Start of Mut
 
-                            if (es == false)
+                            if (inWindow == false)
                             {
-                                aq = cmd;
-                                es = true;
-                                cmd = timeTable.Rows[wan][1].ToString();
-                                ab = cmd;
-                                bu = true;
+                                windowStart = cmd;
+                                inWindow = true;
+                                cmd = timeTable.Rows[slotIndex][1].ToString();
+                                windowEnd = cmd;
+                                windowHasEnd = true;
                             }
                             else
                             {
-                                cmd = timeTable.Rows[wan][1].ToString();
-                                ab = cmd;
-                                bu = true;
+                                cmd = timeTable.Rows[slotIndex][1].ToString();
+                                windowEnd = cmd;
+                                windowHasEnd = true;
                             }
                         }
-                        else if (timeBuffer[wan] == 1)
+                        else if (timeBuffer[slotIndex] == 1)
                         {
-                            if (es == true)
+                            if (inWindow == true)
                             {
-                                if (bu == true)
+                                if (windowHasEnd == true)
                                 {
-                                    cmd = aq + "-" + ab;
+                                    cmd = windowStart + "-" + windowEnd;
 
-                                    vf.Add(cmd);
-                                    es = false;
-                                    bu = false;
+                                    timeWindows.Add(cmd);
+                                    inWindow = false;
+                                    windowHasEnd = false;
                                 }
                             }
                         }
 
                         // A window still open at the last slot is closed here, so a run that
                         // reaches the end of the day is kept.
-                        if (wan == timeTable.Rows.Count - 1)
+                        if (slotIndex == timeTable.Rows.Count - 1)
                         {
-                            if (es == true)
+                            if (inWindow == true)
                             {
-                                if (bu == true)
+                                if (windowHasEnd == true)
                                 {
-                                    cmd = aq + "-" + ab;
+                                    cmd = windowStart + "-" + windowEnd;
 
-                                    vf.Add(cmd);
-                                    es = false;
-                                    bu = false;
+                                    timeWindows.Add(cmd);
+                                    inWindow = false;
+                                    windowHasEnd = false;
                                 }
                             }
                         }
                     }
 
-                    if (vf.Count > 0)
+                    if (timeWindows.Count > 0)
                     {
                         // A month heading row is written only when a day with at least one window
                         // falls in a new month. Days without windows add nothing, so every heading
                         // row is followed by at least one dated row of the same month.
-                        if (ie.Month != hig)
+                        if (rowDate.Month != lastMonth)
                         {
-                            hig = ie.Month;
-                            ajk += 1;
-                            me = lb.NewRow();
-                            me["SrNo"] = ajk;
-                            me["MuhurtaType"] = muhurtaNo;
-                            me["Year"] = ie.Year;
-                            me["MonthNo"] = ie.Month;
-                            me["Date"] = "";
-                            me["Time"] = "";
-                            me["Day"] = "";
-                            lb.Rows.Add(me);
+                            lastMonth = rowDate.Month;
+                            slotCount += 1;
+                            newRow = muhurtaRows.NewRow();
+                            newRow["SrNo"] = slotCount;
+                            newRow["MuhurtaType"] = muhurtaNo;
+                            newRow["Year"] = rowDate.Year;
+                            newRow["MonthNo"] = rowDate.Month;
+                            newRow["Date"] = "";
+                            newRow["Time"] = "";
+                            newRow["Day"] = "";
+                            muhurtaRows.Rows.Add(newRow);
                         }
 
-                        for (int kho = 0; kho < vf.Count; kho++)
+                        for (int windowIndex = 0; windowIndex < timeWindows.Count; windowIndex++)
                         {
-                            ajk += 1;
-                            me = lb.NewRow();
-                            me["SrNo"] = ajk;
-                            me["MuhurtaType"] = muhurtaNo;
-                            me["Year"] = ie.Year;
-                            me["MonthNo"] = ie.Month;
+                            slotCount += 1;
+                            newRow = muhurtaRows.NewRow();
+                            newRow["SrNo"] = slotCount;
+                            newRow["MuhurtaType"] = muhurtaNo;
+                            newRow["Year"] = rowDate.Year;
+                            newRow["MonthNo"] = rowDate.Month;
 
                             // Only a day's first window carries the date and weekday. Further
                             // windows of the same day leave them blank, so they print beneath it.
-                            if (kho == 0)
+                            if (windowIndex == 0)
                             {
                                 // Keeps only the day number, the part before the first '/'.
-                                me["Date"] = dateTable.Rows[hrc][0].ToString().Split('/')[0];
-                                me["Day"] = dateTable.Rows[hrc]["Day"].ToString();
+                                newRow["Date"] = dateTable.Rows[dateIndex][0].ToString().Split('/')[0];
+                                newRow["Day"] = dateTable.Rows[dateIndex]["Day"].ToString();
                             }
                             else
                             {
-                                me["Date"] = "";
-                                me["Day"] = "";
+                                newRow["Date"] = "";
+                                newRow["Day"] = "";
                             }
 
-                            me["Time"] = vf[kho].ToString();
-                            lb.Rows.Add(me);
+                            newRow["Time"] = timeWindows[windowIndex].ToString();
+                            muhurtaRows.Rows.Add(newRow);
 
                         }
 
                     }
                 }
 
-                if (ajk > ajkStart)
+                if (slotCount > ajkStart)
                 {
-                    az += 1;
+                    typesWithDates += 1;
                 }
 
                 muhurtaNo += 1;
-            } while (muhurtaNo <= jw);
+            } while (muhurtaNo <= muhurtaTypeCount);
 
             // Every muhurta type that has a time window also takes one section heading row, so
-            // az is added to the data-row count. sno is then the number of grid rows the placement
+            // typesWithDates is added to the data-row count. sno is then the number of grid rows the placement
             // loop below fills.
-            ajk = ajk + az;
+            slotCount = slotCount + typesWithDates;
 
             byte labCol = 4;
 
-            int sno = ajk;
+            int sno = slotCount;
             // Splits the total row count across four columns, with the extra rows going to the
             // leftmost ones. Example: sno = 10 gives lab7 = 2 and a remainder of 2, so the columns
             // get 3, 3, 2 and 2 rows. The four counts always add up to sno.
@@ -443,36 +443,36 @@ namespace Horoscope
                 ncol5 = sno;
             }
 
-            double AdtX = left;
-            double AdtY = right;
-            double AdtZ = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             BaseOffset = 0;
             SetPageScale(width, height);
 
-            double EdljX = ScaleHorizontal(AdtX);
-            double EdljY = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
             // The font scale is the smaller of ScaleX and RowScale.
-            double esdZ = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > RowScale)
             {
-                esdZ = RowScale;
+                fontScale = RowScale;
             }
 
             // Chart types 0 and 11 get a single-line English-font title and slightly smaller
             // fonts. Every other type gets a title built from separate runs in the Hindi font.
             if ((ChartType) != 0 && (ChartType != 11))
             {
-                SmallFontSize2 = (int)((BaseSize + Padding) * esdZ);
-                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * esdZ);
-                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * esdZ);
-                CellFontSize = (int)((BaseSize - 4 + Padding) * esdZ);
+                SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
+                CellFontSize = (int)((BaseSize - 4 + Padding) * fontScale);
             }
             else
             {
-                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
-                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * esdZ);
-                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
-                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * esdZ);
+                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * fontScale);
+                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
+                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fontScale);
             }
 
 
@@ -518,7 +518,7 @@ namespace Horoscope
             // grids fix proportions rather than the final printed size.
             Viewbox vb = new Viewbox();
 
-            hd.Margin = new Thickness(EdljX, EdljY, AdtY, AdtZ);
+            hd.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             hd.Width = width * WidthScale;
             hd.Height = height * HeightScale;
             hd.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -624,14 +624,14 @@ namespace Horoscope
                 ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
-            for (int hrc = 0; hrc < labCol; hrc++)
+            for (int dateIndex = 0; dateIndex < labCol; dateIndex++)
             {
                 StackPanel spRow = new StackPanel();
                 spRow.Orientation = Orientation.Horizontal;
                 spRow.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(spRow, GrdRow);
-                Grid.SetColumn(spRow, hrc);
-                for (int wan = 0; wan < Latitudes.Length; wan++)
+                Grid.SetColumn(spRow, dateIndex);
+                for (int slotIndex = 0; slotIndex < Latitudes.Length; slotIndex++)
                 {
                     TextBlock TBlk = new TextBlock();
                     TBlk.FontSize = TitleFontSize2;
@@ -641,7 +641,7 @@ namespace Horoscope
                     TBlk.Margin = new Thickness(6, 0, 0, 0);
                     TBlk.HorizontalAlignment = HorizontalAlignment.Center;
                     TBlk.VerticalAlignment = VerticalAlignment.Center;
-                    TBlk.Text = Latitudes[wan] + "    ";
+                    TBlk.Text = Latitudes[slotIndex] + "    ";
                     spRow.Children.Add(TBlk);
                 }
                 Grd1.Children.Add(spRow);
@@ -667,7 +667,7 @@ namespace Horoscope
 
             // Each sub-grid gets exactly its column's row count. RowDefinitions[row1] stays in
             // range because row1 is reset whenever it reaches that count.
-            for (int hrc = 0; hrc < ncol2; hrc++)
+            for (int dateIndex = 0; dateIndex < ncol2; dateIndex++)
             {
                 grActive.RowDefinitions.Add(new RowDefinition());
 
@@ -685,7 +685,7 @@ namespace Horoscope
             grActive2.ColumnDefinitions.Add(CDef);
 
 
-            for (int hrc = 0; hrc < ncol3; hrc++)
+            for (int dateIndex = 0; dateIndex < ncol3; dateIndex++)
             {
                 grActive2.RowDefinitions.Add(new RowDefinition());
             }
@@ -702,7 +702,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
 
-            for (int hrc = 0; hrc < ncol4; hrc++)
+            for (int dateIndex = 0; dateIndex < ncol4; dateIndex++)
             {
                 grActive3.RowDefinitions.Add(new RowDefinition());
             }
@@ -718,7 +718,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
 
-            for (int hrc = 0; hrc < ncol5; hrc++)
+            for (int dateIndex = 0; dateIndex < ncol5; dateIndex++)
             {
                 grActive4.RowDefinitions.Add(new RowDefinition());
             }
@@ -741,7 +741,7 @@ namespace Horoscope
             // filled, 0 to 3 from left to right.
             int es1 = 0;
             int ef2 = (lab7 == 0) ? 3 : 0;
-            hig = 0;
+            lastMonth = 0;
             // row1 now counts rows inside the current sub-grid, not rows of Grd1. The headings in
             // ba are indexed by MuhurtaType - 1, so their order must follow muhurtaNo above, not
             // the order of the resource text.
@@ -790,27 +790,27 @@ namespace Horoscope
 
             // Types are placed in MuhurtaType order, and each type's rows in SrNo order, which is
             // the order they were added.
-            for (int hrc = 1; hrc <= jw; hrc++)
+            for (int dateIndex = 1; dateIndex <= muhurtaTypeCount; dateIndex++)
             {
                 // Only the first type is compared against the festival period. Cells of the other
                 // types never get the highlight background.
-                if (hrc == 1)
+                if (dateIndex == 1)
                 {
                     Dt4.StrToDtType(fin2[0].ToString());
                     Dt1 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
                     Dt4.StrToDtType(fin2[1].ToString());
                     Dt2 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
                 }
-                DataRow[] av = lb.Select("MuhurtaType=" + hrc, "SrNo ASC");
+                DataRow[] av = muhurtaRows.Select("MuhurtaType=" + dateIndex, "SrNo ASC");
 
-                for (int wan = 0; wan < av.Length; wan++)
+                for (int slotIndex = 0; slotIndex < av.Length; slotIndex++)
                 {
                     // A new type starts here. Its heading spans all three sub-columns and takes
                     // one row of the current sub-grid.
-                    if (es1 != Convert.ToInt32(av[wan]["MuhurtaType"]))
+                    if (es1 != Convert.ToInt32(av[slotIndex]["MuhurtaType"]))
                     {
-                        hig = 0;
-                        es1 = Convert.ToInt32(av[wan]["MuhurtaType"]);
+                        lastMonth = 0;
+                        es1 = Convert.ToInt32(av[slotIndex]["MuhurtaType"]);
 
                         Border bdMained = new Border();
                         bdMained.BorderThickness = new Thickness(.25, .25, .25, .25);
@@ -990,19 +990,19 @@ namespace Horoscope
                     }
 
                     Border Bder;
-                    if (hig != Convert.ToInt32(av[wan]["MonthNo"]))
+                    if (lastMonth != Convert.ToInt32(av[slotIndex]["MonthNo"]))
                     {
-                        hig = Convert.ToInt32(av[wan]["MonthNo"]);
+                        lastMonth = Convert.ToInt32(av[slotIndex]["MonthNo"]);
 
                         Bder = new Border();
                         Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // A month heading has no date of its own. Its year, and for highlighting
                         // its day, come from the next row, which is always the first dated row of
-                        // that month. For the same reason, wan + 1 stays inside av.
-                        if (hrc == 1)
+                        // that month. For the same reason, slotIndex + 1 stays inside av.
+                        if (dateIndex == 1)
                         {
-                            if (av[wan + 1]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan + 1]["Year"]), hig, Convert.ToInt32(av[wan + 1]["Date"]));
+                            if (av[slotIndex + 1]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex + 1]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex + 1]["Date"]));
 
                             // Both ends of the period are inclusive.
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
@@ -1020,7 +1020,7 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         // MonthNames is zero-based, while MonthNo runs from 1 to 12.
-                        TBlk1.Text = MonthNames[hig - 1] + separatorText + " " + av[wan + 1]["Year"].ToString();
+                        TBlk1.Text = MonthNames[lastMonth - 1] + separatorText + " " + av[slotIndex + 1]["Year"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 0);
@@ -1050,12 +1050,12 @@ namespace Horoscope
                         // here; the time cell is added together with the row advance below.
                         Bder = new Border();
 
-                        if (hrc == 1)
+                        if (dateIndex == 1)
                         {
                             // When Date is blank, Dt3 keeps the previous row's value, so further
                             // windows of a highlighted day are highlighted too.
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+                            if (av[slotIndex]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1070,7 +1070,7 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         Run Rn = new Run();
-                        Rn.Text = av[wan]["Date"].ToString();
+                        Rn.Text = av[slotIndex]["Date"].ToString();
                         Rn.FontFamily = Fonts.EnglishFont;
                         Rn.FontSize = CellFontSize;
                         TBlk1.Inlines.Add(Rn);
@@ -1097,10 +1097,10 @@ namespace Horoscope
 
                         Bder = new Border();
 
-                        if (hrc == 1)
+                        if (dateIndex == 1)
                         {
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+                            if (av[slotIndex]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1118,11 +1118,11 @@ namespace Horoscope
 
                         Rn = new Run();
 
-                        if (av[wan]["Day"].ToString() != "")
+                        if (av[slotIndex]["Day"].ToString() != "")
                         {
                             // Day holds a number used directly as the WeekdayNames index. It is
                             // blank on continuation rows of the same day, which print no weekday.
-                            Rn.Text = WeekdayNames[Convert.ToInt32(av[wan]["Day"])];
+                            Rn.Text = WeekdayNames[Convert.ToInt32(av[slotIndex]["Day"])];
 
                         }
                         else
@@ -1158,10 +1158,10 @@ namespace Horoscope
                         Bder = new Border();
 
 
-                        if (hrc == 1)
+                        if (dateIndex == 1)
                         {
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+                            if (av[slotIndex]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1177,7 +1177,7 @@ namespace Horoscope
                         TBlk1.FontFamily = Fonts.EnglishFont;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
-                        TBlk1.Text = av[wan]["Time"].ToString();
+                        TBlk1.Text = av[slotIndex]["Time"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 2);
