@@ -608,8 +608,8 @@ namespace Horoscope
             {
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             }
-            string str = GlobalFunction.gPredictionText;
-            string[] LineSep = str.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string reading1Text = GlobalFunction.gPredictionText;
+            string[] LineSep = reading1Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
             for (int i = 0; i < LineSep.Length; i++)
             {
@@ -673,8 +673,8 @@ namespace Horoscope
             {
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             }
-            string str3 = GlobalFunction.gPredictionText;
-            string[] LineSep2 = str3.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string reading2Text = GlobalFunction.gPredictionText;
+            string[] LineSep2 = reading2Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
             for (int i = 0; i < LineSep2.Length; i++)
             {
@@ -746,8 +746,8 @@ namespace Horoscope
             }
 
 
-            string str4 = GlobalFunction.gPredictionText;
-            string[] LineSep3 = str4.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string reading3Text = GlobalFunction.gPredictionText;
+            string[] LineSep3 = reading3Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
             for (int i = 0; i < LineSep3.Length; i++)
             {
@@ -816,8 +816,8 @@ namespace Horoscope
                 }
 
 
-                string str5 = GlobalFunction.gPredictionText;
-                string[] LineSep4 = str5.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                string readingText = GlobalFunction.gPredictionText;
+                string[] LineSep4 = readingText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
                 for (int i = 0; i < LineSep4.Length; i++)
                 {
