@@ -19,29 +19,29 @@ namespace Horoscope
         /// </summary>
         private void BuildBhavaBalaPanel2(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = left;
-            double t = right;
-            double r = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
             BaseOffset = 0;
 
             ComputeScale(width, height);
-            double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
 
             // Fonts use the ratio capped at ScaleY, while column widths below use the
             // uncapped ScaleX. On large pages, text stops growing while the cells keep
-            // widening. Each size is truncated to an int: (BaseSize + Padding) * size of 10.8
+            // widening. Each size is truncated to an int: (BaseSize + Padding) * fontScale of 10.8
             // gives 10.
-            double size = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
             {
-                size = ScaleY;
+                fontScale = ScaleY;
             }
-            SmallFontSize2 = (int)((BaseSize + Padding) * size);
-            HeaderFontSize = (int)((HeaderFontBase + Padding) * size);
-            LabelFontSize = (int)((LabelFontBase + Padding) * size);
-            TitleFontSize2 = (int)((TitleFontBase + Padding) * size);
-            CellFontSize = (int)((ValueBaseSize + Padding) * size);
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+            LabelFontSize = (int)((LabelFontBase + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleFontBase + Padding) * fontScale);
+            CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
 
             Grid rootCtrl = new Grid();
             rootCtrl.Width = width * WidthScale;
@@ -116,7 +116,7 @@ namespace Horoscope
             Viewbox orgViewbox = new Viewbox();
             // Only the left and top margins go through calibration. The right and bottom values e
             // and s are used unscaled.
-            orgGrid.Margin = new Thickness(sx, sy, t, r);
+            orgGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             orgGrid.Width = width * WidthScale;
             orgGrid.Height = height * HeightScale;
             orgGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -129,10 +129,10 @@ namespace Horoscope
 
 
             Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
-            DallaRa.Astronomy cRams = new DallaRa.Astronomy();
+            DallaRa.Astronomy astronomy = new DallaRa.Astronomy();
             // Runs the house strength calculation that fills ActiveSet.Bhava, which is read when
             // the value cells are built below.
-            cRams.CallBhavaBalaCalc();
+            astronomy.CallBhavaBalaCalc();
             rootCtrl.RowDefinitions.Add(new RowDefinition());
             rCnt++;
 
@@ -189,7 +189,7 @@ namespace Horoscope
             txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
             rootCtrl.Children.Add(txtBlock);
 
-            int TownPlc = WorkingSet.Rasi[0];
+            int signNumber = WorkingSet.Rasi[0];
 
             for (int i = 0; i < 12; i++)
             {
@@ -203,12 +203,12 @@ namespace Horoscope
                 txtBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txtBlock, rCnt);
                 Grid.SetColumn(txtBlock, i + 1);
-                txtBlock.Text = TownPlc.ToString();
+                txtBlock.Text = signNumber.ToString();
                 rootCtrl.Children.Add(txtBlock);
                 // Steps the sign number through 1 to 12 and wraps from 12 back to 1, because 12
                 // mod 12 is 0 and 0 + 1 is 1. Starting from 10, the row reads 10, 11, 12, 1, 2 ...
                 // 9. The first cell shows WorkingSet.Rasi[0] as it stands, before any wrap.
-                TownPlc = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(TownPlc, 12f) + 1f);
+                signNumber = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(signNumber, 12f) + 1f);
             }
 
             for (int i = 0; i < 6; i++)
@@ -311,29 +311,29 @@ namespace Horoscope
         /// </summary>
         private void BuildShadBalaPanel(double left, double right, double top, double bottom, double width, double height)
         {
-            double l = left;
-            double t = right;
-            double r = bottom;
+            double unscaledLeft = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
 
             BaseOffset = 0;
 
             ComputeScale(width, height);
-            double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(top);
+            double scaledLeft = ScaleHorizontal(unscaledLeft);
+            double scaledTop = ScaleVertical(top);
 
             // Fonts use the capped ratio here too, while the column widths use the uncapped
             // ScaleX.
-            double size = ScaleX;
+            double fontScale = ScaleX;
             if (ScaleX > ScaleY)
             {
-                size = ScaleY;
+                fontScale = ScaleY;
             }
 
-            SmallFontSize2 = (int)((BaseSize + Padding) * size);
-            HeaderFontSize = (int)((HeaderFontBase + Padding) * size);
-            LabelFontSize = (int)((LabelFontBase + Padding) * size);
-            TitleFontSize2 = (int)((TitleFontBase + Padding) * size);
-            CellFontSize = (int)((ValueBaseSize + Padding) * size);
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
+            HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
+            LabelFontSize = (int)((LabelFontBase + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleFontBase + Padding) * fontScale);
+            CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
 
             Grid rootCtrl = new Grid();
             ColumnDefinition columnDef;
@@ -386,7 +386,7 @@ namespace Horoscope
             orgGrid.RowDefinitions.Add(new RowDefinition());
             orgGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox orgViewbox = new Viewbox();
-            orgGrid.Margin = new Thickness(sx, sy, t, r);
+            orgGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             orgGrid.Width = width * WidthScale;
             orgGrid.Height = height * HeightScale;
             orgGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -401,14 +401,14 @@ namespace Horoscope
 
             double planetDegree = WorkingSet.PlanetDegree[0];
             // Splits the planet's absolute longitude into a 30-degree sign index and degree,
-            // minute and second within the sign, each floored. For 75.5125: House_num 2, TD
-            // 15.5125, Deg_num 15, Tm 30.75, Min_num 30, Sec_num 45.
-            int House_num = (int)(Math.Floor(planetDegree / 30));
-            double TD = (planetDegree - (House_num * 30));
-            Deg_num = (int)(Math.Floor(TD));
-            double Tm = ((TD - Deg_num) * 60);
-            Min_num = (int)(Math.Floor(Tm));
-            Sec_num = (int)(Math.Floor((Tm - Min_num) * 60));
+            // minute and second within the sign, each floored. For 75.5125: signIndex 2, degreeInSign
+            // 15.5125, Deg_num 15, minutesInDegree 30.75, Min_num 30, Sec_num 45.
+            int signIndex = (int)(Math.Floor(planetDegree / 30));
+            double degreeInSign = (planetDegree - (signIndex * 30));
+            Deg_num = (int)(Math.Floor(degreeInSign));
+            double minutesInDegree = ((degreeInSign - Deg_num) * 60);
+            Min_num = (int)(Math.Floor(minutesInDegree));
+            Sec_num = (int)(Math.Floor((minutesInDegree - Min_num) * 60));
 
             // The transit search starts MonthOffset2 days after the session start. Only the day,
             // month and year are taken from that moment.
@@ -437,28 +437,28 @@ namespace Horoscope
             double transittime = 0;
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
-            panchang.ComputeTransit(planetDegree, (byte)House_num, Deg_num, Min_num, Sec_num, transitday, out transitdate, out transittime);
+            panchang.ComputeTransit(planetDegree, (byte)signIndex, Deg_num, Min_num, Sec_num, transitday, out transitdate, out transittime);
 
-            string sStr = "";
-            CalculationHelpers mnLib = new CalculationHelpers();
-            mnLib.FormatDegreeMinuteSecond(transittime, out sStr);
+            string transitTimeText = "";
+            CalculationHelpers calcHelpers = new CalculationHelpers();
+            calcHelpers.FormatDegreeMinuteSecond(transittime, out transitTimeText);
             // The transit result goes back into the same set object that ActiveSet still points
             // to, and is recomputed with it. The strengths read below are for the transit moment,
             // not for the shifted date.
             tSetClass.DOB = transitdate;
             // The time is parsed from the very string shown in the date heading, so the printed
             // time and the computed time cannot differ.
-            tSetClass.TOB.StrToTmType(sStr);
+            tSetClass.TOB.StrToTmType(transitTimeText);
             DallaRa.GlobalFunction.ActiveSet = new DallaRa.SetClass();
             DallaRa.GlobalFunction.ActiveSet = tSetClass;
             DallaRa.GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
             Astronomy.SetAstroData();
 
-            double[][] tries;
-            DallaRa.Astronomy oastro = new DallaRa.Astronomy();
+            double[][] shadBalaRows;
+            DallaRa.Astronomy astronomy = new DallaRa.Astronomy();
             // The strength calculation runs on the set now active, the transit moment. It fills
-            // both tries and ActiveSet.SHAD.
-            oastro.CallShadBalCalc(out tries);
+            // both shadBalaRows and ActiveSet.SHAD.
+            astronomy.CallShadBalCalc(out shadBalaRows);
 
             Border tbl_Border = new Border();
 
@@ -478,7 +478,7 @@ namespace Horoscope
             Grid.SetColumnSpan(txtBlock, 8);
             // D2 only pads to two digits. A single-digit day or month gains a leading zero, and a
             // four-digit year prints in full.
-            txtBlock.Text = string.Format("{0:D2}.{1:D2}.{2:D2}", transitdate.Day, transitdate.Month, transitdate.Year) + " " + sStr;
+            txtBlock.Text = string.Format("{0:D2}.{1:D2}.{2:D2}", transitdate.Day, transitdate.Month, transitdate.Year) + " " + transitTimeText;
             rootCtrl.Children.Add(txtBlock);
 
             rootCtrl.RowDefinitions.Add(new RowDefinition());
@@ -584,7 +584,7 @@ namespace Horoscope
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
-                // SHAD is indexed by the planet column i itself, while tries below is indexed by i
+                // SHAD is indexed by the planet column i itself, while shadBalaRows below is indexed by i
                 // - 1.
                 txtBlock.Text = string.Format("{0:F0}", DallaRa.GlobalFunction.ActiveSet.SHAD[0][i]);
                 rootCtrl.Children.Add(txtBlock);
@@ -601,9 +601,9 @@ namespace Horoscope
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
-                // tries must hold at least eleven arrays of seven values. Rows 6 to 10 fill grid
+                // shadBalaRows must hold at least eleven arrays of seven values. Rows 6 to 10 fill grid
                 // rows 6 to 10.
-                txtBlock.Text = string.Format("{0:F0}", tries[6][i - 1]);
+                txtBlock.Text = string.Format("{0:F0}", shadBalaRows[6][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
                 rCnt++;
                 txtBlock = new TextBlock();
@@ -618,9 +618,9 @@ namespace Horoscope
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
-                // Rows from tries[7] and tries[9] show one decimal; the others are rounded to
+                // Rows from shadBalaRows[7] and shadBalaRows[9] show one decimal; the others are rounded to
                 // whole numbers.
-                txtBlock.Text = string.Format("{0:F1}", tries[7][i - 1]);
+                txtBlock.Text = string.Format("{0:F1}", shadBalaRows[7][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
                 rCnt++;
                 txtBlock = new TextBlock();
@@ -635,7 +635,7 @@ namespace Horoscope
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
-                txtBlock.Text = string.Format("{0:F0}", tries[8][i - 1]);
+                txtBlock.Text = string.Format("{0:F0}", shadBalaRows[8][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
                 rCnt++;
                 txtBlock = new TextBlock();
@@ -650,7 +650,7 @@ namespace Horoscope
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
-                txtBlock.Text = string.Format("{0:F1}", tries[9][i - 1]);
+                txtBlock.Text = string.Format("{0:F1}", shadBalaRows[9][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
                 rCnt++;
                 txtBlock = new TextBlock();
@@ -665,7 +665,7 @@ namespace Horoscope
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
-                txtBlock.Text = string.Format("{0:F0}", tries[10][i - 1]);
+                txtBlock.Text = string.Format("{0:F0}", shadBalaRows[10][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
             }
 
