@@ -410,24 +410,24 @@ namespace Horoscope
             double bottom = bottomMargin;
             BaseOffset = 0;
             SetupScale(cellWidth, cellHeight);
-            double x = ScaleLeft(left);
-            double y = ScaleTop(topMargin);
+            double scaledLeft = ScaleLeft(left);
+            double scaledTop = ScaleTop(topMargin);
 
-            double num = 0.0;
+            double fontScale = 0.0;
             if (FontScaleX >= FontScaleY)
-                num = FontScaleX;
+                fontScale = FontScaleX;
             else
-                num = FontScaleY;
+                fontScale = FontScaleY;
             // Scales between 1.0 and 1.6 are raised to 1.6. A value of exactly 1.0 stays 1.0, and
             // values above 2.8 are capped at 2.8. For example, 1.2 becomes 1.6 and 3.5 becomes
             // 2.8.
-            if (num < 1.0)
-                num = 1.0;
-            else if ((num > 1.0 && num < 1.6))
-                num = 1.6;
-            else if (num > 2.8)
-                num = 2.8;
-            SmallFontSize2 = (int)((BaseSize + Padding) * num);
+            if (fontScale < 1.0)
+                fontScale = 1.0;
+            else if ((fontScale > 1.0 && fontScale < 1.6))
+                fontScale = 1.6;
+            else if (fontScale > 2.8)
+                fontScale = 2.8;
+            SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
 
             ResourceManager tx = GlobalState.GetLanguageResourceManager("Hindi");
             int indH = 1;
@@ -435,7 +435,7 @@ namespace Horoscope
             // segment 2 for chart type 64.
             if (chartType == 64)
                 indH = 2;
-            var @and = GlobalState.ExpandTemplateSegments(tx.GetString("PrnTevaStrHeading"), ref tx)[indH];
+            var cellTitle = GlobalState.ExpandTemplateSegments(tx.GetString("PrnTevaStrHeading"), ref tx)[indH];
             Grid topTitleGrid = new Grid();
             RowDefinition topTitleRow = new RowDefinition();
             // The title row is the font size plus 2, matching the title's 2-unit bottom margin.
@@ -453,7 +453,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewBox;
 
-            grid.Margin = new Thickness(x, y, right, bottom);
+            grid.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
             grid.Width = cellWidth * WidthScale;
             grid.Height = cellHeight * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -471,7 +471,7 @@ namespace Horoscope
             telugu.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             telugu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             telugu.Margin = new Thickness(0, 0, 0, 2);
-            telugu.Text = @and;
+            telugu.Text = cellTitle;
             sp.Children.Add(telugu);
             viewBoxTitle.Stretch = System.Windows.Media.Stretch.Uniform;
             Grid.SetRow(viewBoxTitle, 0);
