@@ -233,7 +233,7 @@ namespace Horoscope
 			gridCP.Children.Add(tx);
 			// House numbers start at Rasi[0] and wrap after 12 back to 1. For example, a start of
 			// 11 gives 11, 12, 1, 2 and so on, because FloorRemainderFloat(12, 12) + 1 is 1.
-			int num2 = GlobalFunction.ActiveSet.Rasi[0];
+			int signNumber = GlobalFunction.ActiveSet.Rasi[0];
 			int z;
 			for (z = 0; z <= 11; z++)
 			{
@@ -247,9 +247,9 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, z + 1);
-				tx.Text = num2.ToString();
+				tx.Text = signNumber.ToString();
 				gridCP.Children.Add(tx);
-				num2 = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(num2, 12f) + 1f);
+				signNumber = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(signNumber, 12f) + 1f);
 			}
 			for (z = 0; z <= 5; z++)
 			{
