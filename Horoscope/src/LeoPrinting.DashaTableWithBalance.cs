@@ -556,13 +556,13 @@ namespace Horoscope
             // fills. At least indices 1 to 3 must exist.
             rasie = vedicNames != null ? vedicNames : Latitudes;
             int m;
-            int num = 0;
+            int dateIndex = 0;
 
             for (m = 20; m <= 44;
                 m += 2)
             {
-                GetDateAndTimeText(DashaResults[m], out DateStrings[num], out TimeStrings[num]);
-                num++;
+                GetDateAndTimeText(DashaResults[m], out DateStrings[dateIndex], out TimeStrings[dateIndex]);
+                dateIndex++;
             }
 
             if (lang == 7)
@@ -798,12 +798,12 @@ namespace Horoscope
             rasie = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
 
             int m;
-            int num = 0;
+            int dateIndex = 0;
 
             for (m = 20; m <= 44; m += 2)
             {
-                GetDateAndTimeText(DashaResults[m], out DateStrings[num], out TimeStrings[num]);
-                num++;
+                GetDateAndTimeText(DashaResults[m], out DateStrings[dateIndex], out TimeStrings[dateIndex]);
+                dateIndex++;
             }
 
             // These are the same language ranges as in RenderChart: 1 to 8 for lang 7, 1 to 12 for
