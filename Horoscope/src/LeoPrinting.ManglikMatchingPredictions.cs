@@ -131,44 +131,44 @@ namespace Horoscope
             // Only manglikResult, maleMarsHouse, femaleMarsHouse and the two Alt houses are read
             // below. The other ref outputs are only there to fill the call signature.
             short manglikResult = matrimony.CallManglikMatchingPrediction(out manglikScore, out detail01, out bytes02, out detail03, out bytes04, ref maleMarsHouse, ref detail06, ref femaleMarsHouse, ref detail08, ref maleMarsHouseAlt, ref detail10, ref detail11, ref detail12, ref femaleMarsHouseAlt, ref detail14, ref detail15, ref detail16, ref detail17, ref detail18, ref detail19, ref detail20, ref detail21, ref detail22, ref detail23, ref detail24, ref detail25, ref detail26, ref detail27, ref detail28, ref detail29, ref detail30, ref detail31, ref detail32, ref detail33, ref detail34, ref detail35, ref detail36, ref detail37, ref detail38, ref detail39, ref detail40, ref detail41, ref detail42, ref detail43, ref detail44, ref detail45, ref values46, ref values47, ref detail48, ref detail49);
-            // strArray[0] is the "yes" word and strArray[1] is the "no" word, used for Mars
+            // yesNoWords[0] is the "yes" word and yesNoWords[1] is the "no" word, used for Mars
             // status.
-            string[] strArray = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroYesNoNm"), ref this.LanguageResources);
-            string text2 = "";
+            string[] yesNoWords = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroYesNoNm"), ref this.LanguageResources);
+            string answer = "";
             string text = "";
             // In style 0, a partner is marked afflicted when their Mars house is 1, 4, 7, 8 or 12.
-            // For example, house 7 gives strArray[0] and house 3 gives strArray[1].
+            // For example, house 7 gives yesNoWords[0] and house 3 gives yesNoWords[1].
             if (GlobalFunction.ActiveSet.OptMatchingStyle == 0)
             {
                 if (((maleMarsHouse != 1) && (maleMarsHouse != 4)) && ((maleMarsHouse != 7) && ((maleMarsHouse != 8) && (maleMarsHouse != 12))))
                 {
-                    text2 = strArray[1];
+                    answer = yesNoWords[1];
                 }
                 else
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
-                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + text2;
+                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + answer;
                 if (((femaleMarsHouse != 1) && (femaleMarsHouse != 4)) && ((femaleMarsHouse != 7) && ((femaleMarsHouse != 8) && (femaleMarsHouse != 12))))
                 {
-                    text2 = strArray[1];
+                    answer = yesNoWords[1];
                 }
                 else
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + answer;
                 // A result of 0 picks verdict text [7], and any other value picks [8]. Segment [6]
                 // is the label printed before the verdict.
                 if (manglikResult == 0)
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
+                    answer = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
                 }
                 else
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
+                    answer = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + answer;
             }
             else if (GlobalFunction.ActiveSet.OptMatchingStyle != 0)
             {
@@ -177,52 +177,52 @@ namespace Horoscope
                 // decides the result.
                 if ((((((maleMarsHouse == 1) || (maleMarsHouse == 4)) || (maleMarsHouse == 7)) || (maleMarsHouse == 8)) || (maleMarsHouse == 12)) && ((((maleMarsHouseAlt == 1) || (maleMarsHouseAlt == 4)) || (maleMarsHouseAlt == 7)) || ((maleMarsHouseAlt == 8) || (maleMarsHouseAlt == 12))))
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
                 else if ((((((maleMarsHouseAlt == 1) || (maleMarsHouseAlt == 4)) || (maleMarsHouseAlt == 7)) || (maleMarsHouseAlt == 8)) || (maleMarsHouseAlt == 12)) && ((((maleMarsHouse == 1) || (maleMarsHouse == 4)) || (maleMarsHouse == 7)) || ((maleMarsHouse == 8) || (maleMarsHouse == 12))))
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
                 else if (((((maleMarsHouseAlt == 1) || (maleMarsHouseAlt == 4)) || (maleMarsHouseAlt == 7)) || (maleMarsHouseAlt == 8)) || (maleMarsHouseAlt == 12))
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
                 else
                 {
-                    text2 = strArray[1];
+                    answer = yesNoWords[1];
                 }
-                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + text2;
+                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + answer;
                 // The female result works the same way: whichever way the outer test goes, "yes"
                 // is printed only when femaleMarsHouseAlt is in the house set.
                 if (((femaleMarsHouse != 1) && (femaleMarsHouse != 4)) && ((femaleMarsHouse != 7) && ((femaleMarsHouse != 8) && (femaleMarsHouse != 12))))
                 {
                     if (((femaleMarsHouseAlt != 1) && (femaleMarsHouseAlt != 4)) && ((femaleMarsHouseAlt != 7) && ((femaleMarsHouseAlt != 8) && (femaleMarsHouseAlt != 12))))
                     {
-                        text2 = strArray[1];
+                        answer = yesNoWords[1];
                     }
                     else
                     {
-                        text2 = strArray[0];
+                        answer = yesNoWords[0];
                     }
                 }
                 else if (((femaleMarsHouseAlt != 1) && (femaleMarsHouseAlt != 4)) && ((femaleMarsHouseAlt != 7) && ((femaleMarsHouseAlt != 8) && (femaleMarsHouseAlt != 12))))
                 {
-                    text2 = strArray[1];
+                    answer = yesNoWords[1];
                 }
                 else
                 {
-                    text2 = strArray[0];
+                    answer = yesNoWords[0];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + answer;
                 if (manglikResult == 0)
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
+                    answer = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
                 }
                 else
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
+                    answer = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + answer;
             }
             // The table has one column and one row, so row is always 0 at this point.
             table.RowDefinitions.Add(new RowDefinition());
@@ -369,13 +369,13 @@ namespace Horoscope
                     this.AddCenteredSection(strPdkaTitle, width * this.ScaleX, fonts.TextFamily04, left, top, width, height);
                     string phaldeepikaText = GlobalFunction.gPredictionText;
                     string[] separator = new string[] { "\r\n" };
-                    string[] strArray3 = phaldeepikaText.Split(separator, StringSplitOptions.None);
-                    for (int index = 0; index < strArray3.Length; index++)
+                    string[] predictionLines = phaldeepikaText.Split(separator, StringSplitOptions.None);
+                    for (int index = 0; index < predictionLines.Length; index++)
                     {
-                        remaining = strArray3[index];
+                        remaining = predictionLines[index];
                         // Empty lines are skipped unless a page overflow is pending. In that case
                         // they are kept and counted in EmptyLineCount.
-                        if ((this.OverflowState != 0) || !(strArray3[index] == ""))
+                        if ((this.OverflowState != 0) || !(predictionLines[index] == ""))
                         {
                             if (remaining.Length == 0)
                             {
@@ -387,7 +387,7 @@ namespace Horoscope
                                 {
                                     // AppendFittedLine returns in strPdkaTitle the part that fits,
                                     // and it may update OverflowState.
-                                    this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out strPdkaTitle, ref this.OverflowState, strArray3.Length);
+                                    this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out strPdkaTitle, ref this.OverflowState, predictionLines.Length);
                                 }
                                 else
                                 {
@@ -409,7 +409,7 @@ namespace Horoscope
                                 // The loop stops once the line is used up, unless OverflowState is
                                 // 100 and this is not the last line. Otherwise a new page is
                                 // started and the rest of the line is carried onto it.
-                                if ((remaining.Length <= 0) && ((this.OverflowState != 100) || (index >= (strArray3.Length - 1))))
+                                if ((remaining.Length <= 0) && ((this.OverflowState != 100) || (index >= (predictionLines.Length - 1))))
                                 {
                                     break;
                                 }
