@@ -269,7 +269,7 @@ namespace Horoscope
 			int year;
 			int windowCount;
 			int num4;
-			string text2;
+			string rejectionCodes;
 			string varnaCodes;
 			// CategoryIndex 1 with subIndex 4, and CategoryIndex 20 with subIndex 1, fall through
 			// to the second layout, which adds a rekha-total column. All other combinations use
@@ -328,7 +328,7 @@ namespace Horoscope
 					year = 0;
 					windowCount = 0;
 					num4 = 0;
-					text2 = "";
+					rejectionCodes = "";
 					varnaCodes = "";
 					dateRow = 0;
 					while (dateRow < dateTable.Rows.Count)
@@ -350,7 +350,7 @@ namespace Horoscope
 						windowCount = 0;
 						for (int i = 0; i < timeTable.Rows.Count; i++)
 						{
-							text2 = "";
+							rejectionCodes = "";
 							varnaCodes = "";
 							bestTimeIndex = i;
 							muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
@@ -375,7 +375,7 @@ namespace Horoscope
 							varnaCodes += GetVarnaCode(timeBuffer[i]);
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
 							{
-								text2 += "1,";
+								rejectionCodes += "1,";
 							}
 							// The window's start is the ToTime of the previous Alf entry, so
 							// CurrentIndex must be at least 1.
@@ -420,32 +420,32 @@ namespace Horoscope
 							// to the values they concern.
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
 							{
-								text2 += "4,";
+								rejectionCodes += "4,";
 							}
 							b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
 							{
-								text2 += "5,";
+								rejectionCodes += "5,";
 							}
 							b.Append(NakshatraNames3[muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[0] == 1)
 							{
-								text2 += "6,";
+								rejectionCodes += "6,";
 							}
 							b.Append(YogaNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Yoga] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[2] == 1)
 							{
-								text2 += "7,";
+								rejectionCodes += "7,";
 							}
 							b.Append(KaranNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Karan] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[4] == 1)
 							{
-								text2 += "8,";
+								rejectionCodes += "8,";
 							}
 							b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
 							{
-								text2 += "9,";
+								rejectionCodes += "9,";
 							}
 							// The house counts from the lagna to the moon sign. For example, moon
 							// sign 2 and lagna 10 give (2 - 10 + 12) % 12 = 4, which prints as
@@ -455,15 +455,15 @@ namespace Horoscope
 							// This flag is read from the Alf entry itself, not from its MuArr.
 							if (muhurtaProcess.Alf[CurrentIndex].FlagRej[52] == 1)
 							{
-								text2 += "10,";
+								rejectionCodes += "10,";
 							}
 							// Every code ends with a comma, so any non-empty list has a length of
 							// at least 2. The last comma is dropped before commas become separatorText.
-							if (text2.Length > 1)
+							if (rejectionCodes.Length > 1)
 							{
-								text2 = text2.Substring(0, text2.Length - 1);
+								rejectionCodes = rejectionCodes.Substring(0, rejectionCodes.Length - 1);
 							}
-							b.Append(text2.Replace(",", separatorText) + "\t");
+							b.Append(rejectionCodes.Replace(",", separatorText) + "\t");
 							b.Append(varnaCodes + "\r\n");
 						}
 						dateRow++;
@@ -520,7 +520,7 @@ namespace Horoscope
 			// The holder is replaced from VivahArray at CurrentIndex for each window, so its first
 			// value is never printed.
 			_VivahArray _VivahArray = new DallaRa._VivahArray();
-			text2 = "";
+			rejectionCodes = "";
 			varnaCodes = "";
 			dateIndex = 0;
 			while (dateIndex < dateTable.Rows.Count)
@@ -540,7 +540,7 @@ namespace Horoscope
 				windowCount = 0;
 				for (int i = 0; i < timeTable.Rows.Count; i++)
 				{
-					text2 = "";
+					rejectionCodes = "";
 					varnaCodes = "";
 					bestTimeIndex = i;
 					muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
@@ -560,7 +560,7 @@ namespace Horoscope
 					varnaCodes += GetVarnaCode(timeBuffer[i]);
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
 					{
-						text2 += "1,";
+						rejectionCodes += "1,";
 					}
 					time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
 					cellText = time.TimeToStr().Replace(":", Colon);
@@ -596,48 +596,48 @@ namespace Horoscope
 					b.Append(cellText + "\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
 					{
-						text2 += "4,";
+						rejectionCodes += "4,";
 					}
 					b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
 					{
-						text2 += "5,";
+						rejectionCodes += "5,";
 					}
 					b.Append(NakshatraNames3[muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[0] == 1)
 					{
-						text2 += "6,";
+						rejectionCodes += "6,";
 					}
 					b.Append(YogaNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Yoga] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[2] == 1)
 					{
-						text2 += "7,";
+						rejectionCodes += "7,";
 					}
 					b.Append(KaranNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Karan] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[4] == 1)
 					{
-						text2 += "8,";
+						rejectionCodes += "8,";
 					}
 					b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
 					{
-						text2 += "9,";
+						rejectionCodes += "9,";
 					}
 					num4 = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
 					b.Append(string.Concat(num4 + 1, "\t"));
 					if (muhurtaProcess.Alf[CurrentIndex].FlagRej[52] == 1)
 					{
-						text2 += "10,";
+						rejectionCodes += "10,";
 					}
 					_VivahArray = muhurtaProcess.VivahArray[CurrentIndex];
 					// The rekha total column appears only in this layout, placed after the house
 					// and before the rejection codes.
 					b.Append(_VivahArray.RekhaTotal + "\t");
-					if (text2.Length > 1)
+					if (rejectionCodes.Length > 1)
 					{
-						text2 = text2.Substring(0, text2.Length - 1);
+						rejectionCodes = rejectionCodes.Substring(0, rejectionCodes.Length - 1);
 					}
-					b.Append(text2.Replace(",", separatorText) + "\t");
+					b.Append(rejectionCodes.Replace(",", separatorText) + "\t");
 					b.Append(varnaCodes + "\r\n");
 				}
 				dateIndex++;
