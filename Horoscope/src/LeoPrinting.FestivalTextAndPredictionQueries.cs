@@ -613,7 +613,7 @@ namespace Horoscope
 			double offsetX = ScaleHorizontal(left);
 			double offsetY = ScaleVertical(top);
 			string blockSeparator = "*#*";
-			string[] array = template.Split(new string[1] { blockSeparator }, StringSplitOptions.None);
+			string[] templateParts = template.Split(new string[1] { blockSeparator }, StringSplitOptions.None);
 			// The shared prediction text is reset first, so a short template renders an empty
 			// block.
 			DallaRa.GlobalFunction.gPredictionText = "";
@@ -622,37 +622,37 @@ namespace Horoscope
 			int extraSize = 0;
 			TextAlignment alignment = TextAlignment.Center;
 			string fontName = "LeoPalmEng01";
-			if (array.Length > 5)
+			if (templateParts.Length > 5)
 			{
-				if (array[2].Split(':')[1] == "Left")
+				if (templateParts[2].Split(':')[1] == "Left")
 				{
 					alignment = TextAlignment.Left;
 				}
-				else if (array[2].Split(':')[1] == "Right")
+				else if (templateParts[2].Split(':')[1] == "Right")
 				{
 					alignment = TextAlignment.Right;
 				}
-				else if (array[2].Split(':')[1] == "Center")
+				else if (templateParts[2].Split(':')[1] == "Center")
 				{
 					alignment = TextAlignment.Center;
 				}
-				else if (array[2].Split(':')[1] == "Justify")
+				else if (templateParts[2].Split(':')[1] == "Justify")
 				{
 					alignment = TextAlignment.Justify;
 				}
-				if (array[3].Split(':')[1] == "Yes")
+				if (templateParts[3].Split(':')[1] == "Yes")
 				{
 					fontWeight = FontWeights.Bold;
 				}
-				if (array[4].Split(':')[1] == "Yes")
+				if (templateParts[4].Split(':')[1] == "Yes")
 				{
 					fontStyle = FontStyles.Italic;
 				}
-				if (array[5].Split(':')[1] != "")
+				if (templateParts[5].Split(':')[1] != "")
 				{
-					extraSize = Convert.ToInt32(array[5].Split(':')[1]);
+					extraSize = Convert.ToInt32(templateParts[5].Split(':')[1]);
 				}
-				string[] lastParts = array[array.Length - 1].Split(new char[1] { '$' });
+				string[] lastParts = templateParts[templateParts.Length - 1].Split(new char[1] { '$' });
 				string columnName = lastParts[lastParts.Length - 3].Split(':')[1];
 				string tableInfo = lastParts[lastParts.Length - 3].Split(':')[0];
 				string[] suffixes = new string[2]
@@ -664,11 +664,11 @@ namespace Horoscope
 				// When item 6 is "No", item 7 is "Yes" and PageIndex > 0, the number in the header
 				// key is advanced by the page index. For example, "Heading3" on page 2 becomes
 				// "Heading5".
-				if (array[6].Split(':')[1] == "No")
+				if (templateParts[6].Split(':')[1] == "No")
 				{
-					// Reading array[6] and array[7] requires at least eight items, although the
+					// Reading templateParts[6] and templateParts[7] requires at least eight items, although the
 					// guard above only ensures six.
-					if (array[7].Split(':')[1] == "Yes" && PageIndex > 0)
+					if (templateParts[7].Split(':')[1] == "Yes" && PageIndex > 0)
 					{
 						string numberText = tableInfo.Replace(suffixes[0], "").Replace(suffixes[1], "").Trim();
 						if (numberText.Length > 0)
@@ -681,11 +681,11 @@ namespace Horoscope
 					}
 				}
 				byte languageIndex = 0;
-				if (array[0] == "English Like")
+				if (templateParts[0] == "English Like")
 				{
 					languageIndex = 0;
 				}
-				else if (array[0] == "Hindi Like")
+				else if (templateParts[0] == "Hindi Like")
 				{
 					languageIndex = 1;
 				}
