@@ -499,14 +499,14 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetRow(view, 0);
             System.Windows.Controls.Grid.SetColumn(view, 0);
             DallaRa.Remedies m = new DallaRa.Remedies();
-            string[] array1 = null, array2 = null, array4 = null;
-            byte[] array3 = null, array6 = null;
-            string[] array5 = null;
-            // The first call provides the phase types (array3) and the two date arrays. The period
-            // is shown as array4 then array1. MonthOffset2 is narrowed to byte before the call.
-            m.CallPrintSadesatiCalc((byte)MonthOffset2, ref array3, ref array1, ref array4);
-            // The second call, with 3, provides the result (array2) and area (array5) indexes.
-            m.CallPrintSadesatiCalc((byte)3, ref array6, ref array2, ref array5);
+            string[] periodEnds = null, resultIndexes = null, periodStarts = null;
+            byte[] phaseTypes = null, array6 = null;
+            string[] areaIndexes = null;
+            // The first call provides the phase types (phaseTypes) and the two date arrays. The period
+            // is shown as periodStarts then periodEnds. MonthOffset2 is narrowed to byte before the call.
+            m.CallPrintSadesatiCalc((byte)MonthOffset2, ref phaseTypes, ref periodEnds, ref periodStarts);
+            // The second call, with 3, provides the result (resultIndexes) and area (areaIndexes) indexes.
+            m.CallPrintSadesatiCalc((byte)3, ref array6, ref resultIndexes, ref areaIndexes);
             // The row map is: phase a starts at row 5a. Its rows are heading 5a, text 5a+1, period
             // 5a+2 and result 5a+3, with the spacer at 5a+4. The last phase ends at row 23, which
             // is where index ends.
@@ -526,9 +526,9 @@ namespace Horoscope
                 book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                // array3 values index HeaderTexts directly as 0-based, unlike the 1-based
+                // phaseTypes values index HeaderTexts directly as 0-based, unlike the 1-based
                 // TypeOfSadesati in BuildCyclesGrid.
-                book.Text = HeaderTexts[(int)array3[a]];
+                book.Text = HeaderTexts[(int)phaseTypes[a]];
                 kk.Children.Add(book);
                 kk.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 index++;
@@ -585,7 +585,7 @@ namespace Horoscope
                 book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                book.Text = array4[a] + "-" + array1[a];
+                book.Text = periodStarts[a] + "-" + periodEnds[a];
                 kk.Children.Add(book);
                 kk.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 index++;
@@ -613,9 +613,9 @@ namespace Horoscope
                 book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // array2 and array5 are used as 0-based indexes into SadesatiResultNames and SadesatiAreaNames, with no -1 as
+                // resultIndexes and areaIndexes are used as 0-based indexes into SadesatiResultNames and SadesatiAreaNames, with no -1 as
                 // in the cycle table.
-                book.Text = SadesatiResultNames[Convert.ToInt32(array2[a])] + Separator + SadesatiAreaNames[Convert.ToInt32(array5[a])];
+                book.Text = SadesatiResultNames[Convert.ToInt32(resultIndexes[a])] + Separator + SadesatiAreaNames[Convert.ToInt32(areaIndexes[a])];
                 kk.Children.Add(book);
                 // Leaving out the spacer after the last phase keeps the row count at 24.
                 if (a < 4)
