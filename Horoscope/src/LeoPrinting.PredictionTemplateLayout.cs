@@ -554,16 +554,16 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											// "TableInfo:Column". Its header text comes from the
 											// matching dtHeaderTable row, and its font comes from
 											// the "TableFont" row under the same column.
-											string[] array = parts[parts.Length - 3].Split(new char[]
+											string[] tableInfoParts = parts[parts.Length - 3].Split(new char[]
 											{
 												':'
 											});
-											columnName = array[1];
-											array = parts[parts.Length - 3].Split(new char[]
+											columnName = tableInfoParts[1];
+											tableInfoParts = parts[parts.Length - 3].Split(new char[]
 											{
 												':'
 											});
-											tableInfo = array[0];
+											tableInfo = tableInfoParts[0];
 											// Single quotes are doubled because this string is a
 											// DataTable filter expression.
 											DataRow[] headerRows = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='" + tableInfo.Replace("'", "''") + "'");
