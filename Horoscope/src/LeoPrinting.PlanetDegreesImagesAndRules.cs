@@ -163,23 +163,23 @@ namespace Horoscope
 
             string line = "";
 
-            ColumnDefinition obj = new ColumnDefinition();
+            ColumnDefinition columnDef = new ColumnDefinition();
             // Column widths use ScaleX directly, while font sizes use the capped scale. Above
             // ScaleY the columns keep growing but the text does not.
-            obj.Width = new GridLength(30 * ScaleX);
-            midGrid.ColumnDefinitions.Add(obj);
-            obj = new ColumnDefinition();
-            obj.Width = new GridLength(10 * ScaleX);
-            midGrid.ColumnDefinitions.Add(obj);
-            obj = new ColumnDefinition();
-            obj.Width = new GridLength(15 * ScaleX);
-            midGrid.ColumnDefinitions.Add(obj);
-            obj = new ColumnDefinition();
-            obj.Width = new GridLength(60 * ScaleX);
-            midGrid.ColumnDefinitions.Add(obj);
-            obj = new ColumnDefinition();
-            obj.Width = new GridLength(35 * ScaleX);
-            midGrid.ColumnDefinitions.Add(obj);
+            columnDef.Width = new GridLength(30 * ScaleX);
+            midGrid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition();
+            columnDef.Width = new GridLength(10 * ScaleX);
+            midGrid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition();
+            columnDef.Width = new GridLength(15 * ScaleX);
+            midGrid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition();
+            columnDef.Width = new GridLength(60 * ScaleX);
+            midGrid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition();
+            columnDef.Width = new GridLength(35 * ScaleX);
+            midGrid.ColumnDefinitions.Add(columnDef);
 
             midGrid.RowDefinitions.Add(new RowDefinition());
             rn++;
