@@ -139,10 +139,10 @@ namespace Horoscope
             string Font = string.Empty;
             short[] iRes = null;
             
-            Numerology obj = new Numerology();
+            Numerology numerology = new Numerology();
             // FillNumerology fills all the ref outputs. Only num is read in this method, but the
             // call still needs every out slot.
-            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
+            numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
 
             byte remedy = 0;
             SetupColumnLayout(iSetMarginvL, iSetMarginvT, iSetMarginvR, iSetMarginvB, iSourceW, iSourceH);
@@ -167,7 +167,7 @@ namespace Horoscope
                 remedy++;
                 if (remedy == 2) remedy++;
 
-                obj.CallNumRemediesPrediction(remedy, (short)(byte)num, ChartType);
+                numerology.CallNumRemediesPrediction(remedy, (short)(byte)num, ChartType);
 
                 // Trailing CRLFs are removed so that the Split below does not yield empty last
                 // lines, which would otherwise count as blank lines.
@@ -526,8 +526,8 @@ namespace Horoscope
             string Font = string.Empty;
             short[] iRes = null;
             
-            Numerology obj = new Numerology();
-            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
+            Numerology numerology = new Numerology();
+            numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
 
             string temp= "";
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyFavorites"), ref LanguageResources);
@@ -638,7 +638,7 @@ namespace Horoscope
         private void RenderLoshuPredictions(double iSetMarginvL, double iSetMarginvT, double iSetMarginvR, double iSetMarginvB, double iSourceW, double iSourceH)
         {
             int limit = 0;
-            Numerology obj = new Numerology();
+            Numerology numerology = new Numerology();
             SetupColumnLayout(iSetMarginvL, iSetMarginvT, iSetMarginvR, iSetMarginvB, iSourceW, iSourceH);
             ResetMeasure();
             string[] GivenString = null;
@@ -655,7 +655,7 @@ namespace Horoscope
             PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
             PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string[] retLI = null;
-            obj.LoshuCalc(ref retLI, GlobalFunction.ActiveSet.DOB);
+            numerology.LoshuCalc(ref retLI, GlobalFunction.ActiveSet.DOB);
             
             TextBlock Tb = new TextBlock();
             int upwrds = 0;
@@ -673,7 +673,7 @@ namespace Horoscope
                     // seen as shorter than 5 and skipped.
                     GlobalFunction.gPredictionText = "";
                     
-                    obj.CallLoshuPrediction(GlobalFunction.ActiveSet.DOB, retLI, upwrds, btmwrds, ChartType);
+                    numerology.CallLoshuPrediction(GlobalFunction.ActiveSet.DOB, retLI, upwrds, btmwrds, ChartType);
                     
 
                     if (GlobalFunction.gPredictionText.Length >= 5)

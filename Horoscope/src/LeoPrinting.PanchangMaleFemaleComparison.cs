@@ -126,7 +126,7 @@ namespace Horoscope
             double[] RetVal = null;
             double[] RetValF = null;
 
-            DallaRa.Panchang obj = new DallaRa.Panchang();
+            DallaRa.Panchang panchang = new DallaRa.Panchang();
             // ActiveSet points at MaleSet for the first pair of calls and at FemaleSet for the
             // second, so column 0 always holds the male chart and column 2 the female one. It is
             // cleared after each pair, so it is null when this method returns.
@@ -134,17 +134,17 @@ namespace Horoscope
             GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
             // RetVal starts null and is filled through ref. The reads below go up to index 17, so
             // both returned arrays must hold at least 18 values.
-            obj.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetVal);
+            panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetVal);
             // The six outputs are used by position, not by name. DD and HH fill the era row, MIN
             // picks the month name, AY picks the fortnight name when OptCalanderMode is above 5,
             // and MM is printed as a number otherwise. The female call below fills the F-suffixed
             // copies the same way.
-            obj.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AY, out MM, out DD, out HH, out MIN, out SS);
+            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AY, out MM, out DD, out HH, out MIN, out SS);
             GlobalFunction.ActiveSet = null;
 
             GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-            obj.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetValF);
-            obj.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AYF, out MMF, out DDF, out HHF, out MINF, out SSF);
+            panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetValF);
+            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AYF, out MMF, out DDF, out HHF, out MINF, out SSF);
             GlobalFunction.ActiveSet = null;
 
             gdmpch.RowDefinitions.Add(new RowDefinition());
