@@ -99,11 +99,11 @@ namespace Horoscope
             byte toTimeIndex = 0;
 
             //for time string 
-            string[] toTimeLabels = { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            // fromTimeLabels holds the tokens a window may start at and toTimeLabels those it may end at. The index
+            string[] toTimes = { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            // fromTimes holds the tokens a window may start at and toTimes those it may end at. The index
             // found in each is appended to the input string as the start and end positions, and
             // both must fit in a byte.
-            string[] fromTimeLabels = { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            string[] fromTimes = { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
 
             // variable to store tha latitude and lagence 
 
@@ -197,24 +197,24 @@ namespace Horoscope
                 }
 
                 // Only the first matching row is used, and a row must exist for every (20, subIndex) pair
-                // or Rows[0] throws. FromTime is matched against fromTimeLabels and ToTime against toTimeLabels by exact
+                // or Rows[0] throws. FromTime is matched against fromTimes and ToTime against toTimes by exact
                 // string comparison. When no token matches, fromTimeIndex or toTimeIndex keeps the value from the
                 // previous type.
                 string accessQuery = "Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + categoryIndex + " and SubIndex=" + subIndex;
                 var accessTimes = DallaRa.DBModule.GetDataTable(accessQuery, "LeoMaster");
 
-                for (int gl = 0; gl < fromTimeLabels.Length; gl++)
+                for (int gl = 0; gl < fromTimes.Length; gl++)
                 {
-                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimeLabels[gl])
+                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimes[gl])
                     {
                         fromTimeIndex = (byte)gl;
                         break;
                     }
                 }
 
-                for (int um = 0; um < toTimeLabels.Length; um++)
+                for (int um = 0; um < toTimes.Length; um++)
                 {
-                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimeLabels[um])
+                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimes[um])
                     {
                         toTimeIndex = (byte)um;
                         break;

@@ -72,14 +72,14 @@ namespace Horoscope
             // Labels for the end of a window. Only the position of the matching label is passed
             // on, so the order of this array is part of the input format: "SS" gives 8 and "SR"
             // gives 25.
-            string[] ary = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6",
+            string[] toTimes = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6",
                 "SS+7", "SS+8","SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR"
             };
 
-            // Labels for the start of a window, in a different order from ary: "SR" gives 0,
+            // Labels for the start of a window, in a different order from toTimes: "SR" gives 0,
             // "SR+2" gives 2 and "SS-8" gives 9. Both arrays hold 26 labels, so any index fits in
             // a byte.
-            string[] ary1 = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6",
+            string[] fromTimes = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6",
                 "SR+7", "SR+8","SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6",
                 "SS+7", "SS+8"
             };
@@ -169,9 +169,9 @@ namespace Horoscope
                 DataTable dt = DallaRa.DBModule.GetDataTable(strSQL, "LeoMaster", true);
                 // When no label matches, fromIndex keeps its value from the previous type, or 0
                 // for the first type.
-                for (int fromI = 0; fromI < ary1.Length; fromI++)
+                for (int fromI = 0; fromI < fromTimes.Length; fromI++)
                 {
-                    if (dt.Rows[0]["FromTime"].ToString() == ary1[fromI])
+                    if (dt.Rows[0]["FromTime"].ToString() == fromTimes[fromI])
                     {
                         fromIndex = (byte)fromI;
                         break;
@@ -179,9 +179,9 @@ namespace Horoscope
                 }
                 // When no label matches, toIndex keeps its value from the previous type, or 0 for
                 // the first type.
-                for (int toI = 0; toI < ary.Length; toI++)
+                for (int toI = 0; toI < toTimes.Length; toI++)
                 {
-                    if (dt.Rows[0]["ToTime"].ToString() == ary[toI])
+                    if (dt.Rows[0]["ToTime"].ToString() == toTimes[toI])
                     {
                         toIndex = (byte)toI;
                         break;

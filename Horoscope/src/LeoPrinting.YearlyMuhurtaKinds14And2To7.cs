@@ -118,7 +118,7 @@ namespace Horoscope
             DataColumnCollection muhurtaColumns = muhurtaRows.Columns; muhurtaColumns.AddRange(new DataColumn[] { new DataColumn("SrNo", typeof(int)), new DataColumn("MuhurtaType", typeof(int)), new DataColumn("MonthNo", typeof(int)), new DataColumn("Date", typeof(string)), new DataColumn("Time", typeof(string)) });
 
             DataRow dr; bool flag = false; string windowStart = ""; string windowEnd = ""; int lastMonth = 0; int slotCount = 0; string inputSet = ""; DateTime yearStart; DateTime yearEnd; DtType fromDate; DtType toDate; string dateRange;
-            int muhurtaTypeCount, typesWithDates; byte categoryIndex, subIndex, fromTimeIndex, toTimeIndex; string[] toTimeLabels, fromTimeLabels; string placeCoordinates, query; DataTable houseMuhurtaTable; int ll;
+            int muhurtaTypeCount, typesWithDates; byte categoryIndex, subIndex, fromTimeIndex, toTimeIndex; string[] toTimes, fromTimes; string placeCoordinates, query; DataTable houseMuhurtaTable; int ll;
 
             // The search always covers the whole of StartYear, 1 January to 31 December, passed on
             // as "start,end".
@@ -135,8 +135,8 @@ namespace Horoscope
             categoryIndex = 0;
             subIndex = 0;
             fromTimeIndex = 0;
-            toTimeLabels = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            fromTimeLabels = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            toTimes = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            fromTimes = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
             placeCoordinates = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
             query = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
             // Fetched once per page. Each date cell then filters it in memory with Select.
@@ -184,16 +184,16 @@ namespace Horoscope
                 // Rows[0] is read without a count check. MuhurthaAccess needs a row for category
                 // 20 and every sub-index used here, or the lookup throws.
                 DataTable accessTimes = DBModule.GetDataTable(@"Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + categoryIndex + " and SubIndex=" + subIndex, "LeoMaster", true);
-                // FromTime is matched against fromTimeLabels and ToTime against toTimeLabels. The position found in
+                // FromTime is matched against fromTimes and ToTime against toTimes. The position found in
                 // each table goes into the input string. If no label matches, fromTimeIndex or toTimeIndex keeps its
                 // value from the previous ceremony type, or 0 for the first.
-                for (ll = 0; ll < fromTimeLabels.Length; ll++)
+                for (ll = 0; ll < fromTimes.Length; ll++)
                 {
-                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimeLabels[ll]) { fromTimeIndex = (byte)ll; break; }
+                    if (accessTimes.Rows[0]["FromTime"].ToString() == fromTimes[ll]) { fromTimeIndex = (byte)ll; break; }
                 }
-                for (ll = 0; ll < toTimeLabels.Length; ll++)
+                for (ll = 0; ll < toTimes.Length; ll++)
                 {
-                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimeLabels[ll]) { toTimeIndex = (byte)ll; break; }
+                    if (accessTimes.Rows[0]["ToTime"].ToString() == toTimes[ll]) { toTimeIndex = (byte)ll; break; }
                 }
                 inputSet = inputSet + fromTimeIndex + @"," + toTimeIndex + @",-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
                 // The date loop below reads dateTable for this ceremony type, so this call runs
