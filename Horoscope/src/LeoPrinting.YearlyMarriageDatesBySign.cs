@@ -155,11 +155,11 @@ namespace Horoscope
             // date range follows them.
             strDate1 = "0,20,1," + DallaRa.GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat() + ",0," + strDateRange + ",";
 
-            // muhurtharasiar2 holds the allowed ToTime labels and muhurtharasiar3 the allowed
+            // toTimes holds the allowed ToTime labels and fromTimes the allowed
             // FromTime labels. The position of a label in its list is the number written into the
             // setting string, so the order of the entries must not change.
-            string[] muhurtharasiar2 = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            string[] muhurtharasiar3 = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8"
+            string[] toTimes = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            string[] fromTimes = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8"
                             , "SS-8","SS-7","SS-6","SS-5","SS-4","SS-3","SS-2","SS-1","SS","SS+1","SS+2","SS+3","SS+4","SS+5"
                             ,"SS+6","SS+7","SS+8"};
 
@@ -170,10 +170,10 @@ namespace Horoscope
 
             // If the stored label matches no entry, f or t stays 0, which is the first label of
             // its list.
-            for (int k = 0; k < muhurtharasiar3.Length; k++)
-                if (dt.Rows[0]["FromTime"].ToString() == muhurtharasiar3[k]) { f = (byte)k; break; }
-            for(int k=0;k<muhurtharasiar2.Length;k++)
-                if (dt.Rows[0]["ToTime"].ToString() == muhurtharasiar2[k]) { t =(byte) k; break; }
+            for (int k = 0; k < fromTimes.Length; k++)
+                if (dt.Rows[0]["FromTime"].ToString() == fromTimes[k]) { f = (byte)k; break; }
+            for(int k=0;k<toTimes.Length;k++)
+                if (dt.Rows[0]["ToTime"].ToString() == toTimes[k]) { t =(byte) k; break; }
 
             // f and t go in as list indices, not labels. For example, a FromTime of "SR+2" becomes
             // 2 and a ToTime of "SS" becomes 8.

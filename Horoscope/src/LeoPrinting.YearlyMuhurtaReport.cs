@@ -45,10 +45,10 @@ namespace Horoscope
             string sel = ""; string SDT = ""; string EDT = "";
             DtType Rc = new DtType(); int ACC = 0; int k = 0; string qry = "";
             int typeCount = 0; byte SubIndex = 0; byte ME = 0; byte RRT = 0;
-            // MTime lists the labels that FromTime may take and RTime the labels that ToTime may
+            // fromTimes lists the labels that FromTime may take and toTimes the labels that ToTime may
             // take. The index of the match is what goes into the input set.
-            string[] RTime = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
-            string[] MTime = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            string[] toTimes = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            string[] fromTimes = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
 
             qry = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
             DBModule.GetDataTable(qry, "LeoMaster", true);
@@ -121,22 +121,22 @@ namespace Horoscope
                 // There must be at least one MuhurthaAccess row for each SubIndex, because Rows[0]
                 // is read without a check.
                 DataTable dt1 = DBModule.GetDataTable("Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + DgtNo + " and SubIndex=" + SubIndex, "LeoMaster", true);
-                for (int t = 0; t < MTime.Length; t++)
+                for (int t = 0; t < fromTimes.Length; t++)
                 {
-                    // The match is an exact string match against MTime. If FromTime matches no
+                    // The match is an exact string match against fromTimes. If FromTime matches no
                     // entry, ME keeps the value from the previous type, or 0 on the first pass.
                     // Example: "SR+2" gives ME = 2.
-                    if (dt1.Rows[0]["FromTime"].ToString() == MTime[t])
+                    if (dt1.Rows[0]["FromTime"].ToString() == fromTimes[t])
                     {
                         ME = (byte)t; break;
                     }
                 }
-                for (int t = 0; t < RTime.Length; t++)
+                for (int t = 0; t < toTimes.Length; t++)
                 {
-                    // RTime has its own order, so the same label maps to different indexes in the
+                    // toTimes has its own order, so the same label maps to different indexes in the
                     // two arrays. Example: ToTime "SS" gives RRT = 8, while "SS" is index 17 in
-                    // MTime.
-                    if (dt1.Rows[0]["ToTime"].ToString() == RTime[t])
+                    // fromTimes.
+                    if (dt1.Rows[0]["ToTime"].ToString() == toTimes[t])
                     {
                         RRT = (byte)t; break;
                     }
