@@ -128,14 +128,14 @@ namespace Horoscope
 
             FontFamily fontFamilyR = Fonts.fontFamilyRoman;
             string RAPstring, LatitudeLabel, stp = "0,20,";
-            string[] strArauraRasiR, strARahuKalanR;
+            string[] toTimes, fromTimes;
             DataTable dt = new DataTable();
 
             LatitudeLabel = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
             RAPstring = stp + "1,"+LatitudeLabel+",0," + StartDate.DateToStr()+"," + EndDate.DateToStr()+",";
-            strArauraRasiR = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            toTimes = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
 
-            strARahuKalanR = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            fromTimes = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
             // The table must return at least one row, or Rows[0] throws. If a stored label matches
             // no entry in its array, its index stays 0.
             dt = DBModule.GetDataTable("Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=20 and SubIndex=1","LeoMaster",true);
@@ -143,17 +143,17 @@ namespace Horoscope
             // The two label arrays hold the same labels in a different order: one starts at "SR"
             // and the other at "SS-8". The same label therefore gives a different index depending
             // on which column it came from.
-            for (int j = 0; j < strARahuKalanR.Length; j++)
+            for (int j = 0; j < fromTimes.Length; j++)
             {
-                if (dt.Rows[0]["FromTime"].ToString() == strARahuKalanR[j])
+                if (dt.Rows[0]["FromTime"].ToString() == fromTimes[j])
                 {
                     temp = (byte)j;
                     break;
                 }
             }
-            for (int j = 0; j < strArauraRasiR.Length; j++)
+            for (int j = 0; j < toTimes.Length; j++)
             {
-                if (dt.Rows[0]["ToTime"].ToString() == strArauraRasiR[j])
+                if (dt.Rows[0]["ToTime"].ToString() == toTimes[j])
                 {
                     temp1 = (byte)j;
                     break;
