@@ -54,7 +54,7 @@ namespace Horoscope
                 // 40} give hashList 2, 1, 3.
                 while (true)
                 {
-                    bool flag = false;
+                    bool found = false;
 
                     for (int i = 0; i < PlanetStrength.Length; i++)
                     {
@@ -62,11 +62,11 @@ namespace Horoscope
                         {
                             tempMax = PlanetStrength[i];
                             max = i + 1;
-                            flag = true;
+                            found = true;
                         }
                     }
                     // The loop stops when no unlisted planet is left with a strength of 0 or more.
-                    if (!flag) { break; }
+                    if (!found) { break; }
                     hashMax.Add(j, tempMax);
                     hashList.Add(j, max);
                     j++;
@@ -879,7 +879,7 @@ namespace Horoscope
                     // The same ranking as at the start, now using the period strengths.
                     while (true)
                     {
-                        bool flag = false;
+                        bool found = false;
 
                         for (int i = 0; i < tempStrArray.Length; i++)
                         {
@@ -887,10 +887,10 @@ namespace Horoscope
                             {
                                 tempMax = tempStrArray[i];
                                 max = i + 1;
-                                flag = true;
+                                found = true;
                             }
                         }
-                        if (!flag) { break; }
+                        if (!found) { break; }
                         hashMax.Add(j, tempMax);
                         hashList.Add(j, max);
                         j++;
