@@ -118,7 +118,7 @@ namespace Horoscope
             string dnext;
             int fk = 0;
             double xAAk = 0;
-            bool flag5 = false;
+            bool spacingRaised = false;
 
             // This is the measuring pass. Each sweep over the lines either restarts at a smaller
             // spacing or ends. For example, if 22 overflows and 20 fits with room to spare,
@@ -150,11 +150,11 @@ namespace Horoscope
                         get = get.Substring(fk);
                         if (get.Length > 0)
                         {
-                            // flag5 is set only after the block was found to have room and the
+                            // spacingRaised is set only after the block was found to have room and the
                             // spacing was raised. An overflow now undoes that single step, and
                             // OverflowState 100 ends the search so it cannot swing back and forth
                             // between two spacings.
-                            if (flag5)
+                            if (spacingRaised)
                             {
                                 LineSpacing = LineSpacing - 1;
                                 OverflowState = 100;
@@ -179,7 +179,7 @@ namespace Horoscope
                 // never after OverflowState was set to 100.
                 if (xAAk < BlockHeight2 - 30 && OverflowState != 100)
                 {
-                    flag5 = true;
+                    spacingRaised = true;
                     LineSpacing = LineSpacing + 1;
                     ResetMeasure();
                 }
