@@ -109,19 +109,19 @@ namespace Horoscope
             vbh.HorizontalAlignment = HorizontalAlignment.Left;
 
 
-            int AY = 0;
-            int MM = 0;
-            int DD = 0;
-            int HH = 0;
-            int MIN = 0;
-            int SS = 0;
+            int paksha = 0;
+            int tithi = 0;
+            int samvat = 0;
+            int saka = 0;
+            int mah = 0;
+            int adhik = 0;
 
-            int AYF = 0;
-            int MMF = 0;
-            int DDF = 0;
-            int HHF = 0;
-            int MINF = 0;
-            int SSF = 0;
+            int pakshaF = 0;
+            int tithiF = 0;
+            int samvatF = 0;
+            int sakaF = 0;
+            int mahF = 0;
+            int adhikF = 0;
 
             double[] RetVal = null;
             double[] RetValF = null;
@@ -135,16 +135,16 @@ namespace Horoscope
             // RetVal starts null and is filled through ref. The reads below go up to index 17, so
             // both returned arrays must hold at least 18 values.
             panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetVal);
-            // The six outputs are used by position, not by name. DD and HH fill the era row, MIN
-            // picks the month name, AY picks the fortnight name when OptCalanderMode is above 5,
-            // and MM is printed as a number otherwise. The female call below fills the F-suffixed
+            // The six outputs are used by position, not by name. samvat and saka fill the era row, mah
+            // picks the month name, paksha picks the fortnight name when OptCalanderMode is above 5,
+            // and tithi is printed as a number otherwise. The female call below fills the F-suffixed
             // copies the same way.
-            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AY, out MM, out DD, out HH, out MIN, out SS);
+            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out paksha, out tithi, out samvat, out saka, out mah, out adhik);
             GlobalFunction.ActiveSet = null;
 
             GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
             panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out RetValF);
-            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out AYF, out MMF, out DDF, out HHF, out MINF, out SSF);
+            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out pakshaF, out tithiF, out samvatF, out sakaF, out mahF, out adhikF);
             GlobalFunction.ActiveSet = null;
 
             gdmpch.RowDefinitions.Add(new RowDefinition());
@@ -185,8 +185,8 @@ namespace Horoscope
 
             gdmpch.Children.Add(txt);
             String panchTxt;
-            // For example, DD 12 and HH 7 give "12 / 7".
-            panchTxt = DD.ToString() + " / " + HH.ToString();
+            // For example, samvat 12 and saka 7 give "12 / 7".
+            panchTxt = samvat.ToString() + " / " + saka.ToString();
 
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
@@ -200,7 +200,7 @@ namespace Horoscope
             txt.Text = panchTxt;
             gdmpch.Children.Add(txt);
 
-            panchTxt = DDF.ToString() + " / " + HHF.ToString();
+            panchTxt = samvatF.ToString() + " / " + sakaF.ToString();
 
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
@@ -229,9 +229,9 @@ namespace Horoscope
             txt.Text = ChartData.SplitResourceText(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
             gdmpch.Children.Add(txt);
 
-            // MIN is treated as 1-based, so MIN 1 reads FestivalNames[0]. A MIN of 0, or one above
+            // mah is treated as 1-based, so mah 1 reads FestivalNames[0]. A mah of 0, or one above
             // the array length, throws IndexOutOfRangeException.
-            panchTxt = FestivalNames[MIN - 1];
+            panchTxt = FestivalNames[mah - 1];
 
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
@@ -245,7 +245,7 @@ namespace Horoscope
             txt.Text = panchTxt;
             gdmpch.Children.Add(txt);
 
-            panchTxt = FestivalNames[MINF - 1];
+            panchTxt = FestivalNames[mahF - 1];
 
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
@@ -272,7 +272,7 @@ namespace Horoscope
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             // Both the label and the contents of this row switch on OptCalanderMode > 5. Above 5
-            // it shows fortnight names from PakshaNames; otherwise it shows the plain MM number
+            // it shows fortnight names from PakshaNames; otherwise it shows the plain tithi number
             // under the PanchangType label. The two tests must stay in step.
             if (GlobalFunction.OptCalanderMode > 5)
                 txt.Text = HeaderTexts[2];
@@ -282,8 +282,8 @@ namespace Horoscope
 
             if (GlobalFunction.OptCalanderMode > 5)
             {
-                // AY is 1-based in the same way, so AY 0 throws.
-                panchTxt = PakshaNames[AY - 1];
+                // paksha is 1-based in the same way, so paksha 0 throws.
+                panchTxt = PakshaNames[paksha - 1];
 
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
@@ -297,7 +297,7 @@ namespace Horoscope
                 txt.Text = panchTxt;
                 gdmpch.Children.Add(txt);
 
-                panchTxt = PakshaNames[AYF - 1];
+                panchTxt = PakshaNames[pakshaF - 1];
 
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
@@ -314,7 +314,7 @@ namespace Horoscope
             else
             {
 
-                panchTxt = MM.ToString();
+                panchTxt = tithi.ToString();
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumeralFont;
@@ -327,7 +327,7 @@ namespace Horoscope
                 txt.Text = panchTxt;
                 gdmpch.Children.Add(txt);
 
-                panchTxt = MMF.ToString();
+                panchTxt = tithiF.ToString();
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumeralFont;
@@ -486,7 +486,7 @@ namespace Horoscope
             txt.Text = HeaderTexts[6];
             gdmpch.Children.Add(txt);
 
-            // Unlike MIN and AY, these values are used as 0-based indexes. The cast truncates
+            // Unlike mah and paksha, these values are used as 0-based indexes. The cast truncates
             // toward zero, so 4.9 reads entry 4 and -0.5 reads entry 0. Any value at or above the
             // array length throws.
             panchTxt = NakshatraNames3[(int)RetVal[9]];
