@@ -272,20 +272,20 @@ namespace Horoscope
             // / 6), and the first slotCount mod 6 columns take one more. Example: slotCount = 20 gives rowsPerColumn = 3
             // with remainder 2, so the columns hold 4, 4, 3, 3, 3, 3. With fewer than six slots
             // the trailing columns get zero rows.
-            int zz = slotCount; int rowsPerColumn = Convert.ToInt32(Math.Floor((double)zz / 6)); int ba = 0, bb = 0, bc = 0, bd = 0, be = 0, bg = 0;
-            if (zz == rowsPerColumn * 6)
+            int totalSlots = slotCount; int rowsPerColumn = Convert.ToInt32(Math.Floor((double)totalSlots / 6)); int column1Rows = 0, column2Rows = 0, column3Rows = 0, column4Rows = 0, column5Rows = 0, column6Rows = 0;
+            if (totalSlots == rowsPerColumn * 6)
             {
-                bg = rowsPerColumn; be = rowsPerColumn; bd = rowsPerColumn; bc = rowsPerColumn; bb = rowsPerColumn; ba = rowsPerColumn;
+                column6Rows = rowsPerColumn; column5Rows = rowsPerColumn; column4Rows = rowsPerColumn; column3Rows = rowsPerColumn; column2Rows = rowsPerColumn; column1Rows = rowsPerColumn;
             }
             else
             {
-                bg = rowsPerColumn; be = rowsPerColumn; bd = rowsPerColumn; bc = rowsPerColumn; bb = rowsPerColumn; ba = rowsPerColumn;
-                if (zz - (rowsPerColumn * 6) > 0) { ba = ba + 1; }
-                if (zz - ((rowsPerColumn * 6) + 1) > 0) { bb = bb + 1; }
-                if (zz - ((rowsPerColumn * 6) + 2) > 0) { bc = bc + 1; }
-                if (zz - ((rowsPerColumn * 6) + 3) > 0) { bd = bd + 1; }
-                if (zz - ((rowsPerColumn * 6) + 4) > 0) { be = be + 1; }
-                if (zz - ((rowsPerColumn * 6) + 5) > 0) { bg = bg + 1; }
+                column6Rows = rowsPerColumn; column5Rows = rowsPerColumn; column4Rows = rowsPerColumn; column3Rows = rowsPerColumn; column2Rows = rowsPerColumn; column1Rows = rowsPerColumn;
+                if (totalSlots - (rowsPerColumn * 6) > 0) { column1Rows = column1Rows + 1; }
+                if (totalSlots - ((rowsPerColumn * 6) + 1) > 0) { column2Rows = column2Rows + 1; }
+                if (totalSlots - ((rowsPerColumn * 6) + 2) > 0) { column3Rows = column3Rows + 1; }
+                if (totalSlots - ((rowsPerColumn * 6) + 3) > 0) { column4Rows = column4Rows + 1; }
+                if (totalSlots - ((rowsPerColumn * 6) + 4) > 0) { column5Rows = column5Rows + 1; }
+                if (totalSlots - ((rowsPerColumn * 6) + 5) > 0) { column6Rows = column6Rows + 1; }
             }
             #endregion
             #region " --- Header Second Row --- "
@@ -404,94 +404,94 @@ namespace Horoscope
 
             #region " --- Set 6 Spliting Children --- "
 
-            // Each sub-grid has one row per slot given to its column (ba to bg). The rows keep
+            // Each sub-grid has one row per slot given to its column (column1Rows to column6Rows). The rows keep
             // star height, so they share the body row evenly.
-            Grid vb = new Grid();
+            Grid column1Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            vb.ColumnDefinitions.Add(cd);
+            column1Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(77 * ColumnScale);
-            vb.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < ba; q++)
+            column1Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column1Rows; q++)
             {
-                vb.RowDefinitions.Add(new RowDefinition());
+                column1Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid cv = new Grid();
+            Grid column2Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            cv.ColumnDefinitions.Add(cd);
+            column2Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(77 * ColumnScale);
-            cv.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < bb; q++)
+            column2Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column2Rows; q++)
             {
-                cv.RowDefinitions.Add(new RowDefinition());
+                column2Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid bn = new Grid();
+            Grid column3Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            bn.ColumnDefinitions.Add(cd);
+            column3Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(77 * ColumnScale);
-            bn.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < bc; q++)
+            column3Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column3Rows; q++)
             {
-                bn.RowDefinitions.Add(new RowDefinition());
+                column3Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid ba1 = new Grid();
+            Grid column4Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            ba1.ColumnDefinitions.Add(cd);
+            column4Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(77 * ColumnScale);
-            ba1.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < bd; q++)
+            column4Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column4Rows; q++)
             {
-                ba1.RowDefinitions.Add(new RowDefinition());
+                column4Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid nn = new Grid();
+            Grid column5Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            nn.ColumnDefinitions.Add(cd);
+            column5Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(76 * ColumnScale);
-            nn.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < be; q++)
+            column5Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column5Rows; q++)
             {
-                nn.RowDefinitions.Add(new RowDefinition());
+                column5Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid bb1 = new Grid();
+            Grid column6Grid = new Grid();
             cd = new ColumnDefinition();
             cd.Width = new GridLength(30 * ColumnScale);
-            bb1.ColumnDefinitions.Add(cd);
+            column6Grid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             cd.Width = new GridLength(76 * ColumnScale);
-            bb1.ColumnDefinitions.Add(cd);
-            for (int q = 0; q < bg; q++)
+            column6Grid.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < column6Rows; q++)
             {
-                bb1.RowDefinitions.Add(new RowDefinition());
+                column6Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid.SetRow(vb, rr);
-            Grid.SetColumn(vb, 0);
-            Grid.SetRow(cv, rr);
-            Grid.SetColumn(cv, 1);
+            Grid.SetRow(column1Grid, rr);
+            Grid.SetColumn(column1Grid, 0);
+            Grid.SetRow(column2Grid, rr);
+            Grid.SetColumn(column2Grid, 1);
 
-            Grid.SetRow(bn, rr);
-            Grid.SetColumn(bn, 2);
-            Grid.SetRow(ba1, rr);
-            Grid.SetColumn(ba1, 3);
+            Grid.SetRow(column3Grid, rr);
+            Grid.SetColumn(column3Grid, 2);
+            Grid.SetRow(column4Grid, rr);
+            Grid.SetColumn(column4Grid, 3);
 
-            Grid.SetRow(nn, rr);
-            Grid.SetColumn(nn, 4);
-            Grid.SetRow(bb1, rr);
-            Grid.SetColumn(bb1, 5);
+            Grid.SetRow(column5Grid, rr);
+            Grid.SetColumn(column5Grid, 4);
+            Grid.SetRow(column6Grid, rr);
+            Grid.SetColumn(column6Grid, 5);
             int currentType = 0; int columnIndex = 0; int rowInColumn = 0;
             lastMonth = 0;
             gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[8];
@@ -523,42 +523,42 @@ namespace Horoscope
                         aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
                         // columnIndex is the column being filled (0 to 5) and rowInColumn the row within it. When rowInColumn
                         // reaches that column's row count, the sub-grid is added to mg and filling
-                        // moves to the next column. The last column, bb1, is added once after the
+                        // moves to the next column. The last column, column6Grid, is added once after the
                         // loop instead, so it appears even when it holds no rows.
                         if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= ba)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
+                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column1Rows)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= bb)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
+                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column2Rows)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
                         }
                         else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= bc)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
+                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column3Rows)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= bd)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
+                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column4Rows)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= be)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
+                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column5Rows)
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1;
-                            if (rowInColumn >= bg)
+                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            if (rowInColumn >= column6Rows)
                             { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
@@ -579,28 +579,28 @@ namespace Horoscope
                         aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
                         if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= ba) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
+                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bb) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
+                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
 
                         }
                         else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bc) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
+                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bd) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
+                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= be) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
+                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bg) { rowInColumn = 0; columnIndex = columnIndex + 1; }
+                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                     else
@@ -662,32 +662,32 @@ namespace Horoscope
                         #region 
                         if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1);
+                            column1Grid.Children.Add(aa1);
 
                         }
                         else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1);
+                            column2Grid.Children.Add(aa1);
 
                         }
                         else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1);
+                            column3Grid.Children.Add(aa1);
 
                         }
                         else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1);
+                            column4Grid.Children.Add(aa1);
 
                         }
                         else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1);
+                            column5Grid.Children.Add(aa1);
 
                         }
                         else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1);
+                            column6Grid.Children.Add(aa1);
 
                         }
                         #endregion
@@ -702,33 +702,33 @@ namespace Horoscope
                         aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, rowInColumn);
                         if (columnIndex == 0)
                         {
-                            vb.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= ba) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(vb); }
+                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            cv.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bb) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(cv); }
+                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
 
                         }
                         else if (columnIndex == 2)
                         {
-                            bn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bc) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(bn); }
+                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            ba1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bd) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(ba1); }
+                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            nn.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= be) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(nn); }
+                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            bb1.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= bg) { rowInColumn = 0; columnIndex = columnIndex + 1; }
+                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                 }
             }
-            mg.Children.Add(bb1);
+            mg.Children.Add(column6Grid);
             #endregion
             mg.RowDefinitions.Add(new RowDefinition());
             rr = rr + 1;
