@@ -624,14 +624,14 @@ namespace Horoscope
                 ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
-            for (int dateIndex = 0; dateIndex < labCol; dateIndex++)
+            for (int hrc = 0; hrc < labCol; hrc++)
             {
                 StackPanel spRow = new StackPanel();
                 spRow.Orientation = Orientation.Horizontal;
                 spRow.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(spRow, GrdRow);
-                Grid.SetColumn(spRow, dateIndex);
-                for (int slotIndex = 0; slotIndex < Latitudes.Length; slotIndex++)
+                Grid.SetColumn(spRow, hrc);
+                for (int wan = 0; wan < Latitudes.Length; wan++)
                 {
                     TextBlock TBlk = new TextBlock();
                     TBlk.FontSize = TitleFontSize2;
@@ -641,7 +641,7 @@ namespace Horoscope
                     TBlk.Margin = new Thickness(6, 0, 0, 0);
                     TBlk.HorizontalAlignment = HorizontalAlignment.Center;
                     TBlk.VerticalAlignment = VerticalAlignment.Center;
-                    TBlk.Text = Latitudes[slotIndex] + "    ";
+                    TBlk.Text = Latitudes[wan] + "    ";
                     spRow.Children.Add(TBlk);
                 }
                 Grd1.Children.Add(spRow);
@@ -667,7 +667,7 @@ namespace Horoscope
 
             // Each sub-grid gets exactly its column's row count. RowDefinitions[row1] stays in
             // range because row1 is reset whenever it reaches that count.
-            for (int dateIndex = 0; dateIndex < ncol2; dateIndex++)
+            for (int hrc = 0; hrc < ncol2; hrc++)
             {
                 grActive.RowDefinitions.Add(new RowDefinition());
 
@@ -685,7 +685,7 @@ namespace Horoscope
             grActive2.ColumnDefinitions.Add(CDef);
 
 
-            for (int dateIndex = 0; dateIndex < ncol3; dateIndex++)
+            for (int hrc = 0; hrc < ncol3; hrc++)
             {
                 grActive2.RowDefinitions.Add(new RowDefinition());
             }
@@ -702,7 +702,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
 
-            for (int dateIndex = 0; dateIndex < ncol4; dateIndex++)
+            for (int hrc = 0; hrc < ncol4; hrc++)
             {
                 grActive3.RowDefinitions.Add(new RowDefinition());
             }
@@ -718,7 +718,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
 
-            for (int dateIndex = 0; dateIndex < ncol5; dateIndex++)
+            for (int hrc = 0; hrc < ncol5; hrc++)
             {
                 grActive4.RowDefinitions.Add(new RowDefinition());
             }
@@ -790,27 +790,27 @@ namespace Horoscope
 
             // Types are placed in MuhurtaType order, and each type's rows in SrNo order, which is
             // the order they were added.
-            for (int dateIndex = 1; dateIndex <= muhurtaTypeCount; dateIndex++)
+            for (int hrc = 1; hrc <= muhurtaTypeCount; hrc++)
             {
                 // Only the first type is compared against the festival period. Cells of the other
                 // types never get the highlight background.
-                if (dateIndex == 1)
+                if (hrc == 1)
                 {
                     Dt4.StrToDtType(fin2[0].ToString());
                     Dt1 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
                     Dt4.StrToDtType(fin2[1].ToString());
                     Dt2 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
                 }
-                DataRow[] av = muhurtaRows.Select("MuhurtaType=" + dateIndex, "SrNo ASC");
+                DataRow[] av = muhurtaRows.Select("MuhurtaType=" + hrc, "SrNo ASC");
 
-                for (int slotIndex = 0; slotIndex < av.Length; slotIndex++)
+                for (int wan = 0; wan < av.Length; wan++)
                 {
                     // A new type starts here. Its heading spans all three sub-columns and takes
                     // one row of the current sub-grid.
-                    if (es1 != Convert.ToInt32(av[slotIndex]["MuhurtaType"]))
+                    if (es1 != Convert.ToInt32(av[wan]["MuhurtaType"]))
                     {
                         lastMonth = 0;
-                        es1 = Convert.ToInt32(av[slotIndex]["MuhurtaType"]);
+                        es1 = Convert.ToInt32(av[wan]["MuhurtaType"]);
 
                         Border bdMained = new Border();
                         bdMained.BorderThickness = new Thickness(.25, .25, .25, .25);
@@ -990,19 +990,19 @@ namespace Horoscope
                     }
 
                     Border Bder;
-                    if (lastMonth != Convert.ToInt32(av[slotIndex]["MonthNo"]))
+                    if (lastMonth != Convert.ToInt32(av[wan]["MonthNo"]))
                     {
-                        lastMonth = Convert.ToInt32(av[slotIndex]["MonthNo"]);
+                        lastMonth = Convert.ToInt32(av[wan]["MonthNo"]);
 
                         Bder = new Border();
                         Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // A month heading has no date of its own. Its year, and for highlighting
                         // its day, come from the next row, which is always the first dated row of
-                        // that month. For the same reason, slotIndex + 1 stays inside av.
-                        if (dateIndex == 1)
+                        // that month. For the same reason, wan + 1 stays inside av.
+                        if (hrc == 1)
                         {
-                            if (av[slotIndex + 1]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex + 1]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex + 1]["Date"]));
+                            if (av[wan + 1]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan + 1]["Year"]), lastMonth, Convert.ToInt32(av[wan + 1]["Date"]));
 
                             // Both ends of the period are inclusive.
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
@@ -1020,7 +1020,7 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         // MonthNames is zero-based, while MonthNo runs from 1 to 12.
-                        TBlk1.Text = MonthNames[lastMonth - 1] + separatorText + " " + av[slotIndex + 1]["Year"].ToString();
+                        TBlk1.Text = MonthNames[lastMonth - 1] + separatorText + " " + av[wan + 1]["Year"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 0);
@@ -1050,12 +1050,12 @@ namespace Horoscope
                         // here; the time cell is added together with the row advance below.
                         Bder = new Border();
 
-                        if (dateIndex == 1)
+                        if (hrc == 1)
                         {
                             // When Date is blank, Dt3 keeps the previous row's value, so further
                             // windows of a highlighted day are highlighted too.
-                            if (av[slotIndex]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1070,7 +1070,7 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         Run Rn = new Run();
-                        Rn.Text = av[slotIndex]["Date"].ToString();
+                        Rn.Text = av[wan]["Date"].ToString();
                         Rn.FontFamily = Fonts.EnglishFont;
                         Rn.FontSize = CellFontSize;
                         TBlk1.Inlines.Add(Rn);
@@ -1097,10 +1097,10 @@ namespace Horoscope
 
                         Bder = new Border();
 
-                        if (dateIndex == 1)
+                        if (hrc == 1)
                         {
-                            if (av[slotIndex]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1118,11 +1118,11 @@ namespace Horoscope
 
                         Rn = new Run();
 
-                        if (av[slotIndex]["Day"].ToString() != "")
+                        if (av[wan]["Day"].ToString() != "")
                         {
                             // Day holds a number used directly as the WeekdayNames index. It is
                             // blank on continuation rows of the same day, which print no weekday.
-                            Rn.Text = WeekdayNames[Convert.ToInt32(av[slotIndex]["Day"])];
+                            Rn.Text = WeekdayNames[Convert.ToInt32(av[wan]["Day"])];
 
                         }
                         else
@@ -1158,10 +1158,10 @@ namespace Horoscope
                         Bder = new Border();
 
 
-                        if (dateIndex == 1)
+                        if (hrc == 1)
                         {
-                            if (av[slotIndex]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[slotIndex]["Year"]), lastMonth, Convert.ToInt32(av[slotIndex]["Date"]));
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1177,7 +1177,7 @@ namespace Horoscope
                         TBlk1.FontFamily = Fonts.EnglishFont;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
-                        TBlk1.Text = av[slotIndex]["Time"].ToString();
+                        TBlk1.Text = av[wan]["Time"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 2);
