@@ -120,7 +120,7 @@ namespace Horoscope
             {
                 // muhurtaNo is the print order and subIndex is the sub-index looked up for it. They
                 // differ from 2 onward: 2 maps to 14, and 7 and 8 map to 7 and 6. The headings in
-                // ba are picked by MuhurtaType - 1, so reordering this list means reordering ba as
+                // sectionHeadings are picked by MuhurtaType - 1, so reordering this list means reordering sectionHeadings as
                 // well.
                 if (muhurtaNo == 1)
                 {
@@ -230,7 +230,7 @@ namespace Horoscope
                 ParseInputSet(inputSet);
 
                 // typesWithDates counts the types with at least one time window. It sizes the section
-                // heading rows in sno.
+                // heading rows in totalSlots.
                 int ajkStart = slotCount;
 
                 var timeWindows = new ArrayList();
@@ -381,66 +381,66 @@ namespace Horoscope
             } while (muhurtaNo <= muhurtaTypeCount);
 
             // Every muhurta type that has a time window also takes one section heading row, so
-            // typesWithDates is added to the data-row count. sno is then the number of grid rows the placement
+            // typesWithDates is added to the data-row count. totalSlots is then the number of grid rows the placement
             // loop below fills.
             slotCount = slotCount + typesWithDates;
 
-            byte labCol = 4;
+            byte columnCount = 4;
 
-            int sno = slotCount;
+            int totalSlots = slotCount;
             // Splits the total row count across four columns, with the extra rows going to the
-            // leftmost ones. Example: sno = 10 gives lab7 = 2 and a remainder of 2, so the columns
-            // get 3, 3, 2 and 2 rows. The four counts always add up to sno.
-            int lab7 = Convert.ToInt32(Math.Floor((double)sno / (double)4));
+            // leftmost ones. Example: totalSlots = 10 gives rowsPerColumn = 2 and a remainder of 2, so the columns
+            // get 3, 3, 2 and 2 rows. The four counts always add up to totalSlots.
+            int rowsPerColumn = Convert.ToInt32(Math.Floor((double)totalSlots / (double)4));
 
-            int ncol2 = 0;
-            int ncol3 = 0;
-            int ncol4 = 0;
-            int ncol5 = 0;
+            int column1Rows = 0;
+            int column2Rows = 0;
+            int column3Rows = 0;
+            int column4Rows = 0;
 
-            if (sno == lab7 * labCol)
+            if (totalSlots == rowsPerColumn * columnCount)
             {
-                ncol5 = lab7;
-                ncol4 = lab7;
-                ncol3 = lab7;
-                ncol2 = lab7;
+                column4Rows = rowsPerColumn;
+                column3Rows = rowsPerColumn;
+                column2Rows = rowsPerColumn;
+                column1Rows = rowsPerColumn;
             }
             else
             {
-                ncol5 = lab7;
-                ncol4 = lab7;
-                ncol3 = lab7;
-                ncol2 = lab7;
+                column4Rows = rowsPerColumn;
+                column3Rows = rowsPerColumn;
+                column2Rows = rowsPerColumn;
+                column1Rows = rowsPerColumn;
 
-                if ((sno - lab7 * labCol) > 0)
+                if ((totalSlots - rowsPerColumn * columnCount) > 0)
                 {
-                    ncol2 = ncol2 + 1;
+                    column1Rows = column1Rows + 1;
                 }
 
-                if ((sno - (lab7 * labCol + 1)) > 0)
+                if ((totalSlots - (rowsPerColumn * columnCount + 1)) > 0)
                 {
-                    ncol3 = ncol3 + 1;
+                    column2Rows = column2Rows + 1;
                 }
 
-                if ((sno - (lab7 * labCol + 2)) > 0)
+                if ((totalSlots - (rowsPerColumn * columnCount + 2)) > 0)
                 {
-                    ncol4 = ncol4 + 1;
+                    column3Rows = column3Rows + 1;
                 }
 
 
-                if ((sno - (lab7 * labCol + 3)) > 0)
+                if ((totalSlots - (rowsPerColumn * columnCount + 3)) > 0)
                 {
-                    ncol5 = ncol5 + 1;
+                    column4Rows = column4Rows + 1;
                 }
             }
 
             // With fewer rows than columns, every row goes to the fourth sub-grid.
-            if (lab7 == 0)
+            if (rowsPerColumn == 0)
             {
-                ncol2 = 0;
-                ncol3 = 0;
-                ncol4 = 0;
-                ncol5 = sno;
+                column1Rows = 0;
+                column2Rows = 0;
+                column3Rows = 0;
+                column4Rows = totalSlots;
             }
 
             double unscaledLeft = left;
@@ -541,7 +541,7 @@ namespace Horoscope
                 Grid.SetRow(TBlk, GrdRow - 1);
                 Grid.SetRowSpan(TBlk, 2);
                 Grid.SetColumn(TBlk, 0);
-                Grid.SetColumnSpan(TBlk, labCol);
+                Grid.SetColumnSpan(TBlk, columnCount);
                 TBlk.HorizontalAlignment = HorizontalAlignment.Center;
                 TBlk.VerticalAlignment = VerticalAlignment.Center;
                 Run Rn = new Run();
@@ -604,7 +604,7 @@ namespace Horoscope
                 Grid.SetRow(TBlk, GrdRow - 1);
                 Grid.SetRowSpan(TBlk, 2);
                 Grid.SetColumn(TBlk, 0);
-                Grid.SetColumnSpan(TBlk, labCol);
+                Grid.SetColumnSpan(TBlk, columnCount);
                 TBlk.HorizontalAlignment = HorizontalAlignment.Center;
                 TBlk.VerticalAlignment = VerticalAlignment.Center;
                 TBlk.Text = Fest + " - " + DallaRa.GlobalFunction.MaleSet.City;
@@ -624,7 +624,7 @@ namespace Horoscope
                 ChartData.SplitResourceText(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
-            for (int hrc = 0; hrc < labCol; hrc++)
+            for (int hrc = 0; hrc < columnCount; hrc++)
             {
                 StackPanel spRow = new StackPanel();
                 spRow.Orientation = Orientation.Horizontal;
@@ -667,7 +667,7 @@ namespace Horoscope
 
             // Each sub-grid gets exactly its column's row count. RowDefinitions[row1] stays in
             // range because row1 is reset whenever it reaches that count.
-            for (int hrc = 0; hrc < ncol2; hrc++)
+            for (int hrc = 0; hrc < column1Rows; hrc++)
             {
                 grActive.RowDefinitions.Add(new RowDefinition());
 
@@ -685,7 +685,7 @@ namespace Horoscope
             grActive2.ColumnDefinitions.Add(CDef);
 
 
-            for (int hrc = 0; hrc < ncol3; hrc++)
+            for (int hrc = 0; hrc < column2Rows; hrc++)
             {
                 grActive2.RowDefinitions.Add(new RowDefinition());
             }
@@ -702,7 +702,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
 
-            for (int hrc = 0; hrc < ncol4; hrc++)
+            for (int hrc = 0; hrc < column3Rows; hrc++)
             {
                 grActive3.RowDefinitions.Add(new RowDefinition());
             }
@@ -718,7 +718,7 @@ namespace Horoscope
             CDef.Width = new GridLength((72 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
 
-            for (int hrc = 0; hrc < ncol5; hrc++)
+            for (int hrc = 0; hrc < column4Rows; hrc++)
             {
                 grActive4.RowDefinitions.Add(new RowDefinition());
             }
@@ -734,20 +734,20 @@ namespace Horoscope
 
 
             Grid.SetRow(grActive4, GrdRow);
-            Grid.SetColumn(grActive4, (lab7 == 0) ? 0 : 3);
+            Grid.SetColumn(grActive4, (rowsPerColumn == 0) ? 0 : 3);
 
 
-            // es1 is the type whose heading was placed last. ef2 selects the sub-grid being
+            // currentType is the type whose heading was placed last. columnIndex selects the sub-grid being
             // filled, 0 to 3 from left to right.
-            int es1 = 0;
-            int ef2 = (lab7 == 0) ? 3 : 0;
+            int currentType = 0;
+            int columnIndex = (rowsPerColumn == 0) ? 3 : 0;
             lastMonth = 0;
             // row1 now counts rows inside the current sub-grid, not rows of Grd1. The headings in
-            // ba are indexed by MuhurtaType - 1, so their order must follow muhurtaNo above, not
+            // sectionHeadings are indexed by MuhurtaType - 1, so their order must follow muhurtaNo above, not
             // the order of the resource text.
             row1 = 0;
             // headings of the muhurta types
-            string[] ba = new string[]
+            string[] sectionHeadings = new string[]
             {
                 ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1],
                 ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8],
@@ -801,16 +801,16 @@ namespace Horoscope
                     Dt4.StrToDtType(fin2[1].ToString());
                     Dt2 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
                 }
-                DataRow[] av = muhurtaRows.Select("MuhurtaType=" + hrc, "SrNo ASC");
+                DataRow[] typeRows = muhurtaRows.Select("MuhurtaType=" + hrc, "SrNo ASC");
 
-                for (int wan = 0; wan < av.Length; wan++)
+                for (int wan = 0; wan < typeRows.Length; wan++)
                 {
                     // A new type starts here. Its heading spans all three sub-columns and takes
                     // one row of the current sub-grid.
-                    if (es1 != Convert.ToInt32(av[wan]["MuhurtaType"]))
+                    if (currentType != Convert.ToInt32(typeRows[wan]["MuhurtaType"]))
                     {
                         lastMonth = 0;
-                        es1 = Convert.ToInt32(av[wan]["MuhurtaType"]);
+                        currentType = Convert.ToInt32(typeRows[wan]["MuhurtaType"]);
 
                         Border bdMained = new Border();
                         bdMained.BorderThickness = new Thickness(.25, .25, .25, .25);
@@ -825,7 +825,7 @@ namespace Horoscope
                         TBlk1.FontWeight = FontWeights.Bold;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
-                        TBlk1.Text = ba[es1 - 1];
+                        TBlk1.Text = sectionHeadings[currentType - 1];
 
                         bdMained.Child = TBlk1;
                         Grid.SetColumn(bdMained, 0);
@@ -834,54 +834,54 @@ namespace Horoscope
 
                         // Same column-advance rule as for data rows: a heading can be the row that
                         // finishes a column.
-                        if (ef2 == 0)
+                        if (columnIndex == 0)
                         {
                             grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive.Children.Add(bdMained);
                             row1 = row1 + 1;
-                            if (row1 >= ncol2)
+                            if (row1 >= column1Rows)
                             {
                                 row1 = 0;
-                                ef2 = ef2 + 1;
+                                columnIndex = columnIndex + 1;
                                 Grd1.Children.Add(grActive);
                             }
 
                         }
-                        else if (ef2 == 1)
+                        else if (columnIndex == 1)
                         {
                             grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive2.Children.Add(bdMained);
                             row1 = row1 + 1;
-                            if (row1 >= ncol3)
+                            if (row1 >= column2Rows)
                             {
                                 row1 = 0;
-                                ef2 = ef2 + 1;
+                                columnIndex = columnIndex + 1;
                                 Grd1.Children.Add(grActive2);
                             }
                         }
-                        else if (ef2 == 2)
+                        else if (columnIndex == 2)
                         {
                             grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive3.Children.Add(bdMained);
                             row1 = row1 + 1;
-                            if (row1 >= ncol4)
+                            if (row1 >= column3Rows)
                             {
                                 row1 = 0;
-                                ef2 = ef2 + 1;
+                                columnIndex = columnIndex + 1;
                                 Grd1.Children.Add(grActive3);
                             }
                         }
-                        else if (ef2 == 3)
+                        else if (columnIndex == 3)
                         {
                             grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive4.Children.Add(bdMained);
                             row1 = row1 + 1;
                             // Filling the fourth column after a heading also finishes the page.
                             // The block below matches the one after the data rows.
-                            if (row1 >= ncol5)
+                            if (row1 >= column4Rows)
                             {
                                 row1 = 0;
-                                ef2 = 0;
+                                columnIndex = 0;
                                 Grd1.Children.Add(grActive4);
 
 
@@ -894,7 +894,7 @@ namespace Horoscope
                                 bd1.VerticalAlignment = VerticalAlignment.Top;
                                 Grid.SetRow(bd1, 2);
                                 Grid.SetColumn(bd1, 0);
-                                Grid.SetColumnSpan(bd1, labCol);
+                                Grid.SetColumnSpan(bd1, columnCount);
                                 Grd1.Children.Add(bd1);
 
                                 bd1 = new Border();
@@ -905,7 +905,7 @@ namespace Horoscope
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, 2);
                                 Grid.SetColumn(bd1, 0);
-                                Grid.SetColumnSpan(bd1, labCol);
+                                Grid.SetColumnSpan(bd1, columnCount);
                                 Grd1.Children.Add(bd1);
 
                                 bd1 = new Border();
@@ -916,7 +916,7 @@ namespace Horoscope
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, GrdRow - 1);
                                 Grid.SetColumn(bd1, 0);
-                                Grid.SetColumnSpan(bd1, labCol);
+                                Grid.SetColumnSpan(bd1, columnCount);
                                 Grd1.Children.Add(bd1);
 
                                 EvalsX = new int[] { 0, 1, 2, 3 };
@@ -963,7 +963,7 @@ namespace Horoscope
                                     bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(bd1, GrdRow);
                                     Grid.SetColumn(bd1, 0);
-                                    Grid.SetColumnSpan(bd1, labCol);
+                                    Grid.SetColumnSpan(bd1, columnCount);
                                     Grd1.Children.Add(bd1);
                                 }
 
@@ -990,19 +990,19 @@ namespace Horoscope
                     }
 
                     Border Bder;
-                    if (lastMonth != Convert.ToInt32(av[wan]["MonthNo"]))
+                    if (lastMonth != Convert.ToInt32(typeRows[wan]["MonthNo"]))
                     {
-                        lastMonth = Convert.ToInt32(av[wan]["MonthNo"]);
+                        lastMonth = Convert.ToInt32(typeRows[wan]["MonthNo"]);
 
                         Bder = new Border();
                         Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // A month heading has no date of its own. Its year, and for highlighting
                         // its day, come from the next row, which is always the first dated row of
-                        // that month. For the same reason, wan + 1 stays inside av.
+                        // that month. For the same reason, wan + 1 stays inside typeRows.
                         if (hrc == 1)
                         {
-                            if (av[wan + 1]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan + 1]["Year"]), lastMonth, Convert.ToInt32(av[wan + 1]["Date"]));
+                            if (typeRows[wan + 1]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(typeRows[wan + 1]["Year"]), lastMonth, Convert.ToInt32(typeRows[wan + 1]["Date"]));
 
                             // Both ends of the period are inclusive.
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
@@ -1020,25 +1020,25 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         // MonthNames is zero-based, while MonthNo runs from 1 to 12.
-                        TBlk1.Text = MonthNames[lastMonth - 1] + separatorText + " " + av[wan + 1]["Year"].ToString();
+                        TBlk1.Text = MonthNames[lastMonth - 1] + separatorText + " " + typeRows[wan + 1]["Year"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 0);
                         Grid.SetRow(Bder, row1);
                         Grid.SetColumnSpan(Bder, 3);
-                        if (ef2 == 0)
+                        if (columnIndex == 0)
                         {
                             grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
-                        else if (ef2 == 1)
+                        else if (columnIndex == 1)
                         {
                             grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
-                        else if (ef2 == 2)
+                        else if (columnIndex == 2)
                         {
                             grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
-                        else if (ef2 == 3)
+                        else if (columnIndex == 3)
                         {
                             grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
@@ -1054,8 +1054,8 @@ namespace Horoscope
                         {
                             // When Date is blank, Dt3 keeps the previous row's value, so further
                             // windows of a highlighted day are highlighted too.
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
+                            if (typeRows[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(typeRows[wan]["Year"]), lastMonth, Convert.ToInt32(typeRows[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1070,7 +1070,7 @@ namespace Horoscope
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         Run Rn = new Run();
-                        Rn.Text = av[wan]["Date"].ToString();
+                        Rn.Text = typeRows[wan]["Date"].ToString();
                         Rn.FontFamily = Fonts.EnglishFont;
                         Rn.FontSize = CellFontSize;
                         TBlk1.Inlines.Add(Rn);
@@ -1078,19 +1078,19 @@ namespace Horoscope
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 0);
                         Grid.SetRow(Bder, row1);
-                        if (ef2 == 0)
+                        if (columnIndex == 0)
                         {
                             grActive.Children.Add(Bder);
                         }
-                        else if (ef2 == 1)
+                        else if (columnIndex == 1)
                         {
                             grActive2.Children.Add(Bder);
                         }
-                        else if (ef2 == 2)
+                        else if (columnIndex == 2)
                         {
                             grActive3.Children.Add(Bder);
                         }
-                        else if (ef2 == 3)
+                        else if (columnIndex == 3)
                         {
                             grActive4.Children.Add(Bder);
                         }
@@ -1099,8 +1099,8 @@ namespace Horoscope
 
                         if (hrc == 1)
                         {
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
+                            if (typeRows[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(typeRows[wan]["Year"]), lastMonth, Convert.ToInt32(typeRows[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1118,11 +1118,11 @@ namespace Horoscope
 
                         Rn = new Run();
 
-                        if (av[wan]["Day"].ToString() != "")
+                        if (typeRows[wan]["Day"].ToString() != "")
                         {
                             // Day holds a number used directly as the WeekdayNames index. It is
                             // blank on continuation rows of the same day, which print no weekday.
-                            Rn.Text = WeekdayNames[Convert.ToInt32(av[wan]["Day"])];
+                            Rn.Text = WeekdayNames[Convert.ToInt32(typeRows[wan]["Day"])];
 
                         }
                         else
@@ -1137,19 +1137,19 @@ namespace Horoscope
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 1);
                         Grid.SetRow(Bder, row1);
-                        if (ef2 == 0)
+                        if (columnIndex == 0)
                         {
                             grActive.Children.Add(Bder);
                         }
-                        else if (ef2 == 1)
+                        else if (columnIndex == 1)
                         {
                             grActive2.Children.Add(Bder);
                         }
-                        else if (ef2 == 2)
+                        else if (columnIndex == 2)
                         {
                             grActive3.Children.Add(Bder);
                         }
-                        else if (ef2 == 3)
+                        else if (columnIndex == 3)
                         {
                             grActive4.Children.Add(Bder);
                         }
@@ -1160,8 +1160,8 @@ namespace Horoscope
 
                         if (hrc == 1)
                         {
-                            if (av[wan]["Date"].ToString() != "")
-                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), lastMonth, Convert.ToInt32(av[wan]["Date"]));
+                            if (typeRows[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(typeRows[wan]["Year"]), lastMonth, Convert.ToInt32(typeRows[wan]["Date"]));
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
@@ -1177,7 +1177,7 @@ namespace Horoscope
                         TBlk1.FontFamily = Fonts.EnglishFont;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
-                        TBlk1.Text = av[wan]["Time"].ToString();
+                        TBlk1.Text = typeRows[wan]["Time"].ToString();
 
                         Bder.Child = TBlk1;
                         Grid.SetColumn(Bder, 2);
@@ -1187,41 +1187,41 @@ namespace Horoscope
                     // Adds the last cell built for this row (month heading or time) and advances
                     // row1. When row1 reaches the column's row count, the sub-grid is attached to
                     // Grd1 and filling moves one column right.
-                    if (ef2 == 0)
+                    if (columnIndex == 0)
                     {
                         grActive.Children.Add(Bder);
                         row1 += 1;
 
-                        if (row1 >= ncol2)
+                        if (row1 >= column1Rows)
                         {
                             row1 = 0;
                             Grd1.Children.Add(grActive);
-                            ef2 = ef2 + 1;
+                            columnIndex = columnIndex + 1;
                         }
                     }
-                    else if (ef2 == 1)
+                    else if (columnIndex == 1)
                     {
                         grActive2.Children.Add(Bder);
                         row1 += 1;
-                        if (row1 >= ncol3)
+                        if (row1 >= column2Rows)
                         {
                             row1 = 0;
                             Grd1.Children.Add(grActive2);
-                            ef2 = ef2 + 1;
+                            columnIndex = columnIndex + 1;
                         }
                     }
-                    else if (ef2 == 2)
+                    else if (columnIndex == 2)
                     {
                         grActive3.Children.Add(Bder);
                         row1 += 1;
-                        if (row1 >= ncol4)
+                        if (row1 >= column3Rows)
                         {
                             row1 = 0;
                             Grd1.Children.Add(grActive3);
-                            ef2 = ef2 + 1;
+                            columnIndex = columnIndex + 1;
                         }
                     }
-                    else if (ef2 == 3)
+                    else if (columnIndex == 3)
                     {
                         grActive4.Children.Add(Bder);
                         row1 += 1;
@@ -1229,10 +1229,10 @@ namespace Horoscope
                         // is filled, here and in the matching branch after a section heading. This
                         // depends on the four column counts adding up to exactly the number of
                         // rows placed.
-                        if (row1 >= ncol5)
+                        if (row1 >= column4Rows)
                         {
                             row1 = 0;
-                            ef2 = 0;
+                            columnIndex = 0;
 
                             Grd1.Children.Add(grActive4);
 
@@ -1249,7 +1249,7 @@ namespace Horoscope
                             bd1.VerticalAlignment = VerticalAlignment.Top;
                             Grid.SetRow(bd1, 2);
                             Grid.SetColumn(bd1, 0);
-                            Grid.SetColumnSpan(bd1, labCol);
+                            Grid.SetColumnSpan(bd1, columnCount);
                             Grd1.Children.Add(bd1);
 
                             bd1 = new Border();
@@ -1260,7 +1260,7 @@ namespace Horoscope
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bd1, 2);
                             Grid.SetColumn(bd1, 0);
-                            Grid.SetColumnSpan(bd1, labCol);
+                            Grid.SetColumnSpan(bd1, columnCount);
                             Grd1.Children.Add(bd1);
 
                             bd1 = new Border();
@@ -1271,7 +1271,7 @@ namespace Horoscope
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bd1, GrdRow - 1);
                             Grid.SetColumn(bd1, 0);
-                            Grid.SetColumnSpan(bd1, labCol);
+                            Grid.SetColumnSpan(bd1, columnCount);
                             Grd1.Children.Add(bd1);
                             EvalsX = new int[] { 0, 1, 2, 3 };
                             for (int Agb = 0; Agb < EvalsX.Length; Agb++)
@@ -1320,7 +1320,7 @@ namespace Horoscope
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, GrdRow);
                                 Grid.SetColumn(bd1, 0);
-                                Grid.SetColumnSpan(bd1, labCol);
+                                Grid.SetColumnSpan(bd1, columnCount);
                                 Grd1.Children.Add(bd1);
                             }
 
