@@ -55,56 +55,56 @@ namespace Horoscope
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * fontScale);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * fontScale);
             }
-            Grid mg = new Grid();
-            mg.Width = pageWidth * WidthScale; mg.Height = pageHeight * HeightScale;
+            Grid pageGrid = new Grid();
+            pageGrid.Width = pageWidth * WidthScale; pageGrid.Height = pageHeight * HeightScale;
 
             // Six columns of 107, 107, 107, 107, 106 and 106 units, 640 in total before
             // ColumnScale. The sub-grids below split each one into 30 units for the date and the
             // rest for the time. Column and sub-grid widths must change together.
             ColumnDefinition cd = new ColumnDefinition();
             cd.Width = new GridLength(107 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
             cd.Width = new GridLength(107 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
             cd.Width = new GridLength(107 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
             cd.Width = new GridLength(107 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
             cd.Width = new GridLength(106 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
             cd.Width = new GridLength(106 * ColumnScale);
-            mg.ColumnDefinitions.Add(cd);
+            pageGrid.ColumnDefinitions.Add(cd);
 
             TextBlock tx;
-            int rr = -1;
+            int currentRow = -1;
 
             #region " --- Header First Row --- "
-            mg.RowDefinitions.Add(new RowDefinition());
-            rr++;
-            mg.RowDefinitions[0].Height = new GridLength(18 * RowScale);
+            pageGrid.RowDefinitions.Add(new RowDefinition());
+            currentRow++;
+            pageGrid.RowDefinitions[0].Height = new GridLength(18 * RowScale);
             StackPanel st = new StackPanel();
             st.Orientation = Orientation.Vertical;
             st.HorizontalAlignment = HorizontalAlignment.Center;
 
-            Grid ck = new Grid();
-            ck.RowDefinitions.Add(new RowDefinition());
-            ck.ColumnDefinitions.Add(new ColumnDefinition());
+            Grid outerGrid = new Grid();
+            outerGrid.RowDefinitions.Add(new RowDefinition());
+            outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox mbox = new Viewbox();
 
-            ck.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            ck.Width = pageWidth * WidthScale;
-            ck.Height = pageHeight * HeightScale;
-            ck.HorizontalAlignment = HorizontalAlignment.Stretch;
+            outerGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
+            outerGrid.Width = pageWidth * WidthScale;
+            outerGrid.Height = pageHeight * HeightScale;
+            outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
             Grid.SetRow(mbox, 0);
             Grid.SetColumn(mbox, 0);
@@ -290,15 +290,15 @@ namespace Horoscope
             #endregion
             #region " --- Header Second Row --- "
             string gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[0];
-            mg.RowDefinitions.Add(new RowDefinition());
-            rr++;
-            mg.RowDefinitions[1].Height = new GridLength(18 * RowScale);
+            pageGrid.RowDefinitions.Add(new RowDefinition());
+            currentRow++;
+            pageGrid.RowDefinitions[1].Height = new GridLength(18 * RowScale);
             if (ChartType != 0 && ChartType != 11)
             {
                 tx = new TextBlock();
                 tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The title spans rows 0 and 1, so the two fixed header rows act as one band.
-                Grid.SetRow(tx, rr - 1);
+                Grid.SetRow(tx, currentRow - 1);
                 Grid.SetRowSpan(tx, 2);
                 Grid.SetColumn(tx, 0);
                 Grid.SetColumnSpan(tx, 6);
@@ -346,7 +346,7 @@ namespace Horoscope
                     rg.Text = GlobalFunction.MaleSet.City;
                     tx.Inlines.Add(rg);
                 }
-            mg.Children.Add(tx);
+            pageGrid.Children.Add(tx);
             }
             else
             {
@@ -355,21 +355,21 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 tx.FontFamily = Fonts.TextFont;
                 tx.FontWeight = FontWeights.Bold;
-                Grid.SetRow(tx, rr - 1);
+                Grid.SetRow(tx, currentRow - 1);
                 Grid.SetRowSpan(tx, 2);
                 Grid.SetColumn(tx, 0);
                 Grid.SetColumnSpan(tx, 6);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 tx.Text = gg + " - " + StartDate.Year + ", " + GlobalFunction.MaleSet.City;
-                mg.Children.Add(tx);
+                pageGrid.Children.Add(tx);
             }
             #endregion
             #region " --- Header Third Row --- "
 
-            mg.RowDefinitions.Add(new RowDefinition());
-            rr++;
-            mg.RowDefinitions[2].Height = new GridLength(16 * RowScale);
+            pageGrid.RowDefinitions.Add(new RowDefinition());
+            currentRow++;
+            pageGrid.RowDefinitions[2].Height = new GridLength(16 * RowScale);
 
             // Each column gets two headings: the date label and the time label.
             Latitudes = new string[2] { ChartData.SplitResourceText(languageStrings.GetString("PrnPanchRpt4"), ref languageStrings)[0], ChartData.SplitResourceText(languageStrings.GetString("Time"), ref languageStrings)[0] };
@@ -378,7 +378,7 @@ namespace Horoscope
                 StackPanel sck = new StackPanel();
                 sck.Orientation = Orientation.Horizontal;
                 sck.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                Grid.SetRow(sck, rr);
+                Grid.SetRow(sck, currentRow);
                 Grid.SetColumn(sck, tr);
                 for (byte ay1 = 0; ay1 < Latitudes.Length; ay1++)
                 {
@@ -392,15 +392,15 @@ namespace Horoscope
                     tx.Text = Latitudes[ay1] + "  ";
                     sck.Children.Add(tx);
                 }
-                mg.Children.Add(sck);
+                pageGrid.Children.Add(sck);
             }
 
             #endregion
 
             // Row 3 holds the six sub-grids. It keeps star height and takes whatever the
             // fixed-height rows leave.
-            mg.RowDefinitions.Add(new RowDefinition());
-            rr++;
+            pageGrid.RowDefinitions.Add(new RowDefinition());
+            currentRow++;
 
             #region " --- Set 6 Spliting Children --- "
 
@@ -478,19 +478,19 @@ namespace Horoscope
                 column6Grid.RowDefinitions.Add(new RowDefinition());
             }
 
-            Grid.SetRow(column1Grid, rr);
+            Grid.SetRow(column1Grid, currentRow);
             Grid.SetColumn(column1Grid, 0);
-            Grid.SetRow(column2Grid, rr);
+            Grid.SetRow(column2Grid, currentRow);
             Grid.SetColumn(column2Grid, 1);
 
-            Grid.SetRow(column3Grid, rr);
+            Grid.SetRow(column3Grid, currentRow);
             Grid.SetColumn(column3Grid, 2);
-            Grid.SetRow(column4Grid, rr);
+            Grid.SetRow(column4Grid, currentRow);
             Grid.SetColumn(column4Grid, 3);
 
-            Grid.SetRow(column5Grid, rr);
+            Grid.SetRow(column5Grid, currentRow);
             Grid.SetColumn(column5Grid, 4);
-            Grid.SetRow(column6Grid, rr);
+            Grid.SetRow(column6Grid, currentRow);
             Grid.SetColumn(column6Grid, 5);
             int currentType = 0; int columnIndex = 0; int rowInColumn = 0;
             lastMonth = 0;
@@ -509,10 +509,10 @@ namespace Horoscope
                     if (currentType != Convert.ToInt32(typeRows[y1]["MuhurtaType"]))
                     {
                         currentType = Convert.ToInt32(typeRows[y1]["MuhurtaType"]);
-                        Border aa1 = new Border();
-                        aa1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        aa1.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
-                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        Border cellBorder = new Border();
+                        cellBorder.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
+                        cellBorder.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
+                        cellBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = SmallFontSize2;
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionTextColor);
@@ -520,44 +520,44 @@ namespace Horoscope
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = sectionHeadings[currentType - 1];
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
+                        cellBorder.Child = tx; Grid.SetColumn(cellBorder, 0); Grid.SetRow(cellBorder, rowInColumn); Grid.SetColumnSpan(cellBorder, 2);
                         // columnIndex is the column being filled (0 to 5) and rowInColumn the row within it. When rowInColumn
-                        // reaches that column's row count, the sub-grid is added to mg and filling
+                        // reaches that column's row count, the sub-grid is added to pageGrid and filling
                         // moves to the next column. The last column, column6Grid, is added once after the
                         // loop instead, so it appears even when it holds no rows.
                         if (columnIndex == 0)
                         {
-                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column1Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column1Rows)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column2Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column2Rows)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column2Grid); }
                         }
                         else if (columnIndex == 2)
                         {
-                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column3Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column3Rows)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column4Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column4Rows)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column5Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column5Rows)
-                            { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
+                            { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1;
+                            column6Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1;
                             if (rowInColumn >= column6Rows)
                             { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
@@ -567,8 +567,8 @@ namespace Horoscope
                     if (lastMonth != Convert.ToInt32(typeRows[y1]["MonthNo"]))
                     {
                         lastMonth = Convert.ToInt32(typeRows[y1]["MonthNo"]);
-                        Border aa1 = new Border();
-                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        Border cellBorder = new Border();
+                        cellBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = SmallFontSize2;
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -576,37 +576,37 @@ namespace Horoscope
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = MonthNames[lastMonth - 1];
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn); Grid.SetColumnSpan(aa1, 2);
+                        cellBorder.Child = tx; Grid.SetColumn(cellBorder, 0); Grid.SetRow(cellBorder, rowInColumn); Grid.SetColumnSpan(cellBorder, 2);
                         if (columnIndex == 0)
                         {
-                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
+                            column1Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
+                            column2Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column2Grid); }
 
                         }
                         else if (columnIndex == 2)
                         {
-                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
+                            column3Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
+                            column4Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
+                            column5Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
+                            column6Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                     else
                     {
-                        Border aa1 = new Border();
-                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        Border cellBorder = new Border();
+                        cellBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tx.Margin = new Thickness(0, 0, 5, 0);
@@ -658,88 +658,88 @@ namespace Horoscope
                         tx.Inlines.Add(rg1);
                         // rowInColumn is not advanced here. The date and time cells share one row, and only
                         // the time cell below moves on to the next slot.
-                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, rowInColumn);
+                        cellBorder.Child = tx; Grid.SetColumn(cellBorder, 0); Grid.SetRow(cellBorder, rowInColumn);
                         #region 
                         if (columnIndex == 0)
                         {
-                            column1Grid.Children.Add(aa1);
+                            column1Grid.Children.Add(cellBorder);
 
                         }
                         else if (columnIndex == 1)
                         {
-                            column2Grid.Children.Add(aa1);
+                            column2Grid.Children.Add(cellBorder);
 
                         }
                         else if (columnIndex == 2)
                         {
-                            column3Grid.Children.Add(aa1);
+                            column3Grid.Children.Add(cellBorder);
 
                         }
                         else if (columnIndex == 3)
                         {
-                            column4Grid.Children.Add(aa1);
+                            column4Grid.Children.Add(cellBorder);
 
                         }
                         else if (columnIndex == 4)
                         {
-                            column5Grid.Children.Add(aa1);
+                            column5Grid.Children.Add(cellBorder);
 
                         }
                         else if (columnIndex == 5)
                         {
-                            column6Grid.Children.Add(aa1);
+                            column6Grid.Children.Add(cellBorder);
 
                         }
                         #endregion
-                        aa1 = new Border();
-                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        cellBorder = new Border();
+                        cellBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = CellFontSize;
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tx.FontFamily = Fonts.TextFont;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = typeRows[y1]["Time"].ToString();
-                        aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, rowInColumn);
+                        cellBorder.Child = tx; Grid.SetColumn(cellBorder, 1); Grid.SetRow(cellBorder, rowInColumn);
                         if (columnIndex == 0)
                         {
-                            column1Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column1Grid); }
+                            column1Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column1Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column1Grid); }
                         }
                         else if (columnIndex == 1)
                         {
-                            column2Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column2Grid); }
+                            column2Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column2Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column2Grid); }
 
                         }
                         else if (columnIndex == 2)
                         {
-                            column3Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column3Grid); }
+                            column3Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column3Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column3Grid); }
                         }
                         else if (columnIndex == 3)
                         {
-                            column4Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column4Grid); }
+                            column4Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column4Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column4Grid); }
                         }
                         else if (columnIndex == 4)
                         {
-                            column5Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; mg.Children.Add(column5Grid); }
+                            column5Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column5Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; pageGrid.Children.Add(column5Grid); }
                         }
                         else if (columnIndex == 5)
                         {
-                            column6Grid.Children.Add(aa1); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
+                            column6Grid.Children.Add(cellBorder); rowInColumn = rowInColumn + 1; if (rowInColumn >= column6Rows) { rowInColumn = 0; columnIndex = columnIndex + 1; }
                         }
                     }
                 }
             }
-            mg.Children.Add(column6Grid);
+            pageGrid.Children.Add(column6Grid);
             #endregion
-            mg.RowDefinitions.Add(new RowDefinition());
-            rr = rr + 1;
-            // rr is 4 here. Rows 0 and 1 hold the title, 2 the column headings, 3 the body and 4
+            pageGrid.RowDefinitions.Add(new RowDefinition());
+            currentRow = currentRow + 1;
+            // currentRow is 4 here. Rows 0 and 1 hold the title, 2 the column headings, 3 the body and 4
             // the footnote.
-            mg.RowDefinitions[rr].Height = new GridLength(16 * RowScale);
+            pageGrid.RowDefinitions[currentRow].Height = new GridLength(16 * RowScale);
             tx = new TextBlock();
             tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tx.FontWeight = FontWeights.Bold;
             tx.Margin = new Thickness(10, 0, 0, 0);
-            Grid.SetRow(tx, rr);
+            Grid.SetRow(tx, currentRow);
             Grid.SetColumn(tx, 0);
             Grid.SetColumnSpan(tx, 6);
             tx.HorizontalAlignment = HorizontalAlignment.Left; tx.VerticalAlignment = VerticalAlignment.Center;
@@ -769,7 +769,7 @@ namespace Horoscope
             r.FontSize = SmallFontSize2;
             r.Text = gg;
             tx.Inlines.Add(r);
-            mg.Children.Add(tx);
+            pageGrid.Children.Add(tx);
             Border mbx = new Border();
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -782,7 +782,7 @@ namespace Horoscope
             Grid.SetRow(mbx, 2);
             Grid.SetColumn(mbx, 0);
             Grid.SetColumnSpan(mbx, 6);
-            mg.Children.Add(mbx);
+            pageGrid.Children.Add(mbx);
 
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -793,7 +793,7 @@ namespace Horoscope
             Grid.SetRow(mbx, 2);
             Grid.SetColumn(mbx, 0);
             Grid.SetColumnSpan(mbx, 6);
-            mg.Children.Add(mbx);
+            pageGrid.Children.Add(mbx);
 
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -801,10 +801,10 @@ namespace Horoscope
             mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
             mbx.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(mbx, rr - 1);
+            Grid.SetRow(mbx, currentRow - 1);
             Grid.SetColumn(mbx, 0);
             Grid.SetColumnSpan(mbx, 6);
-            mg.Children.Add(mbx);
+            pageGrid.Children.Add(mbx);
             // Vertical rules at the right edge of columns 0 to 4 run over rows 2 and 3. The right
             // edge of column 5 comes from the outer frame or the unboxed rules below.
             int[] nv = { 0, 1, 2, 3, 4 };
@@ -817,8 +817,8 @@ namespace Horoscope
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
                 Grid.SetColumn(mbx, nv[nvv]);
-                Grid.SetRowSpan(mbx, rr - 2);
-                mg.Children.Add(mbx);
+                Grid.SetRowSpan(mbx, currentRow - 2);
+                pageGrid.Children.Add(mbx);
             }
             // Without the box, the outer left, right and bottom lines are drawn as separate
             // borders. With it, the enclosing border draws all four sides.
@@ -831,8 +831,8 @@ namespace Horoscope
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
                 Grid.SetColumn(mbx, 5);
-                Grid.SetRowSpan(mbx, rr + 1);
-                mg.Children.Add(mbx);
+                Grid.SetRowSpan(mbx, currentRow + 1);
+                pageGrid.Children.Add(mbx);
 
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -841,8 +841,8 @@ namespace Horoscope
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
                 Grid.SetColumn(mbx, 0);
-                Grid.SetRowSpan(mbx, rr + 1);
-                mg.Children.Add(mbx);
+                Grid.SetRowSpan(mbx, currentRow + 1);
+                pageGrid.Children.Add(mbx);
 
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(0, 0, 0, 1);
@@ -850,10 +850,10 @@ namespace Horoscope
                 mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
                 mbx.VerticalAlignment = VerticalAlignment.Bottom;
-                Grid.SetRow(mbx, rr);
+                Grid.SetRow(mbx, currentRow);
                 Grid.SetColumn(mbx, 0);
                 Grid.SetColumnSpan(mbx, 6);
-                mg.Children.Add(mbx);
+                pageGrid.Children.Add(mbx);
             }
             mbx = new Border();
             if (IsBoxed == true)
@@ -865,12 +865,12 @@ namespace Horoscope
                 mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int acy = 1;
-            AddRangeRowRules(ref mg, 2, acy + 1, rr);
+            AddRangeRowRules(ref pageGrid, 2, acy + 1, currentRow);
             int[] s8 = new int[3] { 0, 2, 4 };
-            AddVerticalRulesAt(ref mg, 1, s8, rr);
-            mbx.Child = mg;
+            AddVerticalRulesAt(ref pageGrid, 1, s8, currentRow);
+            mbx.Child = pageGrid;
             mbox.Child = mbx;
-            ck.Children.Add(mbox); Page.Children.Add(ck);
+            outerGrid.Children.Add(mbox); Page.Children.Add(outerGrid);
             DallaRa.GlobalFunction.ActiveSet = null;
         }
         #endregion
