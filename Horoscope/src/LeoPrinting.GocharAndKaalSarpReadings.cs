@@ -493,10 +493,10 @@ namespace Horoscope
                 return;
             }
 
-            Prediction p = new Prediction();
+            Prediction prediction = new Prediction();
             SetupColumnLayout(cm_w, cm_h, i_w, i_h, w, h);
             int n = 0;
-            p.GetGocharReading(StartYear, (byte)0, ChartType);
+            prediction.GetGocharReading(StartYear, (byte)0, ChartType);
             string fText;
 
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -505,16 +505,16 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            ThemePalette reSet;
-            reSet = GlobalState.LoadFontSchemeWithCount();
+            ThemePalette fontScheme;
+            fontScheme = GlobalState.LoadFontSchemeWithCount();
 
             if (GlobalFunction.PredictionFontFamily == 1)
             {
-                PredictionFont = reSet.TextFamily11;
+                PredictionFont = fontScheme.TextFamily11;
             }
             else if (GlobalFunction.PredictionFontFamily == 2)
             {
-                PredictionFont = reSet.TextFamily16;
+                PredictionFont = fontScheme.TextFamily16;
             }
             string g = "";
 
@@ -568,11 +568,11 @@ namespace Horoscope
 
                     if (GlobalFunction.PredictionFontFamily == 1)
                     {
-                        PredictionFont = reSet.TextFamily11;
+                        PredictionFont = fontScheme.TextFamily11;
                     }
                     else if (GlobalFunction.PredictionFontFamily == 2)
                     {
-                        PredictionFont = reSet.TextFamily16;
+                        PredictionFont = fontScheme.TextFamily16;
                     }
                 }
                 while (fText.Length > 0);
@@ -591,17 +591,17 @@ namespace Horoscope
             blockText.Width = ContentPanel.Width;
             PredictionBlock.Inlines.Add(blockText);
 
-            p.GetGocharReading(StartYear, (byte)1, ChartType);
+            prediction.GetGocharReading(StartYear, (byte)1, ChartType);
             // The font scheme is reloaded and PredictionFont picked again before each new reading.
-            reSet = GlobalState.LoadFontSchemeWithCount();
+            fontScheme = GlobalState.LoadFontSchemeWithCount();
 
             if (GlobalFunction.PredictionFontFamily == 1)
             {
-                PredictionFont = reSet.TextFamily11;
+                PredictionFont = fontScheme.TextFamily11;
             }
             else if (GlobalFunction.PredictionFontFamily == 2)
             {
-                PredictionFont = reSet.TextFamily16;
+                PredictionFont = fontScheme.TextFamily16;
             }
 
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -639,11 +639,11 @@ namespace Horoscope
 
                     if (GlobalFunction.PredictionFontFamily == 1)
                     {
-                        PredictionFont = reSet.TextFamily11;
+                        PredictionFont = fontScheme.TextFamily11;
                     }
                     else if (GlobalFunction.PredictionFontFamily == 2)
                     {
-                        PredictionFont = reSet.TextFamily16;
+                        PredictionFont = fontScheme.TextFamily16;
                     }
                 }
                 while (fText.Length > 0);
@@ -659,15 +659,15 @@ namespace Horoscope
             blockText.Width = ContentPanel.Width;
             PredictionBlock.Inlines.Add(blockText);
 
-            p.GetGocharReading(StartYear, (byte)2, ChartType);
-            reSet = GlobalState.LoadFontSchemeWithCount();
+            prediction.GetGocharReading(StartYear, (byte)2, ChartType);
+            fontScheme = GlobalState.LoadFontSchemeWithCount();
             if (GlobalFunction.PredictionFontFamily == 1)
             {
-                PredictionFont = reSet.TextFamily11;
+                PredictionFont = fontScheme.TextFamily11;
             }
             else if (GlobalFunction.PredictionFontFamily == 2)
             {
-                PredictionFont = reSet.TextFamily16;
+                PredictionFont = fontScheme.TextFamily16;
             }
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
             {
@@ -704,11 +704,11 @@ namespace Horoscope
 
                     if (GlobalFunction.PredictionFontFamily == 1)
                     {
-                        PredictionFont = reSet.TextFamily11;
+                        PredictionFont = fontScheme.TextFamily11;
                     }
                     else if (GlobalFunction.PredictionFontFamily == 2)
                     {
-                        PredictionFont = reSet.TextFamily16;
+                        PredictionFont = fontScheme.TextFamily16;
                     }
                 }
                 while (fText.Length > 0);
@@ -725,15 +725,15 @@ namespace Horoscope
 
             blockText.Width = ContentPanel.Width;
             PredictionBlock.Inlines.Add(blockText);
-            p.GetGocharReading(StartYear, (byte)(3), ChartType);
-            reSet = GlobalState.LoadFontSchemeWithCount();
+            prediction.GetGocharReading(StartYear, (byte)(3), ChartType);
+            fontScheme = GlobalState.LoadFontSchemeWithCount();
             if (GlobalFunction.PredictionFontFamily == 1)
             {
-                PredictionFont = reSet.TextFamily11;
+                PredictionFont = fontScheme.TextFamily11;
             }
             else if (GlobalFunction.PredictionFontFamily == 2)
             {
-                PredictionFont = reSet.TextFamily16;
+                PredictionFont = fontScheme.TextFamily16;
             }
 
             // Only reading 3 carries placeholders. FillPlaceholders must run after
@@ -777,11 +777,11 @@ namespace Horoscope
 
                     if (GlobalFunction.PredictionFontFamily == 1)
                     {
-                        PredictionFont = reSet.TextFamily11;
+                        PredictionFont = fontScheme.TextFamily11;
                     }
                     else if (GlobalFunction.PredictionFontFamily == 2)
                     {
-                        PredictionFont = reSet.TextFamily16;
+                        PredictionFont = fontScheme.TextFamily16;
                     }
                 }
                 while (fText.Length > 0);
@@ -800,15 +800,15 @@ namespace Horoscope
             // Readings 4, 5 and 6 share this loop. m runs from 0 to 2, giving variant 4 + m.
             for (byte m = 0; m < 3; m++)
             {
-                p.GetGocharReading(StartYear, (byte)(4 + m), ChartType);
-                reSet = GlobalState.LoadFontSchemeWithCount();
+                prediction.GetGocharReading(StartYear, (byte)(4 + m), ChartType);
+                fontScheme = GlobalState.LoadFontSchemeWithCount();
                 if (GlobalFunction.PredictionFontFamily == 1)
                 {
-                    PredictionFont = reSet.TextFamily11;
+                    PredictionFont = fontScheme.TextFamily11;
                 }
                 else if (GlobalFunction.PredictionFontFamily == 2)
                 {
-                    PredictionFont = reSet.TextFamily16;
+                    PredictionFont = fontScheme.TextFamily16;
                 }
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 {
@@ -847,11 +847,11 @@ namespace Horoscope
 
                         if (GlobalFunction.PredictionFontFamily == 1)
                         {
-                            PredictionFont = reSet.TextFamily11;
+                            PredictionFont = fontScheme.TextFamily11;
                         }
                         else if (GlobalFunction.PredictionFontFamily == 2)
                         {
-                            PredictionFont = reSet.TextFamily16;
+                            PredictionFont = fontScheme.TextFamily16;
                         }
                     }
                     while (fText.Length > 0);
