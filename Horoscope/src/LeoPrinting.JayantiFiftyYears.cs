@@ -159,18 +159,18 @@ namespace Horoscope
             int leftRow = -1, right1Row = -1, right2Row = -1, right3Row = -1, right4Row = -1;
 
 
-            Grid grtital11 = new Grid();
-            grtital11.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
-            grtital11.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            Viewbox vb11 = new Viewbox();
-            // grtital11 is the outer container of the first page. The table grid goes inside a
+            Grid outerGrid = new Grid();
+            outerGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
+            outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
+            Viewbox outerViewbox = new Viewbox();
+            // outerGrid is the outer container of the first page. The table grid goes inside a
             // Viewbox inside it, and Stretch.Fill scales the table to this size without keeping
             // its aspect ratio.
-            grtital11.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grtital11.Width = width * WidthScale; grtital11.Height = height * HeightScale;
-            grtital11.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
-            vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            vb11.Stretch = System.Windows.Media.Stretch.Fill;
+            outerGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); outerGrid.Width = width * WidthScale; outerGrid.Height = height * HeightScale;
+            outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            Grid.SetRow(outerViewbox, 0); Grid.SetColumn(outerViewbox, 0);
+            outerViewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            outerViewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
             // Two rows for the title. The title is set on row leftRow - 1 (0) and spans both rows.
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); leftRow = leftRow + 1;
@@ -1890,8 +1890,8 @@ namespace Horoscope
             int a1 = 5; int a2 = 2;
             AddRangeRowRules(ref grLeft, a2, a1 + 1, leftRow);
             int[] row11 = new Int32[] { 0, 2, 4 }; int r11 = 1; AddVerticalRulesAt(ref grLeft, r11, row11, leftRow);
-            brMain.Child = grLeft; vb11.Child = brMain; grtital11.Children.Add(vb11);
-            Page.Children.Add(grtital11);
+            brMain.Child = grLeft; outerViewbox.Child = brMain; outerGrid.Children.Add(outerViewbox);
+            Page.Children.Add(outerGrid);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
             // In alcy mode the check comes after PrintChartPage, so the page that reaches MaxPages
             // is still printed. The method then returns as soon as PageNumber2 equals MaxPages,
@@ -1917,12 +1917,12 @@ namespace Horoscope
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            vb11 = new Viewbox();
+            outerViewbox = new Viewbox();
             grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
-            vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            vb11.Stretch = System.Windows.Media.Stretch.Fill;
+            Grid.SetRow(outerViewbox, 0); Grid.SetColumn(outerViewbox, 0);
+            outerViewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            outerViewbox.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
             if (BordersEnabled)
             {
@@ -1934,7 +1934,7 @@ namespace Horoscope
             // row.
             a1 = 5; AddRangeRowRules(ref grRight1, a2, a1 + 1, right1Row);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight1, r11, row11, right1Row);
-            brMain.Child = grRight1; vb11.Child = brMain; grLeft.Children.Add(vb11);
+            brMain.Child = grRight1; outerViewbox.Child = brMain; grLeft.Children.Add(outerViewbox);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
             if (alcy)
@@ -1952,12 +1952,12 @@ namespace Horoscope
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            vb11 = new Viewbox();
+            outerViewbox = new Viewbox();
             grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
-            vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            vb11.Stretch = System.Windows.Media.Stretch.Fill;
+            Grid.SetRow(outerViewbox, 0); Grid.SetColumn(outerViewbox, 0);
+            outerViewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            outerViewbox.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
             if (BordersEnabled)
             {
@@ -1967,7 +1967,7 @@ namespace Horoscope
             }
             a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, right2Row);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight2, r11, row11, right2Row);
-            brMain.Child = grRight2; vb11.Child = brMain; grLeft.Children.Add(vb11);
+            brMain.Child = grRight2; outerViewbox.Child = brMain; grLeft.Children.Add(outerViewbox);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
             if (alcy)
@@ -1985,12 +1985,12 @@ namespace Horoscope
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            vb11 = new Viewbox();
+            outerViewbox = new Viewbox();
             grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
-            vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            vb11.Stretch = System.Windows.Media.Stretch.Fill;
+            Grid.SetRow(outerViewbox, 0); Grid.SetColumn(outerViewbox, 0);
+            outerViewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            outerViewbox.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
             if (BordersEnabled)
             {
@@ -2000,7 +2000,7 @@ namespace Horoscope
             }
             a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, right3Row);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight3, r11, row11, right3Row);
-            brMain.Child = grRight3; vb11.Child = brMain; grLeft.Children.Add(vb11);
+            brMain.Child = grRight3; outerViewbox.Child = brMain; grLeft.Children.Add(outerViewbox);
             Page.Children.Add(grLeft);
             PrintChartPage("PanchBottom,0,0,0,0,0", "0,796", "640,25", "");
             if (alcy)
@@ -2018,12 +2018,12 @@ namespace Horoscope
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            vb11 = new Viewbox();
+            outerViewbox = new Viewbox();
             grLeft.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
-            vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            vb11.Stretch = System.Windows.Media.Stretch.Fill;
+            Grid.SetRow(outerViewbox, 0); Grid.SetColumn(outerViewbox, 0);
+            outerViewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            outerViewbox.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
             if (BordersEnabled)
             {
@@ -2033,7 +2033,7 @@ namespace Horoscope
             }
             a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, right4Row);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight4, r11, row11, right4Row);
-            brMain.Child = grRight4; vb11.Child = brMain; grLeft.Children.Add(vb11);
+            brMain.Child = grRight4; outerViewbox.Child = brMain; grLeft.Children.Add(outerViewbox);
             Page.Children.Add(grLeft);
 
         }
