@@ -632,7 +632,7 @@ namespace Horoscope
 
         public void ApplyOptionState()
         {
-            // Turning whole-sign off also turns off equal houses and silently resets BirthDayComboBox to 0. In
+            // Turning BothSexes off also turns off equal houses and silently resets BirthDayComboBox to 0. In
             // manual mode, UpdateSelection then clears the filter flag.
             if (GlobalState.SqlCache.BothSexes)
                 GlobalState.SqlCache.UseEqualHouses = true;

@@ -602,7 +602,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Date and time modes pair as 0/1, 1/1 and 2/2. The whole-sign setting forces 0/1 whatever
+        /// Date and time modes pair as 0/1, 1/1 and 2/2. The BothSexes setting forces 0/1 whatever
         /// the date type. A date type index outside 0..2 leaves the dialog's defaults in place.
         /// </summary>
         public void ShowSaveDialog()
