@@ -93,7 +93,7 @@ namespace DrariVo
                     bool isAuthentication = true;
                     string FromName = "Customer Care";
                     string UserName = "no-reply@mailhost.example";
-                    string password = "<SMTP_PASSWORD>";
+                    string password = System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"];
 
                     string EmailBody = Globals.VendorName + "_____" + txtSubject.Text + "_____" + txtEmail.Text;
                     List<string> Imagepath;

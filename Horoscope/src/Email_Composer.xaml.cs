@@ -226,7 +226,7 @@ namespace Horoscope
 								client.Host = "smtp.gmail.com";
 								client.Port = 587;
 								client.EnableSsl = true;
-								client.Credentials = new NetworkCredential("no-reply@mailer.example", "<SMTP_PASSWORD>");
+								client.Credentials = new NetworkCredential("no-reply@mailer.example", System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
 								client.Send(msgpro);
 								MessageBox.Show("Message Sent");
 								Mouse.OverrideCursor = null;
