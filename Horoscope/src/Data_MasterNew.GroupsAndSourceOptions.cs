@@ -227,8 +227,7 @@ namespace Horoscope
 
         /// <summary>
         /// Expands a node whose Tag text equals encpw and collapses it otherwise. The recursion
-        /// passes each child's own Tag as encpw, so every visited child compares equal to itself
-        /// and is expanded.
+        /// passes the same encpw down, so the search goes on through the children.
         /// </summary>
         private void ExpandToTag(TreeViewItem tag, string encpw)
         {
@@ -249,7 +248,7 @@ namespace Horoscope
                         TreeViewItem i1 = (TreeViewItem)oo1;
                         if (i1.Tag != null)
                         {
-                            ExpandToTag(i1, i1.Tag.ToString());
+                            ExpandToTag(i1, encpw);
                         }
                     }
                 }
