@@ -185,8 +185,8 @@ namespace Horoscope
                 if (DayCombo.SelectedIndex == 0) return;
                 byte intSmoothFactor = 10;
                 // An empty box keeps the smoothing factor at 10. Any other text must be a whole
-                // number from 0 to 255, or Convert.ToByte throws.
-                if (SearchBox.Text != "") { intSmoothFactor = Convert.ToByte(SearchBox.Text); }
+                // number from 0 to 255, or a message is shown and nothing changes.
+                if (SearchBox.Text != "" && !byte.TryParse(SearchBox.Text, out intSmoothFactor)) { MessageBox.Show("Enter a number from 0 to 255."); return; }
                 // Nothing changes unless this control sits inside a Research_Control. In that case
                 // IsBusy is not flipped either.
                 Research_Control rc = PageFinder.FindAncestor<Research_Control>(this);
@@ -477,9 +477,9 @@ namespace Horoscope
             if (gPackageType == 14)
             {
                 byte intSmoothFactor = 10;
-                // An empty box keeps 10. Any other text must be a byte value from 0 to 255, or the
-                // conversion throws.
-                if (SearchBox.Text != "") { intSmoothFactor = Convert.ToByte(SearchBox.Text); }
+                // An empty box keeps 10. Any other text must be a byte value from 0 to 255, or a
+                // message is shown and nothing changes.
+                if (SearchBox.Text != "" && !byte.TryParse(SearchBox.Text, out intSmoothFactor)) { MessageBox.Show("Enter a number from 0 to 255."); return; }
                 if (rc != null)
                 {
                     if (IsBusy == true)

@@ -193,9 +193,10 @@ public partial class FrmShow : UserControl, IComponentConnector
 	private void UndoButton_Click(object sender, RoutedEventArgs e)
 	{
 		byte fnt = 10;
-		if (SearchBox.Text != "")
+		if (SearchBox.Text != "" && !byte.TryParse(SearchBox.Text, out fnt))
 		{
-			fnt = Convert.ToByte(SearchBox.Text);
+			MessageBox.Show("Enter a number from 0 to 255.");
+			return;
 		}
 		if (optMain == 1)
 		{
