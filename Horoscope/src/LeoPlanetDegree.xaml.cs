@@ -1294,10 +1294,11 @@ namespace Horoscope
                         case 5:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                // Unlike RunTevaCalc, no Abhijit Muhurat call follows here. The
-                                // fourth and fifth ranges keep any values from an earlier
-                                // calculation.
+                                // As in RunTevaCalc, the Abhijit Muhurat call fills the fourth
+                                // and fifth ranges that ShowRahuKaal2 shows.
                                 this.teva.CallRahuKaalCalc(out this.firstRangeStart, out this.firstRangeEnd, out this.secondRangeStart, out this.secondRangeEnd, out this.thirdRangeStart, out this.thirdRangeEnd, out this.rahuKaalStartTime, out this.rahuKaalEndTime, out this.midTime, out this.houseIndex, out this.planetIndex, out this.rashiIndex);
+                                panchang = new DallaRa.Panchang();
+                                panchang.CallAbhijitMuhurat(GlobalFunction.ActiveSet.DOB, out this.fourthRangeStart, out this.fourthRangeEnd, out this.fifthRangeStart, out this.fifthRangeEnd);
                             }
                             this.ShowRahuKaal2();
                             return;
@@ -1484,6 +1485,8 @@ namespace Horoscope
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
                                 this.teva.CallRahuKaalCalc(out this.firstRangeStart, out this.firstRangeEnd, out this.secondRangeStart, out this.secondRangeEnd, out this.thirdRangeStart, out this.thirdRangeEnd, out this.rahuKaalStartTime, out this.rahuKaalEndTime, out this.midTime, out this.houseIndex, out this.planetIndex, out this.rashiIndex);
+                                panchang = new DallaRa.Panchang();
+                                panchang.CallAbhijitMuhurat(GlobalFunction.ActiveSet.DOB, out this.fourthRangeStart, out this.fourthRangeEnd, out this.fifthRangeStart, out this.fifthRangeEnd);
                             }
                             this.ShowRahuKaal2();
                             return;
