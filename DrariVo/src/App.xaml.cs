@@ -26,7 +26,6 @@ namespace DrariVo
 		        MessageBox.Show(ex.Message);
 		    }
             SharedState.MainPath = Directory.GetCurrentDirectory();
-			SharedState.MainPath = @"C:\LeoStar-I";
 			SharedState.DocPath = SharedState.MainPath;
 			splashProgress = new SplashProgressHandler(AnimateSplash);
 			SplashHolder.SetSplash(new Splash());
