@@ -237,12 +237,13 @@ namespace DrariVo {
                 this.dailyPredictionWindow.LooadData();
                 maingrid.Children.Add(this.dailyPredictionWindow);
             } else {
+                if (this.dailyPredictionWindow == null){ this.dailyPredictionWindow = new DailyPrediction();}
                 this.dailyPredictionWindow.languageId = this.LanguageCode;
                 this.dailyPredictionWindow.displayMode = this.LanguageChangeFlag;
                 this.dailyPredictionWindow.LooadData();
                 // Passing the view's own selectedRashi re-renders the selection the user already made,
-                // now in the new language.
-                this.dailyPredictionWindow.Intialize(this.dailyPredictionWindow.selectedRashi);
+                // now in the new language; with none made (0) there is nothing to re-render.
+                if (this.dailyPredictionWindow.selectedRashi > 0) { this.dailyPredictionWindow.Intialize(this.dailyPredictionWindow.selectedRashi); }
             }
 
         }
