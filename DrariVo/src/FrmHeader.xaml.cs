@@ -311,119 +311,119 @@ namespace DrariVo
                             FrmHorary fHorary = (FrmHorary)oScheme.stackUserControl.Children[i];
                             fHorary.LanguageCode = this.lCode;
                             fHorary.SetButtonStyle();
-                            if (fHorary.Grid1.Children.Count > i)
+                            for (int j = 0; j < fHorary.Grid1.Children.Count; j++)
                             {
-                                if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamShalaka))
+                                if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamShalaka))
                                 {
-                                    FrmRamShalaka fRamShalaka = (FrmRamShalaka)fHorary.Grid1.Children[i];
+                                    FrmRamShalaka fRamShalaka = (FrmRamShalaka)fHorary.Grid1.Children[j];
                                     fRamShalaka.LanguageCode = this.lCode;
                                     fRamShalaka.LoadLanguage();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmGautamKevliMahaVidya))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmGautamKevliMahaVidya))
                                 {
-                                    FrmGautamKevliMahaVidya fGkm = (FrmGautamKevliMahaVidya)fHorary.Grid1.Children[i];
+                                    FrmGautamKevliMahaVidya fGkm = (FrmGautamKevliMahaVidya)fHorary.Grid1.Children[j];
                                     fGkm.LanguageCode = this.lCode;
                                     fGkm.LanguageComp();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmPasavli))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmPasavli))
                                 {
-                                    FrmPasavli fPasavli = (FrmPasavli)fHorary.Grid1.Children[i];
+                                    FrmPasavli fPasavli = (FrmPasavli)fHorary.Grid1.Children[j];
                                     fPasavli.LanguageCode = this.lCode;
                                     fPasavli.LoadCulture();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmBoxof15))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmBoxof15))
                                 {
-                                    FrmBoxof15 fBox = (FrmBoxof15)fHorary.Grid1.Children[i];
+                                    FrmBoxof15 fBox = (FrmBoxof15)fHorary.Grid1.Children[j];
                                     fBox.LanguageCode = this.lCode;
                                     fBox.LanguageChange();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalPrashna))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamalPrashna))
                                 {
-                                    FrmRamalPrashna fRamalPrashna = (FrmRamalPrashna)fHorary.Grid1.Children[i];
+                                    FrmRamalPrashna fRamalPrashna = (FrmRamalPrashna)fHorary.Grid1.Children[j];
                                     fRamalPrashna.LanguageCode = this.lCode;
                                     fRamalPrashna.FontLangChange();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmJinKevliShakunavli))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmJinKevliShakunavli))
                                 {
-                                    FrmJinKevliShakunavli fJinKevliShakunavli = (FrmJinKevliShakunavli)fHorary.Grid1.Children[i];
+                                    FrmJinKevliShakunavli fJinKevliShakunavli = (FrmJinKevliShakunavli)fHorary.Grid1.Children[j];
                                     fJinKevliShakunavli.LanguageCode = this.lCode;
                                     fJinKevliShakunavli.FetchLanguageEntry();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(Frm16AnkShakunavli))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(Frm16AnkShakunavli))
                                 {
-                                    Frm16AnkShakunavli f16AnkShakunavli = (Frm16AnkShakunavli)fHorary.Grid1.Children[i];
+                                    Frm16AnkShakunavli f16AnkShakunavli = (Frm16AnkShakunavli)fHorary.Grid1.Children[j];
                                     f16AnkShakunavli.LanguageCode = this.lCode;
                                     f16AnkShakunavli.setform();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmSantanPrashna))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmSantanPrashna))
                                 {
-                                    FrmSantanPrashna fSantan = (FrmSantanPrashna)fHorary.Grid1.Children[i];
+                                    FrmSantanPrashna fSantan = (FrmSantanPrashna)fHorary.Grid1.Children[j];
                                     fSantan.LanguageCode = this.lCode;
                                     fSantan.ApplyResource();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmAnkShakunavli))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmAnkShakunavli))
                                 {
-                                    FrmAnkShakunavli fAnkShakunavli = (FrmAnkShakunavli)fHorary.Grid1.Children[i];
+                                    FrmAnkShakunavli fAnkShakunavli = (FrmAnkShakunavli)fHorary.Grid1.Children[j];
                                     fAnkShakunavli.LanguageCode = this.lCode;
                                     fAnkShakunavli.setform();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmKaryaPrichha))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmKaryaPrichha))
                                 {
-                                    FrmKaryaPrichha fkp = (FrmKaryaPrichha)fHorary.Grid1.Children[i];
+                                    FrmKaryaPrichha fkp = (FrmKaryaPrichha)fHorary.Grid1.Children[j];
                                     fkp.LanguageCode = this.lCode;
                                     fkp.FetchLanguageEntry();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmYugadiDevi))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmYugadiDevi))
                                 {
-                                    FrmYugadiDevi fyu = (FrmYugadiDevi)fHorary.Grid1.Children[i];
+                                    FrmYugadiDevi fyu = (FrmYugadiDevi)fHorary.Grid1.Children[j];
                                     fyu.LanguageCode = this.lCode;
                                     fyu.setLanguage();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmSagarChakra))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmSagarChakra))
                                 {
-                                    FrmSagarChakra fsagar = (FrmSagarChakra)fHorary.Grid1.Children[i];
+                                    FrmSagarChakra fsagar = (FrmSagarChakra)fHorary.Grid1.Children[j];
                                     fsagar.LanguageCode = this.lCode;
                                     fsagar.LoadLanguage();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalChart))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamalChart))
                                 {
-                                    FrmRamalChart frc = (FrmRamalChart)fHorary.Grid1.Children[i];
+                                    FrmRamalChart frc = (FrmRamalChart)fHorary.Grid1.Children[j];
                                     frc.LanguageCode = this.lCode;
                                     frc.LoadCulture();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalNakshatra))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamalNakshatra))
                                 {
-                                    FrmRamalNakshatra frm = (FrmRamalNakshatra)fHorary.Grid1.Children[i];
+                                    FrmRamalNakshatra frm = (FrmRamalNakshatra)fHorary.Grid1.Children[j];
                                     frm.LanguageCode = this.lCode;
                                     frm.SetFont();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmVinodManjari))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmVinodManjari))
                                 {
-                                    FrmVinodManjari fvinod = (FrmVinodManjari)fHorary.Grid1.Children[i];
+                                    FrmVinodManjari fvinod = (FrmVinodManjari)fHorary.Grid1.Children[j];
                                     fvinod.LanguageCode = this.lCode;
                                     fvinod.LoadVinodManjari();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalShakunavli))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamalShakunavli))
                                 {
-                                    FrmRamalShakunavli frs = (FrmRamalShakunavli)fHorary.Grid1.Children[i];
+                                    FrmRamalShakunavli frs = (FrmRamalShakunavli)fHorary.Grid1.Children[j];
                                     frs.LanguageCode = this.lCode;
                                     frs.FontLangChange();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmGarbiniPrashna))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmGarbiniPrashna))
                                 {
-                                    FrmGarbiniPrashna fgarbini = (FrmGarbiniPrashna)fHorary.Grid1.Children[i];
+                                    FrmGarbiniPrashna fgarbini = (FrmGarbiniPrashna)fHorary.Grid1.Children[j];
                                     fgarbini.LanguageCode = this.lCode;
                                     fgarbini.LanguageComp();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalNumber))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmRamalNumber))
                                 {
-                                    FrmRamalNumber frn = (FrmRamalNumber)fHorary.Grid1.Children[i];
+                                    FrmRamalNumber frn = (FrmRamalNumber)fHorary.Grid1.Children[j];
                                     frn.LanguageCode = this.lCode;
                                     frn.SetFont();
                                 }
-                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmTeesaYantra))
+                                else if (fHorary.Grid1.Children[j].GetType() == typeof(FrmTeesaYantra))
                                 {
-                                    FrmTeesaYantra ftys = (FrmTeesaYantra)fHorary.Grid1.Children[i];
+                                    FrmTeesaYantra ftys = (FrmTeesaYantra)fHorary.Grid1.Children[j];
                                     ftys.LanguageCode = this.lCode;
                                     ftys.LoadTeesaYantra();
                                 }
