@@ -104,6 +104,13 @@ namespace Tests
             country.CopyCityAData(ref countryCities);
             Assert.Equal(new[] { "The Valley", "West End" }, countryCities.GlobalCityName.Cast<string>().ToArray());
             Assert.Equal(new[] { "##18:13N#63:04W#", "##18:10N#63:09W#" }, countryCities.GlobalCityData.Cast<string>().ToArray());
+            // An Australian state's list: "Yass" sorts after New South Wales' last built-in town ("Wollongong").
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Yass','Yass Valley','34:50S','148:55E','Astr','NSW')");
+            CityAstr australianState = new CityAstr();
+            australianState.InitializeCityArray("NSW", 15026574);
+            australianState.CopyCityData(ref countryCities);
+            Assert.Equal(new[] { "Wollongong", "Yass" }, countryCities.GlobalCityName.Cast<string>().Skip(countryCities.GlobalCityName.Count - 2).ToArray());
+            Assert.Equal("NSW#Yass Valley#34:50S#148:55E#", countryCities.GlobalCityData[countryCities.GlobalCityData.Count - 1]);
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Zwingle','Dubuque','42:18N','90:41W','USA','IA')");
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Lytton','Calhoun','42:25N','94:52W','USA','IA')");
             CityUSA usState = new CityUSA();
