@@ -111,6 +111,13 @@ namespace Tests
             australianState.CopyCityData(ref countryCities);
             Assert.Equal(new[] { "Wollongong", "Yass" }, countryCities.GlobalCityName.Cast<string>().Skip(countryCities.GlobalCityName.Count - 2).ToArray());
             Assert.Equal("NSW#Yass Valley#34:50S#148:55E#", countryCities.GlobalCityData[countryCities.GlobalCityData.Count - 1]);
+            // An M country's list: "Tetovo" sorts after Macedonia's last built-in name ("Skopje").
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Tetovo','','42:01N','20:58E','Mace','')");
+            CityM mCountry = new CityM();
+            mCountry.InitializeCityMArray("Mace", 15026574);
+            mCountry.CopyCityMData(ref countryCities);
+            Assert.Equal(new[] { "Bitola", "Kumanovo", "Skopje", "Tetovo" }, countryCities.GlobalCityName.Cast<string>().ToArray());
+            Assert.Equal("##42:01N#20:58E#", countryCities.GlobalCityData[3]);
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Zwingle','Dubuque','42:18N','90:41W','USA','IA')");
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Lytton','Calhoun','42:25N','94:52W','USA','IA')");
             CityUSA usState = new CityUSA();
