@@ -277,10 +277,10 @@ namespace DallaRa
                                 c = Convert.ToInt32(dtResearch.Rows[j]["Rule"].ToString().Split('-')[0].Replace("l", string.Empty).Trim());
                                 break;
                             }
-                            // Substring(0, 3) throws when Rule is shorter than three characters.
-                            // Convert.ToInt32 throws when the text left before "-" is not a whole
-                            // number.
-                            if (dtResearch.Rows[j]["Rule"].ToString().Substring(0, 3) == inll[l])
+                            // The codes are one or two characters long, so the Rule is compared on
+                            // the code's own length. Convert.ToInt32 throws when the text left
+                            // before "-" is not a whole number.
+                            if (dtResearch.Rows[j]["Rule"].ToString().StartsWith(inll[l]))
                             {
                                 p = l;
                                 c = Convert.ToInt32(dtResearch.Rows[j]["Rule"].ToString().Split('-')[0].Replace(inll[l], string.Empty).Trim());
