@@ -134,9 +134,8 @@ namespace DallaRa
                                 signNo = Convert.ToInt32(planetText.Split('-')[0].Replace(q.ahw(340682129), string.Empty).Trim());
                                 break;
                             }
-                            // The text is compared on its first three characters, so planet text
-                            // shorter than three characters throws.
-                            if (planetText.Substring(0, 3) == planetPrefixes[i])
+                            // The text is compared on the length of each prefix.
+                            if (planetText.StartsWith(planetPrefixes[i]))
                             {
                                 planetNo = i;
                                 signNo = Convert.ToInt32(planetText.Split('-')[0].Replace(planetPrefixes[i], string.Empty).Trim());
