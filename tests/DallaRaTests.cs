@@ -304,10 +304,11 @@ namespace Tests
         [Fact]
         public void ResearchMatchRuleScoresAtThePlanetItNames()
         {
-            // A match research table (ResearchFormula.Formula): one expression (category "p",
-            // positions by sign, bhakoot on) and bhakoot rows whose Rule "j<s>-1" ties them to the
-            // sun (code "j") in sign s, with weight s for every moon-sign row, so the score tells the
-            // sun's sign that the rule was filed under.
+            // A match research table (ResearchFormula.Formula): a first expression with no scored
+            // section whose row is of Method kind "z", then one (category "p", positions by sign,
+            // bhakoot on) whose bhakoot rows, of Method kind "sA", have Rule "j<s>-1" tying them to
+            // the sun (code "j") in sign s, with weight s for every moon-sign row, so the score tells
+            // the sun's sign that the rule was filed under.
             string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
             string conn = "Data Source=" + file + ";Version=3;New=True;";
             string[] moonSigns = { "ecM", "esM", "eNM", "ehtM", "ehbM", "ceEbRhb", "ceECbM", "ceCbb", "ceEbRb", "ceENbht", "ceENbhb", "dgbdk" };
@@ -315,17 +316,20 @@ namespace Tests
             try
             {
                 DBModule.GetExecuteNonQuery("create table Mt_ai(bg INTEGER, Srl INTEGER, Category TEXT, lS INTEGER, Remark TEXT, [AS] TEXT, r TEXT)", conn, true);
-                DBModule.GetExecuteNonQuery("insert into Mt_ai values(0, 1, 'p', 0, 'bhakoot:1', '', '')", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Mt_ai values(0, 1, 'p', 0, '', '', '')", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Mt_ai values(0, 2, 'p', 0, 'bhakoot:1', '', '')", conn, true);
                 DBModule.GetExecuteNonQuery("create table Mt(Srl INTEGER, YogLbl TEXT, Result TEXT, Method TEXT, Rule TEXT, Value TEXT, Weight TEXT)", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Mt values(1, 'bhakoot-oC-ecM', 'scbxg', 'z', 'j1-1', '" + ones + "', '1')", conn, true);
                 for (int sign = 1; sign <= 12; sign++)
                     foreach (string moon in moonSigns)
-                        DBModule.GetExecuteNonQuery("insert into Mt values(1, 'bhakoot-oC-" + moon + "', 'scbxg', 'sA', 'j" + sign + "-1', '" + ones + "', '" + sign + "')", conn, true);
+                        DBModule.GetExecuteNonQuery("insert into Mt values(2, 'bhakoot-oC-" + moon + "', 'scbxg', 'sA', 'j" + sign + "-1', '" + ones + "', '" + sign + "')", conn, true);
 
                 ResearchFormula research = new ResearchFormula();
                 research.SetDBConnection(conn);
-                // 1 February 2000: the sun is in sidereal Capricorn, sign 10.
+                // 1 February 2000: the sun is in sidereal Capricorn, sign 10. The second chart's sex
+                // is 1, so kind-"sA" rows filed under the first expression's kind "z" would not score.
                 DataTable rows = research.GetResultOnMatchData("01/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "StT", 1,
-                    "01/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "StT", 0, "01/02/2000", "Mt", out float total, out int probability);
+                    "01/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "StT", 1, "01/02/2000", "Mt", out float total, out int probability);
                 Assert.Equal(10f, total);
                 Assert.Equal("j10", rows.Rows[0]["Rule"]);
             }

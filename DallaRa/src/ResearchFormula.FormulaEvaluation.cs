@@ -251,11 +251,11 @@ namespace DallaRa
                             }
                         }
 
-                        // The first character of Method picks knt (0..2). knt selects the slot
+                        // The code Method starts with picks knt (0..2). knt selects the slot
                         // that weights are filled into. If nothing matches, the previous row's knt
                         // stays.
                         for (var l = 0; l < ra.Length; l++)
-                            if (dtResearch.Rows[j]["Method"].ToString().Substring(0, 1) == ra[l])
+                            if (dtResearch.Rows[j]["Method"].ToString().StartsWith(ra[l]))
                             {
                                 knt = l;
                                 break;

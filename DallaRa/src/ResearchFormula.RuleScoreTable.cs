@@ -104,12 +104,12 @@ namespace DallaRa
                                 break;
                             }
                         }
-                        // Only the first character of the type column is compared. The position of
+                        // The type column is compared on the length of each str4 code. The position of
                         // the match in str4 becomes typeNo, and typeNo stays at its previous value
                         // when nothing matches.
                         for (int i = 0; i < str4.Length; i++)
                         {
-                            if (formulaDt.Rows[formulaInd][q.ahw(340681890)].ToString().Substring(0, 1) == str4[i])
+                            if (formulaDt.Rows[formulaInd][q.ahw(340681890)].ToString().StartsWith(str4[i]))
                             {
                                 typeNo = i;
                                 break;
