@@ -341,6 +341,54 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchTimingCurvesEndWithTheTransitTable()
+        {
+            // The timing curves of a chart born 1 February 2000 (ResearchFormula.GetCancerResultForApp
+            // and GetResultForMonthlyGraph) take up to 1200 monthly transit rows from the birth
+            // month's row on: a table holding that row and two more gives three months, and one
+            // without the birth month gives none.
+            string folder = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            string conn = "Data Source=" + Path.Combine(folder, "LeoDB.db") + ";Version=3;New=True;";
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                Directory.CreateDirectory(folder);
+                DBModule.GetExecuteNonQuery("create table Rt(Id INTEGER, Fn_Id INTEGER, ResultType INTEGER, variablename TEXT, ResultField TEXT, lagndeg INTEGER, algorithm TEXT, Bride INTEGER, Sex INTEGER, Dasa TEXT, MaShD TEXT, Calc INTEGER, aryWeightagedScore TEXT, aryWeightagedScoreText TEXT)", conn, true);
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                DBModule.GetExecuteNonQuery("create table TransitPlanetLongitude(Date TEXT, PlanetDegree TEXT, HelioDegree TEXT)", "TransitPlanetLongitude", true);
+                DBModule.GetExecuteNonQuery("create table transitdata(TransitDate TEXT, TransitPlanetDegree TEXT, TransitHelioDegree TEXT)", "MaleTransitData", true);
+                foreach (string month in new[] { "2000-01", "2000-02", "2000-03", "2000-04" })
+                {
+                    DateTime day = DateTime.ParseExact(month + "-15", "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                    DBModule.GetExecuteNonQuery("insert into TransitPlanetLongitude values('" + day.ToString("yyyyMMdd") + "', '', '')", "TransitPlanetLongitude", true);
+                    DBModule.GetExecuteNonQuery("insert into transitdata values('" + day.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "', '', '')", "MaleTransitData", true);
+                }
+
+                research.GetCancerResultForApp("01/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "IST", 1, "01/02/2000", "Rt", "Rt",
+                    out float total, out int probability, out System.Collections.ArrayList peaks, out System.Collections.ArrayList peakDates, out float[] curve);
+                Assert.Equal(3, curve.Length);
+                DataTable months = research.GetResultForMonthlyGraph("01/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", null, 1, "Rt",
+                    out float[] results, out peaks, out peakDates);
+                Assert.Equal(new[] { "15/02/2000", "15/03/2000", "15/04/2000" }, months.Rows.Cast<DataRow>().Select(r => r["Date"].ToString()).ToArray());
+
+                research.GetCancerResultForApp("01/06/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "IST", 1, "01/06/2000", "Rt", "Rt",
+                    out total, out probability, out peaks, out peakDates, out curve);
+                Assert.Empty(curve);
+                months = research.GetResultForMonthlyGraph("01/06/2000", "12:00:00", "28:36N", "77:12E", "82:30E", null, 1, "Rt",
+                    out results, out peaks, out peakDates);
+                Assert.Equal(0, months.Rows.Count);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void MuhurtaSearchRejectsWeekdays()
         {
             // A category whose only rule is the weekday: Sunday (0) and Saturday (6) reject, the

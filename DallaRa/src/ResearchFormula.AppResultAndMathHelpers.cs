@@ -75,7 +75,7 @@ namespace DallaRa
             GrandAvgTotal = 0f;
             ScoreResearchRules(CrrPlDg, CrrPlDgSayan, JD, TableName, EventDate, Sex, out GrandAvgTotal, out Probability);
             string strDate = string.Empty;
-            int DateRowIndex = -1;
+            int DateRowIndex = 0;
             int DateRowMax = 1200;
             // The timing curve starts at the 15th of the birth month, so transit rows are expected
             // to be keyed by that day in yyyyMMdd form.
@@ -85,21 +85,21 @@ namespace DallaRa
             SQLiteDataAdapter TransitPlanetadp = new SQLiteDataAdapter(strQuery, ConnStr);
             dt = DBModule.GetDataTable(strQuery, "TransitPlanetLongitude", true);
             strDate = curDate.AddMonths(0).ToString("yyyyMMdd");
-            // If no row matches the date, DateRowIndex ends on the last row, and the copy below
-            // then reads past the table.
+            // If no row matches the date, DateRowIndex ends past the last row, and the copy below
+            // takes no rows.
             for (int row = 0; row < dt.Rows.Count; row++)
             {
-                DateRowIndex = DateRowIndex + 1;
                 if (dt.Rows[row]["Date"].ToString() == strDate)
                 {
                     break;
                 }
+                DateRowIndex = DateRowIndex + 1;
             }
             TransitData _TransitData = new TransitData();
-            // Takes 1200 consecutive transit rows from the birth-month row onward; the table must
-            // hold that many rows after it or the indexer throws.
+            // Takes up to 1200 consecutive transit rows from the birth-month row onward, stopping at
+            // the end of the table; slots left empty are skipped by the scoring.
             _TransitData._TransitDataArr = new TransitDataArray[DateRowMax];
-            for (int i = 0; i < DateRowMax; i++)
+            for (int i = 0; i < DateRowMax && DateRowIndex + i < dt.Rows.Count; i++)
             {
                 _TransitData._TransitDataArr[i] = new TransitDataArray();
                 _TransitData._TransitDataArr[i].TransitDate = dt.Rows[DateRowIndex + i]["Date"].ToString();
