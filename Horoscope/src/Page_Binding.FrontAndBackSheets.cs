@@ -230,13 +230,13 @@ namespace Horoscope
             }
         }
         /// <summary>
-        /// count ends up equal to the page-count box whatever the copies and bunch selections were.
-        /// Example: 10 pages with 4 per side gives bunchSize 80, bunchCount 0 and remainder 10.
+        /// count is the copies choice (sheets per bunch) under Bunch, and the page-count box under All.
+        /// Example under All: 10 pages with 4 per side gives bunchSize 80, bunchCount 0 and remainder 10.
         /// That is 1.25 sheets, rounded up to lastCount 2, which makes one bunch. It produces 16
         /// entries, so PageNumberCombo lists 2 sheets.
         /// </summary>
         private void GeneratePages()
-        { if (pageCountBox.Text == "") { MessageBox.Show("Page No not blank"); return; } int count = Convert.ToInt32(CopiesCombo.SelectedItem); if (BunchBox.SelectedIndex == 1) { count = Convert.ToInt32(pageCountBox.Text); } count = Convert.ToInt32(pageCountBox.Text); int lastCount = count; int sheetPages = Convert.ToInt32(aqle.SelectedItem); int bunchSize = count * sheetPages * 2; int bunchCount = Convert.ToInt32(pageCountBox.Text) / bunchSize; int remainder = Convert.ToInt32(pageCountBox.Text) - bunchCount * bunchSize; double remainderSheets = remainder / (sheetPages * 2.0); lastCount = (int)remainderSheets; if (remainderSheets > lastCount) { lastCount += 1; }; if (lastCount > 0) { bunchCount += 1; }; int perBunch = count; BuildPageList(perBunch, bunchCount, bunchSize, lastCount); string[] entries = labelEntries; string[] filled = (from entry in entries where HasContent(entry) select entry).ToArray(); int pageTotal = filled.Length / (Convert.ToInt32(aqle.SelectedItem) * 2); isLoading = true; PageNumberCombo.Items.Clear(); for (int index = 0; index < pageTotal; index++) { PageNumberCombo.Items.Add((index + 1).ToString()); }; PageNumberCombo.SelectedIndex = 0; isLoading = false; }
+        { if (pageCountBox.Text == "") { MessageBox.Show("Page No not blank"); return; } int count = Convert.ToInt32(CopiesCombo.SelectedItem); if (BunchBox.SelectedIndex == 1) { count = Convert.ToInt32(pageCountBox.Text); } int lastCount = count; int sheetPages = Convert.ToInt32(aqle.SelectedItem); int bunchSize = count * sheetPages * 2; int bunchCount = Convert.ToInt32(pageCountBox.Text) / bunchSize; int remainder = Convert.ToInt32(pageCountBox.Text) - bunchCount * bunchSize; double remainderSheets = remainder / (sheetPages * 2.0); lastCount = (int)remainderSheets; if (remainderSheets > lastCount) { lastCount += 1; }; if (lastCount > 0) { bunchCount += 1; }; int perBunch = count; BuildPageList(perBunch, bunchCount, bunchSize, lastCount); string[] entries = labelEntries; string[] filled = (from entry in entries where HasContent(entry) select entry).ToArray(); int pageTotal = filled.Length / (Convert.ToInt32(aqle.SelectedItem) * 2); isLoading = true; PageNumberCombo.Items.Clear(); for (int index = 0; index < pageTotal; index++) { PageNumberCombo.Items.Add((index + 1).ToString()); }; PageNumberCombo.SelectedIndex = 0; isLoading = false; }
         private void BuildPageList(int count, int bunchCount, int bunchSize, int lastCount)
         {
             // labelEntries has a fixed capacity of 1000 slots. Each sheet uses 2 * sheetPages
