@@ -181,8 +181,8 @@ namespace Horoscope
 
         /// <summary>
         /// In package 1, setting the ascendant index rebuilds the current view through SetValues.
-        /// Views 1, 3 and 4 first remove their previously named children so the rebuild does not
-        /// stack views. SetSelectionSubIndex must be set before this.
+        /// Views 1, 3 and 4 first remove the Viewbox holding each previously named child so the
+        /// rebuild does not stack views. SetSelectionSubIndex must be set before this.
         /// </summary>
         public int SetSelectionSubSubIndex
         {
@@ -201,7 +201,7 @@ namespace Horoscope
                     else if (mlSelectIndexSub == 1)
                     {
                         LeoTransit LeoTr = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT2G, "LeoTr");
-                        if (LeoTr != null) CT2G.Children.Remove(LeoTr);
+                        if (LeoTr != null) CT2G.Children.Remove((Viewbox)LeoTr.Parent);
                         SetValues();
                     }
                     else if (mlSelectIndexSub == 2)
