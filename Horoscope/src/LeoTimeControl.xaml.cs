@@ -211,26 +211,26 @@ namespace Horoscope
                     else if (mlSelectIndexSub == 3)
                     {
                         LeoTransitChart LeoTrChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrChart");
-                        if (LeoTrChart != null) CT3G1.Children.Remove(LeoTrChart);
+                        if (LeoTrChart != null) CT3G1.Children.Remove((Viewbox)LeoTrChart.Parent);
 
                         LeoTransitChart LeoTrLagnaChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrLagnaChart");
-                        if (LeoTrLagnaChart != null) CT3G1.Children.Remove(LeoTrLagnaChart);
+                        if (LeoTrLagnaChart != null) CT3G1.Children.Remove((Viewbox)LeoTrLagnaChart.Parent);
 
                         TransitOptionName.Text = GlobalState.ExpandTemplateSegments(timeControlResManager.GetString("AstroTransitOptNm"), ref timeControlResManager)[2];
                         LeoTransit LeoTr = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTr");
-                        if (LeoTr != null) CT3G1.Children.Remove(LeoTr);
+                        if (LeoTr != null) CT3G1.Children.Remove((Viewbox)LeoTr.Parent);
                         SetValues();
                     }
                     else if (mlSelectIndexSub == 4)
                     {
                         LeoTransitChart LeoTrChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrChart");
-                        if (LeoTrChart != null) CT3G1.Children.Remove(LeoTrChart);
+                        if (LeoTrChart != null) CT3G1.Children.Remove((Viewbox)LeoTrChart.Parent);
 
                         LeoTransit LeoTr = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTr");
-                        if (LeoTr != null) CT3G1.Children.Remove(LeoTr);
+                        if (LeoTr != null) CT3G1.Children.Remove((Viewbox)LeoTr.Parent);
 
                         LeoTransitChart LeoTC = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "PlnDeg");
-                        if (LeoTC != null) CT3G1.Children.Remove(LeoTC);
+                        if (LeoTC != null) CT3G1.Children.Remove((Viewbox)LeoTC.Parent);
                         TransitOptionName.Text = GlobalState.ExpandTemplateSegments(timeControlResManager.GetString("PlanetsOptNm"), ref timeControlResManager)[0];
                         SetValues();
                     }
@@ -1366,35 +1366,35 @@ namespace Horoscope
 
             if (mlSelectIndexSub == 1)
             {
-                // This local hides the LCommTrans field. Only the child found in the grid is
-                // removed, and the field is left unchanged.
+                // This local hides the LCommTrans field. Only the Viewbox holding the child found in
+                // the grid is removed, and the field is left unchanged.
                 LeoTransit LCommTrans = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT2G, "LeoTr");
-                if (LCommTrans != null) CT2G.Children.Remove(LCommTrans);
+                if (LCommTrans != null) CT2G.Children.Remove((Viewbox)LCommTrans.Parent);
             }
             else if (mlSelectIndexSub == 3)
             {
                 LeoTransitChart LeoTrChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrChart");
 
-                if (LeoTrChart != null) CT3G1.Children.Remove(LeoTrChart);
+                if (LeoTrChart != null) CT3G1.Children.Remove((Viewbox)LeoTrChart.Parent);
 
                 LeoTransitChart LeoTrLagnaChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrLagnaChart");
-                if (LeoTrLagnaChart != null) CT3G1.Children.Remove(LeoTrLagnaChart);
+                if (LeoTrLagnaChart != null) CT3G1.Children.Remove((Viewbox)LeoTrLagnaChart.Parent);
 
                 TransitOptionName.Text = GlobalState.ExpandTemplateSegments(timeControlResManager.GetString("AstroTransitOptNm"), ref timeControlResManager)[2];
 
                 LeoTransit LCommTrans = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTr");
-                if (LCommTrans != null) CT3G1.Children.Remove(LCommTrans);
+                if (LCommTrans != null) CT3G1.Children.Remove((Viewbox)LCommTrans.Parent);
             }
             else if (mlSelectIndexSub == 4)
             {
                 LeoTransitChart LeoTrChart = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTrChart");
-                if (LeoTrChart != null) CT3G1.Children.Remove(LeoTrChart);
+                if (LeoTrChart != null) CT3G1.Children.Remove((Viewbox)LeoTrChart.Parent);
 
                 LeoTransit LCommTrans = (LeoTransit)LogicalTreeHelper.FindLogicalNode(CT3G1, "LeoTr");
-                if (LCommTrans != null) CT3G1.Children.Remove(LCommTrans);
+                if (LCommTrans != null) CT3G1.Children.Remove((Viewbox)LCommTrans.Parent);
 
                 LeoTransitChart LeoTC = (LeoTransitChart)LogicalTreeHelper.FindLogicalNode(CT3G1, "PlnDeg");
-                if (LeoTC != null) CT3G1.Children.Remove(LeoTC);
+                if (LeoTC != null) CT3G1.Children.Remove((Viewbox)LeoTC.Parent);
 
                 TransitOptionName.Text = GlobalState.ExpandTemplateSegments(timeControlResManager.GetString("PlanetsOptNm"), ref timeControlResManager)[0];
             }
