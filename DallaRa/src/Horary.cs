@@ -96,7 +96,7 @@ namespace DallaRa
         /// and the planets signifying them, each list ending at the first 0.
         /// </summary>
         public void CallHoraryDetailed(ref double UnFavourable, ref double Favourable, ref double[] Scores,
-            ref ushort[] FirstInfo, ref ushort[] FirstList1, ref ushort[] FirstList2, ref ushort[] SecondInfo,
+            ref ushort[] FirstInfo, ref ushort[] FirstList1, ref ushort[] FirstList2, ref ushort[] SecondInfo, ref ushort[] SecondList,
             ref ushort[] House1Info, ref ushort[] House1List1, ref ushort[] House1List2,
             ref ushort[] House2Info, ref ushort[] House2List1, ref ushort[] House2List2,
             ref ushort[] House3Info, ref ushort[] House3List1, ref ushort[] House3List2,
@@ -108,8 +108,7 @@ namespace DallaRa
             Favour(set, out Scores);
             int[] question = QuestionHouses(set);
             CuspInfo(set, 1, out FirstInfo, out FirstList1, out FirstList2);
-            ushort[] unused;
-            PlanetInfo(set, 2, out SecondInfo, out unused);
+            PlanetInfo(set, 2, out SecondInfo, out SecondList);
             CuspInfo(set, question[0], out House1Info, out House1List1, out House1List2);
             CuspInfo(set, question.Length > 1 ? question[1] : question[0], out House2Info, out House2List1, out House2List2);
             CuspInfo(set, question.Length > 2 ? question[2] : question[0], out House3Info, out House3List1, out House3List2);

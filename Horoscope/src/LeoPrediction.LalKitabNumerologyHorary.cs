@@ -721,7 +721,7 @@ namespace Horoscope
                     ShowHorarySummary();
                     break;
                 case 1:
-                    Horaryindex.CallHoraryDetailed(ref UnFavourable, ref Favourable, ref BookolestInfo, ref HoraryValues01, ref HoraryValues02, ref HoraryValues03, ref HoraryValues04, ref HoraryValues05, ref HoraryValues06, ref HoraryValues07, ref HoraryValues08, ref HoraryValues09, ref HoraryValues10, ref HoraryValues11, ref HoraryValues12, ref HoraryValues13, ref HoraryValues14, ref LordshipReturn_H12_H11, ref LordshipReturn_H11, ref LordshipReturn_H12, ref HoraryResultText, _Lang);
+                    Horaryindex.CallHoraryDetailed(ref UnFavourable, ref Favourable, ref BookolestInfo, ref HoraryValues01, ref HoraryValues02, ref HoraryValues03, ref HoraryValues04, ref exaltationCodes, ref HoraryValues05, ref HoraryValues06, ref HoraryValues07, ref HoraryValues08, ref HoraryValues09, ref HoraryValues10, ref HoraryValues11, ref HoraryValues12, ref HoraryValues13, ref HoraryValues14, ref LordshipReturn_H12_H11, ref LordshipReturn_H11, ref LordshipReturn_H12, ref HoraryResultText, _Lang);
                     BuildPrediction3();
                     break;
             }

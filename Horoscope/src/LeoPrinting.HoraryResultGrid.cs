@@ -161,7 +161,7 @@ namespace Horoscope
 			string strHorDesc = null;
 			// Every array and both percentages are filled through ref; the rows below only read
 			// them.
-			rsObj.CallHoraryDetailed(ref over_All_Percentage, ref most_Accurate_Date_Percentage, ref factorValues, ref mainData, ref mainList1, ref mainList2, ref starData, ref house1Data, ref house1List1, ref house1List2, ref house2Data, ref house2List1, ref house2List2, ref house3Data, ref house3List1, ref house3List2, ref planet1Data, ref planet1List, ref planet2Data, ref planet2List, ref strHorDesc, this.ChartType);
+			rsObj.CallHoraryDetailed(ref over_All_Percentage, ref most_Accurate_Date_Percentage, ref factorValues, ref mainData, ref mainList1, ref mainList2, ref starData, ref starList, ref house1Data, ref house1List1, ref house1List2, ref house2Data, ref house2List1, ref house2List2, ref house3Data, ref house3List1, ref house3List2, ref planet1Data, ref planet1List, ref planet2Data, ref planet2List, ref strHorDesc, this.ChartType);
 			byte i;
 			string tmpSt = "";
 			// HeaderTexts entries 0 to 14 label the rows. Entry 7 is appended to several list-row

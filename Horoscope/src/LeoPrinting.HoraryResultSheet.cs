@@ -178,7 +178,7 @@ namespace Horoscope
             double q1 = 0, q2 = 0;
             DallaRa.Horary H1 = new DallaRa.Horary();
             string resultText = null;
-            H1.CallHoraryDetailed(ref q1, ref q2, ref scores, ref firstInfo, ref firstList1, ref firstList2, ref secondInfo, ref house1Info, ref house1List1, ref house1List2, ref house2Info, ref house2List1, ref house2List2, ref house3Info, ref house3List1, ref house3List2, ref planet1Info, ref planet1List, ref planet2Info, ref planet2List, ref resultText, ChartType);
+            H1.CallHoraryDetailed(ref q1, ref q2, ref scores, ref firstInfo, ref firstList1, ref firstList2, ref secondInfo, ref secondList, ref house1Info, ref house1List1, ref house1List2, ref house2Info, ref house2List1, ref house2List2, ref house3Info, ref house3List1, ref house3List2, ref planet1Info, ref planet1List, ref planet2Info, ref planet2List, ref resultText, ChartType);
             byte i2;
             string str2 = "";
             // HeaderTexts must split into at least 15 entries, since indices 0 to 14 are read

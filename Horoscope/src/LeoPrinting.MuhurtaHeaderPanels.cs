@@ -77,6 +77,7 @@ namespace Horoscope
             ushort[] firstList1 = new ushort[9];
             ushort[] firstList2 = new ushort[9];
             ushort[] secondInfo = new ushort[9];
+            ushort[] secondList = new ushort[9];
             ushort[] house1Info = new ushort[9];
             ushort[] house1List1 = new ushort[9];
             ushort[] house1List2 = new ushort[9];
@@ -96,7 +97,7 @@ namespace Horoscope
             Horary horary = new Horary();
             string horaryResult = null;
             // A null text after the call leaves the body TextBlock empty; nothing here checks it.
-            horary.CallHoraryDetailed(ref unfavourable, ref favourable, ref scores, ref firstInfo, ref firstList1, ref firstList2, ref secondInfo, ref house1Info, ref house1List1, ref house1List2, ref house2Info, ref house2List1, ref house2List2, ref house3Info, ref house3List1, ref house3List2, ref planet1Info, ref planet1List, ref planet2Info, ref planet2List, ref horaryResult, this.ChartType);
+            horary.CallHoraryDetailed(ref unfavourable, ref favourable, ref scores, ref firstInfo, ref firstList1, ref firstList2, ref secondInfo, ref secondList, ref house1Info, ref house1List1, ref house1List2, ref house2Info, ref house2List1, ref house2List2, ref house3Info, ref house3List1, ref house3List2, ref planet1Info, ref planet1List, ref planet2Info, ref planet2List, ref horaryResult, this.ChartType);
             StackPanel headerPanel = new StackPanel();
             string header = DallaRa.GlobalFunction.GetTable_Header("Horary", this.ChartType, (byte)1);
             // The scheme is loaded again after the header so the prediction font is read from a
