@@ -39,9 +39,8 @@ namespace Horoscope
 
         private void OnCancelClick(object sender, RoutedEventArgs e)
         {
-            // The cancel button stores the current rule settings through SaveRule instead of
-            // discarding them.
-            SaveRule();
+            // The cancel button discards the current rule settings and just closes the dialog.
+            this.Close();
         }
 
         private void RefreshLists()
