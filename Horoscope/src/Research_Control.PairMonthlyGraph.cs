@@ -79,9 +79,10 @@ namespace Horoscope
             }
             astronomy.SetAstroData();
             planetDegreeText = string.Join<double>(",", DallaRa.GlobalFunction.ActiveSet.PlanetDegree);
-            // days is overwritten at line 96. When the Dasha branch later runs, it holds the
-            // second chart's day count for both sets.
+            // days is overwritten for chart 2 below, so chart 1's day count is kept in firstDays
+            // for the Dasha branch.
             days = astronomy.Days(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.TOB);
+            double firstDays = days;
             double[] helioDegrees = astronomy.CalcPlnDegreeSayan(days, 2);
             helioDegreeText = string.Join<double>(",", helioDegrees);
             firstSex = DallaRa.GlobalFunction.ActiveSet.Sex;
@@ -393,7 +394,7 @@ namespace Horoscope
                                     // dashaDetails[1..3] receive the maha, antar and pratyantar
                                     // lords that index the count arrays below, so each must lie in
                                     // 0..9.
-                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, dashaBalance, days, transitDays, out dashaDetails);
+                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, dashaBalance, setNo == 1 ? firstDays : days, transitDays, out dashaDetails);
                                     state.DashaLords[0] = dashaDetails[1];
                                     state.DashaLords[1] = dashaDetails[2];
                                     state.DashaLords[2] = dashaDetails[3];
