@@ -390,11 +390,12 @@ namespace Horoscope
                                 string researchType = rule["ResearchType"].ToString();
                                 if (researchType == "Dasha")
                                 {
-                                    // dashaBalance is never changed from 0.0 in this method.
+                                    // The dasha runs from the current chart's own Moon degree
+                                    // (entry 2 of its degrees), as in the single-chart graph.
                                     // dashaDetails[1..3] receive the maha, antar and pratyantar
                                     // lords that index the count arrays below, so each must lie in
                                     // 0..9.
-                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, dashaBalance, setNo == 1 ? firstDays : days, transitDays, out dashaDetails);
+                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, setNo == 1 ? firstDegrees[2] : secondDegrees[2], setNo == 1 ? firstDays : days, transitDays, out dashaDetails);
                                     state.DashaLords[0] = dashaDetails[1];
                                     state.DashaLords[1] = dashaDetails[2];
                                     state.DashaLords[2] = dashaDetails[3];
