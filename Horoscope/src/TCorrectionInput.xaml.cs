@@ -22,7 +22,8 @@ namespace Horoscope
 
         #region variables
         /// <summary>
-        /// Name lists from the language resources that fill the combos. Each combo's SelectedIndex
+        /// Name lists that fill the combos, from the language resources (the ordinal and mode lists
+        /// are fixed in LoadWindowData). Each combo's SelectedIndex
         /// is what gets written into the correction code, so list order is part of the stored
         /// format.
         /// </summary>
@@ -185,6 +186,10 @@ namespace Horoscope
             // Only the first 31 entries are kept, one per possible day of month. The day-of-month
             // combos map index i to day i + 1.
             dateNm = (GlobalState.ExpandTemplateSegments(rm.GetString("DateNm"), ref rm)).Take(31).ToArray<string>();
+            // The ordinal names must match xOrdinal's texts exactly, and the three modes follow
+            // modeIndex (0 = zone letter, 1 = free text, 2 = start and end rules).
+            shiftLongNm = new string[] { "First", "Second", "Third", "Forth", "Last" };
+            ayanamsa = new string[] { "Correction", "Custom", "Start - End" };
             //------------------:
             LoadCorrnLst();
 
