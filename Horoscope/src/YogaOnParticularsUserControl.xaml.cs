@@ -451,11 +451,16 @@ namespace Horoscope
 
         private void ValueButton_Click(object sender, RoutedEventArgs e)
         {
-            // This handler uses Convert.ToInt32, not TryParse. Empty or non-numeric text makes it
-            // throw before anything is refreshed or saved. Values outside the int range, such as
-            // 3000000000, throw an OverflowException.
-            GlobalState.ServiceClient.FirstValue = Convert.ToInt32(this.ValueTextBox.Text);
-            GlobalState.ServiceClient.SecondValue = Convert.ToInt32(this.ValueSecondTextBox.Text);
+            // Empty or non-numeric text, or a value outside the int range such as 3000000000, is
+            // rejected with a message before anything is refreshed or saved.
+            int firstValue, secondValue;
+            if (!int.TryParse(this.ValueTextBox.Text, out firstValue) || !int.TryParse(this.ValueSecondTextBox.Text, out secondValue))
+            {
+                MessageBox.Show("Enter a whole number in both value boxes.");
+                return;
+            }
+            GlobalState.ServiceClient.FirstValue = firstValue;
+            GlobalState.ServiceClient.SecondValue = secondValue;
             // The values are written to the service client first, so the sub-group refresh and the
             // save that follow both see the numbers typed into the two boxes. Keep this order:
             // saving before the refresh would store the old sub-group state.
