@@ -1880,8 +1880,9 @@ namespace Horoscope
                     styleTable.AcceptChanges();
                 }
             }
-            // strBorderName is not stripped here, so if it already carries "Circle-", the key gets
-            // the prefix twice.
+            // Any "Circle-" prefix left from a circle border is removed first, so the key carries
+            // the prefix once.
+            strBorderName = strBorderName.Replace("Circle-", "");
             string img = "Circle-" + strBorderName + strExtension;
             ApplyBorder(img);
             RefreshPreview(selectedDesign);
