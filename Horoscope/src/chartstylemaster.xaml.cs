@@ -617,7 +617,7 @@ namespace Horoscope
         /// <summary>
         /// Ticking a design adds a row to styleTable using the border type saved for that design in
         /// the current style. The border name is the one currently shown, in strBorderName +
-        /// strExtension.
+        /// strExtension, without any "Circle-" prefix.
         /// </summary>
         void DesignCheck_Checked(object sender, RoutedEventArgs e)
         {
@@ -640,6 +640,9 @@ namespace Horoscope
                 else
                     bordername = bordertype;
                 SetBorderRadios(bordername);
+                // Any "Circle-" prefix left from a circle border is removed first, so the stored
+                // name is bare and a Circle key carries the prefix once.
+                strBorderName = strBorderName.Replace("Circle-", "");
                 DataRow r = styleTable.NewRow();
                 r["Chart"] = ChartCombo.SelectedItem.ToString();
                 r["DesignName"] = _design;
