@@ -323,8 +323,10 @@ namespace Horoscope
             {
                 for (var i = 0; i < myColumnArray.Count; i++)
                 {
-                    // The cast requires the cell to hold a byte array, so a null cell fails here
-                    // and aborts the remaining rows.
+                    // The cast requires the cell to hold a byte array. A null cell holds no text
+                    // to replace, so it is skipped and left null.
+                    if (dt1.Rows[j][myColumnArray[i].ToString()] == DBNull.Value)
+                        continue;
                     TempBarr = (byte[])dt1.Rows[j][myColumnArray[i].ToString()];
                     // ColumnType records which encoding was used: 1 for encoded, 2 for encoded and
                     // compressed, 0 for plain ASCII. UpdatePrediction is given it so the new text
