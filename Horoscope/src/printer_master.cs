@@ -525,9 +525,9 @@ namespace Horoscope
             }
             else
             {
-                // With no stored printers, the options fall back to the reset defaults and both
-                // Save and Reset are disabled.
-                SaveButton.IsEnabled = ResetButton.IsEnabled = false;
+                // With no stored printers, the options fall back to the reset defaults and Reset
+                // is disabled. Save stays enabled so the first printer can be added.
+                SaveButton.IsEnabled = true; ResetButton.IsEnabled = false;
                 ResetButton_Click(null, null);
             }
         }
