@@ -30,8 +30,8 @@ public sealed partial class ChartDataBuilder
             new DataColumn("Value", typeof(float)),
             new DataColumn("Total", typeof(float))
         });
-        // Any exception thrown while building ends the work early, and the table is returned
-        // holding whatever rows were added up to that point.
+        // Any exception thrown while building ends the work early and reaches the caller, so a
+        // table holding only the rows added up to that point is never returned as the result.
         try
         {
             LordState state = new LordState();
@@ -1134,6 +1134,7 @@ public sealed partial class ChartDataBuilder
         }
         catch (Exception)
         {
+            throw;
         }
         return report.Table;
     }
