@@ -22,9 +22,13 @@ namespace Horoscope
         private void OnPreviousPageClick(object sender, RoutedEventArgs e)
         {
             // Reads the current page from the page-number box rather than from PrintViewer. Whatever the
-            // user last typed becomes the starting point, and non-numeric text throws
-            // FormatException.
-            this.aldd = Convert.ToInt32(this.PageBox.Text);
+            // user last typed becomes the starting point, and text that is not a whole number is
+            // refused with a message.
+            if (!int.TryParse(this.PageBox.Text, out this.aldd))
+            {
+                MessageBox.Show("Enter only Numerics.");
+                return;
+            }
             // Stops at 1, so pressing Previous on page 1 leaves the value at 1 and reloads that
             // page. A typed 0 or negative number is kept as it is, since the guard only decrements
             // values above 1.
@@ -40,11 +44,16 @@ namespace Horoscope
         private void OnPageNumberKeyDown(object sender, KeyEventArgs e)
         {
             // Navigation happens only on Return, so partial input while typing is never parsed.
-            // The typed number goes straight to GoToPage with no bounds check against the page
-            // count, unlike the Next button.
+            // Text that is not a whole number is refused with a message. The typed number goes
+            // straight to GoToPage with no bounds check against the page count, unlike the Next
+            // button.
             if (e.Key == Key.Return)
             {
-                this.aldd = Convert.ToInt32(this.PageBox.Text);
+                if (!int.TryParse(this.PageBox.Text, out this.aldd))
+                {
+                    MessageBox.Show("Enter only Numerics.");
+                    return;
+                }
                 this.PrintViewer.GoToPage(this.aldd);
             }
         }
@@ -215,11 +224,15 @@ namespace Horoscope
         private void OnNextPageClick(object sender, RoutedEventArgs e)
         {
             // The next-page target comes from the page-number box, and the upper bound
-            // from DateLabel's content, which is parsed as the page count. If either
-            // holds text that is not an integer, Convert.ToInt32 throws here; a null
-            // label content converts to 0, so the increment never happens and the page
-            // stays where it was.
-            this.aldd = Convert.ToInt32(this.PageBox.Text);
+            // from DateLabel's content, which is parsed as the page count. Box text that
+            // is not a whole number is refused with a message; if the label holds text
+            // that is not an integer, Convert.ToInt32 throws here; a null label content
+            // converts to 0, so the increment never happens and the page stays where it was.
+            if (!int.TryParse(this.PageBox.Text, out this.aldd))
+            {
+                MessageBox.Show("Enter only Numerics.");
+                return;
+            }
             // Only steps forward while below the count. With the box at 5 and the
             // label at 5, the value stays 5 and GoToPage(5) is called again.
             if (this.aldd < Convert.ToInt32(this.DateLabel.Content))
