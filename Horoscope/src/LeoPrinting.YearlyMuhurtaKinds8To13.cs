@@ -505,9 +505,21 @@ namespace Horoscope
             System.DateTime rangeStart = new System.DateTime();
             System.DateTime rangeEnd = new System.DateTime();
             System.DateTime cellDate = new System.DateTime();
+            System.Collections.Hashtable reportNames, periodDates, reportTimes, reportTypes, reportCodes;
+            // Only periodDates is used from this report: its entries 0 and 1 bound the highlighted
+            // period for the first type.
+            panchang.PanchangYearlyFestivalReport(firstDay, "For Important Muhurta", 2, out reportNames, out periodDates, out reportTimes, out reportTypes, out reportCodes, 0);
             Border cell;
             for (int typeNo = 1; typeNo <= 7; typeNo++)
             {
+                // The festival period is read once, since only the first type is highlighted.
+                if (typeNo == 1)
+                {
+                    date.StrToDtType(periodDates[0].ToString());
+                    rangeStart = new System.DateTime(Convert.ToInt32(date.Year), Convert.ToInt32(date.Month), Convert.ToInt32(date.Day));
+                    date.StrToDtType(periodDates[1].ToString());
+                    rangeEnd = new System.DateTime(Convert.ToInt32(date.Year), Convert.ToInt32(date.Month), Convert.ToInt32(date.Day));
+                }
                 // Sorting by SrNo restores insertion order within a type, so each month row comes
                 // before its dates.
                 DataRow[] rows = muhurtaTable.Select("MuhurtaType=" + typeNo, "SrNo ASC");
