@@ -279,7 +279,7 @@ namespace Horoscope
                 UniqueRow = KrantiSamyaTable.NewRow();
                 UniqueRow["SrNo"] = SrNo;
                 UniqueRow["Year"] = YearPrev;
-                UniqueRow["MonthNo"] = MonthNumber;
+                UniqueRow["MonthNo"] = MonthPrev;
                 UniqueRow["StartDate"] = dt.DateToStr();
                 UniqueRow["StartTime"] = tmStart.TimeToStr();
                 UniqueRow["EndDate"] = dt1.DateToStr();
@@ -484,14 +484,15 @@ namespace Horoscope
             Grid.SetRow(grd5, rowm); Grid.SetColumn(grd5, 4);
 
             // Placement cursors: KolmIter picks the sub-grid (0 to 4) and ColRow the row inside
-            // it. MonthPrev is reset to 0 so the first row placed always starts with a month
+            // it. MonthPrev is reset to 0 so the first month row placed always writes its month
             // heading.
             int LoopBorder = 0;
             byte KolmIter = 0;
             MonthPrev = 0;
             ColRow = 0;
 
-            // The resource text is split into an array of short labels, indexed by group value.
+            // The resource text is split into an array of short labels. The year headings below
+            // print the year itself and do not read it.
             string[] aMarkMaintMonthShort = ChartData.SplitResourceText(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources);
 
             new DallaRa.Panchang();
@@ -509,15 +510,16 @@ namespace Horoscope
 
             for (int mt = 1; mt <= 7; mt++)
             {
-                System.Data.DataRow[] QueryRows = KrantiSamyaTable.Select("MuhurtaType=" + mt, "SrNo ASC");
+                // Each pass takes the rows of one year, StartYear + mt - 1, so the page lists
+                // seven years from StartYear.
+                System.Data.DataRow[] QueryRows = KrantiSamyaTable.Select("Year=" + (StartYear + mt - 1), "SrNo ASC");
                 for (int j1 = 0; j1 < QueryRows.Length; j1++)
                 {
-                    // A group heading is written once per change of group value and spans both
-                    // cells of a sub-grid row. The label index is LoopBorder - 1, so group values
-                    // are 1-based.
-                    if (LoopBorder != Convert.ToInt32(QueryRows[j1]["MuhurtaType"]))
+                    // A year heading is written once per change of year, from the year heading
+                    // row, and spans all four cells of a sub-grid row.
+                    if (LoopBorder != Convert.ToInt32(QueryRows[j1]["Year"]))
                     {
-                        LoopBorder = Convert.ToInt32(QueryRows[j1]["MuhurtaType"]);
+                        LoopBorder = Convert.ToInt32(QueryRows[j1]["Year"]);
 
                         kolXur = new System.Windows.Controls.Border();
                         kolXur.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
@@ -530,11 +532,11 @@ namespace Horoscope
                         Fld.FontWeight = System.Windows.FontWeights.Bold;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Fld.Text = aMarkMaintMonthShort[LoopBorder - 1];
+                        Fld.Text = LoopBorder.ToString();
                         kolXur.Child = Fld;
                         System.Windows.Controls.Grid.SetColumn(kolXur, 0);
                         System.Windows.Controls.Grid.SetRow(kolXur, ColRow);
-                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 2);
+                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 4);
                         // A sub-grid joins the outer grid at the moment its last row is filled.
                         // The cursor then moves on to the next column from row 0.
                         if (KolmIter == 0)
@@ -592,11 +594,14 @@ namespace Horoscope
                                 grid.Children.Add(grd5);
                             }
                         }
+                        // The year heading row has no month and no dates, so it takes only this
+                        // slot.
+                        continue;
                     }
 
-                    // A month change writes a heading across both cells of the row. MonthNames is
-                    // indexed by MonthNo - 1, so MonthNo must lie in 1 to 12. The heading is
-                    // placed by the shared code after the else branch.
+                    // A month change writes a heading across all four cells of the row.
+                    // MonthNames is indexed by MonthNo - 1, so MonthNo must lie in 1 to 12. The
+                    // heading is placed by the shared code after the else branch.
                     if (MonthPrev != Convert.ToInt32(QueryRows[j1]["MonthNo"]))
                     {
                         MonthPrev = Convert.ToInt32(QueryRows[j1]["MonthNo"]);
@@ -605,7 +610,7 @@ namespace Horoscope
                         kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                         if (mt == 1)
                         {
-                            CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1 + 1]["Date"]));
+                            dt.StrToDtType(QueryRows[j1 + 1]["StartDate"].ToString()); CurDate = new DateTime(dt.Year, dt.Month, dt.Day);
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
                                 kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
@@ -621,19 +626,19 @@ namespace Horoscope
                         kolXur.Child = Fld;
                         System.Windows.Controls.Grid.SetColumn(kolXur, 0);
                         System.Windows.Controls.Grid.SetRow(kolXur, ColRow);
-                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 2);
+                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 4);
                     }
                     else
                     {
-                        // Otherwise this is a data line. The date goes in column 0 and the time in
-                        // column 1 of the same row, so both cells must be added before ColRow
-                        // advances, or the time would drop to the next row. The continue skips the
-                        // shared placement below, which would otherwise advance ColRow a second
-                        // time.
+                        // Otherwise this is a data line. The start date and time go in columns 0
+                        // and 1 and the end date and time in columns 2 and 3 of the same row, so
+                        // both cells must be added before ColRow advances, or the end would drop
+                        // to the next row. The continue skips the shared placement below, which
+                        // would otherwise advance ColRow a second time.
                         kolXur = new System.Windows.Controls.Border();
                         if (mt == 1)
                         {
-                            CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1]["Date"]));
+                            dt.StrToDtType(QueryRows[j1]["StartDate"].ToString()); CurDate = new DateTime(dt.Year, dt.Month, dt.Day);
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
                                 kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
@@ -644,10 +649,11 @@ namespace Horoscope
                         Fld.FontFamily = Fonts.ValueFont;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Fld.Text = QueryRows[j1]["Date"].ToString();
+                        Fld.Text = QueryRows[j1]["StartDate"] + " " + QueryRows[j1]["StartTime"];
                         kolXur.Child = Fld;
                         System.Windows.Controls.Grid.SetColumn(kolXur, 0);
                         System.Windows.Controls.Grid.SetRow(kolXur, ColRow);
+                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 2);
                         if (KolmIter == 0)
                         {
                             grd1.Children.Add(kolXur);
@@ -673,7 +679,7 @@ namespace Horoscope
                         kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                         if (mt == 1)
                         {
-                            CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1]["Date"]));
+                            dt.StrToDtType(QueryRows[j1]["StartDate"].ToString()); CurDate = new DateTime(dt.Year, dt.Month, dt.Day);
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
                                 kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
@@ -683,10 +689,11 @@ namespace Horoscope
                         Fld.FontFamily = Fonts.ValueFont;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Fld.Text = QueryRows[j1]["Time"].ToString();
+                        Fld.Text = QueryRows[j1]["EndDate"] + " " + QueryRows[j1]["EndTime"];
                         kolXur.Child = Fld;
-                        System.Windows.Controls.Grid.SetColumn(kolXur, 1);
+                        System.Windows.Controls.Grid.SetColumn(kolXur, 2);
                         System.Windows.Controls.Grid.SetRow(kolXur, ColRow);
+                        System.Windows.Controls.Grid.SetColumnSpan(kolXur, 2);
                         if (KolmIter == 0)
                         {
                             grd1.Children.Add(kolXur);
