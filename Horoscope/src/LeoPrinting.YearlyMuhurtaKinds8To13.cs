@@ -512,8 +512,9 @@ namespace Horoscope
             Border cell;
             for (int typeNo = 1; typeNo <= 7; typeNo++)
             {
-                // The festival period is read once, since only the first type is highlighted.
-                if (typeNo == 1)
+                // The festival period is read once, since only the first type is highlighted. A
+                // year whose report finds no period keeps the page without a highlight.
+                if (typeNo == 1 && periodDates.Count > 1)
                 {
                     date.StrToDtType(periodDates[0].ToString());
                     rangeStart = new System.DateTime(Convert.ToInt32(date.Year), Convert.ToInt32(date.Month), Convert.ToInt32(date.Day));
