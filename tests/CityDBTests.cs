@@ -48,6 +48,11 @@ namespace Tests
             Assert.Equal("Ker.##11:59N#75:21E#", cities.GlobalCityData[azhikal]);
             Assert.DoesNotContain("Azimganj", cities.GlobalCityName.Cast<string>());
             Assert.All(cities.GlobalCityData.Cast<string>(), d => Assert.StartsWith("Ker.#", d));
+            // The U.P. Fatehpur at 27:10N (Barabanki) lies at 81:12E, inside the state.
+            CityIndiaF letter = new CityIndiaF();
+            letter.InitializeCityInArray(15026574);
+            letter.CopyCityInData(ref cities);
+            Assert.Equal("U.P.##27:10N#81:12E#", cities.GlobalCityData[36]);
         }
 
         [Fact]
