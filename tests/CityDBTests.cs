@@ -34,6 +34,10 @@ namespace Tests
             Assert.Contains("Texas", names);
             Assert.Equal("TX", states.GetStateCodeOnStateName("Texas"));
             Assert.Equal("Texas", states.GetStateNameOnStateCode("TX"));
+            // New South Wales keeps the 150E meridian (UTC+10) of Queensland and Victoria.
+            State australia = new State();
+            australia.InitializeStateArray("Astr", 15026574);
+            Assert.Equal("150:00E#NSW001", australia.GetTCorCodeOnStateCode("NSW"));
         }
 
         [Fact]

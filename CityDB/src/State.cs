@@ -91,15 +91,15 @@ namespace CityDB
 						"VIC",
 						"WA"
 					};
-					// Each data entry is "meridian#zone id": "150:30E#NSW001" is 150 degrees 30
-					// minutes east with id NSW001.
+					// Each data entry is "meridian#zone id": "157:30E#LHI001" is 157 degrees 30
+					// minutes east with id LHI001.
 					this.satData = new string[]
 					{
 						"",
 						"150:00E#CTR001",
 						"105E#CHI001",
 						"157:30E#LHI001",
-						"150:30E#NSW001",
+						"150:00E#NSW001",
 						"142:30E#NTR001",
 						"150:00E#QLND01",
 						"142:30E#SAUS01",
