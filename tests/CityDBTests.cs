@@ -157,7 +157,7 @@ namespace Tests
             Assert.Equal("D", tc.GetTimeCorrectionCode("TST001", "04/07/1980", -74.0, ref zone, false));
             Assert.Equal("S", tc.GetTimeCorrectionCode("TST001", "04/12/1980", -74.0, ref zone, false));
             Assert.Equal("L", tc.GetTimeCorrectionCode("TST001", "04/12/1880", -74.0, ref zone, false));
-            Assert.Equal("060:00W", zone);
+            Assert.Equal("075:00W", zone);
         }
 
         [Fact]
@@ -167,7 +167,7 @@ namespace Tests
             TimeCorrection tc = new TimeCorrection();
             string zone = "";
             Assert.Equal("S", tc.GetTimeCorrectionCode("TST002", "15/06/1950", 77.2, ref zone, false));
-            Assert.Equal("090:00E", zone);
+            Assert.Equal("075:00E", zone);
         }
     }
 }

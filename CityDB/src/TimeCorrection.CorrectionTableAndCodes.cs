@@ -137,11 +137,11 @@ namespace CityDB
                         {
                             strReturn = "L";
                             int vv;
-                            // Math.Round uses banker's rounding. Example: dLong 77.2 gives 5.147 +
-                            // 0.5 = 5.647, which rounds to 6, so vv = 90 and the zone is
-                            // "090:00E". Example: dLong -74 gives -4.933 + 0.5 = -4.433, which
-                            // rounds to -4, so vv = -60 and the zone is "060:00W".
-                            vv = Convert.ToInt32((Math.Round((dLong / 15) + 0.5)) * 15);
+                            // The zone is the nearest 15-degree meridian (Math.Round uses banker's
+                            // rounding). Example: dLong 77.2 gives 5.147, which rounds to 5, so
+                            // vv = 75 and the zone is "075:00E". Example: dLong -74 gives -4.933,
+                            // which rounds to -5, so vv = -75 and the zone is "075:00W".
+                            vv = Convert.ToInt32((Math.Round((dLong / 15))) * 15);
                             string lng;
                             lng = "E";
                             if (vv < 0)
@@ -193,7 +193,7 @@ namespace CityDB
             {
                 strReturn = "S";
                 int vv;
-                vv = Convert.ToInt32((Math.Round((dLong / 15) + 0.5)) * 15);
+                vv = Convert.ToInt32((Math.Round((dLong / 15))) * 15);
                 string lng;
                 lng = "E";
                 if (vv < 0)
