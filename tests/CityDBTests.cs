@@ -57,6 +57,12 @@ namespace Tests
             letter.InitializeCityInArray(15026574);
             letter.CopyCityInData(ref cities);
             Assert.Equal("U.P.##27:10N#81:12E#", cities.GlobalCityData[36]);
+            // Australian towns lie south of the equator.
+            CityAstr australianState = new CityAstr();
+            australianState.InitializeCityArray("NTR", 15026574);
+            Assert.Equal("NTR##17:32S#131E#NTR001", australianState.GetCityData("Wave Hill"));
+            australianState.InitializeCityArray("VICT", 15026574);
+            Assert.Equal("VICT##32S#127E#VICT01", australianState.GetCityData("Hampton Tableland"));
         }
 
         [Fact]
