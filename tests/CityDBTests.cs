@@ -34,10 +34,12 @@ namespace Tests
             Assert.Contains("Texas", names);
             Assert.Equal("TX", states.GetStateCodeOnStateName("Texas"));
             Assert.Equal("Texas", states.GetStateNameOnStateCode("TX"));
-            // New South Wales keeps the 150E meridian (UTC+10) of Queensland and Victoria.
+            // New South Wales keeps the 150E meridian (UTC+10) of Queensland and Victoria, in both state lists.
             State australia = new State();
             australia.InitializeStateArray("Astr", 15026574);
             Assert.Equal("150:00E#NSW001", australia.GetTCorCodeOnStateCode("NSW"));
+            states.InitializeStateArray("Astr", 15026574);
+            Assert.Equal("150:00E#NSW001", states.GetTCorCodeOnStateCode("NSW"));
         }
 
         [Fact]

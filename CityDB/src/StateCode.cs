@@ -80,9 +80,9 @@ namespace CityDB
             stateCodes2 = codes2;
 
              // Each entry is a longitude, with optional minutes after ':', then '#' and a region
-             // key. For example, "150:30E#NSW001" is 150°30' east, key NSW001.
+             // key. For example, "157:30E#LHI001" is 157°30' east, key LHI001.
              string[] data= {"", "150:00E#CTR001" , "105E#CHI001","157:30E#LHI001" , 
-				  "150:30E#NSW001" , "142:30E#NTR001", 
+				  "150:00E#NSW001" , "142:30E#NTR001", 
 				  "150:00E#QLND01" , "142:30E#SAUS01", "150:00E#TASM01" , "150:00E#VICT01", "120:00E#WAUS01"	};
                  stateData = data;
 
