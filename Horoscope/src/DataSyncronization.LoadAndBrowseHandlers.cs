@@ -55,13 +55,16 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds one checkbox per schema row, ticked by default, to SourceList.
+        /// Fills SourceList afresh with one checkbox per table of the file in TargetPathBox,
+        /// ticked by default. Only an existing file is read, since opening a missing one would
+        /// create it, and text typed into the box would leave a file at each partial path.
         /// </summary>
         private void txtServerLoc_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
-                DataTable dtTable = DallaRa.DBModule.GetDataTableSchema("Tables","LeoUser",true,"LeoStar");
+                SourceList.Items.Clear();
+                DataTable dtTable = System.IO.File.Exists(TargetPathBox.Text) ? DallaRa.DBModule.GetDataTableSchema("Tables", TargetPathBox.Text, true, "LeoStar") : new DataTable();
                 for (int i = 0; i < dtTable.Rows.Count; i++)
                 {
                     // If the schema has no TABLE_NAME column, no checkboxes are added.
