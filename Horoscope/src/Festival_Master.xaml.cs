@@ -1017,10 +1017,12 @@ namespace Horoscope
             }
         }
         /// <summary>
-        /// Shows the group as it was last loaded. dta keeps any Add or Remove changes.
+        /// Shows the group as it was last loaded and drops any Add or Remove changes from dta, so
+        /// Save writes the group as shown.
         /// </summary>
         private void Reset_Selected_Events_Click(object sender, RoutedEventArgs e)
         {
+            dta = dtt2.Copy();
             SelectedEventsGrid.ItemsSource = null;
             SelectedEventsGrid.ItemsSource = dtt2.DefaultView;
         }
