@@ -55,9 +55,17 @@ namespace Horoscope
 			// The stored date and time are joined into one DateTime so that an offset rolls over
 			// across fields, e.g. 23:30 plus 45 minutes gives 00:15 on the next day.
 			DateTime value = new DateTime(setClass.DOB.Year, setClass.DOB.Month, setClass.DOB.Day, setClass.TOB.Hour, setClass.TOB.Minute, setClass.TOB.Second);
-			// Convert.ToInt32 throws a FormatException on empty or non-numeric text and an
-			// OverflowException beyond the Int32 range; nothing here catches either.
-			int num = Convert.ToInt32(OffsetTextBox.Text);
+			// Empty, non-numeric or out-of-range text leaves the date as it is. The ribbon clock
+			// reaches here each second, so the message is shown only while the clock is stopped.
+			int num;
+			if (!int.TryParse(OffsetTextBox.Text, out num))
+			{
+				if (!isClockRunning)
+				{
+					MessageBox.Show("Enter only Numerics.");
+				}
+				return;
+			}
 			// A sign of 0 adds the offset and any other value subtracts it. A unit outside 1 to 6
 			// leaves the date unchanged, but the set is still recalculated.
 			if (DateOffsetSign == 0)
