@@ -612,6 +612,13 @@ public partial class FrmShow : UserControl, IComponentConnector
 				}
 				lunarLeapFlag = 1;
 			}
+			// A year step from 29 February lands on the 28th in a common year.
+			CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+			daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+			if (CurrentDate.Day > daysInMonth)
+			{
+				CurrentDate.Day = daysInMonth;
+			}
 			dateChangeFlag = true;
 			if (LocalActiveSet.BCFlag)
 			{
@@ -912,6 +919,13 @@ public partial class FrmShow : UserControl, IComponentConnector
 				}
 				CurrentDate = lunarDate;
 			}
+			// A year step from 29 February lands on the 28th in a common year.
+			CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+			daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+			if (CurrentDate.Day > daysInMonth)
+			{
+				CurrentDate.Day = daysInMonth;
+			}
 			dateChangeFlag = true;
 			if (LocalActiveSet.BCFlag)
 			{
@@ -1052,6 +1066,12 @@ public partial class FrmShow : UserControl, IComponentConnector
 		if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year > 2020)
 		{
 			CurrentDate.Year = 2020;
+		}
+		// A year step from 29 February lands on the 28th in a common year.
+		CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+		if (CurrentDate.Day > CalculationHelpers.MonthDays[CurrentDate.Month])
+		{
+			CurrentDate.Day = CalculationHelpers.MonthDays[CurrentDate.Month];
 		}
 		dateChangeFlag = true;
 		if (LocalActiveSet.BCFlag)
