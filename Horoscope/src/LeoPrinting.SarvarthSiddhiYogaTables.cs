@@ -23,7 +23,8 @@ namespace Horoscope
         /// two stages. First every period, plus a header row for each new month, goes into one
         /// DataTable in report order. Then those rows go slot by slot into five column grids per
         /// page. A page is finished and the next one begun only when its fifth column fills. The
-        /// slot sizes are set so that the three pages' totals add up to exactly totalSlots.
+        /// slot sizes are set so that the three pages' totals (one page's under 15 slots) add up
+        /// to exactly totalSlots.
         /// </summary>
         private void BuildYogaTable(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
@@ -699,8 +700,9 @@ namespace Horoscope
             int totalSlots = serial;
             // The report is planned as three pages. The first two get floor(totalSlots / 3) slots
             // each, and the third gets what is left (see the pageIndex == 3 step). Example: 100
-            // slots give 33, 33 and 34.
-            int pageSlots = Convert.ToInt32(Math.Floor((totalSlots / 3D)));
+            // slots give 33, 33 and 34. Under 15 slots a page would hold fewer than five, leaving
+            // a column grid with no rows, so the whole report is planned as one page.
+            int pageSlots = totalSlots < 15 ? totalSlots : Convert.ToInt32(Math.Floor((totalSlots / 3D)));
             int columnCount = 5;
             // These are the base rows per column on this page, before any remainder is spread.
             // Example: 33 slots give 6 rows per column with 3 left over.
