@@ -781,7 +781,9 @@ namespace Horoscope
             ThemePalette son_F;
             son_F = new ThemePalette();
             planets = null;
-            // b indexes this 7-entry table, so it must be between 0 and 6.
+            // b indexes this 7-entry table, and below planets at b - 1 as the 1-based monthly
+            // section, so it must be between 1 and 6 (entries 0 and 5 are unused; the one caller
+            // passes 1, 2, 3, 4 or 6).
             byte[] ss_t = new byte[] { 0, 5, 2, 1, 6, 0, 3};
 
             oPrediction.GetYearlyPrediction(Variant, ss_t[b], 0, akem);
