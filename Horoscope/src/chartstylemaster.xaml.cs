@@ -1457,7 +1457,9 @@ namespace Horoscope
             ApplyBorder(strBorderName);
             for (int k = 0; k < styleTable.Rows.Count; k++)
             {
-                styleTable.Rows[k]["BorderName"] = strBorderName + strExtension;
+                // A circle border shown and applied again comes back as "Circle-" plus its name;
+                // the bare name is stored, as a Circle row's key adds the prefix on load.
+                styleTable.Rows[k]["BorderName"] = strBorderName.Replace("Circle-", "") + strExtension;
                 styleTable.AcceptChanges();
             }
             RefreshPreview(selectedDesign);
