@@ -139,6 +139,29 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaScoresAPlanetPairByHouseAndSign()
+        {
+            // A formula ("ToAs" and "ToSG" over the sun's pairs) whose weight for the moon in house h
+            // from the sun is h, and for the moon in sign h from the sun 10h. Born 1 February 2000 at
+            // 20:00 the sun is in Capricorn (10) and the moon in Sagittarius (9), the 12th from the sun.
+            string conn = "Data Source=" + Path.Combine(folder, "LeoDB.db") + ";Version=3;New=True;";
+            DBModule.GetExecuteNonQuery("create table Rt(Id INTEGER, Fn_Id INTEGER, ResultType INTEGER, variablename TEXT, ResultField TEXT, lagndeg INTEGER, algorithm TEXT, Bride INTEGER, Sex INTEGER, Dasa TEXT, MaShD TEXT, Calc INTEGER, aryWeightagedScore TEXT, aryWeightagedScoreText TEXT)", conn, true);
+            DBModule.GetExecuteNonQuery("insert into Rt values(1, 1, 2, 'a', 'Planet', 0, 'Icalc', 2, 2, 'ExecuteM', 'ToAs:1,1,0,0,0,0,0,0#ToSG:1,1,0,0,0,0,0,0', 0, '', '')", conn, true);
+            DBModule.GetExecuteNonQuery("create table Rt_Condition(ResearchID INTEGER, Condition TEXT, ConditionName TEXT, SelectedType TEXT, SelectedPlanet TEXT, PlanetName TEXT, ConditionalField TEXT)", conn, true);
+            for (int sign = 0; sign <= 12; sign++)
+            {
+                DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'PlnPlnHse-Su-Mo', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '1')", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'PlnPlnSgn-Su-Mo', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '10')", conn, true);
+            }
+            ResearchFormula formula = new ResearchFormula();
+            formula.SetDBConnection(conn);
+            FormulaTable asset = new FormulaTable(1);
+            DataTable subtable = formula.ReadTable("Rt", ref asset);
+            formula.GetResultOnTable("01/02/2000", "20:00:00", "28:36N", "77:12E", "82:30E", "", 0, 0, "", "Rt", out float total, out int band, ref asset, subtable);
+            Assert.Equal(12f + 120f, total);
+        }
+
+        [Fact]
         public void ResearchTalliesReachTheTwelfthSignAndBandTwentySevenCellsAtTwentySixDegrees()
         {
             // ChartDataBuilder.StrengthsAndPositions's aspect lists (CalculationHelpers.BuildMatchList, houses counted

@@ -355,9 +355,9 @@ namespace DallaRa
                                 }
                             }
                             
-                            // These keys contain no '-', so dx[1] below throws when a "ToAs" or
-                            // "ToSG" item has a planet flag set.
-                            string[] asc = new string[7] { "ToAs", "ToSG", "ToRS", "ToNS","ToAD", "ToBD", "ToPD" };
+                            // asc[k] holds the "from-to" range of d for the first planet k + 1: it
+                            // is paired with the planets k + 2 up to 8, as the pair tables hold them.
+                            string[] asc = new string[7] { "0-7", "0-6", "0-5", "0-4", "0-3", "0-2", "0-1" };
                             for (byte k = 0; k < 7; k++)
                             {
                                 if (d0000[0] == "ToAs")
