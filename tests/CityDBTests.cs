@@ -65,6 +65,13 @@ namespace Tests
             Assert.Equal("NTR##17:32S#131E#NTR001", australianState.GetCityData("Wave Hill"));
             australianState.InitializeCityArray("VICT", 15026574);
             Assert.Equal("VICT##32S#127E#VICT01", australianState.GetCityData("Hampton Tableland"));
+            // Mexico's places lie at their own positions, west of Greenwich.
+            CityM mexico = new CityM();
+            mexico.InitializeCityMArray("Mex.", 15026574);
+            mexico.CopyCityMData(ref cities);
+            Assert.Equal("##21:40N#87W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Catoche C.")]);
+            Assert.Equal("##19:40N#101:11W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Morelia")]);
+            Assert.Equal("##21:09N#88:56W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Temax")]);
         }
 
         [Fact]
