@@ -66,12 +66,23 @@ namespace Tests
             australianState.InitializeCityArray("VICT", 15026574);
             Assert.Equal("VICT##32S#127E#VICT01", australianState.GetCityData("Hampton Tableland"));
             // Mexico's places lie at their own positions, west of Greenwich.
-            CityM mexico = new CityM();
-            mexico.InitializeCityMArray("Mex.", 15026574);
-            mexico.CopyCityMData(ref cities);
+            CityM mCountry = new CityM();
+            mCountry.InitializeCityMArray("Mex.", 15026574);
+            mCountry.CopyCityMData(ref cities);
             Assert.Equal("##21:40N#87W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Catoche C.")]);
             Assert.Equal("##19:40N#101:11W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Morelia")]);
             Assert.Equal("##21:09N#88:56W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Temax")]);
+            // Nampula lies south of the equator like the rest of Mozambique, Antananarivo at 18:56S 47:31E (not 18:93S), Tuvalu at east longitude.
+            mCountry.InitializeCityMArray("Moz.", 15026574);
+            mCountry.CopyCityMData(ref cities);
+            Assert.Equal("##15:06S#39:15E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Nampula")]);
+            mCountry.InitializeCityMArray("Mad.", 15026574);
+            mCountry.CopyCityMData(ref cities);
+            Assert.Equal("##18:56S#47:31E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Antananarivo")]);
+            CityT tCountry = new CityT();
+            tCountry.InitializeCityTArray("Tuva", 15026574);
+            tCountry.CopyCityTData(ref cities);
+            Assert.Equal("##8S#178E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Fongafalo")]);
         }
 
         [Fact]

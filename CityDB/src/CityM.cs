@@ -64,14 +64,14 @@ namespace CityDB
             {
                 MCountry = new string[] { "Ambre D C.", "Antananarivo", "Antsiranana", "Fianarantsoa", "Mahajanga", "Ste-Marie", "Tananarive", "Toamasina" };
 
-                MCountryLatLng = new string[] { "##11:58S#49:14E#", "##18:93S#47:51E#", "##12:26S#49:28E#", "##21:26S#47:05E#", "##15:71S#46:31E#", "##25:36S#45:08E#", "##18:93S#47:51E#", "##18:15S#49:41E#" };
+                MCountryLatLng = new string[] { "##11:58S#49:14E#", "##18:56S#47:31E#", "##12:26S#49:28E#", "##21:26S#47:05E#", "##15:43S#46:19E#", "##25:36S#45:08E#", "##18:56S#47:31E#", "##18:15S#49:41E#" };
             }
 
             if (MyCountryCode == "Made")
             {
                 MCountry = new string[] { "Funchal" };
 
-                MCountryLatLng = new string[] { "##32:65N#16:91W#" };
+                MCountryLatLng = new string[] { "##32:39N#16:55W#" };
             }
 
             if (MyCountryCode == "Maf.")
@@ -99,7 +99,7 @@ namespace CityDB
             {
                MCountry = new string[] { "Bamako", "Gao", "Kayes", "Mopti", "Timbuktu" };
 
-                MCountryLatLng = new string[] { "##12:34N#7:55W#", "##16:10N#0:05W#", "##14:25N#11:30E#", "##14:30N#4W#", "##16:49N#2:59W#" };
+                MCountryLatLng = new string[] { "##12:34N#7:55W#", "##16:10N#0:05W#", "##14:25N#11:30W#", "##14:30N#4W#", "##16:49N#2:59W#" };
             }
 
             if (MyCountryCode == "Malt")
@@ -127,7 +127,7 @@ namespace CityDB
             {
                 MCountry = new string[] { "Atar", "Bir Mogrein", "Blanc", "Fderik", "Kaedi", "Nema", "Nouakchott", "Zouerate" };
 
-                MCountryLatLng = new string[] { "##20:30N#13:05W#", "##25:10N#11:25W#", "##20:50N#17W#", "##22:40N#12:41W#", "##16:09N#13:28W#", "##16:61N#7:25W#", "##18:09N#15:58W#", "##22:35N#12:30W#" };
+                MCountryLatLng = new string[] { "##20:30N#13:05W#", "##25:10N#11:25W#", "##20:50N#17W#", "##22:40N#12:41W#", "##16:09N#13:28W#", "##16:37N#7:15W#", "##18:09N#15:58W#", "##22:35N#12:30W#" };
             }
 
             if (MyCountryCode == "Maus")
@@ -183,7 +183,7 @@ namespace CityDB
             {
                 MCountry = new string[] { "Arvayheer", "Bulgan", "Choybalsan", "Dalandzadgad", "Darkhan", "Doroo Nuur", "Dzamin Uud", "Dzuumcod", "Hangayn Nuruu", "Har us Nuur", "Hatgal", "Hentiyn Nuruu", "Hovd", "Hovsgol", "Hyargas Nuur", "Kerulen", "Kyakhta", "Mandalgovi", "Olgiy", "Ondorhaan", "Saynshand", "Ulaangom", "Ulan Bator", "Uvs Nuur" };
 
-                MCountryLatLng = new string[] { "##46:15N#102:48E#", "##48:45N#103:34E#", "##48:04N#114:30E#", "##43:27N#104:30E#", "##49:48N#105:91E#", "##47:40N#93:30E#", "##43:71N#111:90E#", "##47:02N#106:04E#", "##47:30N#100E#", "##48N#92:10E#", "##50:26N#100:09E#", "##48:30N#108:30E#", "##48:02N#91:37E#", "##51N#100:30E#", "##49:12N#93:34E#", "##48:48N#117E#", "##50:30N#106:25E#", "##45:76N#106:27E#", "##48:96N#90:07E#", "##47:19N#110:39E#", "##44:55N#110:11E#", "##49:58N#92:02E#", "##47:55N#106:53E#", "##50:20N#92:45E#" };
+                MCountryLatLng = new string[] { "##46:15N#102:48E#", "##48:45N#103:34E#", "##48:04N#114:30E#", "##43:27N#104:30E#", "##49:29N#105:55E#", "##47:40N#93:30E#", "##43:43N#111:54E#", "##47:02N#106:04E#", "##47:30N#100E#", "##48N#92:10E#", "##50:26N#100:09E#", "##48:30N#108:30E#", "##48:02N#91:37E#", "##51N#100:30E#", "##49:12N#93:34E#", "##48:48N#117E#", "##50:30N#106:25E#", "##45:46N#106:16E#", "##48:58N#90:04E#", "##47:19N#110:39E#", "##44:55N#110:11E#", "##49:58N#92:02E#", "##47:55N#106:53E#", "##50:20N#92:45E#" };
             }
 
             if (MyCountryCode == "Mne.")
@@ -204,7 +204,7 @@ namespace CityDB
             {
                 MCountry = new string[] { "Beira", "Limpopo", "Maputo", "Mozambique", "Nampula" };
 
-                MCountryLatLng = new string[] { "##19:50S#34:52E#", "##25:15S#33:30E#", "##25:58S#32:32E#", "##15:3S#40:42E#", "##15:06N#39:15E#" };
+                MCountryLatLng = new string[] { "##19:50S#34:52E#", "##25:15S#33:30E#", "##25:58S#32:32E#", "##15:3S#40:42E#", "##15:06S#39:15E#" };
             }
 
             if (MyCountryCode == "Mwi.")
@@ -218,7 +218,7 @@ namespace CityDB
             {
                 MCountry = new string[] { "Arakan Yoma", "Bassein", "Bhamo", "Chaukan Pass", "Chedube I.", "Gwa", "Haka", "Henzada", "Homatin", "Hpungan Pass", "Insein", "Irrawaddy", "Kaladan", "Kalagauk I.", "Keng Tung", "Kumon Bum", "Lashio", "Letpadan", "Loi-Kaw", "Magwe", "Mandalay", "Maungdaw", "Meiktila", "Mergui", "Mergui Arch.", "Mong Ton", "Monywa", "Moscos Is.", "Moulmein", "Mouths thelrrawaddy", "Myanaung", "Myingyan", "Myitkyina", "Namtu", "Negrais C.", "Pegu", "Pegu Yoma", "Prome", "Pyapon", "Pyinmana", "Ramree I.", "Sagaing", "Salween", "Sandoway", "Shingbwiyang", "Shwebo", "Shweli", "Sittwe", "Taungdwingyi", "Taunggyi", "Tavoy", "Thala Pass", "Thaton", "Thayetmyo", "Toungoo", "Yamethin", "Yangon" };
 
-                MCountryLatLng = new string[] { "##20N#94:40E#", "##16:45N#94:30E#", "##24:15N#97:15E#", "##27:08N#97:10E#", "##18:45N#93:40E#", "##17:30N#94:40E#", "##22:39N#93:37E#", "##17:38N#95:26E#", "##24:55N#95E#", "##27:30N#96:55E#", "##17:15N#96E#", "##15:50N#95:06E#", "##21:30N#92:45E#", "##15:33N#97:35E#", "##21N#99:30E#", "##26:30N#97:15E#", "##22:56N#97:45E#", "##17:45N#96E#", "##19:40N#97:17E#", "##20:10N#95E#", "##22N#96:04E#", "##20:50N#92:35E#", "##21N#96E#", "##12:30N#98:35E#", "##11:30N#97:30E#", "##20:25N#98:45E#", "##22:07N#95:11E#", "##14N#97:30E#", "##16:30N#97:40E#", "##15:03N#94E#", "##18:25N#95:10E#", "##21:30N#95:30E#", "##25:24N#97:26E#", "##23:05N#97:28E#", "##16N#94:30E#", "##17:20N#96:29E#", "##19N#96E#", "##18:49N#95:13E#", "##16:05N#95:50E#", "##19:45N#96:20E#", "##19N#94E#", "##23:30N#95:30E#", "##16:31N#97:37E#", "##18:20N#94:30E#", "##26:41N#96:13E#", "##22:30N#95:45E#", "##23:45N#96:45E#", "##20:18N#92:45E#", "##20:01N#95:40W#", "##20:50N#97E#", "##14:02N#98:12E#", "##28:25N#97:23E#", "##16:55N#97:22E#", "##19:20N#95:18E#", "##19N#96:30E#", "##20:29N#96:18E#", "##16:45N#96:20E#" };
+                MCountryLatLng = new string[] { "##20N#94:40E#", "##16:45N#94:30E#", "##24:15N#97:15E#", "##27:08N#97:10E#", "##18:45N#93:40E#", "##17:30N#94:40E#", "##22:39N#93:37E#", "##17:38N#95:26E#", "##24:55N#95E#", "##27:30N#96:55E#", "##17:15N#96E#", "##15:50N#95:06E#", "##21:30N#92:45E#", "##15:33N#97:35E#", "##21N#99:30E#", "##26:30N#97:15E#", "##22:56N#97:45E#", "##17:45N#96E#", "##19:40N#97:17E#", "##20:10N#95E#", "##22N#96:04E#", "##20:50N#92:35E#", "##21N#96E#", "##12:30N#98:35E#", "##11:30N#97:30E#", "##20:25N#98:45E#", "##22:07N#95:11E#", "##14N#97:30E#", "##16:30N#97:40E#", "##15:03N#94E#", "##18:25N#95:10E#", "##21:30N#95:30E#", "##25:24N#97:26E#", "##23:05N#97:28E#", "##16N#94:30E#", "##17:20N#96:29E#", "##19N#96E#", "##18:49N#95:13E#", "##16:05N#95:50E#", "##19:45N#96:20E#", "##19N#94E#", "##23:30N#95:30E#", "##16:31N#97:37E#", "##18:20N#94:30E#", "##26:41N#96:13E#", "##22:30N#95:45E#", "##23:45N#96:45E#", "##20:18N#92:45E#", "##20:01N#95:40E#", "##20:50N#97E#", "##14:02N#98:12E#", "##28:25N#97:23E#", "##16:55N#97:22E#", "##19:20N#95:18E#", "##19N#96:30E#", "##20:29N#96:18E#", "##16:45N#96:20E#" };
             }
         }
 

@@ -400,7 +400,7 @@ namespace CityDB
                 T[0] = "Fongafalo";
                 T[1] = "Funafati";
 
-                Data[0] = "##8S#178W#";
+                Data[0] = "##8S#178E#";
                 Data[1] = "##8:30S#179E#";
 
                 clT = T;
