@@ -112,6 +112,13 @@ namespace Tests
             Assert.Equal("Cobar", cities.GlobalCityName[added + 1]);
             Assert.Equal("NSW#Hunter#32:50S#151:21E#", cities.GlobalCityData[added]);
             Assert.Equal(cities.GlobalCityName.Count, cities.GlobalCityData.Count);
+            // A country code with no built-in towns lists only its file rows, not the last country's towns.
+            new NewAdditionOnCity().ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Lhasa','','29:39N','91:06E','Tib.','')");
+            CityT country = new CityT();
+            country.InitializeCityTArray("Togo", 15026574);
+            country.InitializeCityTArray("Tib.", 15026574);
+            country.CopyCityTData(ref cities);
+            Assert.Equal(new[] { "Lhasa" }, cities.GlobalCityName.Cast<string>().ToArray());
         }
 
         [Fact]

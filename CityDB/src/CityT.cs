@@ -26,8 +26,8 @@ namespace CityDB
 
         /// <summary>
         /// Loads the built-in towns for MyCountryCode. Codes must match exactly, case and trailing
-        /// dot included, so "Tur." and "Turk" are different countries. An unknown code leaves the
-        /// arrays from the previous call in place.
+        /// dot included, so "Tur." and "Turk" are different countries. An unknown code has no
+        /// built-in towns, so only its user file rows are listed.
         /// </summary>
         public void InitializeCityTArray(string MyCountryCode, int Lmt1)
         {
@@ -37,8 +37,10 @@ namespace CityDB
                 return;
 
             // Set before the code is matched, so an unknown code still changes which file rows
-            // CopyCityTData reads.
+            // CopyCityTData reads; the built-in towns of an earlier call are dropped likewise.
             CountryCode = MyCountryCode;
+            clT = new string[1];
+            clData = new string[1];
 
             if (MyCountryCode == "T&C.")
             {
