@@ -529,6 +529,30 @@ namespace Tests
         }
 
         [Fact]
+        public void PanchangBengaliEphemerisStepsAMonthAtATime()
+        {
+            // The Bengali monthly ephemeris from 31 March 2001 steps a month at a time into 2002, the day kept within
+            // each month.
+            SetClass set = Birth("31/03/2001", "12:00:00");
+            Calculate(set);
+            byte mode = GlobalFunction.OptCalanderMode;
+            bool calculation = GlobalFunction.OptCalculationMode;
+            try
+            {
+                new Panchang().CallEphemeriesReportBen(set.DOB, out System.Collections.Hashtable dayArr, out System.Collections.Hashtable weekdayArr,
+                    out System.Collections.Hashtable degreeArr, out System.Collections.Hashtable signArr, out System.Collections.Hashtable ayanArr,
+                    out string[] paksha, out string[] tithi, out string[] month, out DateTime[] dates);
+                Assert.Equal(new DateTime(2001, 4, 30), dates[1]);
+                Assert.Equal(new DateTime(2002, 2, 28), dates[11]);
+            }
+            finally
+            {
+                GlobalFunction.OptCalanderMode = mode;
+                GlobalFunction.OptCalculationMode = calculation;
+            }
+        }
+
+        [Fact]
         public void TransitTableMoonEntries()
         {
             // The transit master's moon stream: each call gives the moon's next entry into a sign

@@ -322,7 +322,7 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Builds 12 monthly rows, with the month field of piday advanced by one each pass. Unlike
+        /// Builds 12 monthly rows, with piday advanced by one month each pass. Unlike
         /// the 76-row version, the ayanamsa is stored for every row in pAyanDeg.
         /// </summary>
         public void CallEphemeriesReportBen(DtType piday, out Hashtable pDayArr, out Hashtable pDay,
@@ -441,7 +441,12 @@ namespace DallaRa
                 pPlanetDegArr.Add(ind, prashidegreestr);
                 pRashiArr.Add(ind, pRashiStr);
 
-                piday.Month = piday.Month + 1;
+                // The month is raised from the start date, with the year carried and the day
+                // kept within the month.
+                DateTime nm = d.AddMonths(ind + 1);
+                piday.Year = nm.Year;
+                piday.Month = nm.Month;
+                piday.Day = nm.Day;
             }
             GlobalFunction.OptCalculationMode = gCalcProcOld;
 
