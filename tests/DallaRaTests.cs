@@ -553,6 +553,45 @@ namespace Tests
         }
 
         [Fact]
+        public void PanchangMoonSignRowShowsTheSignThatEnds()
+        {
+            // The moon-sign month report and the combined monthly panchangs (also the Jain one) for March 2001: a row
+            // with an ending time names the sign the moon leaves then, so the next day's row names the sign after it.
+            SetClass set = Birth("01/03/2001", "12:00:00");
+            Calculate(set);
+            bool calculation = GlobalFunction.OptCalculationMode;
+            try
+            {
+                var h = new System.Collections.Hashtable[27];
+                new Panchang().CallRasiReport(set.DOB, out h[0], out h[1], out h[14], out h[15]);
+                AssertSignsFollowEndings(h[14], h[15]);
+                new Panchang().CallPanchang3Report(set.DOB, out h[0], out h[1], out h[2], out h[3], out h[4], out h[5], out h[6], out h[7], out h[8],
+                    out h[9], out h[10], out h[11], out h[12], out h[13], out h[14], out h[15], out h[16], out h[17], out h[18], out h[19], out h[20],
+                    out h[21], out h[22], false, out h[23], out h[24]);
+                AssertSignsFollowEndings(h[14], h[15]);
+                new Panchang().CallPanchang3ReportJain(set.DOB, out h[0], out h[1], out h[2], out h[3], out h[4], out h[5], out h[6], out h[7], out h[8],
+                    out h[9], out h[10], out h[11], out h[12], out h[13], out h[14], out h[15], out h[16], out h[17], out h[18], out h[19], out h[20],
+                    out h[21], out h[22], out h[23], out h[24], out h[25], out h[26]);
+                AssertSignsFollowEndings(h[14], h[15]);
+            }
+            finally
+            {
+                GlobalFunction.OptCalculationMode = calculation;
+            }
+        }
+
+        private static void AssertSignsFollowEndings(System.Collections.Hashtable signs, System.Collections.Hashtable endings)
+        {
+            int[] rows = signs.Keys.Cast<int>().OrderBy(k => k).ToArray();
+            Assert.True(rows.Length >= 30);
+            for (int i = 1; i < rows.Length; i++)
+            {
+                int before = Convert.ToInt32(signs[rows[i - 1]]);
+                Assert.Equal((before + (Convert.ToDouble(endings[rows[i - 1]]) != 0 ? 1 : 0)) % 12, Convert.ToInt32(signs[rows[i]]));
+            }
+        }
+
+        [Fact]
         public void TransitTableMoonEntries()
         {
             // The transit master's moon stream: each call gives the moon's next entry into a sign

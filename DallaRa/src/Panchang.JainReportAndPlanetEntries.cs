@@ -442,17 +442,9 @@ namespace DallaRa
                     jd = CalculateTransit(rasiEndTime, jdt * 30, 2, 1);
                     rasiEndTime = BdltoDou(ref jd);
 
-                    int rashi = 0;
-                    // If the Moon changes sign before the next sunrise, the row shows the new
-                    // 0-based sign; otherwise it shows the current one.
-                    if (jd < nextSunRiseTime)
-                    {
-                        rashi = moonRasi % 12;
-                    }
-                    else
-                    {
-                        rashi = moonRasi - 1;
-                    }
+                    // The row shows the 0-based sign the Moon is in at sunrise, whose ending time is
+                    // stored beside it.
+                    int rashi = moonRasi - 1;
                     pRashi.Add(rec, rashi);
 
                     if (jd < nextSunRiseTime)

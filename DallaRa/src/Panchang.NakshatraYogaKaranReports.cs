@@ -372,14 +372,10 @@ namespace DallaRa
                     nextRashi = Astronomy.Modulo(moonRasi,12);
                     transit = CalculateTransit(rasiEndTime,nextRashi * 30,2,1);rasiEndTime = BdltoDou(ref transit);
 
-                    int rashi = 0;
-                    // If the moon changes sign before the next sunrise, the row shows the sign it
-                    // is leaving. Otherwise it shows moonRasi-1, the sign it is currently in, counting
-                    // from 0.
-                    if (transit < nextSunRiseTime)
-                        rashi = moonRasi % 12;
-                    else
-                        rashi = moonRasi - 1;
+                    // The row shows moonRasi-1, the sign the moon is in at sunrise, counting from 0.
+                    // If the moon changes sign before the next sunrise, the ending time stored
+                    // beside it is when it leaves that sign.
+                    int rashi = moonRasi - 1;
                     pRashi.Add(row, rashi);
 
                     dayStartRow = row;
@@ -774,11 +770,9 @@ namespace DallaRa
 					next = Astronomy.Modulo(moonRasi,12);
 					transit = CalculateTransit(rasiEndTime,next * 30,2,1);rasiEndTime = BdltoDou(ref transit);
 
-                    int rashi = 0;
-                    if (transit < nextSunRiseTime)
-                        rashi = moonRasi % 12;
-                    else
-                        rashi = moonRasi - 1;
+                    // The row shows the sign the moon is in at sunrise, whose ending time is stored
+                    // beside it.
+                    int rashi = moonRasi - 1;
                     pRashi.Add(row, rashi);
 
                     // Only one sign change per day is recorded here, unlike CallRasiReport, which
