@@ -832,7 +832,7 @@ namespace DallaRa
                             break;
                         }
 
-                        alt = gCounter + 1;
+                        alt = Math.Max(alt, gCounter + 1);
                         gCounter++;
                         // A row may already exist because an earlier element's loop created it, so
                         // the day fields are added only once.
@@ -919,7 +919,7 @@ namespace DallaRa
                             break;
                         }
 
-                        alt = gCounter + 1;
+                        alt = Math.Max(alt, gCounter + 1);
                         gCounter++;
                         if (!pDayArr.Contains(gCounter))
                         {
@@ -961,7 +961,7 @@ namespace DallaRa
                             break;
                         }
 
-                        alt = gCounter + 1;
+                        alt = Math.Max(alt, gCounter + 1);
                         gCounter++;
                         if (!pDayArr.Contains(gCounter))
                         {

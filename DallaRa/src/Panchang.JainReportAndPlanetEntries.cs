@@ -236,7 +236,7 @@ namespace DallaRa
                         // row; a later one ends the loop.
                         if (jd < nextSunRiseTime)
                         {
-                            rec2 = rec + 1;
+                            rec2 = Math.Max(rec2, rec + 1);
                             rec += 1;
                             // The tithi loop may be the first to reach a given row, so it creates
                             // the shared day columns; later loops only add them when the row is
@@ -300,7 +300,7 @@ namespace DallaRa
                         nakshatraEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
-                            rec2 = rec + 1;
+                            rec2 = Math.Max(rec2, rec + 1);
                             rec += 1;
 
                             // When the mansion loop creates a row first, it copies the fortnight,
@@ -340,7 +340,7 @@ namespace DallaRa
                         yogaEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
-                            rec2 = rec + 1;
+                            rec2 = Math.Max(rec2, rec + 1);
                             rec += 1;
                             if (!pDayArr.Contains(rec))
                             {
@@ -419,7 +419,7 @@ namespace DallaRa
                         karanaEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
-                            rec2 = rec + 1;
+                            rec2 = Math.Max(rec2, rec + 1);
                             rec += 1;
                             if (!pDayArr.Contains(rec))
                             {

@@ -611,7 +611,7 @@ namespace DallaRa
 						transit = CalculateTransit(sunRiseTime,next * 12,3,1);tithiEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)
                             break;
-						nextRow = row + 1;
+						nextRow = Math.Max(nextRow, row + 1);
 						row ++;
                         
                         if(!pDayArr.Contains(row))
@@ -663,7 +663,7 @@ namespace DallaRa
 						if(sunriseNakshatra ==0)sunriseNakshatra = 27;
 						transit = CalculateTransit(sunRiseTime,next * 40 / 3,2,1);nakshatraEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
-						nextRow = row + 1;
+						nextRow = Math.Max(nextRow, row + 1);
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
@@ -695,7 +695,7 @@ namespace DallaRa
 						next = Astronomy.Modulo(next + 1,27);
 						transit = CalculateTransit(sunRiseTime,next * 40 / 3,4,1);yogaEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
-						nextRow = row + 1;
+						nextRow = Math.Max(nextRow, row + 1);
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
@@ -755,7 +755,7 @@ namespace DallaRa
 						next = Astronomy.Modulo(next + 1,60);
 						transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
-						nextRow = row + 1;
+						nextRow = Math.Max(nextRow, row + 1);
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
