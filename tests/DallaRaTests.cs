@@ -555,8 +555,9 @@ namespace Tests
         [Fact]
         public void PanchangMoonSignRowShowsTheSignThatEnds()
         {
-            // The moon-sign month report and the combined monthly panchangs (also the Jain one) for March 2001: a row
-            // with an ending time names the sign the moon leaves then, so the next day's row names the sign after it.
+            // The moon-sign month report, the combined monthly panchangs (also the Jain one) and the panchang report for
+            // March 2001: a row with an ending time names the sign the moon leaves then, so the next day's row names the
+            // sign after it.
             SetClass set = Birth("01/03/2001", "12:00:00");
             Calculate(set);
             bool calculation = GlobalFunction.OptCalculationMode;
@@ -572,6 +573,9 @@ namespace Tests
                 new Panchang().CallPanchang3ReportJain(set.DOB, out h[0], out h[1], out h[2], out h[3], out h[4], out h[5], out h[6], out h[7], out h[8],
                     out h[9], out h[10], out h[11], out h[12], out h[13], out h[14], out h[15], out h[16], out h[17], out h[18], out h[19], out h[20],
                     out h[21], out h[22], out h[23], out h[24], out h[25], out h[26]);
+                AssertSignsFollowEndings(h[14], h[15]);
+                new Panchang().CallPanchangReport(set.DOB, out h[0], out h[1], out h[2], out h[3], out h[4], out h[5], out h[6], out h[7], out h[8],
+                    out h[9], out h[10], out h[11], out h[12], out h[13], out h[14], out h[15]);
                 AssertSignsFollowEndings(h[14], h[15]);
             }
             finally

@@ -864,12 +864,9 @@ namespace DallaRa
                 cal3 = Astronomy.Modulo(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
                 rasiEndTime = BdltoDou(ref cal1);
-                // If the Moon changes sign before the next sunrise, the reported rasi index is the
-                // new sign (0-based).
-                if (cal1 < nextSunRiseTime)
-                    pVal1[10] = (short)(moonRasi % 12);
-                else
-                    pVal1[10] = (short)(moonRasi - 1);
+                // The reported rasi index is the sign the Moon is in at sunrise (0-based); if it changes
+                // sign before the next sunrise, pTithi[8] holds when it leaves that sign.
+                pVal1[10] = (short)(moonRasi - 1);
                 if (cal1 < nextSunRiseTime)
                 {
                     AscdeltoDou(ref rasiEndTime);

@@ -994,11 +994,7 @@ namespace DallaRa
                     endTime = CalculateTransit(rasiEndTime, target * 30, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
                     rasiEndTime = BdltoDou(ref endTime);
 
-                    Int32 cntR = 0;
-                    if (endTime < nextSunRiseTime)
-                        cntR = (Int32)(moonRasi % 12);
-                    else
-                        cntR = (Int32)(moonRasi - 1);
+                    Int32 cntR = (Int32)(moonRasi - 1);
 
                     pRashi.Add(_cnt, cntR);
                     if (endTime < nextSunRiseTime)
