@@ -773,5 +773,40 @@ namespace Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void MuhurtaMahPakshMarksTheRunOfItsPaksha()
+        {
+            // Month 0's first half (slot 0) with the switch in slot 26 on and the nakshatra-group
+            // check off (slot 24 at 4). The stored rows hold karana 22 (paksha code 12, month 0)
+            // from noon on 4 January to noon on 5 January, after a row of karana 0 at midnight: the
+            // periods from that row to the run's end are marked, none outside it.
+            string folder = Path.Combine(Path.GetTempPath(), "muhurta" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoMaster.db"));
+                DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, MahPaksh TEXT)", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '1," + string.Join(",", Enumerable.Repeat("4", 24)) + ",1,1')", "LeoMaster", true);
+                double start = new Astronomy().MidnightDayNum(new DtType { Day = 4, Month = 1, Year = 2000 });
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "Muhurta.db"));
+                DBModule.GetExecuteNonQuery("create table Muhurta(MuDayNum REAL, SunrisePrevDay REAL, Tower TEXT)", "Muhurta", true);
+                for (int i = 0; i < 4; i++)
+                    DBModule.GetExecuteNonQuery("insert into Muhurta values(@p1, 0, @p2)", new[] { "@p1", "@p2" }, new object[] { start + i * 0.5, i == 0 ? "5,1,0,3,1,1,0" : "5,1,22,3,1,1,0" }, "Muhurta", true);
+                Calculate(Birth("03/01/2000", "12:00:00"));
+
+                MuhurtaProcess search = new MuhurtaProcess();
+                search.InitializeMuhurtaInputVariables("0#1,1,28:36N,77:12E,82:30E,0,03/01/2000,06/01/2000,0,8,-1,-1,1,-1,-1,2");
+                Assert.Contains(search.MuhurtaArray, r => r.MahPakshFlag == 1);
+                Assert.All(search.MuhurtaArray.Where(r => r.MahPakshFlag == 1), r => Assert.InRange(r.MuDayNum, start, start + 1.5 + 0.00001));
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
     }
 }

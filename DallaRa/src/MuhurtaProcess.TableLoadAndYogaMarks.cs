@@ -424,7 +424,7 @@ namespace DallaRa
                         double markTime;
                         bool allowed;
                         int m;
-                        rows = days.Select("MahPaksh = " + month + " and Paksha = " + paksha + " and PakshaDay >= " + fromDay + " and PakshaDay <= " + toDay + " order by DimYear", "DimYear");
+                        rows = days.Select("Paksha = " + paksha + " and PakshaDay >= " + fromDay + " and PakshaDay <= " + toDay, "DimYear");
                         matchRows = null;
                         if (rows.Length > 0)
                         {
