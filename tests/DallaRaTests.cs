@@ -808,5 +808,36 @@ namespace Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void MuhurtaHoraAndRahuKaalReachEveryDay()
+        {
+            // The Hora rule (slot 7) and the Rahu Kaal rule (Chaugharia slots 7 and 10) on, over
+            // Monday 3 to Wednesday 5 January 2000 at New Delhi: every period, the last day's as
+            // well, takes the lord of its hour (1..7), and the second day is walked too: a period
+            // ends inside Tuesday's Rahu Kaal (15:00 to 16:30) and is flagged.
+            string folder = Path.Combine(Path.GetTempPath(), "muhurta" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoMaster.db"));
+                DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, Hora TEXT, Chaugharia TEXT)", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '2,2,2,2,2,2,2,1', '4,4,4,4,4,4,4,1,4,4,1')", "LeoMaster", true);
+                Calculate(Birth("03/01/2000", "12:00:00"));
+
+                MuhurtaProcess search = new MuhurtaProcess();
+                search.InitializeMuhurtaInputVariables("0#1,1,28:36N,77:12E,82:30E,0,03/01/2000,05/01/2000,0,8,-1,-1,1,-1,-1,2");
+                Assert.All(search.MuhurtaArray, r => Assert.InRange(r.Hora, (byte)1, (byte)7));
+                double tuesday = new Astronomy().MidnightDayNum(new DtType { Day = 4, Month = 1, Year = 2000 });
+                Assert.Contains(search.MuhurtaArray, r => r.RahuKaal == 1 && r.MuDayNum > tuesday + 0.5 && r.MuDayNum < tuesday + 0.75);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
     }
 }

@@ -37,9 +37,10 @@ namespace DallaRa {
                 // reduced with Modulo by 7 and then made 1-based, so the hour sequence below starts
                 // from it.
                 dayLord = (byte)((DallaRa.Astronomy.Modulo((this.DayStart((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
-                // Adding 1.5 days looks past the current sunrise so the call returns the next one.
-                // Entries at or after that moment move the walk on to a new day.
-                nextSunRise = this.Astro.SunRise((double)(time + (this.Zone / 360) + 1.5));
+                // Adding 1.5 days looks past the current sunrise so the call returns the next one
+                // (SunRise applies the zone itself). Entries at or after that moment move the walk
+                // on to a new day.
+                nextSunRise = this.Astro.SunRise((double)(time + 1.5));
                 dayStart = time;
                 // dayStart equals time here, so the hour length is always 1/24 of a day. For
                 // example, 24 hours span exactly 1.0 in MuDayNum units.
@@ -97,9 +98,20 @@ namespace DallaRa {
                         awt = index;
                         time = this.Astro.SunRise(this.MuhurtaArray[index].MuDayNum + 0.001);
                         dayLord = (byte)((DallaRa.Astronomy.Modulo((this.DayStart((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
-                        nextSunRise = this.Astro.SunRise((double)(time + (this.Zone / 360) + 1.5));
+                        nextSunRise = this.Astro.SunRise((double)(time + 1.5));
                         dayStart = time;
                         horaLength = (dayStart + 1 - time) / 24;
+                    }
+                }
+                // The entries from the last sunrise walked to the end of the array have no later
+                // day's entry to set off the walk above, so they take the hours of the day that
+                // starts at time here.
+                for (hour = 1; hour <= 24; hour++) {
+                    time = time + horaLength;
+                    horaLord = (byte)(DallaRa.Astronomy.Modulo(dayLord + 5 * (hour - 1), 7));
+                    while (awt <= this.Cntr && time >= this.MuhurtaArray[awt].MuDayNum) {
+                        this.MuhurtaArray[awt].Hora = (byte)(horaLord + 1);
+                        awt = awt + 1;
                     }
                 }
             }

@@ -572,9 +572,9 @@ namespace DallaRa
                     // hold the same part number.
                     byte[] rahuOrder = new byte[] { 2, 7, 1, 6, 4, 5, 3, 2 };
                     sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
-                    // The next sunrise is found from a point a day and a half ahead, corrected by
-                    // the zone, so it lands on the following day rather than the same one.
-                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    // The next sunrise is found from a point a day and a half ahead, so it lands on
+                    // the following day rather than the same one (SunRise applies the zone itself).
+                    nextSunRise = Astro.SunRise(sunRise + 1.5);
                     sunSet = Astro.SunSet(sunRise);
                     dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                     weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
@@ -641,7 +641,7 @@ namespace DallaRa
                         // Adding 0.001 day moves past the current entry, so the following day's
                         // sunrise is found.
                         sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        nextSunRise = Astro.SunRise(sunRise + 1.5);
                         sunSet = Astro.SunSet(sunRise);
                         dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                         weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
@@ -652,7 +652,7 @@ namespace DallaRa
                 if (this.mmChaugharia[8] != 4)
                 {
                     sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
-                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    nextSunRise = Astro.SunRise(sunRise + 1.5);
                     sunSet = Astro.SunSet(sunRise);
                     dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                     weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
@@ -708,7 +708,7 @@ namespace DallaRa
                         }
                         awt = i;
                         sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        nextSunRise = Astro.SunRise(sunRise + 1.5);
                         sunSet = Astro.SunSet(sunRise);
                         dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                         weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
@@ -719,7 +719,7 @@ namespace DallaRa
                 if (this.mmChaugharia[9] != 4)
                 {
                     sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
-                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    nextSunRise = Astro.SunRise(sunRise + 1.5);
                     sunSet = Astro.SunSet(sunRise);
                     dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                     weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
@@ -775,7 +775,7 @@ namespace DallaRa
                         }
                         awt = i;
                         sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        nextSunRise = Astro.SunRise(sunRise + 1.5);
                         sunSet = Astro.SunSet(sunRise);
                         dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                         weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
@@ -792,7 +792,7 @@ namespace DallaRa
                     sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
                     sunSet = Astro.SunSet(sunRise);
                     weekDay = (byte)((Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7)) + 1);
-                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    nextSunRise = Astro.SunRise(sunRise + 1.5);
                     dayStart = sunRise;
                     awt = 0;
                     for (int i = 1; i <= Cntr; i++)
@@ -882,7 +882,7 @@ namespace DallaRa
                         sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
                         sunSet = Astro.SunSet(sunRise);
                         weekDay = (byte)((Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7)) + 1);
-                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        nextSunRise = Astro.SunRise(sunRise + 1.5);
                         dayStart = sunRise;
                     }
                 }
