@@ -839,5 +839,35 @@ namespace Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void LoshuPositionReadsTheCountOfItsDigit()
+        {
+            // 18/07/1985 holds 1 twice; position 1 (the set 1, 3, 7) is found with two fields:
+            // record 1 * 6 + 1 + 2 = 9, not the not-found record 7.
+            string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                GlobalFunction.SetLanguageChanges(0);
+                string db = GlobalFunction.PredictionDBName;
+                DBModule.CreateSqLiteDB(DBModule.GetDBFileName(db));
+                DBModule.GetExecuteNonQuery("CREATE TABLE Loshu (K1 INTEGER, K2 INTEGER, K3 INTEGER, K4 INTEGER, K5 INTEGER, K6 INTEGER, K7 INTEGER, K8 INTEGER, K9 INTEGER, Text TEXT)", db, true);
+                DBModule.GetExecuteNonQuery("INSERT INTO Loshu VALUES (7,0,0,0,0,0,0,0,0,'Loshu 7'), (9,0,0,0,0,0,0,0,0,'Loshu 9')", db, true);
+                DtType dob = new DtType { Day = 18, Month = 7, Year = 1985 };
+                string[] grid = null;
+                Numerology numerology = new Numerology();
+                numerology.LoshuCalc(ref grid, dob);
+                numerology.CallLoshuPrediction(dob, grid, 1, 1, 0);
+                Assert.Equal("Loshu 9", GlobalFunction.gPredictionText);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
     }
 }

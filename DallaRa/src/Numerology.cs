@@ -667,7 +667,7 @@ namespace DallaRa
                     for (x = 0; x < lLoshu.Length; x++)
                     {
                         StrArray = lLoshu[x].Split(',');
-                        if (StrArray.Length > 0 && StrArray[0] == strIndex[_index])
+                        if (StrArray.Length > 0 && strIndex[_index].Split(',').Contains(StrArray[0]))
                         {
                             FoundRecord = true;
                             _Count = StrArray.Length;
