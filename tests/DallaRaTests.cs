@@ -869,5 +869,14 @@ namespace Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void DateToStrForPanchangKeepsTheYearsLastTwoDigits()
+        {
+            Assert.Equal("05/03/24", new DtType { Day = 5, Month = 3, Year = 2024 }.DateToStrForPanchang());
+            Assert.Equal("05/03/08", new DtType { Day = 5, Month = 3, Year = 908 }.DateToStrForPanchang());
+            Assert.Equal("05.03.44", new DtType { Day = 5, Month = 3, Year = -44 }.DateToStrForPanchang());
+            Assert.Equal("01.01.00", new DtType { Day = 1, Month = 1, Year = 0 }.DateToStrForPanchang());
+        }
     }
 }

@@ -87,9 +87,9 @@ namespace DallaRa
         public string DateToStrForPanchang()
         {
             if (Year > 0)
-                return String.Format("{0:D2}/{1:D2}/{2:D2}", Day, Month, Convert.ToInt32(Convert.ToString(Year).Substring(2, 2)));
+                return String.Format("{0:D2}/{1:D2}/{2:D2}", Day, Month, Year % 100);
             else
-                return String.Format("{0:D2}.{1:D2}.{2:D2}", Day, Month, Convert.ToInt32(Convert.ToString(Math.Abs(Year)).Substring(2, 2)));
+                return String.Format("{0:D2}.{1:D2}.{2:D2}", Day, Month, Math.Abs(Year) % 100);
         } 
         /// <summary>
         /// Accepts D/M/Y with '/', '-' or '.' separators, or an 8-character DDMMYYYY string; a
