@@ -1306,10 +1306,11 @@ namespace Horoscope
                         case 6:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                // Only the Panchang calculation runs here, with no Agnivaas call.
-                                // The Agnivaas fields keep their earlier values.
+                                // As in RunTevaCalc, Agnivaas fills its own durations, DegreeValues
+                                // and birthNumberTwo for ShowPanchang3.
                                 panchang = new DallaRa.Panchang();
                                 panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out this.PlanetDegrees);
+                                panchang.CallAgnivaas(GlobalFunction.ActiveSet.DOB, out this.agnivaasaDurations, out this.DegreeValues, out this.birthNumberTwo);
                             }
                             this.ShowPanchang3();
                             return;
@@ -1496,6 +1497,7 @@ namespace Horoscope
                             {
                                 panchang = new DallaRa.Panchang();
                                 panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out this.PlanetDegrees);
+                                panchang.CallAgnivaas(GlobalFunction.ActiveSet.DOB, out this.agnivaasaDurations, out this.DegreeValues, out this.birthNumberTwo);
                             }
                             this.ShowPanchang3();
                             return;
