@@ -1267,6 +1267,8 @@ namespace Horoscope
                 if (mlSelectIndexSub == 1)
                 {
                     LCommTrans.RefreshToNow();
+                    BTN_Date.Content = LCommTrans.GetBirthDate();
+                    BTN_Time.Content = LCommTrans.GetBirthTime();
                 }
                 else if (mlSelectIndexSub == 0)
                 {
