@@ -608,7 +608,9 @@ namespace Horoscope
 
                         kolXur = new System.Windows.Controls.Border();
                         kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
-                        if (mt == 1)
+                        // The heading takes its highlight from the detail row under it. A heading
+                        // that ends the year's rows (a period running on into the next year) has none.
+                        if (mt == 1 && j1 + 1 < QueryRows.Length)
                         {
                             dt.StrToDtType(QueryRows[j1 + 1]["StartDate"].ToString()); CurDate = new DateTime(dt.Year, dt.Month, dt.Day);
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
