@@ -435,8 +435,11 @@ public sealed partial class ChartDataBuilder
                                 }
                                 rows = GlobalState.ReportCache.ResultTableOne.Select(sqlFilter, "SubDirName ASC");
                                 // ResearchRecords is refilled from scratch on every pass, so it
-                                // holds only the rows of the current filter, sex and chart type.
+                                // holds only the rows of the current filter, sex and chart type;
+                                // UseHouseSystem is cleared so that a Match rule filters its pair
+                                // rows anew below.
                                 GlobalState.ReportCache.ResearchRecords.Clear();
+                                GlobalState.ReportCache.UseHouseSystem = false;
                                 sexLabel = sexCodes[sex] + "-" + rows.Length.ToString();
                                 foreach (DataRow sourceRow in rows)
                                 {
@@ -494,10 +497,10 @@ public sealed partial class ChartDataBuilder
                                 );
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Match")
                                 {
-                                    // UseHouseSystem is set to true the first time through and is
-                                    // not reset in this method. The pair tables are therefore
-                                    // built only once per run, and later Match passes reuse
-                                    // MatchRecords.
+                                    // UseHouseSystem, cleared with ResearchRecords above, is set
+                                    // to true here so that AppendPairFilter adds the pair
+                                    // condition. The pair tables are therefore built on each
+                                    // Match pass with this pass's filter.
                                     if (GlobalState.ReportCache.UseHouseSystem == false)
                                     {
                                         GlobalState.ReportCache.UseHouseSystem = true;

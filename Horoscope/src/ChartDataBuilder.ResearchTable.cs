@@ -437,8 +437,10 @@ public sealed partial class ChartDataBuilder
 
                                 drs = astVars.ResultTableOne.Select(sqlCalc, "SubDirName ASC");
                                 // The working table is refilled from scratch for each combination,
-                                // so its contents always reflect only the current filter.
+                                // so its contents always reflect only the current filter; UseHouseSystem
+                                // is cleared so that a Match rule filters its pair rows anew below.
                                 astVars.ResearchRecords.Clear();
+                                astVars.UseHouseSystem = false;
 
                                 pn2 = sex[s] + "-" + drs.Length;
                                 
@@ -504,9 +506,9 @@ public sealed partial class ChartDataBuilder
 
                                 if (dt.Rows[ij]["ResearchType"].ToString() == "Match")
                                 {
-                                    // Pair rows are copied and filtered only on the first Match
-                                    // pass of the run; UseHouseSystem stays set, so later Match
-                                    // combinations reuse the same third table.
+                                    // Pair rows are copied and filtered on each Match pass with this
+                                    // combination's filter; UseHouseSystem, cleared with the working
+                                    // table above, makes AppendPairFilter add the pair condition.
                                     if (!astVars.UseHouseSystem)
                                     {
                                         astVars.UseHouseSystem = true;
