@@ -156,8 +156,8 @@ namespace Horoscope
             {
                 query = "Select * from ResearchTransitTable";
                 DataTable transitTable = DallaRa.DBModule.GetDataTable(query, "LeoMaster", true);
-                // The lookup matches TrDate as text, so the table's dates must use the same
-                // dd/MM/yyyy form with day 15.
+                // The lookup matches TrDate as text, in the same dd/MM/yyyy form with day 15;
+                // months that the table does not hold in this form are computed below.
                 dateText = startDate.AddMonths(0).ToString("dd/MM/yyyy");
                 for (int i = 0; i < transitTable.Rows.Count; i++)
                 {
@@ -174,11 +174,28 @@ namespace Horoscope
                 for (int j = 0; j < state.MonthCount; j++)
                 {
                     GlobalState.SqlCache.TransitData._TransitDataArr[j] = new DallaRa.TransitDataArray();
-                    // The cache requires the transit table to hold at least startRow + 1200 rows
-                    // from the matched date onward. Otherwise Rows[] throws an index exception.
-                    GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitDate = transitTable.Rows[startRow + j]["TrDate"].ToString();
-                    GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitPlanetDegree = transitTable.Rows[startRow + j]["PlanetDegree"].ToString();
-                    GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitHelioDegree = transitTable.Rows[startRow + j]["HelioDegree"].ToString();
+                    // Row startRow + j is taken when it holds this month's date. A month that the
+                    // table lacks (the start date not found, or the table ending before 1200
+                    // months) is computed as CreateTransitTable computes a row: at 12:00:00 on
+                    // its date, PlanetDegree with geoFlag 3 and HelioDegree with geoFlag 2.
+                    dateText = startDate.AddMonths(j).ToString("dd/MM/yyyy");
+                    if (startRow + j >= 0 && startRow + j < transitTable.Rows.Count && transitTable.Rows[startRow + j]["TrDate"].ToString() == dateText)
+                    {
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitDate = transitTable.Rows[startRow + j]["TrDate"].ToString();
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitPlanetDegree = transitTable.Rows[startRow + j]["PlanetDegree"].ToString();
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitHelioDegree = transitTable.Rows[startRow + j]["HelioDegree"].ToString();
+                    }
+                    else
+                    {
+                        date = default(DtType);
+                        date.StrToDtType(dateText);
+                        time = default(TmType);
+                        time.StrToTmType("12:00:00");
+                        transitDays = astronomy.Days(date, time);
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitDate = dateText;
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitPlanetDegree = string.Join<double>(",", astronomy.CalcPlnDegreeSayan(transitDays, 3));
+                        GlobalState.SqlCache.TransitData._TransitDataArr[j].TransitHelioDegree = string.Join<double>(",", astronomy.CalcPlnDegreeSayan(transitDays, 2));
+                    }
                 }
                 // Once this flag is set, later calls reuse the cached 1200-month window without
                 // re-reading the table, whatever their own start date.

@@ -135,7 +135,7 @@ namespace Horoscope
 
                 // The counter is incremented before the date test, so on a match intDataBaseArr
                 // ends at that row's index. With no match it ends at Rows.Count - 1, and the copy
-                // below then starts from the last row.
+                // below computes each month whose date is not in the row it looks at.
                 for (int i = 0; i < dtDataTableTransit.Rows.Count; i++)
                 {
                     intDataBaseArr++;
@@ -154,12 +154,27 @@ namespace Horoscope
                     strMonth = dtDataBase.AddMonths(YearsFrom1591).ToString("dd/MM/yyyy");
 
                     GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591] = new DallaRa.TransitDataArray();
-                    // Row k of the cache is row intDataBaseArr + k of ResearchTransitTable. The
-                    // table must therefore hold 1200 consecutive monthly rows from the birth month
-                    // onward, in TrDate order, or this index runs past Rows.Count.
-                    GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitDate = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["TrDate"].ToString();
-                    GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitPlanetDegree = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["PlanetDegree"].ToString();
-                    GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitHelioDegree = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["HelioDegree"].ToString();
+                    // Row k of the cache is row intDataBaseArr + k of ResearchTransitTable when
+                    // that row holds month k's date. A month that the table lacks (the birth month
+                    // not found, or the table ending before 1200 months) is computed as
+                    // CreateTransitTable computes a row: at 12:00:00 on its date, PlanetDegree
+                    // with geoFlag 3 and HelioDegree with geoFlag 2.
+                    if (intDataBaseArr + YearsFrom1591 >= 0 && intDataBaseArr + YearsFrom1591 < dtDataTableTransit.Rows.Count && dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["TrDate"].ToString() == strMonth)
+                    {
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitDate = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["TrDate"].ToString();
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitPlanetDegree = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["PlanetDegree"].ToString();
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitHelioDegree = dtDataTableTransit.Rows[(int)(intDataBaseArr + YearsFrom1591)]["HelioDegree"].ToString();
+                    }
+                    else
+                    {
+                        dt1Month.StrToDtType(strMonth);
+                        tmTime = new DallaRa.TmType();
+                        tmTime.StrToTmType("12:00:00");
+                        DaysTotal2 = objAstro.Days(dt1Month, tmTime);
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitDate = strMonth;
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitPlanetDegree = String.Join(",", objAstro.CalcPlnDegreeSayan(DaysTotal2, 3));
+                        GlobalState.SqlCache.TransitData._TransitDataArr[YearsFrom1591].TransitHelioDegree = String.Join(",", objAstro.CalcPlnDegreeSayan(DaysTotal2, 2));
+                    }
                 }
 
                 GlobalState.SqlCache.TypeTransit = true;
