@@ -1420,6 +1420,11 @@ public partial class FrmShow : UserControl, IComponentConnector
 				toDate = "";
 			}
 		}
+		// A range still open when the data ends is added as the zero row would have added it.
+		if (toDate != "" && peakValue > 0f)
+		{
+			AddPeakRow(target, serialNo, fromDate, toDate, peakValue);
+		}
 	}
 
 	private static void AddPeakRow(DataTable target, int serialNo, string fromDate, string toDate, float peakValue)
