@@ -130,8 +130,9 @@ namespace Horoscope
 			setClass.TOB.Second = value.Second;
 			// The record is written as comma-separated fields with the group path after a "$";
 			// RebuildEntryList reads name, sex, date, time, city and country code back by
-			// position, so the field order must not change.
-			string str = setClass.Name + "," + Conversions.ToString(setClass.Sex) + "," + setClass.DOB.DateToStr() + "," + setClass.TOB.TimeToStrFull() + "," + setClass.City + "," + setClass.State + "," + setClass.District + "," + setClass.CountryCode + "," + setClass.Latitude.LatLongToStrFull() + "," + setClass.Longitude.LatLongToStrFull() + "," + setClass.Zone.LatLongToStrFull() + "," + setClass.TCorString + "," + setClass.GroupId.ToString() + "," + setClass.GroupName + "$" + setClass.GroupPathArray;
+			// position, so the field order must not change, and a comma in the name or city is
+			// written as a semicolon so that it does not split the field.
+			string str = setClass.Name?.Replace(',', ';') + "," + Conversions.ToString(setClass.Sex) + "," + setClass.DOB.DateToStr() + "," + setClass.TOB.TimeToStrFull() + "," + setClass.City?.Replace(',', ';') + "," + setClass.State + "," + setClass.District + "," + setClass.CountryCode + "," + setClass.Latitude.LatLongToStrFull() + "," + setClass.Longitude.LatLongToStrFull() + "," + setClass.Zone.LatLongToStrFull() + "," + setClass.TCorString + "," + setClass.GroupId.ToString() + "," + setClass.GroupName + "$" + setClass.GroupPathArray;
 			GlobalState.SetNames.Add((object)Conversions.ToByte(CurrentTabIndex));
 			// Remove before Add because adding a key that already exists in the table throws.
 			GlobalState.SetDetails.Remove((object)CurrentTabIndex);
