@@ -292,8 +292,8 @@ namespace Horoscope
                                     // recalculated.
                                     if (strBD != strBD2)
                                     {
-                                        strBD = ActiveSet.Name + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
-                                                ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City + "," + ActiveSet.State + "," +
+                                        strBD = ActiveSet.Name?.Replace(',', ';') + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
+                                                ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City?.Replace(',', ';') + "," + ActiveSet.State + "," +
                                                 ActiveSet.District + "," + ActiveSet.CountryCode + "," +
                                                 ActiveSet.Latitude.LatLongToStrFull() + "," +
                                                 ActiveSet.Longitude.LatLongToStrFull() + "," +
@@ -332,8 +332,8 @@ namespace Horoscope
                                     GlobalState.CurrentSet = null;
 
 
-                                    strBD = ActiveSet.Name + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
-                                            ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City + "," + ActiveSet.State + "," +
+                                    strBD = ActiveSet.Name?.Replace(',', ';') + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
+                                            ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City?.Replace(',', ';') + "," + ActiveSet.State + "," +
                                             ActiveSet.District + "," + ActiveSet.CountryCode + "," +
                                             ActiveSet.Latitude.LatLongToStrFull() + "," +
                                             ActiveSet.Longitude.LatLongToStrFull() + "," + ActiveSet.Zone.LatLongToStrFull() + "," +
@@ -657,8 +657,8 @@ namespace Horoscope
                             // fields.
                             if (strBD1 != strBD)
                             {
-                                strBD = ActiveSet.Name + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
-                                        ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City + "," + ActiveSet.State + "," +
+                                strBD = ActiveSet.Name?.Replace(',', ';') + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
+                                        ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City?.Replace(',', ';') + "," + ActiveSet.State + "," +
                                         ActiveSet.District + "," + ActiveSet.CountryCode + "," +
                                         ActiveSet.Latitude.LatLongToStrFull() + "," + ActiveSet.Longitude.LatLongToStrFull() +
                                         "," + ActiveSet.Zone.LatLongToStrFull() + "," + ActiveSet.TCorString;
@@ -683,8 +683,8 @@ namespace Horoscope
                             ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
                             GlobalState.CurrentSet = null;
 
-                          strBD = ActiveSet.Name + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
-                                              ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City + "," + ActiveSet.State +
+                          strBD = ActiveSet.Name?.Replace(',', ';') + "," + ActiveSet.Sex + "," + ActiveSet.DOB.DateToStr() + "," +
+                                              ActiveSet.TOB.TimeToStrFull() + "," + ActiveSet.City?.Replace(',', ';') + "," + ActiveSet.State +
                                               "," + ActiveSet.District + "," + ActiveSet.CountryCode + "," +
                                               ActiveSet.Latitude.LatLongToStrFull() + "," +
                                               ActiveSet.Longitude.LatLongToStrFull() + "," +

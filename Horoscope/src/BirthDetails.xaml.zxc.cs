@@ -349,11 +349,11 @@ namespace Horoscope {
 					// The fields are joined with commas; "$" ends the group name and "#$#" divides
 					// the birth data from the Varsh data, so these markers must not be reordered.
 					string value =
-						ActiveSet.Name + ","
+						ActiveSet.Name?.Replace(',', ';') + ","
 						+ ActiveSet.Sex + ","
 						+ ActiveSet.DOB.DateToStr() + ","
 						+ ActiveSet.TOB.TimeToStrFull() + ","
-						+ ActiveSet.City + ","
+						+ ActiveSet.City?.Replace(',', ';') + ","
 						+ ActiveSet.State + ","
 						+ ActiveSet.District + ","
 						+ ActiveSet.CountryCode + ","
@@ -417,11 +417,11 @@ namespace Horoscope {
 				ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
 				GlobalState.CurrentSet = null;
 				string value =
-					ActiveSet.Name + ","
+					ActiveSet.Name?.Replace(',', ';') + ","
 					+ ActiveSet.Sex + ","
 					+ ActiveSet.DOB.DateToStr() + ","
 					+ ActiveSet.TOB.TimeToStrFull() + ","
-					+ ActiveSet.City + ","
+					+ ActiveSet.City?.Replace(',', ';') + ","
 					+ ActiveSet.State + ","
 					+ ActiveSet.District + ","
 					+ ActiveSet.CountryCode + ","

@@ -512,7 +512,7 @@ namespace Horoscope
             setClass.GroupPathArray = this.SubDirNoList;
             string setDetail = string.Concat(new object[]
             {
-                setClass.Name,
+                setClass.Name?.Replace(',', ';'),
                 ",",
                 setClass.Sex,
                 ",",
@@ -520,7 +520,7 @@ namespace Horoscope
                 ",",
                 setClass.TOB.TimeToStrFull(),
                 ",",
-                setClass.City,
+                setClass.City?.Replace(',', ';'),
                 ",",
                 setClass.State,
                 ",",
