@@ -540,11 +540,10 @@ namespace Horoscope
                 if (currentSubDirName.StartsWith("\\"))
                     clipboardSourceDirNo = Convert.ToInt32(((TreeViewItem)clipboardNode.Parent).Tag);
                 // The move is a single update: only the cut row's DirNo changes. Its descendants
-                // follow because they still point at its SubDirNo. The LIKE pattern escapes quotes
-                // but not % or _.
-                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + clipboardSourceDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                // follow because they still point at its SubDirNo. The name is matched exactly.
+                string query = "Update LeoPalmData set DirNo=@p1 where DirNo=@p2 and SubDirName = @p3";
 
-                DBModule.GetExecuteNonQuery(query, "Data\\" + dataFileName, false);
+                DBModule.GetExecuteNonQuery(query, new string[] { "@p1", "@p2", "@p3" }, new object[] { CurrentDirNo, clipboardSourceDirNo, currentSubDirName }, "Data\\" + dataFileName, false);
             }
             else
             {
@@ -648,11 +647,11 @@ namespace Horoscope
                 else
                 {
                     currentSubDirName = GetHeaderText(clipboardNode.Header);
-                    query = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                    query = "Select * from LeoPalmData where DirNo=@p1 and SubDirName = @p2";
                 }
 
                 clipboardRows = new DataTable();
-                clipboardRows = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                clipboardRows = DBModule.GetDataTable(query, new string[] { "@p1", "@p2" }, new object[] { CurrentDirNo, currentSubDirName }, "Data\\" + dataFileName, false);
 
                 // Only folders need their subtree gathered. A single entry is just its own row.
                 if (currentSubDirName.StartsWith("\\"))

@@ -107,8 +107,8 @@ namespace Horoscope
             {
                 for (int i = 0; i < clipboardRows.Rows.Count; i++)
                 {
-                    sqlcmd = "Delete from LeoPalmData where DirNo=" + clipboardRows.Rows[i]["DirNo"] + " and SubDirName like '" + clipboardRows.Rows[i]["SubDirName"].ToString().Replace("'", "''") + "'";
-                    DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + lastDbName);
+                    sqlcmd = "Delete from LeoPalmData where DirNo=@p1 and SubDirName = @p2";
+                    DBModule.GetExecuteNonQuery(sqlcmd, new string[] { "@p1", "@p2" }, new object[] { Convert.ToInt32(clipboardRows.Rows[i]["DirNo"]), clipboardRows.Rows[i]["SubDirName"].ToString() }, "Data\\" + lastDbName);
                 }
             }
 
@@ -163,10 +163,10 @@ namespace Horoscope
             else
             {
                 currentSubDirName = GetHeaderText(clipboardNode.Header);
-                sqlcmd = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                sqlcmd = "Select * from LeoPalmData where DirNo=@p1 and SubDirName = @p2";
             }
             clipboardRows = new DataTable();
-            clipboardRows = DBModule.GetDataTable(sqlcmd, "Data\\" + dataFileName);
+            clipboardRows = DBModule.GetDataTable(sqlcmd, new string[] { "@p1", "@p2" }, new object[] { CurrentDirNo, currentSubDirName }, "Data\\" + dataFileName);
             // A group brings its whole subtree with it through CopyRowsRecursive, starting from
             // the group's Tag number.
             if (currentSubDirName.StartsWith("\\"))
@@ -207,8 +207,8 @@ namespace Horoscope
                         method1 = "\\" + GetHeaderText(selectedNode.Header);
                     }
                     string sqlcmd;
-                    sqlcmd = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName = '" + method1.Replace("'", "''") + "'";
-                    DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
+                    sqlcmd = "Delete from LeoPalmData where DirNo=@p1 and SubDirName = @p2";
+                    DBModule.GetExecuteNonQuery(sqlcmd, new string[] { "@p1", "@p2" }, new object[] { Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag), method1 }, "Data\\" + dataFileName);
                     isSyncing = true;
                     item = (TreeViewItem)item.Parent;
                     item.Items.Clear();
@@ -342,10 +342,9 @@ namespace Horoscope
                         if (isGroupNodeSelected == true && !newName.StartsWith("\\"))
                             newName = "\\" + newName;
                         TreeViewItem refreshItem = (TreeViewItem)treeView1.SelectedItem;
-                        // Single quotes are doubled so that names containing an apostrophe stay
-                        // inside the SQL string literal.
-                        string sqlcmd = "Update LeoPalmData Set SubDirName='" + newName.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag) + " and SubDirName like '" + itemname.Replace("'", "''") + "'";
-                        DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
+                        // The names go in as parameters, and the old name is matched exactly.
+                        string sqlcmd = "Update LeoPalmData Set SubDirName=@p1 where DirNo=@p2 and SubDirName = @p3";
+                        DBModule.GetExecuteNonQuery(sqlcmd, new string[] { "@p1", "@p2", "@p3" }, new object[] { newName, Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag), itemname }, "Data\\" + dataFileName);
                         refreshItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                         CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag);
                         isSyncing = true;
