@@ -2,6 +2,7 @@ using DallaRa;
 using Microsoft.Win32;
 using System;
 using System.Data;
+using System.Globalization;
 using System.Data.OleDb;
 using System.IO;
 using System.Linq;
@@ -95,7 +96,7 @@ namespace Horoscope
                         var cname = "\\" +c0;
                         // modifydate is written as day/month/year text with a 24-hour time, for
                         // example "05/03/2021 14:07:09".
-                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                         DBModule.GetExecuteNonQuery(accessQuery, @"Data\"+ ably.Text,false);
                     }
                     SetProgressValue(newvalue);
@@ -194,7 +195,7 @@ namespace Horoscope
                                 // Client rows use the folder number as DirNo and subDirNo, which
                                 // is never changed from 0, as SubDirNo, unlike folder rows, which
                                 // carry their own number there.
-                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                                 DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                         }
@@ -247,7 +248,7 @@ namespace Horoscope
                             tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                             if (tNo3 < 1)
                             {
-                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                                 DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                         }
@@ -324,7 +325,7 @@ namespace Horoscope
                         accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) + 1;
                         var cname = "\\" + c0;
-                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo1 + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo1 + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                         DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text,false);
                     }
 
@@ -360,7 +361,7 @@ namespace Horoscope
                                 // counter as category folders.
                                 tNo = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) + 1;
                                 var cname = "\\" + cname2;
-                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + tNo1 + ",'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + tNo1 + ",'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                                 DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                             // The serial number is compared as a quoted text literal taken from
@@ -430,7 +431,7 @@ namespace Horoscope
                                     tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text,false));
                                     if (tNo3 < 1)
                                     {
-                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                                         DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                                     }
                                    
@@ -482,7 +483,7 @@ namespace Horoscope
                                     tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                                     if (tNo3 < 1)
                                     {
-                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "')";
                                         DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                                     }
                                 }

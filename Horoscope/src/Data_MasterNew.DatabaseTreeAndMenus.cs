@@ -7,6 +7,7 @@ using DallaRa;
 using System.IO;
 using System.Windows.Media.Imaging;
 using System.Data;
+using System.Globalization;
 
 namespace Horoscope
 {
@@ -614,7 +615,7 @@ namespace Horoscope
                 pm["SubDirDetail"] = lst.Rows[i]["SubDirDetail"];
                 pm["Buffer"] = lst.Rows[i]["Buffer"];
                 pm["BufferImg"] = lst.Rows[i]["BufferImg"];
-                pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 clipboardRows.Rows.Add(pm);
                 // The folder row is added before the recursion, so clipboardRows holds each folder ahead
                 // of its contents, the order both pastes take.

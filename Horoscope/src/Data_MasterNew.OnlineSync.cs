@@ -99,9 +99,14 @@ namespace Horoscope
                                     ArrDateTimSplit[0] = StrQuery.Split(' ')[0];
                                     ArrDateTimSplit[1] = "12:00:00";
                                 }
+                                if (ArrDateTimSplit[0].Length < 10)
+                                {
+                                    ArrDateTimSplit[0] = "01/01/2016";
+                                }
                                 // Both dates are parsed as day/month/year with a 24-hour h:m:s
                                 // time. "05/03/2021 14:07:09" becomes 5 March 2021, 14:07:09. A
-                                // date with no time part gets noon.
+                                // date with no time part gets noon, and a date part shorter than
+                                // ten characters, such as a missing one, counts as 01/01/2016.
                                 d1 = new DateTime(Convert.ToInt32(ArrDateTimSplit[0].Split('/')[2]), Convert.ToInt32(ArrDateTimSplit[0].Split('/')[1]),
                                     Convert.ToInt32(ArrDateTimSplit[0].Split('/')[0]), Convert.ToInt32(ArrDateTimSplit[1].Split(':')[0]),
                                     Convert.ToInt32(ArrDateTimSplit[1].Split(':')[1]), Convert.ToInt32(ArrDateTimSplit[1].Split(':')[2]));

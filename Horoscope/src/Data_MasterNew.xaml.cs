@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.IO;
 using System.Windows;
@@ -118,7 +119,7 @@ namespace Horoscope
                 string[] p1 = { "@p1", "@p2", "@p3", "@p4", "@p5", "@p6", "@p7" };
                 // The modify date is stored as text in day/month/year order. Text comparison of
                 // these values does not follow time order across months or years.
-                object[] v1 = { tDirNo, tName, tSubDirNo, tDetails, tBuffer, tImg, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") };
+                object[] v1 = { tDirNo, tName, tSubDirNo, tDetails, tBuffer, tImg, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) };
                 string q1 = @"insert into [LeoPalmData](DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,Modifydate) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
                 // The target file is relative, under a "Data" folder, and is chosen by the current
                 // dataFileName. That field must be set before this call.
@@ -157,7 +158,7 @@ namespace Horoscope
         public void OnlineSaveBirthDetails(string constr, int tDirNo, string tName, int tSubDirNo, string tDetails, string tBuffer, byte[] tImg)
         {
             string[] p1 = { "@p1", "@p2", "@p3", "@p4", "@p5", "@p6", "@p7" };
-            object[] v1 = { tDirNo, tName, tSubDirNo, tDetails, tBuffer, tImg, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") };
+            object[] v1 = { tDirNo, tName, tSubDirNo, tDetails, tBuffer, tImg, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) };
             // The table name cannot be passed as a parameter, so it is spliced into the SQL text.
             // Each ']' is doubled so the name stays inside its brackets; a null name becomes an
             // empty one.

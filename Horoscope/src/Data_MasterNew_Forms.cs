@@ -2,6 +2,7 @@ namespace Horoscope
 {
     using System;
     using System.Data;
+    using System.Globalization;
     using System.Management.Instrumentation;
     using System.Media;
     using System.Runtime.CompilerServices;
@@ -97,7 +98,7 @@ namespace Horoscope
                             // to 1 January 2000 12:00:00. It is stored in the dd/MM/yyyy HH:mm:ss
                             // form.
                             time = new DateTime(2000, 1, 1, 12, 0, 0);
-                            object[] objArray5 = new object[] { "update LeoPalmData set ModifyDate='", time.ToString("dd/MM/yyyy HH:mm:ss"), "' where DirNo=", Convert.ToInt32(dataRowArray[num4]["DirNo"]), " and SubDirName='", dataRowArray[num4]["SubDirName"].ToString().Replace("'", "''"), "' and SubDirNo=", Convert.ToInt32(dataRowArray[num4]["SubDirNo"]) };
+                            object[] objArray5 = new object[] { "update LeoPalmData set ModifyDate='", time.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture), "' where DirNo=", Convert.ToInt32(dataRowArray[num4]["DirNo"]), " and SubDirName='", dataRowArray[num4]["SubDirName"].ToString().Replace("'", "''"), "' and SubDirNo=", Convert.ToInt32(dataRowArray[num4]["SubDirNo"]) };
                             text3 = string.Concat(objArray5);
                             DallaRa.DBModule.GetExecuteNonQuery(text3, @"Data\" + this.dataFileName, false);
                         }
