@@ -878,5 +878,21 @@ namespace Tests
             Assert.Equal("05.03.44", new DtType { Day = 5, Month = 3, Year = -44 }.DateToStrForPanchang());
             Assert.Equal("01.01.00", new DtType { Day = 1, Month = 1, Year = 0 }.DateToStrForPanchang());
         }
+
+        [Fact]
+        public void CharanEntryAfterTheYearGivesTheQuarterBeforeIt()
+        {
+            // Saturn stays in Purva Ashadha (mansion 19, 253:20 to 266:40, in Sagittarius) all 2019
+            // and enters the next mansion only in 2020: the year's position is the mansion's last
+            // quarter (3), in sign 8, not a quarter 4 counted from the mansion before.
+            SetClass set = Birth("01/01/2019", "12:00:00");
+            Calculate(set);
+            int rec = new Panchang().CallPlanetCharanEntry(set.DOB, 7, false, 1, out System.Collections.Hashtable days,
+                out System.Collections.Hashtable signs, out _, out System.Collections.Hashtable mansions, out System.Collections.Hashtable quarters);
+            Assert.Equal(0, rec);
+            Assert.Equal(19, Convert.ToInt32(mansions[0]));
+            Assert.Equal(3, Convert.ToInt32(quarters[0]));
+            Assert.Equal(8, Convert.ToInt32(signs[0]));
+        }
     }
 }

@@ -790,9 +790,13 @@ namespace DallaRa
                 }
                 else
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) / 30) - 1, 12));
-                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40) - 1, 27));
-                    pCharanNo[0] = Convert.ToInt32((Convert.ToDouble(qDeg[0]) - (Convert.ToByte(pNak[0]) * 40 / 3)) * 3d / 10d);
+                    // The planet stays in the quarter just before the entry degree (a boundary, a
+                    // whole number of 10/3-degree quarters), so sign, mansion and quarter are read
+                    // from that quarter's number.
+                    int quarter = Convert.ToInt32(Astronomy.Modulo(Math.Round(Convert.ToDouble(qDeg[0]) * 3d / 10d) - 1, 108));
+                    pSign[0] = Convert.ToByte(quarter / 9);
+                    pNak[0] = Convert.ToByte(quarter / 4);
+                    pCharanNo[0] = quarter % 4;
                 }
 
                 rec = 0;
