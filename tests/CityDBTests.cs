@@ -83,11 +83,12 @@ namespace Tests
             tCountry.InitializeCityTArray("Tuva", 15026574);
             tCountry.CopyCityTData(ref cities);
             Assert.Equal("##8S#178E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Fongafalo")]);
-            // Kalimantan lies within Indonesia's latitudes.
+            // Kalimantan and Cape Selatan lie within Indonesia's latitudes.
             CityI iCountry = new CityI();
             iCountry.InitializeCityIArray("Indo", 15026574);
             iCountry.CopyCityIData(ref cities);
             Assert.Equal("Indo W##0:36N#114E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Kalimanton")]);
+            Assert.Equal("Indo E##4:09S#114:36E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Selatan")]);
         }
 
         [Fact]
