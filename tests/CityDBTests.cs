@@ -83,12 +83,17 @@ namespace Tests
             tCountry.InitializeCityTArray("Tuva", 15026574);
             tCountry.CopyCityTData(ref cities);
             Assert.Equal("##8S#178E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Fongafalo")]);
-            // Kalimantan and Cape Selatan lie within Indonesia's latitudes.
+            // Kalimantan and Cape Selatan lie within Indonesia's latitudes; Orinoco north of the equator, San Cristobal in Venezuela.
             CityI iCountry = new CityI();
             iCountry.InitializeCityIArray("Indo", 15026574);
             iCountry.CopyCityIData(ref cities);
             Assert.Equal("Indo W##0:36N#114E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Kalimanton")]);
             Assert.Equal("Indo E##4:09S#114:36E#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Selatan")]);
+            CityV vCountry = new CityV();
+            vCountry.InitializeCityVArray("Ven.", 15026574);
+            vCountry.CopyCityVData(ref cities);
+            Assert.Equal("##9N#68:40W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("Orinoco")]);
+            Assert.Equal("##7:46N#72:14W#", cities.GlobalCityData[cities.GlobalCityName.IndexOf("San Cristobai")]);
         }
 
         [Fact]
