@@ -46,7 +46,7 @@ namespace CityDB {
                 cityData = new string[] { "##17:44S#168:19E#" };
            } else if (MyCountryCode == "Ven.") {
                cityNames = new String[] { "Cabimas", "Caracas", "Ciudad Bolivar", "Cumana", "La Blanquilia", "La Tortuga", "Maracaibo", "Maracaibo L.", "Margarita", "Merida", "Orinoco", "Puerto Ayacucho", "Roraima", "San Cristobai" };
-               cityData = new String[] { "##10:23N#71:25W#", "##10:30N#66:55W#", "##8:05N#63:36W#", "##10:30N#64:05W#", "##12:01N#65W#", "##10:02N#68W#", "##10:40N#71:37W#", "##9:40N#71:30W#", "##10:98N#63:93W#", "##8:24N#71:08W#", "##9N#68:40W#", "##5:40N#67:35W#", "##5:10N#60:40W#", "##7:46N#72:14W#" };
+               cityData = new String[] { "##10:23N#71:25W#", "##10:30N#66:55W#", "##8:05N#63:36W#", "##10:30N#64:05W#", "##12:01N#65W#", "##10:02N#68W#", "##10:40N#71:37W#", "##9:40N#71:30W#", "##10:59N#63:56W#", "##8:24N#71:08W#", "##9N#68:40W#", "##5:40N#67:35W#", "##5:10N#60:40W#", "##7:46N#72:14W#" };
            } else if (MyCountryCode == "Vend") {
                cityNames = new string[] { "Sibasa", "Thohoyandou" };
                cityData = new string[] { "##22:53S#30:33E#", "##23:00S#30:29E#" };
