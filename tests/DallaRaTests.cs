@@ -302,6 +302,39 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaScoresTheHousesTheDasaLordAspects()
+        {
+            // A Vimsottari formula ("ViMaDaSa": major period, first period slot, "AsPlHsPlIDa"
+            // houses aspected by the period lord) whose weight for house h is h, so the score tells
+            // the houses that the lord aspects.
+            string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
+            string conn = "Data Source=" + file + ";Version=3;New=True;";
+            try
+            {
+                DBModule.GetExecuteNonQuery("create table Rt(Id INTEGER, Fn_Id INTEGER, ResultType INTEGER, variablename TEXT, ResultField TEXT, lagndeg INTEGER, algorithm TEXT, Bride INTEGER, Sex INTEGER, Dasa TEXT, MaShD TEXT, Calc INTEGER, aryWeightagedScore TEXT, aryWeightagedScoreText TEXT)", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Rt values(1, 1, 2, 'a', 'Dasha', 0, 'Icalc', 2, 2, 'ViMaDaSa', 'DaLvn:1,0,0#DaDe:1,0,0,0,0,0,0,0,0,0#AsPlHsPlIDa:1,1,0,0,0,0', 0, '', '')", conn, true);
+                DBModule.GetExecuteNonQuery("create table Rt_Condition(ResearchID INTEGER, Condition TEXT, ConditionName TEXT, SelectedType TEXT, SelectedPlanet TEXT, PlanetName TEXT, ConditionalField TEXT)", conn, true);
+                for (int sign = 0; sign <= 12; sign++)
+                    DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'DL-DLASHLrdASP_L2H-Am', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '1')", conn, true);
+
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                FormulaTable weights = new FormulaTable(1);
+                DataTable rules = research.ReadTable("Rt", ref weights);
+                research.GetResultOnTable("18/01/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "Sidereal Time", 2, 0, "19/01/2000", "Rt",
+                    out float total, out int probability, ref weights, rules);
+                // Born with the Moon in Mrigashira, Mars's major period runs; Mars in the 11th
+                // house aspects the 4th, 7th and 8th from it: houses 2, 5 and 6.
+                Assert.Equal(13f, total);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ResearchMatchRuleScoresAtThePlanetItNames()
         {
             // A match research table (ResearchFormula.Formula): a first expression with no scored

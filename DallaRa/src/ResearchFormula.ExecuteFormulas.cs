@@ -44,7 +44,7 @@ namespace DallaRa
                 double exactlagndeg = 0;
                 string[] return5 = null;
                 int[] ssss5 = { 9, 6, 1, 2, 3, 8, 5, 7, 4 };
-                string[] planetaspects = new string[9]{ "A","A","B","A","C","A","D","E","F"};
+                string[] planetaspects = new string[9]{ "7","7","4,7,8","7","5,7,9","7","3,7,10","",""};
                 int Active_Research_Astrologer = 1;
                 int Proposed_Research_Away_Family_Blood = 1;                
                 int Active_Research_Type = 2;
@@ -691,9 +691,8 @@ namespace DallaRa
                                             string[] e0 = return5[k].Split(',');
                                             if (Convert.ToBoolean(Convert.ToByte(e0[0])))
                                             {
-                                                // The entries in planetaspects hold no commas or
-                                                // numbers, so Convert.ToInt32 on them throws once
-                                                // any aspect item is enabled.
+                                                // planetaspects holds each lord's aspect offsets as a
+                                                // comma list; Rahu and Ketu have none.
                                                 string[] ddd00 = planetaspects[(dasaLords[dasanumber]) - 1].Split(',');
                                                 int hpos = (int)ays.GetHousePosition(dasaLords[dasanumber], pls, true);
                                                 for (int idss = 0; idss < ddd00.Length; idss++)
