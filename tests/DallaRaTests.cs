@@ -335,6 +335,39 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaMatchScoresTheVarnaOfTheMoonSign()
+        {
+            // A match table (ResearchFormula.Formula) with varna on, scored at the Moon (lS 5), whose
+            // row for varna r has value 10 * r + d in column d, so the score tells the varna of each
+            // chart's Moon sign.
+            string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
+            string conn = "Data Source=" + file + ";Version=3;New=True;";
+            string[] varnas = { "Brahmin", "Kshatriya", "Vaishya", "Shudra" };
+            try
+            {
+                DBModule.GetExecuteNonQuery("create table Mt_ai(bg INTEGER, Srl INTEGER, Category TEXT, lS INTEGER, Remark TEXT, [AS] TEXT, r TEXT)", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Mt_ai values(0, 1, 'p', 5, 'varna:1', '', '')", conn, true);
+                DBModule.GetExecuteNonQuery("create table Mt(Srl INTEGER, YogLbl TEXT, Result TEXT, Method TEXT, Rule TEXT, Value TEXT, Weight TEXT)", conn, true);
+                for (int r = 1; r <= 4; r++)
+                    DBModule.GetExecuteNonQuery("insert into Mt values(1, 'varna-oC-" + varnas[r - 1] + "', 'scbxg', 'sA', 'l0-1', '"
+                        + string.Join(",", Enumerable.Range(1, 4).Select(d => 10 * r + d)) + "', '1')", conn, true);
+
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                // 2 February 2000: the Moon in Sagittarius, Kshatriya (2); 10 February: in Pisces,
+                // Brahmin (1).
+                research.GetResultOnMatchData("02/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "StT", 1,
+                    "10/02/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "StT", 1, "02/02/2000", "Mt", out float total, out int probability);
+                Assert.Equal(21f, total);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ResearchMatchRuleScoresAtThePlanetItNames()
         {
             // A match research table (ResearchFormula.Formula): a first expression with no scored

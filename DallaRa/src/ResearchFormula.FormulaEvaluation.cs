@@ -488,9 +488,9 @@ namespace DallaRa
                     // reads this ban, not the array assigned on the line above.
                     ch.ShowChart(tstm, out ban, out f, out m, ref mv);
 
-                    // Sign numbers are converted back through DegV7. mnm and lnm are
-                    // what varna and vashya use.
-                    mnm = ban.Select(mnms => DegV7(mnms)).ToArray();
+                    // ModulusV7 counts the signs from 0 (0..11). mnm and lnm are what varna
+                    // and vashya use.
+                    mnm = ban.Select(mnms => ModulusV7(mnms)).ToArray();
 
                     sPlanetsDegree = GetPlanetDegrees((byte)chartId, secondDate, secondTime);
                     GlobalFunction.ActiveSet.PlanetDegree = sPlanetsDegree.Select(sPlanetsDegrees => sPlanetsDegrees).ToArray();
@@ -500,7 +500,7 @@ namespace DallaRa
 
                     ch.ShowChart(tstm, out lQL, out f, out m, ref mv);
 
-                    lnm = lQL.Select(lnms => DegV7(lnms)).ToArray();
+                    lnm = lQL.Select(lnms => ModulusV7(lnms)).ToArray();
                     mpq = ban[p];
                     byte[] fGrahaForGhr = new byte[13];
                     byte[] sGrahaForGh = new byte[13];
@@ -626,7 +626,7 @@ namespace DallaRa
                                 if (lSex == 0)
                                 {
                                     // Maps a sign to one of four groups: (sign + 1) % 4 + 1. For
-                                    // example, sign 1 gives 3 and sign 4 gives 2. r is the
+                                    // example, sign 0 gives 2 and sign 3 gives 1. r is the
                                     // category row looked up by its diagonal marker, and dp is the
                                     // column read from that row.
                                     r = (byte)((mnm[2] + 1) % 4 + 1);
@@ -660,8 +660,8 @@ namespace DallaRa
                         {
                             if (Convert.ToBoolean(Convert.ToByte(jn[1].Split(',')[0])))
                             {
-                                // This table is indexed by sign from 0 to 11, so a sign value of
-                                // 12 throws. It yields vashya rows 1..5.
+                                // This table is indexed by sign from 0 to 11. It yields vashya
+                                // rows 1..5.
                                 byte[] st = { 1, 1, 2, 3, 4, 2, 2, 5, 2, 3, 2, 3 };
                                 if (lSex == 0)
                                 {
