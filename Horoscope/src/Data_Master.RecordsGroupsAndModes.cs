@@ -165,13 +165,13 @@ namespace Horoscope
 
                         TreeViewItem refreshItem = (TreeViewItem)abes.SelectedItem;
                         // The old name (sNew) must carry the same backslash prefix used when
-                        // storing, or the LIKE match finds no row. The lookup is scoped to the
+                        // storing, or the exact match finds no row. The lookup is scoped to the
                         // parent's DirNo, so equal names under other parents are left alone.
-                        sqlCMD = "Update LeoPalmData Set SubDirName='" + parentCopy2.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent).Tag) + " and SubDirName like '" + sNew.Replace("'", "''") + "'";
+                        sqlCMD = "Update LeoPalmData Set SubDirName=@p1 where DirNo=@p2 and SubDirName = @p3";
                         // The DirNo in the WHERE clause is read from the parent node, so a root
                         // item with no TreeViewItem parent throws here. The catch below reports
                         // that.
-                        DBModule.GetExecuteNonQuery(sqlCMD, "Data\\" + dbFileName, false);
+                        DBModule.GetExecuteNonQuery(sqlCMD, new string[] { "@p1", "@p2", "@p3" }, new object[] { parentCopy2, Convert.ToInt32(((TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent).Tag), sNew }, "Data\\" + dbFileName, false);
 
                         refreshItem = (TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent;
                         currentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent).Tag);
